@@ -1,0 +1,92 @@
+using calriVio.Interactive.Models.SocialModel;
+using calriVio.Utilities.PTApplication;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+namespace AppTrans.Module.Base.Tools
+{
+	public class CallHistoryToTxt : HistoryExport
+	{
+		/// <summary>
+		/// The names are indexed by the enum's integer value. That works only while CallEnum's
+		/// values run 0, 1, 2 … with no gaps.
+		/// </summary>
+		private List<string> _callType;
+		public override void HistoryToExport()
+		{
+			base.HistoryToExport();
+			if (this._savePath == null)
+			{
+				this._savePath = ApplicationTool.GetExportDocPath(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Calls");
+			}
+			// The progress total counts only groups checked true, but the loop also writes groups
+			// whose IsChecked is null.
+			this._count = Enumerable.Count(
+                this.socialDetailModel.CallCollection, (SocialCallGroupModel prop) => prop.IsChecked == new bool?(true));
+			foreach (SocialCallGroupModel current in this.socialDetailModel.CallCollection)
+			{
+                bool? isChecked = current.IsChecked;
+                bool flag = false;
+                // This skips only an explicit false; a null value is exported.
+                if (!(isChecked.GetValueOrDefault() == flag & isChecked.HasValue))
+				{
+					if (this.stopFlag)
+					{
+						break;
+					}
+					try
+					{
+						string newSavePath = base.GetNewSavePath(Path.Combine(this._savePath, current.CallTitle), ".txt");
+						this._callType = new List<string>();
+						Array values = Enum.GetValues(typeof(AppTrans.Interactive.Enums.SocialApp.CallEnum));
+						foreach (var value in values)
+						{
+							this._callType.Add(value.ToString());
+						}
+						// OpenOrCreate does not truncate. Uniqueness of the name depends on
+						// GetNewSavePath returning an unused path.
+						using (FileStream fileStream = new FileStream(newSavePath, FileMode.OpenOrCreate))
+						{
+							StreamWriter streamWriter = new StreamWriter(fileStream);
+							streamWriter.WriteLine(current.CallTitle);
+							// Each column is padded to 50 characters, so values of 50 characters
+							// or more merge into the next column.
+							streamWriter.WriteLine("-------------------------------------------------------------------------------------------------------------------");
+							string value2 = "{0}{1}{2}";
+							streamWriter.WriteLine(string.Format(value2, new object[]
+							{
+								"type".PadRight(50),
+								"PhoneNumber".PadRight(50),
+								"Date".PadRight(50)
+							}));
+                            foreach (SocialCallModel current2 in current.CallList)
+							{
+                                isChecked = current2.IsChecked;
+                                flag = true;
+                                // Only calls checked true are listed; null is left out here.
+                                if (isChecked.GetValueOrDefault() == flag & isChecked.HasValue)
+                                {
+                                    streamWriter.WriteLine(string.Format(value2, new object[]
+									{
+										this._callType[(int)current2.CallType].PadRight(50),
+										current2.PhoneNumber.PadRight(50),
+										current2.DatetimeStr.PadRight(50)
+									}));
+								}
+							}
+							streamWriter.Close();
+						}
+						this._index++;
+					}
+					catch (Exception)
+					{
+						// A failing group still advances progress, so the count keeps moving; the
+						// exception is dropped.
+						this._index++;
+					}
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,132 @@
+using calriVio.Interactive.Models.SocialModel;
+using calriVio.Utilities.PTApplication;
+using System;
+using System.IO;
+using System.Linq;
+
+namespace AppTrans.Module.Base.Tools.ChatHistoryExport
+{
+    public class ChatHistoryToTxt : HistoryExport
+    {
+        public override void HistoryToExport()
+        {
+            base.HistoryToExport();
+
+            if (_savePath == null)
+            {
+                _savePath = ApplicationTool.GetExportDocPath(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Chat");
+            }
+
+            _count = socialDetailModel.ChatCollection.Count(prop => prop.IsChecked == true);
+
+            string attachmentPath = Path.Combine(_savePath, "Attachment");
+
+            foreach (SocialChatModel socialChatModel in socialDetailModel.ChatCollection)
+            {
+                bool? isCheck = socialChatModel.IsChecked;
+                if (isCheck == false)
+                {
+                    continue;
+                }
+
+                if (stopFlag)
+                {
+                    break;
+                }
+
+                using (FileStream fileStream1 = new FileStream(GetNewSavePath(Path.Combine(_savePath, GetChatFileName(socialChatModel.ChatTitle)), ".txt"), FileMode.OpenOrCreate))
+                {
+                    StreamWriter streamWriter = new StreamWriter(fileStream1);
+                    streamWriter.WriteLine(socialChatModel.ChatTitle);
+                    streamWriter.WriteLine("-------------------------------------------------------------------------------------------------------------------");
+                    string formatStr = "{0}{1}{2}";
+                    streamWriter.WriteLine(string.Format(formatStr, "Date".PadRight(50), "Type".PadRight(50), "Message".PadRight(50)));
+                    foreach (SocialMsgModel msgModel in socialChatModel.MsgList)
+                    {
+                        isCheck = msgModel.IsChecked;
+
+                        if (isCheck == null)
+                        {
+                            continue;
+                        }
+
+                        if (!(bool)isCheck)
+                        {
+                            continue;
+                        }
+
+                        string msgString = "";
+                        string isSendString = msgModel.IsSend ? "Sent" : "Read";
+
+                        if (!string.IsNullOrEmpty(msgModel.AttachUri))
+                        {
+                            if (!Directory.Exists(attachmentPath))
+                            {
+                                Directory.CreateDirectory(attachmentPath);
+                            }
+
+                            if (File.Exists(msgModel.AttachUri) && !File.Exists(Path.Combine(attachmentPath, Path.GetFileName(msgModel.AttachFileName))))
+                            {
+                                File.Copy(msgModel.AttachUri, Path.Combine(attachmentPath, Path.GetFileName(msgModel.AttachFileName)));
+                            }
+                        }
+
+                        switch (msgModel.MsgType)
+                        {
+                            case MsgTypeEnum.RecentMsgTypeText:
+                                msgString = msgModel.MsgText;
+                                if (msgString == null)
+                                {
+                                    msgString = "";
+                                }
+                                break;
+                            case MsgTypeEnum.RecentMsgTypeMedia4:
+                            case MsgTypeEnum.RecentMsgTypeMedia5:
+                            case MsgTypeEnum.RecentMsgTypeMedia10:
+                                msgString = Path.GetFileName(msgModel.AttachUri);
+                                break;
+                            case MsgTypeEnum.RecentMsgTypeMedia1:
+                            case MsgTypeEnum.RecentMsgTypeMedia2:
+                            case MsgTypeEnum.RecentMsgTypeSMS2:
+                            case MsgTypeEnum.RecentMsgTypeMedia6:
+                            case MsgTypeEnum.RecentMsgTypeMedia11:
+                            case MsgTypeEnum.RecentMsgTypeLocation:
+                            case MsgTypeEnum.RecentMsgTypeMedia9:
+                            case MsgTypeEnum.RecentMsgTypeSMS1:
+                            default:
+                                {
+                                    msgString = "attachment";
+                                }
+                                break;
+                        }
+
+                        streamWriter.WriteLine(string.Format(formatStr, msgModel.MsgDateStr.PadRight(50), isSendString.PadRight(50), msgString.PadRight(50)));
+                    }
+                    _index++;
+                    streamWriter.Close();
+                }
+            }
+            ProgressValueEvent();
+
+            if (stopFlag)
+            {
+                CleanExportPath();
+            }
+
+        }
+
+        private static string GetChatFileName(string title)
+        {
+            if (title == null)
+            {
+                return null;
+            }
+            foreach (char c in Path.GetInvalidFileNameChars())
+            {
+                title = title.Replace(c, '_');
+            }
+            return title;
+        }
+    }
+
+}

@@ -1,0 +1,9 @@
+namespace AppTrans.Module.Base.Tools.HtmlModel
+{
+    /// <summary>
+    /// Declared empty.
+    /// </summary>
+    class ChatModel
+    {
+    }
+}

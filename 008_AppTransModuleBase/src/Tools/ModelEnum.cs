@@ -1,0 +1,22 @@
+namespace AppTrans.Module.Base.Tools
+{
+    public enum ModelEnum
+    {
+        AppTrans,
+        Restore,
+        Backup,
+        Install,
+    }
+
+    /// <summary>
+    /// None is the default value (0), meaning no result has been set yet.
+    /// </summary>
+    public enum ResultCategory
+    {
+        None,
+        AllSuccess,
+        PartSuccess,
+        AllFailed,
+        Cancel
+    }
+}

@@ -1,0 +1,194 @@
+/*
+ * Holds the fixed file names under which the factory finds each store inside a backup. For backups
+ * of major version 10 or later, GetHigherVersionDb uses the first two characters of a name as its
+ * subfolder, so each value both names the file and picks its folder. Several stores come in pairs
+ * chosen by version or by what is on disk: old and new call history, old and new notes, Safari
+ * history before and from major 13, and alarms for versions 10 and 11 versus the rest.
+ */
+namespace calriVio.DB.iOSDbManage.Keys
+{
+    /// <summary>
+    /// The factory reads MESSAGE, CALENDAR (also used for reminders below major 13), BOOKMARK,
+    /// CONTACT and CONTACT_HEADER, NOTE and NEW_Note together with IsNewNoetEvidence, and both
+    /// CALLHISTORY names (new tried first). It also reads PHOTOS, VOICEMEMO, WHATSAPP (for both the
+    /// iOS and the Android reader), VOICEMAIL, IBOOKS, the two Safari history names and the two
+    /// alarm names. IsNewNote only checks whether the IsNewNoetEvidence file exists. Values are
+    /// joined into paths exactly as written, so editing one changes where the factory looks.
+    /// </summary>
+    public class BackupDataKey
+    {
+        /// <summary>
+        /// 备份中短信数据库sqlite名称
+        /// </summary>
+        public const string MESSAGE_DB_NAME = "3d0d7e5fb2ce288813306e4d4636395e047a3d28";
+        //iOS 13 use
+        public const string SAFARIHISTORY_13_DB_NAME = "1a0e7afc19d307da602ccdcece51af33afe92c53";
+        /// <summary>
+        /// 备份中Safari历史记录数据库sqlite名称
+        /// </summary>
+        public const string SAFARIHISTORY_DB_NAME = "e74113c185fd8297e140cfcf9c99436c5cc06b57";
+
+        //iOS 13 use
+        public const string SAFARIHISTORY_PLIST_NAME = "ed50eadf14505ef0b433e0c4a380526ad6656d3a";
+        //低版本 use
+        public const string SAFARIHISTORY_LOW_PLIST_NAME = "1d6740792a2b845f4c1e6220c43906d7f0afe8ab";
+        /// <summary>
+        /// 备份中判断是否使用新的NoteDb
+        /// </summary>
+        public const string IsNewNoetEvidence = "857109b149c3a666c746569cec5ffd3cbf5955d9";
+        /// <summary>
+        /// 备份中备忘录数据库sqlite名称
+        /// </summary>
+        public const string NOTE_DB_NAME = "ca3bc056d4da0bbf88b5fb3be254f3b7147e639c";
+
+        /// <summary>
+        /// 备份中备忘录数据库new_sqlite名称
+        /// </summary>
+        public const string NEW_Note_DB_NAME = "4f98687d8ab0d6d1a371110e6b7300f6e465bef2";
+        /// <summary>
+        /// 旧版本备份中通话记录数据库sqlite名称
+        /// </summary>
+        public const string OLD_CALLHISTORY_DB_NAME = "2b2b0084a1bc3a5ac8c27afdf14afb42c61a19ca";
+        /// <summary>
+        /// 新版本备份中通话记录数据库sqlite名称
+        /// </summary>
+        public const string NEW_CALLHISTORY_DB_NAME = "5a4935c78a5255723f707230a451d79c540d2741";
+
+        /// <summary>
+        /// 备份中联系人数据库sqlite名称
+        /// </summary>
+        public const string CONTACT_DB_NAME = "31bb7ba8914766d4ba40d6dfb6113c8b614be442";
+
+        /// <summary>
+        /// 备份中联系人头像数据库sqlite名称
+        /// </summary>
+        public const string CONTACT_HEADER_DB_NAME = "cd6702cea29fe89cf280a76794405adb17f9a0ee";
+
+        /// <summary>
+        /// 备份中网页书签（Safari书签）数据库sqlite名称
+        /// </summary>
+        public const string BOOKMARK_DB_NAME = "d1f062e2da26192a6625d968274bfda8d07821e4";
+
+        /// <summary>
+        /// 备份中日历数据库sqlite名称
+        /// </summary>
+        public const string CALENDAR_DB_NAME = "2041457d5fe04d39d0ab481178355df6781e6858";
+
+        /// <summary>
+        /// 备份中语音邮件数据库sqlite名称
+        /// </summary>
+        public const string VOICEMAIL_DB_NAME = "992df473bbb9e132f4b3b6e4d33f72171e97bc7a";
+
+        /// <summary>
+        /// 备份中照片数据库sqlite名称
+        /// </summary>
+        public const string PHOTOS_DB_NAME = "12b144c0bd44f2b3dffd9186d3f9c05b917cee25";
+
+        /// <summary>
+        /// 备份中照片数据库sqlite名称(IOS10.3和11.0的版本的中的数据与正常照片数据库的表是由不同源数据库产生的)
+        /// </summary>
+        public const string LowPHOTOS_DB_NAME = "bedec6d42efe57123676bfa31e98ab68b713195f";
+
+        /// <summary>
+        /// 备份中语音备忘录数据库sqlite名称
+        /// </summary>
+        public const string VOICEMEMO_DB_NAME = "303e04f2a5b473c5ca2127d65365db4c3e055c05";
+
+        //IOS13 使用
+        public const string HIGHTVOICEMEMO_DB_NAME = "d772584b01fa324f5e88f2775869130f56a46e02";
+
+        /// <summary>
+        /// 备份中全部WhatsApp联系人与部分消息数据库sqlite名称
+        /// </summary>
+        public const string WHATSAPP_DB_NAME = "7c7fba66680ef796b916b067077cc246adacf01d";
+
+        /// <summary>
+        /// 备份中全部WhatsApp联系人与消息数据库sqlite名称
+        /// </summary>
+        public const string WHATSAPP_ORDER_DB_NAME = "1b6b187a1b60b9ae8b720c79e2c67f472bab09c0";
+
+
+        /// <summary>
+        /// 应用程序路径数据库名称
+        /// </summary>
+        public const string KVS_DB_NAME = "af0a461cff85322d0c029fedc42e7841ecbd5b9f";
+        /// <summary>
+        /// 备份中账户信息数据库sqlite名称
+        /// </summary>
+        public const string ACCOUNTS3_DB_NAME = "943624fd13e27b800cc6d9ce1100c22356ee365c";
+        /// <summary>
+        /// 备份中适用于苹果产品的服务账户数据名称（也就是APPSTORE，itunes账户）
+        /// </summary>
+        public const string ITUNESSTORE2_DB_NAME = "9143d986a77ab8cf5878e4e9ac80627477eb6674";
+        /// <summary>
+        /// 备份中免打扰状态plist名称
+        /// </summary>
+        public const string PREFRENCES_PLIST_NAME = "8218978e4ab0a48035bb92653145a6be872ea858";
+        /// <summary>
+        /// 备份中设备信息plist名称
+        /// </summary>
+        public const string MOBIELGESTALT_PLIST_NAME = "13fcec800c483aa9cc21b0f0e731757ac0f2dea9";
+        /// <summary>
+        /// 备份中设备是否越狱的标志性plist名称
+        /// </summary>
+        public const string PROBE_PLIST_NAME = "cab0fbe1d07b5a8af69c5c7488a883550d95fb05";
+        /// <summary>
+        /// 备份中设备设备账户是否存在信息情况
+        /// </summary>
+        public const string ACCOUNTSEXIST_PLIST_NAME = "b9bbf00a7585f7118bb06be0ce521fe3be3d7a76";
+        /// <summary>
+        /// Like every name here, a value passed to GetHigherVersionDb must have at least two
+        /// characters, since its first two become the folder.
+        /// </summary>
+        public const string WIFI_PLIST_NAME = "ade0340f576ee14793c607073bd7e8e409af07a8";
+        /// <summary>
+        /// 用于判断设备是否获取了温度信息按钮
+        /// </summary>
+        public const string OSTHERMALSTATUS_PLIST_NAME = "b5b73da26a6d2e9b8d702a31478ce35802e8985d";
+        /// <summary>
+        /// 备份中Viber数据库sqlite名称
+        /// </summary>
+        public const string Viber_DB_NAME = "83b9310399a905c7781f95580174f321cd18fd97";
+        /// <summary>
+        /// 备份中LINE数据库sqlite名称
+        /// </summary>
+        public const string Line_DB_NAME = "179e739eea0b294bd3aef1d806245e8a8a2e2bf3";
+        /// <summary>
+        /// Four further names kept beside Line_DB_NAME; like the rest they are plain file names
+        /// that become backup paths through the same two-character folder rule.
+        /// </summary>
+        public const string Line_DB_NAME_A = "cc4b5419ad710c59306b578978a704106bc82ce5";
+        public const string Line_DB_NAME_B = "4dade48c70a842a5d7d63d2aecf6a42305bd6193";
+        public const string Line_DB_NAME_C = "363966cdf153f3c96c12f742f5e414805bff6cbc";
+        public const string Line_DB_NAME_D = "3b75d99cd32f8aa3bdfa9f8936b84295ae265f80";
+        /// <summary>
+        /// 旧版本备份中通话记录数据库sqlite名称(用于保存真正数据的临时数据库)
+        /// </summary>
+        public const string CALLHISTORY_TEMP_DB_NAME = "81b7fe4b60b1d80e04b158a642b68803d982987d";
+
+        /// <summary>
+        /// 备份中通话记录plist名称
+        /// </summary>
+        public const string CALLHISTORY_PLIST_NAME = "a3388bc3048d99c38f0f6c485177ebcc64de0514";
+
+        /// <summary>
+        /// 备份中图书数据库sqlite名称
+        /// </summary>
+        public const string IBOOKS_DB_NAME = "1fa8656eab4eef2f4f6388aea16cc5389bb78123";
+
+        /// <summary>
+        /// 11.0系统的ios书籍存储
+        /// </summary>
+        public const string NEW_IBOOKS_DB_NAME = "1fa8656eab4eef2f4f6388aea16cc5389bb78123";
+
+
+        /// <summary>
+        /// 备份中闹钟plist文件
+        /// </summary>
+        public const string ALARM_PLIST_NAME = "cc723e4537a6d5120fb720dda7dd18b10f3f4a97";
+        /// <summary>
+        /// 备份中闹钟plist文件（10.x）
+        /// </summary>
+        public const string ALARM_OLD_LIST_NAME = "f30d6ef41c65177e0d949cbbefa7e114bb39a212";
+    }
+}

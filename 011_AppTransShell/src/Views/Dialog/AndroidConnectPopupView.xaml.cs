@@ -1,0 +1,60 @@
+using System.Windows.Controls;
+using System.Windows;
+using AppTrans.Shell.ViewModels.Dialog;
+using Microsoft.Practices.Unity;
+using Prism.Events;
+using AppTrans.Shell.Common;
+using AppTrans.Interactive.EventMessage;
+using AppTrans.Interactive.Enums;
+
+namespace AppTrans.Shell.Views.Dialog
+{
+    /// <summary>
+    /// AndroidConnectPopupView.xaml 的交互逻辑
+    /// </summary>
+    public partial class AndroidConnectPopupView : UserControl
+    {
+        public AndroidConnectPopupView()
+        {
+            InitializeComponent();
+        }
+
+        private void RadioButton_Checked(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void OtherInstal_Click(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void HelpBtn_Click(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void OkBtn_Click(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void InstallDriver_Click(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void OpenMTP_Click(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void OpenUSBDebug_Click(object sender, RoutedEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// The StackPanel sizes to its content. Copying its height onto the control lets the popup
+        /// grow or shrink as panels show or hide. Only the height follows; the width stays as the
+        /// host sets it.
+        /// </summary>
+        private void StackPanel_SizeChanged(object sender, SizeChangedEventArgs e)
+        {
+            this.Height = e.NewSize.Height;
+        }
+    }
+}

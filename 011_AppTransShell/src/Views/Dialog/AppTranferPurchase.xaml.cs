@@ -1,0 +1,39 @@
+using AppTrans.Shell.ViewModels.Dialog;
+using calriVio.AppInstaller;
+using calriVio.AppInstaller.Models;
+using Microsoft.Practices.Unity;
+using System.Windows.Controls;
+using AppTrans.Shell.Common;
+using System.Windows;
+
+namespace AppTrans.Shell.Views.Dialog
+{
+    /// <summary>
+    /// AppTranferPurchase.xaml 的交互逻辑
+    /// </summary>
+    public partial class AppTranferPurchase : UserControl
+    {
+        /// <summary>
+        /// Shows an activate button above a RegisterView. The root element's SizeChanged event is
+        /// wired to the handler below.
+        /// </summary>
+        public AppTranferPurchase()
+        {
+
+            InitializeComponent();
+
+        }
+
+        
+
+        public void SetPosition()
+        {
+        }
+
+        private void Purpue_SizeChanged(object sender, SizeChangedEventArgs e)
+        {
+            Vector offset = this.VisualOffset;
+            offset.Y -= 20;
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using AppTrans.Localize.Localization;
+using AppTrans.Localize.Model;
+using AppTrans.Module.AppTransBase.Common;
+using AppTrans.Shell.SystemInteraction;
+using AppTrans.Shell.Views;
+using AppTrans.Shell.Views.Controls;
+using AppTrans.Shell.Views.Window;
+using calriVio.Modern.Controls.Logic;
+using calriVio.Modern.View.Controls;
+using calriVio.Service.MobileDeviceMonitor.Common;
+using calriVio.Service.MobileDeviceMonitor.iPhoneConversion;
+using IniParserNew;
+using Microsoft.Practices.ServiceLocation;
+using Prism.Events;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+
+namespace AppTrans.Shell.Views.Dialog
+{
+    public partial class PopupTextView : UserControl
+    {
+        /// <summary>
+        /// Code-behind for the titled message dialog. It only loads the layout: a wrapped title,
+        /// wrapped content below it, and right-aligned OK and Cancel buttons, in that order.
+        /// </summary>
+        public PopupTextView()
+        {
+            InitializeComponent();
+        }
+
+    }
+}

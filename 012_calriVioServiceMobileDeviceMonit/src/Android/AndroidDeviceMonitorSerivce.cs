@@ -1,0 +1,184 @@
+using calriVio.Service.MobileDeviceMonitor.Services.AIO;
+using calriVio.Service.MobileDeviceMonitor.Services.Android.Enum.Connect;
+using calriVio.Service.MobileDeviceMonitor.Services.Android.Model;
+using calriVio.Service.MobileDeviceMonitor.Services.Android.Model.JsonModel;
+using calriVio.Service.MobileDeviceMonitor.Services.Apple.Events;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace calriVio.Service.MobileDeviceMonitor.Services.Android
+{
+    /// <summary>
+    /// Adapts the DeviceConnection singleton to IAndroidDeviceMonitor, keeping its own list of
+    /// connected phones and re-raising the singleton's events as EventHandler notifications.
+    /// </summary>
+    public class AndroidDeviceMonitorSerivce : IAndroidDeviceMonitor
+    {
+        /// <summary>
+        /// Filled only by the connected and disconnected handlers, so it mirrors the singleton's
+        /// list only after Init has run.
+        /// </summary>
+        List<ConnectModel> Connections { get; } = new List<ConnectModel>();
+
+        /// <summary>
+        /// Call once. Each call subscribes again, so every event would be handled twice and each
+        /// phone would be added to Connections twice.
+        /// </summary>
+        public void Init()
+        {
+            DeviceConnection.Instance.DeviceConnectedEvent += (i) => { Instance_DeviceConnectedEvent(i); };
+            DeviceConnection.Instance.FindDeviceByRadarEvent += (i) => { Instance_FindDeviceByRadarEvent(i); };
+            DeviceConnection.Instance.DeviceDisconnectedEvent += (i) => { Instance_DeviceDisconnectedEvent(i); };
+            DeviceConnection.Instance.DeviceConnectingMessageEvent += (i, j) => { Instance_DeviceConnectingMessageEvent(i, j); };
+            DeviceConnection.Instance.DeviceMessageEvent += (i) => { Instance_DeviceMessageEvent(i); };
+            DeviceConnection.Instance.DeviceConnectFailedEvent += Instance_DeviceConnectFailedEvent;
+            // The handlers are attached before monitoring starts so that a phone already plugged
+            // in is not reported before anyone is listening.
+            DeviceConnection.Instance.StartMontor();
+        }
+
+        /// <summary>
+        /// Always returns true to the singleton, whether or not anyone subscribes to
+        /// ConnectErrorNotification.
+        /// </summary>
+        private bool Instance_DeviceConnectFailedEvent(ConnectErrorModel arg)
+        {
+            ConnectErrorNotification?.Invoke(this, arg);
+            return true;
+        }
+
+
+      
+        #region "equipment manager"
+
+        /// <summary>
+        /// Returns a snapshot of serial numbers. It is empty before any phone connects.
+        /// </summary>
+        public List<string> GetDeviceAll()
+        {
+            return Connections.Select(new Func<ConnectModel, string>(i => i.SerialNumber)).ToList();
+        }
+        /// <summary>
+        /// Returns an empty dictionary for a blank or unknown serial. Model, brand and version are
+        /// null when DeviceBaseData is missing.
+        /// </summary>
+        public Dictionary<string, object> GetDeviceInfo(string devPtr)
+        {
+
+            Dictionary<string, object> infos = new Dictionary<string, object>();
+            if (string.IsNullOrWhiteSpace(devPtr))
+                return infos;
+            //get currentu connectmodel
+            if (Connections.Any(i => i.SerialNumber == devPtr))
+            {
+                ConnectModel connectModel = Connections.FirstOrDefault(i => i.SerialNumber == devPtr);
+
+                if (connectModel != null)
+                {
+                    infos.Add("DeviceName", connectModel.DeviceName);
+                    infos.Add("ProductType", connectModel.DeviceBaseData?.deviceModel);
+                    infos.Add("ProductBrand", connectModel.DeviceBaseData?.deviceBrand);
+                    infos.Add("SerialNumber", connectModel.SerialNumber);
+                    infos.Add("IPAddressPort", connectModel.IPAddressPort);
+                    infos.Add("ProductVersion", connectModel.DeviceBaseData?.androidVersion);
+                    // Only the first storage entry is reported. An empty DeviceStorage list makes
+                    // First throw; a null list gives a null value instead.
+                    infos.Add("TotalDataAvailable", connectModel.DeviceStorage?.First().available.ToString());
+                    infos.Add("TotalDiskCapacity", connectModel.DeviceStorage?.First().totalSize.ToString());
+                }
+            }
+            return infos;
+        }
+
+        /// <summary>
+        /// Returns an empty string, not null, for a blank or unknown serial.
+        /// </summary>
+        public string  GetPhoneIP(string devPtr)
+        {
+            string ipAddress = "";
+            if (string.IsNullOrWhiteSpace(devPtr))
+                return ipAddress;
+            //get currentu connectmodel
+            if (Connections.Any(i => i.SerialNumber == devPtr))
+            {
+                ConnectModel connectModel = Connections.FirstOrDefault(i => i.SerialNumber == devPtr);
+
+                if (connectModel != null)
+                {
+                    ipAddress = connectModel.IPAddressPort;
+                   
+                }
+            }
+            return ipAddress;
+        }
+
+        #endregion
+
+        #region Notification
+
+        public event EventHandler<NormalConnectionEventArgs> NormalConnectionNotification;
+        public event EventHandler<DisConnectionEventArgs> DisConnectionNotification;
+        public event EventHandler<ConnectErrorModel> ConnectErrorNotification;
+        public event EventHandler<MessageModel> DeviceMessageEventNotification;
+
+        #endregion
+
+        #region Tools
+        private void Instance_DeviceMessageEvent(MessageModel obj)
+        {
+            DeviceMessageEventNotification?.Invoke(this, obj);
+        }
+
+        private void Instance_DeviceConnectingMessageEvent(Android.Enum.Connect.ConnectMessageType arg1, ConnectModel arg2)
+        {
+
+        }
+
+        private void Instance_DeviceDisconnectedEvent(ConnectModel obj)
+        {
+            // The serial match ignores case, so every entry for that phone is removed whatever
+            // case it was stored in. FindAll copies the matches first so the list is not changed
+            // while it is being searched.
+            Connections.FindAll(I => I.SerialNumber.ToUpper() == obj.SerialNumber.ToUpper()).ForEach(I => Connections.Remove(I));
+            OnDisConnectionNotification(new DisConnectionEventArgs(obj.SerialNumber));
+        }
+
+        private void Instance_FindDeviceByRadarEvent(ConnectModel obj)
+        {
+
+        }
+
+        /// <summary>
+        /// Adds without checking for duplicates. The singleton raises this event only for a serial
+        /// it has not seen before.
+        /// </summary>
+        private void Instance_DeviceConnectedEvent(ConnectModel obj)
+        {
+
+            Connections.Add(obj);
+            // Sends code 1 for a ConnectType.FeiLian connection and 2 for any other type.
+            OnNormalConnectionNotification(obj.ConnectType == ConnectType.FeiLian ? new NormalConnectionEventArgs(obj.SerialNumber, 1) :
+                    new NormalConnectionEventArgs(obj.SerialNumber, 2));
+        }
+
+        protected virtual void OnNormalConnectionNotification(NormalConnectionEventArgs e)
+        {
+            NormalConnectionNotification?.Invoke(this, e);
+        }
+
+        protected virtual void OnDisConnectionNotification(DisConnectionEventArgs e)
+        {
+            DisConnectionNotification?.Invoke(this, e);
+        }
+
+
+
+        #endregion
+
+        public void DisconnectAllDevices()
+        {
+            DeviceConnection.Instance.DisconnectAllDevices();
+        }
+    }
+}

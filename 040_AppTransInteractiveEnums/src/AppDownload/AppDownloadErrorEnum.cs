@@ -1,0 +1,16 @@
+namespace AppTrans.Interactive.Enums.AppDownload
+{
+    /// <summary>
+    /// Values run from None = 0 to NoneAppleID = 5, so the order has to stay fixed if they are ever
+    /// stored as numbers.
+    /// </summary>
+    public enum AppDownloadErrorEnum
+    {
+        None,
+        Cancel,
+        WebEx,
+        AppStore_2042,
+        AppStore_9610,
+        NoneAppleID
+    }
+}

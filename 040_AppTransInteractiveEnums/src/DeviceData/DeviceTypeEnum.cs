@@ -1,0 +1,26 @@
+namespace AppTrans.Interactive.Enums.DeviceData
+{
+    /// <summary>
+    /// 设备类型枚举
+    /// </summary>    
+    public enum DeviceTypeEnum
+    {
+        /// <summary>
+        /// The implicit numbering starts with unknown = 0, so a default(DeviceTypeEnum) reads as
+        /// unknown.
+        /// </summary>
+        unknown,
+
+        iPhone,
+
+        iPhonex,
+
+        iPodTouch,
+
+        iPod,
+
+        iPad,
+
+        Android,
+    }
+}

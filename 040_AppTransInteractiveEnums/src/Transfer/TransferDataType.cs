@@ -1,0 +1,23 @@
+namespace AppTrans.Interactive.Enums.Transfer
+{
+    /// <summary>
+    /// 数据转移的数据类型
+    /// </summary>
+    public enum TransferDataType
+    {
+        /// <summary>
+        /// 安卓
+        /// </summary>
+        Android,
+
+        /// <summary>
+        /// 苹果
+        /// </summary>
+        iOS,
+
+        /// <summary>
+        /// 未知
+        /// </summary>
+        None
+    }
+}

@@ -1,0 +1,11 @@
+using Prism.Events;
+
+namespace AppTrans.Interactive.EventMessage
+{
+    /// <summary>
+    /// The payload is a string naming the selected main menu item.
+    /// </summary>
+    public class MainMenuItemChangePubEvent:PubSubEvent<string>
+    {
+    }
+}

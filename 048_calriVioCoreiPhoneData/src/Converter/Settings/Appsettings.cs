@@ -1,0 +1,3 @@
+namespace calriVio.Core.iPhoneData.Converter.Settings
+{
+}

@@ -1,0 +1,5 @@
+using calriVio.Core.iPhoneData.Parsers.DeviceTools;
+
+namespace calriVio.Core.iPhoneData.IPodDevice.FileSystems
+{
+}

@@ -1,0 +1,30 @@
+using SqlSugar;
+
+namespace calriVio.DB.WhatsApp.AndroidEntity2022
+{
+    /// <summary>
+    /// Keyed by message._id.
+    /// </summary>
+    public class message_product
+    {
+        public int message_row_id { get; set; }
+        /// <summary>
+        /// This is a row id held as int?, not a jid string.
+        /// </summary>
+        public int? business_owner_jid { get; set; }
+        public string product_id { get; set; }
+        public string title { get; set; }
+        public string description { get; set; }
+        public string currency_code { get; set; }
+        /// <summary>
+        /// amount_1000 and sale_amount_1000 are integers. Read them together with currency_code.
+        /// </summary>
+        public int? amount_1000 { get; set; }
+        public string retailer_id { get; set; }
+        public string url { get; set; }
+        public int? product_image_count { get; set; }
+        public int? sale_amount_1000 { get; set; }
+        public string body { get; set; }
+        public string footer { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace calriVio.DB.WhatsApp.Model
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    class WhatsAppModel
+    {
+    }
+}

@@ -1,0 +1,14 @@
+/*
+ * Holds a single text value, null until set.
+ */
+namespace calriVio.DB.iOSModel.ContactModel
+{
+    public class ABMultiValueEntryKeyModel
+    {
+        public string value
+        {
+            get;
+            set;
+        }
+    }
+}

@@ -1,0 +1,18 @@
+/*
+ * Code-behind for the permission screen's image and OK and Cancel buttons; it only loads the XAML.
+ */
+using System.Windows.Controls;
+
+namespace calriVio.Core.Android.ConnectGuide.Views
+{
+    /// <summary>
+    /// PermissionRequestView.xaml 的交互逻辑
+    /// </summary>
+    public partial class PermissionRequestView : UserControl
+    {
+        public PermissionRequestView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Threading;
+using calriVio.Utilities.ZIP;
+using System.IO;
+using calriVio.Utilities.FileOperation;
+using System.Diagnostics;
+using calriVio.Utilities.ThreadOperation;
+using calriVio.Utilities.ThreadInvoke;
+using calriVio.Utilities.Extensions;
+
+namespace calriVio.Core.BackupExecutor.Signle.Category
+{
+    public abstract class Base : ThreadControl
+    {
+        // 文件夹的名称和文件的前缀都使用域名生成MD5值
+        public const string _suffix = ".bak";
+
+        /// <summary>
+        /// 总大小
+        /// </summary>
+        public long TotalSize { get; set; }
+
+        /// <summary>
+        /// 已拷贝的数据
+        /// </summary>
+        public double CopyedSize { get; set; }
+
+        public List<object> Data { get; set; }
+
+        /// <summary>
+        /// 压缩占比
+        /// </summary>
+        public double _compressProportion = 0;
+
+        public event Action<double> Progress;
+
+        public void OnProgress(double progress)
+        {
+            Console.WriteLine(string.Format("Signle backup <{0}> progress: {1}", this.GetType().Name, progress));
+            Progress?.Invoke(progress);
+        }
+
+        public string GetFolderName(string domainName)
+        {
+            return FileTool.GetStringMD5(domainName);
+        }
+
+        /// <summary>
+        /// 保存数据
+        /// </summary>
+        /// <param name="data"></param>
+        /// <param name="savePath"></param>
+        /// <returns></returns>
+        public bool SerializeModel(Object data, string savePath)
+        {
+            bool ret = false;
+
+            // 开始就删除，避免因文件存在无法创建FileStream
+            FileTool.DeleteFile(savePath);
+
+            BinaryFormatter binary = new BinaryFormatter();
+            FileTool.CreateFile(savePath, (stream) =>
+            {
+                if (stream != null)
+                {
+                    try
+                    {
+                        binary.Serialize(stream, data);
+                        ret = true;
+                    }
+                    catch (Exception e)
+                    {
+                        Trace.TraceError("serialize model failed: " + e.Message);
+                    }
+                }
+            });
+
+            // 压缩一下再删除
+            if (savePath.IsExistsFile())
+            {
+                var aktool = new FolderToPackTool();
+                var actarget = savePath + _suffix;
+
+                aktool.Progress += AKTool_Progress;
+                aktool.CompressFile(savePath, actarget, Utilities.ZIP.OperationOutType.Siginle);
+
+                if (actarget.IsExistsFile())
+                {
+                    FunctionInvoke.InvokeByTaskFactory(() =>
+                    {
+                        FileTool.DeleteFile(savePath);
+                    });
+                }
+            }
+
+            return ret;
+        }
+
+        private void AKTool_Progress(double obj)
+        {
+             Progress?.Invoke((1 - _compressProportion) * 100 + obj * _compressProportion);
+        }
+
+        public T DeserializationModel<T>(string filePath)
+        {
+            if (!filePath.IsExistsFile())
+            {
+                return default(T);
+            }
+
+            new FolderToPackTool().Extration(filePath, Directory.GetParent(filePath).FullName, OperationInType.Siginle);
+
+            Object result = null;
+
+            string Sourcepath = filePath.Replace(_suffix, "");
+
+            FileTool.OpenFile(Sourcepath, (stream) =>
+            {
+                if (stream != null)
+                {
+                    try
+                    {
+                        BinaryFormatter binary = new BinaryFormatter();
+                        result = binary.Deserialize(stream);
+                    }
+                    catch (Exception e)
+                    {
+                        Trace.TraceError("deserialize <" + filePath + "> failed: " + e.Message);
+                    }
+                }
+            });
+
+            FileTool.DeleteFile(Sourcepath);
+
+            if (result != null)
+            {
+                return (T)result;
+            }
+
+            return default(T);
+        }
+
+        public void TriggerProgress(double from)
+        {
+            Random random = new Random();
+
+            while (true)
+            {
+                from += random.Next(0, 10);
+                this.Sleep(10);
+                if (from >= (100 * (1 - _compressProportion)))
+                {
+                    from = (100 * (1 - _compressProportion));
+                    Progress?.Invoke(from);
+                    break;
+                }
+                else
+                {
+                    Progress?.Invoke(from);
+                }
+            }
+        }
+
+        public abstract bool Backup(PhoneTrans.Enums.DeviceData.MenuItemCategory category,
+            string saveFolder, string deviceNumber);
+
+        /// <summary>
+        /// 查询备份数据
+        /// </summary>
+        /// <param name="backupPath"></param>
+        /// <returns></returns>
+        public abstract List<object> Query(PhoneTrans.Enums.DeviceData.MenuItemCategory category,
+            string backupPath, CancellationTokenSource cancellation);
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Security.Cryptography;
+using System.Text;
+using System.Linq.Expressions;
+
+namespace calriVio.Service.iTunesBackup.BackupDecryption.PBKDF2Library
+{
+    /// <summary>
+    /// Builds PBKDF2 derivers over a chosen HMAC. String inputs are encoded as ASCII, which turns
+    /// each non-ASCII character into '?'. Rfc2898DeriveBytes with a string password uses UTF-8
+    /// instead, so the two paths derive different keys for such passwords.
+    /// </summary>
+    public class PBKF2Provider
+    {
+        public static PBKDF2DeriveBytes GetProvider<T>(String input, string salt, long iterationCount) where T : HMAC
+        {
+            byte[] bytes = ASCIIEncoding.ASCII.GetBytes(input);
+            byte[] saltBytes = ASCIIEncoding.ASCII.GetBytes(salt);
+            HMACPseudoRandomFunction<T> hMACPseudoRandomFunction = new HMACPseudoRandomFunction<T>(bytes);
+            return new PBKDF2DeriveBytes(hMACPseudoRandomFunction, saltBytes, iterationCount);
+        }
+
+        public static PBKDF2DeriveBytes GetProvider<T>(String input, byte[] saltBytes, long iterationCount) where T : HMAC
+        {
+            byte[] bytes = ASCIIEncoding.ASCII.GetBytes(input);
+            HMACPseudoRandomFunction<T> hMACPseudoRandomFunction = new HMACPseudoRandomFunction<T>(bytes);
+            return new PBKDF2DeriveBytes(hMACPseudoRandomFunction, saltBytes, iterationCount);
+        }
+
+        /// <summary>
+        /// Uses the bytes as given. This is how the output of the first PBKDF2 round feeds the
+        /// second.
+        /// </summary>
+        public static PBKDF2DeriveBytes GetProvider<T>(byte[] inputBytes, byte[] saltBytes, long iterationCount) where T : HMAC
+        {
+            HMACPseudoRandomFunction<T> hMACPseudoRandomFunction = new HMACPseudoRandomFunction<T>(inputBytes);
+            return new PBKDF2DeriveBytes(hMACPseudoRandomFunction, saltBytes, iterationCount);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace calriVio.Cloud.iCloudManage.Connec2Server
+{
+    /// <summary>
+    /// http请求方法
+    /// </summary>
+    public enum HttpMethod
+    {
+        GET,
+        POST,
+        PATCH,
+        DELETE
+    }
+
+}

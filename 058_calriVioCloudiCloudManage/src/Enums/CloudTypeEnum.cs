@@ -1,0 +1,11 @@
+namespace calriVio.Cloud.iCloudManage.Enums
+{
+    /// <summary>
+    /// Cloud provider an account belongs to.
+    /// </summary>
+    public enum CloudTypeEnum
+    {
+        iCloud,
+        Google
+    }
+}

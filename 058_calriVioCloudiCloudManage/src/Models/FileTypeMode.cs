@@ -1,0 +1,12 @@
+namespace calriVio.Cloud.iCloudManage.Models
+{
+    /// <summary>
+    /// 文件类型
+    /// </summary>
+    public enum FileTypeMode
+    {
+        SymbolicLink,
+        RegularFile,
+        RegularDirectory
+    }
+}

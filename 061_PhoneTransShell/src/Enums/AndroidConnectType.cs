@@ -1,0 +1,9 @@
+namespace PhoneTrans.Shell.Enums
+{
+    public enum AndroidConnectType
+    {
+        WIFI,
+        USB,
+        RADAR,
+    }
+}

@@ -1,0 +1,54 @@
+/*
+ * Code-behind of the main shell window, which App.CreateShell resolves from the container. It
+ * anchors the menu button's context menu to that button, consumes right-button presses on the
+ * button, and passes the window's Closing arguments to the view model's command.
+ */
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Input;
+using calriVio.ModernTheme;
+using Prism.Events;
+using Prism.Regions;
+
+namespace PhoneTrans.Shell
+{
+    /// <summary>
+    ///     Interaction logic for MainWindow.xaml
+    /// </summary>
+    public partial class MainWindow : ModernWindows
+    {
+        private readonly IRegionManager _regionManager;
+
+        public MainWindow(IRegionManager regionManager, IEventAggregator eventAggregator)
+        {
+            InitializeComponent();
+            _regionManager = regionManager;
+            Loaded += MainWindow_Loaded;
+        }
+        void MainWindow_Loaded(object sender, RoutedEventArgs e)
+        {
+        }
+
+        private void MenuItems_Opened(object sender, RoutedEventArgs e)
+        {
+            // Sets the placement target each time the menu opens, so the menu appears at the
+            // button.
+            MenuItems.PlacementTarget = MenuBtn;
+        }
+
+        private void MenuBtn_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+        {
+            // XAML wires this handler to PreviewMouseRightButtonDown. Marking the press handled
+            // stops it from reaching the button.
+            e.Handled = true;
+        }
+
+        private void ModernWindows_Closing(object sender, CancelEventArgs e)
+        {
+            var mainWindowViewmodel = DataContext as MainWindowViewModel;
+			// Passes CancelEventArgs so the command can set Cancel and keep the window open. If
+			// DataContext is not a MainWindowViewModel, the window simply closes.
+			mainWindowViewmodel?.WindowsClosingCommand.Execute(e);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace PhoneTrans.Shell.Utilities.UpdateConfig
+{
+    public enum UpdateStatueEnum
+    {
+        None = 0,       // initial value
+        Success = 1,    //  download success
+        Failed = 2,     //  download failed
+        NoNetwork = 3,
+        ServerRespondError = 4,
+        NetworkNotAllowAccess = 5,
+        BadRequest = 6
+    }
+}

@@ -1,0 +1,48 @@
+using calriVio.DeviceInfrastructure.Events;
+using calriVio.Utilities.ThreadInvoke;
+using calriVio.Utilities.WPF.ViewModelVBase;
+using Prism.Commands;
+using Prism.Services.Dialogs;
+using System.Threading;
+
+namespace PhoneTrans.Shell.ViewModels.Window
+{
+     public class InputPasswordViewModel : PopupWindowViewModelBase
+    {
+        public InputPasswordViewModel()
+        {
+            CommandCancle = new DelegateCommand<string>(CommandExcute);
+        }
+
+        private void CommandExcute(string op)
+        {
+            if (op == "OK")
+            {
+                CloseDialog(true);
+            }
+            else
+            {
+                CloseDialog(false);
+            }
+        }
+
+        public DelegateCommand<string> CommandCancle { get; }
+
+        public override void DialogOpened(IDialogParameters parameters)
+        {
+            base.DialogOpened(parameters);
+            _deviceArgs = parameters.GetValue<DeviceEventArgs>("DeviceEventArgs");
+            FunctionInvoke.InvokeByThread(() =>
+            {
+                while (_deviceArgs.ConnectResultType == ConnectResultType.WaitPassword)
+                {
+                    Thread.Sleep(300);
+                }
+
+                CloseDialog(true);
+            });
+        }
+
+        DeviceEventArgs _deviceArgs;
+    }
+}

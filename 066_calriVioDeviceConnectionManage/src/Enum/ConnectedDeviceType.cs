@@ -1,0 +1,11 @@
+/*
+ * Tags events and DeviceBox entries as Android or iOS; Android is the zero default.
+ */
+namespace calriVio.DeviceConnectionManage.Enum
+{
+    public enum ConnectedDeviceType
+    {
+        Android,
+        iOS
+    }
+}

@@ -1,0 +1,31 @@
+/*
+ * Labels backup sources with codes grouped by hundreds. The default value 0 is iTunes, not
+ * Unknown.
+ */
+namespace PhoneTrans.Enums.Backup
+{
+	public enum BackupEnum
+	{
+		Unknown = -1,
+
+		iTunes = 0,
+
+		ATIF = 101,
+
+		ATII = 102,
+
+		ATIA = 103,
+
+		PTI = 201,
+
+		PTA = 202,
+
+		PTF = 203,
+
+		SAWhatsApp = 301,
+
+		SALine = 302,
+
+		SAViber = 303,
+	}
+}

@@ -1,0 +1,109 @@
+/*
+ * Marks data categories as combinable bit flags, so Contacts | Photos is 0x210. The enum is backed
+ * by a long because the bits reach 2^44, and from HomeScreenArrangement (2^31) on they pass the
+ * range of int.
+ */
+using System;
+
+namespace PhoneTrans.Enums.DeviceData
+{
+	[Flags]
+	public enum MenuItemCategory : long
+	{
+		None = 0L,
+
+		Apps = 1L,
+
+		Music = 2L,
+
+		Calendar = 4L,
+
+		CallHistory = 8L,
+
+		Contacts = 0x10L,
+
+		Document = 0x20L,
+
+		Apk = 0x40L,
+
+		Zip = 0x80L,
+
+		iBooks = 0x100L,
+
+		Photos = 0x200L,
+
+		Ringtones = 0x400L,
+
+		Message = 0x800L,
+
+		Videos = 0x1000L,
+
+		Info = 0x2000L,
+
+		Podcasts = 0x4000L,
+
+		Notes = 0x8000L,
+
+		Bookmarks = 0x10000L,
+
+		SafariHistory = 0x20000L,
+
+		AudioBooks = 0x40000L,
+
+		Playlists = 0x80000L,
+
+		VoiceMemos = 0x100000L,
+
+		VoiceMail = 0x200000L,
+
+		PhotoVideo = 0x400000L,
+
+		Reminder = 0x800000L,
+
+		Compress = 0x1000000L,
+
+		WhatsApp = 0x2000000L,
+
+		Viber = 0x4000000L,
+
+		Line = 0x8000000L,
+
+		Wallpaper = 0x10000000L,
+
+		Alarm = 0x20000000L,
+
+		Keychain = 0x40000000L,
+
+		HomeScreenArrangement = 0x80000000L,
+
+		AppData = 0x100000000L,
+
+		SavedPasswords = 0x200000000L,
+
+		HealthData = 0x400000000L,
+
+		WiFiSettings = 0x800000000L,
+
+		WebsiteHistory = 0x1000000000L,
+
+		OtherSetting = 0x2000000000L,
+
+		OtherData = 0x4000000000L,
+
+		ContactsBlackList = 0x8000000000L,
+
+		GroupSMS = 0x10000000000L,
+
+		Systemnotifications = 0x20000000000L,
+
+		/// <summary>
+		/// All is one bit of its own (2^42), not the union of the others, so Apps | Music does not
+		/// test as All. iTunesU and TVShow come after it.
+		/// </summary>
+		All = 0x40000000000L,
+
+		iTunesU = 0x80000000000L,
+
+		TVShow = 0x100000000000L
+	}
+}

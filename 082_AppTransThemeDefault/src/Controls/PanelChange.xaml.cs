@@ -1,0 +1,20 @@
+using DeviceType = calriVio.Interactive.Models.DeviceType;
+
+namespace AppTrans.Theme.Default.Controls
+{
+    /// <summary>
+    /// These are the kinds of panel the transfer screens switch between.
+    /// </summary>
+    public enum PanelTypeEnum
+    {
+        /// <summary>
+        /// 在线转移，选择设备界面
+        /// </summary>
+        Device,
+        /// <summary>
+        /// 在线转移，显示已连接设备界面
+        /// </summary>
+        Devices,
+        PC,
+    }
+}

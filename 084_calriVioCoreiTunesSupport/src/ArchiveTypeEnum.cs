@@ -1,0 +1,23 @@
+using calriVio.Core.iTunesSupport;
+
+namespace calriVio.Core.iTunesSupport
+{
+    /// <summary>
+    /// Restore archive类型的枚举
+    /// </summary>
+    public enum ArchiveTypeEnum
+    {
+        /// <summary>
+        /// 默认值，包含应用、文档及数据
+        /// </summary>
+        All,
+        /// <summary>
+        /// 只含应用及数据
+        /// </summary>
+        ApplicationOnly,
+        /// <summary>
+        /// 只含文档及数据
+        /// </summary>
+        DocumentsOnly
+    }
+}

@@ -1,0 +1,102 @@
+namespace ThreadUtil
+{
+    using LogLib;
+    using System;
+    using System.Threading;
+    using System.Threading.Tasks;
+    using System.Windows;
+
+    /// <summary>
+    /// Runs work on the UI thread, a thread-pool task or a dedicated thread, logging any exception
+    /// from the action instead of letting it propagate.
+    /// </summary>
+    public static class FunctionInvoke
+    {
+        public static void InvokeByMainThread(Action action)
+        {
+            if (action == null)
+            {
+                return;
+            }
+            if (Application.Current != null)
+            {
+                // Invoke blocks the caller until the action finishes on the dispatcher thread;
+                // with no Application the action is silently skipped.
+                Application.Current.Dispatcher.Invoke(delegate {
+                    try
+                    {
+                        action();
+                    }
+                    catch (Exception exception)
+                    {
+                        Console.WriteLine("Exception StackTrace: " + exception.StackTrace);
+                        LogMessager.WriteInfo("Invoke main thread StackTrace: " + exception.StackTrace);
+                        LogMessager.WriteInfo("Invoke main thread exception: " + exception.Message);
+                    }
+                });
+            }
+        }
+
+        public static void InvokeByTaskFactory(Action action, int sleepTime = 0, TaskCreationOptions creationOptions = TaskCreationOptions.None, Action ErrorEvent = null)
+        {
+            if (action == null)
+            {
+                return;
+            }
+            Task.Factory.StartNew(delegate {
+                // The delay occupies the task's thread while sleeping; zero skips it, and a
+                // negative value other than -1 makes Thread.Sleep throw outside the try, so it is
+                // not logged.
+                if (sleepTime != 0)
+                {
+                    Thread.Sleep(sleepTime);
+                }
+                try
+                {
+                    action();
+                }
+                catch (Exception exception)
+                {
+                    Console.WriteLine("Exception StackTrace: " + exception.StackTrace);
+                    LogMessager.WriteInfo("Invoke factory StackTrace: " + exception.StackTrace);
+                    LogMessager.WriteInfo("Invoke factory exception: " + exception.Message);
+                    // The callback runs on the task's thread and is not itself guarded, so an
+                    // exception it throws faults the task.
+                    if (ErrorEvent != null)
+                    {
+                        ErrorEvent();
+                    }
+                }
+            }, creationOptions);
+        }
+
+        public static void InvokeByThread(Action action, string threadName = null, bool isBackground = true, Action<string> ErrorEvent = null)
+        {
+            // Unlike the other methods, a null action is not rejected here; it fails inside the
+            // try and is logged.
+            Thread thread = new Thread(delegate () {
+                try
+                {
+                    action();
+                }
+                catch (Exception exception)
+                {
+                    Console.WriteLine("Exception StackTrace: " + exception.StackTrace);
+                    LogMessager.WriteInfo("Invoke thread StackTrace: " + exception.StackTrace);
+                    LogMessager.WriteInfo("Invoke thread exception: " + exception.Message);
+                    if (ErrorEvent != null)
+                    {
+                        ErrorEvent(exception.Message);
+                    }
+                }
+            });
+            if (!string.IsNullOrEmpty(threadName))
+            {
+                thread.Name = threadName;
+            }
+            // Background threads do not keep the process alive on exit.
+            thread.IsBackground = isBackground;
+            thread.Start();
+        }
+    }
+}
