@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System.Windows;
 using AppTrans.Shell.ViewModels.Dialog;
-using Microsoft.Practices.Unity;
 using Prism.Events;
 using AppTrans.Shell.Common;
 using AppTrans.Interactive.EventMessage;

@@ -1,7 +1,6 @@
 using AppTrans.Shell.ViewModels.Dialog;
 using calriVio.AppInstaller;
 using calriVio.AppInstaller.Models;
-using Microsoft.Practices.Unity;
 using System.Windows.Controls;
 using AppTrans.Shell.Common;
 using System.Windows;

@@ -10,7 +10,6 @@ using calriVio.Modern.View.Controls;
 using calriVio.Service.MobileDeviceMonitor.Common;
 using calriVio.Service.MobileDeviceMonitor.iPhoneConversion;
 using IniParserNew;
-using Microsoft.Practices.ServiceLocation;
 using Prism.Events;
 using System.Windows;
 using System.Windows.Controls;
