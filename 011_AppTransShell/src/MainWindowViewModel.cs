@@ -12,6 +12,7 @@ using calriVio.Analysis.GoogleTracing;
 using calriVio.Service.MobileDeviceMonitor;
 using calriVio.Service.MobileDeviceMonitor.Services.Apple.Events;
 using calriVio.Utilities;
+using PTApplication = calriVio.Utilities.PTApplication;
 using calriVio.Utilities.BuyLink;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.ThreadInvoke;

@@ -26,6 +26,7 @@ using calriVio.Utilities.WPF.UI;
 using System.Windows;
 using System.Windows.Controls;
 using calriVio.Utilities;
+using PTApplication = calriVio.Utilities.PTApplication;
 using AppTrans.Module.Base.Tools;
 using System.IO;
 using AppTrans.Module.Base.View.Animation;

@@ -8,7 +8,7 @@ using calriVio.Utilities.PTApplication;
 using calriVio.Utilities.Extensions;
 using calriVio.Downloader.Business;
 using System.IO;
-using calriVio.Utilities.Json;
+using Newtonsoft.Json;
 using System.Text;
 using System.Security.Cryptography;
 

@@ -10,6 +10,7 @@
 using calriVio.Core.Android.ConnectGuide.Enums;
 using calriVio.Core.Android.ConnectGuide.Views;
 using calriVio.Utilities;
+using PTApplication = calriVio.Utilities.PTApplication;
 using calriVio.Utilities.WPF;
 using calriVio.Utilities.WPF.ViewModelVBase;
 using calriVio.Utilities.TWeb;

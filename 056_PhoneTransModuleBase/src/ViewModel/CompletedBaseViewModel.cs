@@ -11,6 +11,7 @@ using System.Windows;
 using System.Windows.Controls;
 using calriVio.MsgModel;
 using calriVio.Utilities;
+using PTApplication = calriVio.Utilities.PTApplication;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.WPF.UI;
 using PhoneTrans.Enums.PopupWindow;

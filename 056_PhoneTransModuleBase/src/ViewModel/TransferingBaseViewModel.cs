@@ -16,6 +16,7 @@ using calriVio.Core.ErrorCode;
 using calriVio.MsgModel;
 using calriVio.MsgModel.Models;
 using calriVio.Utilities;
+using PTApplication = calriVio.Utilities.PTApplication;
 using calriVio.Utilities.WPF.UI;
 using calriVio.Utilities.ThreadInvoke;
 using PhoneTrans.Enums.PopupWindow;

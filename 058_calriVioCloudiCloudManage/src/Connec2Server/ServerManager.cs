@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using calriVio.Cloud.iCloudManage.Connec2Server;
 using System.Text.RegularExpressions;
-using calriVio.Utilities.Json;
+using Newtonsoft.Json;
 
 namespace calriVio.Cloud.iCloudManage.Connec2Server
 {

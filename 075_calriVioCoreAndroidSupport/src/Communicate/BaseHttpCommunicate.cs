@@ -8,7 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
-using calriVio.Utilities.Json;
+using Newtonsoft.Json;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;

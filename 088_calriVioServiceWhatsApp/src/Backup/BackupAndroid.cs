@@ -1,6 +1,6 @@
 using calriVio.Core.AndroidSupport.Communicate.WhatsApp;
 using calriVio.Core.AndroidSupport.Communicate.WhatsApp.entity;
-using calriVio.Utilities.Json;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -10,7 +10,7 @@ using calriVio.DB.WhatsApp;
 using calriVio.DB.WhatsApp.AndroidEntity;
 using calriVio.DB.WhatsApp.Model;
 using calriVio.Core.AndroidSupport.Communicate.WhatsApp.entity;
-using calriVio.Utilities.Json;
+using Newtonsoft.Json;
 
 namespace calriVio.Service.WhatsApp.Merge
 {

@@ -23,7 +23,6 @@ namespace AppTrans.Module.Restore.ViewModels
     using calriVio.Service.MobileDeviceMonitor;
     using calriVio.Utilities.AppUI;
     using calriVio.Utilities.PTApplication;
-    using calriVio.Utilities.PTApplication.LocalInfo;
     using calriVio.Utilities.TWeb;
     using calriVio.Utilities.WPF.UI;
     using Prism.Commands;
@@ -150,7 +149,7 @@ namespace AppTrans.Module.Restore.ViewModels
                     try
                     {
 
-                        var androidModel = calriVio.Utilities.Json.JsonConvert.DeserializeObject<ApkInfoModel>(result);
+                        var androidModel = Newtonsoft.Json.JsonConvert.DeserializeObject<ApkInfoModel>(result);
                         if (androidModel == null)
                         {
                             ResultDataManager.Instance.Record(TransmissionType.AppStore, EnumTransferResult.AppNoSearchResults, i.AppName);

@@ -9,6 +9,7 @@ using calriVio.Analysis.GoogleTracing;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.iTunesBackup.BackupSeting;
 using calriVio.Utilities;
+using PTApplication = calriVio.Utilities.PTApplication;
 using calriVio.Utilities.Extensions;
 using Prism.Commands;
 using Prism.Regions;

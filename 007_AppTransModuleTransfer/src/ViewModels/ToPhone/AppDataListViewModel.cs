@@ -25,7 +25,7 @@ using calriVio.Service.AppQuery;
 using calriVio.Service.AppQuery.Models;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Utilities;
-using calriVio.Utilities.Json;
+using Newtonsoft.Json;
 using calriVio.Utilities.PTApplication;
 using calriVio.Utilities.ProcessLife;
 using calriVio.Utilities.WPF.Photo;

@@ -14,6 +14,7 @@ using calriVio.Core.iTunesSupport.Application;
 using calriVio.Service.AppQuery;
 using calriVio.Service.MobileDeviceMonitor;
 using calriVio.Utilities;
+using PTApplication = calriVio.Utilities.PTApplication;
 using calriVio.Utilities.ThreadInvoke;
 using Prism.Commands;
 using Prism.Regions;

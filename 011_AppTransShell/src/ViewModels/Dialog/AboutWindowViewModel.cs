@@ -1,5 +1,6 @@
 using AppTrans.Interactive.Enums;
 using calriVio.Utilities;
+using PTApplication = calriVio.Utilities.PTApplication;
 using calriVio.Utilities.TWeb;
 using calriVio.Utilities.WPF.ViewModelVBase;
 using Prism.Commands;

@@ -1,7 +1,6 @@
 using AppTrans.Interactive.Enums.PopupWindow;
 using calriVio.Downloader.Business;
 using calriVio.Utilities;
-using calriVio.Utilities.Comm;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.ProcessOperation;
 using calriVio.Utilities.TWeb;

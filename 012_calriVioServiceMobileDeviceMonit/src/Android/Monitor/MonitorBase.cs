@@ -110,7 +110,7 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor
                     deviceInfo.IPAddressPort);
 
                 var resultStr = httpRequest.RequestHttpData(device_info_url, 10000, "GET");
-                var result = calriVio.Utilities.Json.JsonConvert
+                var result = Newtonsoft.Json.JsonConvert
                    .DeserializeObject<Model.JsonModel.AdHttpRequestDeviceInfoTrack>(resultStr);
                 if (result != null)
                 {

@@ -12,7 +12,6 @@ using calriVio.Core.iCloudManage.Models;
 using calriVio.Core.iCloud.Models;
 using calriVio.Core.JSON;
 using calriVio.HttpLib;
-using calriVio.Utilities.JsonHelper;
 using calriVio.Core.iCloud.Utility;
 using calriVio.Core.iCloud.QureyData;
 using System.Diagnostics;

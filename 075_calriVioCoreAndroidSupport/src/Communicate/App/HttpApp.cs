@@ -5,7 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Web;
 using calriVio.Core.AndroidSupport.Model;
-using calriVio.Utilities.Json;
+using Newtonsoft.Json;
 using calriVio.Core.AndroidSupport.Utility;
 using calriVio.Utilities.PTApplication;
 using calriVio.Utilities.ThreadOperation;

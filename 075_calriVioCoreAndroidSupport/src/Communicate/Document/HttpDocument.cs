@@ -4,7 +4,7 @@ using calriVio.Core.AndroidSupport.Model.RequestModel;
 using calriVio.Core.AndroidSupport.Utility;
 using calriVio.Internet.NetworkToolkit;
 using calriVio.Utilities;
-using Json = calriVio.Utilities.Json;
+using Json = Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,5 +1,5 @@
 using calriVio.Core.AndroidSupport.Communicate.Query;
-using calriVio.Utilities.Json;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Threading;

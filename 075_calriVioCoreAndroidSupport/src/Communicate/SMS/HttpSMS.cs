@@ -2,7 +2,7 @@ using calriVio.Core.AndroidSupport.Model;
 using calriVio.Core.AndroidSupport.Model.RequestModel;
 using calriVio.Core.AndroidSupport.Utility;
 using calriVio.Internet.NetworkToolkit;
-using calriVio.Utilities.Json;
+using Newtonsoft.Json;
 using calriVio.Utilities.Log;
 using calriVio.Utilities.ThreadOperation;
 using System;

@@ -1,7 +1,7 @@
 using calriVio.Core.AndroidSupport.Communicate.WhatsApp.entity;
 using calriVio.Core.AndroidSupport.Utility;
 using calriVio.Internet.NetworkToolkit;
-using calriVio.Utilities.Json;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -15,7 +15,7 @@ using System.Linq;
 using System.Management;
 using calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.FSocket;
 using calriVio.Internet.NetworkToolkit;
-using calriVio.Utilities.Json;
+using Newtonsoft.Json;
 using calriVio.Service.MobileDeviceMonitor.Services.Android.Model.JsonModel;
 using System.Net;
 using calriVio.Service.MobileDeviceMonitor.Services.Android.Enum.Monitor;

@@ -17,6 +17,7 @@ using calriVio.Utilities.UnitConversion;
 using calriVio.Utilities.ZIP;
 using calriVio.Utilities.PTApplication;
 using System.Diagnostics;
+using calriVio.Utilities.Plist;
 
 namespace calriVio.Core.iTunes.Entity
 {

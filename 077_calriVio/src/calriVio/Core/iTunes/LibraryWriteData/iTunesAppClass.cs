@@ -23,6 +23,7 @@ using calriVio.Core.iTunes.Util;
 using calriVio.Core.iTunes.LibraryAnalyze;
 using iTunesLib;
 using System.Diagnostics;
+using calriVio.Utilities.Plist;
 
 namespace calriVio.Core.iTunes.LibraryWriteData
 {

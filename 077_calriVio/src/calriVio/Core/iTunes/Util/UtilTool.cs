@@ -15,6 +15,7 @@ using System.IO;
 using System.Diagnostics;
 using calriVio.Core.iTunes.LibraryWriteData;
 using Microsoft.Win32;
+using calriVio.Utilities.Plist;
 
 namespace calriVio.Core.iTunes.Util
 {

@@ -1,0 +1,53 @@
+namespace calriVio.Utilities.PTApplication
+{
+    /// <summary>
+    /// Why a transfer item ended as it did; recorded with its TransmissionType.
+    /// </summary>
+    public enum EnumTransferResult
+    {
+        AccountLocationError,
+        AccountUnavailable,
+        AppDownloadError,
+        AppMarkedTimeOut,
+        AppMigration_ExtractAppPackageFail,
+        AppNoSearchResults,
+        Cancel,
+        CannotSupport,
+        Cover,
+        DataAnalysisError,
+        DataCopyFailed,
+        DataProcessIsError,
+        DownloadError,
+        Duplicate,
+        ERROR,
+        Existing,
+        ExistedCancel,
+        Export_2_PC_Fail,
+        Export_2_PC_File_Is_Damaged,
+        ExtractFile,
+        FAIL,
+        FAIL_WHEN_COPY,
+        FAIL_WHEN_COPY_SOIURCE_FILE_NOT_EXIST,
+        Fail,
+        Failed,
+        FailedWrite,
+        Failure,
+        FileNotExist,
+        FiltrationParameter,
+        LockedSkip,
+        NetworkError,
+        NotFindAssets,
+        NotSuport,
+        NotSupported,
+        OutofSpace,
+        Skip,
+        SkiptCancel,
+        Successed,
+        Unknown,
+        UnknownError,
+        UnknownFailed,
+        among,
+        cancel,
+        notSupport,
+    }
+}
