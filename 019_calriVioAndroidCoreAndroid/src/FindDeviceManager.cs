@@ -7,7 +7,7 @@
  * GetComputerIDNew.
  */
 using calriVio.AndroidCore.Android.Model;
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 using calriVio.HttpLib;
 using Microsoft.Win32;
 using System;

@@ -13,7 +13,7 @@ using calriVio.AndroidCore.Android.Enum;
 using calriVio.AndroidCore.Android.Model;
 using calriVio.AndroidCore.Android.Model.RequestModel;
 using calriVio.AndroidCore.Android.Utility;
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 using calriVio.HttpLib;
 using System;
 using System.Collections.Generic;

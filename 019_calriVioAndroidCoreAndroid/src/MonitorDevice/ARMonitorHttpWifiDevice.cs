@@ -10,7 +10,7 @@
 using calriVio.AndroidCore.Android.AndroidWebSocket;
 using calriVio.AndroidCore.Android.Model;
 using calriVio.AndroidCore.Android.Utility;
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 using calriVio.HttpLib;
 using System;
 using System.Collections.Generic;

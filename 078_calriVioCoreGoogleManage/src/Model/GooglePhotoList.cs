@@ -14,7 +14,7 @@ using BasicHttpLib.imp;
 using BasicHttpLib.InterfaceCommon;
 using BasicHttpLib.Model;
 using BasicHttpLib.util;
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Net;
 using System.Threading.Tasks;

@@ -15,7 +15,7 @@ using System.Threading;
 using System.Diagnostics;
 using System.Collections.Generic;
 
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 using calriVio.HttpLib;
 
 using Project.AndroidData.Connect;

@@ -10,7 +10,7 @@ using calriVio.Core.iCloudManage;
 using calriVio.Core.iCloudManage.Enums;
 using calriVio.Core.iCloudManage.Models;
 using calriVio.Core.iCloud.Models;
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 using calriVio.HttpLib;
 using calriVio.Core.iCloud.Utility;
 using calriVio.Core.iCloud.QureyData;

@@ -10,7 +10,7 @@ using calriVio.Core.iCloud.QureyData;
 using calriVio.Core.iCloud.Utility;
 using calriVio.Core.iCloudManage.Enums;
 using calriVio.Core.iCloudManage.Models;
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 using calriVio.HttpLib;
 using System;
 using System.Linq;

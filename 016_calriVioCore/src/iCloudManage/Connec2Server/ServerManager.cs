@@ -13,7 +13,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using calriVio.HttpLib;
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 using System.Windows;
 
 namespace calriVio.Core.iCloudManage.Connec2Server

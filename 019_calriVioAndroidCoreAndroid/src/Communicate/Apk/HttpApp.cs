@@ -14,7 +14,7 @@ using System.Windows.Forms;
 using calriVio.HttpLib;
 using calriVio.AndroidCore.Android.Model;
 using calriVio.AndroidCore.Android.Utility;
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 
 namespace calriVio.AndroidCore.Android.Communicate.Apk
 {

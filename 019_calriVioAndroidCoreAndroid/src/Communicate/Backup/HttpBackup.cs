@@ -7,7 +7,7 @@ using calriVio.Utilities;
 using PhoneTrans.Enums.DeviceData;
 using calriVio.AndroidCore.Android.Model.RequestModel;
 using calriVio.AndroidCore.Android.Model;
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 using calriVio.AndroidCore.Android.Enum;
 using calriVio.AndroidCore.Android.Utility;
 using calriVio.HttpLib;

@@ -8,7 +8,7 @@
  * into _downloadList, then hands that list to ExportHttpData in one batch. Folder import walks the
  * local tree and creates each remote folder through CreateFolder before uploading its files.
  */
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.IO;

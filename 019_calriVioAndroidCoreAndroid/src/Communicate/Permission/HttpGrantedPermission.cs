@@ -9,7 +9,7 @@ using calriVio.AndroidCore.Android.Communicate.SMS;
 using calriVio.AndroidCore.Android.Model;
 using calriVio.AndroidCore.Android.Utility;
 using calriVio.AndroidCore.Android.Utility.SuperSUTerminal;
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 using calriVio.HttpLib;
 using System;
 using System.Collections.Generic;
@@ -113,7 +113,7 @@ namespace calriVio.AndroidCore.Android.Communicate.Permission
                 param.permissions.Add(new HttpRequestPermissionItemTrack() { id = HttpPermissionEnum.WRITE_CONTACTS.ToString() });
                 param.permissions.Add(new HttpRequestPermissionItemTrack() { id = HttpPermissionEnum.WRITE_EXTERNAL_STORAGE.ToString() });
 
-                string paramStr = calriVio.Core.JSON.JsonConvert.SerializeObject(param);
+                string paramStr = Newtonsoft.Json.JsonConvert.SerializeObject(param);
                 string url = string.Format(AdHttpRequestURLManager.getInstance().requestPermissionURL, this._requestIP);
                 // POSTs the serialized permission list with a 10000 timeout.
                 string jsonStr = this.RequestHttpData(url, 10000, "POST", paramStr, false);

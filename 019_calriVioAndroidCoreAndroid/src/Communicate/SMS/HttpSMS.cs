@@ -7,7 +7,7 @@
  * phone reports as removed. Attachments are fetched or uploaded by part id, and three calls query,
  * set or reset the default messaging app.
  */
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 using calriVio.AndroidCore.Android.Log;
 using calriVio.AndroidCore.Android.Model;
 using calriVio.AndroidCore.Android.Model.RequestModel;

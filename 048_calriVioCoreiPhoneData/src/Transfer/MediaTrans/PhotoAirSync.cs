@@ -12,7 +12,7 @@ using AppleComponentSupport;
 using calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync;
 using calriVio.Core.iPhoneData.Transfer.Entity;
 using calriVio.Core.iPhoneData.Transfer.Util.Photo;
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 using calriVio.iDeviceConfig;
 using calriVio.Utilities.Converts;
 using calriVio.Utilities.Exceptions;

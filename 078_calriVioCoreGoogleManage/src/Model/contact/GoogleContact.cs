@@ -54,7 +54,7 @@ namespace calriVio.Core.GoogleManage.Model.contact
 
                 IHttpFile httpFile = new BasicHttpLib.imp.calriVioHttpFile();
                 // Uses Newtonsoft's JsonConvert from the using directive, whereas the insert and
-                // group calls name calriVio.Core.JSON.JsonConvert explicitly.
+                // group calls name Newtonsoft.Json.JsonConvert explicitly.
                 googleContactData = JsonConvert.DeserializeObject<GoogleContactData>(resp.Body);
             }
             catch (System.Exception ex)
@@ -113,9 +113,9 @@ namespace calriVio.Core.GoogleManage.Model.contact
                 headers.Add("Authorization", string.Format("Bearer {0}", await auth.getAccessToken()));
                 httpReqData.Headers = headers;
 
-                // Serialized with calriVio.Core.JSON.JsonConvert, the same serializer
+                // Serialized with Newtonsoft.Json.JsonConvert, the same serializer
                 // myContactGroupId uses to read the groups.
-                httpReqData.Body = calriVio.Core.JSON.JsonConvert.SerializeObject(googleContactInsertData);
+                httpReqData.Body = Newtonsoft.Json.JsonConvert.SerializeObject(googleContactInsertData);
 
                 var httpRespData = await httpCURD.Post(httpReqData);
                 if (httpRespData.HttpStatusCode == HttpStatusCode.OK || httpRespData.HttpStatusCode == HttpStatusCode.Created)
@@ -156,7 +156,7 @@ namespace calriVio.Core.GoogleManage.Model.contact
                 var httpRespData = await new BasicHttpLib.imp.calriVioHttpCURD().Get(httpReqData);
                 if (httpRespData.HttpStatusCode == HttpStatusCode.OK)
                 {
-                    var contactGroupData = calriVio.Core.JSON.JsonConvert.DeserializeObject<GoogleContactGroupRespData>(httpRespData.Body);
+                    var contactGroupData = Newtonsoft.Json.JsonConvert.DeserializeObject<GoogleContactGroupRespData>(httpRespData.Body);
                     if (contactGroupData != null)
                     {
                         // A body without a feed object throws here, and the catch turns that into

@@ -12,7 +12,7 @@ using BasicHttpLib.Model;
 using calriVio.Core.GoogleManage.DriveApi.ICommon;
 using calriVio.Core.GoogleManage.DriveApi.model;
 using calriVio.Core.GoogleManage.Models;
-using calriVio.Core.JSON;
+using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
