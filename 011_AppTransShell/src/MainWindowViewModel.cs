@@ -15,6 +15,7 @@ using calriVio.Utilities;
 using calriVio.Utilities.BuyLink;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.ThreadInvoke;
+using ThreadInvoke = calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.Win32;
 using Prism.Commands;
 using Prism.Events;

@@ -6,7 +6,7 @@ using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
-using ToolsHelper.SysLog;
+using LogLib;
 using SqliteDAO.DeviceData;
 
 namespace calriVio.DB.WhatsApp

@@ -1,5 +1,6 @@
-namespace ThreadUtil
+namespace calriVio.Utilities.ThreadInvoke
 {
+    using calriVio.Interactive;
     using LogLib;
     using System;
     using System.Threading;
@@ -37,13 +38,26 @@ namespace ThreadUtil
             }
         }
 
-        public static void InvokeByTaskFactory(Action action, int sleepTime = 0, TaskCreationOptions creationOptions = TaskCreationOptions.None, Action ErrorEvent = null)
+        public static void InvokeByTaskFactory(Action action, int sleepTime = 0, TaskCreationOptions creationOptions = TaskCreationOptions.None, Action ErrorEvent = null, Action<bool> callback = null)
         {
             if (action == null)
             {
                 return;
             }
-            Task.Factory.StartNew(delegate {
+            StartByTaskFactory(action, sleepTime, creationOptions, ErrorEvent, callback);
+        }
+
+        /// <summary>
+        /// Starts the action on a thread-pool task and hands the task back to the caller.
+        /// </summary>
+        public static Task InvokeByTaskFactory(Action action, ThreadInvokeType invokeType)
+        {
+            return StartByTaskFactory(action, 0, TaskCreationOptions.None, null, null);
+        }
+
+        private static Task StartByTaskFactory(Action action, int sleepTime, TaskCreationOptions creationOptions, Action ErrorEvent, Action<bool> callback)
+        {
+            return Task.Factory.StartNew(delegate {
                 // The delay occupies the task's thread while sleeping; zero skips it, and a
                 // negative value other than -1 makes Thread.Sleep throw outside the try, so it is
                 // not logged.
@@ -51,9 +65,11 @@ namespace ThreadUtil
                 {
                     Thread.Sleep(sleepTime);
                 }
+                bool result = false;
                 try
                 {
                     action();
+                    result = true;
                 }
                 catch (Exception exception)
                 {
@@ -67,35 +83,51 @@ namespace ThreadUtil
                         ErrorEvent();
                     }
                 }
+                // The callback runs last, on the task's thread, with true when the action
+                // finished and false when it threw.
+                callback?.Invoke(result);
             }, creationOptions);
         }
 
-        public static void InvokeByThread(Action action, string threadName = null, bool isBackground = true, Action<string> ErrorEvent = null)
+        /// <summary>
+        /// The same as the other overload with the error callback made compulsory, for callers
+        /// that name a thread and an error handler without the background flag.
+        /// </summary>
+        public static void InvokeByThread(Action action, string threadName, Action<string> error, Action<bool> callback = null)
+        {
+            InvokeByThread(action, threadName, true, error, callback);
+        }
+
+        public static void InvokeByThread(Action action, string threadName = null, bool isAbromal = true, Action<string> error = null, Action<bool> callback = null)
         {
             // Unlike the other methods, a null action is not rejected here; it fails inside the
             // try and is logged.
             Thread thread = new Thread(delegate () {
+                bool result = false;
                 try
                 {
                     action();
+                    result = true;
                 }
                 catch (Exception exception)
                 {
                     Console.WriteLine("Exception StackTrace: " + exception.StackTrace);
                     LogMessager.WriteInfo("Invoke thread StackTrace: " + exception.StackTrace);
                     LogMessager.WriteInfo("Invoke thread exception: " + exception.Message);
-                    if (ErrorEvent != null)
+                    if (error != null)
                     {
-                        ErrorEvent(exception.Message);
+                        error(exception.Message);
                     }
                 }
+                // Runs after the error callback, with true only when the action finished.
+                callback?.Invoke(result);
             });
             if (!string.IsNullOrEmpty(threadName))
             {
                 thread.Name = threadName;
             }
             // Background threads do not keep the process alive on exit.
-            thread.IsBackground = isBackground;
+            thread.IsBackground = isAbromal;
             thread.Start();
         }
     }

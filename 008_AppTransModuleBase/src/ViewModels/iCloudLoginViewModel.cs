@@ -4,7 +4,7 @@ using calriVio.Service.AppStore.Models;
 using calriVio.Utilities.WPF.ViewModelVBase;
 using Prism.Commands;
 using Prism.Services.Dialogs;
-using ThreadUtil;
+using calriVio.Utilities.ThreadInvoke;
 using AppTrans.Interactive.EventMessage;
 using AppTrans.Interactive.Enums.PopupWindow;
 using Prism.Events;

@@ -21,7 +21,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using ThreadUtil;
+using calriVio.Utilities.ThreadInvoke;
 
 namespace AppTrans.Module.Install.ViewModels
 {

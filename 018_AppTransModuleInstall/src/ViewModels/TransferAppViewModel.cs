@@ -103,7 +103,7 @@ namespace AppTrans.Module.Install.ViewModels
                     // had already finished.
                     _installParameter.isTransferSuccess = false;
                     TransmisionCompleted(true);
-                    ThreadUtil.FunctionInvoke.InvokeByMainThread(() =>
+                    calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByMainThread(() =>
                     {
                         InitCompleteUI();
                         IsShowComplete = true;
@@ -185,7 +185,7 @@ namespace AppTrans.Module.Install.ViewModels
             IsShowComplete = false;
             // Runs the install off the UI thread; the animation object is created on the main
             // thread inside StartTrasfer because it is a UI element.
-            ThreadUtil.FunctionInvoke.InvokeByThread(() =>
+            calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByThread(() =>
             {
                 StartTrasfer();
             }, "App_Install_Thread");
@@ -219,7 +219,7 @@ namespace AppTrans.Module.Install.ViewModels
             _appDataTransfer.ErrorEvent +=
                 new AppTrans.Interactive.EventMessage.TransferProgressEvent.TransferErrorHandle(ErrorEvent);
 
-            ThreadUtil.FunctionInvoke.InvokeByMainThread(() =>
+            calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByMainThread(() =>
             {
                 TransferAnimation = new AAppToPhone();
             });
@@ -312,7 +312,7 @@ namespace AppTrans.Module.Install.ViewModels
                     InstallFileMessageEvent);
             _appDataTransfer.ErrorEvent -=
                 new AppTrans.Interactive.EventMessage.TransferProgressEvent.TransferErrorHandle(ErrorEvent);
-            ThreadUtil.FunctionInvoke.InvokeByMainThread(() =>
+            calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByMainThread(() =>
             {
                 InitCompleteUI();
                 IsShowComplete = true;
@@ -432,7 +432,7 @@ namespace AppTrans.Module.Install.ViewModels
            NavigationParameters param = new NavigationParameters();
             param.Add("InstallParameter", _installParameter);
             IsShowComplete = false;
-            ThreadUtil.FunctionInvoke.InvokeByThread(() =>
+            calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByThread(() =>
             {
                 StartTrasfer();
             }, "App_Install_Thread");

@@ -30,7 +30,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Microsoft.WindowsAPICodePack.Dialogs;
-using ThreadUtil;
+using calriVio.Utilities.ThreadInvoke;
 
 namespace AppTrans.Module.Restore.ViewModels {
     /// <summary>

@@ -43,7 +43,7 @@ using calriVio.Service.iTunesBackup.AppDataTransfer.AppData;
 using AppTrans.Module.Base.Tools.Msg;
 using AppTrans.Module.Restore.View;
 using AppTrans.Module.Base.Utils;
-using ThreadUtil;
+using calriVio.Utilities.ThreadInvoke;
 using ThreadUtil.Schedule;
 using System.Diagnostics;
 using calriVio.Service.BackupQuery.Model;
@@ -98,7 +98,7 @@ namespace AppTrans.Module.Restore.ViewModels
                     EnIsIndeterminate = false;
                     IsShowWarningTip = false;
                     TransferTitle = GetResourceValue("Transfer_ExportFiles_Title");
-                    var t = ThreadUtil.FunctionInvoke.InvokeByTaskFactory(StartExportDoc, calriVio.Interactive.ThreadInvokeType.TaskFactory);
+                    var t = calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByTaskFactory(StartExportDoc, calriVio.Interactive.ThreadInvokeType.TaskFactory);
                 }
                 else
                 {
@@ -114,7 +114,7 @@ namespace AppTrans.Module.Restore.ViewModels
                     IsWaittingAnimation = false;
                     EnIsIndeterminate = false;
                     TransferTitle = GetResourceValue("Transfer_ExportFiles_Title");
-                    var t = ThreadUtil.FunctionInvoke.InvokeByTaskFactory(StartExport, calriVio.Interactive.ThreadInvokeType.TaskFactory);
+                    var t = calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByTaskFactory(StartExport, calriVio.Interactive.ThreadInvokeType.TaskFactory);
 
                 }
             }

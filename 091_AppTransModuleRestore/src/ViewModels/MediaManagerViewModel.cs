@@ -33,7 +33,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Imaging;
-using ThreadUtil;
+using calriVio.Utilities.ThreadInvoke;
 using calriVio.Service.BackupQuery;
 using AppTrans.Module.Base.Da.FileTransfer;
 using System.Windows.Controls.Primitives;

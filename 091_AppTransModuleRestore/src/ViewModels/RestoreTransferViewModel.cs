@@ -235,7 +235,7 @@ namespace AppTrans.Module.Restore.ViewModels
                 errorCode = code;
             };
 
-            ThreadUtil.FunctionInvoke.InvokeByThread(() =>
+            calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByThread(() =>
             {
                 // Data-only AppTrans backups take this branch before the device type is checked,
                 // so they use RestoreAppTransNoApp for both iOS and Android targets.
@@ -266,7 +266,7 @@ namespace AppTrans.Module.Restore.ViewModels
                         // description.
                         _appDataTransfer.RestoreGoogleWhatsAppChatToAndroid(_restoreParameter.DeviceId, list, _restoreParameter.CurrentGoogleBackup.BackupPath, new DelegateCommand(() =>
                         {
-                            ThreadUtil.FunctionInvoke.InvokeByMainThread(() =>
+                            calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByMainThread(() =>
                             {
                                 DialogParameters parameters = new DialogParameters();
                                 parameters.Add(ConfirmationWindowTextType.Descrption, _restoreParameter.DeviceId);
@@ -502,7 +502,7 @@ namespace AppTrans.Module.Restore.ViewModels
         /// </summary>
         private void _appDataTransfer_CompleteEvent(bool msg)
         {
-            ThreadUtil.FunctionInvoke.InvokeByMainThread(() =>
+            calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByMainThread(() =>
             {
                 _restoreParameter.IsTransferSuccess = msg;
                 IsCompleteEntered = true;
@@ -513,7 +513,7 @@ namespace AppTrans.Module.Restore.ViewModels
         private void InitCompleteUI()
         {
             TransmisionCompleted(true);
-            ThreadUtil.FunctionInvoke.InvokeByMainThread(() =>
+            calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByMainThread(() =>
             {
                 var result = _restoreParameter.IsTransferSuccess ? "Success" : "Failure";
 

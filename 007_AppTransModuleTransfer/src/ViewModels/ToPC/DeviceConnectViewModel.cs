@@ -23,6 +23,7 @@ using System.Windows.Controls;
 using calriVio.Interactive.Models.DeviceModel;
 using calriVio.Utilities.Disk;
 using calriVio.Utilities.ThreadInvoke;
+using ThreadInvoke = calriVio.Utilities.ThreadInvoke;
 using calriVio.Analysis.GoogleTracing;
 using AppTrans.Interactive.EventMessage;
 

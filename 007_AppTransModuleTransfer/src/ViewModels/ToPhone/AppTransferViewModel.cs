@@ -22,7 +22,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Media;
-using ThreadUtil;
+using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.WPF.UI;
 using calriVio.Analysis.GoogleTracing;
 using AppTrans.Module.Base.Enums;
@@ -153,7 +153,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             errorCode = -1;
             this.HomeTitle = "T_Main_Title";
             WarningTip = GetResourceValue("Transfer_Warning_TransferTip");
-            ThreadUtil.FunctionInvoke.InvokeByThread(() =>
+            calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByThread(() =>
             {
                 Trace.TraceInformation(string.Format("Start Transfer {0} by {1}", _transferParameter.DataType, _transferParameter.STDeiveType));
                 switch (_transferParameter.STDeiveType)
@@ -814,7 +814,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             {
                 _currentStep.IsError = true;
             }
-            ThreadUtil.FunctionInvoke.InvokeByMainThread(() =>
+            calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByMainThread(() =>
             {
                 base.TransmisionCompleted(msg);
                 InitCompleteUI();

@@ -15,6 +15,7 @@ using calriVio.Service.AppQuery;
 using calriVio.Service.MobileDeviceMonitor;
 using calriVio.Utilities;
 using calriVio.Utilities.ThreadInvoke;
+using ThreadInvoke = calriVio.Utilities.ThreadInvoke;
 using Prism.Commands;
 using Prism.Regions;
 using Prism.Services.Dialogs;

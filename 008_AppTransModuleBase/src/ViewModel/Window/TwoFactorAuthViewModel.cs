@@ -33,7 +33,7 @@ namespace AppTrans.Module.Base.ViewModel.Window
        
         private void OnSendTxtMessage()
         {
-            ThreadUtil.FunctionInvoke.InvokeByThread(() =>
+            calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByThread(() =>
             {
                 var sendResult = _appStore.SendMessageSecurityCode(this.loginInfo);
                 ErrorVisibility = sendResult == false;
@@ -42,7 +42,7 @@ namespace AppTrans.Module.Base.ViewModel.Window
 
         private void OnResend()
         {
-            ThreadUtil.FunctionInvoke.InvokeByThread(() =>
+            calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByThread(() =>
             {
                 var sendResult = false;
                 if(this.loginInfo == null)
@@ -72,21 +72,21 @@ namespace AppTrans.Module.Base.ViewModel.Window
         private void OnOK()
         {
             this.TwoFactorVerifing = true;
-            ThreadUtil.FunctionInvoke.InvokeByThread(() =>
+            calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByThread(() =>
             {
                 // Empty boxes add nothing, so boxes "1","2","","4","5","6" give "12456".
                 string code = $"{Number1}{Number2}{Number3}{Number4}{Number5}{Number6}";
                 // Without a LoginInfo, the caller gets the code string and does the check itself.
                 if(this.loginInfo == null)
                 {
-                    ThreadUtil.FunctionInvoke.InvokeByMainThread(() => this.CloseDialog(true,code));
+                    calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByMainThread(() => this.CloseDialog(true,code));
                     return;
                 }
                 this.loginInfo.SecuritCodeStr = code;
 
                 var resultEnum = _appStore.HttpiCloudLogin(this.loginInfo, true, true);
 
-                ThreadUtil.FunctionInvoke.InvokeByMainThread(() =>
+                calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByMainThread(() =>
                 {
                     this.TwoFactorVerifing = false;
                     // The dialog closes only on Success. Any other result keeps it open with the

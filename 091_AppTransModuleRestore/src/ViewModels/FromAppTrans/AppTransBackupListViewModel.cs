@@ -85,7 +85,7 @@ namespace AppTrans.Module.Restore.ViewModels.FromAppTrans
             // Disabled first so repeated clicks cannot start several restores; every early return
             // re-enables it.
             IsEnabledRestore = false;
-            ThreadUtil.FunctionInvoke.InvokeByTaskFactory(() =>
+            calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByTaskFactory(() =>
              {
                  _restoreParameter.SelectBackupItem = SeleteBackupItem;
                  // The platform is taken from the display string built in OnLoaded, which always
@@ -119,7 +119,7 @@ namespace AppTrans.Module.Restore.ViewModels.FromAppTrans
                      IsEnabledRestore = true;
                      return;
                  }
-                 ThreadUtil.FunctionInvoke.InvokeByMainThread(new Action(() =>
+                 calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByMainThread(new Action(() =>
                  {
                      IsEnabledRestore = true;
                      NavigationParameters = new NavigationParameters() { { "RestoreParameter", _restoreParameter } };

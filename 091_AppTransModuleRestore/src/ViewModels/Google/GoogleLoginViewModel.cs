@@ -18,7 +18,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using ThreadUtil;
+using calriVio.Utilities.ThreadInvoke;
 
 namespace AppTrans.Module.Restore.ViewModels.Google
 {

@@ -10,6 +10,7 @@ using calriVio.Service.AppQuery;
 using calriVio.Utilities;
 using calriVio.Utilities.Config;
 using calriVio.Utilities.ThreadInvoke;
+using ThreadInvoke = calriVio.Utilities.ThreadInvoke;
 using Prism.Commands;
 using Prism.Regions;
 using System;

@@ -9,7 +9,7 @@ using calriVio.Service.BackupQuery;
 using calriVio.Utilities;
 using calriVio.Service.AppTransPackage;
 using calriVio.Analysis.GoogleTracing;
-using ThreadUtil;
+using calriVio.Utilities.ThreadInvoke;
 using AppTrans.Interactive.Enums;
 using AppTrans.Theme.Default.Control;
 using AppTrans.Module.Restore.Parameter;
@@ -109,7 +109,7 @@ namespace AppTrans.Module.Restore.ViewModels.iTunes
 
                 // QueryKey is assigned on a task, so it may not be set yet when the following
                 // lines or the load events run.
-                ThreadUtil.FunctionInvoke.InvokeByTaskFactory(() =>
+                calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByTaskFactory(() =>
                 {
                     this.QueryKey = _restoreParameter.QueryKey;
                 }); 

@@ -9,6 +9,7 @@ using calriVio.Service.WhatsAppTransfer.BuildData;
 using calriVio.Utilities.Config;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.ThreadInvoke;
+using ThreadInvoke = calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.TWeb;
 using calriVio.Utilities.WPF;
 using calriVio.Utilities.WPF.ResourcesContorler;

@@ -1,0 +1,10 @@
+namespace calriVio.Interactive
+{
+    /// <summary>
+    /// Where FunctionInvoke runs a piece of work.
+    /// </summary>
+    public enum ThreadInvokeType
+    {
+        TaskFactory
+    }
+}
