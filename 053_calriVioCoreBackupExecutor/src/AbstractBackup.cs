@@ -1,6 +1,5 @@
 using calriVio.Core.BackupExecutor.Service;
 using calriVio.Core.iPhoneConnector;
-using calriVio.Utilities.ProcessCommand;
 
 namespace calriVio.Core.BackupExecutor
 {

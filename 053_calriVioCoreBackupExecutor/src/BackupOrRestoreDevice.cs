@@ -1,6 +1,5 @@
 using calriVio.Core.ErrorCode;
 using calriVio.Core.iPhoneConnector;
-using calriVio.Utilities.ProcessCommand;
 using System;
 using System.Diagnostics;
 using System.IO;

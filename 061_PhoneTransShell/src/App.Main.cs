@@ -17,7 +17,6 @@ using calriVio.DeviceConnectionManage;
 using calriVio.Shell;
 using calriVio.Utilities;
 using calriVio.Utilities.Config;
-using calriVio.Utilities.Downloader;
 using calriVio.Utilities.Log;
 using calriVio.Utilities.PTApplication;
 using calriVio.Utilities.ThreadInvoke;

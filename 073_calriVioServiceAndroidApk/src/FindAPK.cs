@@ -1,7 +1,7 @@
 using System;
 using calriVio.Service.AndroidApk.Model;
 using AppTrans.Interactive.EventMessage;
-using calriVio.Utilities.Cmd;
+using calriVio.Core.AndroidSupport.Cmd;
 using System.IO;
 using System.Diagnostics;
 

@@ -3,7 +3,6 @@ using calriVio.Core.iTunesSupport;
 using calriVio.Service.BackupExecutor.Utilities;
 using calriVio.Utilities.Log;
 using calriVio.Service.BackupExecutor.Enum;
-using calriVio.Utilities.ServiceHelper;
 
 namespace calriVio.Service.BackupExecutor.Service
 {

@@ -86,7 +86,22 @@ namespace calriVio.Core.AndroidSupport.Cmd
         /// <param name="paramsStr"></param>
         public string SyncCmdExcute(string paramsStr)
         {
-            string fileNam = Path.Combine(GetStartupPath(), "adb.exe");
+            return RunCmd(Path.Combine(GetStartupPath(), "adb.exe"), paramsStr);
+        }
+
+        /// <summary>
+        /// Runs the given program and waits for it; its whole output, empty too, is also sent to
+        /// cmdResultEvent.
+        /// </summary>
+        public string SyncCmdExcute(string filename, string paramsStr)
+        {
+            string output = RunCmd(filename, paramsStr);
+            cmdResultEvent?.Invoke(output);
+            return output;
+        }
+
+        private string RunCmd(string fileNam, string paramsStr)
+        {
             string output = "";
             try
             {

@@ -10,7 +10,6 @@
 using calriVio.AndroidCore.Android.Utility;
 using calriVio.HttpLib;
 using calriVio.Utilities.Extensions;
-using calriVio.Utilities.Logger;
 using PhoneTrans.Enums.DeviceData;
 using System;
 using System.Collections.Concurrent;

@@ -10,7 +10,6 @@
  */
 using calriVio.Utilities.EmbeddedResources;
 using calriVio.Utilities.Helper;
-using calriVio.Utilities.Logging;
 using System;
 using System.IO;
 using calriVio.Core.iPhoneData.CommonEnum;

@@ -20,7 +20,6 @@ using calriVio.Utilities;
 using calriVio.Core.Backup.Model;
 using DecryptBackup.Model;
 using calriVio.Core.BackupModel.Model;
-using calriVio.Utilities.Logger;
 using calriVio.Utilities.FileOperation;
 using calriVio.Core.Backup.LogManager;
 using calriVio.Utilities.Plist;
