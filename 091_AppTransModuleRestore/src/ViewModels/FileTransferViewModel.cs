@@ -44,7 +44,6 @@ using AppTrans.Module.Base.Tools.Msg;
 using AppTrans.Module.Restore.View;
 using AppTrans.Module.Base.Utils;
 using calriVio.Utilities.ThreadInvoke;
-using ThreadUtil.Schedule;
 using System.Diagnostics;
 using calriVio.Service.BackupQuery.Model;
 using AppTrans.Module.Restore.View.Notes;
