@@ -43,8 +43,7 @@ using calriVio.Service.iTunesBackup.AppDataTransfer.AppData;
 using AppTrans.Module.Base.Tools.Msg;
 using AppTrans.Module.Restore.View;
 using AppTrans.Module.Base.Utils;
-using ThreadUtil;
-using ThreadUtil.Schedule;
+using calriVio.Utilities.ThreadInvoke;
 using System.Diagnostics;
 using calriVio.Service.BackupQuery.Model;
 using AppTrans.Module.Restore.View.Notes;
@@ -98,7 +97,7 @@ namespace AppTrans.Module.Restore.ViewModels
                     EnIsIndeterminate = false;
                     IsShowWarningTip = false;
                     TransferTitle = GetResourceValue("Transfer_ExportFiles_Title");
-                    var t = ThreadUtil.FunctionInvoke.InvokeByTaskFactory(StartExportDoc, calriVio.Interactive.ThreadInvokeType.TaskFactory);
+                    var t = calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByTaskFactory(StartExportDoc, calriVio.Interactive.ThreadInvokeType.TaskFactory);
                 }
                 else
                 {
@@ -114,7 +113,7 @@ namespace AppTrans.Module.Restore.ViewModels
                     IsWaittingAnimation = false;
                     EnIsIndeterminate = false;
                     TransferTitle = GetResourceValue("Transfer_ExportFiles_Title");
-                    var t = ThreadUtil.FunctionInvoke.InvokeByTaskFactory(StartExport, calriVio.Interactive.ThreadInvokeType.TaskFactory);
+                    var t = calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByTaskFactory(StartExport, calriVio.Interactive.ThreadInvokeType.TaskFactory);
 
                 }
             }

@@ -16,6 +16,7 @@ using calriVio.Service.MobileDeviceMonitor;
 using calriVio.Utilities;
 using PTApplication = calriVio.Utilities.PTApplication;
 using calriVio.Utilities.ThreadInvoke;
+using ThreadInvoke = calriVio.Utilities.ThreadInvoke;
 using Prism.Commands;
 using Prism.Regions;
 using Prism.Services.Dialogs;
