@@ -12,6 +12,7 @@ using calriVio.IO;
 using calriVio.Utilities;
 using calriVio.Utilities.WPF.Dialog;
 using calriVio.Utilities.WPF.ResourcesContorler;
+using ResourcesContorler = calriVio.Utilities.WPF.ResourcesContorler;
 using Prism.Events;
 using Prism.Regions;
 

@@ -22,6 +22,7 @@ using calriVio.Utilities.Log;
 using calriVio.Utilities.PTApplication;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.WPF.ResourcesContorler;
+using ResourcesContorler = calriVio.Utilities.WPF.ResourcesContorler;
 using Prism.Ioc;
 using Prism.Modularity;
 using Prism.Mvvm;

@@ -7,6 +7,7 @@ using calriVio.Service.AppStore.Models;
 using calriVio.Utilities;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.WPF;
+using ResourcesContorler = calriVio.Utilities.WPF.ResourcesContorler;
 using Prism.Mvvm;
 using Prism.Regions;
 using Prism.Events;

@@ -6,6 +6,7 @@ using calriVio.Service.MobileDeviceMonitor;
 using calriVio.Utilities;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.WPF;
+using ResourcesContorler = calriVio.Utilities.WPF.ResourcesContorler;
 using Prism.Mvvm;
 using CommonServiceLocator;
 using AppTrans.Module.Base.DeviceInfo;

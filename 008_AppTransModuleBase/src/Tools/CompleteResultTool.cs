@@ -3,6 +3,7 @@ namespace AppTrans.Module.Base.Tools
     using AppTrans.Interactive.Enums.Backup;
     using calriVio.Utilities.Extensions;
     using calriVio.Utilities.WPF;
+    using ResourcesContorler = calriVio.Utilities.WPF.ResourcesContorler;
     using System;
     using System.Linq;
 

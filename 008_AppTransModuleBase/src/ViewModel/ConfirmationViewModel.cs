@@ -1,7 +1,6 @@
 using AppTrans.Interactive.Enums.PopupWindow;
 using calriVio.Utilities.WPF;
-using calriVio.Utilities.WPF.ControlEventArg;
-using calriVio.Utilities.WPF.ControlModel;
+using ResourcesContorler = calriVio.Utilities.WPF.ResourcesContorler;
 using calriVio.Utilities.WPF.UI;
 using calriVio.Utilities.WPF.ViewModelVBase;
 using Prism.Commands;

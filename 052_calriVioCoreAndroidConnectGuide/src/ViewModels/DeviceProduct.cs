@@ -3,6 +3,7 @@
  * without steps carry a default image, link and tip instead.
  */
 using calriVio.Utilities.WPF;
+using ResourcesContorler = calriVio.Utilities.WPF.ResourcesContorler;
 using PhoneTrans.Module.Base.Models;
 using System.Collections.Generic;
 using System.Windows.Media;

@@ -11,6 +11,7 @@ using calriVio.Core.Android.ConnectGuide.Enums;
 using calriVio.Core.Android.ConnectGuide.Views;
 using calriVio.Utilities;
 using calriVio.Utilities.WPF;
+using ResourcesContorler = calriVio.Utilities.WPF.ResourcesContorler;
 using calriVio.Utilities.WPF.ViewModelVBase;
 using calriVio.Utilities.TWeb;
 using Prism.Commands;

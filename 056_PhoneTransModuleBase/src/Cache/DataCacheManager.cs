@@ -24,6 +24,7 @@ using System.Linq;
 using CommonServiceLocator;
 using System.Diagnostics;
 using PhoneTrans.Module.Base.Mvvm;
+using calriVio.Utilities.WPF.Dialog;
 using static PhoneTrans.Enums.PopupWindow.PopupWindowParameter;
 using static PhoneTrans.Enums.PopupWindow.PopupWindowType;
 

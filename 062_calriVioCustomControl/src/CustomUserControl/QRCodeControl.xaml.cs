@@ -148,7 +148,7 @@ namespace calriVio.CustomControl.CustomUserControl
                 {
                     FunctionInvoke.InvokeByMainThread(() =>
                     {
-                        var bitmapsource = ImageHelper.GetBitmapSource(buff);
+                        var bitmapsource = ImageHelper.GetBitMapSource(buff);
                         P_CodeIMG.Source = bitmapsource;
                     });
                 }

@@ -16,7 +16,6 @@ using calriVio.Utilities.Disk;
 using calriVio.Utilities.FileFolderDialog;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.UnitConversion;
-using calriVio.Utilities.WPF.Converter;
 using Prism.Commands;
 using System.Windows.Controls;
 using Prism.Regions;

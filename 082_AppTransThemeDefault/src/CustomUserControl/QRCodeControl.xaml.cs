@@ -152,7 +152,7 @@ namespace AppTrans.Theme.Default.CustomUserControl
                 {
                     FunctionInvoke.InvokeByMainThread(() =>
                     {
-                        var ss = ImageHelper.GetBitmapSource(qrCodeBytes);
+                        var ss = ImageHelper.GetBitMapSource(qrCodeBytes);
                         P_CodeIMG.Source = ss;
                     });
                 }

@@ -21,7 +21,6 @@ namespace AppTrans.Module.Restore.ViewModels
     using calriVio.Service.AppTransPackage.Model;
     using calriVio.Service.iTunesBackup.AppDataTransfer;
     using calriVio.Service.MobileDeviceMonitor;
-    using calriVio.Utilities.AppUI;
     using calriVio.Utilities.PTApplication;
     using calriVio.Utilities.PTApplication.LocalInfo;
     using calriVio.Utilities.TWeb;

@@ -18,6 +18,7 @@ using System.IO;
 using calriVio.Utilities.UnitConversion;
 using System.Collections.Generic;
 using calriVio.Utilities;
+using FileFolderDialog = calriVio.Utilities.FileFolderDialog;
 using System.Linq;
 using System.Windows.Controls;
 using calriVio.Interactive.Models.DeviceModel;

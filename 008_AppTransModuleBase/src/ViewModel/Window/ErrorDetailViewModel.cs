@@ -1,7 +1,5 @@
 using calriVio.Utilities.PTApplication;
 using calriVio.Utilities.WPF;
-using calriVio.Utilities.WPF.ControlEventArg;
-using calriVio.Utilities.WPF.Enums;
 using calriVio.Utilities.WPF.ViewModelVBase;
 using Prism.Commands;
 using Prism.Services.Dialogs;

@@ -1,4 +1,3 @@
-using calriVio.Utilities.MessageBox;
 using calriVio.Utilities.WPF.ViewModelVBase;
 using Prism.Commands;
 using Prism.Events;

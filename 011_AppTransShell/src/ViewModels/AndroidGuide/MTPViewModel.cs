@@ -6,7 +6,6 @@ using calriVio.Utilities.WPF.ViewModelVBase;
 using Prism.Events;
 using Prism.Services;
 using calriVio.Utilities.WPF.ResourcesContorler;
-using calriVio.Utilities.MessageBox;
 
 namespace AppTrans.Shell.ViewModels.AndroidGuide
 {

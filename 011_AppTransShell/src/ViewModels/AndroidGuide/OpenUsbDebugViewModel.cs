@@ -2,6 +2,7 @@ using AppTrans.Shell.Views.AndroidGuide;
 using calriVio.Utilities.PTApplication;
 using calriVio.Utilities.TWeb;
 using calriVio.Utilities.WPF;
+using ResourcesContorler = calriVio.Utilities.WPF.ResourcesContorler;
 using calriVio.Utilities.WPF.UI;
 using calriVio.Utilities.WPF.ViewModelVBase;
 using Prism.Commands;

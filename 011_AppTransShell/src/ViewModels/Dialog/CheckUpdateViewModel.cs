@@ -19,6 +19,7 @@ using calriVio.Utilities.WPF;
 using Prism.Unity;
 using Prism.Ioc;
 using calriVio.Utilities.WPF.ResourcesContorler;
+using ResourcesContorler = calriVio.Utilities.WPF.ResourcesContorler;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.ThreadInvoke;
 

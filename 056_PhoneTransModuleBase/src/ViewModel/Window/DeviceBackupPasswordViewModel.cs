@@ -16,7 +16,6 @@ using calriVio.Utilities.Extensions;
 using calriVio.Utilities.Log;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.TWeb;
-using calriVio.Utilities.WPF.Controls;
 using calriVio.Utilities.WPF.UI;
 using calriVio.Utilities.WPF.ViewModelVBase;
 using PhoneTrans.Enums;

@@ -14,6 +14,7 @@ using calriVio.Utilities;
 using calriVio.Utilities.Extensions;
 using PhoneTrans.Shell.Utilities.UpdateConfig;
 using calriVio.Utilities.WPF;
+using ResourcesContorler = calriVio.Utilities.WPF.ResourcesContorler;
 using calriVio.Utilities.PTApplication;
 using PhoneTrans.Shell.Models.Update;
 using calriVio.Utilities.ThreadInvoke;

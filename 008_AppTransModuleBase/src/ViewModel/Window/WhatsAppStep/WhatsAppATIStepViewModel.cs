@@ -12,6 +12,7 @@ using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.TWeb;
 using calriVio.Utilities.WPF;
 using calriVio.Utilities.WPF.ResourcesContorler;
+using ResourcesContorler = calriVio.Utilities.WPF.ResourcesContorler;
 using Prism.Commands;
 using Prism.Regions;
 using System;

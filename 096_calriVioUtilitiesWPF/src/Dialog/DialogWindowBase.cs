@@ -10,7 +10,7 @@ using calriVio.Utilities.ThreadInvoke;
 using Prism.Mvvm;
 using Prism.Services.Dialogs;
 
-namespace PhoneTrans.Module.Base.Mvvm
+namespace calriVio.Utilities.WPF.Dialog
 {
     /// <summary>
     /// mvvm自定义弹出窗口操作类
