@@ -12,6 +12,7 @@ using calriVio.Core.Android.ConnectGuide.Views;
 using calriVio.Utilities;
 using PTApplication = calriVio.Utilities.PTApplication;
 using calriVio.Utilities.WPF;
+using ResourcesContorler = calriVio.Utilities.WPF.ResourcesContorler;
 using calriVio.Utilities.WPF.ViewModelVBase;
 using calriVio.Utilities.TWeb;
 using Prism.Commands;
