@@ -19,7 +19,6 @@ using calriVio.AndroidCore.Backup.Utils;
 using calriVio.AndroidCore.Backup.Enum;
 
 using calriVio.Utilities;
-using calriVio.Utilities.Common;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.FileOperation;
 using calriVio.Utilities.ThreadInvoke;

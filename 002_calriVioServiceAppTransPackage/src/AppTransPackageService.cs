@@ -11,7 +11,6 @@ using calriVio.Utilities.Plist;
 using calriVio.Utilities.PTApplication;
 using calriVio.Utilities.ZIP;
 using calriVio.Interactive.Models.ManifestModel;
-using calriVio.Utilities.Exceptions;
 using AppTrans.Interactive.EventMessage;
 
 namespace calriVio.Service.AppTransPackage

@@ -32,8 +32,6 @@ using calriVio.Core.iPhoneData.Parsers.SMS;
 using calriVio.DeviceConnectionManage;
 using calriVio.DeviceConnectionManage.Enum;
 using calriVio.Utilities;
-using calriVio.Utilities.Core.Debug;
-using calriVio.Utilities.Exceptions;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.FileOperation;
 using calriVio.Utilities.PTApplication;

@@ -16,7 +16,6 @@ using calriVio.DB.Manifest;
 using System.Text;
 using System.Linq;
 using calriVio.Utilities.FileOperation;
-using calriVio.Utilities.Exceptions;
 
 
 namespace calriVio.Social.iOS.WhatsApp.Merge

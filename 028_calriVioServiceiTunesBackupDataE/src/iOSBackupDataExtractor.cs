@@ -22,7 +22,6 @@ using System.Diagnostics;
 using System.Threading;
 using calriVio.Service.AppTransPackage.LineApp;
 using calriVio.Service.AppTransPackage.ViberApp;
-using calriVio.Utilities.EncodeDecode;
 
 namespace calriVio.Service.iTunesBackup.DataExtract
 {

@@ -8,7 +8,6 @@ using calriVio.Service.iTunesBackup.DataExtract;
 using calriVio.Utilities.TimeStamp;
 using System.Diagnostics;
 using calriVio.Utilities.FileOperation;
-using calriVio.Utilities.Exceptions;
 
 namespace calriVio.Service.iTunesBackup.AppDataTransfer
 {

@@ -8,7 +8,6 @@
  * calls.
  */
 using calriVio.Core.Backup.Model;
-using calriVio.Utilities.System;
 using calriVio.Utilities.TimeStamp;
 using PhoneTrans.Enums.DeviceData;
 using PhoneTrans.Enums.Transfer;

@@ -77,7 +77,7 @@ namespace calriVio.Service.BackupExecutor
                     // An existing backup is set aside under a timestamped name, for example
                     // "<uuid>-20240101120000", so the new backup starts in an empty folder;
                     // GetAvailablePath is asked for a free variant of that name.
-                    string renameFolderPath = FileOperation.FolderTool.GetAvailablePath(_savePath + $"-{DateTime.Now:yyyyMMddHHmmss}", false);
+                    string renameFolderPath = Utilities.FileOperation.FolderTool.GetAvailablePath(_savePath + $"-{DateTime.Now:yyyyMMddHHmmss}", false);
                     try
                     {
                         Directory.Move(_savePath, renameFolderPath);
@@ -232,7 +232,7 @@ namespace calriVio.Service.BackupExecutor
             {
                 // The partial folder is deleted on another thread so Completed is not delayed by
                 // the delete.
-                FunctionInvoke.InvokeByThread(() => { FileOperation.FolderTool.DeleteFolder(_savePath, null); });
+                FunctionInvoke.InvokeByThread(() => { Utilities.FileOperation.FolderTool.DeleteFolder(_savePath, null); });
             }
             Completed?.Invoke(new BackupEventArgs { Result = result, BackupPath = this._savePath });
         }

@@ -25,7 +25,6 @@ using calriVio.Core.CloneMerge.iOSDbRecoveryData.Message;
 using calriVio.DB.iOSDbManage;
 using calriVio.Utilities;
 using calriVio.Utilities.AssemblyLoader;
-using calriVio.Utilities.Exceptions;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.FileOperation;
 using calriVio.Utilities.Plist;

@@ -7,7 +7,6 @@ using calriVio.AndroidCore.Backup.Model;
 using calriVio.AndroidCore.Backup.Utils;
 
 using calriVio.AndroidCore.Android.DataModel;
-using calriVio.Utilities.Common;
 using calriVio.Utilities.Extensions;
 
 using calriVio.Utilities.ThreadOperation;

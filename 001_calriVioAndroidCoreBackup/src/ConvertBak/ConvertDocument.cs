@@ -13,10 +13,8 @@ using calriVio.Core.HttpLib;
 
 
 using calriVio.AndroidCore.Android.DataModel;
-using calriVio.Utilities.Common;
 
 using calriVio.Utilities.CorrectString;
-using calriVio.Utilities.Exceptions;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.ThreadOperation;
 using PhoneTrans.Enums.DeviceData;

@@ -13,9 +13,7 @@ using calriVio.AndroidCore.Backup.Utils;
 using calriVio.Core.HttpLib;
 
 using calriVio.AndroidCore.Android.DataModel;
-using calriVio.Utilities.Common;
 
-using calriVio.Utilities.Exceptions;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.ThreadOperation;
 using PhoneTrans.Enums.DeviceData;

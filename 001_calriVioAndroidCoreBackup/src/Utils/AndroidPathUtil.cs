@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace calriVio.AndroidCore.Backup.Utils
 {
-    public class AndroidPathUtil
+    public static class AndroidPathUtil
     {
         /// <summary>
         /// Replace removes every occurrence, not just a prefix. For example,
@@ -15,7 +15,7 @@ namespace calriVio.AndroidCore.Backup.Utils
         /// gives ABCD-1234/Music/x.mp3. Paths under /data/, /system/ or /hw_product/ keep only the
         /// file name.
         /// </summary>
-        public static string CutAndroidPath(string origin)
+        public static string CutAndroidPath(this string origin)
         {
             string newPath = origin.Replace("/storage/emulated/0/", "");
             if (newPath.StartsWith("/"))
@@ -49,7 +49,7 @@ namespace calriVio.AndroidCore.Backup.Utils
         /// Cuts the path at the last / and then at the last \, and returns empty unless a separator
         /// is still left. So a/b/c.jpg gives a/b, but DCIM/a.jpg gives empty.
         /// </summary>
-        public static string GetAndroidFolder(string origin)
+        public static string GetAndroidFolder(this string origin)
         {
             string newPath = CutAndroidPath(origin);
             if (newPath.Contains("/"))

@@ -15,7 +15,6 @@ using PhoneTrans.Enums;
 using PhoneTrans.Enums.DeviceData;
 using PhoneTrans.Transmission.DataConversion;
 using calriVio.Utilities.Extensions;
-using calriVio.Utilities.Exceptions;
 using calriVio.Utilities.FileOperation;
 using PhoneTrans.Query.Android.Model;
 using PhoneTrans.Query.Android.Data.Convert;

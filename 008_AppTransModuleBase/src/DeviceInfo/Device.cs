@@ -94,15 +94,15 @@ namespace AppTrans.Module.Base.DeviceInfo
             if (DeviceType ==  Enums.DeviceType.Apple)
             {
                 // Format arguments are evaluated left to right. GetStorageStandard sets unit
-                // through ref before the third argument reads it, so the unit always matches the
+                // through out before the third argument reads it, so the unit always matches the
                 // total capacity. The first figure is formatted separately with one decimal.
-                storage = string.Format("{0}/{1} {2}", UnitTool.GetFileSizeString(this.TotalDataAvailable, 1), UnitTool.GetStorageStandard(this.TotalDiskCapacity, ref unit), unit);
+                storage = string.Format("{0}/{1} {2}", UnitTool.GetFileSizeString(this.TotalDataAvailable, 1), UnitTool.GetStorageStandard(this.TotalDiskCapacity, out unit), unit);
                 return string.Format("iOS {0} {1} {2}", this.ProductVersion, ResourceManager.GetResourceValue("Connect_Device_Storage"), storage);
             }
             else
             {
                 // Same storage text as the Apple branch. Only the OS prefix differs.
-                storage = string.Format("{0}/{1} {2}", UnitTool.GetFileSizeString(this.TotalDataAvailable, 1), UnitTool.GetStorageStandard(this.TotalDiskCapacity, ref unit), unit);
+                storage = string.Format("{0}/{1} {2}", UnitTool.GetFileSizeString(this.TotalDataAvailable, 1), UnitTool.GetStorageStandard(this.TotalDiskCapacity, out unit), unit);
                 return string.Format("Android {0} {1} {2}", this.ProductVersion, ResourceManager.GetResourceValue("Connect_Device_Storage"), storage);
             }
         }

@@ -7,7 +7,6 @@ using AppTrans.Module.Base.ViewModel.Window;
 using AppTrans.Theme.Default.Controls;
 using calriVio.Interactive.Models;
 using calriVio.Utilities.PTApplication;
-using calriVio.Utilities.Static;
 using calriVio.Utilities.WPF;
 using Prism.Commands;
 using Prism.Regions;

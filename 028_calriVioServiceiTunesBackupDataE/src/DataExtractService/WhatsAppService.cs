@@ -7,7 +7,6 @@ using calriVio.DB.WhatsApp;
 using calriVio.Interactive.Models.ManifestModel;
 using calriVio.Utilities;
 using calriVio.Utilities.CorrectString;
-using calriVio.Utilities.File;
 using calriVio.Utilities.PTApplication;
 using calriVio.DB.WhatsApp.Model;
 

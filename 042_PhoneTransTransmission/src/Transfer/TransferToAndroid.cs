@@ -33,6 +33,7 @@ using calriVio.Utilities.Extensions;
 using calriVio.Utilities.FileOperation;
 using calriVio.Utilities.Converts;
 using calriVio.Utilities.ThreadOperation;
+using calriVio.AndroidCore.Backup.Utils;
 
 namespace PhoneTrans.Transmission.Transfer
 {

@@ -19,7 +19,6 @@ using calriVio.Core.Sync.Model;
 using calriVio.DeviceConnectionManage;
 using calriVio.Utilities;
 using calriVio.Utilities.CorrectString;
-using calriVio.Utilities.ExceptionHandler;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.FileOperation;
 using calriVio.Utilities.PTApplication;

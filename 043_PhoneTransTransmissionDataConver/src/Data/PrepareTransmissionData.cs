@@ -36,7 +36,6 @@ using calriVio.Utilities;
 using calriVio.Utilities.Converts;
 using calriVio.Utilities.CorrectString;
 using calriVio.Utilities.Device;
-using calriVio.Utilities.Exceptions;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.FileOperation;
 using calriVio.Utilities.Helper;

@@ -10,7 +10,7 @@
  */
 using calriVio.Core.Backup.Model;
 using calriVio.Utilities;
-using calriVio.Utilities.Extensions.StringExtension;
+using calriVio.Utilities.Extensions;
 using calriVio.Utilities.TimeStamp;
 using System;
 using System.IO;

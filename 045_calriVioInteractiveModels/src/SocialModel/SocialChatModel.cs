@@ -84,7 +84,7 @@ namespace calriVio.Interactive.Models.SocialModel
         {
             _whatsAppChat = whatsAppChat;
             ChatTitle = _whatsAppChat.ChatName;
-            LastDateTime = TimeStampConverter.GetDateTimeFromTimeStamp2001(_whatsAppChat.LastMessageDate);
+            LastDateTime = TimeStampConverter.GetDateTimeFromTimeStamp2001((double)_whatsAppChat.LastMessageDate);
             isGroup = _whatsAppChat.SessionType == 1;
             snippet = _whatsAppChat.LastMsgText;
             // Only this constructor fills IconBytes, so the other sources fall back to the default

@@ -18,7 +18,6 @@ using System.IO;
 using System.Diagnostics;
 using calriVio.Utilities;
 using calriVio.Utilities.Plist;
-using calriVio.Utilities.Exceptions;
 using calriVio.Utilities.FileOperation;
 using calriVio.Utilities.Backup;
 using calriVio.Utilities.PTApplication;

@@ -5,7 +5,6 @@ using System.IO;
 using AppTrans.Interactive.Enums;
 using calriVio.Core.iTunesAPI;
 using calriVio.Utilities;
-using calriVio.Utilities.Exceptions;
 using calriVio.Utilities.Plist;
 using calriVio.Core.iTunesSupport.Helpers;
 using calriVio.Utilities.PTApplication;

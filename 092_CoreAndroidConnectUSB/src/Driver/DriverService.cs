@@ -5,7 +5,6 @@
  * and an architecture-specific driver archive next to the app and unpacks the archive. It then
  * runs the installer elevated on the first .inf file and deletes the installer afterwards.
  */
-using calriVio.Utilities.Exceptions;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.FileOperation;
 using calriVio.Utilities.ZIP;

@@ -1,6 +1,5 @@
 using AppTrans.Interactive.Enums.PopupWindow;
 using calriVio.Interactive.Models;
-using calriVio.Utilities.Tools;
 using calriVio.Utilities.WPF.ViewModelVBase;
 using AppTrans.Module.Base.Model;
 using Prism.Commands;

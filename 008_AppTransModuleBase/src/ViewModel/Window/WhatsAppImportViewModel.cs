@@ -7,8 +7,6 @@ using calriVio.Service.iOSOperation;
 using calriVio.Service.WhatsAppTransfer.BuildData;
 using calriVio.Service.WhatsAppTransfer.Tools;
 using calriVio.Utilities.Config;
-using calriVio.Utilities.Models;
-using calriVio.Utilities.Tools;
 using calriVio.Utilities.TWeb;
 using calriVio.Utilities.WPF.ViewModelVBase;
 using AppTrans.Module.Base.Enums;

@@ -31,8 +31,6 @@ using calriVio.Utilities.UnitConversion;
 using PhoneTrans.Transmission.Transfer.To.DistributeJob;
 using PhoneTrans.Transmission.Transfer.To.iTransfer;
 using calriVio.Shared.AIrSync.Model;
-using calriVio.Utilities.Sqlite.Module;
-using calriVio.Utilities.Sqlite.Source;
 using calriVio.Shared.AirSync.DataLibraryModel;
 using calriVio.Core.iPhoneData.Parsers.Information.Strategy;
 using PhoneTrans.Transmission.Transfer.To.DistributeJob.iAllSync;

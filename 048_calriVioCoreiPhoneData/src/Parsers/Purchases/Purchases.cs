@@ -17,7 +17,6 @@ using System.Diagnostics;
 using System.Windows;
 using System.IO;
 using calriVio.Utilities.Plist;
-using calriVio.Utilities.MP4;
 
 namespace calriVio.Core.iPhoneData.Parsers.Purchases
 {

@@ -14,7 +14,6 @@ using System.Linq;
 using System.Threading;
 using System.Timers;
 using calriVio.Utilities;
-using calriVio.Utilities.Extension;
 using calriVio.Core.Sync.Common;
 using calriVio.Core.Sync.Helper;
 using calriVio.Core.iPhoneData.Exceptions;

@@ -15,7 +15,6 @@ using calriVio.Core.iPhoneData.Transfer.Util.Photo;
 using calriVio.Core.JSON;
 using calriVio.iDeviceConfig;
 using calriVio.Utilities.Converts;
-using calriVio.Utilities.Exceptions;
 using calriVio.Utilities.FileOperation;
 using calriVio.Utilities.PTApplication;
 using ICSharpCode.SharpZipLib;

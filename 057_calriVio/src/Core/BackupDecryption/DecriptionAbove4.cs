@@ -28,7 +28,6 @@ using calriVio.Utilities.EncryptAndDecrypt;
 using calriVio.Utilities.BitConverterUtil;
 using System.IO.Compression;
 using System.Globalization;
-using calriVio.Utilities.Exceptions;
 
 namespace calriVio.Core.BackupDecryption
 {

@@ -1,5 +1,4 @@
 using calriVio.Downloader.Business;
-using calriVio.Utilities.Exceptions;
 using calriVio.Utilities.ProcessOperation;
 using calriVio.Utilities.TWeb;
 using calriVio.Utilities.ThreadInvoke;

@@ -13,7 +13,6 @@ using calriVio.Db.iOSDeviceDbService;
 using calriVio.DB.iOSDeviceDbService.DbFiles;
 using calriVio.DB.iOSModel;
 using calriVio.Utilities;
-using calriVio.Utilities.Exceptions;
 using calriVio.Utilities.FileOperation;
 using calriVio.Utilities.Helper;
 using calriVio.Utilities.Plist;

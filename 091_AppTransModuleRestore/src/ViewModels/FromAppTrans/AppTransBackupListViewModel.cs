@@ -19,7 +19,6 @@ using System.Windows;
 using calriVio.Interactive.Models.BackupModel;
 using calriVio.Utilities.TimeStamp;
 using calriVio.Utilities.ThreadInvoke;
-using calriVio.Utilities.Exceptions;
 using System.IO;
 using AppTrans.Interactive.Enums.PopupWindow;
 

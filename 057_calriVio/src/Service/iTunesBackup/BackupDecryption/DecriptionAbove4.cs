@@ -70,7 +70,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
 
                         var key2 = new byte[4];
                         Array.Copy(mkey, 0, key2, 0, key2.Length);
-                        int newClass = BitConverterUtil.LittleEndianBitConverter.ToInt32(key2, 0);
+                        int newClass = Utilities.BitConverterUtil.LittleEndianBitConverter.ToInt32(key2, 0);
                         var key = kb.UnwrapKeyForClass(newClass, key1);
                         if (key == null || key.Length == 0)
                         {
@@ -152,7 +152,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
 
                         var key2 = new byte[4];
                         Array.Copy(mkey, 0, key2, 0, key2.Length);
-                        int newClass = BitConverterUtil.LittleEndianBitConverter.ToInt32(key2, 0);
+                        int newClass = Utilities.BitConverterUtil.LittleEndianBitConverter.ToInt32(key2, 0);
                         var key = kb.UnwrapKeyForClass(newClass, key1);
                         if (key == null || key.Length == 0)
                         {

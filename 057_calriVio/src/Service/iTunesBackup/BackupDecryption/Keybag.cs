@@ -1,5 +1,4 @@
 using calriVio.Utilities.BitConverterUtil;
-using calriVio.Utilities.Extends;
 using calriVio.Utilities.Plist;
 using calriVio.Service.iTunesBackup.BackupDecryption.PBKDF2Library;
 using calriVioCoreBackupDecryption.Encryp.AES;

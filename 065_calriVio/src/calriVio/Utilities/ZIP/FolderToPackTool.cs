@@ -6,7 +6,6 @@
  * GetHashCode, to SevenZip's format enum, so the OperationOutType and OperationInType numbers must
  * match SevenZip's.
  */
-using calriVio.Utilities.Exceptions;
 using calriVio.Utilities.FileOperation;
 using System;
 using System.Diagnostics;
