@@ -27,7 +27,6 @@ using calriVio.Utilities.EncryptAndDecrypt;
 using calriVio.Utilities.BitConverterUtil;
 using System.IO.Compression;
 using System.Globalization;
-using calriVio.Utilities.Exceptions;
 
 namespace calriVio.Core.BackupDecryption
 {
