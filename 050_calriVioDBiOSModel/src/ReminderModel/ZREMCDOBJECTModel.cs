@@ -81,7 +81,7 @@ namespace calriVio.DB.iOSModel.ReminderModel
         public long? ZSHAREDOWNER { get; set; }
         public long? ZFIRSTDAYOFTHEWEEK { get; set; }
         public long? ZFREQUENCY { get; set; }
-        public long? ZlongERVAL { get; set; }
+        public long? ZINTERVAL { get; set; }
         public long? ZOCCURRENCECOUNT { get; set; }
         public long? ZREMINDER4 { get; set; }
         public long? ZALLDAY { get; set; }
@@ -128,10 +128,10 @@ namespace calriVio.DB.iOSModel.ReminderModel
         public float? ZLONGITUDE { get; set; }
         public float? ZRADIUS { get; set; }
         /// <summary>
-        /// ZTIMElongERVAL and ZLENGTH are float? as well, unlike the double? date fields around
+        /// ZTIMEINTERVAL and ZLENGTH are float? as well, unlike the double? date fields around
         /// them.
         /// </summary>
-        public float? ZTIMElongERVAL { get; set; }
+        public float? ZTIMEINTERVAL { get; set; }
         public double? ZASSIGNEDDATE { get; set; }
         public float? ZLENGTH { get; set; }
         public double? ZLASTUSERACCESSDATE { get; set; }
@@ -161,7 +161,7 @@ namespace calriVio.DB.iOSModel.ReminderModel
         public string ZEXTERNALIDENTIFIER { get; set; }
         public string ZEXTERNALMODIFICATIONTAG { get; set; }
         public string ZCKUSERRECORDNAME { get; set; }
-        public string ZDACONSTRAlongSDESCRIPTIONPATH { get; set; }
+        public string ZDACONSTRAINTSDESCRIPTIONPATH { get; set; }
         public string ZNAME { get; set; }
         public string ZALARMUID { get; set; }
         public string ZORIGINALALARMUID { get; set; }
@@ -190,7 +190,7 @@ namespace calriVio.DB.iOSModel.ReminderModel
         public string ZSORTINGSTYLE { get; set; }
         public string ZCKPARENTREMINDERIDENTIFIER { get; set; }
         public string ZDACALENDARITEMUNIQUEIDENTIFIER { get; set; }
-        public string ZDISPLAYTIMEZONE { get; set; }
+        public string ZDISPLAYDATETIMEZONE { get; set; }
         public string ZNOTES { get; set; }
         public string ZTIMEZONE { get; set; }
         /// <summary>

@@ -287,7 +287,7 @@ namespace calriVio.DBv14.Entity.ReminderEntity
         public string ZSORTINGSTYLE { get; set; }
         public string ZCKPARENTREMINDERIDENTIFIER { get; set; }
         public string ZDACALENDARITEMUNIQUEIDENTIFIER { get; set; }
-        public string ZDISPLAYdoubleZONE { get; set; }
+        public string ZDISPLAYDATETIMEZONE { get; set; }
         public string ZNOTES { get; set; }
         public string ZTIMEZONE { get; set; }
         public string ZTITLE1 { get; set; }

@@ -9,7 +9,7 @@
  */
 using calriVio.DB.DataAccessBase.Database;
 using calriVio.DB.iOSModel.CalendarModel;
-using calriVio.DBv12.Entity;
+using CalendarEntity = calriVio.DBv12.Entity.CalendarEntity;
 using calriVio.Db.iOSDeviceDbService;
 using System.Collections.Generic;
 using System.Linq;

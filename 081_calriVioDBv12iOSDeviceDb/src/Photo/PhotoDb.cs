@@ -8,9 +8,9 @@
  * same name.
  */
 using calriVio.DB.DataAccessBase.Database;
-using calriVio.DB.iOSModel.ContactsModel;
+using calriVio.DB.iOSModel.ContactModel;
 using calriVio.DB.iOSModel.PhotoModel;
-using calriVio.DBv12.Entity.ContactsEntity;
+using calriVio.DBv12.Entity.ContactEntity;
 using calriVio.DBv12.Entity.PhotoEntity;
 using calriVio.Db.iOSDeviceDbService;
 using SqlSugar.SqliteEx;

@@ -10,6 +10,7 @@ using calriVio.Db.iOSDeviceDbService;
 using calriVio.DB.iOSModel;
 using calriVio.DB.iOSModel.CalendarModel;
 using calriVio.DB.iOSModel.ReminderModel;
+using CalendarModel = calriVio.Core.Backup.Model.CalendarModel;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
