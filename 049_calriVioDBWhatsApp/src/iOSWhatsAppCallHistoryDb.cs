@@ -4,7 +4,6 @@
  * leave joining the lists to the caller.
  */
 using calriVio.DB.DataAccessBase.Database;
-using calriVio.DB.DataAccessBase.Helper;
 using calriVio.DB.WhatsApp.iOSEntity.CallHistory;
 using SqlSugar;
 using System.Collections.Generic;

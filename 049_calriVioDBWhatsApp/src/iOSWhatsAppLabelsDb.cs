@@ -3,7 +3,6 @@
  * proxy links, leaving the caller to join them.
  */
 using calriVio.DB.DataAccessBase.Database;
-using calriVio.DB.DataAccessBase.Helper;
 using calriVio.DB.WhatsApp.iOSEntity.CallHistory;
 using calriVio.DB.WhatsApp.iOSEntity.Labels;
 using SqlSugar;

@@ -337,4 +337,15 @@ namespace calriVio.DB.DataAccessBase.Database
             }
         }
     }
+
+    /// <summary>
+    /// The two conversions above in the call form some readers write, e.g.
+    /// entities.iOSEntityToModel&lt;List&lt;M&gt;&gt;() and model.ModelToiOSEntity&lt;E&gt;().
+    /// </summary>
+    public static class DbContextExtension
+    {
+        public static U iOSEntityToModel<U>(this object entity) where U : class => DbContext.iOSEntityToModel<U>(entity);
+
+        public static T ModelToiOSEntity<T>(this object model) where T : class => DbContext.ModelToiOSEntity<T>(model);
+    }
 }

@@ -7,10 +7,15 @@
  * entity map can be passed through another version's model-to-entity map.
  */
 using AutoMapper;
+// MISSING_ENTITIES is never defined: its blocks map entity classes that no part declares.
+#if MISSING_ENTITIES
 using calriVio.DBv10.Entity.BookmarkEntity;
+#endif
 using EWBookmarkEntity = calriVio.DBv8.Entity.BookmarkEntity;
+#if MISSING_ENTITIES
 using IMBookmarkEntity = calriVio.DBv7.Entity.BookmarkEntity;
 using IMBookmarkEntity9 = calriVio.DBv9.Entity.BookmarkEntity;
+#endif
 namespace calriVio.DB.Mapper.Profiles
 {
     /// <summary>
@@ -26,6 +31,7 @@ namespace calriVio.DB.Mapper.Profiles
         public BookmarkMapProfile()
         {
             //v7
+#if MISSING_ENTITIES
             CreateMap<IMBookmarkEntity.bookmarks, calriVio.DB.iOSModel.BookMarksModel.bookmarksModel>();
             // Source and destination members are matched by name under the default conventions; a
             // member with no counterpart keeps its default value unless configured otherwise.
@@ -38,6 +44,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<calriVio.DB.iOSModel.BookMarksModel.bookmarksModel, IMBookmarkEntity.bookmarks>();
             CreateMap<calriVio.DB.iOSModel.BookMarksModel.folder_ancestorsModel, IMBookmarkEntity.folder_ancestors>();
             CreateMap<calriVio.DB.iOSModel.BookMarksModel.bookmark_title_wordsModel, IMBookmarkEntity.bookmark_title_words>();
+#endif
 
 
             //v8
@@ -51,6 +58,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<calriVio.DB.iOSModel.BookMarksModel.bookmark_title_wordsModel, EWBookmarkEntity.bookmark_title_words>();
 
             //v9
+#if MISSING_ENTITIES
             CreateMap<IMBookmarkEntity9.bookmarks, calriVio.DB.iOSModel.BookMarksModel.bookmarksModel>();
             // v9 is reached through the `IMBookmarkEntity9` alias; like v7 and v8, no
             // `sqlite_sequence` map is registered for it here.
@@ -91,6 +99,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<calriVio.DB.iOSModel.BookMarksModel.bookmarksModel, calriVio.DBv11.Entity.BookmarkEntity.bookmarks>();
             CreateMap<calriVio.DB.iOSModel.BookMarksModel.folder_ancestorsModel, calriVio.DBv11.Entity.BookmarkEntity.folder_ancestors>();
             CreateMap<calriVio.DB.iOSModel.BookMarksModel.bookmark_title_wordsModel, calriVio.DBv11.Entity.BookmarkEntity.bookmark_title_words>();
+#endif
 
             //v12
             CreateMap<calriVio.DBv12.Entity.BookmarkEntity.bookmarks, calriVio.DB.iOSModel.BookMarksModel.bookmarksModel>();
@@ -107,6 +116,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<calriVio.DB.iOSModel.BookMarksModel.bookmark_title_wordsModel, calriVio.DBv12.Entity.BookmarkEntity.bookmark_title_words>();
 
             //v13
+#if MISSING_ENTITIES
             CreateMap<calriVio.DBv13.Entity.BookmarkEntity.bookmarks, calriVio.DB.iOSModel.BookMarksModel.bookmarksModel>();
             // v13 repeats the same four tables in both directions, all going to the shared models.
             CreateMap<calriVio.DBv13.Entity.BookmarkEntity.folder_ancestors, calriVio.DB.iOSModel.BookMarksModel.folder_ancestorsModel>();
@@ -128,6 +138,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<calriVio.DB.iOSModel.BookMarksModel.bookmarksModel, calriVio.DBv14.Entity.BookmarkEntity.bookmarks>();
             CreateMap<calriVio.DB.iOSModel.BookMarksModel.folder_ancestorsModel, calriVio.DBv14.Entity.BookmarkEntity.folder_ancestors>();
             CreateMap<calriVio.DB.iOSModel.BookMarksModel.bookmark_title_wordsModel, calriVio.DBv14.Entity.BookmarkEntity.bookmark_title_words>();
+#endif
 
             //v15
             CreateMap<calriVio.DBv15.Entity.BookmarkEntity.bookmarks, calriVio.DB.iOSModel.BookMarksModel.bookmarksModel>();

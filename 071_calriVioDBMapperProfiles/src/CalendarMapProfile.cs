@@ -10,13 +10,20 @@ using AutoMapper;
 
 using V15Entity = calriVio.DBv15.Entity.CalendarEntity;
 using V14Entity = calriVio.DBv14.Entity.CalendarEntity;
+// MISSING_ENTITIES is never defined: its blocks map entity classes that no part declares.
+#if MISSING_ENTITIES
 using V13Entity = calriVio.DBv13.Entity.CalendarEntity;
+#endif
 using V12Entity = calriVio.DBv12.Entity.CalendarEntity;
+#if MISSING_ENTITIES
 using V11Entity = calriVio.DBv11.Entity.CalendarEntity;
 using V10Entity = calriVio.DBv10.Entity.CalendarEntity;
+#endif
 using V9Entity = calriVio.DBv9.Entity.CalendarEntity;
 using V8Entity = calriVio.DBv8.Entity.CalendarEntity;
+#if MISSING_ENTITIES
 using V7Entity = calriVio.DBv7.Entity.CalendarEntity;
+#endif
 
 using V15Model = calriVio.DB.iOSModel.CalendarModel;
 
@@ -120,6 +127,7 @@ namespace calriVio.DB.Mapper.Profiles
             #region For Version V13
             // From V13 down, the database properties map is listed first in the reading block too.
             // Like every ordering here, this is only cosmetic.
+#if MISSING_ENTITIES
             CreateMap<V13Entity._SqliteDatabaseProperties, V15Model._SqliteDatabasePropertiesModel>();
             CreateMap<V13Entity.Calendar, V15Model.CalendarModel>();
             CreateMap<V13Entity.CalendarItem, V15Model.CalendarItemModel>();
@@ -149,6 +157,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<V15Model.ScheduledTaskCacheModel, V13Entity.ScheduledTaskCache>();
             CreateMap<V15Model.CategoryLinkModel, V13Entity.CategoryLink>();
             CreateMap<V15Model.CategoryModel, V13Entity.Category>();
+#endif
             #endregion
 
             #region For Version V12
@@ -191,6 +200,7 @@ namespace calriVio.DB.Mapper.Profiles
             // The V11 reading maps copy into the same model instances as every other version. A
             // caller therefore cannot tell from a model object which schema version it was read
             // from, unless a model member holds that.
+#if MISSING_ENTITIES
             CreateMap<V11Entity._SqliteDatabaseProperties, V15Model._SqliteDatabasePropertiesModel>();
             CreateMap<V11Entity.Calendar, V15Model.CalendarModel>();
             CreateMap<V11Entity.CalendarItem, V15Model.CalendarItemModel>();
@@ -221,11 +231,13 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<V15Model.ScheduledTaskCacheModel, V11Entity.ScheduledTaskCache>();
             CreateMap<V15Model.CategoryLinkModel, V11Entity.CategoryLink>();
             CreateMap<V15Model.CategoryModel, V11Entity.Category>();
+#endif
             #endregion
 
             #region For Version V10
             // The V10 reading maps. If the V10 entity lacks a member that the model has, that
             // model member keeps its default value after mapping.
+#if MISSING_ENTITIES
             CreateMap<V10Entity._SqliteDatabaseProperties, V15Model._SqliteDatabasePropertiesModel>();
             CreateMap<V10Entity.Calendar, V15Model.CalendarModel>();
             CreateMap<V10Entity.CalendarItem, V15Model.CalendarItemModel>();
@@ -255,6 +267,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<V15Model.ScheduledTaskCacheModel, V10Entity.ScheduledTaskCache>();
             CreateMap<V15Model.CategoryLinkModel, V10Entity.CategoryLink>();
             CreateMap<V15Model.CategoryModel, V10Entity.Category>();
+#endif
             #endregion
 
             #region For Version V9
@@ -330,6 +343,7 @@ namespace calriVio.DB.Mapper.Profiles
             #region For Version V7
             // The V7 reading maps. This is the oldest schema version registered, and its entities
             // feed the same model types as V15.
+#if MISSING_ENTITIES
             CreateMap<V7Entity._SqliteDatabaseProperties, V15Model._SqliteDatabasePropertiesModel>();
             CreateMap<V7Entity.Calendar, V15Model.CalendarModel>();
             CreateMap<V7Entity.CalendarItem, V15Model.CalendarItemModel>();
@@ -361,6 +375,7 @@ namespace calriVio.DB.Mapper.Profiles
             // The category map is the last registration. After the constructor returns, the
             // profile holds all 216 maps, and nothing else is configured here.
             CreateMap<V15Model.CategoryModel, V7Entity.Category>();
+#endif
             #endregion
         }
     }

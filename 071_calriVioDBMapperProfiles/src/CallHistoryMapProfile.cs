@@ -8,15 +8,24 @@
  * another's, as far as member names line up.
  */
 using AutoMapper;
+// MISSING_ENTITIES is never defined: its blocks map entity classes that no part declares.
+#if MISSING_ENTITIES
 using IMEntity=calriVio.DBv7.Entity.CallhistoryEntity;
+#endif
 using EWCallHistoryEntity=calriVio.DBv8.Entity.CallHistoryEntity;
 using IMEntity9 = calriVio.DBv9.Entity.CallHistoryEntity.New;
+#if MISSING_ENTITIES
 using IMEntity10 = calriVio.DBv10.Entity.CallHistoryEntity;
 using IMEntity11 = calriVio.DBv11.Entity.CallHistoryEntity;
+#endif
 using calriVio.DB.iOSModel.CallHistoryModel;
+#if MISSING_ENTITIES
 using calriVio.DBv7.Entity.CallhistoryEntity;
+#endif
 using calriVio.DBv12.Entity.CallHistoryEntity;
+#if MISSING_ENTITIES
 using calriVio.DBv13.Entity.CallHistoryEntity;
+#endif
 using calriVio.DBv15.Entity.CallHistoryEntity;
 
 namespace calriVio.DB.Mapper.Profiles
@@ -35,6 +44,7 @@ namespace calriVio.DB.Mapper.Profiles
         public CallHistoryMapProfile()
         {
             //v7
+#if MISSING_ENTITIES
             CreateMap<IMEntity.call, callModel>();
             // Members are paired by name under AutoMapper's default conventions, so a column
             // renamed in one version's entity is left at its default value after mapping unless a
@@ -42,6 +52,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<IMEntity._SqliteDatabaseProperties, _SqliteDatabasePropertiesModel>();
             CreateMap<callModel, IMEntity.call>();
             CreateMap<_SqliteDatabasePropertiesModel, IMEntity._SqliteDatabaseProperties>();
+#endif
 
             //v8
             CreateMap<EWCallHistoryEntity.call, callModel>();
@@ -61,6 +72,7 @@ namespace calriVio.DB.Mapper.Profiles
 
             // Same four maps as v9, pointed at the v10 entity types through the `IMEntity10`
             // alias.
+#if MISSING_ENTITIES
             CreateMap<IMEntity10.ZCALLRECORD, ZCALLRECORDModel>();
             CreateMap<IMEntity10.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
             CreateMap<Z_PRIMARYKEYModel, IMEntity10.Z_PRIMARYKEY>();
@@ -70,6 +82,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<IMEntity11.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
             CreateMap<Z_PRIMARYKEYModel, IMEntity11.Z_PRIMARYKEY>();
             CreateMap<ZCALLRECORDModel, IMEntity11.ZCALLRECORD>();
+#endif
 
             //v12
             CreateMap<calriVio.DBv12.Entity.CallHistoryEntity.ZCALLRECORD, ZCALLRECORDModel>();
@@ -84,6 +97,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<ZHANDLEModel, calriVio.DBv12.Entity.CallHistoryEntity.ZHANDLE>();
 
             //v13 v14
+#if MISSING_ENTITIES
             CreateMap<calriVio.DBv13.Entity.CallHistoryEntity.ZCALLRECORD, ZCALLRECORDModel>();
             // The v12, v13 and v15 namespaces are all imported and declare the same type names, so
             // an unqualified `ZCALLRECORD` would be ambiguous; the full names are required here.
@@ -94,6 +108,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<ZCALLRECORDModel, calriVio.DBv13.Entity.CallHistoryEntity.ZCALLRECORD>();
             CreateMap<Z_2REMOTEPARTICIPANTHANDLESModel, calriVio.DBv13.Entity.CallHistoryEntity.Z_2REMOTEPARTICIPANTHANDLES>();
             CreateMap<ZHANDLEModel, calriVio.DBv13.Entity.CallHistoryEntity.ZHANDLE>();
+#endif
 
             //v15 v16 v17
             CreateMap<ZCALLRECORDModel, calriVio.DBv15.Entity.CallHistoryEntity.ZCALLRECORD>();

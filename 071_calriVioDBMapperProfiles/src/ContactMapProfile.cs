@@ -114,6 +114,8 @@ namespace calriVio.DB.Mapper.Profiles
 
             #region calriVio.DBv13.Entity.ContactEntity
             // 账户表
+// MISSING_ENTITIES is never defined: its blocks map entity classes that no part declares.
+#if MISSING_ENTITIES
             CreateMap<calriVio.DBv13.Entity.ContactEntity.ABAccount, ABAccountModel>();
 
             // 店铺表
@@ -187,6 +189,7 @@ namespace calriVio.DB.Mapper.Profiles
 
             // 自增序列表
             CreateMap<calriVio.DBv13.Entity.ContactEntity.sqlite_sequence, sqlite_sequenceModel>();
+#endif
             #endregion
 
             #region calriVio.DBv12.Entity.ContactEntity
@@ -266,6 +269,7 @@ namespace calriVio.DB.Mapper.Profiles
 
             #region calriVio.DBv11.Entity.ContactEntity
             // 账户表
+#if MISSING_ENTITIES
             CreateMap<calriVio.DBv11.Entity.ContactEntity.ABAccount, ABAccountModel>();
 
             // 店铺表
@@ -335,10 +339,12 @@ namespace calriVio.DB.Mapper.Profiles
 
             // 自增序列表
             CreateMap<calriVio.DBv11.Entity.ContactEntity.sqlite_sequence, sqlite_sequenceModel>();
+#endif
             #endregion
 
             #region calriVio.DBv10.Entity.ContactEntity
             // 账户表
+#if MISSING_ENTITIES
             CreateMap<calriVio.DBv10.Entity.ContactEntity.ABAccount, ABAccountModel>();
 
             // 店铺表
@@ -407,6 +413,7 @@ namespace calriVio.DB.Mapper.Profiles
 
             // 自增序列表
             CreateMap<calriVio.DBv10.Entity.ContactEntity.sqlite_sequence, sqlite_sequenceModel>();
+#endif
             #endregion
 
             #region calriVio.DBv9.Entity.ContactEntity
@@ -599,7 +606,9 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<calriVio.DBv7.Entity.ContactEntity.ABAccount, ABAccountModel>();
 
             // 店铺表
+#if MISSING_ENTITIES
             CreateMap<calriVio.DBv7.Entity.ContactEntity.ABStore, ABStoreModel>();
+#endif
 
             // 分组表
             CreateMap<calriVio.DBv7.Entity.ContactEntity.ABGroup, ABGroupModel>();
@@ -653,6 +662,7 @@ namespace calriVio.DB.Mapper.Profiles
 
             CreateMap<calriVio.DBv7.Entity.ContactEntity.ABPersonFullTextSearch_segdir, ABPersonFullTextSearch_segdirModel>();
 
+#if MISSING_ENTITIES
             CreateMap<calriVio.DBv7.Entity.ContactEntity.ABPersonFullTextSearch_segments, ABPersonFullTextSearch_segmentsModel>();
 
             CreateMap<calriVio.DBv7.Entity.ContactEntity.ABPersonFullTextSearch_stat, ABPersonFullTextSearch_statModel>();
@@ -677,6 +687,7 @@ namespace calriVio.DB.Mapper.Profiles
 
             // v7 also has no sqlite_sequence map; this closes the read maps for the older schemas.
             CreateMap<calriVio.DBv7.Entity.ContactEntity.LastSortSectionCountTotal, LastSortSectionCountTotalModel>();
+#endif
             #endregion
 
             #region calriVio.DBv15.Entity.ContactEntity

@@ -90,15 +90,22 @@ namespace calriVio.DB.Mapper.Profiles
             // The DBv14 block repeats the DBv15 block with the same nine model types. Each schema
             // has its own entity namespace, so AutoMapper treats these classes as distinct types
             // even when they share a name and shape with the DBv15 ones.
+// MISSING_ENTITIES is never defined: its blocks map entity classes that no part declares.
+#if MISSING_ENTITIES
             CreateMap<calriVio.DB.iOSModel.MessageModel.ChatModel, DBv14.Entity.MessageEntity.chat>();
+#endif
             CreateMap<calriVio.DB.iOSModel.MessageModel.Sqlite_SequenceModel, DBv14.Entity.MessageEntity.sqlite_sequence>();
             CreateMap<calriVio.DB.iOSModel.MessageModel._SqliteDatabasePropertiesModel, DBv14.Entity.MessageEntity._SqliteDatabaseProperties>();
             CreateMap<calriVio.DB.iOSModel.MessageModel.Message_Attachment_JoinModel, DBv14.Entity.MessageEntity.message_attachment_join>();
+#if MISSING_ENTITIES
             CreateMap<calriVio.DB.iOSModel.MessageModel.Chat_Message_JoinModel, DBv14.Entity.MessageEntity.chat_message_join>();
             CreateMap<calriVio.DB.iOSModel.MessageModel.Chat_Handle_JoinModel, DBv14.Entity.MessageEntity.chat_handle_join>();
             CreateMap<calriVio.DB.iOSModel.MessageModel.HandleModel, DBv14.Entity.MessageEntity.handle>();
+#endif
             CreateMap<calriVio.DB.iOSModel.MessageModel.MessageModel, DBv14.Entity.MessageEntity.message>();
+#if MISSING_ENTITIES
             CreateMap<calriVio.DB.iOSModel.MessageModel.AttachmentModel, DBv14.Entity.MessageEntity.attachment>();
+#endif
 
             #endregion
             #region TB Entity (v14) to iOS Model
@@ -106,15 +113,21 @@ namespace calriVio.DB.Mapper.Profiles
             // Entity-to-model for DBv14. Every schema maps into the same model classes, and
             // nothing in these maps records which schema a model instance came from, so the caller
             // must keep that to choose the entity type when writing back.
+#if MISSING_ENTITIES
             CreateMap<DBv14.Entity.MessageEntity.chat, calriVio.DB.iOSModel.MessageModel.ChatModel>();
+#endif
             CreateMap<DBv14.Entity.MessageEntity.sqlite_sequence, calriVio.DB.iOSModel.MessageModel.Sqlite_SequenceModel>();
             CreateMap<DBv14.Entity.MessageEntity._SqliteDatabaseProperties, calriVio.DB.iOSModel.MessageModel._SqliteDatabasePropertiesModel>();
             CreateMap<DBv14.Entity.MessageEntity.message_attachment_join, calriVio.DB.iOSModel.MessageModel.Message_Attachment_JoinModel>();
+#if MISSING_ENTITIES
             CreateMap<DBv14.Entity.MessageEntity.chat_message_join, calriVio.DB.iOSModel.MessageModel.Chat_Message_JoinModel>();
             CreateMap<DBv14.Entity.MessageEntity.chat_handle_join, calriVio.DB.iOSModel.MessageModel.Chat_Handle_JoinModel>();
             CreateMap<DBv14.Entity.MessageEntity.handle, calriVio.DB.iOSModel.MessageModel.HandleModel>();
+#endif
             CreateMap<DBv14.Entity.MessageEntity.message, calriVio.DB.iOSModel.MessageModel.MessageModel>();
+#if MISSING_ENTITIES
             CreateMap<DBv14.Entity.MessageEntity.attachment, calriVio.DB.iOSModel.MessageModel.AttachmentModel>();
+#endif
             #endregion
 
             #region iOS Model to TB Entity (v13)
@@ -122,6 +135,7 @@ namespace calriVio.DB.Mapper.Profiles
             // DBv13 model-to-entity, with the same nine pairs. Adding a schema means adding a
             // block like this and its reverse with every table pair. A table left out fails only
             // when a row of that table is first mapped.
+#if MISSING_ENTITIES
             CreateMap<calriVio.DB.iOSModel.MessageModel.ChatModel, DBv13.Entity.MessageEntity.chat>();
             CreateMap<calriVio.DB.iOSModel.MessageModel.Sqlite_SequenceModel, DBv13.Entity.MessageEntity.sqlite_sequence>();
             CreateMap<calriVio.DB.iOSModel.MessageModel._SqliteDatabasePropertiesModel, DBv13.Entity.MessageEntity._SqliteDatabaseProperties>();
@@ -131,12 +145,14 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<calriVio.DB.iOSModel.MessageModel.HandleModel, DBv13.Entity.MessageEntity.handle>();
             CreateMap<calriVio.DB.iOSModel.MessageModel.MessageModel, DBv13.Entity.MessageEntity.message>();
             CreateMap<calriVio.DB.iOSModel.MessageModel.AttachmentModel, DBv13.Entity.MessageEntity.attachment>();
+#endif
 
             #endregion
             #region TB Entity (v13) to iOS Model
 
             // DBv13 entity-to-model. These nine pairs mirror the nine above one for one, which
             // keeps both directions available for every DBv13 table.
+#if MISSING_ENTITIES
             CreateMap<DBv13.Entity.MessageEntity.chat, calriVio.DB.iOSModel.MessageModel.ChatModel>();
             CreateMap<DBv13.Entity.MessageEntity.sqlite_sequence, calriVio.DB.iOSModel.MessageModel.Sqlite_SequenceModel>();
             CreateMap<DBv13.Entity.MessageEntity._SqliteDatabaseProperties, calriVio.DB.iOSModel.MessageModel._SqliteDatabasePropertiesModel>();
@@ -146,6 +162,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<DBv13.Entity.MessageEntity.handle, calriVio.DB.iOSModel.MessageModel.HandleModel>();
             CreateMap<DBv13.Entity.MessageEntity.message, calriVio.DB.iOSModel.MessageModel.MessageModel>();
             CreateMap<DBv13.Entity.MessageEntity.attachment, calriVio.DB.iOSModel.MessageModel.AttachmentModel>();
+#endif
             #endregion
 
 
@@ -184,6 +201,7 @@ namespace calriVio.DB.Mapper.Profiles
             #region iOS Model to TB Entity (v11)
 
             // DBv11 model-to-entity, with the same nine pairs as the newer schemas.
+#if MISSING_ENTITIES
             CreateMap<calriVio.DB.iOSModel.MessageModel.ChatModel, DBv11.Entity.MessageEntity.chat>();
             CreateMap<calriVio.DB.iOSModel.MessageModel.Sqlite_SequenceModel, DBv11.Entity.MessageEntity.sqlite_sequence>();
             CreateMap<calriVio.DB.iOSModel.MessageModel._SqliteDatabasePropertiesModel, DBv11.Entity.MessageEntity._SqliteDatabaseProperties>();
@@ -196,6 +214,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<calriVio.DB.iOSModel.MessageModel.HandleModel, DBv11.Entity.MessageEntity.handle>();
             CreateMap<calriVio.DB.iOSModel.MessageModel.MessageModel, DBv11.Entity.MessageEntity.message>();
             CreateMap<calriVio.DB.iOSModel.MessageModel.AttachmentModel, DBv11.Entity.MessageEntity.attachment>();
+#endif
 
             #endregion
             #region TB Entity (v11) to iOS Model
@@ -203,6 +222,7 @@ namespace calriVio.DB.Mapper.Profiles
             // DBv11 entity-to-model. When a same-named property differs in type between entity and
             // model, AutoMapper applies its built-in conversion when Map runs. A value it cannot
             // convert throws at that point, not during registration in this constructor.
+#if MISSING_ENTITIES
             CreateMap<DBv11.Entity.MessageEntity.chat, calriVio.DB.iOSModel.MessageModel.ChatModel>();
             CreateMap<DBv11.Entity.MessageEntity.sqlite_sequence, calriVio.DB.iOSModel.MessageModel.Sqlite_SequenceModel>();
             CreateMap<DBv11.Entity.MessageEntity._SqliteDatabaseProperties, calriVio.DB.iOSModel.MessageModel._SqliteDatabasePropertiesModel>();
@@ -212,12 +232,14 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<DBv11.Entity.MessageEntity.handle, calriVio.DB.iOSModel.MessageModel.HandleModel>();
             CreateMap<DBv11.Entity.MessageEntity.message, calriVio.DB.iOSModel.MessageModel.MessageModel>();
             CreateMap<DBv11.Entity.MessageEntity.attachment, calriVio.DB.iOSModel.MessageModel.AttachmentModel>();
+#endif
             #endregion
 
 
             #region iOS Model to TB Entity (v10)
 
             // DBv10 model-to-entity, with the same nine table pairs as DBv11 and newer.
+#if MISSING_ENTITIES
             CreateMap<calriVio.DB.iOSModel.MessageModel.ChatModel, DBv10.Entity.MessageEntity.chat>();
             CreateMap<calriVio.DB.iOSModel.MessageModel.Sqlite_SequenceModel, DBv10.Entity.MessageEntity.sqlite_sequence>();
             CreateMap<calriVio.DB.iOSModel.MessageModel._SqliteDatabasePropertiesModel, DBv10.Entity.MessageEntity._SqliteDatabaseProperties>();
@@ -227,11 +249,13 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<calriVio.DB.iOSModel.MessageModel.HandleModel, DBv10.Entity.MessageEntity.handle>();
             CreateMap<calriVio.DB.iOSModel.MessageModel.MessageModel, DBv10.Entity.MessageEntity.message>();
             CreateMap<calriVio.DB.iOSModel.MessageModel.AttachmentModel, DBv10.Entity.MessageEntity.attachment>();
+#endif
 
             #endregion
             #region TB Entity (v10) to iOS Model
 
             // DBv10 entity-to-model, mirroring the block above.
+#if MISSING_ENTITIES
             CreateMap<DBv10.Entity.MessageEntity.chat, calriVio.DB.iOSModel.MessageModel.ChatModel>();
             CreateMap<DBv10.Entity.MessageEntity.sqlite_sequence, calriVio.DB.iOSModel.MessageModel.Sqlite_SequenceModel>();
             CreateMap<DBv10.Entity.MessageEntity._SqliteDatabaseProperties, calriVio.DB.iOSModel.MessageModel._SqliteDatabasePropertiesModel>();
@@ -241,6 +265,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<DBv10.Entity.MessageEntity.handle, calriVio.DB.iOSModel.MessageModel.HandleModel>();
             CreateMap<DBv10.Entity.MessageEntity.message, calriVio.DB.iOSModel.MessageModel.MessageModel>();
             CreateMap<DBv10.Entity.MessageEntity.attachment, calriVio.DB.iOSModel.MessageModel.AttachmentModel>();
+#endif
             #endregion
 
 

@@ -17,7 +17,10 @@ using EntityV10 = calriVio.DBv10.Entity.NoteEntity;
 using EntityV11 = calriVio.DBv11.Entity.NoteEntity;
 using EntityV12 = calriVio.DBv12.Entity.NoteEntity;
 using EntityV13 = calriVio.DBv13.Entity.NoteEntity;
+// MISSING_ENTITIES is never defined: its blocks map entity classes that no part declares.
+#if MISSING_ENTITIES
 using EntityV14 = calriVio.DBv14.Entity.NoteEntity;
+#endif
 using EntityV15 = calriVio.DBv15.Entity.NoteEntity;
 
 
@@ -94,6 +97,7 @@ namespace calriVio.DB.Mapper.Profiles
         }
         private void RegionV10_Low()
         {
+#if MISSING_ENTITIES
             CreateMap<ZNOTEModel, EntityV10.Low.ZNOTE>();
             CreateMap<ZNOTEBODYModel, EntityV10.Low.ZNOTEBODY>();
             CreateMap<Z_PRIMARYKEYModel, EntityV10.Low.Z_PRIMARYKEY>();
@@ -101,9 +105,11 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<EntityV10.Low.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
             CreateMap<EntityV10.Low.ZNOTE, ZNOTEModel>();
             CreateMap<EntityV10.Low.ZNOTEBODY, ZNOTEBODYModel>();
+#endif
         }
         private void RegionV11_Low()
         {
+#if MISSING_ENTITIES
             CreateMap<ZNOTEModel, EntityV11.Low.ZNOTE>();
             CreateMap<ZNOTEBODYModel, EntityV11.Low.ZNOTEBODY>();
             CreateMap<Z_PRIMARYKEYModel, EntityV11.Low.Z_PRIMARYKEY>();
@@ -111,6 +117,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<EntityV11.Low.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
             CreateMap<EntityV11.Low.ZNOTE, ZNOTEModel>();
             CreateMap<EntityV11.Low.ZNOTEBODY, ZNOTEBODYModel>();
+#endif
         }
         private void RegionV12_Low()
         {
@@ -175,6 +182,7 @@ namespace calriVio.DB.Mapper.Profiles
         {
             // The model's ZMERGEABLEDATA1 holds this version's ZMERGEABLEDATA. Name matching alone
             // would leave the entity's column unset, because no model member has that exact name.
+#if MISSING_ENTITIES
             CreateMap<ZICCLOUDSYNCINGOBJECTModel, EntityV10.New.ZICCLOUDSYNCINGOBJECT>()
                 .ForMember(t => t.ZMERGEABLEDATA, s => s.MapFrom(i => i.ZMERGEABLEDATA1))
                 ;
@@ -188,6 +196,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<EntityV10.New.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
             CreateMap<EntityV10.New.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
             CreateMap<EntityV10.New.ZICNOTEDATA, ZICNOTEDATAModel>();
+#endif
         }
         /// <summary>
         /// This uses the same pairing as version 10. Only the mergeable-data column has a different
@@ -195,6 +204,7 @@ namespace calriVio.DB.Mapper.Profiles
         /// </summary>
         private void RegionV11_New()
         {
+#if MISSING_ENTITIES
             CreateMap<ZICCLOUDSYNCINGOBJECTModel, EntityV11.New.ZICCLOUDSYNCINGOBJECT>()
                 .ForMember(t => t.ZMERGEABLEDATA, s => s.MapFrom(i => i.ZMERGEABLEDATA1))
                 ;
@@ -208,6 +218,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<EntityV11.New.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
             CreateMap<EntityV11.New.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
             CreateMap<EntityV11.New.ZICNOTEDATA, ZICNOTEDATAModel>();
+#endif
         }
         /// <summary>
         /// Version 12 shifts its account columns again, in the same way as version 9. The four
@@ -242,6 +253,7 @@ namespace calriVio.DB.Mapper.Profiles
         /// </summary>
         private void RegionV13_New()
         {
+#if MISSING_ENTITIES
             CreateMap<ZICCLOUDSYNCINGOBJECTModel, EntityV13.New.ZICCLOUDSYNCINGOBJECT>();
             CreateMap<Z_PRIMARYKEYModel, EntityV13.New.Z_PRIMARYKEY>();
             CreateMap<Z_PRIMARYKEYModel, EntityV13.New.Z_PRIMARYKEY>();
@@ -251,6 +263,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<EntityV13.New.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
             CreateMap<EntityV13.New.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
             CreateMap<EntityV13.New.ZICNOTEDATA, ZICNOTEDATAModel>();           
+#endif
         }
         /// <summary>
         /// This is the same all-by-name mapping as version 13, applied to the version 14 entity
@@ -258,6 +271,7 @@ namespace calriVio.DB.Mapper.Profiles
         /// </summary>
         private void RegionV14_New()
         {
+#if MISSING_ENTITIES
             CreateMap<ZICCLOUDSYNCINGOBJECTModel, EntityV14.New.ZICCLOUDSYNCINGOBJECT>();
             CreateMap<Z_PRIMARYKEYModel, EntityV14.New.Z_PRIMARYKEY>();
             CreateMap<Z_PRIMARYKEYModel, EntityV14.New.Z_PRIMARYKEY>();
@@ -267,6 +281,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<EntityV14.New.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
             CreateMap<EntityV14.New.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
             CreateMap<EntityV14.New.ZICNOTEDATA, ZICNOTEDATAModel>();  
+#endif
         }
         /// <summary>
         /// This is the same all-by-name mapping as version 13, applied to the version 15 entity

@@ -52,8 +52,11 @@ namespace calriVio.DB.Mapper.Profiles
             // The attributes and asset maps have no ForMember calls, so every column reaches the
             // entity only through a property with the same name. A model property with no
             // same-named entity property is not written.
+// MISSING_ENTITIES is never defined: its blocks map entity classes that no part declares.
+#if MISSING_ENTITIES
             CreateMap< PhotoModelV7.ZADDITIONALASSETATTRIBUTESModel , PhotoEntityV7.ZADDITIONALASSETATTRIBUTES>();
             CreateMap<PhotoModelV7.ZASSETModel, PhotoEntityV7.ZGENERICASSET>();
+#endif
             // The join table's album and asset columns carry numeric prefixes that vary between
             // schemas, while the model keeps fixed names (Z_26ALBUMS, Z_3ASSETS). Each schema's
             // prefixes therefore have to be mapped explicitly in both directions.
@@ -69,8 +72,10 @@ namespace calriVio.DB.Mapper.Profiles
 
             // The reverse maps read rows back into the shared model. Each ForMember here must
             // mirror its forward counterpart, or a round trip loses that column.
+#if MISSING_ENTITIES
             CreateMap<PhotoEntityV7.ZADDITIONALASSETATTRIBUTES, PhotoModelV7.ZADDITIONALASSETATTRIBUTESModel >();
             CreateMap<PhotoEntityV7.ZGENERICASSET, PhotoModelV7.ZASSETModel>();
+#endif
             // Worked example: an entity row with Z_11ALBUMS = 5 and Z_17ASSETS = 42 becomes a
             // model with Z_26ALBUMS = 5 and Z_3ASSETS = 42.
             CreateMap<PhotoEntityV7.Z_11ASSETS, PhotoModelV7.Z_ASSETSModel>()
@@ -136,7 +141,9 @@ namespace calriVio.DB.Mapper.Profiles
             #region iPhone10
             // Apart from the renamed join columns, this region has the same shape as the earlier
             // ones.
+#if MISSING_ENTITIES
             CreateMap<PhotoModelV10.ZADDITIONALASSETATTRIBUTESModel, PhotoEntityV10.ZADDITIONALASSETATTRIBUTES>();
+#endif
             CreateMap<PhotoModelV10.ZASSETModel, PhotoEntityV10.ZGENERICASSET>();
             // The prefixes are Z_20 and Z_27 here.
             CreateMap<PhotoModelV10.Z_ASSETSModel, PhotoEntityV10.Z_20ASSETS>()
@@ -148,7 +155,9 @@ namespace calriVio.DB.Mapper.Profiles
                 .ForMember(t=>t.Z_3ALBUMLISTS, s=>s.MapFrom(i=>i.Z_2ALBUMLISTS));
 
 
+#if MISSING_ENTITIES
             CreateMap<PhotoEntityV10.ZADDITIONALASSETATTRIBUTES, PhotoModelV10.ZADDITIONALASSETATTRIBUTESModel >();
+#endif
             CreateMap<PhotoEntityV10.ZGENERICASSET, PhotoModelV10.ZASSETModel>();
             CreateMap<PhotoEntityV10.Z_20ASSETS, PhotoModelV10.Z_ASSETSModel>()
                 .ForMember(t => t.Z_26ALBUMS, s=>s.MapFrom(i=>i.Z_20ALBUMS))
@@ -159,7 +168,9 @@ namespace calriVio.DB.Mapper.Profiles
             #endregion
 
             #region iPhone11
+#if MISSING_ENTITIES
             CreateMap<PhotoModelV11.ZADDITIONALASSETATTRIBUTESModel, PhotoEntityV11.ZADDITIONALASSETATTRIBUTES>();
+#endif
             CreateMap<PhotoModelV11.ZASSETModel, PhotoEntityV11.ZGENERICASSET>();
             // This map uses the same member names as the previous region (Z_20ALBUMS, Z_27ASSETS),
             // but the destination is the Z_20ASSETS type in a different entity namespace. The two
@@ -175,7 +186,9 @@ namespace calriVio.DB.Mapper.Profiles
                 .ForMember(t => t.Z_3ALBUMLISTS, s => s.MapFrom(i => i.Z_2ALBUMLISTS));
 
 
+#if MISSING_ENTITIES
             CreateMap<PhotoEntityV11.ZADDITIONALASSETATTRIBUTES, PhotoModelV11.ZADDITIONALASSETATTRIBUTESModel >();
+#endif
             CreateMap<PhotoEntityV11.ZGENERICASSET, PhotoModelV11.ZASSETModel>();
             CreateMap<PhotoEntityV11.Z_20ASSETS, PhotoModelV11.Z_ASSETSModel>()
                 .ForMember(t=>t.Z_26ALBUMS, s => s.MapFrom(i => i.Z_20ALBUMS))
@@ -250,37 +263,47 @@ namespace calriVio.DB.Mapper.Profiles
                 .ForMember(t => t.ZDEPTHTYPE, s => s.MapFrom(i => i.ZDEPTHSTATES));
             // The join-table maps have no ForMember calls, so every column is copied by name
             // alone. A renamed column on either side would need an explicit member map here.
+#if MISSING_ENTITIES
             CreateMap<PhotoModelV14.Z_ASSETSModel, PhotoEntityV14.Z_26ASSETS>();
             CreateMap<PhotoModelV14.Z_ALBUMLISTSModel, PhotoEntityV14.Z_25ALBUMLISTS>();
+#endif
 
             CreateMap<PhotoEntityV14.ZADDITIONALASSETATTRIBUTES, PhotoModelV14.ZADDITIONALASSETATTRIBUTESModel>();
             // Mirrors the forward rename, so depth data read from ZDEPTHTYPE lands in
             // ZDEPTHSTATES.
             CreateMap<PhotoEntityV14.ZASSET, PhotoModelV14.ZASSETModel>()
                 .ForMember(t=>t.ZDEPTHSTATES, s=>s.MapFrom(i=>i.ZDEPTHTYPE));
+#if MISSING_ENTITIES
             CreateMap<PhotoEntityV14.Z_26ASSETS, PhotoModelV14.Z_ASSETSModel>();
             CreateMap<PhotoEntityV14.Z_25ALBUMLISTS, PhotoModelV14.Z_ALBUMLISTSModel>();
+#endif
             #endregion
 
             #region iPhone15.0
             // This schema uses the same asset and attribute layout as the previous region,
             // including the depth rename.
+#if MISSING_ENTITIES
             CreateMap<PhotoModelV15.ZADDITIONALASSETATTRIBUTESModel, PhotoEntityV15.ZADDITIONALASSETATTRIBUTES>();
+#endif
             CreateMap<PhotoModelV15.ZASSETModel, PhotoEntityV15.ZASSET>()
                 .ForMember(t => t.ZDEPTHTYPE, s => s.MapFrom(i => i.ZDEPTHSTATES));
             // Only the join-table types change here (Z_27ASSETS, Z_26ALBUMLISTS), and their
             // columns are matched by name alone.
+#if MISSING_ENTITIES
             CreateMap<PhotoModelV15.Z_ASSETSModel, PhotoEntityV15.Z_27ASSETS>();
             CreateMap<PhotoModelV15.Z_ALBUMLISTSModel, PhotoEntityV15.Z_26ALBUMLISTS>();
 
             CreateMap<PhotoEntityV15.ZADDITIONALASSETATTRIBUTES, PhotoModelV15.ZADDITIONALASSETATTRIBUTESModel>();
+#endif
             // The depth column maps back the same way as in the previous schema.
             CreateMap<PhotoEntityV15.ZASSET, PhotoModelV15.ZASSETModel>()
                 .ForMember(t => t.ZDEPTHSTATES, s => s.MapFrom(i => i.ZDEPTHTYPE));
             // Any column on these entity types with no same-named model property is not read into
             // the model.
+#if MISSING_ENTITIES
             CreateMap<PhotoEntityV15.Z_27ASSETS, PhotoModelV15.Z_ASSETSModel>();
             CreateMap<PhotoEntityV15.Z_26ALBUMLISTS, PhotoModelV15.Z_ALBUMLISTSModel>();
+#endif
             #endregion
         }
     }

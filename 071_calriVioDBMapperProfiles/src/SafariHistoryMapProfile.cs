@@ -45,6 +45,8 @@ namespace calriVio.DB.Mapper.Profiles
 
             // Each following block registers the same pairs again for the next version's entity
             // namespace. Only the namespace prefix differs between blocks.
+// MISSING_ENTITIES is never defined: its blocks map entity classes that no part declares.
+#if MISSING_ENTITIES
             CreateMap<DBv10.Entity.SafariHistoryEntity.history_items, history_itemsModel>();
             CreateMap<history_itemsModel, DBv10.Entity.SafariHistoryEntity.history_items>();
 
@@ -75,6 +77,7 @@ namespace calriVio.DB.Mapper.Profiles
 
             CreateMap<DBv11.Entity.SafariHistoryEntity.history_visits, history_visitsModel>();
             CreateMap<history_visitsModel, DBv11.Entity.SafariHistoryEntity.history_visits>();
+#endif
 
 
 
@@ -97,6 +100,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<history_visitsModel, DBv12.Entity.SafariHistoryEntity.history_visits>();
 
 
+#if MISSING_ENTITIES
             CreateMap<DBv13.Entity.SafariHistoryEntity.history_items, history_itemsModel>();
             CreateMap<history_itemsModel, DBv13.Entity.SafariHistoryEntity.history_items>();
 
@@ -111,6 +115,7 @@ namespace calriVio.DB.Mapper.Profiles
 
             CreateMap<DBv13.Entity.SafariHistoryEntity.history_visits, history_visitsModel>();
             CreateMap<history_visitsModel, DBv13.Entity.SafariHistoryEntity.history_visits>();
+#endif
 
 
 

@@ -18,6 +18,8 @@ namespace calriVio.DB.Mapper.Profiles
 
             // The model-to-entity map is registered first here and the reverse map after it. The
             // order of registration has no effect on how maps are looked up.
+// MISSING_ENTITIES is never defined: its blocks map entity classes that no part declares.
+#if MISSING_ENTITIES
             CreateMap<voicemailModel, DBv7.Entity.VoicemailEntity.voicemail>();
 
             // _SqliteDatabaseProperties maps to one model shared by all versions, so its rows
@@ -27,6 +29,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<DBv7.Entity.VoicemailEntity._SqliteDatabaseProperties, _SqliteDatabasePropertiesModel>();
 
             CreateMap<DBv7.Entity.VoicemailEntity.voicemail, voicemailModel>();
+#endif
 
             #endregion IOS7
 
@@ -64,6 +67,7 @@ namespace calriVio.DB.Mapper.Profiles
             // A voicemail can move between versions through voicemailModel. For example, a DBv10
             // record is mapped to the model, and the model is then mapped to a DBv14 entity, since
             // both pairs exist.
+#if MISSING_ENTITIES
             CreateMap<voicemailModel, DBv10.Entity.VoiceMailEntity.voicemail>();
             CreateMap<DBv10.Entity.VoiceMailEntity.voicemail, voicemailModel>();
             CreateMap<_SqliteDatabasePropertiesModel, DBv10.Entity.VoiceMailEntity._SqliteDatabaseProperties>();
@@ -74,10 +78,12 @@ namespace calriVio.DB.Mapper.Profiles
             // table. It is mapped only in the DBv10 to DBv14 regions.
             CreateMap<sqlite_sequenceModel, DBv10.Entity.VoiceMailEntity.sqlite_sequence>();
             CreateMap<DBv10.Entity.VoiceMailEntity.sqlite_sequence, sqlite_sequenceModel>();
+#endif
 
             #endregion IOS10
             #region IOS11
 
+#if MISSING_ENTITIES
             CreateMap<voicemailModel, DBv11.Entity.VoiceMailEntity.voicemail>();
             CreateMap<DBv11.Entity.VoiceMailEntity.voicemail, voicemailModel>();
             CreateMap<_SqliteDatabasePropertiesModel, DBv11.Entity.VoiceMailEntity._SqliteDatabaseProperties>();
@@ -86,6 +92,7 @@ namespace calriVio.DB.Mapper.Profiles
 
             CreateMap<sqlite_sequenceModel, DBv11.Entity.VoiceMailEntity.sqlite_sequence>();
             CreateMap<DBv11.Entity.VoiceMailEntity.sqlite_sequence, sqlite_sequenceModel>();
+#endif
             #endregion IOS11
 
             #region IOS12
@@ -103,6 +110,7 @@ namespace calriVio.DB.Mapper.Profiles
             #endregion IOS12
 
             #region ios13
+#if MISSING_ENTITIES
             CreateMap<voicemailModel, DBv13.Entity.VoiceMailEntity.voicemail>();
             CreateMap<DBv13.Entity.VoiceMailEntity.voicemail, voicemailModel>();
             CreateMap<_SqliteDatabasePropertiesModel, DBv13.Entity.VoiceMailEntity._SqliteDatabaseProperties>();
@@ -111,6 +119,7 @@ namespace calriVio.DB.Mapper.Profiles
 
             CreateMap<sqlite_sequenceModel, DBv13.Entity.VoiceMailEntity.sqlite_sequence>();
             CreateMap<DBv13.Entity.VoiceMailEntity.sqlite_sequence, sqlite_sequenceModel>();
+#endif
             #endregion
             #region Ios14
             // DBv14 is the last region that has a sqlite_sequence pair.

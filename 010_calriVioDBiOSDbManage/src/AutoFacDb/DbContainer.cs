@@ -3,7 +3,6 @@
  * keyed by phone OS major version.
  */
 using Autofac;
-using calriVio.DB.DataAccessBase.Abstracts;
 using calriVio.DB.iOSDbManage.AutoFacDb;
 using calriVio.DB.iOSDbManage.Enums;
 using calriVio.Db.iOSDeviceDbService;
