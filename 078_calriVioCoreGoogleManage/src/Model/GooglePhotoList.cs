@@ -6,14 +6,15 @@
  * for the following call. Each call builds a new HTTP client and fetches the access token again,
  * and any status other than 200 yields null.
  */
+using Core.Google;
 using calriVio.Core.GoogleManage.DriveApi.model;
 using calriVio.Core.GoogleManage.Models;
 using calriVio.Core.GoogleManage.Model.photo;
-using BasicHttpLib;
-using BasicHttpLib.imp;
-using BasicHttpLib.InterfaceCommon;
-using BasicHttpLib.Model;
-using BasicHttpLib.util;
+using calriVio.Internet.NetworkToolkit.HttpBase;
+using calriVio.Internet.NetworkToolkit.HttpBase.imp;
+using calriVio.Internet.NetworkToolkit.HttpBase.InterfaceCommon;
+using calriVio.Internet.NetworkToolkit.HttpBase.Model;
+using calriVio.Internet.NetworkToolkit.HttpBase.util;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Net;
@@ -39,7 +40,7 @@ namespace calriVio.Core.GoogleManage.Model
 
             //准备请求数据。
             HttpReqData httpReqData = new HttpReqData();
-            httpReqData.Url = "https://photoslibrary.googleapis.com/v1/albums";
+            httpReqData.Url = GoogleApiAddress.Get("v1/albums");
 
             //设置请求头
             Dictionary<string, string> headers = new Dictionary<string, string>();
@@ -93,7 +94,7 @@ namespace calriVio.Core.GoogleManage.Model
             querys.Add("pageToken", pageQuery.NextPageToken);
             querys.Add("pageSize", pageQuery.Limit.ToString());
             // Both paging values travel in the query string, so this call is a GET with no body.
-            httpReqData.Url = UrlUtil.WrapUlr("https://photoslibrary.googleapis.com/v1/mediaItems", querys);
+            httpReqData.Url = UrlUtil.WrapUlr(GoogleApiAddress.Get("v1/mediaItems"), querys);
 
             //设置请求头
             Dictionary<string, string> headers = new Dictionary<string, string>();
@@ -167,7 +168,7 @@ namespace calriVio.Core.GoogleManage.Model
 
             //准备请求数据。
             HttpReqData httpReqData = new HttpReqData();
-            httpReqData.Url = "https://photoslibrary.googleapis.com/v1/mediaItems:search";
+            httpReqData.Url = GoogleApiAddress.Get("v1/mediaItems:search");
 
             //设置请求头
             Dictionary<string, string> headers = new Dictionary<string, string>();

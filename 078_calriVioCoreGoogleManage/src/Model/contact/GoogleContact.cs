@@ -6,15 +6,16 @@
  * exceptions, so failures come back as null or false instead of being thrown. The small
  * DataContract classes map the feed's JSON, where text values sit under a $t key.
  */
+using Core.Google;
 using calriVio.Core.GoogleManage.Models;
 using calriVio.Core.GoogleManage.DriveApi.model;
-using BasicHttpLib.InterfaceCommon;
+using calriVio.Internet.NetworkToolkit.HttpBase.InterfaceCommon;
 using System.Diagnostics;
 using System.Net;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using BasicHttpLib.Model;
+using calriVio.Internet.NetworkToolkit.HttpBase.Model;
 
 namespace calriVio.Core.GoogleManage.Model.contact
 {
@@ -31,13 +32,13 @@ namespace calriVio.Core.GoogleManage.Model.contact
             try
             {
                 //初始化一个HTTP客户端。
-                IHttpCURD httpCURD = new BasicHttpLib.imp.calriVioHttpCURD();
+                IHttpCURD httpCURD = new calriVio.Internet.NetworkToolkit.HttpBase.imp.calriVioHttpCURD();
 
                 //准备请求数据。
                 HttpReqData httpReqData = new HttpReqData();
                 //目前M8版本是3.0，如将来升级需要通过文件[Google Data API Developer Guide]来把版本升级到最新版,
                 //参考官网https://developers.google.com/google-apps/contacts/v3/#protocol_version
-                string api = "https://www.google.com/m8/feeds/contacts/default/full?alt=json&start-index=0&max-results=10000";
+                string api = GoogleApiAddress.Get("m8/feeds/contacts/default/full?alt=json&start-index=0&max-results=10000");
                 httpReqData.Url = api;
 
                 var headers = new Dictionary<string, string>();
@@ -52,7 +53,7 @@ namespace calriVio.Core.GoogleManage.Model.contact
                     return null;
                 }
 
-                IHttpFile httpFile = new BasicHttpLib.imp.calriVioHttpFile();
+                IHttpFile httpFile = new calriVio.Internet.NetworkToolkit.HttpBase.imp.calriVioHttpFile();
                 // Uses Newtonsoft's JsonConvert from the using directive, whereas the insert and
                 // group calls name Newtonsoft.Json.JsonConvert explicitly.
                 googleContactData = JsonConvert.DeserializeObject<GoogleContactData>(resp.Body);
@@ -82,11 +83,11 @@ namespace calriVio.Core.GoogleManage.Model.contact
                     userEmail = "default";
                 }
                 //初始化一个HTTP客户端。
-                IHttpCURD httpCURD = new BasicHttpLib.imp.calriVioHttpCURD();
+                IHttpCURD httpCURD = new calriVio.Internet.NetworkToolkit.HttpBase.imp.calriVioHttpCURD();
 
                 //准备请求数据。
                 HttpReqData httpReqData = new HttpReqData();
-                httpReqData.Url = string.Format("https://www.google.com/m8/feeds/contacts/{0}/full?alt=json", userEmail);
+                httpReqData.Url = string.Format(GoogleApiAddress.Get("m8/feeds/contacts/{0}/full?alt=json"), userEmail);
 
                 var headers = new Dictionary<string, string>();
                 //https://developers.google.com/google-apps/contacts/v3/?hl=zh-CN#protocol_version
@@ -146,14 +147,14 @@ namespace calriVio.Core.GoogleManage.Model.contact
             {
                 //准备请求数据。
                 HttpReqData httpReqData = new HttpReqData();
-                httpReqData.Url = "https://www.google.com/m8/feeds/groups/default/full?alt=json";
+                httpReqData.Url = GoogleApiAddress.Get("m8/feeds/groups/default/full?alt=json");
 
                 var headers = new Dictionary<string, string>();
                 headers.Add("GData-Version", "3.0");
                 headers.Add("Authorization", string.Format("Bearer {0}", await auth.getAccessToken()));
                 httpReqData.Headers = headers;
 
-                var httpRespData = await new BasicHttpLib.imp.calriVioHttpCURD().Get(httpReqData);
+                var httpRespData = await new calriVio.Internet.NetworkToolkit.HttpBase.imp.calriVioHttpCURD().Get(httpReqData);
                 if (httpRespData.HttpStatusCode == HttpStatusCode.OK)
                 {
                     var contactGroupData = Newtonsoft.Json.JsonConvert.DeserializeObject<GoogleContactGroupRespData>(httpRespData.Body);

@@ -2,13 +2,14 @@
  * Uploads a local file to the photo library in three steps. A start request obtains a resumable
  * upload address, the file is sent there in fixed-size chunks tagged with byte offsets, and the
  * final chunk's response body, an upload token, is registered as a media item. MulUpload drives
- * the flow and reports ProgressData through the optional callback: Init, then Receiving after each
- * middle chunk, then Received_Succ or Receiving_Fail. One HTTP client is shared by the chunk and
+ * the flow and reports ProgressData through the optional callback: waiting, then running after each
+ * middle chunk, then succeed or failed. One HTTP client is shared by the chunk and
  * registration calls. Chunks must go in order, because each offset continues the last.
  */
-using BasicHttpLib.imp;
-using BasicHttpLib.InterfaceCommon;
-using BasicHttpLib.Model;
+using Core.Google;
+using calriVio.Internet.NetworkToolkit.HttpBase.imp;
+using calriVio.Internet.NetworkToolkit.HttpBase.InterfaceCommon;
+using calriVio.Internet.NetworkToolkit.HttpBase.Model;
 using calriVio.Core.GoogleManage.DriveApi.ICommon;
 using calriVio.Core.GoogleManage.DriveApi.model;
 using calriVio.Core.GoogleManage.Models;
@@ -31,8 +32,8 @@ namespace calriVio.Core.GoogleManage.Model.photo
         const int ChunkSize = 2048 * 128;
 
         /// <summary>
-        /// The upload address is requested first. Init is reported after that, whether or not an
-        /// address came back. A missing address then ends with Receiving_Fail and a null result.
+        /// The upload address is requested first. waiting is reported after that, whether or not an
+        /// address came back. A missing address then ends with failed and a null result.
         /// </summary>
         public async Task<ItemMetaData> MulUpload(CloudUserAuth auth, UploadRequest uploadRequest, Action<ProgressData> onProgress)
         {
@@ -42,7 +43,7 @@ namespace calriVio.Core.GoogleManage.Model.photo
             ProgressData progressData = new ProgressData();
             progressData.TotalSize = uploadRequest.FileSize;
             progressData.TaskId = uploadRequest.TaskId;
-            progressData.State = TaskState.Init;
+            progressData.State = TaskState.waiting;
             if (onProgress != null)
             {
                 onProgress(progressData);
@@ -51,7 +52,7 @@ namespace calriVio.Core.GoogleManage.Model.photo
             if (string.IsNullOrEmpty(uploadUrl))
             {
                 Trace.TraceInformation("Photo To Google Get Upload URL Fail.");
-                progressData.State = TaskState.Receiving_Fail;
+                progressData.State = TaskState.failed;
                 if (onProgress != null)
                 {
                     onProgress(progressData);
@@ -74,7 +75,7 @@ namespace calriVio.Core.GoogleManage.Model.photo
 
             //准备请求数据。
             HttpReqData httpReqData = new HttpReqData();
-            httpReqData.Url = "https://photoslibrary.googleapis.com/v1/uploads";
+            httpReqData.Url = GoogleApiAddress.Get("v1/uploads");
 
             //设置请求头
             Dictionary<string, string> headers = new Dictionary<string, string>();
@@ -137,7 +138,7 @@ namespace calriVio.Core.GoogleManage.Model.photo
                         // carries it.
                         var itemMetaData = await CreateMediaItem(httpCURD, auth, httpRespData.Body);
                         progressData.Received = offset;
-                        progressData.State = TaskState.Received_Succ;
+                        progressData.State = TaskState.succeed;
                         if (onProgress != null)
                         {
                             onProgress(progressData);
@@ -155,7 +156,7 @@ namespace calriVio.Core.GoogleManage.Model.photo
                         // X-Goog-Upload-Offset starts where the previous chunk ended.
                         offset = offset + ChunkSize;
                         progressData.Received = offset;
-                        progressData.State = TaskState.Receiving;
+                        progressData.State = TaskState.running;
                         if (onProgress != null)
                         {
                             onProgress(progressData);
@@ -204,7 +205,7 @@ namespace calriVio.Core.GoogleManage.Model.photo
         {
             //准备请求数据。
             HttpReqData httpReqData = new HttpReqData();
-            httpReqData.Url = "https://photoslibrary.googleapis.com/v1/mediaItems:batchCreate";
+            httpReqData.Url = GoogleApiAddress.Get("v1/mediaItems:batchCreate");
 
             //设置请求头
             Dictionary<string, string> headers = new Dictionary<string, string>();

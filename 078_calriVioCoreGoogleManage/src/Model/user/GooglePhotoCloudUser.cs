@@ -4,11 +4,12 @@
  * response keys. A new HTTP client is made per call. A status other than 200 yields null, and
  * exceptions from the token or the HTTP call are not caught here.
  */
+using Core.Google;
 using calriVio.Core.GoogleManage.DriveApi.ICommon;
 using calriVio.Core.GoogleManage.DriveApi.model;
 using calriVio.Core.GoogleManage.Models;
-using BasicHttpLib.InterfaceCommon;
-using BasicHttpLib.Model;
+using calriVio.Internet.NetworkToolkit.HttpBase.InterfaceCommon;
+using calriVio.Internet.NetworkToolkit.HttpBase.Model;
 using System.Net;
 using System.Threading.Tasks;
 
@@ -18,8 +19,8 @@ namespace calriVio.Core.GoogleManage.Model.user
     {
         public async Task<CloudUserData> CloudUser(CloudUserAuth auth)
         {
-            string api = "https://www.googleapis.com/oauth2/v1/userinfo?alt=json";
-            IHttpCURD httpCURD = new BasicHttpLib.imp.calriVioHttpCURD();
+            string api = GoogleApiAddress.Get("oauth2/v1/userinfo?alt=json");
+            IHttpCURD httpCURD = new calriVio.Internet.NetworkToolkit.HttpBase.imp.calriVioHttpCURD();
             HttpReqData httpReqData = new HttpReqData();
             httpReqData.Url = api;
             var headers = new System.Collections.Generic.Dictionary<string, string>();
