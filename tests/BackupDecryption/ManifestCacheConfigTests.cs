@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using calriVio.Utilities.Plist;
+using DecryptBackup.DecryptionCache;
+using Xunit;
+
+namespace Tests.BackupDecryption
+{
+    /// <summary>
+    /// The cache that DecriptionAbove4.VerifyPassword consults and fills: keybags and Manifest.db
+    /// records of encrypted backups, kept on disk under the application data folder, which these
+    /// tests point at a temporary folder (Mono reads it from XDG_CONFIG_HOME).
+    /// </summary>
+    public class ManifestCacheConfigTests
+    {
+        static ManifestCacheConfigTests()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+        }
+
+        /// <summary>A backup folder with its Manifest.plist and Manifest.db.</summary>
+        private static string MakeBackup()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            PListReadWrite.WritePlist(new Dictionary<string, object>() { { "IsEncrypted", true }, { "BackupKeyBag", Guid.NewGuid().ToByteArray() } }, Path.Combine(folder, "Manifest.plist"));
+            File.WriteAllBytes(Path.Combine(folder, "Manifest.db"), Guid.NewGuid().ToByteArray());
+            return folder;
+        }
+
+        /// <summary>The program's next start: the cache is read back from disk.</summary>
+        private static ManifestCacheConfig Restart()
+        {
+            typeof(ManifestCacheConfig).GetField("_cacheConfig", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            return ManifestCacheConfig.GetInstance();
+        }
+
+        [Fact]
+        public void KeyBag_IsFoundAfterRestart_ForItsPasswordOnly()
+        {
+            string backup = MakeBackup();
+            byte[] keyBag = { 1, 2, 3, 4, 5 };
+            ManifestCacheConfig.GetInstance().SetKeyBag(backup, "secret", keyBag, null);
+
+            var cache = Restart();
+
+            Assert.Equal(keyBag, cache.GetKeyBag(backup, "secret"));
+            Assert.Null(cache.GetKeyBag(backup, "wrong"));
+            bool isMatch = true;
+            Assert.False(cache.IsNeedReCheckPassword(backup, "wrong", ref isMatch));
+            Assert.False(isMatch);
+            Assert.False(cache.IsNeedReCheckPassword(backup, "secret", ref isMatch));
+            Assert.True(isMatch);
+        }
+
+        [Fact]
+        public void KeyBag_OfAChangedManifestDb_IsDroppedAtStart()
+        {
+            string backup = MakeBackup();
+            string manifestDb = Path.Combine(backup, "Manifest.db");
+            byte[] original = File.ReadAllBytes(manifestDb);
+            ManifestCacheConfig.GetInstance().SetKeyBag(backup, "secret", new byte[] { 9, 8, 7 }, null);
+
+            File.WriteAllBytes(manifestDb, Guid.NewGuid().ToByteArray());
+            Restart();
+            File.WriteAllBytes(manifestDb, original);
+
+            bool isMatch = false;
+            Assert.Null(ManifestCacheConfig.GetInstance().GetKeyBag(backup, "secret"));
+            Assert.True(ManifestCacheConfig.GetInstance().IsNeedReCheckPassword(backup, "secret", ref isMatch));
+        }
+
+        [Fact]
+        public void ManifestRecords_AreReadBackAfterRestart()
+        {
+            string backup = MakeBackup();
+            var records = Enumerable.Range(0, 2500).Select(i => (object)("HomeDomain-Library/file" + i)).ToList();
+            ManifestCacheConfig.GetInstance().SetManifestRecord(Path.Combine(backup, "Manifest.db"), records);
+
+            var read = Restart().GetManifestRecord(backup);
+
+            Assert.NotNull(read);
+            Assert.Equal(records.Cast<string>().OrderBy(r => r), read.Cast<string>().OrderBy(r => r));
+        }
+    }
+}
