@@ -1,12 +1,14 @@
 /*
  * Part of the stand-in for Apple's device DLL layer: the CoreFoundation calls (CoreFoundation.dll,
- * Apple's Windows library) that turn property lists from XML into binary and back. They do the
- * work through the served plist-cil. Each object made here is a handle to unmanaged memory (for
- * data, its bytes, so CFDataGetBytePtr can be read with Marshal) until CFRelease frees it.
+ * Apple's Windows library) that turn property lists from XML into binary and back, and reading a
+ * property list file as XML. They do the work through the served plist-cil. Each object made here
+ * is a handle to unmanaged memory (for data, its bytes, so CFDataGetBytePtr can be read with
+ * Marshal) until CFRelease frees it.
  */
 using Claunia.PropertyList;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Runtime.InteropServices;
 using System.Text;
 
@@ -64,6 +66,19 @@ namespace calriVio.Core.iTunesAPI
         public static IntPtr CFPropertyListCreateXMLData(IntPtr allocator, IntPtr propertyList)
         {
             return CFPropertyListCreateData(allocator, propertyList, 0, 0, null);
+        }
+
+        /// <summary>The property list file at path as XML data; null when it can't be read.</summary>
+        public static byte[] GetXmlFileData(string path)
+        {
+            try
+            {
+                return Encoding.UTF8.GetBytes(PropertyListParser.Parse(new FileInfo(path)).ToXmlPropertyList());
+            }
+            catch (Exception)
+            {
+                return null;
+            }
         }
 
         public static void CFRelease(IntPtr cfObject)

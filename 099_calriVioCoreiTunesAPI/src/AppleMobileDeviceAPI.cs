@@ -1,9 +1,9 @@
 /*
- * Stands in for Apple's device DLL layer (the own wrapper over iTunesMobileDevice.dll, Apple's
- * Windows library for iPhones over USB): a device is not rebuilt here. Every call answers as the
- * layer does when no device is connected: nothing opens, connects or starts, nothing is sent or
- * received, and each call returns an error (NoDevice) with its out values left empty. Only the
- * members the parts call.
+ * Stands in for Apple's device DLL layer (the own wrapper over iTunesMobileDevice.dll and
+ * AirTrafficHost.dll, Apple's Windows libraries for iPhones over USB): a device is not rebuilt
+ * here. The DLLs are not available (the Load calls answer false) and no device is connected:
+ * nothing opens, connects or starts, no notification comes, nothing is sent or received, and each
+ * call returns an error (NoDevice) with its out values left empty. Only the members the parts call.
  */
 using System;
 using System.Collections.Generic;
@@ -14,6 +14,44 @@ namespace calriVio.Core.iTunesAPI
     {
         /// <summary>The error every device call returns: no device is connected.</summary>
         private const int NoDevice = -1;
+
+        #region loading the DLLs and device notifications
+
+        /// <summary>Loads Apple's mobile device DLLs; they are not available here.</summary>
+        public static bool LoadiTunesMobileDevice(string mobileDevicePath, string coreFoundationPath, string coreFoundationFolder, string devicePath)
+        {
+            return false;
+        }
+
+        public static bool LoadAirTrafficHost(string airTrafficHostPath, string coreFoundationFolder)
+        {
+            return false;
+        }
+
+        public static void UnLoadiTunesMobileDeviec()
+        {
+        }
+
+        public static void UnLoadAirTrafficHost()
+        {
+        }
+
+        /// <summary>Calls callback for each device that connects or disconnects; none does.</summary>
+        public static int AMDeviceNotificationSubscribe(DeviceNotificationCallback callback, uint unused1, uint unused2, uint unused3, ref AMDeviceNotification notification)
+        {
+            return NoDevice;
+        }
+
+        public static void CFRunLoopRun()
+        {
+        }
+
+        public static int AMDeviceGetInterfaceType(IntPtr device)
+        {
+            return NoDevice;
+        }
+
+        #endregion
 
         #region device and services
 
@@ -30,6 +68,12 @@ namespace calriVio.Core.iTunesAPI
         public static int AMDeviceStartService(IntPtr device, string serviceName, ref IntPtr service, IntPtr unknown)
         {
             service = IntPtr.Zero;
+            return NoDevice;
+        }
+
+        public static int AMDeviceSecureStartService(IntPtr device, string serviceName, IntPtr options, ref long connection)
+        {
+            connection = 0;
             return NoDevice;
         }
 
@@ -56,9 +100,30 @@ namespace calriVio.Core.iTunesAPI
             return NoDevice;
         }
 
+        public static long AMDServiceConnectionGetSecureIOContext(long connection)
+        {
+            return 0;
+        }
+
         #endregion
 
         #region AFC (the device's file system)
+
+        public static int AFCConnectionOpen(IntPtr service, int ioTimeout, ref IntPtr afcConnection)
+        {
+            afcConnection = IntPtr.Zero;
+            return NoDevice;
+        }
+
+        public static int AFCConnectionSetSecureContext(IntPtr afcConnection, long secureContext)
+        {
+            return NoDevice;
+        }
+
+        public static int AFCConnectionClose(IntPtr afcConnection)
+        {
+            return NoDevice;
+        }
 
         public static long AFCFileRefOpen(IntPtr afcConnection, string path, int mode, out long fileRef)
         {
@@ -102,5 +167,25 @@ namespace calriVio.Core.iTunesAPI
         }
 
         #endregion
+    }
+
+    public delegate void DeviceNotificationCallback(ref AMDeviceNotificationCallbackInfo callback);
+
+    public enum NotificationMessage
+    {
+        Connected = 1,
+        Disconnected = 2
+    }
+
+    /// <summary>What a device notification tells: which device, and whether it came or went.</summary>
+    public struct AMDeviceNotificationCallbackInfo
+    {
+        public IntPtr dev_ptr;
+        public NotificationMessage msg;
+    }
+
+    /// <summary>The subscription that AMDeviceNotificationSubscribe fills in.</summary>
+    public struct AMDeviceNotification
+    {
     }
 }
