@@ -6,13 +6,15 @@ using System.Reflection;
 using calriVio.Utilities.Plist;
 using DecryptBackup.DecryptionCache;
 using Xunit;
+using ServiceManifestCacheConfig = calriVio.Service.iTunesBackup.BackupManifestCache.DecryptionCache.ManifestCacheConfig;
 
 namespace Tests.BackupDecryption
 {
     /// <summary>
     /// The cache that DecriptionAbove4.VerifyPassword consults and fills: keybags and Manifest.db
     /// records of encrypted backups, kept on disk under the application data folder, which these
-    /// tests point at a temporary folder (Mono reads it from XDG_CONFIG_HOME).
+    /// tests point at a temporary folder (Mono reads it from XDG_CONFIG_HOME). DecryptBackup (067)
+    /// holds it, and the service copy (023) its keybag part.
     /// </summary>
     public class ManifestCacheConfigTests
     {
@@ -34,8 +36,13 @@ namespace Tests.BackupDecryption
         /// <summary>The program's next start: the cache is read back from disk.</summary>
         private static ManifestCacheConfig Restart()
         {
-            typeof(ManifestCacheConfig).GetField("_cacheConfig", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Forget(typeof(ManifestCacheConfig));
             return ManifestCacheConfig.GetInstance();
+        }
+
+        private static void Forget(Type cache)
+        {
+            cache.GetField("_cacheConfig", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         [Fact]
@@ -54,6 +61,20 @@ namespace Tests.BackupDecryption
             Assert.False(isMatch);
             Assert.False(cache.IsNeedReCheckPassword(backup, "secret", ref isMatch));
             Assert.True(isMatch);
+        }
+
+        [Fact]
+        public void ServiceCopy_KeyBag_IsFoundAfterRestart_ForItsPasswordOnly()
+        {
+            string backup = MakeBackup();
+            byte[] keyBag = { 6, 5, 4 };
+            ServiceManifestCacheConfig.GetInstance().SetKeyBag(backup, "secret", keyBag, null);
+
+            Forget(typeof(ServiceManifestCacheConfig));
+            var cache = ServiceManifestCacheConfig.GetInstance();
+
+            Assert.Equal(keyBag, cache.GetKeyBag(backup, "secret"));
+            Assert.Null(cache.GetKeyBag(backup, "wrong"));
         }
 
         [Fact]
