@@ -1,7 +1,7 @@
 using calriVio.Utilities.PTApplication;
 using calriVio.Analysis.GoogleTracing.Models;
 using Microsoft.Win32;
-using AppTrans.Interactive.Enums;
+using AppMainInfo = AppTrans.Interactive.Enums.AppMainInfo;
 
 namespace calriVio.Analysis.GoogleTracing
 {

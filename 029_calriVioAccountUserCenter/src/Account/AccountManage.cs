@@ -168,7 +168,7 @@ namespace calriVio.Account.UserCenter.Account
         {
             // An error body or an empty result replaces the current account state, so a failed
             // token check also clears the previous sign-in.
-            accountInfo = JsonConvert.DeserializeObject<AccountInfoModel>(data);
+            accountInfo = JsonConvert.DeserializeObject<AccountInfoModel>(data ?? "");
             // A 422 response still counts as a parsed account but is marked as a free trial.
             if(accountInfo != null) accountInfo.IsFreeTrial = (RequestManager._lastErrorCode == "422");
             // Saved before the token fallback below, so a token check whose reply has no token

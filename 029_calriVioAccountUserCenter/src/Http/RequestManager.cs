@@ -1,4 +1,3 @@
-using calriVio.Internet.NetworkToolbox;
 using calriVio.Internet.NetworkToolkit;
 using System;
 using System.Diagnostics;

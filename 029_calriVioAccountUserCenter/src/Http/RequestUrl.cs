@@ -1,3 +1,5 @@
+using System.Configuration;
+
 namespace calriVio.Account.UserCenter.Http
 {
     /// <summary>
@@ -6,9 +8,10 @@ namespace calriVio.Account.UserCenter.Http
     static public class RequestUrl
     {
         /// <summary>
-        /// 服务器主机路径
+        /// 服务器主机路径: the "AccountServerHost" application setting, this machine by default. A
+        /// value with a scheme ("http://127.0.0.1:8080") is used as it is.
         /// </summary>
-        public readonly static string Host= "api.vendor.example";
+        public static string Host { get; set; } = ConfigurationManager.AppSettings["AccountServerHost"] ?? "localhost";
         /// <summary>
         /// 第三方服务器主机路径
         /// </summary>

@@ -14,5 +14,15 @@ namespace AppTrans.Interactive.Enums.AppMainInfo
         /// 拷贝版本
         /// </summary>
         Pro,
+
+        /// <summary>
+        /// 试用版
+        /// </summary>
+        Trial,
+
+        /// <summary>
+        /// 正式版
+        /// </summary>
+        Full,
     }
 }

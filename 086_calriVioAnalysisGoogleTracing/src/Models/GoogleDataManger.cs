@@ -1,7 +1,8 @@
-using calriVio.Internet.NetworkToolbox;
+using calriVio.Internet.NetworkToolkit;
 using calriVio.Utilities.PTApplication;
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
@@ -204,6 +205,12 @@ namespace calriVio.Analysis.GoogleTracing.Models
             { Name = "SendMessageToGoogleAnalyticsThread" }.Start();
         }
 
+        /// <summary>
+        /// Where hits are sent: the "GoogleAnalyticsAddress" application setting, this machine by
+        /// default.
+        /// </summary>
+        public static string CollectAddress { get; set; } = ConfigurationManager.AppSettings["GoogleAnalyticsAddress"] ?? "http://localhost/collect";
+
         public event GAOutPutHandle GAOutPutEvent;
         public delegate void GAOutPutHandle(string output);
         /// <summary>
@@ -213,7 +220,7 @@ namespace calriVio.Analysis.GoogleTracing.Models
         private string WrapGoogleMessage(Dictionary<string, string> parameters)
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append("https://www.google-analytics.com/collect?");
+            sb.Append(CollectAddress + "?");
 
             CommonInfo common = CommonInfo.GetInstance();
             string t = @"event";
@@ -274,7 +281,7 @@ namespace calriVio.Analysis.GoogleTracing.Models
         private string WrapGoogleExceptionMessage(Dictionary<string, string> parameters)
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append("https://www.google-analytics.com/collect?");
+            sb.Append(CollectAddress + "?");
             foreach (string key in parameters.Keys)
             {
                 sb.Append("&");

@@ -15,8 +15,7 @@ namespace calriVio.Account.UserCenter.Model.Account
         public User user { get; set; }
     }
     /// <summary>
-    /// Only members marked DataMember are bound by the contract serializer; user, order, message
-    /// and errors depend on the JSON library used, which matches by name.
+    /// Only members marked DataMember are bound, under the names given there.
     /// </summary>
     [DataContract]
     public class AccountInfoModel
@@ -62,14 +61,18 @@ namespace calriVio.Account.UserCenter.Model.Account
         /// user.token is the bearer token; LoginResult fills it in from the caller when the server
         /// leaves it empty.
         /// </summary>
+        [DataMember(Name = "user")]
         public User user { get; set; }
+        [DataMember(Name = "order")]
         public Order order { get; set; }
 
+        [DataMember(Name = "message")]
         public string message { get; set; }
 
         /// <summary>
         /// errors.auth holds the server's list of authentication messages when sign-in is refused.
         /// </summary>
+        [DataMember(Name = "errors")]
         public Errors errors { get; set; }
     }
 
