@@ -12,7 +12,7 @@ namespace Tests.Internet
         private static readonly string TokenFile = Path.Combine(ApplicationTool.GetAPPDATAPath(), "Login", "token");
 
         [Fact]
-        public void SignInSendsTheBindRequest_ThenTheSavedTokenSignsInAgain()
+        public void SignInSendsTheBindRequest_ThenItsTokenSignsInAgainAndOpensTheShop()
         {
             using (var server = new LocalServer())
             {
@@ -47,7 +47,15 @@ namespace Tests.Internet
                 Assert.Equal("Bearer tok-1", check.Headers["Authorization"]);
                 Assert.Equal("tok-1", info.user.token);
 
+                server.Reply = "{\"url\":\"https://shop.example/in?t=1\"}";
+                Assert.Equal("https://shop.example/in?t=1", account.GetUrlWidthToken("https://shop.example/"));
+                var autoLogin = server.Next();
+                Assert.Equal("/api/auth/auto_login", autoLogin.Url.AbsolutePath);
+                Assert.Equal("Bearer tok-1", autoLogin.Headers["Authorization"]);
+                Assert.Equal("https://shop.example/", (string)JObject.Parse(autoLogin.Body)["url"]);
+
                 account.LogOut();
+                Assert.Equal("https://shop.example/", account.GetUrlWidthToken("https://shop.example/"));
                 Assert.Null(account.AccountInfo);
                 Assert.False(File.Exists(TokenFile));
             }
