@@ -1,10 +1,10 @@
-using calriVio.Service.AppStore.Models;
+using calriVio.Business.AppToiPhone.Models;
 using Prism.Events;
 
 namespace AppTrans.Interactive.EventMessage
 {
 	/// <summary>
-	/// The payload is the LoginInfo model from the AppStore models namespace.
+	/// The payload is the store account's LoginInfo model.
 	/// </summary>
 	public class LoginSubEvent : PubSubEvent<LoginInfo>
 	{ }

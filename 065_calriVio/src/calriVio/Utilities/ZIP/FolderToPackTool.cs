@@ -2,9 +2,9 @@
  * Wraps SevenZipSharp to build and unpack archives, passing each operation's percentage on through
  * Progress and its completion through Finished. Every call creates a new compressor or extractor
  * and hooks the private handlers that forward those events, so subscribers see the events of
- * whichever call is running. The archive format comes from casting the caller's enum value, via
- * GetHashCode, to SevenZip's format enum, so the OperationOutType and OperationInType numbers must
- * match SevenZip's.
+ * whichever call is running. The archive format and level come from casting the caller's enum
+ * values, via GetHashCode, to SevenZip's enums, so the OperationOutType, OperationInType and
+ * OperationLevelType numbers must match SevenZip's.
  */
 using calriVio.Utilities.FileOperation;
 using System;
@@ -38,11 +38,11 @@ namespace calriVio.Utilities.ZIP
         /// </summary>
         /// <param name="sourcePath">待扫描压缩的文件夹</param>
         /// <param name="savePath">压缩文件保存的位置(全路径名含文件名)</param>
-        public Boolean CompressFolder(string sourcePath, string savePath, OperationOutType operation = OperationOutType.Tar)
+        public Boolean CompressFolder(string sourcePath, string savePath, OperationOutType operation = OperationOutType.Tar, OperationLevelType level = OperationLevelType.High)
         {
             var sevenZipCompressor = CreateSevenZipCompressor();
             sevenZipCompressor.ArchiveFormat = (SevenZip.OutArchiveFormat)operation.GetHashCode();
-            sevenZipCompressor.CompressionLevel = SevenZip.CompressionLevel.High;
+            sevenZipCompressor.CompressionLevel = (SevenZip.CompressionLevel)level.GetHashCode();
             sevenZipCompressor.CompressDirectory(sourcePath, savePath);
             return File.Exists(savePath);
         }
@@ -95,11 +95,12 @@ namespace calriVio.Utilities.ZIP
             sevenZipCompressor.Dispose();
         }
 
-        public void ExtrationSignleFile(string sourcePath, string fileName, string toFolderPath)
+        public void ExtrationSingleFile(string sourcePath, string fileName, string toFolderPath, SevenZip.InArchiveFormat format = SevenZip.InArchiveFormat.Tar)
         {
-            // Always reads the archive as Tar. Dispose runs once FileTool.CreateFile returns, so
-            // the extraction has to happen inside callbacks that run before then.
-            var sevenZipCompressor = new SevenZip.SevenZipExtractor(sourcePath, SevenZip.InArchiveFormat.Tar);
+            // Reads the archive as format, Tar unless the caller names another. Dispose runs once
+            // FileTool.CreateFile returns, so the extraction has to happen inside callbacks that run
+            // before then.
+            var sevenZipCompressor = new SevenZip.SevenZipExtractor(sourcePath, format);
             sevenZipCompressor.Extracting += SevenZipCompressor_Extracting;
             sevenZipCompressor.ExtractionFinished += SevenZipCompressor_ExtractionFinished;
             FileTool.CreateFile(toFolderPath,

@@ -13,7 +13,6 @@ using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
 using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
-namespace ViberTrans.Platform.Phone.Protobuf {
   #region Messages
   /// <summary>
   /// Implementing IBufferMessage lets the library write and parse this type through ref
@@ -39,7 +38,7 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     public static pbr::MessageDescriptor Descriptor {
       // Takes the first message type of the file descriptor held by SELLEVEXDeviceReflection, so index
       // 0 has to match the position of this message in that descriptor.
-      get { return global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDeviceReflection.Descriptor.MessageTypes[0]; }
+      get { return global::SELLEVEXDeviceReflection.Descriptor.MessageTypes[0]; }
     }
 
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -111,9 +110,9 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// Null means the field is absent: InternalWriteTo and CalculateSize skip it, and Equals treats
     /// two nulls as equal.
     /// </summary>
-    private global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXInfo info_;
+    private global::SELLEVEXInfo info_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXInfo Info {
+    public global::SELLEVEXInfo Info {
       get { return info_; }
       // Stores whatever it is given, null included, with no copy, so the caller's instance becomes
       // the one this message writes and merges into.
@@ -128,9 +127,9 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// Follows the same null-means-absent rule as info_ and goes on the wire under tag 18, which is
     /// field 2 × 8 + wire type 2.
     /// </summary>
-    private global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXWiFi wifi_;
+    private global::SELLEVEXWiFi wifi_;
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXWiFi Wifi {
+    public global::SELLEVEXWiFi Wifi {
       get { return wifi_; }
       set {
         wifi_ = value;
@@ -144,15 +143,15 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// length-delimited data: 3 × 8 + 2 = 26. The codec writes this tag before every album and
     /// reads each album with SELLEVEXAlbum.Parser.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXAlbum> _repeated_album_codec
-        = pb::FieldCodec.ForMessage(26, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXAlbum.Parser);
+    private static readonly pb::FieldCodec<global::SELLEVEXAlbum> _repeated_album_codec
+        = pb::FieldCodec.ForMessage(26, global::SELLEVEXAlbum.Parser);
     /// <summary>
     /// Readonly and never null, and exposed only through a getter, so callers change the contents
     /// with Add, Clear and similar calls but cannot swap in another list.
     /// </summary>
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXAlbum> album_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXAlbum>();
+    private readonly pbc::RepeatedField<global::SELLEVEXAlbum> album_ = new pbc::RepeatedField<global::SELLEVEXAlbum>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXAlbum> Album {
+    public pbc::RepeatedField<global::SELLEVEXAlbum> Album {
       get { return album_; }
     }
 
@@ -162,11 +161,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// Field 4 gives 4 × 8 + 2 = 34. Audio and the later media lists all use the SELLEVEXMedia parser
     /// and differ only by tag, so the tag alone decides which list a parsed item joins.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> _repeated_audio_codec
-        = pb::FieldCodec.ForMessage(34, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> audio_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia>();
+    private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_audio_codec
+        = pb::FieldCodec.ForMessage(34, global::SELLEVEXMedia.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXMedia> audio_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> Audio {
+    public pbc::RepeatedField<global::SELLEVEXMedia> Audio {
       get { return audio_; }
     }
 
@@ -176,11 +175,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// Field 5 gives 5 × 8 + 2 = 42, which must equal the case label in InternalMergeFrom;
     /// otherwise video items would be read into _unknownFields.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> _repeated_video_codec
-        = pb::FieldCodec.ForMessage(42, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> video_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia>();
+    private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_video_codec
+        = pb::FieldCodec.ForMessage(42, global::SELLEVEXMedia.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXMedia> video_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> Video {
+    public pbc::RepeatedField<global::SELLEVEXMedia> Video {
       get { return video_; }
     }
 
@@ -189,11 +188,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 6 gives 6 × 8 + 2 = 50, matching case 50 in InternalMergeFrom.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> _repeated_ringtone_codec
-        = pb::FieldCodec.ForMessage(50, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> ringtone_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia>();
+    private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_ringtone_codec
+        = pb::FieldCodec.ForMessage(50, global::SELLEVEXMedia.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXMedia> ringtone_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> Ringtone {
+    public pbc::RepeatedField<global::SELLEVEXMedia> Ringtone {
       get { return ringtone_; }
     }
 
@@ -202,11 +201,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 7 gives 7 × 8 + 2 = 58, and each element is read with SELLEVEXCalendarAccount.Parser.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXCalendarAccount> _repeated_account_codec
-        = pb::FieldCodec.ForMessage(58, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXCalendarAccount.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXCalendarAccount> account_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXCalendarAccount>();
+    private static readonly pb::FieldCodec<global::SELLEVEXCalendarAccount> _repeated_account_codec
+        = pb::FieldCodec.ForMessage(58, global::SELLEVEXCalendarAccount.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXCalendarAccount> account_ = new pbc::RepeatedField<global::SELLEVEXCalendarAccount>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXCalendarAccount> Account {
+    public pbc::RepeatedField<global::SELLEVEXCalendarAccount> Account {
       get { return account_; }
     }
 
@@ -215,11 +214,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 8 gives 8 × 8 + 2 = 66; each element is read with SELLEVEXContact.Parser.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXContact> _repeated_contact_codec
-        = pb::FieldCodec.ForMessage(66, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXContact.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXContact> contact_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXContact>();
+    private static readonly pb::FieldCodec<global::SELLEVEXContact> _repeated_contact_codec
+        = pb::FieldCodec.ForMessage(66, global::SELLEVEXContact.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXContact> contact_ = new pbc::RepeatedField<global::SELLEVEXContact>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXContact> Contact {
+    public pbc::RepeatedField<global::SELLEVEXContact> Contact {
       get { return contact_; }
     }
 
@@ -228,11 +227,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 9 gives 9 × 8 + 2 = 74; each element is read with SELLEVEXCallContact.Parser.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXCallContact> _repeated_callContact_codec
-        = pb::FieldCodec.ForMessage(74, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXCallContact.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXCallContact> callContact_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXCallContact>();
+    private static readonly pb::FieldCodec<global::SELLEVEXCallContact> _repeated_callContact_codec
+        = pb::FieldCodec.ForMessage(74, global::SELLEVEXCallContact.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXCallContact> callContact_ = new pbc::RepeatedField<global::SELLEVEXCallContact>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXCallContact> CallContact {
+    public pbc::RepeatedField<global::SELLEVEXCallContact> CallContact {
       get { return callContact_; }
     }
 
@@ -241,11 +240,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 10 gives 10 × 8 + 2 = 82; each element is read with IMBSMSChat.Parser.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.IMBSMSChat> _repeated_smsChat_codec
-        = pb::FieldCodec.ForMessage(82, global::ViberTrans.Platform.Phone.Protobuf.IMBSMSChat.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.IMBSMSChat> smsChat_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.IMBSMSChat>();
+    private static readonly pb::FieldCodec<global::IMBSMSChat> _repeated_smsChat_codec
+        = pb::FieldCodec.ForMessage(82, global::IMBSMSChat.Parser);
+    private readonly pbc::RepeatedField<global::IMBSMSChat> smsChat_ = new pbc::RepeatedField<global::IMBSMSChat>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.IMBSMSChat> SmsChat {
+    public pbc::RepeatedField<global::IMBSMSChat> SmsChat {
       get { return smsChat_; }
     }
 
@@ -255,11 +254,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// Field 11 gives 11 × 8 + 2 = 90. Document, Book, Apk and Zipped all hold SELLEVEXDocument items,
     /// and only the tags 90, 98, 106 and 114 keep them apart on the wire.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument> _repeated_document_codec
-        = pb::FieldCodec.ForMessage(90, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument> document_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument>();
+    private static readonly pb::FieldCodec<global::SELLEVEXDocument> _repeated_document_codec
+        = pb::FieldCodec.ForMessage(90, global::SELLEVEXDocument.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXDocument> document_ = new pbc::RepeatedField<global::SELLEVEXDocument>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument> Document {
+    public pbc::RepeatedField<global::SELLEVEXDocument> Document {
       get { return document_; }
     }
 
@@ -269,11 +268,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// Field 12 gives 12 × 8 + 2 = 98, the same element type as the list above under a different
     /// tag.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument> _repeated_book_codec
-        = pb::FieldCodec.ForMessage(98, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument> book_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument>();
+    private static readonly pb::FieldCodec<global::SELLEVEXDocument> _repeated_book_codec
+        = pb::FieldCodec.ForMessage(98, global::SELLEVEXDocument.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXDocument> book_ = new pbc::RepeatedField<global::SELLEVEXDocument>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument> Book {
+    public pbc::RepeatedField<global::SELLEVEXDocument> Book {
       get { return book_; }
     }
 
@@ -282,11 +281,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 13 gives 13 × 8 + 2 = 106, again SELLEVEXDocument items.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument> _repeated_apk_codec
-        = pb::FieldCodec.ForMessage(106, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument> apk_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument>();
+    private static readonly pb::FieldCodec<global::SELLEVEXDocument> _repeated_apk_codec
+        = pb::FieldCodec.ForMessage(106, global::SELLEVEXDocument.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXDocument> apk_ = new pbc::RepeatedField<global::SELLEVEXDocument>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument> Apk {
+    public pbc::RepeatedField<global::SELLEVEXDocument> Apk {
       get { return apk_; }
     }
 
@@ -295,11 +294,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 14 gives 14 × 8 + 2 = 114, the last of the four SELLEVEXDocument lists.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument> _repeated_zipped_codec
-        = pb::FieldCodec.ForMessage(114, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument> zipped_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument>();
+    private static readonly pb::FieldCodec<global::SELLEVEXDocument> _repeated_zipped_codec
+        = pb::FieldCodec.ForMessage(114, global::SELLEVEXDocument.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXDocument> zipped_ = new pbc::RepeatedField<global::SELLEVEXDocument>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXDocument> Zipped {
+    public pbc::RepeatedField<global::SELLEVEXDocument> Zipped {
       get { return zipped_; }
     }
 
@@ -309,11 +308,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// Field 15 gives 15 × 8 + 2 = 122, the last tag in this class that fits in one varint byte,
     /// since 122 &lt; 128.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXApp> _repeated_app_codec
-        = pb::FieldCodec.ForMessage(122, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXApp.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXApp> app_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXApp>();
+    private static readonly pb::FieldCodec<global::SELLEVEXApp> _repeated_app_codec
+        = pb::FieldCodec.ForMessage(122, global::SELLEVEXApp.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXApp> app_ = new pbc::RepeatedField<global::SELLEVEXApp>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXApp> App {
+    public pbc::RepeatedField<global::SELLEVEXApp> App {
       get { return app_; }
     }
 
@@ -324,11 +323,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// takes two varint bytes. The codec counts those bytes in CalculateSize, and ReadTag still
     /// hands the tag back as the single number 130.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXSafariHistory> _repeated_safariHistory_codec
-        = pb::FieldCodec.ForMessage(130, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXSafariHistory.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXSafariHistory> safariHistory_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXSafariHistory>();
+    private static readonly pb::FieldCodec<global::SELLEVEXSafariHistory> _repeated_safariHistory_codec
+        = pb::FieldCodec.ForMessage(130, global::SELLEVEXSafariHistory.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXSafariHistory> safariHistory_ = new pbc::RepeatedField<global::SELLEVEXSafariHistory>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXSafariHistory> SafariHistory {
+    public pbc::RepeatedField<global::SELLEVEXSafariHistory> SafariHistory {
       get { return safariHistory_; }
     }
 
@@ -337,11 +336,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 17 gives 17 × 8 + 2 = 138, a two-byte tag like every later field.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXVoiceMail> _repeated_voiceMail_codec
-        = pb::FieldCodec.ForMessage(138, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXVoiceMail.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXVoiceMail> voiceMail_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXVoiceMail>();
+    private static readonly pb::FieldCodec<global::SELLEVEXVoiceMail> _repeated_voiceMail_codec
+        = pb::FieldCodec.ForMessage(138, global::SELLEVEXVoiceMail.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXVoiceMail> voiceMail_ = new pbc::RepeatedField<global::SELLEVEXVoiceMail>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXVoiceMail> VoiceMail {
+    public pbc::RepeatedField<global::SELLEVEXVoiceMail> VoiceMail {
       get { return voiceMail_; }
     }
 
@@ -350,11 +349,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 18 gives 18 × 8 + 2 = 146; each element is read with SELLEVEXBookmark.Parser.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXBookmark> _repeated_bookmark_codec
-        = pb::FieldCodec.ForMessage(146, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXBookmark.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXBookmark> bookmark_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXBookmark>();
+    private static readonly pb::FieldCodec<global::SELLEVEXBookmark> _repeated_bookmark_codec
+        = pb::FieldCodec.ForMessage(146, global::SELLEVEXBookmark.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXBookmark> bookmark_ = new pbc::RepeatedField<global::SELLEVEXBookmark>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXBookmark> Bookmark {
+    public pbc::RepeatedField<global::SELLEVEXBookmark> Bookmark {
       get { return bookmark_; }
     }
 
@@ -363,11 +362,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 19 gives 19 × 8 + 2 = 154; each element is read with SELLEVEXNoteGroup.Parser.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXNoteGroup> _repeated_noteGroup_codec
-        = pb::FieldCodec.ForMessage(154, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXNoteGroup.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXNoteGroup> noteGroup_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXNoteGroup>();
+    private static readonly pb::FieldCodec<global::SELLEVEXNoteGroup> _repeated_noteGroup_codec
+        = pb::FieldCodec.ForMessage(154, global::SELLEVEXNoteGroup.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXNoteGroup> noteGroup_ = new pbc::RepeatedField<global::SELLEVEXNoteGroup>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXNoteGroup> NoteGroup {
+    public pbc::RepeatedField<global::SELLEVEXNoteGroup> NoteGroup {
       get { return noteGroup_; }
     }
 
@@ -376,11 +375,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 20 gives 20 × 8 + 2 = 162; each element is read with SELLEVEXMediaPlaylist.Parser.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMediaPlaylist> _repeated_mPlaylist_codec
-        = pb::FieldCodec.ForMessage(162, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMediaPlaylist.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMediaPlaylist> mPlaylist_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMediaPlaylist>();
+    private static readonly pb::FieldCodec<global::SELLEVEXMediaPlaylist> _repeated_mPlaylist_codec
+        = pb::FieldCodec.ForMessage(162, global::SELLEVEXMediaPlaylist.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXMediaPlaylist> mPlaylist_ = new pbc::RepeatedField<global::SELLEVEXMediaPlaylist>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMediaPlaylist> MPlaylist {
+    public pbc::RepeatedField<global::SELLEVEXMediaPlaylist> MPlaylist {
       get { return mPlaylist_; }
     }
 
@@ -389,11 +388,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 21 gives 21 × 8 + 2 = 170, back to SELLEVEXMedia items.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> _repeated_musicVideo_codec
-        = pb::FieldCodec.ForMessage(170, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> musicVideo_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia>();
+    private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_musicVideo_codec
+        = pb::FieldCodec.ForMessage(170, global::SELLEVEXMedia.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXMedia> musicVideo_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> MusicVideo {
+    public pbc::RepeatedField<global::SELLEVEXMedia> MusicVideo {
       get { return musicVideo_; }
     }
 
@@ -402,11 +401,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 22 gives 22 × 8 + 2 = 178.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> _repeated_homeVideo_codec
-        = pb::FieldCodec.ForMessage(178, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> homeVideo_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia>();
+    private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_homeVideo_codec
+        = pb::FieldCodec.ForMessage(178, global::SELLEVEXMedia.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXMedia> homeVideo_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> HomeVideo {
+    public pbc::RepeatedField<global::SELLEVEXMedia> HomeVideo {
       get { return homeVideo_; }
     }
 
@@ -415,11 +414,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 23 gives 23 × 8 + 2 = 186.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> _repeated_tvShow_codec
-        = pb::FieldCodec.ForMessage(186, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> tvShow_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia>();
+    private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_tvShow_codec
+        = pb::FieldCodec.ForMessage(186, global::SELLEVEXMedia.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXMedia> tvShow_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> TvShow {
+    public pbc::RepeatedField<global::SELLEVEXMedia> TvShow {
       get { return tvShow_; }
     }
 
@@ -428,11 +427,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 24 gives 24 × 8 + 2 = 194.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> _repeated_podCast_codec
-        = pb::FieldCodec.ForMessage(194, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> podCast_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia>();
+    private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_podCast_codec
+        = pb::FieldCodec.ForMessage(194, global::SELLEVEXMedia.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXMedia> podCast_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> PodCast {
+    public pbc::RepeatedField<global::SELLEVEXMedia> PodCast {
       get { return podCast_; }
     }
 
@@ -441,11 +440,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 25 gives 25 × 8 + 2 = 202.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> _repeated_iTunesU_codec
-        = pb::FieldCodec.ForMessage(202, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> iTunesU_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia>();
+    private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_iTunesU_codec
+        = pb::FieldCodec.ForMessage(202, global::SELLEVEXMedia.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXMedia> iTunesU_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> ITunesU {
+    public pbc::RepeatedField<global::SELLEVEXMedia> ITunesU {
       get { return iTunesU_; }
     }
 
@@ -454,11 +453,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 26 gives 26 × 8 + 2 = 210.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> _repeated_voiceMemo_codec
-        = pb::FieldCodec.ForMessage(210, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> voiceMemo_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia>();
+    private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_voiceMemo_codec
+        = pb::FieldCodec.ForMessage(210, global::SELLEVEXMedia.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXMedia> voiceMemo_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> VoiceMemo {
+    public pbc::RepeatedField<global::SELLEVEXMedia> VoiceMemo {
       get { return voiceMemo_; }
     }
 
@@ -467,11 +466,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// <summary>
     /// Field 27 gives 27 × 8 + 2 = 218, the last SELLEVEXMedia list.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> _repeated_audioBook_codec
-        = pb::FieldCodec.ForMessage(218, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> audioBook_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia>();
+    private static readonly pb::FieldCodec<global::SELLEVEXMedia> _repeated_audioBook_codec
+        = pb::FieldCodec.ForMessage(218, global::SELLEVEXMedia.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXMedia> audioBook_ = new pbc::RepeatedField<global::SELLEVEXMedia>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXMedia> AudioBook {
+    public pbc::RepeatedField<global::SELLEVEXMedia> AudioBook {
       get { return audioBook_; }
     }
 
@@ -481,11 +480,11 @@ namespace ViberTrans.Platform.Phone.Protobuf {
     /// Field 28 gives 28 × 8 + 2 = 226. No case handles fields 29 to 99, so any such tag that is
     /// read goes through the default branch into _unknownFields.
     /// </summary>
-    private static readonly pb::FieldCodec<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXReminder> _repeated_reminder_codec
-        = pb::FieldCodec.ForMessage(226, global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXReminder.Parser);
-    private readonly pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXReminder> reminder_ = new pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXReminder>();
+    private static readonly pb::FieldCodec<global::SELLEVEXReminder> _repeated_reminder_codec
+        = pb::FieldCodec.ForMessage(226, global::SELLEVEXReminder.Parser);
+    private readonly pbc::RepeatedField<global::SELLEVEXReminder> reminder_ = new pbc::RepeatedField<global::SELLEVEXReminder>();
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-    public pbc::RepeatedField<global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXReminder> Reminder {
+    public pbc::RepeatedField<global::SELLEVEXReminder> Reminder {
       get { return reminder_; }
     }
 
@@ -734,7 +733,7 @@ namespace ViberTrans.Platform.Phone.Protobuf {
       // depends on SELLEVEXInfo.MergeFrom rather than a plain assignment.
       if (other.info_ != null) {
         if (info_ == null) {
-          Info = new global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXInfo();
+          Info = new global::SELLEVEXInfo();
         }
         Info.MergeFrom(other.Info);
       }
@@ -742,7 +741,7 @@ namespace ViberTrans.Platform.Phone.Protobuf {
       // first.
       if (other.wifi_ != null) {
         if (wifi_ == null) {
-          Wifi = new global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXWiFi();
+          Wifi = new global::SELLEVEXWiFi();
         }
         Wifi.MergeFrom(other.Wifi);
       }
@@ -808,7 +807,7 @@ namespace ViberTrans.Platform.Phone.Protobuf {
           // replacing it, the usual rule for single message fields.
           case 10: {
             if (info_ == null) {
-              Info = new global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXInfo();
+              Info = new global::SELLEVEXInfo();
             }
             input.ReadMessage(Info);
             break;
@@ -817,7 +816,7 @@ namespace ViberTrans.Platform.Phone.Protobuf {
           // it.
           case 18: {
             if (wifi_ == null) {
-              Wifi = new global::ViberTrans.Platform.Phone.Protobuf.SELLEVEXWiFi();
+              Wifi = new global::SELLEVEXWiFi();
             }
             input.ReadMessage(Wifi);
             break;
@@ -918,4 +917,3 @@ namespace ViberTrans.Platform.Phone.Protobuf {
 
   #endregion
 
-}

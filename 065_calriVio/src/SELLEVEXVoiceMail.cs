@@ -1,12 +1,10 @@
 #pragma warning disable 1591, 0612, 3021
 
-using Utilities;
 
 using pb = global::Google.Protobuf;
 using pbc = global::Google.Protobuf.Collections;
 using pbr = global::Google.Protobuf.Reflection;
 using scg = global::System.Collections.Generic;
-namespace Utilities {
   
     #region Messages
     /// <summary>
@@ -33,7 +31,7 @@ namespace Utilities {
             // Looked up by position in the shared file descriptor held by SELLEVEXDeviceReflection, so
             // this index must follow the order in which messages appear there; a different
             // position would bind this class to another message's schema.
-            get { return global::Utilities.SELLEVEXDeviceReflection.Descriptor.MessageTypes[12]; }
+            get { return global::SELLEVEXDeviceReflection.Descriptor.MessageTypes[12]; }
         }
 
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
@@ -534,4 +532,3 @@ namespace Utilities {
     #endregion
 
 
-}
