@@ -2,9 +2,9 @@
  * Wraps SevenZipSharp to build and unpack archives, passing each operation's percentage on through
  * Progress and its completion through Finished. Every call creates a new compressor or extractor
  * and hooks the private handlers that forward those events, so subscribers see the events of
- * whichever call is running. The archive format and level come from casting the caller's enum
- * values, via GetHashCode, to SevenZip's enums, so the OperationOutType, OperationInType and
- * OperationLevelType numbers must match SevenZip's.
+ * whichever call is running. The archive format comes from casting the caller's enum value, via
+ * GetHashCode, to SevenZip's format enum, so the OperationOutType and OperationInType numbers must
+ * match SevenZip's.
  */
 using calriVio.Utilities.FileOperation;
 using System;
@@ -42,7 +42,7 @@ namespace calriVio.Utilities.ZIP
         {
             var sevenZipCompressor = CreateSevenZipCompressor();
             sevenZipCompressor.ArchiveFormat = (SevenZip.OutArchiveFormat)operation.GetHashCode();
-            sevenZipCompressor.CompressionLevel = (SevenZip.CompressionLevel)level.GetHashCode();
+            sevenZipCompressor.CompressionLevel = level == OperationLevelType.Low ? SevenZip.CompressionLevel.Fast : SevenZip.CompressionLevel.High;
             sevenZipCompressor.CompressDirectory(sourcePath, savePath);
             return File.Exists(savePath);
         }

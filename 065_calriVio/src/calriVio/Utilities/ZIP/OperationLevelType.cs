@@ -1,16 +1,12 @@
 namespace calriVio.Utilities.ZIP
 {
-    /// <summary>
-    /// Compression levels for FolderToPackTool.CompressFolder. FolderToPackTool casts the number to
-    /// SevenZip's CompressionLevel, so each value is that enum's number of the level of the same
-    /// name (Low 2, High 4).
-    /// </summary>
+    /// <summary>Compression levels for FolderToPackTool.CompressFolder.</summary>
     public enum OperationLevelType
     {
-        /// <summary>The app package (AppTransPackageService.MakePackage).</summary>
-        Low = 2,
+        /// <summary>Packs fast (SevenZip's Fast level): the app package (AppTransPackageService.MakePackage).</summary>
+        Low,
 
-        /// <summary>The level CompressFolder uses when the caller names none.</summary>
-        High = 4
+        /// <summary>SevenZip's High level, the one CompressFolder uses when the caller names none.</summary>
+        High
     }
 }
