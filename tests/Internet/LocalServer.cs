@@ -11,7 +11,8 @@ namespace Tests.Internet
 {
     /// <summary>
     /// A server on this machine (127.0.0.1, a free port) that stands where the program's server
-    /// settings point in a test: it keeps every request and answers each with Status and Reply.
+    /// settings point in a test: it keeps every request and answers each with Status and Reply,
+    /// or hands each to the given handler.
     /// </summary>
     sealed class LocalServer : IDisposable
     {
@@ -33,13 +34,12 @@ namespace Tests.Internet
 
         public string Address { get; }
 
-        public LocalServer()
+        private readonly Action<HttpListenerContext> _handler;
+
+        public LocalServer(Action<HttpListenerContext> handler = null)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Address = "http://127.0.0.1:" + port;
+            _handler = handler;
+            Address = "http://127.0.0.1:" + FreePort();
             _listener.Prefixes.Add(Address + "/");
             _listener.Start();
             Task.Run(() => Serve());
@@ -52,6 +52,11 @@ namespace Tests.Internet
                 HttpListenerContext context;
                 try { context = _listener.GetContext(); }
                 catch (Exception) { return; }
+                if (_handler != null)
+                {
+                    _handler(context);
+                    continue;
+                }
                 using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
                 {
                     Requests.Add(new Request { Method = context.Request.HttpMethod, Url = context.Request.Url, Headers = context.Request.Headers, Body = reader.ReadToEnd() });
@@ -61,6 +66,20 @@ namespace Tests.Internet
                 context.Response.OutputStream.Write(reply, 0, reply.Length);
                 context.Response.Close();
             }
+        }
+
+        public string Url(string path)
+        {
+            return Address + "/" + path;
+        }
+
+        public static int FreePort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
         }
 
         /// <summary>

@@ -9,6 +9,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using calriVio.Internet.NetworkToolkit.HttpBase.imp;
 using calriVio.Internet.NetworkToolkit.HttpBase.Model;
+using Tests.Internet;
 using Xunit;
 
 namespace Tests.NetworkToolkit
@@ -139,51 +140,6 @@ namespace Tests.NetworkToolkit
             ctx.Response.StatusCode = status;
             ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
             ctx.Response.Close();
-        }
-
-        /// <summary>
-        /// Answers each request on 127.0.0.1 with the given handler until disposed.
-        /// </summary>
-        private sealed class LocalServer : IDisposable
-        {
-            private readonly HttpListener _listener = new HttpListener();
-            private readonly string _prefix;
-
-            public LocalServer(Action<HttpListenerContext> handler)
-            {
-                _prefix = "http://127.0.0.1:" + FreePort() + "/";
-                _listener.Prefixes.Add(_prefix);
-                _listener.Start();
-                new Thread(() =>
-                {
-                    while (_listener.IsListening)
-                    {
-                        HttpListenerContext ctx;
-                        try { ctx = _listener.GetContext(); }
-                        catch (Exception) { return; }
-                        handler(ctx);
-                    }
-                }) { IsBackground = true }.Start();
-            }
-
-            public string Url(string path)
-            {
-                return _prefix + path;
-            }
-
-            public static int FreePort()
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
-                return port;
-            }
-
-            public void Dispose()
-            {
-                _listener.Close();
-            }
         }
     }
 }
