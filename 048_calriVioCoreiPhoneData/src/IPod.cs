@@ -16,7 +16,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 
 using calriVio.Core.iPhoneConnector;
-using calriVio.Core.iPhoneData.iPhoneSystem.iTunesSystem.ConnectSystem;
 using calriVio.Core.iPhoneData.Parsers;
 using calriVio.Core.iPhoneData.Parsers.Artwork;
 using calriVio.Core.iPhoneData.Parsers.iTunesDB;
@@ -25,7 +24,6 @@ using calriVio.Core.iPhoneData.Parsers.Recordings;
 using calriVio.Core.iPhoneData.Parsers.SyncPlaylist;
 using calriVio.Core.iPhoneData.Parsers.iTunesSD;
 using calriVio.Core.iPhoneData.Util;
-using calriVio.Core.iPhoneData.iPhoneSystem.iOSSystem.AFCApplicationDirectory;
 using calriVio.Core.iPhoneData.Exceptions;
 using calriVio.Core.iPhoneData.Parsers.MediaDB;
 using calriVio.Core.iPhoneData.Applications;

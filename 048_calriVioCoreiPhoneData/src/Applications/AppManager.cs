@@ -10,7 +10,6 @@
  * leave through events and through shared fields such as SuccessResult, ConfirmResult and the size
  * counters, which each operation overwrites.
  */
-using calriVio.Logger;
 using calriVio.Core.iPhoneConnector;
 using System;
 using System.Collections.Generic;
@@ -19,7 +18,6 @@ using calriVio.Core.iPhoneData.Parsers.Application;
 using System.Linq;
 using System.Diagnostics;
 using System.IO;
-using calriVio.Core.iPhoneData.Parsers.Device;
 using System.Management;
 using calriVio.Core.iPhoneData.IPodDevice.FileSystems;
 using calriVio.Utilities.ZIP;

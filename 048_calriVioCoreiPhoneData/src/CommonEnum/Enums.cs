@@ -27,7 +27,11 @@ namespace calriVio.Core.iPhoneData.CommonEnum
         Contact_IM = 13,
         Contact_URL = 22,
         Contact_Date = 12,
-        Contact_StreetAddress = 5
+        Contact_StreetAddress = 5,
+        KeyValue = 100,
+        Address = 101,
+        IM = 102,
+        Date = 103
     }
 
     /// <summary>
@@ -97,7 +101,12 @@ namespace calriVio.Core.iPhoneData.CommonEnum
         Category_Bookmark,
         Category_Note,
         Category_Contact,
-        Category_Calendar
+        Category_Calendar,
+        // Media nodes the device queries and imports are sorted by.
+        None, Standard, Music, Music_Purchase, Music_VIDEO, MusicVideo, Genius, Playlist, Album, Artist,
+        Audio, Video, Movie, MovieNode, StandMovie, StandMusic, HomeVideo, TVShow, TV_Shows,
+        Podcast, PodcastJunk, itunesU, Audiobook, Audiobooks, Book, Books, IBook, Ringtone, tones,
+        Voice, VoiceMemo, Voicememo, Voice_Memos, VOIP, Photo, Photos, PhotoStream, CameraRoll, photoLibrary
     }
 
     public enum ToPcTypeEnum

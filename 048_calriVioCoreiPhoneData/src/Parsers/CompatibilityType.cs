@@ -7,10 +7,7 @@ namespace calriVio.Core.iPhoneData.Parsers
     using System.Security.Cryptography;
     using calriVio.Core.iPhoneData;
     using calriVio.Core.iPhoneData.Parsers.Application;
-    using calriVio.Core.iPhoneData.Parsers.AppStore;
-    using calriVio.Core.iPhoneData.Parsers.CPod;
     using calriVio.Core.iPhoneData.Parsers.DeviceTools;
-    using calriVio.iDeviceConfig;
 
     public enum CompatibilityType
     {

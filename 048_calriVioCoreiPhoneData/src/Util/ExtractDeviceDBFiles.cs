@@ -1,12 +1,9 @@
-using calriVio.Core.iPhoneData.iPhoneConnector;
 using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Collections.Generic;
 using System.Linq;
-using calriVio.Core.iPhoneData.SerializeEntity;
-using calriVio.Core.iPhoneData.Log;
 using calriVio.Utilities.CorrectString;
 using calriVio.Utilities.PTApplication;
 

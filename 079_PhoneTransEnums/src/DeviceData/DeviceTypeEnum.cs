@@ -18,6 +18,8 @@ namespace PhoneTrans.Enums.DeviceData
 
 		iPad,
 
-		Android
+		Android,
+
+		none
 	}
 }

@@ -38,7 +38,7 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
         /// only the ringtone builders. For example, (…, H264, isRingtone false) ignores startSec
         /// and returns the libx264 template filled with bitrate and size.
         /// </summary>
-        public static string CreateParams(string bitrate, string size, double startSec, double length, QualityTypeEnum qualitytype, MediaFormatEnum convertmediatype, bool isRingtone)
+        public static string CreateParams(string bitrate, string size, double startSec, double length, QualityTypeEnum qualitytype, MediaFormatEnum convertmediatype, bool isRingtone = false)
         {
             string parameters = "";
             if (!isRingtone)

@@ -11,15 +11,9 @@
 using System;
 using System.Collections.Generic;
 using PhoneTrans.Enums;
-using calriVio.Core.iPhoneData.iOSData.Compressed.PBData;
 using calriVio.Core.iPhoneData.Parsers.Artwork;
-using calriVio.Core.iPhoneData.Common.Entities;
-using calriVio.Core.iPhoneData.Common;
 using calriVio.Core.iPhoneConnector;
 using calriVio.Core.iPhoneData.Converter.MediaEntity;
-using calriVio.Core.iPhoneData.Service.Downloads;
-using calriVio.Core.iPhoneData.IPodDevice.iOS;
-using calriVio.Core.iPhoneData.Common.Handler;
 
 
 namespace calriVio.Core.iPhoneData.IPodDevice.FileSystems
@@ -68,7 +62,7 @@ namespace calriVio.Core.iPhoneData.IPodDevice.FileSystems
         public abstract string FirewireId { get; }
         public abstract string SerialNumber { get; }
         public abstract string DeviceColor { get; set; }
-        public abstract DeviceData.DeviceTypeEnum DeviceType { get; set; }
+        public abstract PhoneTrans.Enums.DeviceData.DeviceTypeEnum DeviceType { get; set; }
         public abstract string PhoneNumber { get; set; }
         public abstract string TotalVolume { get; set; }
         public abstract string SerialNumberForHashing { get; }

@@ -4,8 +4,6 @@
  */
 using calriVio.Core.iPhoneData;
 using calriVio.Core.iPhoneData.Parsers.Artwork;
-using calriVio.Core.iPhoneData.Parsers.CPod.Elements;
-using calriVio.Core.iPhoneData.Parsers.Artwork.MHII;
 
 namespace calriVio.Core.iPhoneData.Parsers.Artwork
 {

@@ -4,7 +4,6 @@
  * without the Type suffix, then adds DeviceColor at 14.
  */
 using calriVio.Core.iPhoneData;
-using calriVio.Core.iPhoneData.Parsers.IData;
 using calriVio.Utilities;
 using calriVio.Utilities.Plist;
 

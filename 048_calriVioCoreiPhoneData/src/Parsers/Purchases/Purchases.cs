@@ -8,7 +8,6 @@
  */
 using calriVio.Core.iPhoneData.DataTypes;
 using calriVio.Core.iPhoneData.Parsers.iTunesDB;
-using calriVio.Core.iPhoneData.Parsers.Plists;
 using calriVio.Core.iPhoneConnector;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@
  * found, the time of the last update, and a map from artist id to artist name. Purchases fills the
  * track list and flag. AddArtist and FindArtistById give an id-to-name lookup.
  */
-using calriVio.Core.iPhoneData.Parsers.Albums;
 using calriVio.Core.iPhoneData.Parsers.iTunesDB;
 using System;
 using System.Collections.Generic;

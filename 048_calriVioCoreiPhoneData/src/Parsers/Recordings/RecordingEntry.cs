@@ -2,7 +2,6 @@
  * Holds the details of one voice recording as a plain record of private fields, each behind a
  * get/set property, with no logic of its own beyond what BaseDatabaseElement supplies.
  */
-using calriVio.Core.iPhoneData.Parsers.etc;
 using System.IO;
 
 using calriVio.Core.iPhoneData.Parsers.Recordings;

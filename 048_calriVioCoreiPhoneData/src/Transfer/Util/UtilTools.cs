@@ -18,7 +18,6 @@ using calriVio.Core.iPhoneData.Transfer.Entity;
 using calriVio.Core.iPhoneData.Util;
 using System.Security.Principal;
 using System.Runtime.Serialization.Json;
-using calriVio.Core.HttpLib;
 using System.Security.Cryptography;
 using calriVio.Core.iTunesAPI;
 
@@ -325,7 +324,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
 
             // DBMediaType comes from the library entry as is, so no extension or node rule applies
             // to this overload.
-            NewTrackInfo.DBMediaType = entity.MediaType;
+            NewTrackInfo.DBMediaType = (iPhoneData.Parsers.iTunesDB.MediaType)entity.MediaType;
 
             MediaHelpInfo.Close();
             GC.Collect();
@@ -564,7 +563,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
             NewTrackInfo.SampleRate = entityInfo.Samplerate;
 
             // No media type rule runs; the entry's MediaType is kept.
-            NewTrackInfo.DBMediaType = entityInfo.MediaType;
+            NewTrackInfo.DBMediaType = (iPhoneData.Parsers.iTunesDB.MediaType)entityInfo.MediaType;
 
             return NewTrackInfo;
         }

@@ -7,7 +7,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using calriVio.Core.iPhoneData.Utility.Utility_GUID;
 
 namespace calriVio.Core.iPhoneData.Parsers.Information.Model
 {

@@ -6,7 +6,6 @@
  */
 using System;
 using System.Collections.Generic;
-using calriVio.Core.iPhoneData.Utility.Utility_GUID;
 
 namespace calriVio.Core.iPhoneData.Parsers.Information.Model
 {

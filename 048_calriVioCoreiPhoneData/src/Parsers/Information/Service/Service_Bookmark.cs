@@ -13,7 +13,6 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows;
 using calriVio.Core.iPhoneData.CommonEnum;
-using calriVio.Core.iPhoneData.CommonModelLayer;
 using calriVio.Core.iPhoneData.Parsers.Information.Interface;
 using calriVio.Core.iPhoneData.Parsers.Information.Model;
 using calriVio.Utilities.Plist;

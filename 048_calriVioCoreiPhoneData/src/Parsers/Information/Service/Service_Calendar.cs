@@ -16,7 +16,6 @@ using System.Diagnostics;
 using calriVio.Utilities.Plist;
 using calriVio.Core.iPhoneData.Parsers.Information.Interface;
 using calriVio.Core.iPhoneData.Parsers.Information.Model;
-using calriVio.Core.iPhoneData.CommonMethod;
 using calriVio.Core.iPhoneData.CommonEnum;
 
 namespace calriVio.Core.iPhoneData.Parsers.Information.Service

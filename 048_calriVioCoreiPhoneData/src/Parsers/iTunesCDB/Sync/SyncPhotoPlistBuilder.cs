@@ -18,7 +18,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using calriVio.Core.Sync.Model.SyncPlist;
-using calriVio.Core.iPhoneData.Parsers.iTunesCDB.PhotoData;
+using calriVio.Core.iPhoneData.Photo;
 using calriVio.Utilities.Converts;
 using calriVio.Utilities.Plist;
 
@@ -530,7 +530,7 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                 extractor.StartExtract();
                 _photoDBPath = extractor.NativeDbPath;
                 // The extracted path is also recorded on the PhotoUUIDTools singleton.
-                PhotoUUIDTools.getInstence().PhotoDBPath = _photoDBPath;
+                PhotoUUIDTools.getInstance().PhotoDBPath = _photoDBPath;
             }
 
             List<object> dataList = new List<object>();
@@ -634,7 +634,7 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                     albumList = CreateAlbumDictionary(albumQueryList, albumDicList, psPhotoList);
                 }
                 // write to get exists photos uuid from database
-                PhotoUUIDTools.getInstence().QuickAllPhotosUUIDs(_photoDataBaseConnection,_ipod);
+                PhotoUUIDTools.getInstance().QuickAllPhotosUUIDs(_photoDataBaseConnection,_ipod);
                 // QuickAllPhotosUUIDs receives the still-open connection, so it must run before
                 // this close; AddImageToDictionary afterwards needs no database.
                 CloseDB();
@@ -826,7 +826,7 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                                 where a.ZSAVEDASSETTYPE=256 AND ZDIRECTORY IS NOT NULL AND ZFILENAME IS NOT NULL order by ZDATECREATED");
             }
 
-            PhotoUUIDTools photoTools = PhotoUUIDTools.getInstence();
+            PhotoUUIDTools photoTools = PhotoUUIDTools.getInstance();
             if (photoTools.PhotoUUID != null)
             {
                 // The shared UUID list is cleared before the read, so afterwards it holds only the
@@ -1833,7 +1833,7 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                     ExtractDeviceDBFiles extractor = new ExtractDeviceDBFiles(_ipod, ExtractType.PhotoData);
                     extractor.StartExtract();
                     _photoDBPath = extractor.NativeDbPath;
-                    PhotoUUIDTools.getInstence().PhotoDBPath = _photoDBPath;
+                    PhotoUUIDTools.getInstance().PhotoDBPath = _photoDBPath;
                 }
                 if (ConnectionDB(_photoDBPath))
                 {
@@ -2224,7 +2224,7 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                                 where a.ZSAVEDASSETTYPE=256 AND ZDIRECTORY IS NOT NULL AND ZFILENAME IS NOT NULL order by ZDATECREATED");
             }
 
-            PhotoUUIDTools photoTools = PhotoUUIDTools.getInstence();
+            PhotoUUIDTools photoTools = PhotoUUIDTools.getInstance();
             if (photoTools.PhotoUUID != null)
             {
                 photoTools.PhotoUUID.Clear();

@@ -1,0 +1,46 @@
+/*
+ * Media kind of a track, as the media database stores it (a bit mask, the same values as the
+ * iTunes library's ItlMediaType). Several names stand for one kind because callers of different
+ * versions use them; each name keeps its own value so that switches over them stay valid, and the
+ * parsers set the stored value (Music, Video, Ringtone, ...).
+ */
+namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
+{
+    public enum MediaType : uint
+    {
+        AudioAndVideo = 0x0,
+        Music = 0x1,
+        Audio = 0x100001,
+        Video = 0x2,
+        Movie = 0x100002,
+        Movies = 0x300002,
+        Podcast = 0x4,
+        VideoPodcast = 0x6,
+        Audiobook = 0x8,
+        AudioBook = 0x100008,
+        AudioBook_Video = 0x10000A,
+        MusicVideo = 0x20,
+        Music_Video = 0x100020,
+        TVShow = 0x40,
+        TVAndMusic = 0x60,
+        TV_Show = 0x100040,
+        TV_Show_Video = 0x200040,
+        HomeVideo = 0x400,
+        PhotoCast = 0x800,
+        Ringtone = 0x4000,
+        Ringtones = 0x104000,
+        RingTone = 0x204000,
+        iTunesU = 0x200001,
+        iTunesUVideo = 0x200002,
+        iTunesUGroup = 0x200000,
+        VoiceMemo = 0x80000,
+        VOIPCallRecod = 0x180000,
+        Books = 0x400000,
+        iBook = 0x500000,
+        PDFBooks = 0x800000,
+        iBookPDF = 0x900000,
+        Photo = 0x1000000,
+        Folder = 0x2000000,
+        AlbumSmar = 0x4000000
+    }
+}
