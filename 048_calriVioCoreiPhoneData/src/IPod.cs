@@ -393,7 +393,7 @@ namespace calriVio.Core.iPhoneData
             else
             {
                 // Without a phone provider the connection type defaults to USB.
-                this._podConnectType = ConnetTypeEnum.USB;
+                this._podConnectType = ConnetTypeEnum.USBConnect;
             }
 
             // Device info must be loaded before anything reads DeviceInfo. The music library is

@@ -237,11 +237,11 @@ namespace calriVio.Core.iPhoneData.Applications
                 {
                     // Opening: one retry follows a failed start, so a single transient failure
                     // does not leave the operation without a socket.
-                    bool isStartServiceSuccess = _iPhone.AppStartInstallProxy(ref socket_fd, ref service);
+                    bool isStartServiceSuccess = _iPhone.AppStartInstallProxy(out socket_fd, out service);
                     if (!isStartServiceSuccess)
                     {
                         //第二次重新获取
-                        isStartServiceSuccess = _iPhone.AppStartInstallProxy(ref socket_fd, ref service);
+                        isStartServiceSuccess = _iPhone.AppStartInstallProxy(out socket_fd, out service);
                     }
                     if (isStartServiceSuccess == false)
                     {
@@ -1139,9 +1139,9 @@ namespace calriVio.Core.iPhoneData.Applications
                 }
 
                 IsFinish = false;
-                // ArchiveTypeEnum.App is requested, so this reinstall packs the app without its
+                // ArchiveTypeEnum.ApplicationOnly is requested, so this reinstall packs the app without its
                 // documents.
-                if (!_iPhone.CompressApplication(ArchiveTypeEnum.App, AppKey, socket_fd))
+                if (!_iPhone.CompressApplication(ArchiveTypeEnum.ApplicationOnly, AppKey, socket_fd))
                 {
                     RestoreResult = false;
                 }
@@ -1306,7 +1306,7 @@ namespace calriVio.Core.iPhoneData.Applications
                 string archiveTypeCode = "";
                 // Simple and Doc both give the label "including docs"; any other type, such as
                 // App, gives "app only".
-                if (archiveType == ArchiveTypeEnum.Simple || archiveType == ArchiveTypeEnum.Doc)
+                if (archiveType == ArchiveTypeEnum.Simple || archiveType == ArchiveTypeEnum.DocumentsOnly)
                 {
                     archiveTypeCode = "including docs";
                 }
@@ -1551,7 +1551,7 @@ namespace calriVio.Core.iPhoneData.Applications
 
             // Doc mode copies only the package's data into an app that is already installed;
             // nothing is installed.
-            if (archiveType == ArchiveTypeEnum.Doc)
+            if (archiveType == ArchiveTypeEnum.DocumentsOnly)
             {
                 if (existAppInfo != null)
                 {
@@ -1671,7 +1671,7 @@ namespace calriVio.Core.iPhoneData.Applications
                                     // Same version: unless the configuration allows data-only
                                     // import, a Simple request becomes App, so the app is
                                     // reinstalled without its documents.
-                                    archiveType = ArchiveTypeEnum.App;
+                                    archiveType = ArchiveTypeEnum.ApplicationOnly;
                                 }
                                 // With no handler attached ConfirmResult is not assigned on this
                                 // path and keeps its earlier value.
@@ -1692,7 +1692,7 @@ namespace calriVio.Core.iPhoneData.Applications
                         // handled as an overwrite, with the same Simple-to-App rule.
                         if (appConfigPlist.IsAppImportJustData == false && archiveType == ArchiveTypeEnum.Simple)
                         {
-                            archiveType = ArchiveTypeEnum.App;
+                            archiveType = ArchiveTypeEnum.ApplicationOnly;
                         }
                         if (AppCofirmMessageEvent != null)
                         {
@@ -1740,7 +1740,7 @@ namespace calriVio.Core.iPhoneData.Applications
                         _iPhone.AppProxyProgreeEvent += new IPhone.AppProxyProgreeHandler(OnAppProxyProgressEvent);
                         // Here the install call's own result decides success, unlike reinstall and
                         // removal, which check the app's directory.
-                        bool isSuccess = _iPhone.ApplicationInstall(target, socket_fd);
+                        bool isSuccess = _iPhone.ApplicationInstall(target, socket_fd) == 0;
                         _iPhone.AppProxyProgreeEvent -= new IPhone.AppProxyProgreeHandler(OnAppProxyProgressEvent);
                         IsFinish = true;
 
@@ -1995,7 +1995,7 @@ namespace calriVio.Core.iPhoneData.Applications
                 Trace.TraceInformation(string.Format("install type is {0}", archiveType));
 
                 // archiveType==doc
-                if (archiveType == ArchiveTypeEnum.Doc)
+                if (archiveType == ArchiveTypeEnum.DocumentsOnly)
                 {
                     // Doc mode copies only data between the two copies of the app; the app must
                     // already be installed on this device.
@@ -2193,7 +2193,7 @@ namespace calriVio.Core.iPhoneData.Applications
                                         // install.
                                         if (appConfigPlist.IsAppImportJustData == false && archiveType == ArchiveTypeEnum.Simple)
                                         {
-                                            archiveType = ArchiveTypeEnum.App;
+                                            archiveType = ArchiveTypeEnum.ApplicationOnly;
                                         }
                                         ConfirmResult = true;
 
@@ -2216,7 +2216,7 @@ namespace calriVio.Core.iPhoneData.Applications
                                 // overwrite under the same Simple-to-App rule.
                                 if (appConfigPlist.IsAppImportJustData == false && archiveType == ArchiveTypeEnum.Simple)
                                 {
-                                    archiveType = ArchiveTypeEnum.App;
+                                    archiveType = ArchiveTypeEnum.ApplicationOnly;
                                 }
                                 ConfirmResult = true;
 

@@ -24,9 +24,9 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
         /// These initial values match the defaults ParseConfigFile assigns when a key is missing,
         /// so an absent file and an absent key give the same settings.
         /// </summary>
-        private ArchiveTypeEnum _appExportToiTunesType = ArchiveTypeEnum.ALL;
-        private ArchiveTypeEnum _appExportToPCType = ArchiveTypeEnum.ALL;
-        private ArchiveTypeEnum _appExportToDeviceType = ArchiveTypeEnum.ALL;
+        private ArchiveTypeEnum _appExportToiTunesType = ArchiveTypeEnum.All;
+        private ArchiveTypeEnum _appExportToPCType = ArchiveTypeEnum.All;
+        private ArchiveTypeEnum _appExportToDeviceType = ArchiveTypeEnum.All;
         private bool _isAppImportJustData = true;
         private bool _isAppUpgrade = true;
         private bool _isAppDowngrade = false;
@@ -230,13 +230,13 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
                                 str = dictionary2["AppExportToiTunesType"].ToString().ToLower();
                                 if (str.Contains("all"))
                                 {
-                                    this.AppExportToiTunesType = ArchiveTypeEnum.ALL;
+                                    this.AppExportToiTunesType = ArchiveTypeEnum.All;
                                 }
                                 else
                                 {
                                     if (str.Contains("applicationonly"))
                                     {
-                                        this.AppExportToiTunesType = ArchiveTypeEnum.APPLICATION_ONLY;
+                                        this.AppExportToiTunesType = ArchiveTypeEnum.ApplicationOnly;
                                     }
                                     else
                                     {
@@ -248,7 +248,7 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
                             {
                                 // A missing key resets this type to ALL, the same as the field
                                 // initializer.
-                                this.AppExportToiTunesType = ArchiveTypeEnum.ALL;
+                                this.AppExportToiTunesType = ArchiveTypeEnum.All;
                             }
 
                             // Uses the same substring rules as the iTunes type above.
@@ -257,13 +257,13 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
                                 str = dictionary2["AppExportToPCType"].ToString().ToLower();
                                 if (str.Contains("all"))
                                 {
-                                    this.AppExportToPCType = ArchiveTypeEnum.ALL;
+                                    this.AppExportToPCType = ArchiveTypeEnum.All;
                                 }
                                 else
                                 {
                                     if (str.Contains("applicationonly"))
                                     {
-                                        this.AppExportToPCType = ArchiveTypeEnum.APPLICATION_ONLY;
+                                        this.AppExportToPCType = ArchiveTypeEnum.ApplicationOnly;
                                     }
                                     else
                                     {
@@ -273,7 +273,7 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
                             }
                             else
                             {
-                                this.AppExportToPCType = ArchiveTypeEnum.ALL;
+                                this.AppExportToPCType = ArchiveTypeEnum.All;
                             }
 
                             // Same rules, and the same ALL default, as the two export types above.
@@ -282,13 +282,13 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
                                 str = dictionary2["AppExportToDeviceType"].ToString().ToLower();
                                 if (str.Contains("all"))
                                 {
-                                    this.AppExportToDeviceType = ArchiveTypeEnum.ALL;
+                                    this.AppExportToDeviceType = ArchiveTypeEnum.All;
                                 }
                                 else
                                 {
                                     if (str.Contains("applicationonly"))
                                     {
-                                        this.AppExportToDeviceType = ArchiveTypeEnum.APPLICATION_ONLY;
+                                        this.AppExportToDeviceType = ArchiveTypeEnum.ApplicationOnly;
                                     }
                                     else
                                     {
@@ -298,7 +298,7 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
                             }
                             else
                             {
-                                this.AppExportToDeviceType = ArchiveTypeEnum.ALL;
+                                this.AppExportToDeviceType = ArchiveTypeEnum.All;
                             }
 
                             if(dictionary2.ContainsKey("IsAppImportJustData"))

@@ -937,9 +937,9 @@ namespace calriVio.Core.iPhoneData.Parsers
         /// <param name="thumbnailBytes">thumbnail data from file or device-file</param>
         private void WirteBookImageThumbnail(string thumbnailPath, byte[] thumbnailBytes)
         {
-            // OpenMode.Truncate replaces any existing thumbnail at that path rather than appending
+            // OpenMode.WriteNew replaces any existing thumbnail at that path rather than appending
             // to it.
-            using (IPhoneFile writeThumbnail = new IPhoneFile(_ipod.iPhoneObject, thumbnailPath, OpenMode.Truncate))
+            using (IPhoneFile writeThumbnail = new IPhoneFile(_ipod.iPhoneObject, thumbnailPath, OpenMode.WriteNew))
             {
                 writeThumbnail.Write(thumbnailBytes, 0, thumbnailBytes.Length);
             }

@@ -118,10 +118,12 @@ namespace calriVio.Core.iPhoneData.IPodDevice.FileSystems
             FileCopyProgress?.Invoke(fileLength, bytesTransferred, byteCopy);
         }
 
-        /// <summary>"\\a\\b" and "a/b" become "/a/b".</summary>
+        /// <summary>"\\a\\b", "a/b" and "//a/b" become "/a/b".</summary>
         protected static string DevicePath(string path)
         {
             string p = (path ?? "").Replace('\\', '/');
+            while (p.Contains("//"))
+                p = p.Replace("//", "/");
             return p.StartsWith("/") ? p : "/" + p;
         }
     }

@@ -44,7 +44,8 @@ namespace calriVio.Core.iPhoneData.IPodDevice.FileSystems
             OnFileCopyProgress(fileLength, bytesTransferred, byteCopy);
         }
 
-        public override string DriveLetter => "";
+        /// <summary>The root of the device's media area; callers add paths to it.</summary>
+        public override string DriveLetter => "/";
 
         public override object GetProvider()
         {
@@ -111,7 +112,7 @@ namespace calriVio.Core.iPhoneData.IPodDevice.FileSystems
 
         public override Stream OpenFile(string path, FileAccess access)
         {
-            return new IPhoneFile(_phone, DevicePath(path), access == FileAccess.Read ? OpenMode.Read : OpenMode.WriteAndRead);
+            return new IPhoneFile(_phone, DevicePath(path), access == FileAccess.Read ? OpenMode.Read : OpenMode.ReadWrite);
         }
 
         public override void CopyFileDeviceBetween(string sourcePath, string targetPath, string sourceDrive, string targetDrive, object sourceProvider)

@@ -57,7 +57,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
         {
             // A file is packed only when it opens with _openState 0 and has a non-zero length, so
             // empty or unopened files produce no entry.
-            using (IPhoneFile iphoneFile = new IPhoneFile(this._ipod.iPhoneObject, iphoneFileName, OpenMode.READ))
+            using (IPhoneFile iphoneFile = new IPhoneFile(this._ipod.iPhoneObject, iphoneFileName, OpenMode.Read))
             {
                 if (iphoneFile._openState == 0 && iphoneFile.Length > 0)
                 {
@@ -258,7 +258,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
         {
             // Reads from the zip stream's current entry, which GetNextEntry has positioned; Read
             // returns zero at the end of that entry, which ends the loop.
-            IPhoneFile iphoneFile = new IPhoneFile(_ipod.iPhoneObject, deviceFullFileName, OpenMode.WRITE);
+            IPhoneFile iphoneFile = new IPhoneFile(_ipod.iPhoneObject, deviceFullFileName, OpenMode.Write);
             byte[] buffData = new byte[2048];
             while (true)
             {
