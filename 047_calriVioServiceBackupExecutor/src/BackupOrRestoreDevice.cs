@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using calriVio.Core.iTunesSupport;
+using calriVio.Core.iPhoneConnector;
 using calriVio.Service.BackupExecutor.Enum;
 using System.IO;
 using calriVio.Service.BackupExecutor.Exe;

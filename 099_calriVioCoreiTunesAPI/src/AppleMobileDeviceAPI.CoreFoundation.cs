@@ -19,7 +19,10 @@ namespace calriVio.Core.iTunesAPI
         /// <summary>CFPropertyListCreateData's format for binary property lists; the others give XML.</summary>
         private const int BinaryFormat = 200;
 
-        /// <summary>Live objects by handle: byte[] for data, NSObject for property lists.</summary>
+        /// <summary>
+        /// Live objects by handle: byte[] for data, NSObject for property lists and other values,
+        /// a key/value list for AFC file information.
+        /// </summary>
         private static readonly Dictionary<IntPtr, object> _cfObjects = new Dictionary<IntPtr, object>();
 
         public static IntPtr CFDataCreate(IntPtr allocator, byte[] bytes, uint length)
@@ -113,7 +116,7 @@ namespace calriVio.Core.iTunesAPI
             }
         }
 
-        private static IntPtr Create(object value)
+        internal static IntPtr Create(object value)
         {
             var bytes = value as byte[];
             IntPtr handle = Marshal.AllocHGlobal(Math.Max(1, bytes?.Length ?? 1));
@@ -128,7 +131,7 @@ namespace calriVio.Core.iTunesAPI
             return handle;
         }
 
-        private static object Get(IntPtr handle)
+        internal static object Get(IntPtr handle)
         {
             lock (_cfObjects)
             {

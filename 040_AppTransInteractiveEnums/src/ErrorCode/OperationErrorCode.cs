@@ -142,7 +142,27 @@ namespace AppTrans.Interactive.Enums.ErrorCode
         /// <summary>
         /// app2.5.0还原错误
         /// </summary>
-        AppData_Restore_Error
+        AppData_Restore_Error,
+
+        /// <summary>
+        /// A transfer's data could not be written, e.g. a backup's Info.plist.
+        /// </summary>
+        TransferDataError,
+
+        /// <summary>
+        /// The device backup or restore failed.
+        /// </summary>
+        BackupDevideError,
+
+        /// <summary>
+        /// The device's backup service started but was not ready.
+        /// </summary>
+        ServerReady,
+
+        /// <summary>
+        /// The device's backup service could not be started.
+        /// </summary>
+        IphoneConnectedFailed
 
     }
 }

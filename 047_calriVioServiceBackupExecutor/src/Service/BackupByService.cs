@@ -1,6 +1,6 @@
 using System;
 using calriVio.Core.iTunesSupport;
-using calriVio.Service.BackupExecutor.Utilities;
+using calriVio.Core.iPhoneConnector;
 using calriVio.Utilities.Log;
 using calriVio.Service.BackupExecutor.Enum;
 

@@ -4,9 +4,9 @@ using System.Linq;
 using System.IO;
 using AppTrans.Interactive.Enums;
 using calriVio.Core.iTunesAPI;
+using calriVio.Core.iPhoneConnector;
 using calriVio.Utilities;
 using calriVio.Utilities.Plist;
-using calriVio.Core.iTunesSupport.Helpers;
 using calriVio.Utilities.PTApplication;
 
 namespace calriVio.Core.iTunesSupport.Application

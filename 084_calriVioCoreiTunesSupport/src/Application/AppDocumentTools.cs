@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using calriVio.Core.iTunesAPI;
+using calriVio.Core.iPhoneConnector;
 using System.Diagnostics;
 using calriVio.Utilities.Plist;
 using calriVio.Utilities;

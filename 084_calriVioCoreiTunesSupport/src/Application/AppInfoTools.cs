@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics;
+using calriVio.Core.iPhoneConnector;
 using calriVio.Utilities;
 using calriVio.Utilities.PTApplication;
 using calriVio.Utilities.FileOperation;

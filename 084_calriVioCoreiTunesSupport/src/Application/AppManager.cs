@@ -1,4 +1,5 @@
 using calriVio.Core.iTunesAPI;
+using calriVio.Core.iPhoneConnector;
 using calriVio.Utilities;
 using calriVio.Utilities.CorrectString;
 using calriVio.Utilities.Extensions;

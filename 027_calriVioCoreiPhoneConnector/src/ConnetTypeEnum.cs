@@ -1,4 +1,4 @@
-namespace calriVio.Core.iTunesSupport
+namespace calriVio.Core.iPhoneConnector
 {
     /// <summary>
     /// 连接类型

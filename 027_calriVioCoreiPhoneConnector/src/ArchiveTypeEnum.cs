@@ -1,6 +1,4 @@
-using calriVio.Core.iTunesSupport;
-
-namespace calriVio.Core.iTunesSupport
+namespace calriVio.Core.iPhoneConnector
 {
     /// <summary>
     /// Restore archive类型的枚举
@@ -18,6 +16,10 @@ namespace calriVio.Core.iTunesSupport
         /// <summary>
         /// 只含文档及数据
         /// </summary>
-        DocumentsOnly
+        DocumentsOnly,
+        /// <summary>
+        /// The app and its documents: the app is installed, then its documents are put back.
+        /// </summary>
+        ApplicationAndData
     }
 }

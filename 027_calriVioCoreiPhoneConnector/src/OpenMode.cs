@@ -1,4 +1,4 @@
-namespace calriVio.Core.iTunesSupport
+namespace calriVio.Core.iPhoneConnector
 {
     /// <summary>
     /// Describes what mode to use when opening a file on device.
@@ -21,6 +21,14 @@ namespace calriVio.Core.iTunesSupport
         /// <summary>
         /// Open a new file for writing.
         /// </summary>
-        WriteNew
+        WriteNew,
+        /// <summary>
+        /// Open a new file for writing, as WriteNew.
+        /// </summary>
+        Write = WriteNew,
+        /// <summary>
+        /// Open a file for reading and writing, as ReadWrite.
+        /// </summary>
+        OpenRead = ReadWrite
     }
 }

@@ -1,4 +1,4 @@
-namespace calriVio.Core.iTunesSupport
+namespace calriVio.Core.iPhoneConnector
 {
     /// <summary>
     /// Describes what kind of directory items should be returned from the directory reading
@@ -17,6 +17,14 @@ namespace calriVio.Core.iTunesSupport
         /// <summary>
         /// Only folders will be included.
         /// </summary>
-        Folders
+        Folders,
+        /// <summary>
+        /// Only folders, as the media library's readers name it.
+        /// </summary>
+        directoryOnly,
+        /// <summary>
+        /// No kind chosen: both files and folders, as All.
+        /// </summary>
+        None
     }
 }

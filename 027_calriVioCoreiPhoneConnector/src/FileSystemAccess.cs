@@ -1,4 +1,4 @@
-namespace calriVio.Core.iTunesSupport
+namespace calriVio.Core.iPhoneConnector
 {
     /// <summary>
     /// Describes levels of FileSystem access that an application has been granted.
@@ -19,6 +19,10 @@ namespace calriVio.Core.iTunesSupport
         /// call Erase, Rename, or MoveItem.  All paths used in such a case must already be fully canonicalized
         /// as AmFileagent won't canonicalize them.
         /// </summary>
-        RootIfAvailable
+        RootIfAvailable,
+        /// <summary>
+        /// The media folder that the file service (AFC) opens on every device.
+        /// </summary>
+        Afc
     }
 }
