@@ -1,10 +1,8 @@
-using Misavio_Util.Sqlite;
 using calriVio.DB.WhatsApp.AndroidEntity;
 using calriVio.DB.WhatsApp.Model;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using 炫技;
 
 namespace calriVio.DB.WhatsApp
 {
@@ -414,6 +412,7 @@ namespace calriVio.DB.WhatsApp
                         _id = Tlong(msg._id),
                         data = Tstring(msg.text_data),
                         key_from_me = Tlong(msg.from_me) == 1,
+                        key_id = Tstring(msg.key_id),
                         key_remote_jid = Tstring(msg.sender_jid_row_id),
                         media_duration = Tlong(msg.media_duration),
                         media_enc_hash = Tstring(msg.enc_file_hash),

@@ -4,7 +4,7 @@
  * leave joining the lists to the caller.
  */
 using calriVio.DB.DataAccessBase.Database;
-using calriVio.DB.WhatsApp.iOSEntity.CallHistory;
+using calriVio.DB.WhatsApp.Entity.CallHistory;
 using SqlSugar;
 using System.Collections.Generic;
 

@@ -1,4 +1,5 @@
 using calriVio.DB.WhatsApp.Entity;
+using calriVio.DB.WhatsApp.Model;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -7,7 +8,9 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using LogLib;
+#if MISSING_SQLITEDAO
 using SqliteDAO.DeviceData;
+#endif
 
 namespace calriVio.DB.WhatsApp
 {
@@ -17,7 +20,9 @@ namespace calriVio.DB.WhatsApp
     /// </summary>
     public class iOSWhatsAppDb : DbContext
     {
+#if MISSING_SQLITEDAO
         private WhatsAppDataDAL whatsAppDataDAL;
+#endif
         private List<ZWAMESSAGEDATAITEM> wAMESSAGEDATAITEMs;
 
         /// <summary>
@@ -26,9 +31,11 @@ namespace calriVio.DB.WhatsApp
         /// <param name="dbPath"></param>
         public iOSWhatsAppDb(string dbPath) : base(dbPath, true)
         {
+#if MISSING_SQLITEDAO
             // Manifest reads and writes are handed to this helper, which is built with a fixed
             // version.
             whatsAppDataDAL = new WhatsAppDataDAL(Version.Parse("10.0"));
+#endif
         }
         /// <summary>
         /// 获取列表
@@ -160,6 +167,74 @@ namespace calriVio.DB.WhatsApp
             return Db.Queryable<ZWAGROUPMEMBERSCHANGE>().Select("Z_PK,\r\n\tZ_ENT,\r\n\tZ_OPT,\r\n\tZCHANGETYPE,\r\n\tCAST(ZCHANGEDATE AS DOUBLE) AS ZCHANGEDATE,\r\n\tZGROUPJID,\r\n\tZMEMBERJIDS,\r\n\tZPHASHBEFORECHANGE")
                 .Where(it => it.ZGROUPJID.Equals(ZGROUPJID) && it.ZMEMBERJIDS.Equals(ZMEMBERJIDS))
                 .First();
+        }
+
+        /// <summary>
+        /// Reads every chat session with its group details, its members and its messages in
+        /// ZMESSAGEDATE order; a message whose ZMEDIAITEM is set carries that media row's paths,
+        /// caption, card name and duration.
+        /// </summary>
+        public List<ChatSessionModel> GetChatSessionList()
+        {
+            return GetZWACHATSESSIONs().Select(session =>
+            {
+                ZWAGROUPINFO groupInfo = GetZWAGROUPINFO(session.Z_PK);
+                return new ChatSessionModel()
+                {
+                    ZPK = session.Z_PK,
+                    SessionType = session.ZSESSIONTYPE ?? 0,
+                    LastMsgId = session.ZLASTMESSAGE ?? 0,
+                    LastMessageDate = (decimal)(session.ZLASTMESSAGEDATE ?? 0),
+                    ContactJid = session.ZCONTACTJID,
+                    ChatName = session.ZPARTNERNAME,
+                    Groupinfo = groupInfo == null ? null : new GroupInfoModel()
+                    {
+                        ZPK = groupInfo.Z_PK,
+                        ChatSession = session.Z_PK,
+                        CreateGroupJid = groupInfo.ZCREATORJID,
+                        PicturePath = groupInfo.ZPICTUREPATH
+                    },
+                    GroupmemberlList = GetZWAGROUPMEMBERs(session.Z_PK).Select(member => new GroupMemberModel()
+                    {
+                        ZPK = member.Z_PK,
+                        IsAdmin = member.ZISADMIN ?? 0,
+                        ChatSession = session.Z_PK,
+                        ContactName = member.ZCONTACTNAME,
+                        MemberJid = member.ZMEMBERJID
+                    }).ToList(),
+                    MsgModelList = GetZWAMESSAGEs(session.Z_PK).OrderBy(message => message.ZMESSAGEDATE ?? 0).Select(ToMessageModel).ToList()
+                };
+            }).ToList();
+        }
+
+        private WAMessageModel ToMessageModel(ZWAMESSAGE message)
+        {
+            WAMessageModel model = new WAMessageModel()
+            {
+                ZPK = message.Z_PK,
+                MsgType = message.ZMESSAGETYPE ?? 0,
+                GroupEventType = message.ZGROUPEVENTTYPE ?? 0,
+                ChatSession = message.ZCHATSESSION ?? 0,
+                IsFromMe = message.ZISFROMME ?? 0,
+                AttachmentItem = message.ZMEDIAITEM ?? 0,
+                MsgDate = message.ZMESSAGEDATE ?? 0,
+                FromJID = message.ZFROMJID,
+                StanzaID = message.ZSTANZAID,
+                MsgText = message.ZTEXT,
+                GroupMemberID = message.ZGROUPMEMBER ?? 0
+            };
+            ZWAMEDIAITEM media = model.AttachmentItem == 0 ? null : GetZWAMEDIAITEM(model.AttachmentItem);
+            if (media != null)
+            {
+                model.MsgAttachMedia.AttachZpk = media.Z_PK;
+                model.MsgAttachMedia.AttachFileSize = media.ZFILESIZE ?? 0;
+                model.MsgAttachMedia.AttachDevicePath = media.ZMEDIALOCALPATH;
+                model.MsgAttachMedia.AttachThumbDevicePath = media.ZTHUMBNAILLOCALPATH;
+                model.MsgAttachMedia.AttachRemark = media.ZTITLE;
+                model.MsgAttachMedia.AttachVcardName = media.ZVCARDNAME;
+                model.MsgAttachMedia.Duration = media.ZMOVIEDURATION ?? 0;
+            }
+            return model;
         }
 
         /// <summary>
@@ -350,6 +425,7 @@ namespace calriVio.DB.WhatsApp
             LogMessager.WriteInfo("====update Z_PRIMARYKEY");
         }
 
+#if MISSING_SQLITEDAO
         public ulong GetLastLine(string dbPath)
         {
             ulong line = 0;
@@ -369,6 +445,7 @@ namespace calriVio.DB.WhatsApp
         {
             whatsAppDataDAL.UpdateManifestDB(manifestPath, DBKey, size, hashStr);
         }
+#endif
 
         /// <summary>
         /// Fills in the file's byte length and its SHA-1 hash for the manifest entry. When the file
@@ -412,6 +489,7 @@ namespace calriVio.DB.WhatsApp
             }
         }
 
+#if MISSING_SQLITEDAO
         public void InsertManifestDB(string manifestPath, List<ToolsHelper.BackupTools.MBFileRecord> updateFile)
         {
             whatsAppDataDAL.InsertManifestDB(manifestPath, updateFile);
@@ -421,6 +499,7 @@ namespace calriVio.DB.WhatsApp
         {
             return whatsAppDataDAL.CreateManifestMBDBObject(manifestPath, domainName);
         }
+#endif
 
 
         /// <summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using calriVio.DB.WhatsApp.Entity.Sticker;
 using SqlSugar;
 using System.Linq;
-using calriVio.DB.DataAccessBase;
 using calriVio.DB.WhatsApp.Model;
 
 namespace calriVio.DB.WhatsApp

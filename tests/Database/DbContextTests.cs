@@ -35,7 +35,7 @@ namespace Tests.Database
             return path;
         }
 
-        private static void Run(string path, params string[] sql)
+        internal static void Run(string path, params string[] sql)
         {
             using (var connection = new SQLiteConnection("Data Source=" + path))
             {
@@ -50,7 +50,7 @@ namespace Tests.Database
             }
         }
 
-        private static long Scalar(string path, string sql)
+        internal static long Scalar(string path, string sql)
         {
             using (var connection = new SQLiteConnection("Data Source=" + path))
             {
