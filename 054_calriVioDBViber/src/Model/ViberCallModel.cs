@@ -43,7 +43,34 @@ namespace calriVio.DB.Viber.Model
         public string ZCalltype
         {
             get { return _zCalltype; }
-            set { _zCalltype = value; }
+            set { _zCalltype = value; _callingType = ToCallingFlags(value); }
+        }
+
+        /// <summary>
+        /// The ZCALLTYPE text names the direction (outgoing, incoming, missed) and says "video" for
+        /// a video call; text naming none of the three is Unknown, no text Uninit.
+        /// </summary>
+        private static ViberCallingFlags ToCallingFlags(string callType)
+        {
+            if (string.IsNullOrEmpty(callType))
+            {
+                return ViberCallingFlags.Uninit;
+            }
+            string type = callType.ToLowerInvariant();
+            bool video = type.Contains("video");
+            if (type.Contains("missed"))
+            {
+                return video ? ViberCallingFlags.MissedCallsViper : ViberCallingFlags.MissedCallsVoice;
+            }
+            if (type.Contains("outgoing"))
+            {
+                return video ? ViberCallingFlags.OutgoingViper : ViberCallingFlags.OutgoingVoice;
+            }
+            if (type.Contains("incoming"))
+            {
+                return video ? ViberCallingFlags.IncomingViper : ViberCallingFlags.IncomingVoice;
+            }
+            return ViberCallingFlags.Unknown;
         }
 
         /// <summary>
