@@ -1,4 +1,4 @@
-using calriVio.DB.Line.Model;
+using calriVio.Core.Backup.Model.AppDataModel;
 using calriVio.DB.Viber.Model;
 using calriVio.DB.WhatsApp.Model;
 using calriVio.Utilities.TimeStamp;
@@ -73,26 +73,26 @@ namespace calriVio.Interactive.Models.SocialModel
         private CallEnum CheckCallType(ViberCallModel viber)
         {
             // Uninit, Unknown and any unlisted flag fall back to IncomingVoice.
-            var callType = CallEnum.IncomingVoice;
+            var callType = CallEnum.Incoming;
             switch (viber.CallingType)
             {
                 case ViberCallingFlags.OutgoingVoice:
-                    callType = CallEnum.OutgoingVoice;
+                    callType = CallEnum.Outgoing;
                     break;
                 case ViberCallingFlags.OutgoingViper:
-                    callType = CallEnum.OutgoingViper;
+                    callType = CallEnum.Outgoing_Video;
                     break;
                 case ViberCallingFlags.IncomingVoice:
-                    callType = CallEnum.IncomingVoice;
+                    callType = CallEnum.Incoming;
                     break;
                 case ViberCallingFlags.IncomingViper:
-                    callType = CallEnum.IncomingViper;
+                    callType = CallEnum.Incomi_Video;
                     break;
                 case ViberCallingFlags.MissedCallsVoice:
-                    callType = CallEnum.MissedCallsVoice;
+                    callType = CallEnum.Missed;
                     break;
                 case ViberCallingFlags.MissedCallsViper:
-                    callType = CallEnum.MissedCallsViper;
+                    callType = CallEnum.Missed_Video;
                     break;
                 case ViberCallingFlags.Uninit:
                     break;
@@ -101,6 +101,14 @@ namespace calriVio.Interactive.Models.SocialModel
             }
 
             return callType;
+        }
+
+        /// <summary>
+        /// A LINE call carries no direction or video flag, so its type stays Unknow.
+        /// </summary>
+        private CallEnum CheckCallType(LineCallModel line)
+        {
+            return CallEnum.Unknow;
         }
 
         public SocialCallModel(WACall p)
@@ -174,17 +182,17 @@ namespace calriVio.Interactive.Models.SocialModel
         /// </summary>
         private CallEnum CheckCallType(WACallModel whatsApp)
         {
-            var callType = CallEnum.OutgoingVoice;
+            var callType = CallEnum.Outgoing;
             if (whatsApp.IsIncoming)
             {
                 if (whatsApp.IsVideo)
-                    callType = whatsApp.IsMissed ? CallEnum.MissedCallsViper : CallEnum.IncomingViper;
+                    callType = whatsApp.IsMissed ? CallEnum.Missed_Video : CallEnum.Incomi_Video;
                 else
-                    callType = whatsApp.IsMissed ? CallEnum.MissedCallsVoice : CallEnum.IncomingVoice;
+                    callType = whatsApp.IsMissed ? CallEnum.Missed : CallEnum.Incoming;
             }
             else
             {
-                callType = whatsApp.IsVideo ? CallEnum.OutgoingViper : CallEnum.OutgoingVoice;
+                callType = whatsApp.IsVideo ? CallEnum.Outgoing_Video : CallEnum.Outgoing;
             }
 
             return callType;
@@ -195,17 +203,17 @@ namespace calriVio.Interactive.Models.SocialModel
         /// </summary>
         private CallEnum CheckCallType(WACall whatsApp)
         {
-            var callType = CallEnum.OutgoingVoice;
+            var callType = CallEnum.Outgoing;
             if (whatsApp.IsIncoming)
             {
                 if (whatsApp.IsVideo)
-                    callType = whatsApp.IsMissed ? CallEnum.MissedCallsViper : CallEnum.IncomingViper;
+                    callType = whatsApp.IsMissed ? CallEnum.Missed_Video : CallEnum.Incomi_Video;
                 else
-                    callType = whatsApp.IsMissed ? CallEnum.MissedCallsVoice : CallEnum.IncomingVoice;
+                    callType = whatsApp.IsMissed ? CallEnum.Missed : CallEnum.Incoming;
             }
             else
             {
-                callType = whatsApp.IsVideo ? CallEnum.OutgoingViper : CallEnum.OutgoingVoice;
+                callType = whatsApp.IsVideo ? CallEnum.Outgoing_Video : CallEnum.Outgoing;
             }
 
             return callType;

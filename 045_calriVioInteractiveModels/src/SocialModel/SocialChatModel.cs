@@ -1,5 +1,5 @@
 using AppTrans.Interactive.Enums.SocialApp;
-using calriVio.DB.Line.Model;
+using calriVio.Core.Backup.Model.AppDataModel;
 using calriVio.DB.Viber.Model;
 using calriVio.DB.WhatsApp.Model;
 using calriVio.Utilities;
@@ -71,7 +71,7 @@ namespace calriVio.Interactive.Models.SocialModel
         {
             _lineModel = lineChat;
             ChatTitle = _lineModel.ZNAME;
-            LastDateTime = TimeStampConverter.GetDateTimeFromTimeStamp2001(_lineModel.ZLastUpdated);
+            LastDateTime = TimeStampConverter.GetDateTimeFromTimeStamp2001((double)_lineModel.ZLastUpdated);
             isGroup = _lineModel.IsGroupMember;
             snippet = _lineModel.ZLastMessage;
             CreateMsgList(2);
@@ -761,7 +761,7 @@ namespace calriVio.Interactive.Models.SocialModel
                     {
                         findItem.MsgType = MsgTypeEnum.Call;
                         findItem.CallType = p.CallType;
-                        findItem.MsgText = $"Missed {((p.CallType == CallEnum.Missing_Video) ? "Video" : "Voice")} call at {findItem.MsgDatetime.ToString("HH:mm")}";
+                        findItem.MsgText = $"Missed {((p.CallType == CallEnum.Missed_Video) ? "Video" : "Voice")} call at {findItem.MsgDatetime.ToString("HH:mm")}";
                     }
                 });
             }
