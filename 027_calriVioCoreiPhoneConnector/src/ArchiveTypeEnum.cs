@@ -20,6 +20,14 @@ namespace calriVio.Core.iPhoneConnector
         /// <summary>
         /// The app and its documents: the app is installed, then its documents are put back.
         /// </summary>
-        ApplicationAndData
+        ApplicationAndData,
+        /// <summary>
+        /// An app kept with its documents in the program's own backup, without the device's archive.
+        /// </summary>
+        Simple,
+        /// <summary>
+        /// Nothing is exported.
+        /// </summary>
+        NONE
     }
 }
