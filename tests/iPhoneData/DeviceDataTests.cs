@@ -200,14 +200,22 @@ namespace Tests.iPhoneData
             DeviceFile("iTunes_Control/iTunes/iTunesCDB", root.Concat(ZlibStream.CompressBuffer(tracks.Concat(playlists).ToArray())).ToArray());
             DeviceDatabase("iTunes_Control/iTunes/MediaLibrary.sqlitedb",
                 "CREATE TABLE item_store (item_pid INTEGER PRIMARY KEY, sync_id INTEGER)",
-                "INSERT INTO item_store VALUES (-4455, 9001)");
+                "INSERT INTO item_store VALUES (-4455, 9001)",
+                "CREATE TABLE artwork_token (artwork_token VARCHAR, entity_pid INTEGER)",
+                "CREATE TABLE artwork (artwork_token VARCHAR, relative_path VARCHAR)",
+                "INSERT INTO artwork_token VALUES ('tok1', -4455)",
+                "INSERT INTO artwork VALUES ('tok1', '3c/cover.jpeg')");
+            byte[] cover = Enumerable.Range(0, 700).Select(i => (byte)i).ToArray();
+            DeviceFile("iTunes_Control/iTunes/Artwork/Originals/3c/cover.jpeg", cover);
             IPod pod = ConnectedDevice();
 
             pod.RefreshMusic();
+            pod.Tracks.BindingList[0].GetIosMediaAlbumArtwork(pod, ArtworkFormat.UI);
 
             Track blue = pod.Tracks.BindingList[0], gone = pod.Tracks.BindingList[1];
             Assert.Equal(("Blue", "Ann", "/iTunes_Control/Music/F01/ABCD.mp3", 185000u, MediaType.Music), (blue.Title, blue.Artist, blue.FilePath, blue.Length.MilliSeconds, blue.MediaType));
             Assert.Equal(("-4455", true), (blue.PersistentID, blue.FileIsExist));
+            Assert.Equal(cover, blue.ArtworkByteData);
             Assert.Equal(("9002", false), (gone.PersistentID, gone.FileIsExist));
             Playlist roadTrip = pod.Playlists.Single();
             Assert.Equal(("Road Trip", 555L), (roadTrip.Name, roadTrip.Id));

@@ -55,6 +55,9 @@ namespace calriVio.Core.iPhoneData.IPodDevice.FileSystems
 
         public abstract long GetFileLength(string path);
 
+        /// <summary>The files of a folder of the device.</summary>
+        public abstract List<calriVio.Core.iPhoneData.Entity.FileInfoEntity> GetAllFiles(string path);
+
         public abstract void CreateDirectory(string path);
 
         public abstract void DeleteFile(string path);

@@ -85,6 +85,12 @@ namespace calriVio.Core.iPhoneData.IPodDevice.FileSystems
             return _phone.GetFileSize(DevicePath(path));
         }
 
+        public override List<calriVio.Core.iPhoneData.Entity.FileInfoEntity> GetAllFiles(string path)
+        {
+            return (_phone.GetItemsInDirectory(DevicePath(path), DirectoryItems.Files) ?? new List<IPhoneFileInfo>())
+                .Select(f => new calriVio.Core.iPhoneData.Entity.FileInfoEntity { FileName = f.Name, FilePath = f.Path }).ToList();
+        }
+
         public override void CreateDirectory(string path)
         {
             _phone.CreateDirectory(DevicePath(path));

@@ -86,6 +86,12 @@ namespace calriVio.Core.iPhoneData.IPodDevice.FileSystems
 
         public override long GetFileLength(string path) => new FileInfo(Local(path)).Length;
 
+        public override List<calriVio.Core.iPhoneData.Entity.FileInfoEntity> GetAllFiles(string path)
+        {
+            string devicePath = DevicePath(path).TrimEnd('/');
+            return Directory.GetFiles(Local(path)).Select(f => new calriVio.Core.iPhoneData.Entity.FileInfoEntity { FileName = Path.GetFileName(f), FilePath = devicePath + "/" + Path.GetFileName(f) }).ToList();
+        }
+
         public override void CreateDirectory(string path) => Directory.CreateDirectory(Local(path));
 
         public override void DeleteFile(string path) => File.Delete(Local(path));

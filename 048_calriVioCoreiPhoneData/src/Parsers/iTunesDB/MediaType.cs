@@ -43,4 +43,11 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
         Folder = 0x2000000,
         AlbumSmar = 0x4000000
     }
+
+    /// <summary>Size of artwork asked for: UI for lists, Full for the whole image.</summary>
+    public enum ArtworkFormat
+    {
+        UI,
+        Full
+    }
 }

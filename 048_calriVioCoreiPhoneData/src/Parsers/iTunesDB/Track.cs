@@ -8,6 +8,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using calriVio.Core.iPhoneData.DataTypes;
+using calriVio.Core.iPhoneData.Entity;
+using calriVio.Core.iPhoneData.Util;
 
 namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
 {
@@ -96,6 +98,63 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
 
         /// <summary>Play length in milliseconds.</summary>
         public double DurationFrame => Length.MilliSeconds;
+
+        /// <summary>The artwork files the media library names for the track.</summary>
+        public List<ArtworkEntity> ArtworkList { get; } = new List<ArtworkEntity>();
+
+        #endregion
+
+        #region artwork
+
+        /// <summary>Reads the artwork of a purchased item (PurchasesArtworkPath) from the device.</summary>
+        public void GetIOSMediaPurchaseArtwork(IPod ipod)
+        {
+            if (ArtworkByteData == null && !string.IsNullOrEmpty(PurchasesArtworkPath))
+                ArtworkByteData = ReadDeviceFile(ipod, PurchasesArtworkPath);
+        }
+
+        /// <summary>
+        /// Reads the album artwork the media library (MediaLibrary.sqlitedb) names for the track
+        /// from the device. The library tables changed with iOS 8 and iOS 9.
+        /// </summary>
+        public void GetIosMediaAlbumArtwork(IPod ipod, ArtworkFormat format)
+        {
+            if (ArtworkByteData != null || ipod == null)
+                return;
+            MediaLibraryDBHelper helper = new MediaLibraryDBHelper(ipod);
+            if (!helper.OpenDataBase())
+                return;
+            try
+            {
+                List<Track> tracks = new List<Track> { this };
+                if (helper.VersionChat >= 9)
+                    helper.ReadiOS9ArtworkItems(tracks);
+                else if (helper.VersionChat == 8)
+                    helper.ReadiOS8ArtworkItems(tracks);
+                else
+                    helper.ReadNewIosArtworkItems(tracks);
+            }
+            finally
+            {
+                helper.CloseDB();
+            }
+            ArtworkEntity artwork = ArtworkList.FirstOrDefault(a => !string.IsNullOrEmpty(a.FilePath) && ipod.FileSystem.FileExists(a.FilePath));
+            if (artwork != null)
+                ArtworkByteData = ReadDeviceFile(ipod, artwork.FilePath);
+        }
+
+        static byte[] ReadDeviceFile(IPod ipod, string devicePath)
+        {
+            if (ipod == null || !ipod.FileSystem.FileExists(devicePath))
+                return null;
+            string local = Path.Combine(ipod.Session.TempFilesPath, Guid.NewGuid().ToString("N"));
+            ipod.FileSystem.CopyFileFromDevice(devicePath, local);
+            if (!File.Exists(local))
+                return null;
+            byte[] data = File.ReadAllBytes(local);
+            File.Delete(local);
+            return data;
+        }
 
         #endregion
 
