@@ -49,7 +49,7 @@ namespace Tests.AppleDevice
         }
 
         /// <summary>The devices the layer reports connected, as the device monitor subscribes for them.</summary>
-        private static List<IntPtr> ConnectedDevices(string folder)
+        internal static List<IntPtr> ConnectedDevices(string folder)
         {
             AppleMobileDeviceAPI.DeviceFolder = folder;
             var devices = new List<IntPtr>();

@@ -53,15 +53,7 @@ namespace Tests.iPhoneData
         /// <summary>The device object, as the device monitor adds it when the phone connects.</summary>
         private IPod ConnectedDevice()
         {
-            AppleMobileDeviceAPI.DeviceFolder = _folder;
-            var devices = new List<IntPtr>();
-            var notification = new AMDeviceNotification();
-            AppleMobileDeviceAPI.AMDeviceNotificationSubscribe((ref AMDeviceNotificationCallbackInfo info) =>
-            {
-                if (info.msg == NotificationMessage.Connected)
-                    devices.Add(info.dev_ptr);
-            }, 0, 1, 0, ref notification);
-            var iphone = new IPhone(devices.Single(), FileSystemAccess.Afc, false);
+            var iphone = new IPhone(Tests.AppleDevice.AppleDeviceTests.ConnectedDevices(_folder).Single(), FileSystemAccess.Afc, false);
             iphone.InitDeviceConnect();
             return CIPodManager.getInstance().AddCIPod(Udid, iphone);
         }

@@ -3,6 +3,7 @@
  * a 16-byte string header; other kinds are kept as raw bytes and written back unchanged.
  */
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
@@ -64,6 +65,25 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
             if (mhod._body.Length != bodySize)
                 throw new EndOfStreamException("mhod cut short.");
             return mhod;
+        }
+
+        /// <summary>
+        /// Reads the count data objects that follow a record's header into objects (emptied first).
+        /// </summary>
+        public static void ReadAll(BinaryReader reader, int count, List<DataObject> objects)
+        {
+            objects.Clear();
+            for (int i = 0; i < count; i++)
+            {
+                objects.Add(Read(reader));
+            }
+        }
+
+        /// <summary>A record may be longer than what was read of it: reading goes on at its stated end.</summary>
+        public static void SkipTo(BinaryReader reader, long end)
+        {
+            if (end > reader.BaseStream.Position && end <= reader.BaseStream.Length)
+                reader.BaseStream.Position = end;
         }
 
         public void Write(BinaryWriter writer)

@@ -69,23 +69,16 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
             base.Read(iPod, reader);
             long start = reader.BaseStream.Position;
             _header = ListContainerHeader.Read(reader, "mhyp");
-            int objectCount = _header.GetInt32(0x0C);
+            DataObject.ReadAll(reader, _header.GetInt32(0x0C), _dataObjects);
             int itemCount = _header.GetInt32(0x10);
-            _dataObjects.Clear();
             _items.Clear();
-            for (int i = 0; i < objectCount; i++)
-            {
-                _dataObjects.Add(DataObject.Read(reader));
-            }
             for (int i = 0; i < itemCount; i++)
             {
                 PlaylistItem item = new PlaylistItem();
                 item.Read(iPod, reader);
                 _items.Add(item);
             }
-            long end = start + _header.SectionSize;
-            if (end > reader.BaseStream.Position && end <= reader.BaseStream.Length)
-                reader.BaseStream.Position = end;
+            DataObject.SkipTo(reader, start + _header.SectionSize);
             IsMaster = _header.GetByte(0x14) == 1;
             Id = _header.GetInt64(0x1C);
             IsPodcastPlaylist = _header.GetByte(0x2A) == 1;

@@ -50,15 +50,8 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
             base.Read(iPod, reader);
             long start = reader.BaseStream.Position;
             _header = ListContainerHeader.Read(reader, "mhip");
-            int count = _header.GetInt32(0x0C);
-            _dataObjects.Clear();
-            for (int i = 0; i < count; i++)
-            {
-                _dataObjects.Add(DataObject.Read(reader));
-            }
-            long end = start + _header.SectionSize;
-            if (end > reader.BaseStream.Position && end <= reader.BaseStream.Length)
-                reader.BaseStream.Position = end;
+            DataObject.ReadAll(reader, _header.GetInt32(0x0C), _dataObjects);
+            DataObject.SkipTo(reader, start + _header.SectionSize);
             IsPodcastGroup = (_header.GetInt32(0x10) & 0x100) != 0;
             GroupId = (uint)_header.GetInt32(0x14);
             TrackId = (uint)_header.GetInt32(0x18);

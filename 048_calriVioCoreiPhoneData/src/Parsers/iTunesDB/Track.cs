@@ -163,16 +163,8 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
             base.Read(iPod, reader);
             long start = reader.BaseStream.Position;
             _header = ListContainerHeader.Read(reader, "mhit");
-            int objectCount = _header.GetInt32(0x0C);
-            _dataObjects.Clear();
-            for (int i = 0; i < objectCount; i++)
-            {
-                _dataObjects.Add(DataObject.Read(reader));
-            }
-            // A record longer than its header and objects keeps going to its stated end.
-            long end = start + _header.SectionSize;
-            if (end > reader.BaseStream.Position && end <= reader.BaseStream.Length)
-                reader.BaseStream.Position = end;
+            DataObject.ReadAll(reader, _header.GetInt32(0x0C), _dataObjects);
+            DataObject.SkipTo(reader, start + _header.SectionSize);
 
             Id = (uint)_header.GetInt32(0x10);
             FileType = FileTypeName(_header.GetInt32(0x18));
