@@ -97,13 +97,15 @@ namespace calriVio.DB.Mapper.Profiles
         }
         private void RegionV10_Low()
         {
-#if MISSING_ENTITIES
             CreateMap<ZNOTEModel, EntityV10.Low.ZNOTE>();
+#if MISSING_ENTITIES
             CreateMap<ZNOTEBODYModel, EntityV10.Low.ZNOTEBODY>();
+#endif
             CreateMap<Z_PRIMARYKEYModel, EntityV10.Low.Z_PRIMARYKEY>();
             
             CreateMap<EntityV10.Low.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
             CreateMap<EntityV10.Low.ZNOTE, ZNOTEModel>();
+#if MISSING_ENTITIES
             CreateMap<EntityV10.Low.ZNOTEBODY, ZNOTEBODYModel>();
 #endif
         }
@@ -182,19 +184,21 @@ namespace calriVio.DB.Mapper.Profiles
         {
             // The model's ZMERGEABLEDATA1 holds this version's ZMERGEABLEDATA. Name matching alone
             // would leave the entity's column unset, because no model member has that exact name.
-#if MISSING_ENTITIES
             CreateMap<ZICCLOUDSYNCINGOBJECTModel, EntityV10.New.ZICCLOUDSYNCINGOBJECT>()
                 .ForMember(t => t.ZMERGEABLEDATA, s => s.MapFrom(i => i.ZMERGEABLEDATA1))
                 ;
             CreateMap<Z_PRIMARYKEYModel, EntityV10.New.Z_PRIMARYKEY>();
             CreateMap<Z_PRIMARYKEYModel, EntityV10.New.Z_PRIMARYKEY>();
+#if MISSING_ENTITIES
             CreateMap<ZICNOTEDATAModel, EntityV10.New.ZICNOTEDATA>();
+#endif
 
             CreateMap<EntityV10.New.ZICCLOUDSYNCINGOBJECT, ZICCLOUDSYNCINGOBJECTModel>()
                 .ForMember(t => t.ZMERGEABLEDATA1, s => s.MapFrom(i => i.ZMERGEABLEDATA))
                 ;
             CreateMap<EntityV10.New.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
             CreateMap<EntityV10.New.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
+#if MISSING_ENTITIES
             CreateMap<EntityV10.New.ZICNOTEDATA, ZICNOTEDATAModel>();
 #endif
         }

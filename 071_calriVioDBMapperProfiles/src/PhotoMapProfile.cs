@@ -52,9 +52,9 @@ namespace calriVio.DB.Mapper.Profiles
             // The attributes and asset maps have no ForMember calls, so every column reaches the
             // entity only through a property with the same name. A model property with no
             // same-named entity property is not written.
+            CreateMap< PhotoModelV7.ZADDITIONALASSETATTRIBUTESModel , PhotoEntityV7.ZADDITIONALASSETATTRIBUTES>();
 // MISSING_ENTITIES is never defined: its blocks map entity classes that no part declares.
 #if MISSING_ENTITIES
-            CreateMap< PhotoModelV7.ZADDITIONALASSETATTRIBUTESModel , PhotoEntityV7.ZADDITIONALASSETATTRIBUTES>();
             CreateMap<PhotoModelV7.ZASSETModel, PhotoEntityV7.ZGENERICASSET>();
 #endif
             // The join table's album and asset columns carry numeric prefixes that vary between
@@ -72,8 +72,8 @@ namespace calriVio.DB.Mapper.Profiles
 
             // The reverse maps read rows back into the shared model. Each ForMember here must
             // mirror its forward counterpart, or a round trip loses that column.
-#if MISSING_ENTITIES
             CreateMap<PhotoEntityV7.ZADDITIONALASSETATTRIBUTES, PhotoModelV7.ZADDITIONALASSETATTRIBUTESModel >();
+#if MISSING_ENTITIES
             CreateMap<PhotoEntityV7.ZGENERICASSET, PhotoModelV7.ZASSETModel>();
 #endif
             // Worked example: an entity row with Z_11ALBUMS = 5 and Z_17ASSETS = 42 becomes a
@@ -282,28 +282,22 @@ namespace calriVio.DB.Mapper.Profiles
             #region iPhone15.0
             // This schema uses the same asset and attribute layout as the previous region,
             // including the depth rename.
-#if MISSING_ENTITIES
             CreateMap<PhotoModelV15.ZADDITIONALASSETATTRIBUTESModel, PhotoEntityV15.ZADDITIONALASSETATTRIBUTES>();
-#endif
             CreateMap<PhotoModelV15.ZASSETModel, PhotoEntityV15.ZASSET>()
                 .ForMember(t => t.ZDEPTHTYPE, s => s.MapFrom(i => i.ZDEPTHSTATES));
             // Only the join-table types change here (Z_27ASSETS, Z_26ALBUMLISTS), and their
             // columns are matched by name alone.
-#if MISSING_ENTITIES
             CreateMap<PhotoModelV15.Z_ASSETSModel, PhotoEntityV15.Z_27ASSETS>();
             CreateMap<PhotoModelV15.Z_ALBUMLISTSModel, PhotoEntityV15.Z_26ALBUMLISTS>();
 
             CreateMap<PhotoEntityV15.ZADDITIONALASSETATTRIBUTES, PhotoModelV15.ZADDITIONALASSETATTRIBUTESModel>();
-#endif
             // The depth column maps back the same way as in the previous schema.
             CreateMap<PhotoEntityV15.ZASSET, PhotoModelV15.ZASSETModel>()
                 .ForMember(t => t.ZDEPTHSTATES, s => s.MapFrom(i => i.ZDEPTHTYPE));
             // Any column on these entity types with no same-named model property is not read into
             // the model.
-#if MISSING_ENTITIES
             CreateMap<PhotoEntityV15.Z_27ASSETS, PhotoModelV15.Z_ASSETSModel>();
             CreateMap<PhotoEntityV15.Z_26ALBUMLISTS, PhotoModelV15.Z_ALBUMLISTSModel>();
-#endif
             #endregion
         }
     }

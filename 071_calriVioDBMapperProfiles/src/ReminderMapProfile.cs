@@ -13,14 +13,11 @@ namespace calriVio.DB.Mapper.Profiles
         public ReminderMapProfile()
         {
 
-// MISSING_ENTITIES is never defined: its blocks map entity classes that no part declares.
-#if MISSING_ENTITIES
             CreateMap<DBv15.Entity.ReminderEntity.ZREMCDOBJECT, ZREMCDOBJECTModel>();
             CreateMap<DBv15.Entity.ReminderEntity.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
 
             CreateMap<ZREMCDOBJECTModel, DBv15.Entity.ReminderEntity.ZREMCDOBJECT>();
             CreateMap<Z_PRIMARYKEYModel, DBv15.Entity.ReminderEntity.Z_PRIMARYKEY>();
-#endif
             
             CreateMap<DBv14.Entity.ReminderEntity.ZREMCDOBJECT, ZREMCDOBJECTModel>();
             CreateMap<DBv14.Entity.ReminderEntity.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();
@@ -31,6 +28,7 @@ namespace calriVio.DB.Mapper.Profiles
 
             // Members are paired by name. A column that exists in only one version keeps its
             // default value on the destination when a record is mapped across.
+// MISSING_ENTITIES is never defined: its blocks map entity classes that no part declares.
 #if MISSING_ENTITIES
             CreateMap<DBv13.Entity.ReminderEntity.ZREMCDOBJECT, ZREMCDOBJECTModel>();
             CreateMap<DBv13.Entity.ReminderEntity.Z_PRIMARYKEY, Z_PRIMARYKEYModel>();

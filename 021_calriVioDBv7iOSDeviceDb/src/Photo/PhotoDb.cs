@@ -10,6 +10,8 @@ using calriVio.DB.DataAccessBase.Database;
 using calriVio.Db.iOSDeviceDbService;
 using calriVio.DB.iOSModel.PhotoModel;
 using calriVio.DBv7.Entity.PhotoEntity;
+// iOS 7 keeps the ZGENERICASSET table of iOS 8.
+using ZGENERICASSET = calriVio.DBv8.Entity.PhotoEntity.ZGENERICASSET;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;

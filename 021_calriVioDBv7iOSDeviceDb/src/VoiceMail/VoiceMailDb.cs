@@ -9,7 +9,8 @@
 using calriVio.DB.DataAccessBase.Database;
 using calriVio.Db.iOSDeviceDbService;
 using calriVio.DB.iOSModel.VoiceMail;
-using calriVio.DBv7.Entity.VoicemailEntity;
+// iOS 7 keeps the voicemail tables of iOS 8.
+using calriVio.DBv8.Entity.VoicemailEntity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

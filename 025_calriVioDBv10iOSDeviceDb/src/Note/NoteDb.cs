@@ -11,6 +11,8 @@ using calriVio.DB.iOSModel.NoteModel;
 using calriVio.Db.iOSDeviceDbService;
 using calriVio.DBv10.Entity.NoteEntity.Low;
 using calriVio.DBv10.Entity.NoteEntity.New;
+// The iOS 10 notes store keeps the same ZICNOTEDATA table as iOS 12.
+using ZICNOTEDATA = calriVio.DBv12.Entity.NoteEntity.New.ZICNOTEDATA;
 using SqlSugar;
 using System;
 using System.Collections.Generic;

@@ -12,6 +12,8 @@ using System;
 using System.Linq;
 using calriVio.DBv15.Entity.NoteEntity.New;
 using calriVio.DBv15.Entity.NoteEntity.Low;
+// The iOS 15 notes store keeps the same ZICCLOUDSTATE table as iOS 12.
+using ZICCLOUDSTATE = calriVio.DBv12.Entity.NoteEntity.New.ZICCLOUDSTATE;
 using calriVio.DB.iOSModel.NoteModel;
 using calriVio.DB.iOSModel.NoteLowModel;
 using System.Collections.Generic;

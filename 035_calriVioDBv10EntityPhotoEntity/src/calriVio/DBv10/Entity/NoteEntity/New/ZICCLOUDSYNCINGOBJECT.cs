@@ -1,0 +1,131 @@
+/*
+ * One row of ZICCLOUDSYNCINGOBJECT, the table of the iOS 10 notes store that holds notes, folders,
+ * accounts and attachments alike, with the columns that the v10 notes reader selects.
+ */
+using System;
+
+namespace calriVio.DBv10.Entity.NoteEntity.New
+{
+    public class ZICCLOUDSYNCINGOBJECT
+    {
+        public long Z_PK { get; set; }
+        public long? Z_ENT { get; set; }
+        public long? Z_OPT { get; set; }
+        public long? ZCRYPTOITERATIONCOUNT { get; set; }
+        public long? ZISPASSWORDPROTECTED { get; set; }
+        public long? ZMARKEDFORDELETION { get; set; }
+        public long? ZMINIMUMSUPPORTEDNOTESVERSION { get; set; }
+        public long? ZNEEDSINITIALFETCHFROMCLOUD { get; set; }
+        public long? ZNEEDSTOBEFETCHEDFROMCLOUD { get; set; }
+        public long? ZNEEDSTOSAVEUSERSPECIFICRECORD { get; set; }
+        public long? ZCLOUDSTATE { get; set; }
+        public long? ZCHECKEDFORLOCATION { get; set; }
+        public long? ZFILESIZE { get; set; }
+        public long? ZHASMARKUPDATA { get; set; }
+        public long? ZIMAGEFILTERTYPE { get; set; }
+        public long? ZORIENTATION { get; set; }
+        public long? ZSECTION { get; set; }
+        public long? ZLOCATION { get; set; }
+        public long? ZMEDIA { get; set; }
+        public long? ZNOTE { get; set; }
+        public long? ZPARENTATTACHMENT { get; set; }
+        public long? ZSCALEWHENDRAWING { get; set; }
+        public long? ZVERSION { get; set; }
+        public long? ZVERSIONOUTOFDATE { get; set; }
+        public long? ZATTACHMENT { get; set; }
+        public long? ZSTATE { get; set; }
+        public long? ZACCOUNT { get; set; }
+        public long? ZTYPE { get; set; }
+        public long? ZACCOUNT1 { get; set; }
+        public long? ZATTACHMENT1 { get; set; }
+        public long? ZATTACHMENTVIEWTYPE { get; set; }
+        public byte[] ZINTEGERID { get; set; }
+        public byte[] ZLEGACYNOTEINTEGERID { get; set; }
+        public long? ZLEGACYNOTEWASPLAINTEXT { get; set; }
+        public long? ZNOTEHASCHANGES { get; set; }
+        public long? ZACCOUNT2 { get; set; }
+        public long? ZNOTEDATA { get; set; }
+        public long? ZISHIDDENNOTECONTAINER { get; set; }
+        public long? ZSORTORDER { get; set; }
+        public long? ZOWNER { get; set; }
+        public long? ZACCOUNTTYPE { get; set; }
+        public long? ZDIDCHOOSETOMIGRATE { get; set; }
+        public long? ZDIDFINISHMIGRATION { get; set; }
+        public long? ZDIDMIGRATEONMAC { get; set; }
+        public long? ZFOLDERTYPE { get; set; }
+        public long? ZIMPORTEDFROMLEGACY { get; set; }
+        public long? ZACCOUNT3 { get; set; }
+        public long? ZPARENT { get; set; }
+        public double? ZCREATIONDATE { get; set; }
+        public double? ZCROPPINGQUADBOTTOMLEFTX { get; set; }
+        public double? ZCROPPINGQUADBOTTOMLEFTY { get; set; }
+        public double? ZCROPPINGQUADBOTTOMRIGHTX { get; set; }
+        public double? ZCROPPINGQUADBOTTOMRIGHTY { get; set; }
+        public double? ZCROPPINGQUADTOPLEFTX { get; set; }
+        public double? ZCROPPINGQUADTOPLEFTY { get; set; }
+        public double? ZCROPPINGQUADTOPRIGHTX { get; set; }
+        public double? ZCROPPINGQUADTOPRIGHTY { get; set; }
+        public double? ZDURATION { get; set; }
+        public double? ZMODIFICATIONDATE { get; set; }
+        public double? ZORIGINX { get; set; }
+        public double? ZORIGINY { get; set; }
+        public double? ZPREVIEWUPDATEDATE { get; set; }
+        public double? ZSIZEHEIGHT { get; set; }
+        public double? ZSIZEWIDTH { get; set; }
+        public double? ZHEIGHT { get; set; }
+        public double? ZMODIFIEDDATE { get; set; }
+        public double? ZSCALE { get; set; }
+        public double? ZWIDTH { get; set; }
+        public double? ZSTATEMODIFICATIONDATE { get; set; }
+        public double? ZMODIFICATIONDATEATIMPORT { get; set; }
+        public double? ZCREATIONDATE1 { get; set; }
+        public byte[] ZFOLDERSMODIFICATIONDATE { get; set; }
+        public double? ZLASTVIEWEDMODIFICATIONDATE { get; set; }
+        public double? ZLEGACYMODIFICATIONDATEATIMPORT { get; set; }
+        public double? ZMODIFICATIONDATE1 { get; set; }
+        public double? ZDATEFORLASTTITLEMODIFICATION { get; set; }
+        public double? ZPARENTMODIFICATIONDATE { get; set; }
+        public string ZIDENTIFIER { get; set; }
+        public string ZPASSWORDHINT { get; set; }
+        public string ZZONEOWNERNAME { get; set; }
+        public string ZSUMMARY { get; set; }
+        public string ZTITLE { get; set; }
+        public string ZTYPEUTI { get; set; }
+        public string ZURLSTRING { get; set; }
+        public string ZDEVICEIDENTIFIER { get; set; }
+        public string ZCONTENTHASHATIMPORT { get; set; }
+        public string ZFILENAME { get; set; }
+        public string ZLEGACYCONTENTHASHATIMPORT { get; set; }
+        public string ZLEGACYIMPORTDEVICEIDENTIFIER { get; set; }
+        public string ZLEGACYMANAGEDOBJECTIDURIREPRESENTATION { get; set; }
+        public string ZSNIPPET { get; set; }
+        public string ZTHUMBNAILATTACHMENTIDENTIFIER { get; set; }
+        public string ZTITLE1 { get; set; }
+        public string ZACCOUNTNAMEFORACCOUNTLISTSORTING { get; set; }
+        public string ZNESTEDTITLEFORSORTING { get; set; }
+        public string ZNAME { get; set; }
+        public string ZUSERRECORDNAME { get; set; }
+        public string ZTITLE2 { get; set; }
+        public byte[] ZSERVERRECORD { get; set; }
+        public byte[] ZSERVERSHARE { get; set; }
+        public byte[] ZUSERSPECIFICSERVERRECORD { get; set; }
+        public byte[] ZREMOTEFILEURL { get; set; }
+        public byte[] ZASSETCRYPTOINITIALIZATIONVECTOR { get; set; }
+        public byte[] ZASSETCRYPTOTAG { get; set; }
+        public byte[] ZCRYPTOINITIALIZATIONVECTOR { get; set; }
+        public byte[] ZCRYPTOSALT { get; set; }
+        public byte[] ZCRYPTOTAG { get; set; }
+        public byte[] ZCRYPTOWRAPPEDKEY { get; set; }
+        public byte[] ZENCRYPTEDVALUESJSON { get; set; }
+        public byte[] ZUNAPPLIEDENCRYPTEDRECORD { get; set; }
+        public byte[] ZFALLBACKIMAGECRYPTOINITIALIZATIONVECTOR { get; set; }
+        public byte[] ZFALLBACKIMAGECRYPTOTAG { get; set; }
+        public byte[] ZMARKUPMODELDATA { get; set; }
+        public byte[] ZMERGEABLEDATA { get; set; }
+        public byte[] ZCRYPTOMETADATAINITIALIZATIONVECTOR { get; set; }
+        public byte[] ZCRYPTOMETADATATAG { get; set; }
+        public byte[] ZENCRYPTEDMETADATA { get; set; }
+        public byte[] ZMETADATA { get; set; }
+        public byte[] ZCRYPTOVERIFIER { get; set; }
+    }
+}
