@@ -29,7 +29,7 @@ using Claunia.PropertyList;
 
 namespace calriVio.DB.iOSDbManage
 {
-    public class iOSDbFactory
+    public partial class iOSDbFactory
     {
         #region Private Field
 

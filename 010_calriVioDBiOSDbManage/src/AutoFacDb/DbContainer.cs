@@ -15,9 +15,12 @@ namespace calriVio.DB.iOSDbManage.AutoFacDb
         {
             // Resolving IMessage with key v14 returns SMSMessageDb, built fresh for each resolve
             // rather than shared.
+// MISSING_READERS is never defined: the v14 message reader is in no part.
+#if MISSING_READERS
             builder.RegisterType<DBv14.iOSDeviceDb.Message.SMSMessageDb>()
                 .Keyed<IMessage>(iOSVersionEnum.v14)
                 .InstancePerDependency();
+#endif
             return builder;
         }
         private static void RegisterInstancePerDependency<T, I>(this ContainerBuilder builder,iOSVersionEnum version) 

@@ -6,97 +6,12 @@ namespace calriVio.DB.iOSDbManage.Keys
     /// File names used inside a backup folder. The first two characters also name the subfolder
     /// that holds each file in the nested layout.
     /// </summary>
-    public class BackupDataKey
+    public partial class BackupDataKey
     {
-        /// <summary>
-        /// 短信数据库名称
-        /// </summary>
-        public const string MESSAGE_DB_NAME = "3d0d7e5fb2ce288813306e4d4636395e047a3d28";
-
-        public const string SAFARIHISTORY_13_DB_NAME = "1a0e7afc19d307da602ccdcece51af33afe92c53";
-
-        public const string SAFARIHISTORY_DB_NAME = "e74113c185fd8297e140cfcf9c99436c5cc06b57";
-
-        public const string SAFARIHISTORY_PLIST_NAME = "ed50eadf14505ef0b433e0c4a380526ad6656d3a";
-
-        public const string SAFARIHISTORY_LOW_PLIST_NAME = "1d6740792a2b845f4c1e6220c43906d7f0afe8ab";
-
-        /// <summary>
-        /// 判断Notes是否为新文件中的文件
-        /// </summary>
-        public const string IsNewNoetEvidence = "857109b149c3a666c746569cec5ffd3cbf5955d9";
-        /// <summary>
-        /// NOTE database file name
-        /// </summary>
-        public const string NOTE_DB_NAME = "ca3bc056d4da0bbf88b5fb3be254f3b7147e639c";
-
-        public const string NEW_Note_DB_NAME = "4f98687d8ab0d6d1a371110e6b7300f6e465bef2";
-
-        /// <summary>
-        /// 老的通话记录数据库
-        /// </summary>
-        public const string OLD_CALLHISTORY_DB_NAME = "2b2b0084a1bc3a5ac8c27afdf14afb42c61a19ca";
-
-        /// <summary>
-        /// 通话记录数据库名称
-        /// </summary>
-        public const string NEW_CALLHISTORY_DB_NAME = "5a4935c78a5255723f707230a451d79c540d2741";
-
-        /// <summary>
-        ///  通信邮记数据库名称
-        /// </summary>
-        public const string CONTACT_DB_NAME = "31bb7ba8914766d4ba40d6dfb6113c8b614be442";
-
-        /// <summary>
-        /// 联系人图片msgr开头的数据库的名称
-        /// </summary>
-        public const string CONTACT_HEADER_DB_NAME = "cd6702cea29fe89cf280a76794405adb17f9a0ee";
-
-        /// <summary>
-        /// 书签
-        /// </summary>
-        public const string BOOKMARK_DB_NAME = "d1f062e2da26192a6625d968274bfda8d07821e4";
-
-        /// <summary>
-        /// 日历数据库名称
-        /// </summary>
-        public const string CALENDAR_DB_NAME = "2041457d5fe04d39d0ab481178355df6781e6858";
-
-        /// <summary>
-        /// 语音信箱
-        /// </summary>
-        public const string VOICEMAIL_DB_NAME = "992df473bbb9e132f4b3b6e4d33f72171e97bc7a";
-
-        /// <summary>
-        /// 图片
-        /// </summary>
-        public const string PHOTOS_DB_NAME = "12b144c0bd44f2b3dffd9186d3f9c05b917cee25";
-
-        /// <summary>
-        /// 低版本图片
-        /// </summary>
-        public const string LowPHOTOS_DB_NAME = "bedec6d42efe57123676bfa31e98ab68b713195f";
-        /// <summary>
-        /// 语音备忘录
-        /// </summary>
-        public const string VOICEMEMO_DB_NAME = "303e04f2a5b473c5ca2127d65365db4c3e055c05";
-        /// <summary>
-        /// iOS9以及更高的语音备忘录
-        /// </summary>
-        public const string HIGHTVOICEMEMO_DB_NAME = "d772584b01fa324f5e88f2775869130f56a46e02";
-
-        /// <summary>
-        /// Whatsapp
-        /// </summary>
-        public const string WHATSAPP_DB_NAME = "7c7fba66680ef796b916b067077cc246adacf01d";
         /// <summary>
         /// Whatsapp 表情贴图
         /// </summary>
         public const string WHATSAPP_STICKER_DB_NAME = "6eac32cfdd3d70d9b63aaca3a14ef15207608fe1";
-        /// <summary>
-        /// Declared here but not read by the factory.
-        /// </summary>
-        public const string WHATSAPP_ORDER_DB_NAME = "1b6b187a1b60b9ae8b720c79e2c67f472bab09c0";
         /// <summary>
         /// Whatsapp 通话记录
         /// </summary>
@@ -106,90 +21,10 @@ namespace calriVio.DB.iOSDbManage.Keys
         /// </summary>        
         public const string WHATSAPP_CONTACT_DB_NAME = "b8548dc30aa1030df0ce18ef08b882cf7ab5212f";
         /// <summary>
-        /// Key_Value_Storage
-        /// </summary>        
-        public const string KVS_DB_NAME = "af0a461cff85322d0c029fedc42e7841ecbd5b9f";
-        /// <summary>
-        /// AccountDataModel
-        /// </summary>        
-        public const string ACCOUNTS3_DB_NAME = "943624fd13e27b800cc6d9ce1100c22356ee365c";
-        /// <summary>
-        /// iTunes Store
-        /// </summary>        
-        public const string ITUNESSTORE2_DB_NAME = "9143d986a77ab8cf5878e4e9ac80627477eb6674";
-        /// <summary>
-        /// preferences
-        /// </summary>
-        public const string PREFRENCES_PLIST_NAME = "8218978e4ab0a48035bb92653145a6be872ea858";
-        /// <summary>
-        /// 设备信息
-        /// </summary>        
-        public const string MOBIELGESTALT_PLIST_NAME = "13fcec800c483aa9cc21b0f0e731757ac0f2dea9";
-        /// <summary>
-        /// 电池时间
-        /// </summary>       
-        public const string PROBE_PLIST_NAME = "cab0fbe1d07b5a8af69c5c7488a883550d95fb05";
-        /// <summary>
-        /// 账户信息
-        /// </summary>
-        public const string ACCOUNTSEXIST_PLIST_NAME = "b9bbf00a7585f7118bb06be0ce521fe3be3d7a76";
-        /// <summary>
-        /// 无线
-        /// </summary>
-        public const string WIFI_PLIST_NAME = "ade0340f576ee14793c607073bd7e8e409af07a8";
-        /// <summary>
-        /// 设备状态(electric-barometer)
-        /// </summary>
-        public const string OSTHERMALSTATUS_PLIST_NAME = "b5b73da26a6d2e9b8d702a31478ce35802e8985d";
-        /// <summary>
-        /// viber 数据库名称
-        /// </summary>
-        public const string Viber_DB_NAME = "83b9310399a905c7781f95580174f321cd18fd97";
-        /// <summary>
-        /// Line数据库名称
-        /// </summary>
-        public const string Line_DB_NAME_A = "cc4b5419ad710c59306b578978a704106bc82ce5";
-        /// <summary>
-        /// Line数据库名称
-        /// </summary>
-        public const string Line_DB_NAME_B = "4dade48c70a842a5d7d63d2aecf6a42305bd6193";
-        /// <summary>
-        /// Line数据库名称
-        /// </summary>
-        public const string Line_DB_NAME_C = "363966cdf153f3c96c12f742f5e414805bff6cbc";
-
-        /// <summary>
-        /// Line数据库名称
-        /// </summary>
-        public const string Line_DB_NAME_D = "3b75d99cd32f8aa3bdfa9f8936b84295ae265f80";
-
-        /// <summary>
         /// A static, mutable dictionary shared by every factory instance. It starts empty and is
         /// keyed by backup path, so an entry has to be added for each backup before the factory's
         /// iOSLine property is read.
         /// </summary>
         public static Dictionary<string, string> Line_DB_NAME_Dic = new Dictionary<string, string>();
-
-        /// <summary>
-        /// Call history names are kept separate from the old and new call history databases above.
-        /// The factory does not choose between them.
-        /// </summary>
-        public const string CALLHISTORY_TEMP_DB_NAME = "81b7fe4b60b1d80e04b158a642b68803d982987d";
-
-        public const string CALLHISTORY_PLIST_NAME = "a3388bc3048d99c38f0f6c485177ebcc64de0514";
-
-        /// <summary>
-        /// Both iBooks constants hold the same value, so either one resolves to the same file.
-        /// </summary>
-        public const string IBOOKS_DB_NAME = "1fa8656eab4eef2f4f6388aea16cc5389bb78123";
-        /// <summary>
-        /// Identical to IBOOKS_DB_NAME, so switching between the two changes nothing.
-        /// </summary>
-        public const string NEW_IBOOKS_DB_NAME = "1fa8656eab4eef2f4f6388aea16cc5389bb78123";
-        /// <summary>
-        /// The alarm plist has an old and a current name. The factory does not pick between them.
-        /// </summary>
-        public const string ALARM_PLIST_NAME = "cc723e4537a6d5120fb720dda7dd18b10f3f4a97";
-        public const string ALARM_OLD_LIST_NAME = "f30d6ef41c65177e0d949cbbefa7e114bb39a212";
     }
 }

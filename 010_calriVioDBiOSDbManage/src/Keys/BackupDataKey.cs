@@ -15,7 +15,7 @@ namespace calriVio.DB.iOSDbManage.Keys
     /// alarm names. IsNewNote only checks whether the IsNewNoetEvidence file exists. Values are
     /// joined into paths exactly as written, so editing one changes where the factory looks.
     /// </summary>
-    public class BackupDataKey
+    public partial class BackupDataKey
     {
         /// <summary>
         /// 备份中短信数据库sqlite名称
