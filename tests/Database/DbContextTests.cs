@@ -16,7 +16,7 @@ namespace Tests.Database
     /// </summary>
     public class MapperStart
     {
-        public MapperStart()
+        static MapperStart()
         {
             AutoMapperManager.Instance.Config();
         }

@@ -1,0 +1,106 @@
+using System.Linq;
+using Autofac.Core.Registration;
+using calriVio.DB.iOSDbManage;
+using calriVio.DB.iOSDbManage.AutoFacDb;
+using Tests.Database;
+using Xunit;
+
+namespace Tests.iOSDb
+{
+    /// <summary>
+    /// As at the program's start: the mapper is configured and the readers are registered, then a
+    /// factory opens the stores of one backup folder.
+    /// </summary>
+    public class ReadersRegistered : MapperStart
+    {
+        public ReadersRegistered()
+        {
+            AutoFacDbManager.DbServiceRegister();
+        }
+    }
+
+    public class iOSDbFactoryTests : IClassFixture<ReadersRegistered>
+    {
+        [Fact]
+        public void ReadsMessagesAndContactsOfAnIOS15Backup()
+        {
+            using (var backup = new BackupFolder("15.4.1"))
+            {
+                backup.AddDatabase("HomeDomain", "Library/SMS/sms.db",
+                    "CREATE TABLE message (ROWID INTEGER PRIMARY KEY AUTOINCREMENT, guid TEXT, text TEXT, handle_id INTEGER, date INTEGER, is_from_me INTEGER)",
+                    "INSERT INTO message (guid, text, handle_id, date, is_from_me) VALUES ('G-1', 'See you at eight', 1, 100, 0)",
+                    "INSERT INTO message (guid, text, handle_id, date, is_from_me) VALUES ('G-2', 'On my way', 1, 200, 1)");
+                backup.AddDatabase("HomeDomain", "Library/AddressBook/AddressBook.sqlitedb",
+                    "CREATE TABLE ABPerson (ROWID INTEGER PRIMARY KEY AUTOINCREMENT, First TEXT, Last TEXT, Organization TEXT)",
+                    "INSERT INTO ABPerson (First, Last) VALUES ('Anna', 'Berg')",
+                    "INSERT INTO ABPerson (First, Last, Organization) VALUES ('Carl', 'Dahl', 'Acme')");
+
+                var factory = new iOSDbFactory(backup.Path);
+                try
+                {
+                    Assert.Equal(15, factory.Version.Major);
+                    var messages = factory.Message.GetMessage().OrderBy(m => m.ROWID).ToList();
+                    Assert.Equal(new[] { "See you at eight", "On my way" }, messages.Select(m => m.text));
+                    Assert.Equal(new long?[] { 1, 1 }, messages.Select(m => m.handle_id));
+                    Assert.Same(factory.Message, factory.Message);
+
+                    var people = factory.Contact.GetPersons().OrderBy(p => p.ROWID).ToList();
+                    Assert.Equal(new[] { "Anna Berg", "Carl Dahl" }, people.Select(p => p.First + " " + p.Last));
+                    Assert.Equal("Acme", people[1].Organization);
+                }
+                finally
+                {
+                    factory.CloseDb();
+                }
+            }
+        }
+
+        [Fact]
+        public void ReadsTheCalendarOfAnIOS12BackupAlsoForReminders()
+        {
+            using (var backup = new BackupFolder("12.4.1"))
+            {
+                backup.AddDatabase("HomeDomain", "Library/Calendar/Calendar.sqlitedb",
+                    "CREATE TABLE CalendarItem (ROWID INTEGER PRIMARY KEY AUTOINCREMENT, summary TEXT, start_date REAL, calendar_id INTEGER)",
+                    "INSERT INTO CalendarItem (summary, start_date, calendar_id) VALUES ('Dentist', 600000000.5, 2)",
+                    "INSERT INTO CalendarItem (summary, start_date, calendar_id) VALUES ('Team lunch', 600086400, 2)");
+
+                var factory = new iOSDbFactory(backup.Path);
+                try
+                {
+                    var items = factory.Calendar.GetCalendarItems().OrderBy(i => i.ROWID).ToList();
+                    Assert.Equal(new[] { "Dentist", "Team lunch" }, items.Select(i => i.summary));
+                    Assert.Equal(600000000.5, items[0].start_date);
+
+                    // Below iOS 13 the reminders are read from the calendar store.
+                    Assert.True(factory.Reminder.CheckIsReal());
+                    Assert.Equal(2, factory.Reminder.GetCalendarItems().Count);
+                }
+                finally
+                {
+                    factory.CloseDb();
+                }
+            }
+        }
+
+        [Fact]
+        public void AMissingStoreGivesNoReaderAndAVersionWithoutReadersIsRefused()
+        {
+            using (var backup = new BackupFolder("15.0"))
+            {
+                var factory = new iOSDbFactory(backup.Path);
+                Assert.Null(factory.Message);
+                Assert.Null(factory.Contact);
+                Assert.Null(factory.CallHistory);
+                factory.CloseDb();
+            }
+
+            // No part holds the iOS 14 readers, so the factory has none to give for that version.
+            using (var backup = new BackupFolder("14.8.1"))
+            {
+                backup.AddDatabase("HomeDomain", "Library/SMS/sms.db", "CREATE TABLE message (ROWID INTEGER PRIMARY KEY, text TEXT)");
+                Assert.Throws<ComponentNotRegisteredException>(() => new iOSDbFactory(backup.Path).Message);
+            }
+        }
+    }
+}
