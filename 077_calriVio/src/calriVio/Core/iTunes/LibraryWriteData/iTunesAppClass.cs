@@ -150,6 +150,26 @@ namespace calriVio.Core.iTunes.LibraryWriteData
             FinshEvent();
         }
         /// <summary>
+        /// Connects to iTunes and reads its main library playlist and the library source's
+        /// playlists into the static fields. Where iTunes can't be started (not installed) the
+        /// error is traced and the fields stay as they were, null before the first connection.
+        /// </summary>
+        private static void InitApp()
+        {
+            try
+            {
+                itunesapp = new iTunesApp();
+                itunesapp.OnQuittingEvent += Itunesapp_OnQuittingEvent;
+                mainLibrary = itunesapp.LibraryPlaylist;
+                Playlists = itunesapp.LibrarySource.Playlists;
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceError("Init iTunes App error: " + ex.Message);
+            }
+        }
+
+        /// <summary>
         /// 当iTunes退出时触发的事件
         /// </summary>
         static void Itunesapp_OnQuittingEvent()

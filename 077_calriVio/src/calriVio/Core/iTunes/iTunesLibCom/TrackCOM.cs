@@ -9,7 +9,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics;
-using calriVio.Core.Classes;
 using calriVio.Core.iTunes.iTunesLibCom.Model;
 using iTunesLib;
 

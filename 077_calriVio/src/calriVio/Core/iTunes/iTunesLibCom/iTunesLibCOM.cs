@@ -10,7 +10,6 @@ using System;
 using System.IO;
 using System.Diagnostics;
 using iTunesLib;
-using calriVio.Core.Classes;
 
 namespace calriVio.Core.iTunes.iTunesLibCom
 {
@@ -118,6 +117,30 @@ namespace calriVio.Core.iTunes.iTunesLibCom
         /// ControliTunesBrowserWindow.
         /// </summary>
         public abstract bool SetiTunesWindowMinmized();
+
+        /// <summary>
+        /// Connects the shared application object when there is none and finds the media folders
+        /// beside the library. Where iTunes can't be started (not installed) the error is traced,
+        /// itApp stays null and LibState is Failed.
+        /// </summary>
+        public void InitiTunesInstence()
+        {
+            try
+            {
+                if (itApp == null)
+                {
+                    itApp = new iTunesApp();
+                    itApp.OnQuittingEvent += ItApp_OnQuittingEvent;
+                }
+                GetiTunesFileSavePath();
+                LibState = iTunesLibState.Success;
+            }
+            catch (Exception ex)
+            {
+                LibState = iTunesLibState.Failed;
+                Trace.TraceError("Init iTunes App error: " + ex.Message);
+            }
+        }
 
         /// <summary>
         /// 获取Itunes库文件路径

@@ -1,0 +1,58 @@
+using System.IO;
+using System.Linq;
+using calriVio.Core.iTunes.LibraryAnalyze;
+using Xunit;
+
+namespace Tests.iTunesLibrary
+{
+    public class ParseLibraryTests
+    {
+        internal static string WriteLibrary(string dir)
+        {
+            Directory.CreateDirectory(dir);
+            string path = Path.Combine(dir, "iTunes Library.itl");
+            new ItlFile()
+                .Track(101, "Blue Train", "John Coltrane", "file://localhost/C:/Music/blue.mp3")
+                .Track(102, "Naima", "John Coltrane", "file://localhost/C:/Music/naima.m4a")
+                .Track(103, "Stream", "Radio", null)
+                .Playlist("Library", true, 0, 101, 102, 103)
+                .Playlist("Music", false, (byte)iTunesType.Music, 101, 102)
+                .Playlist("Road", false, 0, 102)
+                .Save(path);
+            return path;
+        }
+
+        [Fact]
+        public void Parse_ReadsTracksAndPlaylistsOfTheLibraryFile()
+        {
+            string path = WriteLibrary(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+
+            var parser = new ParseLibrary();
+            Library lib = parser.parse(new FileInfo(path));
+
+            Assert.False(parser.IsItlDamage);
+            // Tracks without a location (103) are dropped.
+            Assert.Equal(new[] { "101 Blue Train John Coltrane file://localhost/C:/Music/blue.mp3", "102 Naima John Coltrane file://localhost/C:/Music/naima.m4a" },
+                lib.Tracks.Select(t => $"{t.Trackid} {t.Name} {t.Artist} {t.Location}"));
+            Assert.Equal(4096, lib.Tracks[0].Size);
+            Assert.Equal(new[] { "Library True 0 101,102,103", "Music False 4 101,102", "Road False 0 102" },
+                lib.Playlists.Select(p => $"{p.Name} {p.Master} {p.Distinguishedkind} {string.Join(",", p.Items)}"));
+        }
+
+        [Fact]
+        public void Parse_MarksACutOrForeignFileDamagedAndReturnsNull()
+        {
+            string path = WriteLibrary(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+            byte[] whole = File.ReadAllBytes(path);
+            File.WriteAllBytes(path, whole.Take(whole.Length - 10).ToArray());
+
+            var parser = new ParseLibrary();
+            Assert.Null(parser.parse(new FileInfo(path)));
+            Assert.True(parser.IsItlDamage);
+
+            File.WriteAllText(path, "<?xml version=\"1.0\"?><plist version=\"1.0\"><dict/></plist>");
+            Assert.Null(parser.parse(new FileInfo(path)));
+            Assert.True(parser.IsItlDamage);
+        }
+    }
+}
