@@ -111,22 +111,22 @@ namespace PhoneTrans.Query.iTunes.Data
             _supportDataType.Add(iTunesType.Music);
             _supportDataType.Add(iTunesType.Movie);
             _supportDataType.Add(iTunesType.MusicVideo);
-            _supportDataType.Add(iTunesType.Ringtone);
-            _supportDataType.Add(iTunesType.Audiobook);
+            _supportDataType.Add(iTunesType.Ring);
+            _supportDataType.Add(iTunesType.Audiobooks);
             _supportDataType.Add(iTunesType.iTunesU);
             _supportDataType.Add(iTunesType.PhotoRoll);
-            _supportDataType.Add(iTunesType.Playlist);
+            _supportDataType.Add(iTunesType.Material);
             _supportDataType.Add(iTunesType.Podcast);
-            _supportDataType.Add(iTunesType.Voice);
+            _supportDataType.Add(iTunesType.VoiceMemos);
             //itunes 12.7版本开始 书籍的实现已经发生很大的变化 增加了ibooks与audiobooks 不再支持pdf的传输 而且之前遗漏了audiobooks
             if (AppleComponentSupportManager.Instance().ITunesVersion < new Version(12, 7, 0))
             {
                 // These three book kinds are added only when the version reported by
                 // AppleComponentSupportManager is below 12.7. On newer versions, playlists of
                 // these kinds are filtered out.
-                _supportDataType.Add(iTunesType.Applebook);
+                _supportDataType.Add(iTunesType.Books);
                 _supportDataType.Add(iTunesType.iBooks);
-                _supportDataType.Add(iTunesType.PDF);
+                _supportDataType.Add(iTunesType.PDFs);
             }
         }
 

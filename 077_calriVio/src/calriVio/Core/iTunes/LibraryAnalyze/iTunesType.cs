@@ -130,7 +130,12 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
         /// Video
         /// 私人视频
         /// </summary>
-        HomeVideo = 48
+        HomeVideo = 48,
+        /// <summary>
+        /// 相机胶卷: the library file keeps no photos, and no playlist kind (one byte, 0 to 255)
+        /// equals this value.
+        /// </summary>
+        PhotoRoll = -1
     }
 
 }

@@ -1,0 +1,80 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Claunia.PropertyList;
+using PhoneTrans.Query.iTunes.Data;
+using Xunit;
+
+namespace Tests.iTunesLibrary
+{
+    public class iTunesDataToolTests
+    {
+        /// <summary>
+        /// Points the application-data folder (Mono: XDG_CONFIG_HOME) at a temp folder for the
+        /// duration of one test.
+        /// </summary>
+        private static void WithAppData(Action<string> test)
+        {
+            string appData = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(appData);
+            string old = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", appData);
+            try
+            {
+                test(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", old);
+            }
+        }
+
+        [Fact]
+        public void QueryPlaylist_FindsTheLibraryThroughTheiTunesPrefsAndListsItsPlaylists()
+        {
+            WithAppData(appData =>
+            {
+                string libraryFolder = Path.Combine(appData, "Music Library");
+                ParseLibraryTests.WriteLibrary(libraryFolder);
+                // The library folder is stored as UTF-16 bytes, as iTunes writes it.
+                var userPrefs = new NSDictionary();
+                userPrefs.Add("iTunes Library Location:1", new NSData(Encoding.Unicode.GetBytes(libraryFolder)));
+                var prefs = new NSDictionary();
+                prefs.Add("User Preferences", userPrefs);
+                // The same path the program builds (a subfolder on Windows).
+                string prefsPath = Path.Combine(appData, "Apple Computer", "iTunes\\iTunesPrefs.xml");
+                Directory.CreateDirectory(Path.GetDirectoryName(prefsPath));
+                PropertyListParser.SaveAsXml(prefs, new FileInfo(prefsPath));
+
+                var tool = iTunesDataTool.Instance;
+                var playlists = tool.QueryPlaylist();
+
+                // The master list is dropped; Music (kind 4) and the user playlist (kind 0) stay.
+                Assert.Equal(new[] { "Music", "Road" }, playlists.Select(p => p.Name));
+                Assert.Equal(new[] { "Naima" }, tool.QueryPlaylistData(playlists[1]).Select(t => t.Name));
+            });
+        }
+
+        [Fact]
+        public void QueryPlaylist_WithoutALibraryReportsNotInitialized()
+        {
+            WithAppData(appData =>
+            {
+                var tool = iTunesDataTool.Instance;
+                int notInitialized = 0;
+                Action handler = () => notInitialized++;
+                tool.NotInitializeEvent += handler;
+                try
+                {
+                    Assert.Empty(tool.QueryPlaylist());
+                    Assert.Equal(1, notInitialized);
+                }
+                finally
+                {
+                    tool.NotInitializeEvent -= handler;
+                }
+            });
+        }
+    }
+}
