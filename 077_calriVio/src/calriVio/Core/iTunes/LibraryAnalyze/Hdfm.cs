@@ -1,10 +1,10 @@
 /*
  * Outer header of the binary library file and the body it wraps. The file starts with the tag
  * "hdfm", written as "mfdh" when the file's ints are little-endian (isMustReverse is then false),
- * then the header length, the file length, an unknown int and the version string (a length byte
- * and ASCII text); the rest of the header is kept as it is. The body after the header is stored
- * encrypted with AES-128 in ECB mode under the format's fixed key: all of it, or only its first
- * bytes when the header's crypt size (the int at header offset 92) is set. A body whose decrypted
+ * then the header length and the file length (which must be the file's size); the rest of the
+ * header (an unknown int, the version string ...) is kept as it is. The body after the header is
+ * stored encrypted with AES-128 in ECB mode under the format's fixed key: all of it, or only its
+ * first bytes when the header's crypt size (the int at header offset 92) is set. A body whose decrypted
  * bytes start with a zlib header is compressed and is inflated. fileData holds the decoded body;
  * write stores a rebuilt body the same way behind the same header.
  */
@@ -35,8 +35,6 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
 		/// </summary>
 		public bool isMustReverse;
 
-		public string version;
-
 		private byte[] header;
 
 		private bool isCompressed;
@@ -60,7 +58,7 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
 			}
 			byte[] headerLengthBytes = reader.ReadBytes(4);
 			int headerLength = Util.ToInt32(headerLengthBytes, 0, hdr.isMustReverse);
-			if (headerLength < 17 || headerLength > fileLength)
+			if (headerLength < 16 || headerLength > fileLength)
 			{
 				throw new ItlException("Invalid library header length " + headerLength);
 			}
@@ -76,8 +74,6 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
 			{
 				throw new ItlException("Library file is " + fileLength + " bytes, its header says " + storedLength);
 			}
-			int versionLength = Math.Min(hdr.header[16], headerLength - 17);
-			hdr.version = Encoding.ASCII.GetString(hdr.header, 17, versionLength);
 
 			byte[] body = reader.ReadBytes((int)(fileLength - headerLength));
 			if (body.Length != fileLength - headerLength)
