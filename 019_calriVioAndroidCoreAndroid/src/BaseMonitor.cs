@@ -11,7 +11,6 @@ using System.Diagnostics;
 using System.Management;
 using System.Text.RegularExpressions;
 using calriVio.AndroidCore.Android;
-using calriVio.AndroidCore.Common;
 
 namespace calriVio.AndroidCore.Android
 {

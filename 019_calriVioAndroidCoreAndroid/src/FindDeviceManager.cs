@@ -8,7 +8,7 @@
  */
 using calriVio.AndroidCore.Android.Model;
 using Newtonsoft.Json;
-using calriVio.HttpLib;
+using calriVio.Internet.NetworkToolkit;
 using Microsoft.Win32;
 using System;
 using System.Collections.Concurrent;

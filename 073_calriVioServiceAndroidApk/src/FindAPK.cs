@@ -1,7 +1,7 @@
 using System;
 using calriVio.Service.AndroidApk.Model;
 using AppTrans.Interactive.EventMessage;
-using calriVio.Core.AndroidSupport.Cmd;
+using calriVio.AndroidCore.Android.Cmd;
 using System.IO;
 using System.Diagnostics;
 

@@ -11,8 +11,10 @@ namespace calriVio.Internet.NetworkToolkit
     {
         public HttpResponse(HttpWebResponse response, string responseCode, string responseBody, byte[] responseBytes, Stream responseStream)
         {
+            _response = response;
             ResponseCode = responseCode;
             ResponseBody = responseBody;
+            ResponseStream = responseStream;
         }
 
         public string ResponseCode { get; }
@@ -21,5 +23,21 @@ namespace calriVio.Internet.NetworkToolkit
         /// Null when no reply arrived.
         /// </summary>
         public string ResponseBody { get; }
+
+        /// <summary>
+        /// The open body of a download reply (GetDownloadResponse); the reader closes it.
+        /// </summary>
+        public Stream ResponseStream { get; }
+
+        private readonly HttpWebResponse _response;
+
+        /// <summary>
+        /// Releases the reply and its open body, if any.
+        /// </summary>
+        public void Close()
+        {
+            ResponseStream?.Close();
+            _response?.Close();
+        }
     }
 }

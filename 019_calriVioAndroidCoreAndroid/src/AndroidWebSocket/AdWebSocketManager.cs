@@ -74,7 +74,7 @@ namespace calriVio.AndroidCore.Android.AndroidWebSocket
 
             // Any integer converts, even one with no named member; those fall to default and are
             // ignored.
-            AdWifiConnStatusCode wifiMessageType = (AdWifiConnStatusCode)Enum.ToObject(typeof(AdWifiConnStatusCode), confrimValue);
+            AdWifiConnStatusCode wifiMessageType = (AdWifiConnStatusCode)System.Enum.ToObject(typeof(AdWifiConnStatusCode), confrimValue);
 
             switch (wifiMessageType)
             {

@@ -112,7 +112,7 @@ namespace calriVio.AndroidCore.Android.ApkTool
         public static Dictionary<string, object> GetiMobieApkData(ApkEnum apkEnum)
         {
             // Both file-name fields hold the same name, so either enum value reads the same file.
-            string apkfullPath = getLocationApkPath(apkEnum==ApkEnum.ADTaskPlusMain?FtpService_ApkName:android_apkName);
+            string apkfullPath = getLocationApkPath(apkEnum==ApkEnum.FtpServiceAPK?FtpService_ApkName:android_apkName);
             if (!string.IsNullOrEmpty(apkfullPath))
             {
                 KillProgram("aapt");

@@ -71,8 +71,22 @@ namespace calriVio.AndroidCore.Android.Cmd
         public string SyncCmdExcute(string paramsStr)
         {
             //新建进程对象
-            string filePath = Path.Combine(GetStartupPath(), "adb.exe");
+            return RunCmd(Path.Combine(GetStartupPath(), "adb.exe"), paramsStr);
+        }
 
+        /// <summary>
+        /// Runs the given program and waits for it; its whole output, empty too, is also sent to
+        /// cmdResultEvent.
+        /// </summary>
+        public string SyncCmdExcute(string filePath, string paramsStr)
+        {
+            string output = RunCmd(filePath, paramsStr);
+            cmdResultEvent?.Invoke(output);
+            return output;
+        }
+
+        private string RunCmd(string filePath, string paramsStr)
+        {
             String strOutput = "";
             String strError = "";
             try

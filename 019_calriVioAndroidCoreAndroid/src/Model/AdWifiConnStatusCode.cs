@@ -25,6 +25,18 @@ namespace calriVio.AndroidCore.Android.Model
         AppBG = 901, //退到后台的APP
         ScreenLighten=902, //点亮屏幕
         ScreenShut = 903,  //关闭屏幕
-        Unknown = 904 //未知状态
+        Unknown = 904, //未知状态
+
+        // The PC's replies, as the other monitor (012) sends them: the handshake and keep-alive
+        // are confirmed with 1, and a close is announced with 300.
+        Confirmation = 1,
+        Close = 300,
+
+        // The Wi-Fi monitor's names for the states the socket reports.
+        WifiConnSuccess = WIFIHandshake,
+        AppIsActive = AppFG,
+        AppIsBackgroud = AppBG,
+        AppUserPresent = ScreenLighten,
+        AppAppointActovity = 905
     }
 }

@@ -8,9 +8,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-using calriVio.AndroidCore.Android.Services;
-using calriVio.REWT.REWTService.Android;
-using calriVio.AndroidCore.Android.PC;
 
 namespace calriVio.AndroidCore.Android.Model
 {

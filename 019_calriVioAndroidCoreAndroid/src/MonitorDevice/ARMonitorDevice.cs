@@ -14,7 +14,7 @@ using calriVio.AndroidCore.Android.AndroidWebSocket;
 using calriVio.AndroidCore.Android.Model;
 using calriVio.AndroidCore.Android.Utility;
 using Newtonsoft.Json;
-using calriVio.HttpLib;
+using calriVio.Internet.NetworkToolkit;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

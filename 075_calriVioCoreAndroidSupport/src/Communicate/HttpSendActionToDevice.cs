@@ -1,5 +1,5 @@
 using calriVio.Core.AndroidSupport.Communicate.SMS;
-using calriVio.Core.AndroidSupport.Utility;
+using calriVio.AndroidCore.Android.Utility;
 using System;
 using System.Diagnostics;
 

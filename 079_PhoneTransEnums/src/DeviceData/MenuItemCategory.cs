@@ -104,6 +104,33 @@ namespace PhoneTrans.Enums.DeviceData
 
 		iTunesU = 0x80000000000L,
 
-		TVShow = 0x100000000000L
+		TVShow = 0x100000000000L,
+
+		// The Android side's names for the same categories: the backup and restore requests
+		// (HttpBackup, HttpRestore) and the phone app's data categories (CAT_*, AndroidData).
+		Photo = Photos,
+		Movie = Videos,
+		Applications = Apps,
+		CallLog = CallHistory,
+		Contact = Contacts,
+		Book = iBooks,
+		Ringtone = Ringtones,
+		DeviceInfo = Info,
+		SMS = Message,
+
+		CAT_APPS = Apps,
+		CAT_MEDIA_AUDIO = Music,
+		CAT_MEDIA_PHOTO = Photos,
+		CAT_MEDIA_VIDEO = Videos,
+		CAT_CONTACT = Contacts,
+		CAT_CONTACT_ACCOUNTS = Calendar,
+		CAT_CALL = CallHistory,
+		CAT_MESSAGE = Message,
+		CAT_RINGTONE = Ringtones,
+		CAT_ALL_IN_ONE = Apk,
+		CAT_APPS_ZIPPED = Zip,
+		CAT_OTHER = Document,
+		CAT_APPS_DOCUMENT = iBooks,
+		CAT_DOCUMENTS = Info
 	}
 }

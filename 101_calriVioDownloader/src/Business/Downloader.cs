@@ -1,33 +1,95 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Net;
 
 namespace calriVio.Downloader.Business
 {
     /// <summary>
-    /// Fetches one file from a URL to a path on disk.
+    /// Fetches one file from a URL to a path on disk, reporting its progress through
+    /// DownloadingCallback as the blocks arrive. Stop ends a running download.
     /// </summary>
     public class Downloader
     {
+        private const int BlockSize = 64 * 1024;
+
+        private volatile bool _stopped;
+
+        public event EventHandler<DownloadingInfoEventArgs> DownloadingCallback;
+
         /// <summary>
         /// Writes the file at url to savePath, replacing what is there. False, logged, when it
-        /// fails.
+        /// fails or is stopped; no partial file is left then.
         /// </summary>
         public bool Download(string url, string savePath)
         {
+            return Download(null, url, savePath);
+        }
+
+        /// <summary>
+        /// As Download(url, savePath); taskId is handed back in every progress report.
+        /// </summary>
+        public bool Download(string taskId, string url, string savePath)
+        {
+            _stopped = false;
             try
             {
-                using (WebClient client = new WebClient())
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (Stream stream = response.GetResponseStream())
+                using (FileStream file = File.Create(savePath))
                 {
-                    client.DownloadFile(url, savePath);
+                    long total = response.ContentLength;
+                    long received = 0;
+                    byte[] buffer = new byte[BlockSize];
+                    int read;
+                    while (!_stopped && (read = stream.Read(buffer, 0, buffer.Length)) > 0)
+                    {
+                        file.Write(buffer, 0, read);
+                        received += read;
+                        DownloadingCallback?.Invoke(this, new DownloadingInfoEventArgs
+                        {
+                            TaskId = taskId,
+                            CurrentSizeInKiB = received / 1024,
+                            TotalSizeInKiB = total > 0 ? total / 1024 : 0,
+                            CurrentProgressInPercent = total > 0 ? received * 100.0 / total : 0
+                        });
+                    }
                 }
-                return true;
+                if (!_stopped)
+                {
+                    return true;
+                }
+                Trace.TraceWarning("download <" + url + "> stopped");
             }
             catch (Exception ex)
             {
                 Trace.TraceWarning("download <" + url + "> failed: " + ex.Message);
-                return false;
             }
+            if (File.Exists(savePath))
+            {
+                File.Delete(savePath);
+            }
+            return false;
         }
+
+        public void Stop()
+        {
+            _stopped = true;
+        }
+    }
+
+    /// <summary>
+    /// Progress of one download; the total and the percent are 0 when the server sends no length.
+    /// </summary>
+    public class DownloadingInfoEventArgs : EventArgs
+    {
+        public string TaskId { get; set; }
+
+        public long CurrentSizeInKiB { get; set; }
+
+        public long TotalSizeInKiB { get; set; }
+
+        public double CurrentProgressInPercent { get; set; }
     }
 }

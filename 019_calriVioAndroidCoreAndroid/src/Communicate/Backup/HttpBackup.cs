@@ -10,7 +10,7 @@ using calriVio.AndroidCore.Android.Model;
 using Newtonsoft.Json;
 using calriVio.AndroidCore.Android.Enum;
 using calriVio.AndroidCore.Android.Utility;
-using calriVio.HttpLib;
+using calriVio.Internet.NetworkToolkit;
 
 namespace calriVio.AndroidCore.Android.Communicate.Backup
 {
@@ -85,7 +85,7 @@ namespace calriVio.AndroidCore.Android.Communicate.Backup
         /// </summary>
         private byte[] RequestHttpByteData(string url, int timeOut, string requestMethod = "", string requestData = "")
         {
-            calriVio.HttpLib.HttpReqNetClientExtend reqNetClient = new HttpReqNetClientExtend();
+            calriVio.Internet.NetworkToolkit.HttpReqNetClientExtend reqNetClient = new HttpReqNetClientExtend();
             return reqNetClient.RequestHttpByteData(url, timeOut, requestMethod, requestData);
         }
     }

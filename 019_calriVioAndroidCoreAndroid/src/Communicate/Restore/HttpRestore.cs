@@ -8,7 +8,7 @@
  * the thread control go to every uploader registered at that moment.
  */
 using calriVio.AndroidCore.Android.Utility;
-using calriVio.HttpLib;
+using calriVio.Internet.NetworkToolkit;
 using calriVio.Utilities.Extensions;
 using PhoneTrans.Enums.DeviceData;
 using System;

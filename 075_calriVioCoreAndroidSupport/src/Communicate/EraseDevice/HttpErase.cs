@@ -1,7 +1,7 @@
 namespace calriVio.Core.AndroidSupport.Communicate.EraseDevice
 {
     using System;
-    using Utility;
+    using calriVio.AndroidCore.Android.Utility;
     using SMS;
 
     public class HttpErase

@@ -3,8 +3,8 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using calriVio.Core.AndroidSupport.Utility;
-using calriVio.Core.AndroidSupport.Model;
+using calriVio.AndroidCore.Android.Utility;
+using calriVio.AndroidCore.Android.Model;
 using calriVio.Core.AndroidSupport.Communicate;
 
 namespace calriVio.Core.AndroidSupport.Communicate.Permission

@@ -1,6 +1,6 @@
-using calriVio.Core.AndroidSupport.Model;
-using calriVio.Core.AndroidSupport.Model.RequestModel;
-using calriVio.Core.AndroidSupport.Utility;
+using calriVio.AndroidCore.Android.Model;
+using calriVio.AndroidCore.Android.Model.RequestModel;
+using calriVio.AndroidCore.Android.Utility;
 using calriVio.Internet.NetworkToolkit;
 using Newtonsoft.Json;
 using calriVio.Utilities.Log;

@@ -1,5 +1,5 @@
 using calriVio.Core.AndroidSupport.Communicate.WhatsApp.entity;
-using calriVio.Core.AndroidSupport.Utility;
+using calriVio.AndroidCore.Android.Utility;
 using calriVio.Internet.NetworkToolkit;
 using Newtonsoft.Json;
 using System;
