@@ -19,7 +19,7 @@ using calriVio.Service.BackupExecutor;
 using calriVio.Service.BackupExecutor.Enum;
 using calriVio.Service.BackupExecutor.Model;
 using calriVio.Service.BackupExecutor.Service;
-using calriVio.Core.AndroidSupport.Model;
+using calriVio.AndroidCore.Android.Model;
 using calriVio.Core.AndroidSupport.Communicate;
 using calriVio.Core.AndroidSupport.Communicate.App;
 using calriVio.Core.iTunesSupport;

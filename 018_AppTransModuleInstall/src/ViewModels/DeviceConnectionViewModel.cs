@@ -7,7 +7,7 @@ using AppTrans.Module.Base.Enums;
 using AppTrans.Module.Install.Models;
 using AppTrans.Theme.Default.Controls;
 using calriVio.Analysis.GoogleTracing;
-using calriVio.Core.AndroidSupport.Protable;
+using calriVio.AndroidCore.Android.Protable;
 using calriVio.Interactive.Models.DeviceModel;
 using calriVio.Service.AppTransPackage;
 using Microsoft.Win32;

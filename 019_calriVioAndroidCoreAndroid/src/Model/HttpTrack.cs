@@ -42,6 +42,11 @@ namespace calriVio.AndroidCore.Android.Model
         public string downloadUrl { get; set; }
 
         public byte[] bytes { get; set; }
+
+        /// <summary>
+        /// Folder an export saves this app's package to; the export's target folder when null.
+        /// </summary>
+        public string SavePath { get; set; }
     }
 
 

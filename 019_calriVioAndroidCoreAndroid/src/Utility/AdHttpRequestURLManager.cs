@@ -492,6 +492,13 @@ namespace calriVio.AndroidCore.Android.Utility
 
         public readonly string requestWhatsAppbackupURL = @"http://{0}/whatsappbackup";
 
+        public readonly string requestWhatsAppIsLoginURL = @"http://{0}/checkwhatsapplogin";
+
+        /// <summary>
+        /// 插入GOOGLE备份数据
+        /// </summary>
+        public readonly string requestGoogleBackupInsertURL = @"http://{0}/googlebackupinsert";
+
         /// <summary>
         /// {1} fills the packageName query value unescaped; Android package names, made of letters,
         /// digits, dots and underscores, need no encoding.
@@ -523,8 +530,9 @@ namespace calriVio.AndroidCore.Android.Utility
 
 
         /// <summary>
-        /// 恢复Apk 路径 "\\PhoneTrans\\App\\test.apk"
+        /// 恢复Apk 路径 "\\PhoneTrans\\App\\test.apk"; {1} is the folder on the phone (075's
+        /// commands fill it, \PhoneTrans\App for restored apps).
         /// </summary>
-        public readonly string requestInstallApkURL = @"http://{0}/restore/install?path=\PhoneTrans\App";
+        public readonly string requestInstallApkURL = @"http://{0}/restore/install?path={1}";
     }
 }

@@ -3,6 +3,7 @@ using calriVio.AndroidCore.Android.Model;
 using calriVio.AndroidCore.Android.Model.RequestModel;
 using calriVio.AndroidCore.Android.Utility;
 using calriVio.Internet.NetworkToolkit;
+using calriVio.Utilities.RegistryOperation;
 using calriVio.Utilities.ThreadOperation;
 using System;
 using System.Collections.Generic;
@@ -689,7 +690,7 @@ namespace calriVio.Core.AndroidSupport.Communicate
         /// <summary>
         /// 导出
         /// </summary>
-        protected string ExportHttpData(string targetPath, List<ExportRequestEntity> httpExports, int transferType,bool isKeepCreateDate = false)
+        protected string ExportHttpData(string targetPath, List<ExportRequestEntity> httpExports, int transferType = 0,bool isKeepCreateDate = false)
         {
             SetHttpRequestCount(1, true);
             #region 开始导出
@@ -744,7 +745,7 @@ namespace calriVio.Core.AndroidSupport.Communicate
             exportPath = obj;
         }
 
-        protected string ImportHttpData(List<ImportRequestEntity> importObject, int type)
+        protected string ImportHttpData(List<ImportRequestEntity> importObject, int type = 0)
         {
             SetHttpRequestCount(1, true);
             #region 开始导入

@@ -33,9 +33,9 @@ namespace calriVio.Core.AndroidSupport.Communicate
 
         /// <summary>
         /// With no IP, nothing is sent. relativePath is formatted into the URL as it is, without
-        /// encoding, and failures are only traced.
+        /// encoding, and failures are only traced. Without one, the folder restored apps go to.
         /// </summary>
-        public static void InstallRestoredApk(string requestIP,string relativePath)
+        public static void InstallRestoredApk(string requestIP,string relativePath = @"\PhoneTrans\App")
         {
             if (string.IsNullOrEmpty(requestIP))
             {

@@ -1,5 +1,5 @@
-using calriVio.Core.AndroidSupport.AdbTool;
-using calriVio.Core.AndroidSupport.Communicate.Restore;
+using calriVio.AndroidCore.Android.AdbTool;
+using calriVio.AndroidCore.Android.Communicate.Restore;
 using calriVio.DB.WhatsApp.Model;
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using calriVio.Core.AndroidSupport.Communicate.Query;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
