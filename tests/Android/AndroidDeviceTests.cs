@@ -1,0 +1,53 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace Tests.Android
+{
+    /// <summary>
+    /// The device side of 019 over the adb stand-in, with a phone that the test describes in a
+    /// folder (AndroidDeviceFolder). AdbHelper runs adb.exe from the program's folder, so the
+    /// listing runs in AndroidDeviceProbe.exe, which sits with adb.exe in the test output.
+    /// </summary>
+    public class AndroidDeviceTests
+    {
+        private static string[] ListDevices(string deviceFolder)
+        {
+            var start = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "AndroidDeviceProbe.exe"))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory
+            };
+            start.EnvironmentVariables["AndroidDeviceFolder"] = deviceFolder ?? "";
+            using (Process probe = Process.Start(start))
+            {
+                string output = probe.StandardOutput.ReadToEnd();
+                probe.WaitForExit();
+                return output.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            }
+        }
+
+        [Fact]
+        public void ConnectedDevices_ListThePhoneOfTheAndroidDeviceFolder_AndNoneWithoutIt()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "device.properties"),
+                "ro.serialno=R58M12ABC\nro.product.brand=samsung\nro.product.model=SM-G973F\n");
+            try
+            {
+                Assert.Equal(new[] { "R58M12ABC Online", "error: " }, ListDevices(folder));
+
+                // No phone: the listing is retried once after an adb server restart, and the last
+                // listing is left as the error.
+                Assert.Equal(new[] { "error: List of devices attached" }, ListDevices(null));
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
