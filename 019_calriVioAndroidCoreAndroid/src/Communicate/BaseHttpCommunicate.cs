@@ -14,7 +14,7 @@ using calriVio.AndroidCore.Android.Model;
 using calriVio.AndroidCore.Android.Model.RequestModel;
 using calriVio.AndroidCore.Android.Utility;
 using Newtonsoft.Json;
-using calriVio.Internet.NetworkToolkit;
+using calriVio.HttpLib;
 using System;
 using System.Collections.Generic;
 using System.IO;

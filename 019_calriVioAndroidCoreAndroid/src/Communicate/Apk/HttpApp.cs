@@ -11,7 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
-using calriVio.Internet.NetworkToolkit;
+using calriVio.HttpLib;
 using calriVio.AndroidCore.Android.Model;
 using calriVio.AndroidCore.Android.Utility;
 using Newtonsoft.Json;

@@ -15,7 +15,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using calriVio.Internet.NetworkToolkit;
+using calriVio.HttpLib;
 using calriVio.AndroidCore.Android.Enum;
 using calriVio.AndroidCore.Android.Utility;
 using calriVio.AndroidCore.Android.Model;

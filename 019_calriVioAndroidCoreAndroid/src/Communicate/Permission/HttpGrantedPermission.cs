@@ -10,7 +10,7 @@ using calriVio.AndroidCore.Android.Model;
 using calriVio.AndroidCore.Android.Utility;
 using calriVio.AndroidCore.Android.Utility.SuperSUTerminal;
 using Newtonsoft.Json;
-using calriVio.Internet.NetworkToolkit;
+using calriVio.HttpLib;
 using System;
 using System.Collections.Generic;
 using System.Threading;

@@ -12,7 +12,7 @@ using calriVio.AndroidCore.Android.Log;
 using calriVio.AndroidCore.Android.Model;
 using calriVio.AndroidCore.Android.Model.RequestModel;
 using calriVio.AndroidCore.Android.Utility;
-using calriVio.Internet.NetworkToolkit;
+using calriVio.HttpLib;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,7 +1,7 @@
-using calriVio.AndroidCore.Android.Enum;
-using calriVio.AndroidCore.Android.Model;
-using calriVio.AndroidCore.Android.Model.RequestModel;
-using calriVio.AndroidCore.Android.Utility;
+using calriVio.Core.AndroidSupport.Enum;
+using calriVio.Core.AndroidSupport.Model;
+using calriVio.Core.AndroidSupport.Model.RequestModel;
+using calriVio.Core.AndroidSupport.Utility;
 using calriVio.Internet.NetworkToolkit;
 using calriVio.Utilities;
 using Json = Newtonsoft.Json;
