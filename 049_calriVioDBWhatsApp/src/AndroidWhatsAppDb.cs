@@ -168,6 +168,23 @@ namespace calriVio.DB.WhatsApp
             return Db.Queryable<message_media>().ToList();
         }
 
+        public message_media GetMessageMedia(long message_row_id)
+        {
+            return Db.Queryable<message_media>().Where(it => it.message_row_id == message_row_id).First();
+        }
+        /// <summary>
+        /// A message keeps one media row: when its message_row_id has one already, nothing is
+        /// inserted and 0 is returned.
+        /// </summary>
+        public long InsertMessageMedia(message_media message_Media)
+        {
+            if (GetMessageMedia(message_Media.message_row_id) != null)
+            {
+                return 0;
+            }
+            return Db.Insertable(message_Media).ExecuteCommand();
+        }
+
         public List<chat_list> GetChat_Session_Lists(string SessionName)
         {
             return Db.Queryable<chat_list>().Where(j => j.key_remote_jid == SessionName).ToList();
@@ -373,6 +390,18 @@ namespace calriVio.DB.WhatsApp
                 .SetColumns(it => it.last_read_message_table_id == messageid)
                 .SetColumns(it => it.last_read_receipt_sent_message_table_id == messageid)
                 .Where(it => it._id.Equals(chat_id)).ExecuteCommand();
+        }
+
+        /// <summary>
+        /// The chat row's counterpart of UpdateChatList: its message pointers all take messageid.
+        /// </summary>
+        public long UpdateChat(long messageid, long jid_row_id)
+        {
+            return Db.Updateable<chat>().SetColumns(it => it.display_message_row_id == messageid)
+                .SetColumns(it => it.last_message_row_id == messageid)
+                .SetColumns(it => it.last_read_message_row_id == messageid)
+                .SetColumns(it => it.last_read_receipt_sent_message_row_id == messageid)
+                .Where(it => it.jid_row_id == jid_row_id).ExecuteCommand();
         }
 
         public long InsertChat(chat androidChat)

@@ -112,7 +112,11 @@ namespace Tests.WhatsAppDb
         [Fact]
         public void InsertsOnlyChatsMessagesAndMembersNotYetStored()
         {
-            string path = NewMsgStore(OldLayout);
+            string path = NewMsgStore(OldLayout.Concat(new[]
+            {
+                "CREATE TABLE message_media (message_row_id INTEGER PRIMARY KEY, chat_row_id, autotransfer_retry_enabled, media_job_uuid, transferred, transcoded, file_path, file_size, suspicious_content, trim_from, trim_to, face_x, face_y, media_key BLOB, media_key_timestamp, width, height, has_streaming_sidecar, gif_attribution, thumbnail_height_width_ratio, direct_path, first_scan_length, message_url, mime_type, file_length, media_name, file_hash, media_duration, page_count, is_animated_sticker)",
+                "CREATE TABLE chat (_id INTEGER PRIMARY KEY AUTOINCREMENT, jid_row_id INTEGER UNIQUE, hidden, subject, created_timestamp, display_message_row_id, last_message_row_id, last_read_message_row_id, last_read_receipt_sent_message_row_id, last_important_message_row_id, archived, sort_timestamp, mod_tag, gen, spam_detection, unseen_earliest_message_received_time, unseen_message_count, unseen_missed_calls_count, unseen_row_count, plaintext_disabled, vcard_ui_dismissed, change_number_notified_message_row_id, show_group_description, ephemeral_expiration, last_read_ephemeral_message_row_id)",
+            }).ToArray());
             var db = new AndroidWhatsAppDb(path);
 
             long chat = db.InsertChat_List(new chat_list { key_remote_jid = "222-333@g.us", subject = "Team" });
@@ -123,6 +127,10 @@ namespace Tests.WhatsAppDb
             Assert.NotEqual(member, db.InsertGroup_Participant(new group_participants { gjid = "222-333@g.us", jid = "333@s.whatsapp.net" }));
             Assert.Equal(member, db.InsertGroup_Participant(new group_participants { gjid = "222-333@g.us", jid = "222@s.whatsapp.net" }));
             Assert.Equal(1, db.UpdateChatList(chat, message));
+            Assert.Equal(1, db.InsertMessageMedia(new message_media { message_row_id = message, chat_row_id = chat, file_path = "Media/a.jpg", media_key = new byte[] { 1, 2 } }));
+            Assert.Equal(0, db.InsertMessageMedia(new message_media { message_row_id = message, file_path = "Media/b.jpg" }));
+            db.InsertChat(new chat { jid_row_id = 5, subject = "Team" });
+            Assert.Equal(1, db.UpdateChat(message, 5));
 
             var stored = db.GetChat_List_By_jid("222-333@g.us");
             Assert.Equal("Team", stored.subject);
@@ -130,6 +138,10 @@ namespace Tests.WhatsAppDb
             Assert.Equal(message, stored.last_read_receipt_sent_message_table_id);
             Assert.Equal("hi", Assert.Single(db.GetMessages()).data);
             Assert.Equal(2, db.GetGroup_Participants("222-333@g.us").Count);
+            var media = db.GetMessageMedia(message);
+            Assert.Equal("Media/a.jpg", media.file_path);
+            Assert.Equal(new byte[] { 1, 2 }, media.media_key);
+            Assert.Equal(message, db.GetChat(5).last_read_receipt_sent_message_row_id);
         }
     }
 }

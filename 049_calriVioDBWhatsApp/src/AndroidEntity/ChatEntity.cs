@@ -111,7 +111,7 @@ namespace calriVio.DB.WhatsApp.AndroidEntity
         public Nullable<long> trim_to { get; set; }
         public Nullable<long> face_x { get; set; }
         public Nullable<long> face_y { get; set; }
-        public string media_key { get; set; }
+        public byte[] media_key { get; set; }
         public Nullable<long> media_key_timestamp { get; set; }
         public Nullable<long> width { get; set; }
         public Nullable<long> height { get; set; }

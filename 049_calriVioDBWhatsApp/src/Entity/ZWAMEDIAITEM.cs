@@ -76,7 +76,7 @@ namespace calriVio.DB.WhatsApp.Entity
         public string ZXMPPTHUMBPATH { get; set; }
 
         [SugarColumn(ColumnName = "ZMEDIAKEY", ColumnDescription = "媒体密钥")]
-        public string ZMEDIAKEY { get; set; }
+        public byte[] ZMEDIAKEY { get; set; }
 
         [SugarColumn(ColumnName = "ZMETADATA", ColumnDescription = "元数据")]
         public byte[] ZMETADATA { get; set; }
