@@ -11,7 +11,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Diagnostics;
 
-using calriVio.HttpLib.Utilities;
+using calriVio.Internet.NetworkToolkit.Utilities;
 using calriVio.Utilities;
 
 using AppleComponentSupport;
