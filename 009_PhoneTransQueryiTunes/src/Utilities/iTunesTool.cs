@@ -171,7 +171,7 @@ namespace PhoneTrans.Query.iTunes.Utilities
                                 {
                                     path = path.Replace("file://localhost/", "");
                                 }
-                                itunesPath = calriVio.HttpLib.Utilities.HttpUtilityTools.RequestUrlDecodee(path);
+                                itunesPath = calriVio.Internet.NetworkToolkit.Utilities.HttpUtilityTools.RequestUrlDecodee(path);
                             }
                         }
                     }
