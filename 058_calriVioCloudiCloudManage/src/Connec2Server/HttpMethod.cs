@@ -1,4 +1,4 @@
-namespace calriVio.Cloud.iCloudManage.Connec2Server
+namespace calriVio.Core.iCloudManage.Connec2Server
 {
     /// <summary>
     /// http请求方法

@@ -1,4 +1,4 @@
-namespace calriVio.Cloud.iCloudManage.Enums
+namespace calriVio.Core.iCloudManage.Enums
 {
     /// <summary>
     /// Kind of cloud data item handled by the library.

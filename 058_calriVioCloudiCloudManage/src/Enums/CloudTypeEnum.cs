@@ -1,4 +1,4 @@
-namespace calriVio.Cloud.iCloudManage.Enums
+namespace calriVio.Core.iCloudManage.Enums
 {
     /// <summary>
     /// Cloud provider an account belongs to.

@@ -1,4 +1,4 @@
-namespace calriVio.Cloud.iCloudManage.Enums
+namespace calriVio.Core.iCloudManage.Enums
 {
     /// <summary>
     /// Request categories; reminders split into startup and completed, notes and photos have High

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-namespace calriVio.Cloud.iCloudManage.Models
+namespace calriVio.Core.iCloudManage.Models
 {
     /// <summary>
     /// One page of note group records; ContinuationMarker is the token for asking the service for

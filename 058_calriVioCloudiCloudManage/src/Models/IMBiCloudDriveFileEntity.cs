@@ -1,6 +1,6 @@
 using System;
 
-namespace calriVio.Cloud.iCloudManage.Models
+namespace calriVio.Core.iCloudManage.Models
 {
     /// <summary>
     /// 代表云文件目录中一个文件的信息

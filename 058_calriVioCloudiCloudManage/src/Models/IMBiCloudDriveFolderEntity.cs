@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace calriVio.Cloud.iCloudManage.Models
+namespace calriVio.Core.iCloudManage.Models
 {
     /// <summary>
     /// 代表云文件目录文件夹的一些信息

@@ -1,4 +1,4 @@
-namespace calriVio.Cloud.iCloudManage.Models
+namespace calriVio.Core.iCloudManage.Models
 {
     /// <summary>
     /// 邮件类型

@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace calriVio.Cloud.iCloudManage.Models
+namespace calriVio.Core.iCloudManage.Models
 {
     /// <summary>
     /// A number field of a record, such as Completed or AllDay (0 or 1).
@@ -26,6 +26,14 @@ namespace calriVio.Cloud.iCloudManage.Models
 
         [DataMember(Name = "type")]
         public string Type { get; set; }
+    }
+
+    /// <summary>
+    /// A date field of a record, such as ImportedDate: a TIMESTAMP value in milliseconds.
+    /// </summary>
+    [DataContract]
+    public class DateValueType : TIMESTAMPValueModel
+    {
     }
 
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-namespace calriVio.Cloud.iCloudManage.Models
+namespace calriVio.Core.iCloudManage.Models
 {
     /// <summary>
     /// Key names are case sensitive, so "startDate" and "StartDate" map to different members.

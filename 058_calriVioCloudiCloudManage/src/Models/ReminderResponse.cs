@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-namespace calriVio.Cloud.iCloudManage.Models
+namespace calriVio.Core.iCloudManage.Models
 {
     /// <summary>
     /// Only members marked DataMember are read by the data contract serializer; the names match the

@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 
-namespace calriVio.Cloud.iCloudManage.Models
+namespace calriVio.Core.iCloudManage.Models
 {
     /// <summary>
     /// Account storage summary; every array or object here is null when its key is missing.

@@ -6,7 +6,7 @@
  * validation.
  */
 using calriVio.Core.iCloudManage.Models;
-using calriVio.Core.iCloudManage.Models.iCloudPhotoAlbumRecords.BatchRecords;
+using static calriVio.Core.iCloudManage.Models.iCloudPhotoAlbumRecords.BatchRecords;
 using System.Windows.Media.Imaging;
 using System.Windows.Media.Animation;
 

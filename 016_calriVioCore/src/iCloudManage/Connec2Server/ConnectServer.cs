@@ -9,7 +9,7 @@
  * NewLanguage and LanguageChangeEvent subscribers are common to every caller that uses it.
  */
 using calriVio.Core.iCloudManage.Utility;
-using calriVio.HttpLib;
+using calriVio.Internet.NetworkToolkit;
 using System;
 using System.Collections.Generic;
 using System.Text;

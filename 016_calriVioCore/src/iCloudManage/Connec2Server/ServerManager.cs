@@ -7,12 +7,11 @@
  * overwrites them. A null response returns false and touches none of them, and any exception from
  * the request propagates unchanged.
  */
-using calriVio.Core.iCloudManage.Connect2iCloud;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using calriVio.HttpLib;
+using calriVio.Internet.NetworkToolkit;
 using Newtonsoft.Json;
 using System.Windows;
 
