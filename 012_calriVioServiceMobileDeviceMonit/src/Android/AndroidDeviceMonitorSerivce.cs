@@ -1,7 +1,6 @@
-using calriVio.Service.MobileDeviceMonitor.Services.AIO;
 using calriVio.Service.MobileDeviceMonitor.Services.Android.Enum.Connect;
 using calriVio.Service.MobileDeviceMonitor.Services.Android.Model;
-using calriVio.Service.MobileDeviceMonitor.Services.Android.Model.JsonModel;
+using calriVio.AndroidCore.Android.Model;
 using calriVio.Service.MobileDeviceMonitor.Services.Apple.Events;
 using System;
 using System.Collections.Generic;
@@ -157,8 +156,8 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android
         {
 
             Connections.Add(obj);
-            // Sends code 1 for a ConnectType.FeiLian connection and 2 for any other type.
-            OnNormalConnectionNotification(obj.ConnectType == ConnectType.FeiLian ? new NormalConnectionEventArgs(obj.SerialNumber, 1) :
+            // Sends code 1 (USB) for a ConnectedType.USB connection and 2 for any other type.
+            OnNormalConnectionNotification(obj.ConnectType == ConnectedType.USB ? new NormalConnectionEventArgs(obj.SerialNumber, 1) :
                     new NormalConnectionEventArgs(obj.SerialNumber, 2));
         }
 

@@ -239,9 +239,9 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android
                 // Builds VPid from Vid and Pid, for example Vid "18D1" and Pid "4EE7" give
                 // "18D1&4EE7".
                 device.VPid = device.Vid +"&"+device.Pid;
-                // Only a ConnectType.FeiLian device with no name gets one looked up from its VID,
+                // Only a ConnectedType.USB device with no name gets one looked up from its VID,
                 // and an existing name is never overwritten.
-                if (device.ConnectType == ConnectType.FeiLian && string.IsNullOrEmpty(device.DeviceName))
+                if (device.ConnectType == ConnectedType.USB && string.IsNullOrEmpty(device.DeviceName))
                 {
                     device.DeviceName = PVIDTool.Instance.GetDeviceNameByVID(device.Vid);
                 }

@@ -7,6 +7,7 @@ using System.Threading.Tasks;
 using AppleComponentSupport;
 using calriVio.Core.iTunesAPI;
 using calriVio.Core.iTunesSupport;
+using calriVio.Core.iPhoneConnector;
 using calriVio.Core.iTunesSupport.Exceptions;
 using System.Diagnostics;
 using calriVio.Service.MobileDeviceMonitor.Services.Apple.Events;

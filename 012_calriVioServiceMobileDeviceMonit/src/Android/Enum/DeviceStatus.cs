@@ -28,6 +28,16 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Enum
         /// <summary>
         /// 未知
         /// </summary>
-        Unknow
+        Unknow,
+
+        /// <summary>
+        /// Fastboot模式
+        /// </summary>
+        FastbootMode,
+
+        /// <summary>
+        /// Recovery模式
+        /// </summary>
+        RecoveryMode
     }
 }

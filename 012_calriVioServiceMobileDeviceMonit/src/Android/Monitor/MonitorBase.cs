@@ -99,23 +99,23 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor
         /// </summary>
         public void CreateARDeviceInfo(ConnectModel deviceInfo)
         {
-            Model.JsonModel.DeviceInfoModel infoModel = null;
+            AndroidCore.Android.Model.DeviceBaseInfo infoModel = null;
 
-            List<Model.JsonModel.StorageModel> storage = null;
+            List<AndroidCore.Android.Model.StorageModel> storage = null;
             try
             {
                 var httpRequest = new Internet.NetworkToolkit.HttpReqNetClientExtend();
 
-                string device_info_url = string.Format(RequestURLManager.Instance.requestDeviceInfoURL,
+                string device_info_url = string.Format(AndroidCore.Android.Utility.AdHttpRequestURLManager.getInstance().requestDeviceInfoURL,
                     deviceInfo.IPAddressPort);
 
                 var resultStr = httpRequest.RequestHttpData(device_info_url, 10000, "GET");
                 var result = Newtonsoft.Json.JsonConvert
-                   .DeserializeObject<Model.JsonModel.AdHttpRequestDeviceInfoTrack>(resultStr);
+                   .DeserializeObject<AndroidCore.Android.Model.AdHttpRequestDeviceInfoTrack>(resultStr);
                 if (result != null)
                 {
 
-                    infoModel = new Model.JsonModel.DeviceInfoModel();
+                    infoModel = new AndroidCore.Android.Model.DeviceBaseInfo();
                     infoModel.androidVersion = result.androidVersion;
                     infoModel.appStore = result.appStore;
                     infoModel.deviceBrand = result.deviceBrand;

@@ -90,5 +90,15 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Enum.Connect
         /// 手机ADB驱动安装失败
         /// </summary>
         InstallADBDriverFailed,
+
+        /// <summary>
+        /// WiFi – 连接未完成
+        /// </summary>
+        ConnectTimeOut,
+
+        /// <summary>
+        /// WiFi – 二维码已过期
+        /// </summary>
+        ScanCodeExpired,
     }
 }

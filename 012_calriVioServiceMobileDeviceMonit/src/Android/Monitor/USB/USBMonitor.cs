@@ -16,11 +16,10 @@ using System.Management;
 using calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.FSocket;
 using calriVio.Internet.NetworkToolkit;
 using Newtonsoft.Json;
-using calriVio.Service.MobileDeviceMonitor.Services.Android.Model.JsonModel;
+using calriVio.AndroidCore.Android.Model;
 using System.Net;
 using calriVio.Service.MobileDeviceMonitor.Services.Android.Enum.Monitor;
 using System.Threading.Tasks;
-using calriVio.Service.MobileDeviceMonitor.Services.Android.Logic;
 
 namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.USB
 {
@@ -339,7 +338,7 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.USB
                 // 若设备通过HTTP确认（发出连接请求并接收到了响应）
                 bool isConnected = true;
 
-                SocketFactory.Instance.SetConnectMode(connectModel);
+                SocketFactory.Instance.SetConnectMode(connectModel, connectModel.ConnectType);
 
                 int httpSocketPort = SocketFactory.Instance.GetHttpSocketAvailablePort(connectModel.SerialNumber);
                 connectModel.IPAddressPort = string.Format("{0}:{1}", "127.0.0.1", httpSocketPort);
@@ -661,7 +660,7 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.USB
         private bool ConnectToDevice(ConnectModel device)
         {
             bool isConnected = false;
-            SocketFactory.Instance.SetConnectMode(device);
+            SocketFactory.Instance.SetConnectMode(device, device.ConnectType);
 
             int httpSocketPort = SocketFactory.Instance.GetHttpSocketAvailablePort(device.SerialNumber);
             device.IPAddressPort = string.Format("{0}:{1}", "127.0.0.1", httpSocketPort);

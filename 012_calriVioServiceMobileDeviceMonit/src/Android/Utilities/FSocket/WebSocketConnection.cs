@@ -41,7 +41,7 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.FSocke
         public void AddWebSocket(ConnectModel device)
         {
             _device = device;
-            this._webSocket = new WebSocket4Net.WebSocket(string.Format(Utilities.RequestURLManager.Instance.webSocketWSRequest, _device.SocketIPAddress));
+            this._webSocket = new WebSocket4Net.WebSocket(string.Format(AndroidCore.Android.Utility.AdHttpRequestURLManager.getInstance().webSocketWSRequest, _device.SocketIPAddress));
             this._webSocket.Opened += Websocket_Opened;
             this._webSocket.Error += Websocket_Error;
             this._webSocket.Closed += Websocket_Closed;

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using calriVio.Core.iTunesSupport;
+using calriVio.Core.iPhoneConnector;
 using calriVio.Service.MobileDeviceMonitor.Services.Apple.Events;
 
 namespace calriVio.Service.MobileDeviceMonitor

@@ -10,6 +10,7 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.USB.AD
     using calriVio.Service.MobileDeviceMonitor.Services.Android.Enum.Connect;
     using calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.FSocket;
     using calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.USB.APK;
+    using calriVio.Service.MobileDeviceMonitor.Utility;
     using System.Threading;
     using System.Threading.Tasks;
 

@@ -1,5 +1,4 @@
 using calriVio.Service.MobileDeviceMonitor.Utility;
-using calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.USB.CommonBoost;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
