@@ -18,7 +18,7 @@ namespace Tests.AppleDevice
     /// for a folder the test lays out (the AppleDeviceFolder setting). One class: the setting is
     /// the layer's, shared by all.
     /// </summary>
-    public class AppleDeviceTests : IDisposable
+    public partial class AppleDeviceTests : IDisposable
     {
         private const string Udid = "00008030-001A2B3C4D5E6F70";
         private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());

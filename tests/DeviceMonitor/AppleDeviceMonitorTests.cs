@@ -1,48 +1,19 @@
-using System;
 using System.Diagnostics;
-using System.IO;
 using System.Threading;
 using calriVio.Core.iTunesAPI;
 using calriVio.Service.MobileDeviceMonitor.Services.Apple;
-using Claunia.PropertyList;
 using Xunit;
 
-namespace Tests.DeviceMonitor
+namespace Tests.AppleDevice
 {
     /// <summary>
-    /// 012's Apple monitor on the device that the Apple device layer presents for a folder the test
-    /// lays out (the AppleDeviceFolder setting).
+    /// 012's Apple monitor on the device that AppleDeviceTests lays out (same class: the
+    /// AppleDeviceFolder setting is the device layer's, shared by all).
     /// </summary>
-    public class AppleDeviceMonitorTests : IDisposable
+    public partial class AppleDeviceTests
     {
-        private const string Udid = "00008110-000C51E21E38801E";
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        private readonly SubscribedListener _subscribed = new SubscribedListener();
-
-        public AppleDeviceMonitorTests()
-        {
-            Directory.CreateDirectory(Path.Combine(_folder, "Media"));
-            var values = new NSDictionary
-            {
-                { "DeviceName", "Bo's iPad" },
-                { "ProductVersion", "15.7" },
-                { "ProductType", "iPad13,1" },
-                { "UniqueDeviceID", Udid },
-                { "SerialNumber", "DMPF12345678" },
-            };
-            PropertyListParser.SaveAsXml(values, new FileInfo(Path.Combine(_folder, "Device.plist")));
-            Trace.Listeners.Add(_subscribed);
-        }
-
-        public void Dispose()
-        {
-            Trace.Listeners.Remove(_subscribed);
-            AppleMobileDeviceAPI.DeviceFolder = null;
-            Directory.Delete(_folder, true);
-        }
-
         [Fact]
-        public void Init_ReportsTheFolderDeviceConnected_WithItsNameVersionAndUdid()
+        public void TheMonitorReportsTheFolderDeviceConnected_WithItsNameVersionAndUdid()
         {
             AppleMobileDeviceAPI.DeviceFolder = _folder;
             var monitor = new AppleDeviceMonitorService();
@@ -55,23 +26,31 @@ namespace Tests.DeviceMonitor
             Assert.True(connected.Wait(10000));
             Assert.Equal(new[] { devPtr }, monitor.GetDeviceAll());
             var info = monitor.GetDeviceInfo(devPtr);
-            Assert.Equal("Bo's iPad", info["DeviceName"]);
-            Assert.Equal("15.7", info["ProductVersion"]);
+            Assert.Equal("Ann's iPhone", info["DeviceName"]);
+            Assert.Equal("16.4", info["ProductVersion"]);
             Assert.Equal(Udid, info["UniqueDeviceID"]);
             Assert.Equal(Udid, monitor.GetPhone(devPtr).GetDeviceUUID());
         }
 
         [Fact]
-        public void Init_WithTheSettingEmpty_ReportsNoDevice()
+        public void WithNoDeviceFolderSet_TheMonitorReportsNoDevice()
         {
             AppleMobileDeviceAPI.DeviceFolder = "";
             var monitor = new AppleDeviceMonitorService();
             bool reported = false;
             monitor.NormalConnectionNotification += (s, e) => reported = true;
+            var subscribed = new SubscribedListener();
+            Trace.Listeners.Add(subscribed);
+            try
+            {
+                Assert.True(monitor.Init());
+                Assert.True(subscribed.Done.Wait(10000));
+            }
+            finally
+            {
+                Trace.Listeners.Remove(subscribed);
+            }
 
-            Assert.True(monitor.Init());
-
-            Assert.True(_subscribed.Done.Wait(10000));
             Assert.False(reported);
             Assert.Empty(monitor.GetDeviceAll());
         }
