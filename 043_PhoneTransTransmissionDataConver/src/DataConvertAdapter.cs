@@ -68,7 +68,7 @@ namespace PhoneTrans.Transmission.DataConversion
         public List<TOut> ConvertDataToUniversal<TOut,TIn>(List<TIn> data, TransferDataType fromType, DataCategory dataType,string targetNumber="")
             where TOut:class
         {
-            IConvert fc = GetDTUConvert(fromType);
+            DataToUniversal.Interface.IConvert fc = GetDTUConvert(fromType);
             if (fc == null || data == null)
                 return null;
 
@@ -131,9 +131,9 @@ namespace PhoneTrans.Transmission.DataConversion
         /// Builds a new converter per call. Unlike GetUTDConvert, an unsupported type throws here
         /// rather than returning null. PC and iTunes sources exist only in this direction.
         /// </summary>
-        private IConvert GetDTUConvert(TransferDataType fromType)
+        private DataToUniversal.Interface.IConvert GetDTUConvert(TransferDataType fromType)
         {
-            IConvert fc;
+            DataToUniversal.Interface.IConvert fc;
             switch (fromType)
             {
                 case TransferDataType.Android:
@@ -142,9 +142,13 @@ namespace PhoneTrans.Transmission.DataConversion
                 case TransferDataType.iOS:
                     fc = new DataToUniversal.iOSConvert();
                     break;
+#if MISSING_ICLOUD_MODELS
+                // iCloudConvert needs the iCloud readers' models, which no part holds; an iCloud
+                // source takes the default case below.
                 case TransferDataType.iCloud:
                     fc = new DataToUniversal.iCloudConvert();
                     break;
+#endif
                 case TransferDataType.Google:
                     fc = new DataToUniversal.GoogleConvert();
                     break;
@@ -173,7 +177,7 @@ namespace PhoneTrans.Transmission.DataConversion
         /// </summary>
         public TOut ConvertUniversalToData<TOut,TIn>(TIn data, TransferDataType toType, DataCategory dataType,string targetNumber) where TIn : UniversalBase where TOut:class
         {
-            IConvert tc = GetUTDConvert(toType);
+            UniversalToData.Interface.IConvert tc = GetUTDConvert(toType);
             if (tc == null)
                 return null;
             // Adds the adapter's current handler lists to the converter. Handlers subscribed to
@@ -233,9 +237,9 @@ namespace PhoneTrans.Transmission.DataConversion
         /// The parameter is the destination type. Destinations without a converter, such as PC or
         /// iTunes, log a warning and return null, and ConvertUniversalToData then returns null.
         /// </summary>
-        private IConvert GetUTDConvert(TransferDataType fromType)
+        private UniversalToData.Interface.IConvert GetUTDConvert(TransferDataType fromType)
         {
-            IConvert tc = null;
+            UniversalToData.Interface.IConvert tc = null;
             switch (fromType)
             {
                 case TransferDataType.Android:

@@ -33,7 +33,7 @@ namespace calriVio.Core.iPhoneData
         public long Rating { get; set; }
         /// <summary>Seconds from 1970 of the last play.</summary>
         public uint LastPlayedInt { get; set; }
-        public bool IsVideo { get; set; }
+        public bool? IsVideo { get; set; }
         public MediaType DBMediaType { get; set; } = MediaType.Music;
         public string ArtworkFile { get; set; } = "";
         public byte[] AlbumArtData { get; set; }
@@ -43,6 +43,10 @@ namespace calriVio.Core.iPhoneData
         public bool IsLocalPath { get; set; } = true;
         public bool IsToDevice { get; set; } = true;
         public int AlbumKey { get; set; }
+        /// <summary>A book's identity: its publisher id, the MD5 of its file (PDF) or OPF (EPUB), and the store account.</summary>
+        public string PublisherUniqueID { get; set; } = "";
+        public string PackageHash { get; set; } = "";
+        public string AppID { get; set; } = "";
         /// <summary>The object the file was prepared from.</summary>
         public object RiginalData { get; set; }
     }

@@ -46,6 +46,8 @@ using calriVio.Utilities.WPF.ResourcesContorler;
 using calriVio.Utilities.ZIP;
 using PhoneTrans.Enums.DeviceData;
 using calriVio.Utilities.Plist;
+using calriVio.Core.iPhoneData.Applications;
+using Track = calriVio.Core.iTunes.Entity.Track;
 
 namespace PhoneTrans.Transmission.DataConversion.Data
 {

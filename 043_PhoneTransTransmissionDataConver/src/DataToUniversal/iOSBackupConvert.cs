@@ -90,14 +90,14 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           // to 17:00.
           dateTime = dateTime.AddSeconds(TimeZone.CurrentTimeZone.GetUtcOffset(p.StartDateTime).TotalSeconds);
           double timeStampFromDate = TimeStampConverter.Get2001TimeStampFromDate(dateTime.ToUniversalTime());
-          universalCalendar2.StartTime = timeStampFromDate;
+          universalCalendar2.StartTime = (long)timeStampFromDate;
           // The end time goes through the same offset-then-convert steps as the start time, with
           // the offset taken at the end date.
           dateTime = p.EndDateTime;
           UniversalCalendar universalCalendar3 = universalCalendar1;
           dateTime = dateTime.AddSeconds(TimeZone.CurrentTimeZone.GetUtcOffset(p.EndDateTime).TotalSeconds);
           double stampFromDate = TimeStampConverter.Get2001TimeStampFromDate(dateTime.ToUniversalTime());
-          universalCalendar3.EndTime = stampFromDate;
+          universalCalendar3.EndTime = (long)stampFromDate;
           universalCalendar1.Location = p.Location;
           universalCalendar1.RiginalData = (object) p;
           universalCalendarList.Add(universalCalendar1);
@@ -305,12 +305,12 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
         data1.ForEach((Action<SMSChatModel>) (p =>
         {
           UniversalMessage universalMessage1 = new UniversalMessage();
-          universalMessage1.Id = (object) p.RowId;
+          universalMessage1.Id = p.RowId;
           universalMessage1.guid = p.ChatGuid;
           // A message counts as unread when IsRead is 0. The Read flag set further down is true
           // only for exactly 1, so any other value is neither unread nor read.
           int num = p.MsgModelList.Count<MessageModel>((Func<MessageModel, bool>) (q => q.IsRead == 0));
-          universalMessage1.UnReadCount = (long) num;
+          universalMessage1.UnReadCount = num;
           universalMessage1.Title = p.ContactName;
           universalMessage1.MessageCount = (long) p.MsgModelList.Count<MessageModel>();
           // The snippet is the text of the last message in the list, or null when the chat has no
@@ -670,6 +670,14 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
         }));
       }
       return li;
+    }
+
+    /// <summary>
+    /// A backup holds no music library to convert.
+    /// </summary>
+    public List<UniversalMusic> ConvertMusic<T>(T data)
+    {
+      throw new NotImplementedException();
     }
   }
 }

@@ -517,8 +517,8 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
                         PathInDevice = q.Path,
                         Path = q.BackupPath,
                         Size = q.FileSize,
-                        AddedTime = q.CreatTime,
-                        ModifiedTime = q.ModifyTime,
+                        AddedTime = (long)q.CreatTime,
+                        ModifiedTime = (long)q.ModifyTime,
                         Extension = q.Path.TryGetExtension(),
                         RiginalData = q
                     });
@@ -543,8 +543,8 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
                     {
                         Title = p.Summary,
                         Description = p.Description,
-                        StartTime = p.StartTime,
-                        EndTime = p.EndTime,
+                        StartTime = (long)p.StartTime,
+                        EndTime = (long)p.EndTime,
                         Guid = p.Guid,
                         CalendarId = p.CalendarId,
                         AllDay = Convert.ToBoolean(p.AllDay),

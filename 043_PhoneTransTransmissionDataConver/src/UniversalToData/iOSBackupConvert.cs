@@ -66,7 +66,7 @@ namespace PhoneTrans.Transmission.DataConversion.UniversalToData
                         callDalModel = new CallHistoryModel
                         {
                             Address = p.Number,
-                            CallingType = p.Type,
+                            CallingType = (CallingFlags)p.Type,
                             Duration = (int)p.Duration,
                            Date =(long) TimeStampConverter.ConvertLowToHightTimeSeconds(p.Time),
                            Read =p.Read
@@ -403,7 +403,7 @@ namespace PhoneTrans.Transmission.DataConversion.UniversalToData
                     // RecurrenceModel keeps the model's own default.
                     if (reminder.ReminderRecurrence != null)
                     {
-                        calendarModel.RecurrenceModel = new Recurrence
+                        calendarModel.RecurrenceModel = new calriVio.Core.Backup.Model.Recurrence
                         {
                             freq = reminder.ReminderRecurrence.freq,
                             frequencyDays = reminder.ReminderRecurrence.frequencyDays,
@@ -558,5 +558,21 @@ namespace PhoneTrans.Transmission.DataConversion.UniversalToData
         public event Action<string, double> ConvertFileEvent;
 
         #endregion
+
+        // Not supported for this target: the adapter logs each call and returns null.
+        public T ConvertCalendar<T>(UniversalBase data, string targetNumber) where T : class
+        {
+            throw new NotSupportedException();
+        }
+
+        public T ConvertContact<T>(UniversalBase data, string targetNumber) where T : class
+        {
+            throw new NotSupportedException();
+        }
+
+        public T ConvertFile<T>(UniversalBase data, string targetNumber) where T : class
+        {
+            throw new NotSupportedException();
+        }
     }
 }

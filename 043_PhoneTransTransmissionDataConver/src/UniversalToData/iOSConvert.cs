@@ -352,5 +352,31 @@ namespace PhoneTrans.Transmission.DataConversion.UniversalToData
             }
             return node;
         }
+
+        // Not supported for this target: the adapter logs each call and returns null.
+        public T ConvertCallHistory<T>(UniversalBase data, string targetNumber) where T : class
+        {
+            throw new NotSupportedException();
+        }
+
+        public T ConvertMessage<T>(UniversalBase data, string targetNumber) where T : class
+        {
+            throw new NotSupportedException();
+        }
+
+        public T ConvertSafariHistory<T>(UniversalBase data, string targetNumber) where T : class
+        {
+            throw new NotSupportedException();
+        }
+
+        public T ConvertNote<T>(UniversalBase data, string targetNumber) where T : class
+        {
+            throw new NotSupportedException();
+        }
+
+        public T ConvertReminder<T>(UniversalBase data, string targetNumber) where T : class
+        {
+            throw new NotSupportedException();
+        }
     }
 }

@@ -36,6 +36,7 @@ namespace calriVio.Core.iPhoneData.Applications
     public class AppModel
     {
         public string AppName { get; set; } = "";
+        public string AppKey { get; set; } = "";
         public string LocationPath { get; set; } = "";
     }
 

@@ -21,5 +21,18 @@ namespace Shared.BasicData.Enums
         APP,
         TVShow,
         iTunesU,
+        Other,
+        Audio,
+        Photocast,
+        NoteAttachment,
+
+        // Other names for the same kinds, as the media converters (043) use them.
+        MUSIC = Music,
+        VIDEO = Video,
+        TVShows = TVShow,
+        Podcast = Podcasts,
+        Voice = VoiceMemo,
+        eBooks = iBook,
+        iBooks = AudioBook,
     }
 }

@@ -1,5 +1,5 @@
 /*
- * Gives each device data category one number from 0 to 24; these are not flags, so values do not
+ * Gives each device data category one number from 0 to 25; these are not flags, so values do not
  * combine. Message is 12 here but 1 in BackupDataEnum, so the two cannot be cast into each other.
  */
 namespace PhoneTrans.Enums.DeviceData
@@ -55,6 +55,12 @@ namespace PhoneTrans.Enums.DeviceData
 
         iTunesU = 23,
 
-        TVShow = 24
+        TVShow = 24,
+
+        Playlist = 25,
+
+        // Other names for the same categories (the Google data query, 090).
+        Contacts = Contact,
+        Calendars = Calendar
     }
 }

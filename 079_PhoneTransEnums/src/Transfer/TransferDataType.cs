@@ -19,6 +19,12 @@ namespace PhoneTrans.Enums.Transfer
 
 		AndroidBackup ,
 
-		iTunesLibrary
+		iTunesLibrary,
+
+		// The converters' names (DataConvertAdapter) for the same sources; the Google data query
+		// (090) hands Google's contacts and calendars on as BackupToComputer.
+		PC = Computer,
+		iTunes = iTunesLibrary,
+		BackupToComputer = Google
 	}
 }

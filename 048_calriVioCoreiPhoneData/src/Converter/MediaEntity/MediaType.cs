@@ -23,7 +23,12 @@ namespace calriVio.Core.iPhoneData.Converter.MediaEntity
         Unknown,
         Audio,
         Video,
-        Ringtone
+        Ringtone,
+
+        // The names the file preparation (043) uses for the same types.
+        None = Unknown,
+        Music = Audio,
+        Movie = Video
     };
 
     public enum QualityTypeEnum

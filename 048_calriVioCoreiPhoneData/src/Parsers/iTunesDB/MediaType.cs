@@ -41,7 +41,20 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
         iBookPDF = 0x900000,
         Photo = 0x1000000,
         Folder = 0x2000000,
-        AlbumSmar = 0x4000000
+        AlbumSmar = 0x4000000,
+        // A note's attachment.
+        CANOTE = 0x8000000,
+
+        // The names the media converters (043) use for kinds above: the same values.
+        ITunesU = iTunesU,
+        ITunesUVideo = iTunesUVideo,
+        PodCasts = Podcast,
+        RAWMusic = Music,
+        CAVoiceMemo = VoiceMemo,
+        CAPhoto = Photo,
+        Book = Books,
+        EBook = Books,
+        PDFBook = PDFBooks
     }
 
     /// <summary>Size of artwork asked for: UI for lists, Full for the whole image.</summary>
