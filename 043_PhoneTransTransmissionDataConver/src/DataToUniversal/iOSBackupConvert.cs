@@ -319,7 +319,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalMessage1.IsFiltered = false;
           universalMessage1.Hidden = false;
           universalMessage1.ChatType = p.ChatStyle;
-          universalMessage1.Time = p.LastMsgDate;
+          universalMessage1.Time = (long) TimeStampConverter.ConvertHightToLowTime(p.LastMsgDate);
           universalMessage1.RiginalData = (object) p;
           // Both original-data fields point to the same chat object.
           universalMessage1.RiginalMessageData = (object) p;
@@ -341,7 +341,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
             smsModel.Number = q.PhoneNumber;
             smsModel.Read = q.IsRead == 1L;
             smsModel.ThreadId = q.TargetChatId;
-            smsModel.Time = q.MsgDate;
+            smsModel.Time = (long) TimeStampConverter.ConvertHightToLowTime(q.MsgDate);
             // MsgType is 1 when the message has attachments and 0 otherwise.
             smsModel.MsgType = Convert.ToInt32(q.IsAttachments);
             // SmsType is 1 when IsSent is 0 (received) and 2 for any other value.
@@ -367,8 +367,8 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
                 attachments1.FileName = Path.GetFileName(r.FileName);
                 long? fileSize = r.AttachDetailList.FirstOrDefault<AttachDetailModel>()?.FileSize;
                 attachments1.Size = fileSize.Value;
-                attachments1.AddedTime = r.CreateDate;
-                attachments1.ModifiedTime = r.CreateDate;
+                attachments1.AddedTime = (long) TimeStampConverter.ConvertHightToLowTime(r.CreateDate);
+                attachments1.ModifiedTime = attachments1.AddedTime;
                 attachments1.RowID = r.RowID;
                 attachments1.PartID = PartId;
                 Attachments attachments2 = attachments1;

@@ -1,8 +1,9 @@
 /*
  * Media kind of a track, as the media database stores it (a bit mask, the same values as the
  * iTunes library's ItlMediaType). Several names stand for one kind because callers of different
- * versions use them; each name keeps its own value so that switches over them stay valid, and the
- * parsers set the stored value (Music, Video, Ringtone, ...).
+ * versions use them; those that switches list side by side keep their own value, the media
+ * converters' names (043) share the value of their kind, and the parsers set the stored value
+ * (Music, Video, Ringtone, ...).
  */
 namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
 {

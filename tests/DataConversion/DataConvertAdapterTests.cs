@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using calriVio.Core.Backup.Model;
+using calriVio.Core.iPhoneData.Parsers.Information;
+using PhoneTrans.Enums.DeviceData;
+using PhoneTrans.Enums.Transfer;
+using PhoneTrans.Transmission.DataConversion;
+using Shared.BasicData;
+using Xunit;
+
+namespace Tests.DataConversion
+{
+    public class DataConvertAdapterTests
+    {
+        private static DataConvertAdapter Adapter => DataConvertAdapter.GetInstance();
+
+        private static SELLEVEXLabelValue Lv(string label, string value) => new SELLEVEXLabelValue { Label = label, Value = value };
+
+        [Fact]
+        public void Contacts_FromAndroid_ToTheiPhoneAndBack_KeepTheirFields()
+        {
+            var android = new SELLEVEXContact { CFullName = Lv("", "Ann Lee"), CCompany = Lv("", "Acme"), CNote = Lv("", "met in May"), CNickName = Lv("", "Annie") };
+            android.CPhoneNumber.Add(Lv("mobile", "555 0101"));
+            android.CPhoneNumber.Add(Lv("work", "555 0102"));
+            android.CEmail.Add(Lv("home", "ann@example.com"));
+            android.CBirthday.Add(Lv("", "1990-05-01"));
+
+            // The phone app's contact as a universal contact, then as the iPhone's contact record.
+            UniversalContact universal = Adapter.ConvertDataToUniversal<UniversalContact, SELLEVEXContact>(new List<SELLEVEXContact> { android }, TransferDataType.Android, DataCategory.Contact).Single();
+            ContactEntity iphone = Adapter.ConvertUniversalToData<ContactEntity, UniversalContact>(universal, TransferDataType.iOS, DataCategory.Contact, "");
+            Assert.Equal("Ann Lee", iphone.FirstName);
+            Assert.Equal(new[] { "mobile:555 0101", "work:555 0102" }, iphone.PhoneNumberList.Select(p => p.Label + ":" + p.Value));
+            Assert.Equal("ann@example.com", iphone.EmailAddressList.Single().Value);
+            Assert.Equal(("Acme", "met in May", "Annie"), (iphone.CompanyName, iphone.Notes, iphone.Nickname));
+            Assert.Equal(new DateTime(1990, 5, 1, 0, 0, 0, DateTimeKind.Utc), iphone.Birthday.Value.ToUniversalTime());
+
+            // The iPhone's contact read back and sent to an Android phone: a new record is built.
+            UniversalContact fromiPhone = Adapter.ConvertDataToUniversal<UniversalContact, ContactEntity>(new List<ContactEntity> { iphone }, TransferDataType.iOS, DataCategory.Contact).Single();
+            SELLEVEXContact back = Adapter.ConvertUniversalToData<SELLEVEXContact, UniversalContact>(fromiPhone, TransferDataType.Android, DataCategory.Contact, "");
+            Assert.NotSame(android, back);
+            Assert.Equal("Ann Lee", back.CFirstName.Value);
+            Assert.Equal(new[] { "555 0101", "555 0102" }, back.CPhoneNumber.Select(p => p.Value));
+            Assert.Equal("ann@example.com", back.CEmail.Single().Value);
+            Assert.Equal(("Acme", "met in May", "Annie"), (back.CCompany.Value, back.CNote.Value, back.CNickName.Value));
+        }
+
+        [Fact]
+        public void Messages_FromAndroid_ToAnIOSBackupAndBack_KeepTheirFields()
+        {
+            var chat = new IMBSMSChat { CId = 7, CDate = 1700000060000, CMessageCount = 2 };
+            chat.ChatPhone.Add(new IMBSMSChat.Types.ChatPhone { PhoneName = "+15550101" });
+            chat.SmsMessage.Add(new IMBSMSChat.Types.Message { MId = 1, MChatId = 7, MDate = 1700000000000, MName = "Hi", MKindType = 1 });
+            chat.SmsMessage.Add(new IMBSMSChat.Types.Message { MId = 2, MChatId = 7, MDate = 1700000060000, MName = "Hello back", MKindType = 2 });
+
+            // Android's chat into an iOS backup's chat: times become seconds from 2001.
+            UniversalMessage universal = Adapter.ConvertDataToUniversal<UniversalMessage, IMBSMSChat>(new List<IMBSMSChat> { chat }, TransferDataType.Android, DataCategory.Message).Single();
+            SMSChatModel backup = Adapter.ConvertUniversalToData<SMSChatModel, UniversalMessage>(universal, TransferDataType.iOSBackup, DataCategory.Message, "");
+            Assert.Equal(new[] { "Hi", "Hello back" }, backup.MsgModelList.Select(m => m.MsgText));
+            Assert.Equal(1700000000 - 978307200, backup.MsgModelList[0].MsgDate);
+            Assert.Equal(new long[] { 0, 1 }, backup.MsgModelList.Select(m => (long)m.IsSent));
+            Assert.Contains("+15550101", backup.AddressList);
+
+            // The backup's chat read back and sent to an Android phone.
+            UniversalMessage fromBackup = Adapter.ConvertDataToUniversal<UniversalMessage, SMSChatModel>(new List<SMSChatModel> { backup }, TransferDataType.iOSBackup, DataCategory.Message).Single();
+            IMBSMSChat back = Adapter.ConvertUniversalToData<IMBSMSChat, UniversalMessage>(fromBackup, TransferDataType.Android, DataCategory.Message, "");
+            Assert.NotSame(chat, back);
+            Assert.Equal(chat.SmsMessage.Select(m => (m.MId, m.MName, m.MDate, m.MKindType)), back.SmsMessage.Select(m => (m.MId, m.MName, m.MDate, m.MKindType)));
+            Assert.Equal("+15550101", back.ChatPhone.First().PhoneName);
+        }
+
+        [Fact]
+        public void AndroidOriginal_IsHandedBack_WithItsAttachmentPathsFromTheUniversalMessage()
+        {
+            var chat = new IMBSMSChat { CId = 3 };
+            var message = new IMBSMSChat.Types.Message { MId = 1, MName = "", MKindType = 1 };
+            message.Attachment.Add(new IMBSMSChat.Types.Message.Types.Attachment { APartId = 9, APartName = "card.vcf", APath = "/sdcard/card.vcf", ACt = "text/x-vCard" });
+            chat.SmsMessage.Add(message);
+            // A message with neither text nor attachment is left out.
+            chat.SmsMessage.Add(new IMBSMSChat.Types.Message { MId = 2, MName = "" });
+
+            UniversalMessage universal = Adapter.ConvertDataToUniversal<UniversalMessage, IMBSMSChat>(new List<IMBSMSChat> { chat }, TransferDataType.Android, DataCategory.Message).Single();
+            Attachments card = universal.Chat.Single().attachments.Single();
+            Assert.Equal(("Contact.vcf", "text/vcard"), (card.FileName, card.MimeType));
+
+            // The transfer copies the file to the PC and points the universal attachment at it.
+            card.Path = @"C:\PhoneTrans\card.vcf";
+            IMBSMSChat back = Adapter.ConvertUniversalToData<IMBSMSChat, UniversalMessage>(universal, TransferDataType.Android, DataCategory.Message, "");
+            Assert.Same(chat, back);
+            Assert.Equal(@"C:\PhoneTrans\card.vcf", back.SmsMessage[0].Attachment[0].APath);
+
+            // Without the original, a new record is built and the card gets the phone's MIME type.
+            universal.RiginalDataSerialized = null;
+            IMBSMSChat rebuilt = Adapter.ConvertUniversalToData<IMBSMSChat, UniversalMessage>(universal, TransferDataType.Android, DataCategory.Message, "");
+            var attachment = rebuilt.SmsMessage.Single().Attachment.Single();
+            Assert.Equal(("text/x-vCard", "<Contact>.vcf", 9L), (attachment.ACt, attachment.ACid, attachment.APartId));
+        }
+
+        [Fact]
+        public void UnsupportedTargetsAndSources()
+        {
+            var contact = new UniversalContact { FirstName = "Ann" };
+            // A target without a converter, and a kind the target does not take, give null.
+            Assert.Null(Adapter.ConvertUniversalToData<SELLEVEXContact, UniversalContact>(contact, TransferDataType.Computer, DataCategory.Contact, ""));
+            Assert.Null(Adapter.ConvertUniversalToData<SELLEVEXContact, UniversalContact>(contact, TransferDataType.Google, DataCategory.Contact, ""));
+            Assert.Null(Adapter.ConvertUniversalToData<SMSChatModel, UniversalContact>(contact, TransferDataType.iOS, DataCategory.Message, ""));
+            // A kind with no universal conversion gives null; a source without a converter throws.
+            Assert.Null(Adapter.ConvertDataToUniversal<UniversalContact, SELLEVEXContact>(new List<SELLEVEXContact>(), TransferDataType.Android, DataCategory.File));
+            Assert.Throws<Exception>(() => Adapter.ConvertDataToUniversal<UniversalContact, SELLEVEXContact>(new List<SELLEVEXContact>(), TransferDataType.AndroidBackup, DataCategory.Contact));
+        }
+    }
+}
