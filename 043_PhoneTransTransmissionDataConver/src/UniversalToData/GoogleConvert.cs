@@ -7,13 +7,12 @@
 
 using System;
 using PhoneTrans.Transmission.DataConversion.UniversalToData.Interface;
-using Shared.BasicData;
 
 #endregion
 
 namespace PhoneTrans.Transmission.DataConversion.UniversalToData
 {
-    internal class GoogleConvert : IConvert
+    internal class GoogleConvert : NotSupportedConvert, IConvert
     {
         #region Implementation of IConvert
 
@@ -28,57 +27,6 @@ namespace PhoneTrans.Transmission.DataConversion.UniversalToData
         ///     double:文件转换的进度
         /// </summary>
         public event Action<string, double> ConvertFileEvent;
-
-        // This target takes no data: the adapter logs each call and returns null.
-        public T ConvertBookmark<T>(UniversalBase data, string targetNumber) where T : class
-        {
-            throw new NotSupportedException();
-        }
-
-        public T ConvertCalendar<T>(UniversalBase data, string targetNumber) where T : class
-        {
-            throw new NotSupportedException();
-        }
-
-        public T ConvertCallHistory<T>(UniversalBase data, string targetNumber) where T : class
-        {
-            throw new NotSupportedException();
-        }
-
-        public T ConvertContact<T>(UniversalBase data, string targetNumber) where T : class
-        {
-            throw new NotSupportedException();
-        }
-
-        public T ConvertMessage<T>(UniversalBase data, string targetNumber) where T : class
-        {
-            throw new NotSupportedException();
-        }
-
-        public T ConvertSafariHistory<T>(UniversalBase data, string targetNumber) where T : class
-        {
-            throw new NotSupportedException();
-        }
-
-        public T ConvertVoiceMail<T>(UniversalBase data, string targetNumber) where T : class
-        {
-            throw new NotSupportedException();
-        }
-
-        public T ConvertFile<T>(UniversalBase data, string targetNumber) where T : class
-        {
-            throw new NotSupportedException();
-        }
-
-        public T ConvertNote<T>(UniversalBase data, string targetNumber) where T : class
-        {
-            throw new NotSupportedException();
-        }
-
-        public T ConvertReminder<T>(UniversalBase data, string targetNumber) where T : class
-        {
-            throw new NotSupportedException();
-        }
 
         #endregion
     }
