@@ -42,20 +42,35 @@ namespace Tests.iOSDb
         /// </summary>
         public string AddDatabase(string domain, string relativePath, params string[] sql)
         {
+            string file = AddFile(domain, relativePath);
+            DbContextTests.Run(file, sql);
+            return file;
+        }
+
+        /// <summary>
+        /// Lists the file in Manifest.db (with its MBFile archive, when given, and flags 1) and
+        /// stores content under its key when given; returns where the content is stored.
+        /// </summary>
+        public string AddFile(string domain, string relativePath, byte[] content = null, byte[] archive = null)
+        {
             string key = FileKey(domain, relativePath);
             string folder = System.IO.Path.Combine(Path, key.Substring(0, 2));
             Directory.CreateDirectory(folder);
             using (var connection = new SQLiteConnection("Data Source=" + System.IO.Path.Combine(Path, "Manifest.db")))
-            using (var command = new SQLiteCommand("INSERT INTO Files (fileID, domain, relativePath, flags) VALUES (@key, @domain, @path, 1)", connection))
+            using (var command = new SQLiteCommand("INSERT INTO Files (fileID, domain, relativePath, flags, file) VALUES (@key, @domain, @path, 1, @file)", connection))
             {
                 connection.Open();
                 command.Parameters.AddWithValue("@key", key);
                 command.Parameters.AddWithValue("@domain", domain);
                 command.Parameters.AddWithValue("@path", relativePath);
+                command.Parameters.AddWithValue("@file", (object)archive ?? DBNull.Value);
                 command.ExecuteNonQuery();
             }
             string file = System.IO.Path.Combine(folder, key);
-            DbContextTests.Run(file, sql);
+            if (content != null)
+            {
+                File.WriteAllBytes(file, content);
+            }
             return file;
         }
 

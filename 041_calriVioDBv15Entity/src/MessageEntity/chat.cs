@@ -33,10 +33,10 @@ namespace calriVio.DBv15.Entity.MessageEntity
 		public int? ck_sync_state { get; set; }
 		public string original_group_id { get; set; }
 		/// <summary>
-		/// last_read_message_timestamp and syndication_date are nullable 32-bit ints, read as
-		/// stored with no conversion to a date.
+		/// last_read_message_timestamp (a nanosecond stamp, hence long?) and syndication_date are
+		/// read as stored with no conversion to a date.
 		/// </summary>
-		public int? last_read_message_timestamp { get; set; }
+		public long? last_read_message_timestamp { get; set; }
 		public string cloudkit_record_id { get; set; }
 		public string last_addressed_sim_id { get; set; }
 		public int? is_blackholed { get; set; }

@@ -12,6 +12,6 @@ namespace calriVio.DBv15.Entity.MessageEntity
 
 		public int chat_id { get; set; }
 		public int message_id { get; set; }
-		public int? message_date { get; set; }
+		public long? message_date { get; set; }
 	}
 }

@@ -29,12 +29,12 @@ namespace calriVio.DBv15.Entity.MessageEntity {
         public string account_guid {get;set;}
         public int? error {get;set;}
         /// <summary>
-        /// date, date_read, date_delivered and date_played are plain int? values; this class does
-        /// no conversion to DateTime.
+        /// date, date_read, date_delivered and date_played are long? values (nanoseconds since 2001
+        /// in iOS 15's store, too large for an int); this class does no conversion to DateTime.
         /// </summary>
-        public int? date {get;set;}
-        public int? date_read {get;set;}
-        public int? date_delivered {get;set;}
+        public long? date {get;set;}
+        public long? date_read {get;set;}
+        public long? date_delivered {get;set;}
         /// <summary>
         /// The is_*, was_* and has_* columns are int? rather than bool, so callers compare against
         /// numbers and must handle null separately from 0.
@@ -61,7 +61,7 @@ namespace calriVio.DBv15.Entity.MessageEntity {
         public int? was_deduplicated {get;set;}
         public int? is_audio_message {get;set;}
         public int? is_played {get;set;}
-        public int? date_played {get;set;}
+        public long? date_played {get;set;}
         public int? item_type {get;set;}
         public int? other_handle {get;set;}
         public string group_title {get;set;}

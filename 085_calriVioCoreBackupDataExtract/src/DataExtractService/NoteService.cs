@@ -7,8 +7,6 @@
  * puts every older-layout note under one folder named Root. The cached fields and ICDATAList are
  * state that the private builders read, so they must be filled before any builder runs.
  */
-using calriVio.Core.Backup.DataExtract.DataExtractService.IDataExtractService;
-using calriVio.Core.iPhoneData.NoteData;
 using calriVio.Core.Backup.Model.ManifestModel;
 using System;
 using System.Collections.Generic;
