@@ -1,10 +1,9 @@
-using calriVio.Core.AndroidSupport.Communicate.Query;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using calriVio.Core.AndroidSupport.Utility;
-using calriVio.Core.AndroidSupport.Model;
+using calriVio.AndroidCore.Android.Utility;
+using calriVio.AndroidCore.Android.Model;
 using calriVio.Core.AndroidSupport.Communicate;
 
 namespace calriVio.Core.AndroidSupport.Communicate.Permission

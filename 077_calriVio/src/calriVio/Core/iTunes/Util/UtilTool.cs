@@ -280,7 +280,7 @@ namespace calriVio.Core.iTunes.Util
                                     dblocation = dblocation.Replace("file://localhost/", "");
                                 }
 
-                                mediaFilePath = calriVio.HttpLib.Utilities.HttpUtilityTools.RequestUrlDecodee(dblocation);
+                                mediaFilePath = calriVio.Internet.NetworkToolkit.Utilities.HttpUtilityTools.RequestUrlDecodee(dblocation);
 
                             }
                         }
