@@ -58,7 +58,7 @@ namespace calriVio.Core.iTunesAPI
             {
                 return IntPtr.Zero;
             }
-            return Create(format == BinaryFormat ? BinaryPropertyListWriter.WriteToArray(plist) : Encoding.UTF8.GetBytes(plist.ToXmlPropertyList()));
+            return Create(format == BinaryFormat ? BinaryPropertyListWriter.WriteToArray(plist) : Encoding.UTF8.GetBytes(UidsToXml(plist).ToXmlPropertyList()));
         }
 
         public static IntPtr CFPropertyListCreateData(IntPtr allocator, IntPtr propertyList, IntPtr format, int options, char[] error)
@@ -76,7 +76,7 @@ namespace calriVio.Core.iTunesAPI
         {
             try
             {
-                return Encoding.UTF8.GetBytes(PropertyListParser.Parse(new FileInfo(path)).ToXmlPropertyList());
+                return Encoding.UTF8.GetBytes(UidsToXml(PropertyListParser.Parse(new FileInfo(path))).ToXmlPropertyList());
             }
             catch (Exception)
             {
@@ -108,11 +108,63 @@ namespace calriVio.Core.iTunesAPI
             }
             try
             {
-                return Create(PropertyListParser.Parse(bytes));
+                return Create(XmlToUids(PropertyListParser.Parse(bytes)));
             }
             catch (Exception)
             {
                 return IntPtr.Zero;
+            }
+        }
+
+        /// <summary>
+        /// CoreFoundation writes a keyed archive's UID in XML as a dictionary holding only "CF$UID",
+        /// and reads such a dictionary back as a UID; plist-cil does neither, so these two do.
+        /// </summary>
+        private static NSObject UidsToXml(NSObject value)
+        {
+            switch (value)
+            {
+                case UID uid:
+                    return new NSDictionary { { "CF$UID", new NSNumber((long)uid.ToUInt64()) } };
+                case NSArray array:
+                    var items = new NSArray(array.Count);
+                    for (int i = 0; i < array.Count; i++)
+                    {
+                        items.Add(UidsToXml(array[i]));
+                    }
+                    return items;
+                case NSDictionary dictionary:
+                    var copy = new NSDictionary();
+                    foreach (var pair in dictionary)
+                    {
+                        copy.Add(pair.Key, UidsToXml(pair.Value));
+                    }
+                    return copy;
+                default:
+                    return value;
+            }
+        }
+
+        private static NSObject XmlToUids(NSObject value)
+        {
+            switch (value)
+            {
+                case NSDictionary dictionary when dictionary.Count == 1 && dictionary.ObjectForKey("CF$UID") is NSNumber number:
+                    return new UID((ulong)number.ToLong());
+                case NSArray array:
+                    for (int i = 0; i < array.Count; i++)
+                    {
+                        array[i] = XmlToUids(array[i]);
+                    }
+                    return array;
+                case NSDictionary dictionary:
+                    foreach (var key in new List<string>(dictionary.Keys))
+                    {
+                        dictionary[key] = XmlToUids(dictionary[key]);
+                    }
+                    return dictionary;
+                default:
+                    return value;
             }
         }
 
