@@ -12,7 +12,7 @@ namespace AppTrans.Theme.Default
     /// Win32 screen-DPI lookup, plus the offset that places a popup beside its target for each
     /// PlacementEnum value and flow direction.
     /// </summary>
-    internal static class Tool
+    public static class Tool
     {
         #region Dll
         // Win32 函数声明

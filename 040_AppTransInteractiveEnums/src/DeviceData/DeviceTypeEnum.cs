@@ -22,5 +22,18 @@ namespace AppTrans.Interactive.Enums.DeviceData
         iPad,
 
         Android,
+
+        /// <summary>
+        /// The device panels of the themes (082, 062) also name these.
+        /// </summary>
+        iOS,
+
+        Test,
+
+        iPhone4,
+
+        iPhone5,
+
+        iPhone10,
     }
 }

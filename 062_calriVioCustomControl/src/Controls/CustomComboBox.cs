@@ -7,7 +7,7 @@
  * flag changes on any item and collection changes all come back through these helpers. Every
  * change of ChekedItem is raised as a SelectionChanged event.
  */
-using calriVio.CustomControl.Model;
+using calriVio.Interactive.Models.DeviceModel;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -4,7 +4,8 @@
  * target sizes, CMPlacement, CMMargin and the flow direction. CMCornerRadius and CMEffect are
  * stored for use by the style; this class itself reads neither of them.
  */
-using calriVio.CustomControl.Enum;
+using AppTrans.Theme.Default;
+using AppTrans.Theme.Default.Enum;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

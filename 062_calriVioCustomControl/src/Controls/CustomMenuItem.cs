@@ -7,7 +7,7 @@
  * changes. The static constructor makes WPF resolve the default style by this type rather than by
  * MenuItem.
  */
-using calriVio.CustomControl.Enum;
+using AppTrans.Theme.Default.Enum;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

@@ -12,7 +12,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
-using calriVio.CustomControl.Enum;
+using AppTrans.Theme.Default;
+using AppTrans.Theme.Default.Enum;
 
 namespace calriVio.CustomControl.Controls
 {

@@ -4,7 +4,8 @@
  * CallBackPlacement. That callback passes the popup and target sizes, the two properties and the
  * flow direction to Tool.GetPopupPoint and returns the single point it gets back.
  */
-using calriVio.CustomControl.Enum;
+using AppTrans.Theme.Default;
+using AppTrans.Theme.Default.Enum;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

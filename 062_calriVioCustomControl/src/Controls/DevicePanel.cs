@@ -14,9 +14,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
-using calriVio.CustomControl.Model;
-using PhoneTrans.Enums.DeviceData;
-using PhoneTrans.Theme.Default.Controls;
+using calriVio.Interactive.Models.DeviceModel;
+using AppTrans.Interactive.Enums.DeviceData;
+using AppTrans.Theme.Default.Controls;
 
 namespace calriVio.CustomControl.Controls
 {

@@ -1,5 +1,3 @@
-using DeviceType = calriVio.Interactive.Models.DeviceType;
-
 namespace AppTrans.Theme.Default.Controls
 {
     /// <summary>
@@ -16,5 +14,10 @@ namespace AppTrans.Theme.Default.Controls
         /// </summary>
         Devices,
         PC,
+        /// <summary>
+        /// DevicePanel: the box of connected devices to choose from, and the box of a path.
+        /// </summary>
+        ConnectBox,
+        PathBox,
     }
 }

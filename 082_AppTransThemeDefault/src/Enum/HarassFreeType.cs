@@ -24,7 +24,17 @@ namespace AppTrans.Theme.Default.Enum
         /// </summary>
         FreeTransferWA,
         FreeWAEP,
-        FreeWAGoogle
+        FreeWAGoogle,
+        /// <summary>
+        /// The limits that the tool modules check: app transfer, WhatsApp transfer, export, chat
+        /// export, restore to Android, app download.
+        /// </summary>
+        AppTransfer,
+        WhatSAPP,
+        Export,
+        ImExport,
+        Android,
+        AppdownLoad
     }
 
 }
