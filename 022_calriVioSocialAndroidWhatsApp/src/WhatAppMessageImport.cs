@@ -7,7 +7,7 @@
  * _id. After each chat's inserts, all of that chat's iOS messages are renumbered by date, and the
  * session row gets the last message, count, date and text.
  */
-using calriVio.AndroidCore.Android.Communicate.WhatsApp.entity;
+using calriVio.Core.AndroidSupport.Communicate.WhatsApp.entity;
 using calriVio.Social.Android.WhatsApp.tablebean;
 using calriVio.Social.Android.WhatsApp.util;
 using System;
@@ -27,18 +27,18 @@ namespace calriVio.Social.Android.WhatsApp
         /// Searched by Android message _id for a thumbnail path; it is queried directly with Where,
         /// so it must not be null once a chat holds a media message.
         /// </summary>
-        private List<calriVio.AndroidCore.Android.Communicate.WhatsApp.entity.OldWhatsAppMediaData> _localMediaData;
+        private List<calriVio.Core.AndroidSupport.Communicate.WhatsApp.entity.OldWhatsAppMediaData> _localMediaData;
         /// <summary>
         /// May be null; consulted only when a media message has no thumbnail path.
         /// </summary>
-        private List<calriVio.AndroidCore.Android.Communicate.WhatsApp.entity.OldWhatsAppMediaData> _webWhatsAppMediaDatas;
+        private List<calriVio.Core.AndroidSupport.Communicate.WhatsApp.entity.OldWhatsAppMediaData> _webWhatsAppMediaDatas;
         /// <summary>
         /// May be null or empty, in which case contact-card messages without inline data get no
         /// card text.
         /// </summary>
-        private List<calriVio.AndroidCore.Android.Communicate.WhatsApp.entity.WhatsAppContactData> whatsAppContactDatas;
+        private List<calriVio.Core.AndroidSupport.Communicate.WhatsApp.entity.WhatsAppContactData> whatsAppContactDatas;
 
-        public WhatAppMessageImport(string androidWhatsAppDbPath, string iosWhatsAppPath , List<calriVio.AndroidCore.Android.Communicate.WhatsApp.entity.OldWhatsAppMediaData> localMediaData,List<WhatsAppContactData> whatsAppContactDatas,List<calriVio.AndroidCore.Android.Communicate.WhatsApp.entity.OldWhatsAppMediaData> webWhatsAppMediaDatas)
+        public WhatAppMessageImport(string androidWhatsAppDbPath, string iosWhatsAppPath , List<calriVio.Core.AndroidSupport.Communicate.WhatsApp.entity.OldWhatsAppMediaData> localMediaData,List<WhatsAppContactData> whatsAppContactDatas,List<calriVio.Core.AndroidSupport.Communicate.WhatsApp.entity.OldWhatsAppMediaData> webWhatsAppMediaDatas)
         {
             _androidWhatsAppDbPath = androidWhatsAppDbPath;
             _iosWhatsAppPath = iosWhatsAppPath;
@@ -73,7 +73,7 @@ namespace calriVio.Social.Android.WhatsApp
                     // Null or unconvertible integer columns become 0 through GetIntNotNull.
                     amsg._id = Convert.ToInt32(GetIntNotNull(dr["_id"]));
                     amsg.key_id = dr["key_id"].ToString();
-                    amsg.key_from_me = Convert.ToInt32(GetIntNotNull(dr["key_from_me"]));
+                    amsg.key_from_me = Convert.ToInt32(GetIntNotNull(dr["key_from_me"])) == 1;
                     amsg.timestamp = Convert.ToInt64(GetIntNotNull(dr["timestamp"]));
                     
                     amsg.remote_resource = dr["remote_resource"] != DBNull.Value ? dr["remote_resource"].ToString() : null;
@@ -92,7 +92,7 @@ namespace calriVio.Social.Android.WhatsApp
                     amsg.media_hash = dr["media_hash"] != DBNull.Value ? dr["media_hash"].ToString() : null;
 
                     // A missing size becomes 0.
-                    amsg.media_size = dr["media_size"] != DBNull.Value ? Convert.ToSingle(dr["media_size"]) : 0f;
+                    amsg.media_size = dr["media_size"] != DBNull.Value ? Convert.ToInt64(dr["media_size"]) : 0;
 
                     amsg.media_mime_type = dr["media_mime_type"] != DBNull.Value ? dr["media_mime_type"].ToString() : null;
                     amsg.media_caption = dr["media_caption"] != DBNull.Value ? dr["media_caption"].ToString() : null;
@@ -155,7 +155,7 @@ namespace calriVio.Social.Android.WhatsApp
                //Query according to session ID to message information
                IList<AdMessagesBean> messages = queryByChatJID(chatJid);
 
-                string subject = IOSChat.ZGROUPINFO;
+                var subject = IOSChat.ZGROUPINFO;
                 // A chat with no Android rows is left untouched, including its session row.
                 if (messages != null && messages.Count > 0)
                 {
@@ -169,16 +169,16 @@ namespace calriVio.Social.Android.WhatsApp
                     int messageCounter = 0;
                     foreach (AdMessagesBean amsg in messages)
                     {
-                        bool isFromMe = amsg.key_from_me == 1;
+                        bool isFromMe = amsg.key_from_me;
                        
                         //create message
                         ZWAMessageBean zwaMessageBean = new ZWAMessageBean();
                         // Assigned before the skip checks, so it tracks the last Android row read,
                         // which supplies the session's last date and text.
                         lastMessageBean = zwaMessageBean;
-                        zwaMessageBean.ZMESSAGEDATE = SqliteUtil.convertAndroidTimestamp(amsg.timestamp);
+                        zwaMessageBean.ZMESSAGEDATE = SqliteUtil.convertAndroidTimestamp((long)amsg.timestamp);
                         zwaMessageBean.ZSENTDATE = zwaMessageBean.ZMESSAGEDATE;
-                        zwaMessageBean.ZISFROMME = amsg.key_from_me;
+                        zwaMessageBean.ZISFROMME = amsg.key_from_me ? 1 : 0;
                         
                         // Incoming messages take remote_resource as the sender when it is present,
                         // and the chat JID otherwise; outgoing messages set only the recipient.
@@ -243,7 +243,7 @@ namespace calriVio.Social.Android.WhatsApp
                            
                             // The converted type decides below whether the row is handled as a
                             // contact card (type 4).
-                            zwaMessageBean.ZMESSAGETYPE = convert.GetIosMediaType(amsg.media_wa_type);
+                            zwaMessageBean.ZMESSAGETYPE = convert.GetIosMediaType((int)amsg.media_wa_type);
                             zwaMessageBean.ZCHATSESSION = IOSChat.Z_PK;
 
                             // Rows with a URL, location types 5 and 16, and contact cards go
@@ -286,8 +286,8 @@ namespace calriVio.Social.Android.WhatsApp
                                 //Positioning message processing
                                 if (amsg.media_wa_type == 5||amsg.media_wa_type==16)
                                 {
-                                    zwaMediaItemBean.ZLATITUDE = amsg.latitude;
-                                    zwaMediaItemBean.ZLONGITUDE = amsg.longitude;
+                                    zwaMediaItemBean.ZLATITUDE = (float?)amsg.latitude;
+                                    zwaMediaItemBean.ZLONGITUDE = (float?)amsg.longitude;
 
                                     // A fresh lower-cased id names the map image, and its first
                                     // two characters become subfolders; for example, an id
@@ -299,7 +299,7 @@ namespace calriVio.Social.Android.WhatsApp
                                     {
                                         // Type 16 additionally takes its URL date from the message
                                         // time and stores the size as text in the author field.
-                                        zwaMediaItemBean.ZMEDIAURLDATE= SqliteUtil.convertAndroidTimestamp(amsg.timestamp);
+                                        zwaMediaItemBean.ZMEDIAURLDATE= SqliteUtil.convertAndroidTimestamp((long)amsg.timestamp);
                                         zwaMediaItemBean.ZAUTHORNAME = amsg.media_size.ToString();
                                         zwaMessageBean.ZMESSAGEINFO = 17;
                                     }
@@ -403,7 +403,7 @@ namespace calriVio.Social.Android.WhatsApp
                                 // whatever its type.
                                 zwaMediaItemBean.ZFILESIZE = amsg.media_size;
                                 zwaMediaItemBean.ZMEDIAORIGIN = amsg.origin;
-                                zwaMediaItemBean.ZMOVIEDURATION = amsg.media_duration;
+                                zwaMediaItemBean.ZMOVIEDURATION = (int?)amsg.media_duration;
 
                                 zwaMediaItemBean.ZASPECTRATIO = 0f;
                                 zwaMediaItemBean.ZHACCURACY = 0f;
@@ -430,7 +430,7 @@ namespace calriVio.Social.Android.WhatsApp
                                     // key, linking the item back to its message; it runs only when
                                     // the message insert succeeded.
                                     ZWAMediaItemBean updateBean = new ZWAMediaItemBean();
-                                    updateBean.Z_PK = zwaMessageBean.ZMEDIAITEM;
+                                    updateBean.Z_PK = zwaMessageBean.ZMEDIAITEM ?? -1;
                                     updateBean.ZMESSAGE = zlastMessageId;
 
                                     WhatsAppOperateDbUtil.updateAttachment(_iosWhatsAppPath, updateBean);

@@ -3,7 +3,7 @@
  * import can read the chat sessions and members created, then every chat's messages, then a final
  * update of the iOS database's primary key table after all inserts.
  */
-using calriVio.AndroidCore.Android.Communicate.WhatsApp.entity;
+using calriVio.Core.AndroidSupport.Communicate.WhatsApp.entity;
 using System.Collections.Generic;
 
 namespace calriVio.Social.Android.WhatsApp

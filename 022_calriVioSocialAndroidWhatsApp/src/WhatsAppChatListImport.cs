@@ -86,8 +86,8 @@ namespace calriVio.Social.Android.WhatsApp
                         chat.creation = 0;
                     chat.last_important_message_table_id = Convert.ToInt32(GetIntNotNull(dr["last_important_message_table_id"]));
                     chat.last_read_receipt_sent_message_table_id = Convert.ToInt32(GetIntNotNull(dr["last_read_receipt_sent_message_table_id"]));
-                    chat.archived = Convert.ToInt32(GetIntNotNull(dr["archived"]));
-                    chat.sort_timestamp = Convert.ToUInt64(GetIntNotNull(dr["sort_timestamp"]));
+                    chat.archived = Convert.ToInt32(GetIntNotNull(dr["archived"])) != 0;
+                    chat.sort_timestamp = Convert.ToInt64(GetIntNotNull(dr["sort_timestamp"]));
                     chat.mod_tag = Convert.ToInt32(GetIntNotNull(dr["archived"]));
                     chat.gen = Convert.ToInt32(GetIntNotNull(dr["gen"]));
                     chat.my_messages = Convert.ToInt32(GetIntNotNull(dr["my_messages"]));
@@ -277,7 +277,7 @@ namespace calriVio.Social.Android.WhatsApp
                         chatSession.ZIDENTITYVERIFICATIONSTATE = 0;
                         chatSession.ZSPOTLIGHTSTATUS = 0;
                         chatSession.ZFLAGS = 272;
-                        chatSession.ZARCHIVED = chat.archived;
+                        chatSession.ZARCHIVED = chat.archived ? 1 : 0;
                         chatSession.ZMESSAGECOUNTER = 0;
                         String chatName = (chat.subject);
                         // A non-empty Android subject is what marks a new chat as a group;
@@ -324,7 +324,7 @@ namespace calriVio.Social.Android.WhatsApp
                             chatSessionPk = maxChatSession + 1;
 
                             ZWAGroupInfoBean groupInfo = new ZWAGroupInfoBean();
-                            groupInfo.ZCREATIONDATE = SqliteUtil.convertAndroidTimestamp(chat.creation);
+                            groupInfo.ZCREATIONDATE = SqliteUtil.convertAndroidTimestamp((long)chat.creation);
                             groupInfo.ZCHATSESSION = chatSessionPk;
                             groupInfo.Z_ENT = 5;
                             groupInfo.Z_OPT = 10;
@@ -362,6 +362,7 @@ namespace calriVio.Social.Android.WhatsApp
                         groupChat = (chatSession.ZGROUPINFO != -1);
                         if (groupChat)
                         {
+                            chatSessionPk = chatSession.Z_PK;
                             if (_chatMembers.ContainsKey(GRP_JID))
                             {
                                 members = _chatMembers[GRP_JID];
@@ -402,7 +403,7 @@ namespace calriVio.Social.Android.WhatsApp
                             if (!(String.IsNullOrEmpty(participantJid)) && members != null && !members.ContainsKey(participantJid))
                             {
                                 Trace.TraceInformation("\\t not found member %@", participantJid);
-                                addMissingMember(participantJid, GRP_JID, participant.admin, chatSessionPk);
+                                addMissingMember(participantJid, GRP_JID, (int)participant.admin, chatSessionPk);
                             }
                         }
                     }
