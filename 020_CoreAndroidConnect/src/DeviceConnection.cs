@@ -88,10 +88,10 @@ namespace Core.AndroidConnect
         }
 
         private void OnDeviceDisconnected(AdbDevice model) {
-            // Only the serial number is carried, and ConnectType is OTHER whatever the link was.
+            // Only the serial number is carried, and ConnectType is ERROR (disconnected) whatever the link was.
             var deviceInfo = new ARDeviceInfo() {
                 SerialNumber = model.SerialNumber,
-                ConnectType = DeviceConnectEnum.OTHER
+                ConnectType = DeviceConnectEnum.ERROR
             };
             DeviceDisconnectedEvent?.Invoke(deviceInfo);
         }
@@ -99,7 +99,7 @@ namespace Core.AndroidConnect
         private void OnUsbDeviceDisconnected(AdbDevice model) {
             var deviceInfo = new ARDeviceInfo() {
                 SerialNumber = model.SerialNumber,
-                ConnectType = DeviceConnectEnum.OTHER
+                ConnectType = DeviceConnectEnum.ERROR
             };
             DeviceDisconnectedEvent?.Invoke(deviceInfo);
         }
@@ -144,6 +144,7 @@ namespace Core.AndroidConnect
             usbConnectService.DeviceConnectFailedEvent += ConnectService_DeviceConnectFailedEvent;
             usbConnectService.DeviceConnectingMessageEvent += ConnectService_DeviceConnectingMessageEvent;
             usbConnectService.DeviceDisconnectedEvent += ConnectService_DeviceDisconnectedEvent;
+            usbConnectService.MonitorErrorEvent += UsbWatcherService_MonitorErrorEvent;
 
             // Runs last so that usbWatcherService and usbConnectService, both used by the insert
             // path, already exist.
@@ -202,7 +203,7 @@ namespace Core.AndroidConnect
         }
 
         private AndroidBrandType CreateBrandType(string brand) {
-            var androidBtype = AndroidBrandType.unknown;
+            var androidBtype = AndroidBrandType.MORE;
             try {
                 // Enum.Parse is case-sensitive, so the brand is upper-cased first. For example,
                 // "samsung" becomes "SAMSUNG" and matches only if a member has exactly that name.

@@ -26,6 +26,8 @@ namespace calriVio.Analysis.GoogleTracing
         WhatsApp_Google_Backup_Restore,     //WhatsApp Google Backup and Restore
         App_Backup,                         //App_Backup
         App_Install,                        //App_Install
+        DebugUSB,                           //Android: connecting over USB debugging
+        AndroidADBWifiCount,                //Android: the phone app answered over adb
     }
     #region
 /*
@@ -286,7 +288,7 @@ App_Install                  AI
         /// Overload for actions that are not in EventAction. The action string has its underscores
         /// turned into spaces, the same as enum names.
         /// </summary>
-        public void CreateActionToAnayticsLibrary(CategoryEnum category, string action, string categoryItem, Dictionary<string, string> customDimensions = null, bool ukase = false)
+        public void CreateActionToAnayticsLibrary(CategoryEnum category, string action, string categoryItem = "", Dictionary<string, string> customDimensions = null, bool ukase = false)
         {
             if (category == CategoryEnum.None || string.IsNullOrEmpty(action) || String.IsNullOrEmpty(categoryItem))
             {

@@ -6,6 +6,7 @@ namespace calriVio.AndroidCore.Android.ApkTool
     public enum ApkEnum
     {
         FtpServiceAPK,
-        AndroidAPK
+        AndroidAPK,
+        adb
     }
 }

@@ -16,19 +16,18 @@ using System.Diagnostics;
 using System.Collections.Generic;
 
 using Newtonsoft.Json;
-using calriVio.HttpLib;
+using calriVio.Internet.NetworkToolkit;
 
 using Project.AndroidData.Connect;
 using Project.AndroidData.Connect.Enums;
 
 using calriVio.AndroidCore.Android.Model;
 using calriVio.AndroidCore.Android.Utility;
-using calriVio.AndroidCore.Android.Connect;
 using calriVio.AndroidCore.Android.AndroidWebSocket;
 
 using calriVio.DeviceInfrastructure.Enums;
 
-using GoogleTracing;
+using calriVio.Analysis.GoogleTracing;
 
 using Core.AndroidConnect.USB.Brand;
 using Core.AndroidConnect.USB.Info;
@@ -160,7 +159,7 @@ namespace Core.AndroidConnect.USB.Connnect
                             //创建devices 信息,并new websolket 连接
                             ARDeviceInfo deviceInfo = new ARDeviceInfo();
                             deviceInfo.SerialNumber = adbDevice.SerialNumber;
-                            deviceInfo.ConnectType = DeviceConnectEnum.DEVICE_USB;
+                            deviceInfo.ConnectType = DeviceConnectEnum.USB;
                             deviceInfo.DeviceName = adbDevice.Brand;
                             deviceInfo.VPID = adbDevice.VID + "&" + adbDevice.PID;
                             deviceInfo.IPAddressPort = adbDevice.IP;
@@ -170,7 +169,7 @@ namespace Core.AndroidConnect.USB.Connnect
 
                             // Makes a second HTTP call for full details; on failure it still
                             // returns the same object with empty detail fields.
-                            deviceInfo = CreateARDeviceInfo(deviceInfo, DeviceConnectEnum.DEVICE_USB);
+                            deviceInfo = CreateARDeviceInfo(deviceInfo, DeviceConnectEnum.USB);
 
                             Trace.TraceInformation("Start Device Web Socket");
                             // The socket manager and its state subscription are created together,
@@ -246,7 +245,7 @@ namespace Core.AndroidConnect.USB.Connnect
                     {
                         // Wrapped so that a failing or absent listener cannot block the driver
                         // install that follows.
-                        DeviceConnectingMessageEvent(ConnectMessageType.INSTALL_ANDROID_DRIVER, adbDevice);
+                        DeviceConnectingMessageEvent(ConnectMessageType.InstallADBDriver, adbDevice);
                     }
                     catch { }
                     // The method ends after the install; nothing here re-enters the connection
@@ -369,7 +368,7 @@ namespace Core.AndroidConnect.USB.Connnect
             deviceInfo.DeviceBaseData = iosDeviceBaseInfo;
             deviceInfo.DeviceStorage = storageList;
             // ConnectType is set to USB here whatever was set on deviceInfo before.
-            deviceInfo.ConnectType = DeviceConnectEnum.DEVICE_USB;
+            deviceInfo.ConnectType = DeviceConnectEnum.USB;
 
             return deviceInfo;
         }
@@ -525,7 +524,7 @@ namespace Core.AndroidConnect.USB.Connnect
             }
 
             //触发设备安装信息。
-            DeviceConnectingMessageEvent(ConnectMessageType.INSTALL_APP, adbDevice);
+            DeviceConnectingMessageEvent(ConnectMessageType.InstallingApk, adbDevice);
 
             //执行安装
             var result = ExecuteCmd(string.Format("adb.exe -s {0} install {1}", QuoteArgument(adbDevice.SerialNumber), DeviceConfig.appPath));
@@ -542,7 +541,7 @@ namespace Core.AndroidConnect.USB.Connnect
         private bool RunApp(AdbDevice adbDevice)
         {
             //触发设备启动消息。
-            DeviceConnectingMessageEvent(ConnectMessageType.RUN_APP, adbDevice);
+            DeviceConnectingMessageEvent(ConnectMessageType.StartupApp, adbDevice);
 
             //判断是否锁屏
             var lockInfo = ExecuteCmd(string.Format("adb -s {0} shell \"dumpsys deviceidle | grep mScreenLocked\"", QuoteArgument(adbDevice.SerialNumber)));

@@ -10,7 +10,7 @@ using System;
 using System.Management;
 using System.Text.RegularExpressions;
 using Core.AndroidConnect.USB.Brand;
-using GoogleTracing;
+using calriVio.Analysis.GoogleTracing;
 
 namespace Core.AndroidConnect.USB.UsbWatcher
 {
