@@ -501,7 +501,7 @@ namespace calriVio.DeviceConnectionManage
             int result = -1;
             try
             {
-                result = new AndroidCore.Android.Communicate.Permission.HttpGrantedPermission(iPAddressPort).CheckDevicePermisson();
+                result = new Core.AndroidSupport.Communicate.Permission.HttpGrantedPermission(iPAddressPort).CheckDevicePermisson();
             }
             catch (Exception ex)
             {
@@ -516,7 +516,7 @@ namespace calriVio.DeviceConnectionManage
         public void RequestInstallAPK(string targetNumber)
         {
             // A null id or a non-Android box passes a null address to InstallRestoredApk.
-            AndroidCore.Android.Communicate.HttpSendActionToDevice.InstallRestoredApk(GetDevice(targetNumber)?.AndroidDevice?.IpAddressPort);
+            Core.AndroidSupport.Communicate.HttpSendActionToDevice.InstallRestoredApk(GetDevice(targetNumber)?.AndroidDevice?.IpAddressPort);
         }
 
 
@@ -526,7 +526,7 @@ namespace calriVio.DeviceConnectionManage
         public void EnterAndroidApplicationInfo(string deviceIp)
         {
             // deviceIp goes to the device unchanged; it is not looked up or checked here.
-            AndroidCore.Android.Communicate.HttpSendActionToDevice.SendSwitchAPPSettingView(deviceIp);
+            Core.AndroidSupport.Communicate.HttpSendActionToDevice.SendSwitchAPPSettingView(deviceIp);
         }
         #endregion
     }

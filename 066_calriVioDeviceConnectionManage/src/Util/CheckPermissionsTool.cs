@@ -5,7 +5,7 @@
  * DeviceManager.Instance, so the device must already be known there. A single shared instance
  * holds the current HttpGrantedPermission request.
  */
-using calriVio.AndroidCore.Android.Communicate.Permission;
+using calriVio.Core.AndroidSupport.Communicate.Permission;
 using System;
 
 namespace calriVio.DeviceConnectionManage.Util
