@@ -1,7 +1,7 @@
 namespace AppTrans.Interactive.Enums.AppDownload
 {
     /// <summary>
-    /// Values run from None = 0 to NoneAppleID = 5, so the order has to stay fixed if they are ever
+    /// Values run from None = 0 to GetURLError = 7, so the order has to stay fixed if they are ever
     /// stored as numbers.
     /// </summary>
     public enum AppDownloadErrorEnum
@@ -11,6 +11,8 @@ namespace AppTrans.Interactive.Enums.AppDownload
         WebEx,
         AppStore_2042,
         AppStore_9610,
-        NoneAppleID
+        NoneAppleID,
+        TaskSkip,
+        GetURLError
     }
 }

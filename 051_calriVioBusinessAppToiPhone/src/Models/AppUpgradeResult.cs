@@ -6,7 +6,7 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-namespace calriVio.Business.AppToiPhone.Models
+namespace calriVio.Service.AppStore.Models
 {
     [DataContract]
     public class AppUpgradeResult
@@ -18,14 +18,25 @@ namespace calriVio.Business.AppToiPhone.Models
         public int resultCount { get; set; }
 
         [DataMember(Name = "results")]
-        public List<AppUpgradeInfo> results { get; set; }
+        public List<AppUpgradeResultItem> results { get; set; }
+
+        /// <summary>
+        /// Set when the lookup itself failed (no reply), as against a reply with no results.
+        /// </summary>
+        public string ExceptionMsg { get; set; }
     }
 
     [DataContract]
-    public class AppUpgradeInfo
+    public class AppUpgradeResultItem
     {
         [DataMember(Name = "artworkUrl60")]
         public string artworkUrl60 { get; set; }
+
+        [DataMember(Name = "artworkUrl512")]
+        public string artworkUrl512 { get; set; }
+
+        [DataMember(Name = "description")]
+        public string description { get; set; }
 
         [DataMember(Name = "supportedDevices")]
         public List<string> supportedDevices { get; set; }

@@ -18,6 +18,7 @@ using System.Text;
 using System.Windows.Input;
 using calriVio.Core.iPhoneData;
 using calriVio.Core.iPhoneData.Applications;
+using calriVio.Service.AppStore.Models;
 
 namespace calriVio.Business.AppToiPhone.Models
 {

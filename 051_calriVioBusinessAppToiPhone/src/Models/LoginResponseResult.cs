@@ -1,7 +1,7 @@
 /*
  * Lists the outcomes a login attempt can report, including network failure.
  */
-namespace calriVio.Business.AppToiPhone.Models
+namespace calriVio.Service.AppStore.Enums
 {
     /// <summary>
     /// 登录返回结果类型
@@ -14,7 +14,15 @@ namespace calriVio.Business.AppToiPhone.Models
         Cetifi,
         Lock,
         NotActive,
-        NetworkError
+        NetworkError,
+        Success,
+        SUCCESS = Success,
+        /// <summary>
+        /// The account asks for its second-factor code.
+        /// </summary>
+        FAILED_SECOND,
+        NeedInputVerificationCode = FAILED_SECOND,
+        SecurityCodeError
     }
 
 }

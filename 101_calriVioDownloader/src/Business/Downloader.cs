@@ -2,14 +2,17 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
+using System.Threading;
+using calriVio.Internet.NetworkToolkit;
 
 namespace calriVio.Downloader.Business
 {
     /// <summary>
     /// Fetches one file from a URL to a path on disk, reporting its progress through
-    /// DownloadingCallback as the blocks arrive. Stop ends a running download.
+    /// DownloadingCallback as the blocks arrive. Stop ends a running download. As IDownload it
+    /// serves the app downloads (013).
     /// </summary>
-    public class Downloader
+    public class Downloader : IDownload
     {
         private const int BlockSize = 64 * 1024;
 
@@ -76,6 +79,47 @@ namespace calriVio.Downloader.Business
         public void Stop()
         {
             _stopped = true;
+        }
+
+        /// <summary>
+        /// Downloads the request's Url into saveDir as fileName. The download waits while the
+        /// request's IsSuspend is set and stops when its CancelToken is cancelled; progress gets the
+        /// percent, the total in MB, the speed in KB/s and the task id.
+        /// </summary>
+        public bool DownloadFile(DownloadRequestEntity downloadReqEntity, string saveDir, string fileName, Action<double, long, double, string> progress)
+        {
+            CancellationToken token = downloadReqEntity.CancelToken?.Token ?? CancellationToken.None;
+            if (token.IsCancellationRequested)
+            {
+                return false;
+            }
+            Directory.CreateDirectory(saveDir);
+            Stopwatch watch = Stopwatch.StartNew();
+            EventHandler<DownloadingInfoEventArgs> report = (sender, e) =>
+            {
+                while (downloadReqEntity.IsSuspend && !token.IsCancellationRequested)
+                {
+                    Thread.Sleep(200);
+                }
+                progress?.Invoke(e.CurrentProgressInPercent, e.TotalSizeInKiB / 1024, e.CurrentSizeInKiB / Math.Max(watch.Elapsed.TotalSeconds, 0.001), e.TaskId);
+            };
+            DownloadingCallback += report;
+            try
+            {
+                using (token.Register(Stop))
+                {
+                    return Download(downloadReqEntity.TaskId, downloadReqEntity.Url, Path.Combine(saveDir, fileName));
+                }
+            }
+            finally
+            {
+                DownloadingCallback -= report;
+            }
+        }
+
+        public bool DownloadFile(string downloadUrl, string savePath)
+        {
+            return Download(downloadUrl, savePath);
         }
     }
 
