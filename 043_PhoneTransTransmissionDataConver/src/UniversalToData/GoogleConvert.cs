@@ -12,7 +12,7 @@ using PhoneTrans.Transmission.DataConversion.UniversalToData.Interface;
 
 namespace PhoneTrans.Transmission.DataConversion.UniversalToData
 {
-    internal class GoogleConvert : IConvert
+    internal class GoogleConvert : NotSupportedConvert, IConvert
     {
         #region Implementation of IConvert
 

@@ -12,7 +12,7 @@ using PhoneTrans.Transmission.DataConversion.UniversalToData.Interface;
 
 namespace PhoneTrans.Transmission.DataConversion.UniversalToData
 {
-    internal class iCloudConvert : IConvert
+    internal class iCloudConvert : NotSupportedConvert, IConvert
     {
         #region Implementation of IConvert
 
