@@ -3,7 +3,7 @@
  * read-only facts for both platforms: name, storage summary, platform type, serial number,
  * version, model and iOS backup encryption. Every property branches on Type, so Type must match
  * whichever of AndroidDevice or IPod is set, as DeviceManager does when it builds these boxes.
- * Values outside the two platforms fall back to a placeholder string or DeviceTypeEnum.Unknown.
+ * Values outside the two platforms fall back to a placeholder string or DeviceTypeEnum.unknown.
  */
 using calriVio.AndroidCore.Android.Model;
 using calriVio.Core.iPhoneData;
@@ -90,7 +90,7 @@ namespace calriVio.DeviceConnectionManage
                     return this.IPod.DeviceInfo.DeviceType;
                 }
 
-                return DeviceTypeEnum.Unknown;
+                return DeviceTypeEnum.unknown;
             }
         }
 

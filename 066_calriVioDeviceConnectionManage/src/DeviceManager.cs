@@ -14,7 +14,6 @@ using calriVio.DeviceConnectionManage.Enum;
 using calriVio.DeviceInfrastructure.Android;
 using calriVio.DeviceInfrastructure.Android.Models;
 using calriVio.DeviceInfrastructure.Apple;
-using calriVio.DeviceInfrastructure.Apple.Modles;
 using calriVio.DeviceInfrastructure.Enums;
 using calriVio.DeviceInfrastructure.Events;
 using calriVio.Utilities.ThreadInvoke;

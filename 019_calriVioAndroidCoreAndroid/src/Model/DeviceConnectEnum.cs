@@ -1,5 +1,6 @@
 /*
- * States how a device is connected: USB, Wi-Fi, or an error state.
+ * States how a device is connected: USB, Wi-Fi, or an error state; TCP, a phone reached at a TCP
+ * port (the device manager checks its permissions without a network check).
  */
 namespace calriVio.AndroidCore.Android.Model
 {
@@ -8,5 +9,6 @@ namespace calriVio.AndroidCore.Android.Model
         USB,
         WiFi,
         ERROR,
+        TCP,
     }
 }

@@ -66,7 +66,7 @@ namespace calriVio.Business.AppToiPhone.BuildData
                     app.SupportDevice = source.SupportDeivce;
                     // True when the store ID starts with "share_appleid".
                     app.ShareAccount = source.AppStoreID.StartsWith("share_appleid") ? true : false;
-                    app.AppSize = Helpers.GetFileSizeString(source.AppSize, 2);
+                    app.AppSize = calriVio.Utilities.UnitConversion.UnitTool.GetFileSizeString(source.AppSize, 2);
                     app.size = source.AppSize;
                     // The icon tool is created once and kept on the device object for later calls.
                     if (_ipod.AppTools == null)

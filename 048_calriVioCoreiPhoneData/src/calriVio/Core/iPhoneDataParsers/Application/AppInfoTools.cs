@@ -1,10 +1,12 @@
 /*
  * Names of the apps installed on a device, by bundle id, as the device's app list gives them
- * (CFBundleDisplayName, else CFBundleName). The list is read once and again on request.
+ * (CFBundleDisplayName, else CFBundleName). The list is read once and again on request. Icons
+ * come from the device's home screen service.
  */
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using calriVio.Core.iPhoneConnector;
 using calriVio.Core.iPhoneData;
 
 namespace calriVio.Core.iPhoneDataParsers.Application
@@ -60,6 +62,22 @@ namespace calriVio.Core.iPhoneDataParsers.Application
         public bool CheckInstalliBooksApp()
         {
             return _appNames != null && _appNames.ContainsKey(IBooksAppKey);
+        }
+
+        /// <summary>The app's icon (PNG) from the device's home screen service; null when it gives none.</summary>
+        public byte[] GetAppIconData(string appKey)
+        {
+            IPhone phone = _ipod.iPhoneObject;
+            if (phone == null || !phone.InitAppIconSpringBoard())
+                return null;
+            try
+            {
+                return phone.GetAppIconDatas(appKey);
+            }
+            finally
+            {
+                phone.CloseAppIconconnect();
+            }
         }
     }
 }
