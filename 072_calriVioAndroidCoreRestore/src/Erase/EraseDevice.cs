@@ -2,7 +2,7 @@
  * Sends a device reset request through HttpErase to the given IP; StartErase returns true whenever
  * that call returns without throwing.
  */
-using calriVio.AndroidCore.Android.Communicate.EraseDevice;
+using calriVio.Core.AndroidSupport.Communicate.EraseDevice;
 
 namespace calriVio.AndroidCore.Restore.Erase
 {

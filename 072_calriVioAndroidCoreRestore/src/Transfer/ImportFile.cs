@@ -4,7 +4,6 @@
  * upload on a worker thread, lets at most two run at once, and blocks until every file is
  * finished, skipped or missing.
  */
-using calriVio.AndroidCore.Android.Communicate.File;
 using calriVio.AndroidCore.Android.Communicate.Restore;
 using calriVio.AndroidCore.Restore.Interface;
 using calriVio.Utilities.Extensions;

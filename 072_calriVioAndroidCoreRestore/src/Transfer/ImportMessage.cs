@@ -6,7 +6,6 @@
  */
 namespace calriVio.AndroidCore.Restore.Transfer
 {
-    using calriVio.AndroidCore.Android.Communicate.File;
     using calriVio.AndroidCore.Android.Communicate.Restore;
     using calriVio.Utilities.Extensions;
     using calriVio.Utilities.PTApplication;

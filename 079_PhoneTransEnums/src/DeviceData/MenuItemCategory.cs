@@ -131,6 +131,24 @@ namespace PhoneTrans.Enums.DeviceData
 		CAT_APPS_ZIPPED = Zip,
 		CAT_OTHER = Document,
 		CAT_APPS_DOCUMENT = iBooks,
-		CAT_DOCUMENTS = Info
+		CAT_DOCUMENTS = Info,
+
+		// The Android restore's names (072: RestoreBackup's category mask, the importers' uploads).
+		DATA_TYPE_APK = Apk,
+		DATA_TYPE_APP = Apps,
+		DATA_TYPE_VOICE_MEMO = VoiceMemos,
+		DATA_TYPE_CALENDAR = Calendar,
+		DATA_TYPE_CALL = CallHistory,
+		DATA_TYPE_CONTACT = Contacts,
+		DATA_TYPE_DOCUMENT = Document,
+		DATA_TYPE_EBOOK = iBooks,
+		DATA_TYPE_PHOTO_LIBRARY = Photos,
+		DATA_TYPE_Ringtone = Ringtones,
+		DATA_TYPE_MOVIE = Videos,
+		DATA_TYPE_ZIP = Zip,
+		DATA_TYPE_SMS = Message,
+		CALENDAR = Calendar,
+		HISTORY = CallHistory,
+		CONTACT = Contacts
 	}
 }
