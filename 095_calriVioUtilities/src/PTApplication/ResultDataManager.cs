@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 
@@ -109,7 +110,23 @@ namespace calriVio.Utilities.PTApplication
             {
                 _resultList.Add(new ResultModel() { FailedLocation = location, TransferItem = item });
             }
-            Trace.TraceInformation(string.Format("Transfer result recorded: {0} {1} <{2}> {3}", location, result, item, error));
+            Trace.TraceInformation(string.Format("Transfer result recorded: {0} {1} <{2}> {3}", location, result, ItemText(item), error));
+        }
+
+        /// <summary>
+        /// The item as the log shows it; its type name where it cannot be shown as text (the Android
+        /// records' protobuf messages have no text form here).
+        /// </summary>
+        private static string ItemText(object item)
+        {
+            try
+            {
+                return Convert.ToString(item);
+            }
+            catch (Exception)
+            {
+                return item.GetType().Name;
+            }
         }
     }
 }
