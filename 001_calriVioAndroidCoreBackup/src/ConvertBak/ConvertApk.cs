@@ -11,7 +11,6 @@ using System.Linq;
 using calriVio.AndroidCore.Backup.Model;
 using calriVio.AndroidCore.Backup.Utils;
 
-using calriVio.AndroidCore.Android.DataModel;
 
 using calriVio.Utilities.FileOperation;
 using calriVio.Utilities.ThreadInvoke;

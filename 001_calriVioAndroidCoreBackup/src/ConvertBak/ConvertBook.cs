@@ -10,9 +10,8 @@ using System.IO;
 using System.Linq;
 using calriVio.AndroidCore.Backup.Model;
 using calriVio.AndroidCore.Backup.Utils;
-using calriVio.Core.HttpLib;
+using calriVio.Internet.NetworkToolkit;
 
-using calriVio.AndroidCore.Android.DataModel;
 
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.ThreadOperation;

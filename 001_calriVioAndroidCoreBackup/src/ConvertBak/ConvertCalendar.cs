@@ -6,7 +6,6 @@
 using calriVio.AndroidCore.Backup.Model;
 using calriVio.AndroidCore.Backup.Utils;
 
-using calriVio.AndroidCore.Android.DataModel;
 using calriVio.Utilities.Extensions;
 
 using calriVio.Utilities.ThreadOperation;

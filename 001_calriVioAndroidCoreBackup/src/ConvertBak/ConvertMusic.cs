@@ -13,7 +13,6 @@ using System.Web;
 using calriVio.AndroidCore.Backup.Model;
 using calriVio.AndroidCore.Backup.Utils;
 
-using calriVio.AndroidCore.Android.DataModel;
 
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.ThreadOperation;

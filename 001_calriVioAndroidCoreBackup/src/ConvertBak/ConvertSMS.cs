@@ -9,7 +9,7 @@
  */
 using calriVio.AndroidCore.Backup.Model;
 using calriVio.AndroidCore.Backup.Utils;
-using calriVio.HttpLib;
+using calriVio.Internet.NetworkToolkit;
 using calriVio.Utilities.ThreadInvoke;
 using System;
 using System.IO;

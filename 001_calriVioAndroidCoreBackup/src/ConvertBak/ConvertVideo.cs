@@ -7,7 +7,7 @@
  * bytes, because _totalSize is filled from the listed sizes.
  */
 using calriVio.AndroidCore.Backup.Utils;
-using calriVio.HttpLib;
+using calriVio.Internet.NetworkToolkit;
 using calriVio.Utilities.ThreadInvoke;
 using System;
 using System.IO;

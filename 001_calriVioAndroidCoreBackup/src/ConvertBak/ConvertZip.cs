@@ -7,7 +7,7 @@
  * _totalSize comes from the listed file sizes.
  */
 using calriVio.AndroidCore.Backup.Utils;
-using calriVio.HttpLib;
+using calriVio.Internet.NetworkToolkit;
 using calriVio.Utilities.ThreadInvoke;
 using System;
 using System.IO;

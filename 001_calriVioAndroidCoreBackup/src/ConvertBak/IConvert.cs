@@ -8,7 +8,7 @@
  */
 using Google.Protobuf;
 using calriVio.AndroidCore.Backup.Model;
-using calriVio.HttpLib;
+using calriVio.Downloader.Business;
 using calriVio.Utilities.ThreadOperation;
 using System;
 using System.IO;
@@ -16,6 +16,9 @@ using System.Threading;
 
 namespace calriVio.AndroidCore.Backup.ConvertBak
 {
+    // Inside calriVio the name Downloader is also a namespace (calriVio.Downloader); this is the class.
+    using Downloader = calriVio.Downloader.Business.Downloader;
+
     public abstract class IConvert:ThreadControl
     {
         public SELLEVEXDevice _selleVexDevice;
@@ -76,7 +79,10 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
                 }
 
             });
-            downloader.Download(taskId, downloadUrl, savePath);
+            // A failed or stopped download throws, so the converter's thread reports it as not
+            // finished and the item is left out of the saved list.
+            if (!downloader.Download(taskId, downloadUrl, savePath))
+                throw new IOException("download <" + downloadUrl + "> failed");
             // Without sizes, progress is reported once per finished file from the count of
             // completed downloads, so 1 of 4 gives 25.
             if (_totalSize == 0)

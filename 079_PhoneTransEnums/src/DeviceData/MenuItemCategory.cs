@@ -131,6 +131,24 @@ namespace PhoneTrans.Enums.DeviceData
 		CAT_APPS_ZIPPED = Zip,
 		CAT_OTHER = Document,
 		CAT_APPS_DOCUMENT = iBooks,
-		CAT_DOCUMENTS = Info
+		CAT_DOCUMENTS = Info,
+
+		// The Android backup's names (AndroidBackup, its converters and their .list files).
+		App = Apps,
+		Audio = Music,
+		Video = Videos,
+		Sms = Message,
+		MMS = Message,
+		History = CallHistory,
+		Clendar = Calendar,
+		device = Info,
+		File_Apk = Apk,
+		File_Archive = Zip,
+		File_Audio = Music,
+		File_Book = iBooks,
+		File_Document = Document,
+		File_Image = Photos,
+		File_Video = Videos,
+		File_Wallpaper = Ringtones
 	}
 }
