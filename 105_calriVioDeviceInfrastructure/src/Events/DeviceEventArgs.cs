@@ -3,24 +3,17 @@ using System;
 namespace calriVio.DeviceInfrastructure.Events
 {
     /// <summary>
-    /// Where a device's connection stands. A device that waits on the user is asked under the Need_*
-    /// name of what it waits for, which is the same state the prompt window then waits on: the
-    /// window stays open while the device stays in it.
+    /// Where a device's connection stands while the shell's prompts wait on it: the prompt windows
+    /// stay open while the state they were opened for lasts.
     /// </summary>
     public enum ConnectResultType
     {
-        //等待设备设置完成(未激活的设备)
         Connecting,
-        //等待输入锁屏密码
         WaitPassword,
-        //等待信任此电脑
         TrustComputer,
-        //设备不再等待
-        Passed,
-
-        Need_Input_Password = WaitPassword,
-        Pair_Claimed = Connecting,
-        Need_TrustDevice = TrustComputer,
+        Need_Input_Password,
+        Pair_Claimed,
+        Need_TrustDevice,
     }
 
     /// <summary>
