@@ -4,15 +4,16 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using calriVio.Utilities.ThreadOperation;
-using calriVio.Core.BackupExecutor.Enum;
+using calriVio.Service.BackupExecutor.Enum;
 using calriVio.Utilities.Extensions;
-using calriVio.Core.BackupExecutor.Exe;
-using calriVio.Core.BackupExecutor.Service;
+using calriVio.Service.BackupExecutor.Exe;
+using calriVio.Service.BackupExecutor;
+using calriVio.Service.BackupExecutor.Service;
 using calriVio.Core.BackupExecutor.Media;
 using System.Linq;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.FileOperation;
-using calriVio.Core.BackupExecutor.Model;
+using calriVio.Service.BackupExecutor.Model;
 
 namespace calriVio.Core.BackupExecutor
 {
@@ -217,7 +218,7 @@ namespace calriVio.Core.BackupExecutor
             {
                 Trace.TraceInformation("backup by exe to <" + _saveFolder + ">");
                 _backup.Completed += Backup_Completed;
-                _backup.Backup(_iphone, _saveFolder);
+                _backup.Backup(_iphone, _saveFolder, BackupTypeEnum.ALL);
             }
             else
             {

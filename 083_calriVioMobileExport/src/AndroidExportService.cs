@@ -9,7 +9,7 @@
 namespace calriVio.MobileExport
 {
     using calriVio.DeviceConnectionManage;
-    using calriVio.HttpLib;
+    using calriVio.Downloader.Business;
     using calriVio.Utilities.FileOperation;
     using calriVio.Utilities.ThreadInvoke;
     using PhoneTrans.Enums.DeviceData;
@@ -127,7 +127,7 @@ namespace calriVio.MobileExport
                                 TotalCount = totalCount,
                                 Name = item.FileName
                             };
-                            downloader.DownloadingCallback += delegate (object sender, calriVio.HttpLib.DownloadingInfoEventArgs args) {
+                            downloader.DownloadingCallback += delegate (object sender, calriVio.Downloader.Business.DownloadingInfoEventArgs args) {
                                 // The callback's size is treated as cumulative for this file. For
                                 // example, with 512 KiB reported and 0 counted before, 524288
                                 // bytes are added. A later report of 1024 KiB adds another 524288.

@@ -9,6 +9,7 @@ namespace calriVio.MobileExport
 {
     using calriVio.Core.iPhoneData;
     using calriVio.Core.iPhoneData.Transfer.MediaTrans;
+    using IPodDevice = calriVio.Core.iPhoneData.IPodDevice;
     using calriVio.DeviceConnectionManage;
     using calriVio.Utilities.FileOperation;
     using calriVio.Utilities.ThreadOperation;

@@ -8,7 +8,7 @@ using calriVio.Core.iPhoneData.CPod;
 using calriVio.Utilities.FileOperation;
 using calriVio.Utilities.PTApplication;
 using System.IO;
-using calriVio.Core.BackupExecutor.Model;
+using calriVio.Service.BackupExecutor.Model;
 using calriVio.Core.iPhoneData;
 using calriVio.Utilities.ZIP;
 using calriVio.DeviceConnectionManage;
@@ -284,7 +284,7 @@ namespace calriVio.Core.BackupExecutor.Signle
 
         private void Instance_DisconnectEvent(ConnectedDeviceType arg1, string arg2)
         {
-            if (arg1 == ConnectedDeviceType.iPhone && arg2 == _deviceNumber)
+            if (arg1 == ConnectedDeviceType.iOS && arg2 == _deviceNumber)
             {
                 _isLostDevice = true;
             }

@@ -22,6 +22,11 @@ namespace PhoneTrans.Enums.Backup
 
 		PTF = 203,
 
+		/// <summary>
+		/// The program's own backup of single categories (053 BackupSignleCategory).
+		/// </summary>
+		SingleData = 204,
+
 		SAWhatsApp = 301,
 
 		SALine = 302,

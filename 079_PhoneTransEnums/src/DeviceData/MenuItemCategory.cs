@@ -131,6 +131,23 @@ namespace PhoneTrans.Enums.DeviceData
 		CAT_APPS_ZIPPED = Zip,
 		CAT_OTHER = Document,
 		CAT_APPS_DOCUMENT = iBooks,
-		CAT_DOCUMENTS = Info
+		CAT_DOCUMENTS = Info,
+
+		// The iOS single-category backup's names (053 BackupSignleCategory, SMedia); each stands
+		// for one category, so no two of them share a value.
+		Note = Notes,
+		Bookmark = Bookmarks,
+		Safari_History = SafariHistory,
+		Sms = Message,
+		Audio = Music,
+		Video = Videos,
+		IPodVideo = Podcasts,
+		EBooks = iBooks,
+		IBook = iBooks,
+		IAudiobook = AudioBooks,
+		VoiceMemo = VoiceMemos,
+		TonePurchased = Ringtones,
+		ItunesU = iTunesU,
+		PDF = Document
 	}
 }

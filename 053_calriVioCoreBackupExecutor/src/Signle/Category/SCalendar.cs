@@ -3,7 +3,7 @@
  * them as one list under a folder named from _domainName. Query loads that list back as plain
  * objects. Query appends _suffix to the same folder name, so the two paths must stay in step.
  */
-using calriVio.Core.BackupModel;
+using calriVio.Core.Backup.Model;
 using calriVio.Utilities;
 using PhoneTrans.Enums.DeviceData;
 using Shared.BasicData;

@@ -6,7 +6,7 @@
  * TotalSize. Query reloads the records and repoints each Path at the file of the same name now in
  * the category folder.
  */
-using calriVio.Core.BackupModel;
+using calriVio.Core.Backup.Model;
 using calriVio.Core.iPhoneData.CPod;
 using calriVio.Core.iPhoneData;
 using calriVio.Core.iPhoneData.IPodDevice.FileSystems;

@@ -5,7 +5,7 @@
  * subfolder. When attachments exist, copying them fills 85 percent of the progress bar, and
  * progress is set to 85 once copying ends.
  */
-using calriVio.Core.BackupModel;
+using calriVio.Core.Backup.Model;
 using calriVio.Utilities;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.FileOperation;

@@ -5,7 +5,6 @@
  * in the group folder, and does the same for the matching entry in the note's NoteModel. When
  * attachments exist, copying them fills 85 percent of the progress bar.
  */
-using calriVio.Core.BackupModel;
 using calriVio.Core.Backup.Model;
 using calriVio.Utilities;
 using calriVio.Utilities.Extensions;

@@ -1,0 +1,35 @@
+/*
+ * Errors that the device operations (backup, restore) report to the screens. The backup errors
+ * follow OFFSET_BACKUP; a number that a backup service reports and that names no member is kept
+ * as its number.
+ */
+namespace calriVio.Core.ErrorCode
+{
+    public enum OperationErrorCode
+    {
+        PathTooLong = 1,
+
+        OFFSET_BACKUP = 1000,
+
+        BACKUP_FAILED,
+
+        BACKUP_CREATE_INFO_FAILED,
+
+        NO_DATA_TO_BACKUP,
+
+        BACKUP_RESTORE_Failed_Password,
+
+        BACKUP_RESTORE_Failed_WrongPassword,
+    }
+
+    /// <summary>
+    /// Codes that a restore reports when the backup's password is wrong, and when it is wrong for
+    /// the last allowed time.
+    /// </summary>
+    public static class ErrorCodeDefault
+    {
+        public const int Failed_BACKUP_Password = -820;
+
+        public const int Failed_BACKUP_WrongPassword = -821;
+    }
+}
