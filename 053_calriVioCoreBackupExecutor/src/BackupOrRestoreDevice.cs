@@ -309,7 +309,7 @@ namespace calriVio.Core.BackupExecutor
             try
             {
                 // 备份多媒体
-                _backupMedia = new BackupMedia(_iphone.SerialNumber);
+                _backupMedia = new BackupMedia(_iphone.GetDeviceUUID());
                 _backupMedia.Progress += BackupMedia_Progress;
                 _backupMedia.Backup(_savePath);
                 _backupMedia.Progress -= BackupMedia_Progress;

@@ -2,30 +2,39 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using calriVio.Core.BackupExecutor;
+using calriVio.Core.BackupExecutor.Signle;
 using calriVio.Core.ErrorCode;
 using calriVio.Core.iPhoneConnector;
 using calriVio.Core.iTunesAPI;
 using calriVio.Service.BackupExecutor.Enum;
+using calriVio.DeviceConnectionManage;
 using calriVio.Service.BackupExecutor.Model;
+using calriVio.Utilities.Backup;
+using calriVio.Utilities.ZIP;
 using Claunia.PropertyList;
+using PhoneTrans.Enums.Backup;
+using PhoneTrans.Enums.DeviceData;
+using Shared.BasicData;
 using Xunit;
 
 namespace Tests.BackupExecutor
 {
     /// <summary>
-    /// The iOS backup executor (053) on the device the Apple device layer presents for a folder the
-    /// test lays out; the device's backup service does not start there.
+    /// The iOS backup executor (053) and the export to the PC (083) on the device the Apple device
+    /// layer presents for a folder the test lays out; the device's backup service does not start there.
     /// </summary>
-    public partial class CoreBackupExecutorTests : IDisposable
+    public partial class BackupExecutorTests : IDisposable
     {
         private const string Udid = "00008110-0011223344556677";
         private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         private readonly List<OperationErrorCode> _errors = new List<OperationErrorCode>();
         private readonly List<BackupEventArgs> _completed = new List<BackupEventArgs>();
+        private bool _managerStarted;
         private string Saves => Path.Combine(_folder, "Backups");
 
-        public CoreBackupExecutorTests()
+        public BackupExecutorTests()
         {
             Directory.CreateDirectory(Path.Combine(_folder, "Media"));
             Directory.CreateDirectory(Saves);
@@ -41,8 +50,32 @@ namespace Tests.BackupExecutor
 
         public void Dispose()
         {
+            if (_managerStarted)
+                DeviceManager.Instance.ReleaseMonitor();
             AppleMobileDeviceAPI.DeviceFolder = null;
             Directory.Delete(_folder, true);
+        }
+
+        private byte[] DeviceFile(string path, int length)
+        {
+            byte[] content = Enumerable.Range(0, length).Select(i => (byte)(i * 13)).ToArray();
+            string local = Path.Combine(_folder, "Media", path.Replace('/', Path.DirectorySeparatorChar));
+            Directory.CreateDirectory(Path.GetDirectoryName(local));
+            File.WriteAllBytes(local, content);
+            return content;
+        }
+
+        /// <summary>The device manager as the shell starts it, once it reports the folder's iPhone.</summary>
+        private void StartDeviceManager()
+        {
+            var connected = new ManualResetEventSlim();
+            Action<calriVio.DeviceConnectionManage.Enum.ConnectedDeviceType, string> onConnected = (type, id) => connected.Set();
+            DeviceManager.Instance.ConnectedEvent += onConnected;
+            AppleMobileDeviceAPI.DeviceFolder = _folder;
+            DeviceManager.Instance.InitializeDevceiConnection(IntPtr.Zero);
+            _managerStarted = true;
+            Assert.True(connected.Wait(10000));
+            DeviceManager.Instance.ConnectedEvent -= onConnected;
         }
 
         private IPhone ConnectedPhone()
@@ -105,6 +138,51 @@ namespace Tests.BackupExecutor
             Assert.Equal(new[] { backup }, prepared.Select(Path.GetFullPath));
             Assert.Equal(new List<OperationErrorCode> { (OperationErrorCode)(-808), (OperationErrorCode)(-808) }, _errors);
             Assert.All(_completed, c => Assert.False(c.Result));
+        }
+    
+        [Fact]
+        public void ASingleCategoryBackup_PacksContactsAndTheDevicesMusic_WhichReadBackFromIt()
+        {
+            byte[] song = DeviceFile("iTunes_Control/Music/F03/QWER.mp3", 5000);
+            StartDeviceManager();
+            var contact = new UniversalContact { FirstName = "Dee", LastName = "Ray" };
+            var music = new UniversalMusic { FileName = "Blue.mp3", PathInDevice = "/iTunes_Control/Music/F03/QWER.mp3", Size = song.Length };
+            var backup = new BackupSignleCategory(Udid);
+            backup.BackupCompleted += _completed.Add;
+
+            backup.StartBackup(new Dictionary<MenuItemCategory, List<object>>
+            {
+                { MenuItemCategory.Contact, new List<object> { contact } },
+                { MenuItemCategory.Audio, new List<object> { music } },
+            }, Saves);
+
+            BackupEventArgs packed = _completed.Single();
+            Assert.True(packed.Result);
+            string unpacked = Path.Combine(_folder, "Unpacked");
+            new FolderToPackTool().Extration(packed.BackupPath, unpacked);
+            var cancel = new CancellationTokenSource();
+            var contacts = backup.GetSignleService(MenuItemCategory.Contact).Query(MenuItemCategory.Contact, unpacked, cancel);
+            var songs = backup.GetSignleService(MenuItemCategory.Audio).Query(MenuItemCategory.Audio, unpacked, cancel);
+            Assert.Equal("Dee Ray", contacts.Cast<UniversalContact>().Select(c => c.FirstName + " " + c.LastName).Single());
+            Assert.Equal(song, File.ReadAllBytes(songs.Cast<UniversalMusic>().Single().Path));
+            Assert.Equal(BackupEnum.SingleData, BackupTool.GetBackupType(unpacked));
+        }
+
+        [Fact]
+        public void ASingleCategoryBackup_OfADeviceNotConnected_OrWithNothingPicked_EndsUnsuccessfully()
+        {
+            var errors = new List<OperationErrorCode>();
+            StartDeviceManager();
+            foreach (var backup in new[] { new BackupSignleCategory("absent"), new BackupSignleCategory(Udid) })
+            {
+                backup.BackupError += errors.Add;
+                backup.BackupCompleted += _completed.Add;
+                backup.StartBackup(new Dictionary<MenuItemCategory, List<object>>(), Saves);
+            }
+
+            Assert.Equal(new List<OperationErrorCode> { OperationErrorCode.BACKUP_CREATE_INFO_FAILED, OperationErrorCode.NO_DATA_TO_BACKUP }, errors);
+            Assert.Equal(2, _completed.Count(c => !c.Result));
+            Assert.Empty(Directory.GetFiles(Saves));
         }
     }
 }
