@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using calriVio.MobileExport;
+using calriVio.Utilities.PTApplication;
 using ICSharpCode.SharpZipLib.Zip;
 using PhoneTrans.Enums.DeviceData;
 using Shared.BasicData;
@@ -40,10 +41,32 @@ namespace Tests.BackupExecutor
             Assert.Equal(Path.Combine(saveDir, "Tale.epub"), book.Path);
             using (var zip = new ZipFile(book.Path))
             {
-                Assert.Equal(new[] { "OEBPS/one.xhtml", "mimetype" }, zip.Cast<ZipEntry>().Select(e => e.Name.TrimStart('/')).OrderBy(n => n));
-                Assert.Equal(chapter.Length, zip.GetEntry(zip.Cast<ZipEntry>().First(e => e.Name.EndsWith("one.xhtml")).Name).Size);
+                var entries = zip.Cast<ZipEntry>().ToDictionary(e => e.Name.TrimStart('/'), e => e.Size);
+                Assert.Equal(new Dictionary<string, long> { { "mimetype", 1000 }, { "OEBPS/one.xhtml", chapter.Length } }, entries);
             }
             Assert.Equal(100, progress.Last());
+        }
+    
+        [Fact]
+        public void AnExportFromAnAndroidPhoneThatSendsNothing_RecordsEachFile_AndStillCompletes()
+        {
+            StartDeviceManager();
+            var files = Enumerable.Range(1, 3).Select(i => (object)new UniversalPhoto { FileName = "p" + i + ".jpg", Extension = ".jpg", DownloadURL = "/files/p" + i + ".jpg", Size = 10 }).ToList();
+            var export = new AndroidExportService("R58M123ABC", Path.Combine(_folder, "Export"));
+            int completed = 0;
+            export.DownloadCompletedEvent += (s, e) => completed++;
+            ResultDataManager.ClearRecord();
+            try
+            {
+                export.Export(new Dictionary<MenuItemCategory, List<object>> { { MenuItemCategory.Photos, files } });
+
+                Assert.Equal(1, completed);
+                Assert.Equal(files, ResultDataManager.Instance.ResultList.Where(r => r.FailedLocation == TransmissionType.iPhone_ReadData_4_Export).Select(r => r.TransferItem).OrderBy(f => ((UniversalPhoto)f).FileName));
+            }
+            finally
+            {
+                ResultDataManager.ClearRecord();
+            }
         }
     }
 }
