@@ -149,6 +149,19 @@ namespace PhoneTrans.Enums.DeviceData
 		File_Document = Document,
 		File_Image = Photos,
 		File_Video = Videos,
-		File_Wallpaper = Ringtones
+		File_Wallpaper = Ringtones,
+		// The iOS single-category backup's names (053 BackupSignleCategory, SMedia); each stands
+		// for one category, so no two of them share a value.
+		Note = Notes,
+		Bookmark = Bookmarks,
+		Safari_History = SafariHistory,
+		IPodVideo = Podcasts,
+		EBooks = iBooks,
+		IBook = iBooks,
+		IAudiobook = AudioBooks,
+		VoiceMemo = VoiceMemos,
+		TonePurchased = Ringtones,
+		ItunesU = iTunesU,
+		PDF = Document
 	}
 }
