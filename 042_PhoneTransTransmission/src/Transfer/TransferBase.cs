@@ -7,6 +7,7 @@
  * completion are raised through internal On* helpers, while RegistTranssferEvent chains this
  * object's current handlers onto another ITransferEvent source.
  */
+using calriVio.Core.ErrorCode;
 using calriVio.Utilities;
 using calriVio.Utilities.PTApplication;
 using calriVio.Utilities.ThreadOperation;

@@ -12,6 +12,7 @@
 using calriVio.Core.iPhoneData;
 using calriVio.Core.iPhoneData.DataTypes;
 using calriVio.Core.iPhoneData.Parsers.Application;
+using calriVio.Core.iPhoneData.Applications;
 using calriVio.Core.iPhoneData.Parsers.Information.Model;
 using calriVio.Core.iPhoneData.Parsers.iTunesDB;
 using calriVio.Core.iPhoneData.Parsers.Photo;

@@ -61,6 +61,43 @@ namespace PhoneTrans.Enums.DeviceData
 
         // Other names for the same categories (the Google data query, 090).
         Contacts = Contact,
-        Calendars = Calendar
+        Calendars = Calendar,
+
+        // The transfer's names (042). The media analysis of the iOS route groups tones by its own
+        // lower-case names sms, note and call_log, which no category match gives; media files
+        // convert as File.
+        Conatct = Contact,
+        Messages = Message,
+        FileSystem = Document,
+        MediaDocuments = Book,
+        Audiobooks = AudioBook,
+        Lectures = iTunesU,
+        Videos = Video,
+        Ringtones = Ringtone,
+        Books = Book,
+        BookmarkL = Bookmark,
+        VoiceMemos = VoiceMemo,
+        Applications = App,
+        AppData = 26,
+        WhatsApp = 27,
+        Line = 28,
+        Kik = 29,
+        Viber = 30,
+        calendar = Calendar,
+        contact = Contact,
+        bookmark = Bookmark,
+        sms = 31,
+        note = 32,
+        call_log = 33,
+        ringtone = Ringtone,
+        music = Music,
+        audiobook = AudioBook,
+        video = Video,
+        alarm = Alarm,
+        photo = Photo,
+        ebook = Book,
+        document = Document,
+        voicemail = VoiceMail,
+        media = File
     }
 }

@@ -180,6 +180,21 @@ namespace PhoneTrans.Enums.DeviceData
 		VoiceMemo = VoiceMemos,
 		TonePurchased = Ringtones,
 		ItunesU = iTunesU,
-		PDF = Document
+		PDF = Document,
+
+		// The transfer's names (042): the iOS route's media and file categories, and the category
+		// match. Kik and a picked path have no bit of their own elsewhere; media documents are the
+		// books, whole file systems the documents.
+		ITunesU = iTunesU,
+		PodCast = Podcasts,
+		AudioBook = AudioBooks,
+		IBooks = iBooks,
+		Voicememo = VoiceMemos,
+		Media = Photos,
+		File = Document,
+		FileSystem = Document,
+		MediaDocuments = iBooks,
+		Kik = 0x40000000000000L,
+		Path = 0x80000000000000L
 	}
 }

@@ -20,6 +20,13 @@ namespace calriVio.Core.ErrorCode
         BACKUP_RESTORE_Failed_Password,
 
         BACKUP_RESTORE_Failed_WrongPassword,
+
+        // The iOS transfer's media sync (042): data of the wrong kind, a failed import and the
+        // sync's parameter errors.
+        IOS_Transfer_Sync_DataTypeError = 2000,
+        IOS_Transfer_Sync_Import_Failed,
+        IOS_Transfer_Sync_ParamError,
+        IOS_Transfer_Sync_Android_ParamError,
     }
 
     /// <summary>

@@ -25,6 +25,13 @@ namespace PhoneTrans.Enums.Transfer
 		// (090) hands Google's contacts and calendars on as BackupToComputer.
 		PC = Computer,
 		iTunes = iTunesLibrary,
-		BackupToComputer = Google
+		BackupToComputer = Google,
+
+		// The transfer's names (042): an iOS source and target (IOS), the iPhone's own records as
+		// the iOS converter makes them (ITunes, Phone), and the Android phone app's records (File).
+		IOS = iOS,
+		ITunes = iOS,
+		Phone = iOS,
+		File = Android
 	}
 }

@@ -10,8 +10,8 @@
 using calriVio.Core.iPhoneConnector;
 using calriVio.Core.iPhoneData.Transfer.MediaTrans;
 using calriVio.Core.Sync.Model;
-using calriVio.iPhoneTransUtil;
 using calriVio.Utilities.ThreadOperation;
+using ErrorCode = calriVio.Core.ErrorCode;
 using PhoneTrans.Query.iOS.Data.Device.ByService;
 using PhoneTrans.Transmission.Transfer.To.Interface;
 using Shared.BasicData;
@@ -28,13 +28,6 @@ using calriVio.Core.iPhoneData.Parsers.iTunesDB;
 using calriVio.Utilities;
 using calriVio.Utilities.CorrectString;
 using calriVio.Utilities.UnitConversion;
-using PhoneTrans.Transmission.Transfer.To.DistributeJob;
-using PhoneTrans.Transmission.Transfer.To.iTransfer;
-using calriVio.Shared.AIrSync.Model;
-using calriVio.Shared.AirSync.DataLibraryModel;
-using calriVio.Core.iPhoneData.Parsers.Information.Strategy;
-using PhoneTrans.Transmission.Transfer.To.DistributeJob.iAllSync;
-using calriVio.Core.iPhoneData.Parsers.Information.Source;
 using Google.Protobuf.WellKnownTypes;
 using PhoneTrans.Query.iOS;
 using PhoneTrans.Query.iOS.Data.Device;
@@ -580,6 +573,7 @@ namespace PhoneTrans.Transmission.Transfer.To
             OnTransferStartEvent();
             // The target's sync support decides between AirSync and FileImporter. Both are created
             // with SyncCtrType.RemoveNone and are used through the same AbstractProgress events.
+#if MISSING_MEDIA_SYNC
             if (CheckDeviceIsSupportSync(_targetNumber))
             {
                 if (iPodSource == null)
@@ -602,6 +596,12 @@ namespace PhoneTrans.Transmission.Transfer.To
                     _airSync = new FileImporter(iPodSource, iPodTarget, SyncCtrType.RemoveNone, refmodel);
                 }
             }
+#else
+            // The media sync itself (AirSync through the device's sync host, FileImporter below
+            // iOS 5) is not in the code base: the import ends as one whose sync does not start.
+            OnTransferCompleteEvent(false);
+            return;
+#endif
             // The handlers must be attached before startProgress so that no early progress or
             // error is missed.
             _airSync.ProgressValueEvent += _airSync_ProgressValueEvent;

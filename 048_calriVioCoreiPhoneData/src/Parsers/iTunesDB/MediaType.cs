@@ -45,6 +45,8 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
         AlbumSmar = 0x4000000,
         // A note's attachment.
         CANOTE = 0x8000000,
+        // An app among the files of a transfer (AbstractProgress); the database stores none.
+        App = 0x10000000,
 
         // The names the media converters (043) use for kinds above: the same values.
         ITunesU = iTunesU,
@@ -55,7 +57,12 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
         CAPhoto = Photo,
         Book = Books,
         EBook = Books,
-        PDFBook = PDFBooks
+        PDFBook = PDFBooks,
+
+        // The transfer's names (042) for a voice memo track, and (AbstractProgress) a photo
+        // library video, which takes its parts' bits.
+        Voicememo = VoiceMemo,
+        PhotoVideo = Photo | Video
     }
 
     /// <summary>Size of artwork asked for: UI for lists, Full for the whole image.</summary>

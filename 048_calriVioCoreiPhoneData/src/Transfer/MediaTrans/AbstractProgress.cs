@@ -14,10 +14,7 @@ using System.Linq;
 using System.Threading;
 using System.Timers;
 using calriVio.Utilities;
-using calriVio.Core.Sync.Common;
-using calriVio.Core.Sync.Helper;
 using calriVio.Core.iPhoneData.Exceptions;
-using calriVio.Framework;
 using calriVio.Utilities.PTApplication;
 
 namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
