@@ -20,7 +20,9 @@ using calriVio.Service.iTunesBackup.DataExtract.ManifestExtractService;
 using calriVio.Service.iTunesBackup.DataExtract.DataExtractService;
 using System.Diagnostics;
 using System.Threading;
+#if MISSING_READERS
 using calriVio.Service.AppTransPackage.LineApp;
+#endif
 using calriVio.Service.AppTransPackage.ViberApp;
 
 namespace calriVio.Service.iTunesBackup.DataExtract
@@ -37,7 +39,9 @@ namespace calriVio.Service.iTunesBackup.DataExtract
         private string _appTransBackPath;
         private WhatsAppService _whatsapp;
         private AndroidWhatsAppService _androidWhatsApp;
+#if MISSING_READERS
         private LineService _iOSLineService;
+#endif
         private ViberSercvice _viber;
         private List<ManifestDataModel> manifestDatas;//save the application's manifestdatamodel from ApptransPakcahe
         public bool IsAppTrans { get; }
@@ -138,6 +142,9 @@ namespace calriVio.Service.iTunesBackup.DataExtract
         #endregion
 
 
+        // MISSING_READERS is never defined: no part holds the Line reader (iOSDbFactory.iOSLine)
+        // nor the Line service over it, so a backup's Line chats are not read.
+#if MISSING_READERS
         #region Line服务
         public LineService LineService
         {
@@ -195,6 +202,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract
             }
         }
         #endregion
+#endif
 
         /// <summary>
         /// 获取viber服务

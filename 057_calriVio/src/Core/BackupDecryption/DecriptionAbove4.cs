@@ -14,14 +14,15 @@ using System.Linq;
 using System.Diagnostics;
 using DecryptBackup.DecryptionCache;
 using calriVio.Core.Backup.DataExtract;
+using ManifestExtractService = calriVio.Core.Backup.DataExtract.ManifestExtractService;
 using calriVio.DB.Manifest;
 using calriVio.Core.Backup.Model.ManifestModel;
 using calriVio.Utilities;
 using calriVio.Core.Backup.Model;
 using DecryptBackup.Model;
-using calriVio.Core.BackupModel.Model;
+using calriVio.Interactive.Models.BackupModel;
 using calriVio.Utilities.FileOperation;
-using calriVio.Core.Backup.LogManager;
+using calriVio.Service.iTunesBackup.BackupDecryption;
 using calriVio.Utilities.Plist;
 using calriVio.Utilities.EncryptAndDecrypt;
 using calriVio.Utilities.BitConverterUtil;
@@ -289,10 +290,13 @@ namespace calriVio.Core.BackupDecryption
                     return false;
                 }
 
-                // The unlock can read and update dKey through the ref parameter. The resulting
-                // dKey is written back to the cache whether or not the unlock succeeded.
+                // The unlock can read and update dKey through the ref parameter. Only a dKey that
+                // opened the keybag is written back to the cache.
                 checkSuccess = kb.UnlockBackupKeybagWithPasscode(password, ref dKey);
-                cachedConfig.SetKeyBag(backupFileDir, password, dKey, this);
+                if (checkSuccess)
+                {
+                    cachedConfig.SetKeyBag(backupFileDir, password, dKey, this);
+                }
             }
             catch (Exception)
             {

@@ -1,6 +1,7 @@
 using calriVio.Interactive.Models.BackupModel;
 using calriVio.Interactive.Models.ManifestModel;
 using calriVio.Service.iTunesBackup.DataExtract;
+using ManifestExtractService = calriVio.Service.iTunesBackup.DataExtract.ManifestExtractService;
 using calriVio.Utilities;
 using calriVio.Utilities.EncryptAndDecrypt;
 using calriVio.Utilities.FileOperation;
@@ -203,7 +204,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
             {
                 var cacheConfig = ManifestCacheConfig.GetInstance();
                 // dKey is taken from the cache before unlocking and passed by ref, so the unlock
-                // can reuse or replace it. The result is written back to the cache afterwards.
+                // can reuse or replace it. A key that opens the keybag is written back to the cache.
                 dKey = cacheConfig.GetKeyBag(backupFileDir, password);                
 
                 // When the cache reports that no recheck is needed, its verdict in flag is final:
@@ -216,7 +217,10 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                     }
                 }
                 flag = kb.UnlockBackupKeybagWithPasscode(password, ref dKey);
-                cacheConfig.SetKeyBag(backupFileDir, password, dKey, this);
+                if (flag)
+                {
+                    cacheConfig.SetKeyBag(backupFileDir, password, dKey, this);
+                }
             }
             catch (Exception)
             {
@@ -568,7 +572,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                 if (File.Exists(path))
                 {
                     
-                    this.manifestDic = Plist.readPlist(path);
+                    this.manifestDic = Plist.readPlist(path) as Dictionary<string, object>;
                     
                     if (this.manifestDic != null)
                     {

@@ -404,7 +404,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
             sha256.BlockUpdate(otherPublicKey, 0, otherPublicKey.Length);
             sha256.BlockUpdate(myPublicKey, 0, myPublicKey.Length);
             sha256.DoFinal(input, 0);
-            return AESWrap.Unwrap(input, wrappedKey);
+            return AES_KeyWrap.UnwrapKey(input, wrappedKey);
         }
 
         /// <summary>
