@@ -153,7 +153,7 @@ namespace Tests.BackupExtract
         /// An iOS 9 backup whose Manifest.mbdb lists sms.db (with a content hash) and an
         /// attachments folder with one extended property.
         /// </summary>
-        private static BackupFolder OldBackup(out byte[] hash)
+        internal static BackupFolder OldBackup(out byte[] hash)
         {
             var backup = new BackupFolder("9.3.5");
             File.Delete(Path.Combine(backup.Path, "Manifest.db"));
