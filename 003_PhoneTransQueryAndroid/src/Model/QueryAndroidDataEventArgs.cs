@@ -3,6 +3,7 @@
  */
 using System.Collections.Generic;
 using PhoneTrans.Enums;
+using DeviceData = PhoneTrans.Enums.DeviceData;
 namespace PhoneTrans.Query.Android.Model
 {
     public class QueryAndroidDataEventArgs

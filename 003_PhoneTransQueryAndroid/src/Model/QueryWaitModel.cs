@@ -3,6 +3,7 @@
  * per-source lock and a cancel flag.
  */
 using PhoneTrans.Enums;
+using DeviceData = PhoneTrans.Enums.DeviceData;
 namespace PhoneTrans.Query.Android.Model
 {
     class QueryWaitModel

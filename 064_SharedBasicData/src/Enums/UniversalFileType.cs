@@ -34,5 +34,9 @@ namespace Shared.BasicData.Enums
         Voice = VoiceMemo,
         eBooks = iBook,
         iBooks = AudioBook,
+
+        // The iOS backup query's names (068) for a backup's book and audiobook files.
+        EBook = iBook,
+        Audiobook = AudioBook,
     }
 }

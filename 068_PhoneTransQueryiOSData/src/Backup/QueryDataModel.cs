@@ -12,6 +12,7 @@ using System.IO;
 using System.Threading;
 using calriVio.Core.Backup.DataExtract;
 using calriVio.Core.Backup.Model;
+using ManifestModel = calriVio.Core.Backup.Model.ManifestModel;
 using calriVio.Core.BackupDecryption;
 using calriVio.Core.BackupExecutor.Media;
 using calriVio.Utilities.Extensions;

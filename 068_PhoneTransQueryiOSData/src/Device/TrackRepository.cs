@@ -237,7 +237,11 @@ namespace PhoneTrans.Query.iOS.Data.Device
                 // purchase reader or the album reader by the track's purchase flag.
                 if (ipod.IsBelowiOS5)
                 {
+                    // The pod artwork reader needs the device's ithmb image records, which no part
+                    // holds: below iOS 5 a track gets no artwork.
+#if MISSING_ITHMB_ARTWORK
                     track.GetPodMediaAlbumArtwork(ArtworkFormat.UI);
+#endif
                 }
                 else
                 {

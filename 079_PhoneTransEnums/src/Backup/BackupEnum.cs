@@ -22,10 +22,21 @@ namespace PhoneTrans.Enums.Backup
 
 		PTF = 203,
 
+		/// <summary>
+		/// The program's own backup of single categories (053 BackupSignleCategory).
+		/// </summary>
+		SingleData = 204,
+
 		SAWhatsApp = 301,
 
 		SALine = 302,
 
 		SAViber = 303,
+
+		// The iOS backup query's names (068): its full backup and its backup of single
+		// categories, which it unpacks before reading.
+		UnKnown = Unknown,
+		Fully = PTF,
+		Customizable = SingleData,
 	}
 }

@@ -61,6 +61,17 @@ namespace PhoneTrans.Enums.DeviceData
 
         // Other names for the same categories (the Google data query, 090).
         Contacts = Contact,
-        Calendars = Calendar
+        Calendars = Calendar,
+
+        // The Android and iOS data queries' names (003, 068); the backup's media files (068's
+        // media folder scan) go through the music conversion.
+        Calender = Calendar,
+        SMSMessage = Message,
+        SMS = Message,
+        Bookmarks = Bookmark,
+        Reminders = Reminder,
+        Notes = Note,
+        Photos = Photo,
+        Media = Music
     }
 }

@@ -1,6 +1,6 @@
 /*
  * Marks data categories as combinable bit flags, so Contacts | Photos is 0x210. The enum is backed
- * by a long because the bits reach 2^44, and from HomeScreenArrangement (2^31) on they pass the
+ * by a long because the bits reach 2^49, and from HomeScreenArrangement (2^31) on they pass the
  * range of int.
  */
 using System;
@@ -106,6 +106,21 @@ namespace PhoneTrans.Enums.DeviceData
 
 		TVShow = 0x100000000000L,
 
+		/// <summary>
+		/// The Android query's PDF and e-book files (003): a bit of its own, since the query tests
+		/// Document before it and moves these files out of the documents.
+		/// </summary>
+		PDF = 0x200000000000L,
+
+		// The music views of a connected iPhone (068 QueryiOSDevice): each is a case of its own.
+		Artist = 0x400000000000L,
+
+		Album = 0x800000000000L,
+
+		Tone = 0x1000000000000L,
+
+		MusicVideo = 0x2000000000000L,
+
 		// The Android side's names for the same categories: the backup and restore requests
 		// (HttpBackup, HttpRestore) and the phone app's data categories (CAT_*, AndroidData).
 		Photo = Photos,
@@ -131,6 +146,26 @@ namespace PhoneTrans.Enums.DeviceData
 		CAT_APPS_ZIPPED = Zip,
 		CAT_OTHER = Document,
 		CAT_APPS_DOCUMENT = iBooks,
-		CAT_DOCUMENTS = Info
+		CAT_DOCUMENTS = Info,
+
+		// The Android and iOS data queries' names (003, 068). Categories that a query's switch
+		// lists side by side keep their own values; movies and TV shows of a backup's media are
+		// one category.
+		APK = Apk,
+		APP = Apps,
+		SMSMessage = Message,
+		Video = Videos,
+		Note = Notes,
+		Bookmark = Bookmarks,
+		VoiceMemo = VoiceMemos,
+		Books = iBooks,
+		Audiobooks = AudioBooks,
+		Reminders = Reminder,
+		CallsHistory = CallHistory,
+		MusicCategory = Playlists,
+		TV = TVShow,
+		Videos_MovieVideo = TVShow,
+		NOSelect = None,
+		Disabled = None
 	}
 }

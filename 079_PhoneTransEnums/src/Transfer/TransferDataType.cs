@@ -25,6 +25,13 @@ namespace PhoneTrans.Enums.Transfer
 		// (090) hands Google's contacts and calendars on as BackupToComputer.
 		PC = Computer,
 		iTunes = iTunesLibrary,
-		BackupToComputer = Google
+		BackupToComputer = Google,
+
+		// The data queries' names: the Android query (003) hands the phone app's data on as Backup,
+		// the iOS query (068) a connected iPhone's records as Device, and the media files that a
+		// backup keeps of it, paths on this computer, as iOSDevice.
+		Backup = Android,
+		Device = iOS,
+		iOSDevice = Computer
 	}
 }

@@ -55,7 +55,17 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
         CAPhoto = Photo,
         Book = Books,
         EBook = Books,
-        PDFBook = PDFBooks
+        PDFBook = PDFBooks,
+
+        // The backup query's names (068) for the media folders of a backup, each folder named by
+        // its kind's number; its switch lists them beside the kinds above, so combined kinds take
+        // their parts' bits (as VideoPodcast = Video | Podcast).
+        AudioVideo = AudioAndVideo,
+        MusicVideoTVShow = TVAndMusic,
+        iTunesUAudio = iTunesUGroup | Audio,
+        EPUB = Books,
+        PDF = PDFBooks,
+        PhotoVideo = Photo | Video
     }
 
     /// <summary>Size of artwork asked for: UI for lists, Full for the whole image.</summary>

@@ -6,7 +6,6 @@
  * inside its own open and close of the service.
  */
 using calriVio.Core.iPhoneData.CPod;
-using calriVio.Core.iPhoneData.iOSData;
 using calriVio.Core.iPhoneData.Parsers.Information;
 using calriVio.Core.iPhoneData.Parsers.Information.Factory;
 using calriVio.Core.iPhoneData.Parsers.Information.Model;
