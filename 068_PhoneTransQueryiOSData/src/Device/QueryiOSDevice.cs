@@ -69,7 +69,7 @@ namespace PhoneTrans.Query.iOS.Data.Device
         {
             // Only Apple disconnects matter here; arg2 is used as the same device number key that
             // QueryData stores entries under.
-            if (arg1 == calriVio.DeviceConnectionManage.Enum.ConnectedDeviceType.APPLE)
+            if (arg1 == calriVio.DeviceConnectionManage.Enum.ConnectedDeviceType.iOS)
             {
                 lock (_lockQuery)
                 {
