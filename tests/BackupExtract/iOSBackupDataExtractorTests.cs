@@ -9,40 +9,49 @@ namespace Tests.BackupExtract
 {
     public class iOSBackupDataExtractorTests : IClassFixture<ReadersRegistered>
     {
+        /// <summary>
+        /// Lays out an iOS 15 sms.db (one chat: a text and a picture) and AddressBook (two people) in
+        /// the backup.
+        /// </summary>
+        internal static void AddMessagesAndContacts(BackupFolder backup)
+        {
+            // iOS 15 keeps message dates in nanoseconds since 2001.
+            backup.AddDatabase("HomeDomain", "Library/SMS/sms.db",
+                "CREATE TABLE chat (ROWID INTEGER PRIMARY KEY, guid TEXT, chat_identifier TEXT, service_name TEXT)",
+                "CREATE TABLE handle (ROWID INTEGER PRIMARY KEY, id TEXT, service TEXT)",
+                "CREATE TABLE chat_handle_join (chat_id INTEGER, handle_id INTEGER)",
+                "CREATE TABLE chat_message_join (chat_id INTEGER, message_id INTEGER, message_date INTEGER)",
+                "CREATE TABLE message (ROWID INTEGER PRIMARY KEY, guid TEXT, text TEXT, handle_id INTEGER, service TEXT, date INTEGER, date_read INTEGER, is_from_me INTEGER, cache_has_attachments INTEGER)",
+                "CREATE TABLE attachment (ROWID INTEGER PRIMARY KEY, guid TEXT, filename TEXT, mime_type TEXT, total_bytes INTEGER)",
+                "CREATE TABLE message_attachment_join (message_id INTEGER, attachment_id INTEGER)",
+                "INSERT INTO chat VALUES (1, 'iMessage;-;+4670111', '+4670111', 'iMessage')",
+                "INSERT INTO handle VALUES (1, '+4670111', 'iMessage')",
+                "INSERT INTO chat_handle_join VALUES (1, 1)",
+                "INSERT INTO chat_message_join VALUES (1, 1, 0), (1, 2, 0)",
+                "INSERT INTO message VALUES (1, 'G-1', 'See you at eight', 1, 'iMessage', 653529600123456789, 653529700000000000, 0, 0)",
+                "INSERT INTO message VALUES (2, 'G-2', '\uFFFC', 1, 'iMessage', 653529800000000000, 0, 1, 1)",
+                "INSERT INTO attachment VALUES (1, 'A-1', '~/Library/SMS/Attachments/0a/10/IMG_0001.jpeg', 'image/jpeg', 4)",
+                "INSERT INTO message_attachment_join VALUES (2, 1)");
+            backup.AddFile("MediaDomain", "Library/SMS/Attachments/0a/10/IMG_0001.jpeg", new byte[] { 1, 2, 3, 4 });
+            backup.AddDatabase("HomeDomain", "Library/AddressBook/AddressBook.sqlitedb",
+                "CREATE TABLE ABPerson (ROWID INTEGER PRIMARY KEY, First TEXT, Last TEXT, Organization TEXT)",
+                "CREATE TABLE ABPersonFullTextSearch_content (docid INTEGER PRIMARY KEY, c16Phone TEXT)",
+                "CREATE TABLE ABMultiValue (UID INTEGER PRIMARY KEY, record_id INTEGER, property INTEGER, identifier INTEGER, label INTEGER, value TEXT)",
+                "CREATE TABLE ABMultiValueLabel (value TEXT)",
+                "CREATE TABLE ABMultiValueEntry (parent_id INTEGER, key INTEGER, value TEXT)",
+                "CREATE TABLE ABMultiValueEntryKey (value TEXT)",
+                "INSERT INTO ABPerson VALUES (1, 'Anna', 'Berg', NULL), (2, 'Carl', 'Dahl', 'Acme')",
+                "INSERT INTO ABPersonFullTextSearch_content VALUES (1, '+4670111')",
+                "INSERT INTO ABMultiValueLabel VALUES ('_$!<Mobile>!$_')",
+                "INSERT INTO ABMultiValue VALUES (10, 1, 3, 0, 1, '+4670111'), (11, 2, 4, 0, NULL, 'carl@acme.test')");
+        }
+
         [Fact]
         public void ExtractsTheMessagesAndContactsOfAnIOS15Backup()
         {
             using (var backup = new BackupFolder("15.4.1"))
             {
-                // iOS 15 keeps message dates in nanoseconds since 2001.
-                backup.AddDatabase("HomeDomain", "Library/SMS/sms.db",
-                    "CREATE TABLE chat (ROWID INTEGER PRIMARY KEY, guid TEXT, chat_identifier TEXT, service_name TEXT)",
-                    "CREATE TABLE handle (ROWID INTEGER PRIMARY KEY, id TEXT, service TEXT)",
-                    "CREATE TABLE chat_handle_join (chat_id INTEGER, handle_id INTEGER)",
-                    "CREATE TABLE chat_message_join (chat_id INTEGER, message_id INTEGER, message_date INTEGER)",
-                    "CREATE TABLE message (ROWID INTEGER PRIMARY KEY, guid TEXT, text TEXT, handle_id INTEGER, service TEXT, date INTEGER, date_read INTEGER, is_from_me INTEGER, cache_has_attachments INTEGER)",
-                    "CREATE TABLE attachment (ROWID INTEGER PRIMARY KEY, guid TEXT, filename TEXT, mime_type TEXT, total_bytes INTEGER)",
-                    "CREATE TABLE message_attachment_join (message_id INTEGER, attachment_id INTEGER)",
-                    "INSERT INTO chat VALUES (1, 'iMessage;-;+4670111', '+4670111', 'iMessage')",
-                    "INSERT INTO handle VALUES (1, '+4670111', 'iMessage')",
-                    "INSERT INTO chat_handle_join VALUES (1, 1)",
-                    "INSERT INTO chat_message_join VALUES (1, 1, 0), (1, 2, 0)",
-                    "INSERT INTO message VALUES (1, 'G-1', 'See you at eight', 1, 'iMessage', 653529600123456789, 653529700000000000, 0, 0)",
-                    "INSERT INTO message VALUES (2, 'G-2', '\uFFFC', 1, 'iMessage', 653529800000000000, 0, 1, 1)",
-                    "INSERT INTO attachment VALUES (1, 'A-1', '~/Library/SMS/Attachments/0a/10/IMG_0001.jpeg', 'image/jpeg', 4)",
-                    "INSERT INTO message_attachment_join VALUES (2, 1)");
-                backup.AddFile("MediaDomain", "Library/SMS/Attachments/0a/10/IMG_0001.jpeg", new byte[] { 1, 2, 3, 4 });
-                backup.AddDatabase("HomeDomain", "Library/AddressBook/AddressBook.sqlitedb",
-                    "CREATE TABLE ABPerson (ROWID INTEGER PRIMARY KEY, First TEXT, Last TEXT, Organization TEXT)",
-                    "CREATE TABLE ABPersonFullTextSearch_content (docid INTEGER PRIMARY KEY, c16Phone TEXT)",
-                    "CREATE TABLE ABMultiValue (UID INTEGER PRIMARY KEY, record_id INTEGER, property INTEGER, identifier INTEGER, label INTEGER, value TEXT)",
-                    "CREATE TABLE ABMultiValueLabel (value TEXT)",
-                    "CREATE TABLE ABMultiValueEntry (parent_id INTEGER, key INTEGER, value TEXT)",
-                    "CREATE TABLE ABMultiValueEntryKey (value TEXT)",
-                    "INSERT INTO ABPerson VALUES (1, 'Anna', 'Berg', NULL), (2, 'Carl', 'Dahl', 'Acme')",
-                    "INSERT INTO ABPersonFullTextSearch_content VALUES (1, '+4670111')",
-                    "INSERT INTO ABMultiValueLabel VALUES ('_$!<Mobile>!$_')",
-                    "INSERT INTO ABMultiValue VALUES (10, 1, 3, 0, 1, '+4670111'), (11, 2, 4, 0, NULL, 'carl@acme.test')");
+                AddMessagesAndContacts(backup);
 
                 // Unencrypted: a stored file is read where the backup keeps it.
                 var extractor = new iOSBackupDataExtractor(backup.Path, backup.Path, null,

@@ -58,9 +58,9 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
         PDFBook = PDFBooks,
 
         // The backup query's names (068) for the media folders of a backup, each folder named by
-        // its kind's number; its switch lists them beside the kinds above, so combined kinds take
-        // their parts' bits (as VideoPodcast = Video | Podcast).
-        AudioVideo = AudioAndVideo,
+        // its kind's stored number (a song's is Music's); its switch lists them beside the kinds
+        // above, so combined kinds take their parts' bits (as VideoPodcast = Video | Podcast).
+        AudioVideo = Music,
         MusicVideoTVShow = TVAndMusic,
         iTunesUAudio = iTunesUGroup | Audio,
         EPUB = Books,
