@@ -108,7 +108,8 @@ namespace PhoneTrans.Enums.DeviceData
 
 		/// <summary>
 		/// The Android query's PDF and e-book files (003): a bit of its own, since the query tests
-		/// Document before it and moves these files out of the documents.
+		/// Document before it and moves these files out of the documents (053's single-category
+		/// backup keys it apart from the e-books too).
 		/// </summary>
 		PDF = 0x200000000000L,
 
@@ -148,16 +149,42 @@ namespace PhoneTrans.Enums.DeviceData
 		CAT_APPS_DOCUMENT = iBooks,
 		CAT_DOCUMENTS = Info,
 
+		// The Android backup's names (AndroidBackup, its converters and their .list files).
+		App = Apps,
+		Audio = Music,
+		Video = Videos,
+		Sms = Message,
+		MMS = Message,
+		History = CallHistory,
+		Clendar = Calendar,
+		device = Info,
+		File_Apk = Apk,
+		File_Archive = Zip,
+		File_Audio = Music,
+		File_Book = iBooks,
+		File_Document = Document,
+		File_Image = Photos,
+		File_Video = Videos,
+		File_Wallpaper = Ringtones,
+		// The iOS single-category backup's names (053 BackupSignleCategory, SMedia); each stands
+		// for one category, so no two of them share a value.
+		Note = Notes,
+		Bookmark = Bookmarks,
+		Safari_History = SafariHistory,
+		IPodVideo = Podcasts,
+		EBooks = iBooks,
+		IBook = iBooks,
+		IAudiobook = AudioBooks,
+		VoiceMemo = VoiceMemos,
+		TonePurchased = Ringtones,
+		ItunesU = iTunesU,
+
 		// The Android and iOS data queries' names (003, 068). Categories that a query's switch
 		// lists side by side keep their own values; movies and TV shows of a backup's media are
 		// one category.
 		APK = Apk,
 		APP = Apps,
 		SMSMessage = Message,
-		Video = Videos,
-		Note = Notes,
-		Bookmark = Bookmarks,
-		VoiceMemo = VoiceMemos,
 		Books = iBooks,
 		Audiobooks = AudioBooks,
 		Reminders = Reminder,
