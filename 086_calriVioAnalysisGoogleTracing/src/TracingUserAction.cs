@@ -28,6 +28,9 @@ namespace calriVio.Analysis.GoogleTracing
         App_Install,                        //App_Install
         DebugUSB,                           //Android: connecting over USB debugging
         AndroidADBWifiCount,                //Android: the phone app answered over adb
+        PageView,                           //PhoneTrans: a page or guide shown (056)
+        RestoreToDevice_Main,               //PhoneTrans: restore to device (056)
+        BackupManager_Main,                 //PhoneTrans: backup manager (056)
     }
     #region
 /*
@@ -116,6 +119,12 @@ App_Install                  AI
      AI_Click_homepage_install_button_to_start,//Click_homepage_install_button_to_start           Click_homepage_install_button_to_start
      AI_Install_add_app_files,//Add_app_files  Add_app_files
      AI_Install_apps_result,// Install result
+     pv_ConnectAndroidPhone,//PhoneTrans: Android connect guide shown (056)
+     pv_ConnectiOSPhone,//PhoneTrans: iOS connect guide shown (056)
+     RestoreToDevice_Main_BackupDataBox_TryAnyunlock,//PhoneTrans: encrypted backup box, try unlock tool (056)
+     RestoreToDevice_Main_BackupDataBox_Continue,//PhoneTrans: encrypted backup box, continue (056)
+     BackupManager_Main_BackupDataBox_TryAnyunlock,
+     BackupManager_Main_BackupDataBox_Continue,
  }
 
     /// <summary>

@@ -98,6 +98,14 @@ namespace calriVio.Utilities.ThreadInvoke
             InvokeByThread(action, threadName, true, error, callback);
         }
 
+        /// <summary>
+        /// For callers that hand only an error handler (056's result and password pages).
+        /// </summary>
+        public static void InvokeByThread(Action action, Action<string> error)
+        {
+            InvokeByThread(action, null, true, error);
+        }
+
         public static void InvokeByThread(Action action, string threadName = null, bool isAbromal = true, Action<string> error = null, Action<bool> callback = null)
         {
             // Unlike the other methods, a null action is not rejected here; it fails inside the

@@ -22,6 +22,13 @@ namespace calriVio.Service.AppStore.Enums
         /// </summary>
         FAILED_SECOND,
         NeedInputVerificationCode = FAILED_SECOND,
+        /// <summary>
+        /// 056's names: the sign-in asks for the two-factor code (again, after a resend), and a
+        /// sign-in that succeeded.
+        /// </summary>
+        NeedTwoFactorVerificationCode = FAILED_SECOND,
+        Login2FA = FAILED_SECOND,
+        successful = Success,
         SecurityCodeError
     }
 

@@ -1,6 +1,7 @@
 /*
  * Code-behind for the three-image MTP guide; it only builds the XAML visuals.
  */
+using System.Windows;
 using System.Windows.Controls;
 
 namespace calriVio.Core.Android.ConnectGuide.Views
@@ -14,5 +15,7 @@ namespace calriVio.Core.Android.ConnectGuide.Views
         {
             InitializeComponent();
         }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e) => (DataContext as ViewModels.MTPViewModel)?.LoadedCommand.Execute(e);
     }
 }

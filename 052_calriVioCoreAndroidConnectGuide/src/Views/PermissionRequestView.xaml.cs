@@ -1,6 +1,7 @@
 /*
  * Code-behind for the permission screen's image and OK and Cancel buttons; it only loads the XAML.
  */
+using System.Windows;
 using System.Windows.Controls;
 
 namespace calriVio.Core.Android.ConnectGuide.Views
@@ -14,5 +15,7 @@ namespace calriVio.Core.Android.ConnectGuide.Views
         {
             InitializeComponent();
         }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e) => (DataContext as ViewModels.PermissionRequestViewModel)?.LoadedCommand.Execute(e);
     }
 }

@@ -26,7 +26,7 @@ namespace PhoneTrans.Module.Base.BL
             {
                 // Cases are independent and need no order; a new category needs a case of its own,
                 // since any value without one falls to the default and throws.
-                case MenuItemCategory.Bookmark:
+                case MenuItemCategory.Apps:
                     source = ("backup_data_app", "BackupData_App");
                     break;
                 case MenuItemCategory.Music:
@@ -44,7 +44,7 @@ namespace PhoneTrans.Module.Base.BL
                 case MenuItemCategory.Documents:
                     source = ("backup_data_document", "BackupData_Document");
                     break;
-                // This first key is the same one Bookmark uses, so both categories resolve to one
+                // This first key is the same one Apps uses, so both categories resolve to one
                 // first text while their second keys stay distinct.
                 case MenuItemCategory.ApkFiles:
                     source = ("backup_data_app", "BackupData_ApkFiles");

@@ -7,7 +7,8 @@
  * failed login also publishes it and shows an error text.
  */
 using CommonServiceLocator;
-using calriVio.Business.AppToiPhone;
+using calriVio.Service.AppStore;
+using calriVio.Service.AppStore.Enums;
 using calriVio.Business.AppToiPhone.Models;
 using calriVio.CustomControl;
 using calriVio.Utilities.ThreadInvoke;
@@ -107,7 +108,7 @@ namespace PhoneTrans.Module.Base.Models
                 // LoginInfo must be assigned before Login runs; its stored password is overwritten
                 // with the one currently typed.
                 LoginInfo.UsrPassword = Password;
-                LoginResponseResult resultEnum = AppWebRequestManager.HttpiCloudLogin(LoginInfo,false,false);
+                LoginResponseResult resultEnum = ServiceLocator.Current.GetInstance<IAppStore>().HttpiCloudLogin(LoginInfo,false,false);
                 FunctionInvoke.InvokeByMainThread(()=> {
 
                     Verifing = false;

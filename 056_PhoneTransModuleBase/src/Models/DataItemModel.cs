@@ -6,6 +6,7 @@
  */
 using calriVio.Utilities.WPF.ResourcesContorler;
 using PhoneTrans.Enums;
+using DeviceData = PhoneTrans.Enums.DeviceData;
 using Prism.Commands;
 using Prism.Mvvm;
 using System.Collections.Generic;

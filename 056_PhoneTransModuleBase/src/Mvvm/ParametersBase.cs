@@ -7,7 +7,7 @@
 using calriVio.Core.ErrorCode;
 using PhoneTrans.Enums.Transfer;
 using System.Collections.Generic;
-using static PhoneTrans.Enums.DeviceData;
+using PhoneTrans.Enums.DeviceData;
 
 namespace PhoneTrans.Module.Base.Mvvm
 {

@@ -5,8 +5,8 @@
  * table and works out the OS token. SelectModuleChanged sets swid from the current module. Any
  * value that was never set is appended as an empty value.
  */
-using calriVio.Core.Account;
-using calriVio.Core.Account.Model;
+using calriVio.Account.UserCenter;
+using calriVio.Account.UserCenter.Model;
 using calriVio.MsgModel.Account;
 using calriVio.MsgModel.Models;
 using calriVio.Utilities.WPF.ResourcesContorler;

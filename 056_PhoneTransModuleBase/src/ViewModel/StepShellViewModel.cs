@@ -6,7 +6,7 @@
  * stored. Derived classes supply the captions, the region name, and the handlers for the view's
  * Loaded event and for device connect messages.
  */
-using GoogleTracing;
+using calriVio.Analysis.GoogleTracing;
 using calriVio.CustomControl.Controls;
 using calriVio.MsgModel;
 using Prism.Commands;

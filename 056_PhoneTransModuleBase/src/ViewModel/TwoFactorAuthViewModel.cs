@@ -2,12 +2,14 @@
  * Collects a six-digit verification code for two-factor cloud sign-in, with one digit per text box
  * bound to Number1 through Number6. DialogOpened decides the mode. With no LoginInfo in the
  * parameters, the dialog only hands the typed code back to its caller. With a LoginInfo, it signs
- * in itself through AppWebRequestManager.HttpiCloudLogin and returns the LoginInfo on success. The
- * key, text-input and text-changed handlers keep each box to one digit and move focus between
- * boxes, with a Tag of "0" or "1" stopping the backward or forward move. Network calls run on a
- * worker thread and report back through ErrorVisibility or the dialog result.
+ * in itself through the App Store service (IAppStore.HttpiCloudLogin) and returns the LoginInfo on
+ * success. The key, text-input and text-changed handlers keep each box to one digit and move
+ * focus between boxes, with a Tag of "0" or "1" stopping the backward or forward move. Network
+ * calls run on a worker thread and report back through ErrorVisibility or the dialog result.
  */
-using calriVio.Business.AppToiPhone;
+using CommonServiceLocator;
+using calriVio.Service.AppStore;
+using calriVio.Service.AppStore.Enums;
 using calriVio.Business.AppToiPhone.Models;
 using calriVio.Core.iCloudManage.Login;
 using calriVio.Utilities;
@@ -149,7 +151,7 @@ namespace PhoneTrans.Module.Base.ViewModel
                 }
                 else
                 {
-                    result = AppWebRequestManager.HttpiCloudLogin(loginInfo,true,true) == LoginResponseResult.Login2FA;
+                    result = ServiceLocator.Current.GetInstance<IAppStore>().HttpiCloudLogin(loginInfo,true,true) == LoginResponseResult.Login2FA;
                 }
                 ErrorVisibility = !result;
             });
@@ -182,7 +184,7 @@ namespace PhoneTrans.Module.Base.ViewModel
                 // The code is stored on the LoginInfo passed in, so on success the caller gets
                 // back that same object carrying the accepted code.
                 loginInfo.SecuritCodeStr = code;
-                LoginResponseResult resultEnum = AppWebRequestManager.HttpiCloudLogin(loginInfo,true, true);
+                LoginResponseResult resultEnum = ServiceLocator.Current.GetInstance<IAppStore>().HttpiCloudLogin(loginInfo,true, true);
                 FunctionInvoke.InvokeByMainThread(()=>
                 {
                     TwoFactorVerifing = false;

@@ -21,7 +21,14 @@ namespace calriVio.CustomControl.Controls
         ConnectDevice,
         SelectData,
         Transfer,
-        Complete
+        Complete,
+
+        /// <summary>
+        /// The wizard's step numbers (056 StepShellViewModel): step two selects the data, step
+        /// three transfers it.
+        /// </summary>
+        Two = SelectData,
+        Three = Transfer
     }
 
     public class PhoneTransNavigation : Control

@@ -106,6 +106,23 @@ namespace PhoneTrans.Enums.DeviceData
 
 		TVShow = 0x100000000000L,
 
+		// The names the data-selection screens (056 MemuItemResourceKeyProvider, DataItemModel)
+		// use for the same categories.
+		CalendarAndReminders = Calendar,
+		Documents = Document,
+		ApkFiles = Apk,
+		ZipFiles = Zip,
+		Books = iBooks,
+		Reminders = Reminder,
+		KeychainAppData = AppData,
+		KeychainSavedPasswords = SavedPasswords,
+		WIFISetting = WiFiSettings,
+		WebSiteHistory = WebsiteHistory,
+		OtherJavaFiles = OtherData,
+		ContactsBlacklist = ContactsBlackList,
+		SystemNotifications = Systemnotifications,
+		Bookmark_iOS = Bookmarks,
+
 		// The Android side's names for the same categories: the backup and restore requests
 		// (HttpBackup, HttpRestore) and the phone app's data categories (CAT_*, AndroidData).
 		Photo = Photos,

@@ -9,6 +9,11 @@ namespace calriVio.Core.ErrorCode
     {
         PathTooLong = 1,
 
+        /// <summary>
+        /// A transfer's code until the transfer sets another (056 ParametersBase).
+        /// </summary>
+        User_Operation,
+
         OFFSET_BACKUP = 1000,
 
         BACKUP_FAILED,

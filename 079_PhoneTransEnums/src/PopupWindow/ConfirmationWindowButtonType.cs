@@ -12,6 +12,19 @@ namespace PhoneTrans.Enums.PopupWindow
         No,
         YesNo,
         Custom,
-        UpdateCancel
+        UpdateCancel,
+
+        /// <summary>
+        /// The types whose captions ConfirmationViewModel (056) forces: OK (CommonButton_OK only),
+        /// OK_Cancel, YIK (CommonButton_YIK only), YIK_Cancel, Custom_Cancel (cancel caption only) and
+        /// Update_Cancel. Ok keeps the captions the caller passes.
+        /// </summary>
+        OK,
+        OK_Cancel,
+        OkCancel = OK_Cancel,
+        YIK,
+        YIK_Cancel,
+        Custom_Cancel,
+        Update_Cancel
     }
 }

@@ -12,6 +12,14 @@ namespace PhoneTrans.Enums.iOS
 
 		AutoSet,
 
-		Verify
+		Verify,
+
+		// The backup password dialog's names (056 DeviceBackupPasswordViewModel): the current
+		// password to none, none to a new one typed twice, the given old one to the given new one
+		// without asking, and the current password checked (kept as it is).
+		ChangeNoPassword = Remove,
+		ChangeMissCurrentPassword = Set,
+		ChangeHaveOldPassword = AutoSet,
+		ChangeWithPassword = Verify
 	}
 }

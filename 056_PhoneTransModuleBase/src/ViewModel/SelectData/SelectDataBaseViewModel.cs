@@ -7,13 +7,11 @@
  * for passcode, find-my-iPhone and cloud sync. Each check keeps re-testing the device for as long
  * as the user confirms the popup, and stops when the user declines.
  */
-using calriVio.DeviceConnectionManage.Common;
 using PhoneTrans.Enums.DeviceData;
 using PhoneTrans.Enums.PopupWindow;
 using PhoneTrans.Module.Base.BL;
 using PhoneTrans.Module.Base.Models;
 using PhoneTrans.Module.Base.Mvvm;
-using PhoneTrans.Module.Base.Properties;
 using PhoneTrans.Module.Base.PubSubEvent;
 using PhoneTrans.Module.Base.Utilities;
 using PhoneTrans.Query.iOS.Data.Device.ByService;

@@ -7,6 +7,7 @@
  * carries a clickable link bound to TryUnlockCommand, which records a usage event and opens a web
  * page whose address comes from resources.
  */
+using GoogleTracing = calriVio.Analysis.GoogleTracing;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.TWeb;
 using calriVio.Utilities.WPF.UI;

@@ -135,14 +135,14 @@ namespace PhoneTrans.Module.Base.ViewModel.Window
             CheckPermissionsTool.Instance.CheckMessagePermissionEvent -= Instance_CheckMessagePermissionEvent;
             CheckPermissionsTool.Instance.CheckMessagePermissionEvent += Instance_CheckMessagePermissionEvent;
 
-            // The second argument is true exactly when Failed is the needed type.
-            CheckPermissionsTool.Instance.CheckMessageDefaultApp(_deviceNumber, _needPermissionType == MessagePermissionType.Failed);
+            // The second argument is true exactly when NotSystemApp is the needed type.
+            CheckPermissionsTool.Instance.CheckMessageDefaultApp(_deviceNumber, _needPermissionType == MessagePermissionType.NotSystemApp);
             CheckPermissionsTool.Instance.CheckMessagePermissionEvent -= Instance_CheckMessagePermissionEvent;
 
-            // Example: Success is needed, and the events report Failed, then Success. If the user
-            // accepts the change dialog on Failed, the Success report is recorded and the result
-            // is true. If the user declines it, _isOperationCanceled becomes true and the result
-            // is false.
+            // Example: SystemApp is needed, and the events report NotSystemApp, then SystemApp. If
+            // the user accepts the change dialog on NotSystemApp, the SystemApp report is recorded
+            // and the result is true. If the user declines it, _isOperationCanceled becomes true
+            // and the result is false.
             return _currentPermissionType == _needPermissionType && !_isOperationCanceled;
         }
 
@@ -160,12 +160,12 @@ namespace PhoneTrans.Module.Base.ViewModel.Window
 
             switch (arg)
             {
-                case MessagePermissionType.Success:
+                case MessagePermissionType.SystemApp:
                 {
                     _currentPermissionType = arg;
-                    // With Failed needed, a Success report opens the change dialog flagged
+                    // With NotSystemApp needed, a SystemApp report opens the change dialog flagged
                     // IsReplaceSystemApp true.
-                    if (!_isOperationCanceled && _needPermissionType == MessagePermissionType.Failed)
+                    if (!_isOperationCanceled && _needPermissionType == MessagePermissionType.NotSystemApp)
                     {
                         AddDialogWindowParameter(PopupWindowParameter.AndroidChangeMessageApp_IsReplaceSystemApp, true);
                         result = OpenDialogWindow(PopupWindowType.AndroidChangeMessageApp);
@@ -177,14 +177,14 @@ namespace PhoneTrans.Module.Base.ViewModel.Window
                         _isOperationCanceled = true;
                     break;
                 }
-                case MessagePermissionType.Failed:
+                case MessagePermissionType.NotSystemApp:
                 {
                     _currentPermissionType = arg;
-                    // After a cancel, Failed reopens the dialog only when Failed is the needed
+                    // After a cancel, NotSystemApp reopens the dialog only when it is the needed
                     // type; without a cancel, the dialog always opens.
                     if (_isOperationCanceled)
                     {
-                        if (_needPermissionType == MessagePermissionType.Failed)
+                        if (_needPermissionType == MessagePermissionType.NotSystemApp)
                         {
                             AddDialogWindowParameter(PopupWindowParameter.AndroidChangeMessageApp_IsReplaceSystemApp, false);
                             result = OpenDialogWindow(PopupWindowType.AndroidChangeMessageApp);
@@ -198,15 +198,6 @@ namespace PhoneTrans.Module.Base.ViewModel.Window
 
                     if (!result)
                         _isOperationCanceled = true;
-                    break;
-                }
-                // These two reports change no state and return false.
-                case MessagePermissionType.IsReplaceMessageApp:
-                {
-                    break;
-                }
-                case MessagePermissionType.NotReplaceMessageApp:
-                {
                     break;
                 }
             }

@@ -7,10 +7,9 @@
  * password pair, checks it, and runs ChangeDeviceBackupPassword on a worker thread. Success closes
  * the dialog with the pair; failure shows an error and turns input back on.
  */
-using GoogleTracing;
+using calriVio.Analysis.GoogleTracing;
 using calriVio.Core.BackupExecutor.Password;
 using calriVio.DeviceConnectionManage;
-using calriVio.Models;
 using calriVio.Utilities;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.Log;

@@ -4,7 +4,7 @@
  * Close returns false. DialogOpened is overridden with an empty body, so base.DialogOpened is
  * never called and the parameters are ignored.
  */
-using GoogleTracing;
+using calriVio.Analysis.GoogleTracing;
 using calriVio.Utilities.WPF.ViewModelVBase;
 using PhoneTrans.Enums.PopupWindow;
 using Prism.Commands;

@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace PhoneTrans.Module.Base.View.Window
+{
+    public partial class DeviceConnectGuideView : UserControl
+    {
+        public DeviceConnectGuideView()
+        {
+            InitializeComponent();
+        }
+    }
+}
