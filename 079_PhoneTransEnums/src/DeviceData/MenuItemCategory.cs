@@ -96,16 +96,6 @@ namespace PhoneTrans.Enums.DeviceData
 
 		Systemnotifications = 0x20000000000L,
 
-		/// <summary>
-		/// All is one bit of its own (2^42), not the union of the others, so Apps | Music does not
-		/// test as All. iTunesU and TVShow come after it.
-		/// </summary>
-		All = 0x40000000000L,
-
-		iTunesU = 0x80000000000L,
-
-		TVShow = 0x100000000000L,
-
 		// The names the data-selection screens (056 MemuItemResourceKeyProvider, DataItemModel)
 		// use for the same categories.
 		CalendarAndReminders = Calendar,
@@ -122,6 +112,16 @@ namespace PhoneTrans.Enums.DeviceData
 		ContactsBlacklist = ContactsBlackList,
 		SystemNotifications = Systemnotifications,
 		Bookmark_iOS = Bookmarks,
+
+		/// <summary>
+		/// All is one bit of its own (2^42), not the union of the others, so Apps | Music does not
+		/// test as All. iTunesU and TVShow come after it.
+		/// </summary>
+		All = 0x40000000000L,
+
+		iTunesU = 0x80000000000L,
+
+		TVShow = 0x100000000000L,
 
 		// The Android side's names for the same categories: the backup and restore requests
 		// (HttpBackup, HttpRestore) and the phone app's data categories (CAT_*, AndroidData).
