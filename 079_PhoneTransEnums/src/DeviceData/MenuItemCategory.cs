@@ -96,6 +96,23 @@ namespace PhoneTrans.Enums.DeviceData
 
 		Systemnotifications = 0x20000000000L,
 
+		// The names the data-selection screens (056 MemuItemResourceKeyProvider, DataItemModel)
+		// use for the same categories.
+		CalendarAndReminders = Calendar,
+		Documents = Document,
+		ApkFiles = Apk,
+		ZipFiles = Zip,
+		Books = iBooks,
+		Reminders = Reminder,
+		KeychainAppData = AppData,
+		KeychainSavedPasswords = SavedPasswords,
+		WIFISetting = WiFiSettings,
+		WebSiteHistory = WebsiteHistory,
+		OtherJavaFiles = OtherData,
+		ContactsBlacklist = ContactsBlackList,
+		SystemNotifications = Systemnotifications,
+		Bookmark_iOS = Bookmarks,
+
 		/// <summary>
 		/// All is one bit of its own (2^42), not the union of the others, so Apps | Music does not
 		/// test as All. iTunesU and TVShow come after it.
