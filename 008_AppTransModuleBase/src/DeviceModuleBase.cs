@@ -99,13 +99,13 @@ namespace AppTrans.Module.Base
            
             switch (e.ErrorType)
             {
-                case ConnectErrorType.UsbUnauthorized:
+                case ConnectErrorType.USBUnauthorized:
                     DialogService.ShowDialog(PopupWindowType.OpenUsbDebug);
                     break;
                 case ConnectErrorType.NotTrustUsb:
                     DialogService.ShowDialog(PopupWindowType.OpenTrustAndroid);
                     break;
-                case ConnectErrorType.InvalidQrcode:
+                case ConnectErrorType.WiFi_QRCodeInvalid:
                     Trace.TraceInformation("Invalid qrcode.");
                     break;
                 default:
@@ -154,7 +154,7 @@ namespace AppTrans.Module.Base
         {
             // Only DFU and recovery restores reach the page. The mode is matched to UI_RestoreMode
             // by its name string, so both enums need members with identical names.
-            if (e.RestoreMode == RestoreMode.DfuMode || e.RestoreMode == RestoreMode.RecoveryMode)
+            if (e.RestoreMode == RestoreMode.DFU || e.RestoreMode == RestoreMode.Recovery)
             {
                 FunctionInvoke.InvokeByMainThread(() =>
                 {
@@ -190,7 +190,7 @@ namespace AppTrans.Module.Base
         private void AppleDeviceMonitor_DisConnectionNotification(object sender, DisConnectionEventArgs e)
         {
             // Analytics logging runs on the monitor's thread, before the marshal to the UI.
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.Connect, EventAction.Lose, $"Page: {CommonInfo.GetInstance().ScreenName}");
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.Device_Connect, EventAction.DC_Device_disconnect, $"Page: {CommonInfo.GetInstance().ScreenName}");
             FunctionInvoke.InvokeByMainThread(() =>
             {
                 Apple_DisConnectionNotification(e.DevPtr);
@@ -203,8 +203,8 @@ namespace AppTrans.Module.Base
             // analytics. The integer is converted straight to UI_ConnectMode.
             if (e.ConnectMode == 1 || e.ConnectMode == 2)
             {
-                TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.Connect,
-                           EventAction.Success, $"Page: {CommonInfo.GetInstance().ScreenName}, Result:Success");
+                TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.Device_Connect,
+                           EventAction.DC_iOS_device_connect, $"Page: {CommonInfo.GetInstance().ScreenName}, Result:Success");
                 // The new info object is thrown away; Refresh is called only for its side effect
                 // for this device.
                 new AppleDeviceInfo().Refresh(e.DevPtr);
@@ -217,7 +217,7 @@ namespace AppTrans.Module.Base
 
         private void _androidDeviceMonitor_DisConnectionNotification(object sender, DisConnectionEventArgs e)
         {
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.Connect, EventAction.Lose, $"Page: {CommonInfo.GetInstance().ScreenName}");
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.Device_Connect, EventAction.DC_Device_disconnect, $"Page: {CommonInfo.GetInstance().ScreenName}");
             FunctionInvoke.InvokeByMainThread(() =>
             {
                 Android_DisConnectionNotification(e.DevPtr);
@@ -250,8 +250,8 @@ namespace AppTrans.Module.Base
         {
             // Unlike the Apple path, the success event is logged before the mode check, so every
             // connect mode is counted.
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.Connect,
-                                               EventAction.Connected, $"Page: {CommonInfo.GetInstance().ScreenName}, Result:Success");
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.Device_Connect,
+                                               EventAction.DC_Android_device_connect, $"Page: {CommonInfo.GetInstance().ScreenName}, Result:Success");
             if (e.ConnectMode == 1 || e.ConnectMode == 2)
             {
                 new AndoridDeviceInfo().Refresh(e.DevPtr);

@@ -8,7 +8,6 @@ using AppTrans.Interactive.EventMessage.Models;
 using AppTrans.Interactive.Enums.PopupWindow;
 using AppTrans.Theme.Default.Enum;
 using CommonServiceLocator;
-using calriVio.IO;
 using calriVio.Utilities;
 using calriVio.Utilities.WPF.Dialog;
 using calriVio.Utilities.WPF.ResourcesContorler;

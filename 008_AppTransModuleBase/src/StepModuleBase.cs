@@ -4,7 +4,6 @@ using calriVio.Utilities.Extensions;
 using System.Windows;
 using AppTrans.Interactive.EventMessage;
 using AppTrans.Theme.Default.Controls;
-using AppTrans.Module.Base.Presenter;
 using AppTrans.Interactive.EventMessage.Models;
 
 namespace AppTrans.Module.Base

@@ -124,6 +124,28 @@ namespace calriVio.Core.iPhoneConnector
                 RestoreCompleteEvent?.Invoke(result);
         }
 
+        /// <summary>
+        /// Changes the password of the device's encrypted backups: an empty new password turns the
+        /// encryption off, an empty old one turns it on. True when the device reports success.
+        /// </summary>
+        public bool ChangePassword(string oldPassword, string newPassword)
+        {
+            var request = new Dictionary<string, object>
+            {
+                { "MessageName", "ChangePassword" },
+                { "TargetIdentifier", _iphone.GetDeviceUUID() },
+            };
+            if (!string.IsNullOrEmpty(oldPassword))
+            {
+                request.Add("OldPassword", oldPassword);
+            }
+            if (!string.IsNullOrEmpty(newPassword))
+            {
+                request.Add("NewPassword", newPassword);
+            }
+            return ServiceReadyStatus && Send(new List<object> { "DLMessageProcessMessage", request }) && Serve(Path.GetTempPath());
+        }
+
         public bool CreateInfoPlist(string path)
         {
             return CreateInfoPlist(path, BackupTypeEnum.ALL, false);

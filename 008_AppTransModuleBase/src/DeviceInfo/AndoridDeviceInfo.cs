@@ -5,7 +5,6 @@ using AppTrans.Module.Base.Enums;
 using calriVio.Service.MobileDeviceMonitor;
 using Prism.Mvvm;
 using CommonServiceLocator;
-using calriVio.Service.MobileDeviceMonitor.Entity;
 
 namespace AppTrans.Module.Base.DeviceInfo
 {

@@ -4,7 +4,7 @@ using AppTrans.Module.Base.Enums;
 using calriVio.Service.MobileDeviceMonitor;
 using Prism.Mvvm;
 using CommonServiceLocator;
-using iOSPhone = calriVio.Core.iTunesSupport.IPhone;
+using iOSPhone = calriVio.Core.iPhoneConnector.IPhone;
 using System.Collections.Generic;
 
 namespace AppTrans.Module.Base.DeviceInfo

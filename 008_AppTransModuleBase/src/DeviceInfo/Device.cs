@@ -74,7 +74,7 @@ namespace AppTrans.Module.Base.DeviceInfo
             device.ViewName = this.DeviceName;
             device.ProductType = this.ProductType;
             device.Version = ConvertTool.ConverStringToVersion(this.ProductVersion);
-            device.DeviceType = (DeviceType == DeviceType.Apple) ? AppTrans.Interactive.Enums.DeviceData.DeviceTypeEnum.Apple :
+            device.DeviceType = (DeviceType == DeviceType.Apple) ? AppTrans.Interactive.Enums.DeviceData.DeviceTypeEnum.iOS :
                  AppTrans.Interactive.Enums.DeviceData.DeviceTypeEnum.Android;
             device.SerialNumber = SerialNumber;
             device.DeviceID = DeviceId;

@@ -1,6 +1,6 @@
 using AppTrans.Interactive.Enums.Backup;
 using calriVio.Internet.NetworkToolkit;
-using calriVio.Service.AppStore.Models;
+using calriVio.Business.AppToiPhone.Models;
 using calriVio.Utilities.UnitConversion;
 using calriVio.Utilities.WPF.ResourcesContorler;
 using Prism.Commands;

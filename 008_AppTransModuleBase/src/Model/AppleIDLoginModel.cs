@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Media;
 using CommonServiceLocator;
+using calriVio.Business.AppToiPhone.Models;
 using calriVio.Service.AppStore;
 using calriVio.Service.AppStore.Models;
 using calriVio.Utilities;

@@ -11,6 +11,7 @@ using Prism.Mvvm;
 using CommonServiceLocator;
 using AppTrans.Module.Base.DeviceInfo;
 using calriVio.Core.iTunesSupport;
+using calriVio.Core.iPhoneConnector;
 
 namespace AppTrans.Module.Base.Model
 {

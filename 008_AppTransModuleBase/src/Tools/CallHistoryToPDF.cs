@@ -156,7 +156,7 @@ namespace AppTrans.Module.Base.Tools
         {
             XBrush brush = XBrushes.Black;
             // Missed calls of either kind get red numbers.
-            if (callEnum == AppTrans.Interactive.Enums.SocialApp.CallEnum.MissingMediaCall || callEnum == AppTrans.Interactive.Enums.SocialApp.CallEnum.MissingPhone)
+            if (callEnum == AppTrans.Interactive.Enums.SocialApp.CallEnum.Missed_Video || callEnum == AppTrans.Interactive.Enums.SocialApp.CallEnum.Missed)
             {
                 brush = XBrushes.Red;
             }
@@ -184,26 +184,25 @@ namespace AppTrans.Module.Base.Tools
             string path = string.Empty;
             switch (callEnum)
             {
-                case AppTrans.Interactive.Enums.SocialApp.CallEnum.In:
+                case AppTrans.Interactive.Enums.SocialApp.CallEnum.Incoming:
                     path = "pack://application:,,,/AppTrans.Theme.Default;component/Images/AppTrans/AppRestore/SocialDetail/callIn.png";
                     break;
-                case AppTrans.Interactive.Enums.SocialApp.CallEnum.Out:
                 case AppTrans.Interactive.Enums.SocialApp.CallEnum.Outgoing:
                     path = "pack://application:,,,/AppTrans.Theme.Default;component/Images/AppTrans/AppRestore/SocialDetail/callOut.png";
                     break;
-                case AppTrans.Interactive.Enums.SocialApp.CallEnum.MediaCallOut:
+                case AppTrans.Interactive.Enums.SocialApp.CallEnum.Outgoing_Video:
                     path = "pack://application:,,,/AppTrans.Theme.Default;component/Images/AppTrans/AppRestore/SocialDetail/mediaCallOut.png";
                     break;
-                case AppTrans.Interactive.Enums.SocialApp.CallEnum.UnknownIn:
+                case AppTrans.Interactive.Enums.SocialApp.CallEnum.Unknow:
                     path = "pack://application:,,,/AppTrans.Theme.Default;component/Images/AppTrans/AppRestore/SocialDetail/callIn.png";
                     break;
-                case AppTrans.Interactive.Enums.SocialApp.CallEnum.MediaCallIn:
+                case AppTrans.Interactive.Enums.SocialApp.CallEnum.Incomi_Video:
                     path = "pack://application:,,,/AppTrans.Theme.Default;component/Images/AppTrans/AppRestore/SocialDetail/mediaCallIn.png";
                     break;
-                case AppTrans.Interactive.Enums.SocialApp.CallEnum.MissingPhone:
+                case AppTrans.Interactive.Enums.SocialApp.CallEnum.Missed:
                     path = "pack://application:,,,/AppTrans.Theme.Default;component/Images/AppTrans/AppRestore/SocialDetail/noPhone.png";
                     break;
-                case AppTrans.Interactive.Enums.SocialApp.CallEnum.MissingMediaCall:
+                case AppTrans.Interactive.Enums.SocialApp.CallEnum.Missed_Video:
                     path = "pack://application:,,,/AppTrans.Theme.Default;component/Images/AppTrans/AppRestore/SocialDetail/mediaCallNo.png";
                     break;
                 default:

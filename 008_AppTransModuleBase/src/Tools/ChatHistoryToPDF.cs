@@ -184,56 +184,56 @@ namespace AppTrans.Module.Base.Tools
                 }
                 switch (socialCall.MsgType)
                 {
-                    case MsgTypeEnum.FileTextMessage:
+                    case MsgTypeEnum.Text:
                         AddIconMsg(socialCall.IconPath, socialCall.IsSend);
                         AddTextMsg(socialCall.MsgText, socialCall.IsSend);
                         break;
 
-                    case MsgTypeEnum.FileImageMessage:
+                    case MsgTypeEnum.Image:
                         AddIconMsg(socialCall.IconPath, socialCall.IsSend);
                         AddImageMsg(socialCall.AttachUri, socialCall.IsSend);
                         break;
 
-                    case MsgTypeEnum.FileImageRemarkMessage:
+                    case MsgTypeEnum.ImageRemark:
                         AddIconMsg(socialCall.IconPath, socialCall.IsSend);
                         AddImageRemarkMsg(socialCall.AttachUri, socialCall.MsgText, socialCall.IsSend);
                         break;
 
-                    case MsgTypeEnum.FileVideoMessage:
-                    case MsgTypeEnum.FileVideoRemarkMessage:
+                    case MsgTypeEnum.Video:
+                    case MsgTypeEnum.VideoRemark:
                         AddIconMsg(socialCall.IconPath, socialCall.IsSend);
                         AddThumbnail(socialCall.AttachUri, socialCall.IsSend);
                         break;
 
-                    case MsgTypeEnum.FileGifMessage:
+                    case MsgTypeEnum.Gif:
                         AddIconMsg(socialCall.IconPath, socialCall.IsSend);
                         AddImageMsg(socialCall.AttachUri, socialCall.IsSend);
                         break;
 
-                    case MsgTypeEnum.FileAudioMessage:
+                    case MsgTypeEnum.Audio:
                         AddIconMsg(socialCall.IconPath, socialCall.IsSend);
                         // Audio uses the message text as its label, drawn next to a voice icon.
                         AddAudioMsg(socialCall.MsgText, socialCall.IsSend, DefultVoiceWhite);
                         break;
                     // System and call messages have no avatar and are centred on the page.
-                    case MsgTypeEnum.SystemMessage:
+                    case MsgTypeEnum.System:
                         AddSystemMsg(socialCall.MsgText);
                         break;
-                    case MsgTypeEnum.FileLocationMessage:
+                    case MsgTypeEnum.Location:
                         AddIconMsg(socialCall.IconPath, socialCall.IsSend);
                         // Location messages draw the model's image rather than a file from
                         // AttachUri.
                         AddLocationMsg(socialCall.MsgImage, socialCall.IsSend);
                         break;
-                    case MsgTypeEnum.FileContactMessage:
+                    case MsgTypeEnum.Contact:
                         AddIconMsg(socialCall.IconPath, socialCall.IsSend);
                         AddFileMsg(socialCall.MsgText, socialCall.IsSend, DefultContact);
                         break;
-                    case MsgTypeEnum.FileOther:
+                    case MsgTypeEnum.File:
                         AddIconMsg(socialCall.IconPath, socialCall.IsSend);
                         AddFileMsg(socialCall.MsgText, socialCall.IsSend, DefultFile);
                         break;
-                    case MsgTypeEnum.CallMessage:
+                    case MsgTypeEnum.Call:
                         AddCallMsg(socialCall.MsgText);
                         break;
                     // Other message types add only the row gap and draw nothing.

@@ -43,13 +43,13 @@ namespace AppTrans.Module.Base.Tools
             switch (SelectType)
             {
                 //传输App
-                case AppDataType.All: result = AppResult(modelEnum, successCount, failedCount, errorCode, out unkonwError);
+                case AppDataType.App: result = AppResult(modelEnum, successCount, failedCount, errorCode, out unkonwError);
                     break;
                 //传输AppData
                 case AppDataType.AppData: result = AppDataResult(modelEnum, successCount, errorCode, out unkonwError);
                     break;
                 //传输App和AppData
-                case AppDataType.AppAndAppData: result = AppAppDataResult(modelEnum, successCount, failedCount, errorCode, appDataFailed, out unkonwError);
+                case AppDataType.All: result = AppAppDataResult(modelEnum, successCount, failedCount, errorCode, appDataFailed, out unkonwError);
                     break;
                 // Any other selection type is a caller error and surfaces as an exception rather
                 // than a result message.

@@ -14,6 +14,14 @@ namespace AppTrans.Module.Base.View
         }
 
         /// <summary>
+        /// Hands the Loaded event to the view model's LoadedCommand.
+        /// </summary>
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            (DataContext as StepModuleBase)?.LoadedCommand.Execute(e);
+        }
+
+        /// <summary>
         /// Shows the header and removes the top gap once the list scrolls; at the top it hides the
         /// header and restores an 8 px top margin.
         /// </summary>

@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using AppTrans.Module.Base.Presenter;
-using AppTrans.Theme.Default.Extensions;
 using AppTrans.Interactive.EventMessage;
 
 namespace AppTrans.Module.Base.View

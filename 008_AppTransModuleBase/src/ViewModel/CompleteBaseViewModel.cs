@@ -1,5 +1,3 @@
-using AppTrans.Interactive.BaseService;
-using AppTrans.Interactive.EventMessage.AppModule;
 using AppTrans.Module.Base.ViewModel.Window;
 using AppTrans.Theme.Default;
 using AppTrans.Theme.Default.Controls;

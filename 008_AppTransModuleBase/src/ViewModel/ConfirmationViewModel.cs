@@ -123,14 +123,14 @@ namespace AppTrans.Module.Base.ViewModel
             // texts as they are.
             switch (_buttonType)
             {
-                case AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.OK:
+                case AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Ok:
                     YesButtonText = "PT_Ok_Button";
                     IsNoVisibility = false;
                     break;
                 case AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Cancel:
                     NoButtonText = "CommonButton_Cancel";
                     break;
-                case AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.OKAndCancel:
+                case AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.OKCancel:
                     YesButtonText = "PT_Ok_Button";
                     NoButtonText = "CommonButton_Cancel";
                     break;
@@ -146,11 +146,11 @@ namespace AppTrans.Module.Base.ViewModel
                     NoButtonText = "CommonButton_Cancel";
                     break;
                 
-                case Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.ManulUpdate:
+                case Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.UpdateCancel:
                     YesButtonText = "Btn_App_ManualUpdate";
                     NoButtonText = "CommonButton_Cancel";
                     break;
-                case Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.None:
+                case Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Custom:
                 default:
                     break;
             }

@@ -1,7 +1,4 @@
-using AppTrans.Interactive.BaseService;
-using AppTrans.Interactive.Entities.Processing;
 using AppTrans.Interactive.EventMessage;
-using AppTrans.Interactive.EventMessage.AppModule;
 using AppTrans.Module.Base.Model;
 using AppTrans.Module.Base.ViewModel.Window;
 using AppTrans.Theme.Default.Controls;

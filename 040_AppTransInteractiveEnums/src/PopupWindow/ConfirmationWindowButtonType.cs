@@ -44,6 +44,15 @@ namespace AppTrans.Interactive.Enums.PopupWindow
         /// <summary>
         /// 更新 取消
         /// </summary>
-        UpdateCancel
+        UpdateCancel,
+
+        /// <summary>
+        /// 知道了 (008's ConfirmationViewModel: a "got it" button; with cancel before or after it)
+        /// </summary>
+        GotIt,
+
+        CancelGotIt,
+
+        GotItAndCancel
     }
 }

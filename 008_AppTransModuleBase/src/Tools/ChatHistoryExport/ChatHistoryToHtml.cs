@@ -92,44 +92,44 @@ namespace AppTrans.Module.Base.Tools.ChatHistoryExport
 
                         model.ChatMessage = msg.MsgText;
                         model.ChatTimeString = msg.MsgDateStr;
-                        model.ChatType = msg.IsSend ? ChatType.SEND : ChatType.REV;// 0 表示收到的，1表示发出的，2表示越狱后加好友后自动发送消息
+                        model.ChatType = msg.IsSend ? ChatType.RIGHT : ChatType.LEFT;// 0 表示收到的，1表示发出的，2表示越狱后加好友后自动发送消息
                         switch (msg.MsgType)
                         {
-                            case MsgTypeEnum.RecentMsgTypeSMS1:
+                            case MsgTypeEnum.System:
                                 model.ChatType = ChatType.CENTER;
                                 break;
-                            case MsgTypeEnum.RecentMsgTypeText:
+                            case MsgTypeEnum.Text:
                                 model.AttachmentType = AttachmentType.NULL;
                                 break;
-                            case MsgTypeEnum.RecentMsgTypeSMS2:
-                            case MsgTypeEnum.RecentMsgTypeMedia3:
+                            case MsgTypeEnum.Gif:
+                            case MsgTypeEnum.GifRemark:
                                 model.ThumbnailPath = msg.AttachThumbUri;
                                 model.AttachmentType = AttachmentType.IMAGE;
                                 break;
-                            case MsgTypeEnum.RecentMsgTypeMedia1:
-                            case MsgTypeEnum.RecentMsgTypeMedia2:
+                            case MsgTypeEnum.Image:
+                            case MsgTypeEnum.ImageRemark:
                                 model.AttachmentType = AttachmentType.IMAGE;
                                 break;
-                            case MsgTypeEnum.RecentMsgTypeMedia4:
-                            case MsgTypeEnum.RecentMsgTypeMedia5:
+                            case MsgTypeEnum.Video:
+                            case MsgTypeEnum.VideoRemark:
                                 model.AttachmentType = AttachmentType.VIDEO;
                                 model.ThumbnailPath = Path.Combine(_savePath, "img", "file_video.png");
                                 break;
-                            case MsgTypeEnum.RecentMsgTypeMedia6:
+                            case MsgTypeEnum.Audio:
                                 model.AttachmentType = AttachmentType.AUDIO;
                                 break;
-                            case MsgTypeEnum.RecentMsgTypeLocation:
+                            case MsgTypeEnum.Location:
                                 model.AttachmentType = AttachmentType.LOCATION;
                                 break;
-                            case MsgTypeEnum.RecentMsgTypeMedia9:
+                            case MsgTypeEnum.Contact:
                                 model.AttachmentType = AttachmentType.CONTACT;
                                 model.ThumbnailPath = Path.Combine(_savePath, "img", "contact.png");
                                 break;
-                            case MsgTypeEnum.RecentMsgTypeMedia10:
+                            case MsgTypeEnum.File:
                                 model.AttachmentType = AttachmentType.DOCUMENT;
                                 model.ThumbnailPath = Path.Combine(_savePath, "img", "file.png");
                                 break;
-                            case MsgTypeEnum.RecentMsgTypeMedia11:
+                            case MsgTypeEnum.Call:
                                 //没有这个类型
                                 model.ChatType = ChatType.CENTER;
                                 model._attachmentFileName = null;

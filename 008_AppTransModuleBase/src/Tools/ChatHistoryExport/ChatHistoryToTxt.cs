@@ -73,26 +73,26 @@ namespace AppTrans.Module.Base.Tools.ChatHistoryExport
 
                         switch (msgModel.MsgType)
                         {
-                            case MsgTypeEnum.RecentMsgTypeText:
+                            case MsgTypeEnum.Text:
                                 msgString = msgModel.MsgText;
                                 if (msgString == null)
                                 {
                                     msgString = "";
                                 }
                                 break;
-                            case MsgTypeEnum.RecentMsgTypeMedia4:
-                            case MsgTypeEnum.RecentMsgTypeMedia5:
-                            case MsgTypeEnum.RecentMsgTypeMedia10:
+                            case MsgTypeEnum.Video:
+                            case MsgTypeEnum.VideoRemark:
+                            case MsgTypeEnum.File:
                                 msgString = Path.GetFileName(msgModel.AttachUri);
                                 break;
-                            case MsgTypeEnum.RecentMsgTypeMedia1:
-                            case MsgTypeEnum.RecentMsgTypeMedia2:
-                            case MsgTypeEnum.RecentMsgTypeSMS2:
-                            case MsgTypeEnum.RecentMsgTypeMedia6:
-                            case MsgTypeEnum.RecentMsgTypeMedia11:
-                            case MsgTypeEnum.RecentMsgTypeLocation:
-                            case MsgTypeEnum.RecentMsgTypeMedia9:
-                            case MsgTypeEnum.RecentMsgTypeSMS1:
+                            case MsgTypeEnum.Image:
+                            case MsgTypeEnum.ImageRemark:
+                            case MsgTypeEnum.Gif:
+                            case MsgTypeEnum.Audio:
+                            case MsgTypeEnum.Call:
+                            case MsgTypeEnum.Location:
+                            case MsgTypeEnum.Contact:
+                            case MsgTypeEnum.System:
                             default:
                                 {
                                     msgString = "attachment";

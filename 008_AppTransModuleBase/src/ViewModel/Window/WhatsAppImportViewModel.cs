@@ -1,9 +1,6 @@
-using calriVio.PlatformUtils.Models;
 using AppTrans.Interactive.EventMessage;
-using AppTrans.Interactive.Globalization;
 using calriVio.Interactive.Models;
 using calriVio.Service;
-using calriVio.Service.iOSOperation;
 using calriVio.Service.WhatsAppTransfer.BuildData;
 using calriVio.Service.WhatsAppTransfer.Tools;
 using calriVio.Utilities.Config;

@@ -1,6 +1,5 @@
 using AppTrans.Interactive.Enums.PopupWindow;
 using AppTrans.Module.Base.Enums;
-using AppTrans.Module.Base.Interface;
 using AppTrans.Theme.Default;
 using AppTrans.Theme.Default.Controls;
 using CommonServiceLocator;

@@ -100,5 +100,10 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Enum.Connect
         /// WiFi – 二维码已过期
         /// </summary>
         ScanCodeExpired,
+
+        /// <summary>
+        /// USB – the phone does not trust this computer (008's DeviceModuleBase opens the trust guide for it)
+        /// </summary>
+        NotTrustUsb,
     }
 }

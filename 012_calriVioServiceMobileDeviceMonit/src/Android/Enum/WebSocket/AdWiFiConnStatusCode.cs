@@ -43,6 +43,14 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Enum.WebSocket
         AppBG,       //应用在后台运行
         ScreenLighten,
         ScreenShut,
-        Unknown = 904
+        Unknown = 904,
+
+        /// <summary>
+        /// QR code pairing states that 008's DeviceModuleBase names; they follow Unknown.
+        /// </summary>
+        ADQRCodeNotOK,
+        ADQRWaitToConfirm,
+        ADQRScanTimeout,
+        ADQRScanOK,
     }
 }

@@ -1,0 +1,74 @@
+/*
+ * Stands in for ShellFile and its thumbnail from the Windows API Code Pack's shell library, which
+ * the package registry does not serve: only what 008's ChatHistoryToPDF calls
+ * (ShellFile.FromFilePath(path).Thumbnail.Bitmap). The Windows shell and its thumbnail handlers
+ * (video frames, documents) are not rebuilt: a file that System.Drawing reads as an image gives
+ * that image scaled down to the thumbnail size; any other file gives a blank tile of that size, as
+ * the shell gives a plain icon for a file that has no thumbnail handler.
+ */
+using System;
+using System.Drawing;
+using System.IO;
+
+namespace Microsoft.WindowsAPICodePack.Shell
+{
+    public class ShellFile
+    {
+        private ShellFile(string path)
+        {
+            Path = path;
+        }
+
+        public string Path { get; }
+
+        public ShellThumbnail Thumbnail => new ShellThumbnail(Path);
+
+        public static ShellFile FromFilePath(string path)
+        {
+            if (!File.Exists(path))
+            {
+                throw new FileNotFoundException("The file does not exist.", path);
+            }
+            return new ShellFile(path);
+        }
+    }
+
+    public class ShellThumbnail
+    {
+        /// <summary>The side of the square a thumbnail fits in.</summary>
+        private const int Size = 256;
+
+        private readonly string _path;
+
+        internal ShellThumbnail(string path)
+        {
+            _path = path;
+        }
+
+        public Bitmap Bitmap
+        {
+            get
+            {
+                Image image;
+                try
+                {
+                    image = Image.FromFile(_path);
+                }
+                catch (Exception)
+                {
+                    var blank = new Bitmap(Size, Size);
+                    using (Graphics g = Graphics.FromImage(blank))
+                    {
+                        g.Clear(Color.LightGray);
+                    }
+                    return blank;
+                }
+                using (image)
+                {
+                    double scale = Math.Min(1.0, (double)Size / Math.Max(image.Width, image.Height));
+                    return new Bitmap(image, Math.Max(1, (int)(image.Width * scale)), Math.Max(1, (int)(image.Height * scale)));
+                }
+            }
+        }
+    }
+}
