@@ -1,8 +1,9 @@
 /*
  * Media kind of a track, as the media database stores it (a bit mask, the same values as the
  * iTunes library's ItlMediaType). Several names stand for one kind because callers of different
- * versions use them; each name keeps its own value so that switches over them stay valid, and the
- * parsers set the stored value (Music, Video, Ringtone, ...).
+ * versions use them; those that switches list side by side keep their own value, the media
+ * converters' names (043) share the value of their kind, and the parsers set the stored value
+ * (Music, Video, Ringtone, ...).
  */
 namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
 {
@@ -41,7 +42,20 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
         iBookPDF = 0x900000,
         Photo = 0x1000000,
         Folder = 0x2000000,
-        AlbumSmar = 0x4000000
+        AlbumSmar = 0x4000000,
+        // A note's attachment.
+        CANOTE = 0x8000000,
+
+        // The names the media converters (043) use for kinds above: the same values.
+        ITunesU = iTunesU,
+        ITunesUVideo = iTunesUVideo,
+        PodCasts = Podcast,
+        RAWMusic = Music,
+        CAVoiceMemo = VoiceMemo,
+        CAPhoto = Photo,
+        Book = Books,
+        EBook = Books,
+        PDFBook = PDFBooks
     }
 
     /// <summary>Size of artwork asked for: UI for lists, Full for the whole image.</summary>
