@@ -1,6 +1,7 @@
 using AppTrans.Interactive.Enums.Backup;
 using calriVio.Internet.NetworkToolkit;
 using calriVio.Business.AppToiPhone.Models;
+using calriVio.Service.AppStore.Models;
 using calriVio.Utilities.UnitConversion;
 using calriVio.Utilities.WPF.ResourcesContorler;
 using Prism.Commands;

@@ -229,7 +229,7 @@ namespace AppTrans.Module.Base.ViewModel
         /// <summary>
         /// 安装备份选项类型
         /// </summary>
-        private AppDataType _dataType = AppDataType.AppWithData;
+        private AppDataType _dataType = AppDataType.All;
 
         public AppDataType DataType
         {
@@ -299,15 +299,15 @@ namespace AppTrans.Module.Base.ViewModel
             }
             if (AppChecked && AppDataChecked)
             {
-                DataType = AppDataType.AppWithData;
+                DataType = AppDataType.All;
             }
             else if (AppChecked)
             {
-                DataType = AppDataType.OnlyApp;
+                DataType = AppDataType.App;
             }
             else if (AppDataChecked)
             {
-                DataType = AppDataType.OnlyData;
+                DataType = AppDataType.AppData;
             }
         }
         public DelegateCommand VerifyAppCommand { get; }
@@ -592,7 +592,7 @@ namespace AppTrans.Module.Base.ViewModel
                         DownLoadUrl = t.DownloadURL,
                         LocalPath = t.LocalPath,
                         IcoBytes = t.IconBytes,
-                        DataType = AppDataType.AppWithData,
+                        DataType = AppDataType.All,
                         IcoUrl = t.IconUrl,
                         BundleID = t.BundleID,
                         IsCheckAble = true
@@ -604,12 +604,12 @@ namespace AppTrans.Module.Base.ViewModel
                     }
                     // A single backup entry that holds only the app locks the data option off for
                     // the whole list, not just for that item.
-                    if (t.AppDataType == AppDataType.OnlyApp && IsRestore) //仅备份应用 只支持应用备份
+                    if (t.AppDataType == AppDataType.App && IsRestore) //仅备份应用 只支持应用备份
                     {
                         AppDataChecked = false;
                         AppDataEnaled = false;
                     }
-                    if (targetDeviceType == TransferDataType.android || sourceDeviceType == TransferDataType.android || IsRestore)
+                    if (targetDeviceType == TransferDataType.Android || sourceDeviceType == TransferDataType.Android || IsRestore)
                     {
                         model.VertifyButtonVisibility = Visibility.Visible;
                     }
@@ -647,7 +647,7 @@ namespace AppTrans.Module.Base.ViewModel
                     // These item changes are queued to the main thread, while the continue check
                     // below runs right away. Viber and LINE are never added to the list in this
                     // combination of types.
-                    if (targetDeviceType == TransferDataType.appTrans && sourceDeviceType == TransferDataType.android)
+                    if (targetDeviceType == TransferDataType.appTrans && sourceDeviceType == TransferDataType.Android)
                     {
                         FunctionInvoke.InvokeByMainThread(() =>
                         {
@@ -761,7 +761,7 @@ namespace AppTrans.Module.Base.ViewModel
         {
             get
             {
-                return Step.StepThree;
+                return Step.SelectData;
             }
         }
         private Visibility _refreshVisibility;

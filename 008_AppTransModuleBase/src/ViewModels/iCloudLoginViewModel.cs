@@ -1,3 +1,4 @@
+using calriVio.Business.AppToiPhone.Models;
 using calriVio.Service.AppStore;
 using calriVio.Service.AppStore.Enums;
 using calriVio.Service.AppStore.Models;

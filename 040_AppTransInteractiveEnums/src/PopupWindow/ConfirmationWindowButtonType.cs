@@ -53,6 +53,13 @@ namespace AppTrans.Interactive.Enums.PopupWindow
 
         CancelGotIt,
 
-        GotItAndCancel
+        GotItAndCancel,
+
+        /// <summary>
+        /// 008's WhatsApp guide: the prompts to grant full disk access and the Android permissions
+        /// </summary>
+        OpenFullDiskAccess,
+
+        OpenAndroidPermission
     }
 }

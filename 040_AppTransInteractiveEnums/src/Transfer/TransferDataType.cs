@@ -18,6 +18,16 @@ namespace AppTrans.Interactive.Enums.Transfer
         /// <summary>
         /// 未知
         /// </summary>
-        None
+        None,
+
+        /// <summary>
+        /// An AppTrans backup on the computer (008's app list: source or target of a transfer)
+        /// </summary>
+        appTrans,
+
+        /// <summary>
+        /// The apps of an App Store account (008's app list)
+        /// </summary>
+        appleID
     }
 }

@@ -1,6 +1,7 @@
 using AppTrans.Interactive.Enums.PopupWindow;
 using AppTrans.Module.Base.Model;
 using AppTrans.Module.Base.View.Window;
+using calriVio.Business.AppToiPhone.Models;
 using calriVio.Service.AppStore.Models;
 using calriVio.Utilities.WPF.ViewModelVBase;
 using Prism.Commands;

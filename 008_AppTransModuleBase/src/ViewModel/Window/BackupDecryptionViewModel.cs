@@ -73,7 +73,7 @@ namespace AppTrans.Module.Base.ViewModel.Window
 
                 }
                 IsConfirm = false;
-            }, (error) =>
+            }, error: (error) =>
             {
                 IsConfirm = false;
                 IsError = true;

@@ -2,7 +2,6 @@ using AppTrans.Interactive.EventMessage;
 using calriVio.Interactive.Models;
 using calriVio.Service;
 using calriVio.Service.WhatsAppTransfer.BuildData;
-using calriVio.Service.WhatsAppTransfer.Tools;
 using calriVio.Utilities.Config;
 using calriVio.Utilities.TWeb;
 using calriVio.Utilities.WPF.ViewModelVBase;

@@ -365,7 +365,7 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 			set;
 		}
 
-		public override Step CurrentStep => Step.BackUpMedia;
+		public override Step CurrentStep => Step.Transfer;
 
 		public event Action<bool> GuiderResultEvent = delegate
 		{
@@ -512,7 +512,7 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 										// subscribers react by changing the window.
 										ThreadInvoke.FunctionInvoke.InvokeByMainThread(delegate
 										{
-											this.GuiderResultEvent?.Invoke(arg1: true);
+											this.GuiderResultEvent?.Invoke(true);
 										});
 									}
 								}
@@ -520,7 +520,7 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 								{
 									ThreadInvoke.FunctionInvoke.InvokeByMainThread(delegate
 									{
-										this.GuiderResultEvent?.Invoke(arg1: true);
+										this.GuiderResultEvent?.Invoke(true);
 									});
 								}
 							}
