@@ -14,14 +14,14 @@ namespace Microsoft.WindowsAPICodePack.Shell
 {
     public class ShellFile
     {
+        private readonly string _path;
+
         private ShellFile(string path)
         {
-            Path = path;
+            _path = path;
         }
 
-        public string Path { get; }
-
-        public ShellThumbnail Thumbnail => new ShellThumbnail(Path);
+        public ShellThumbnail Thumbnail => new ShellThumbnail(_path);
 
         public static ShellFile FromFilePath(string path)
         {
