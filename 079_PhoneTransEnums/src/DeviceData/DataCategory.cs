@@ -63,6 +63,17 @@ namespace PhoneTrans.Enums.DeviceData
         Contacts = Contact,
         Calendars = Calendar,
 
+        // The Android and iOS data queries' names (003, 068); the backup's media files (068's
+        // media folder scan) go through the music conversion.
+        Calender = Calendar,
+        SMSMessage = Message,
+        SMS = Message,
+        Bookmarks = Bookmark,
+        Reminders = Reminder,
+        Notes = Note,
+        Photos = Photo,
+        Media = Music,
+
         // The transfer's names (042). The media analysis of the iOS route groups tones by its own
         // lower-case names sms, note and call_log, which no category match gives; media files
         // convert as File.

@@ -27,6 +27,13 @@ namespace PhoneTrans.Enums.Transfer
 		iTunes = iTunesLibrary,
 		BackupToComputer = Google,
 
+		// The data queries' names: the Android query (003) hands the phone app's data on as Backup,
+		// the iOS query (068) a connected iPhone's records as Device, and the media files that a
+		// backup keeps of it, paths on this computer, as iOSDevice.
+		Backup = Android,
+		Device = iOS,
+		iOSDevice = Computer,
+
 		// The transfer's names (042): an iOS source and target (IOS), the iPhone's own records as
 		// the iOS converter makes them (ITunes, Phone), and the Android phone app's records (File).
 		IOS = iOS,

@@ -59,10 +59,18 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
         EBook = Books,
         PDFBook = PDFBooks,
 
-        // The transfer's names (042) for a voice memo track, and (AbstractProgress) a photo
-        // library video, which takes its parts' bits.
-        Voicememo = VoiceMemo,
-        PhotoVideo = Photo | Video
+        // The backup query's names (068) for the media folders of a backup, each folder named by
+        // its kind's stored number (a song's is Music's); its switch lists them beside the kinds
+        // above, so combined kinds take their parts' bits (as VideoPodcast = Video | Podcast).
+        AudioVideo = Music,
+        MusicVideoTVShow = TVAndMusic,
+        iTunesUAudio = iTunesUGroup | Audio,
+        EPUB = Books,
+        PDF = PDFBooks,
+        PhotoVideo = Photo | Video,
+
+        // The transfer's name (042) for a voice memo track.
+        Voicememo = VoiceMemo
     }
 
     /// <summary>Size of artwork asked for: UI for lists, Full for the whole image.</summary>
