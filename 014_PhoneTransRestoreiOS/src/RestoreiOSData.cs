@@ -10,8 +10,8 @@
  */
 using calriVio.Core.Backup.Model;
 using calriVio.Core.BackupExecutor;
-using calriVio.Core.BackupExecutor.Enum;
-using calriVio.Core.BackupExecutor.Model;
+using calriVio.Service.BackupExecutor.Enum;
+using calriVio.Service.BackupExecutor.Model;
 using calriVio.Core.CloneMerge;
 using calriVio.Core.ErrorCode;
 using calriVio.Core.iPhoneData;
@@ -352,7 +352,7 @@ namespace PhoneTrans.RestoreiOS
                             // conversion result is dropped without error.
                             item.Value?.ForEach(p =>
                             {
-                                SMSChatModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<SMSChatModel, UniversalMessage>((UniversalMessage)p, TransferDataType.Android, DataCategory.ChatSms, "");
+                                SMSChatModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<SMSChatModel, UniversalMessage>((UniversalMessage)p, TransferDataType.iOSBackup, DataCategory.ChatSms, "");
                                 if (model != null)
                                 {
                                     insertItems.Add(model);
@@ -362,7 +362,7 @@ namespace PhoneTrans.RestoreiOS
                         case MenuItemCategory.StickyNotes:
                             item.Value?.ForEach(p =>
                             {
-                                NoteFolderModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<NoteFolderModel, UniversalNoteGroup>((UniversalNoteGroup)p, TransferDataType.Android, DataCategory.Note, "");
+                                NoteFolderModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<NoteFolderModel, UniversalNoteGroup>((UniversalNoteGroup)p, TransferDataType.iOSBackup, DataCategory.Note, "");
                                 if (model != null)
                                 {
                                     insertItems.Add(model);
@@ -372,7 +372,7 @@ namespace PhoneTrans.RestoreiOS
                         case MenuItemCategory.CallHistory://通话记录
                             item.Value?.ForEach(p =>
                             {
-                                CallHistoryGroupModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<CallHistoryGroupModel, UniversalCallHistory>((UniversalCallHistory)p, TransferDataType.Android, DataCategory.CallHistory, "");
+                                CallHistoryGroupModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<CallHistoryGroupModel, UniversalCallHistory>((UniversalCallHistory)p, TransferDataType.iOSBackup, DataCategory.CallHistory, "");
                                 if (model != null)
                                 {
                                     insertItems.Add(model);
@@ -382,7 +382,7 @@ namespace PhoneTrans.RestoreiOS
                         case MenuItemCategory.Calendar://日程表  
                             item.Value?.ForEach(p =>
                             {
-                                CalendarModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<CalendarModel, UniversalCalendar>((UniversalCalendar)p, TransferDataType.Android, DataCategory.Calendar, "");
+                                CalendarModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<CalendarModel, UniversalCalendar>((UniversalCalendar)p, TransferDataType.iOSBackup, DataCategory.Calendar, "");
                                 if (model != null)
                                 {
                                     insertItems.Add(model);
@@ -392,7 +392,7 @@ namespace PhoneTrans.RestoreiOS
                         case MenuItemCategory.Reminders://提醒 
                             item.Value?.ForEach(p =>
                             {
-                                CalendarModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<CalendarModel, UniversalCalendar>((UniversalCalendar)p, TransferDataType.Android, DataCategory.Reminder, "");
+                                CalendarModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<CalendarModel, UniversalCalendar>((UniversalCalendar)p, TransferDataType.iOSBackup, DataCategory.Reminder, "");
                                 if (model != null)
                                 {
                                     insertItems.Add(model);
@@ -402,7 +402,7 @@ namespace PhoneTrans.RestoreiOS
                         case MenuItemCategory.Safari:
                             item.Value?.ForEach(p =>
                             {
-                                SafariHistoryModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<SafariHistoryModel, UniversalSafariHistory>((UniversalSafariHistory)p, TransferDataType.Android, DataCategory.History, "");
+                                SafariHistoryModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<SafariHistoryModel, UniversalSafariHistory>((UniversalSafariHistory)p, TransferDataType.iOSBackup, DataCategory.History, "");
                                 if (model != null)
                                 {
                                     insertItems.Add(model);
@@ -412,7 +412,7 @@ namespace PhoneTrans.RestoreiOS
                         case MenuItemCategory.FavoriteSafari:
                             item.Value?.ForEach(p =>
                             {
-                                BookmarkModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<BookmarkModel, UniversalBookmark>((UniversalBookmark)p, TransferDataType.Android, DataCategory.Bookmark, "");
+                                BookmarkModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<BookmarkModel, UniversalBookmark>((UniversalBookmark)p, TransferDataType.iOSBackup, DataCategory.Bookmark, "");
                                 if (model != null)
                                 {
                                     insertItems.Add(model);
@@ -422,7 +422,7 @@ namespace PhoneTrans.RestoreiOS
                         case MenuItemCategory.VoiceMail: 
                             item.Value?.ForEach(p =>
                             {
-                                VoiceMailModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<VoiceMailModel, UniversalVoiceMail>((UniversalVoiceMail)p, TransferDataType.Android, DataCategory.VoiceMail, "");
+                                VoiceMailModel model = DataConvertAdapter.GetInstance().ConvertUniversalToData<VoiceMailModel, UniversalVoiceMail>((UniversalVoiceMail)p, TransferDataType.iOSBackup, DataCategory.VoiceMail, "");
                                 if (model != null)
                                 {
                                     insertItems.Add(model);

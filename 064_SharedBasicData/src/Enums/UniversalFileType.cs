@@ -38,5 +38,15 @@ namespace Shared.BasicData.Enums
         // The iOS backup query's names (068) for a backup's book and audiobook files.
         EBook = iBook,
         Audiobook = AudioBook,
+
+        // The restore's names (014) for the media it syncs back: the camera roll's, TV shows',
+        // films' and other videos, voice memos, and e-books and PDF books.
+        VIDEO_LIB = Video,
+        VIDEO_TV = TVShow,
+        VIDEO_HIGHDEF = Video,
+        VIDEO_STANDARD = Video,
+        VOICE_MEMO = VoiceMemo,
+        EBOOK_PPF = iBook,
+        EBOOK_PDF = iBook,
     }
 }

@@ -6,6 +6,9 @@ namespace calriVio.DeviceConnectionManage.Enum
     public enum ConnectedDeviceType
     {
         Android,
-        iOS
+        iOS,
+
+        // The restore's name (014) for the iPhone it waits to reconnect.
+        iPhone = iOS
     }
 }

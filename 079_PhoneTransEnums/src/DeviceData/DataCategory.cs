@@ -109,6 +109,12 @@ namespace PhoneTrans.Enums.DeviceData
         ebook = Book,
         document = Document,
         voicemail = VoiceMail,
-        media = File
+        media = File,
+
+        // The restore to an iPhone's names (014).
+        ChatSms = Message,
+        History = SafariHistory,
+        MUSIC = Music,
+        PHOTO = Photo
     }
 }

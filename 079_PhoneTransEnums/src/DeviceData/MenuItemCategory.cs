@@ -241,6 +241,32 @@ namespace PhoneTrans.Enums.DeviceData
 		FileSystem = Document,
 		MediaDocuments = iBooks,
 		Kik = 0x40000000000000L,
-		Path = 0x80000000000000L
+		Path = 0x80000000000000L,
+
+		// The restore to an iPhone (014): the categories it sends to the device, inserts into a
+		// backup or syncs as media, and the keys of its media transfer. Those that its switches
+		// list beside the categories above have bits of their own.
+		AllContacts = Contacts,
+		NoteBooks = Notes,
+		Notification = Systemnotifications,
+		Audios = Music,
+		TonesRingtone = Ringtones,
+		Realtones = Tone,
+		Movies = 0x100000000000000L,
+		TVShows = TVShow,
+		VideoPodcasts = Podcasts,
+		PodcastVideos = 0x200000000000000L,
+		StickyNotes = 0x400000000000000L,
+		Safari = SafariHistory,
+		FavoriteSafari = Bookmarks,
+		CAMERAROLLPHOTO = Photos,
+		CAMERAROLLVIDEO = PhotoVideo,
+		PLAYLIST = Playlists,
+		VIDEO = Videos,
+		TVSHOW = TVShow,
+		CINEMA = Movies,
+		VOICEMEMO = VoiceMemos,
+		EBOOK = iBooks,
+		EBOOK_PDF = PDF
 	}
 }

@@ -32,6 +32,12 @@ namespace calriVio.Core.ErrorCode
         IOS_Transfer_Sync_Import_Failed,
         IOS_Transfer_Sync_ParamError,
         IOS_Transfer_Sync_Android_ParamError,
+
+        // The restore to an iPhone (014): a failure of the run itself, the device gone, and the
+        // device's sync service not started after the restore.
+        CommonError = 2100,
+        DeviceService_ServerDisconnect,
+        DEVICE_START_ATH_ERROR,
     }
 
     /// <summary>

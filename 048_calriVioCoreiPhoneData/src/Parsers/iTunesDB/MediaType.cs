@@ -70,7 +70,18 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
         PhotoVideo = Photo | Video,
 
         // The transfer's name (042) for a voice memo track.
-        Voicememo = VoiceMemo
+        Voicememo = VoiceMemo,
+
+        // The restore's names (014) for the media folders of a backup: the photo library and the
+        // camera roll's videos, a rented movie, a TV show's video, voice memos, and PDF books of
+        // sound or video (their parts' bits, as above).
+        PHOTO = Photo,
+        CAMERAROLL = PhotoVideo,
+        MovieRent = Movies,
+        TVShowVideo = TV_Show_Video,
+        VoiceMemos = VoiceMemo,
+        PDFBooksAudio = PDFBooks | Music,
+        PDFBooksVideo = PDFBooks | Video
     }
 
     /// <summary>Size of artwork asked for: UI for lists, Full for the whole image.</summary>
