@@ -15,11 +15,12 @@ namespace Tests.BackupDataExtract
     /// Google Drive backups downloaded to it, in the application data folder (pointed at a
     /// temporary folder here; Mono reads it from XDG_CONFIG_HOME).
     /// </summary>
+    [Collection(AppDataFolder.Name)]
     public class BackupRecordServiceTests
     {
         static BackupRecordServiceTests()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+            AppDataFolder.Use();
         }
 
         [Fact]

@@ -25,6 +25,7 @@ namespace Tests.BackupDecryption
     /// DPSL/DPIC, then PBKDF2-SHA1 over SALT/ITER), and the ManifestKey; Manifest.db and each file
     /// are AES-CBC encrypted with keys wrapped by a class key.
     /// </summary>
+    [Collection(AppDataFolder.Name)]
     public class DecriptionAbove4Tests
     {
         private const string Password = "secret";
@@ -33,7 +34,7 @@ namespace Tests.BackupDecryption
 
         static DecriptionAbove4Tests()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+            AppDataFolder.Use();
         }
 
         [Fact]

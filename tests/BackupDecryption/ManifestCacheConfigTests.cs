@@ -16,11 +16,12 @@ namespace Tests.BackupDecryption
     /// tests point at a temporary folder (Mono reads it from XDG_CONFIG_HOME). DecryptBackup (067)
     /// holds it, and the service copy (023) its keybag part.
     /// </summary>
+    [Collection(AppDataFolder.Name)]
     public class ManifestCacheConfigTests
     {
         static ManifestCacheConfigTests()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+            AppDataFolder.Use();
         }
 
         /// <summary>A backup folder with its Manifest.plist and Manifest.db.</summary>

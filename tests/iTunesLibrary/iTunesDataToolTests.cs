@@ -8,6 +8,7 @@ using Xunit;
 
 namespace Tests.iTunesLibrary
 {
+    [Collection(AppDataFolder.Name)]
     public class iTunesDataToolTests
     {
         /// <summary>
