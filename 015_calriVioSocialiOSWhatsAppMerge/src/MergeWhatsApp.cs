@@ -95,13 +95,13 @@ namespace calriVio.Social.iOS.WhatsApp.Merge
             Trace.TraceInformation("Start CopyAttachment whatsapp atta.");
 
             //获取目标数据库记录，防止重复复制
-            List<MBFileRecord> lsTargetMBFileRecord = ManifestManage.Instence.GetMBFileRecords(_targetBackupPath, w => _whatsappLikeDomainName.Equals(w.domain) && w.relativePath.Contains("Media"));
+            List<MBFileRecord> lsTargetMBFileRecord = ManifestManage.Instence.GetMBFileRecords(_targetBackupPath, w => _whatsappLikeDomainName.Equals(w.Domain) && w.Path.Contains("Media"));
             List<MBFileRecord> lsNewMBFileRecord = new List<MBFileRecord>();
 
             // The source selection is wider than the target one. Besides Media paths, it takes
             // paths starting with either parent directory name, so those paths can be renamed
             // below.
-            List<MBFileRecord> lsOldMBFileRecord = ManifestManage.Instence.GetMBFileRecords(_sourceBackupPath, w => _whatsappLikeDomainName.Equals(w.domain) && (w.relativePath.Contains("Media") || w.relativePath.StartsWith(sourceLineAttaParentDir) || w.relativePath.StartsWith(targetLineAttaParentDir)));
+            List<MBFileRecord> lsOldMBFileRecord = ManifestManage.Instence.GetMBFileRecords(_sourceBackupPath, w => _whatsappLikeDomainName.Equals(w.Domain) && (w.Path.Contains("Media") || w.Path.StartsWith(sourceLineAttaParentDir) || w.Path.StartsWith(targetLineAttaParentDir)));
 
             // A null list ends the pass before any copy or manifest insert.
             if (lsOldMBFileRecord == null)

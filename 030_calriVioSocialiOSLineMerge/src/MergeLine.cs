@@ -75,7 +75,7 @@ namespace calriVio.Social.iOS.Line.Merge
 
             FileTool.CopyFile(sourceFile, targetFile);
             CopyAttachmentHightToHight();
-            (long fileSize, byte[] sha1bytes) updateMainfestDBFile = ManifestManage.Instence.UpdateManifestDBFile(_targetBackupPath, targetLine == null ? sourceLine.key : targetLine.key);
+            (long fileSize, byte[] sha1bytes) updateMainfestDBFile = ManifestManage.Instence.UpdateManifestDBFile(Path.Combine(_targetBackupPath, (targetLine == null ? sourceLine.key : targetLine.key).Substring(0, 2)), targetLine == null ? sourceLine.key : targetLine.key);
             ManifestManage.Instence.UpdateManifestDB(_targetBackupPath, targetLine == null ? sourceLine.key : targetLine.key, updateMainfestDBFile.fileSize, updateMainfestDBFile.sha1bytes);
 
             MergeProgress?.Invoke(100, "Manifest.db");

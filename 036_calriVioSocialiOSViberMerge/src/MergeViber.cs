@@ -98,7 +98,7 @@ namespace calriVio.Social.iOS.Viber.Merge
 
             // The two values returned for the chosen key are passed straight into
             // UpdateManifestDB, so these two calls must stay in this order.
-            var dbfileinfo = ManifestManage.Instence.UpdateManifestDBFile(_targetBackupPath,
+            var dbfileinfo = ManifestManage.Instence.UpdateManifestDBFile(Path.GetDirectoryName(sourceFile),
                 tmpTargetMbfile == null ? tmpCurrMBFile.key : tmpTargetMbfile.key);
             ManifestManage.Instence.UpdateManifestDB(_targetBackupPath,
                 tmpTargetMbfile == null ? tmpCurrMBFile.key : tmpTargetMbfile.key, dbfileinfo.Item1, dbfileinfo.Item2);

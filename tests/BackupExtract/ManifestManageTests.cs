@@ -20,12 +20,12 @@ namespace Tests.BackupExtract
     {
         private const string Attachment = "Library/SMS/Attachments/0b/11/IMG_0002.jpeg";
 
-        private static Dictionary<string, object> Uid(long index)
+        internal static Dictionary<string, object> Uid(long index)
         {
             return new Dictionary<string, object>() { { "CF$UID", index } };
         }
 
-        private static Dictionary<string, object> Class(params string[] names)
+        internal static Dictionary<string, object> Class(params string[] names)
         {
             return new Dictionary<string, object>() { { "$classname", names[0] }, { "$classes", names.ToList<object>() } };
         }

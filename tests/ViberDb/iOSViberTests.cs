@@ -12,7 +12,7 @@ namespace Tests.ViberDb
     /// </summary>
     public class iOSViberTests
     {
-        private static string NewViberDb(params string[] rows)
+        internal static string NewViberDb(params string[] rows)
         {
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".data");
             using (var connection = new SQLiteConnection("Data Source=" + path))
@@ -39,7 +39,7 @@ namespace Tests.ViberDb
             return path;
         }
 
-        private static string ChatDb() => NewViberDb(
+        internal static string ChatDb() => NewViberDb(
             "INSERT INTO ZMEMBER VALUES (1, 'Anna Berg', 'icon-anna', 'Anna')",
             "INSERT INTO ZMEMBER VALUES (2, 'Bo Lind', NULL, 'Bo')",
             "INSERT INTO ZPHONENUMBER VALUES (11, 1, '+4611111')",
