@@ -8,6 +8,7 @@
  * the on-disk layout, where files sit in a subfolder named by the key's first two characters.
  */
 using calriVio.Core.Backup.DataExtract;
+using ManifestExtractService = calriVio.Core.Backup.DataExtract.ManifestExtractService;
 using calriVio.Core.Backup.Model.ManifestModel;
 using calriVio.Utilities.FileOperation;
 using System;
@@ -155,6 +156,16 @@ namespace calriVio.Core.CloneMerge
                 Trace.TraceError(ex.ToString());
             }
 
+        }
+
+        /// <summary>
+        /// Loads both backups' index records and starts an empty list of records to insert.
+        /// </summary>
+        internal void InitMbdbFileData()
+        {
+            sourceMbFileRecords = ManifestManage.Instence.GetMBFileRecords(_sourceDeviceDb.QueryBackupPath);
+            targetMbFileRecords = ManifestManage.Instence.GetMBFileRecords(_targetDeviceDb.QueryBackupPath);
+            updateMBFile = new List<MBFileRecord>();
         }
 
         /// <summary>

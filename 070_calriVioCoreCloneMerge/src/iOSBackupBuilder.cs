@@ -38,6 +38,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using calriVio.Core.Backup;
+using ManifestModel = calriVio.Core.Backup.Model.ManifestModel;
 
 namespace calriVio.Core.CloneMerge
 {

@@ -21,5 +21,13 @@ namespace calriVio.Db.iOSDeviceDbService
         List<ZNOTEBODYModel> GetNoteBodies();
 
         bool CheckHasData();
+
+        long InsertZICCLOUDSYNCINGOBJECT(ZICCLOUDSYNCINGOBJECTModel model);
+
+        void UpdateZICCLOUDSYNCINGOBJECT(ZICCLOUDSYNCINGOBJECTModel exist);
+
+        long InsertZICNOTEDATA(ZICNOTEDATAModel model);
+
+        void UpdateZ_PrimaryKey(long Name, long Value);
     }
 }

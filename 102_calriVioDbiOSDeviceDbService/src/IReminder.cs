@@ -19,5 +19,11 @@ namespace calriVio.Db.iOSDeviceDbService
         List<ZREMCDOBJECTModel> GetREMOBJECTS();
 
         List<Z_PRIMARYKEYModel> GetZ_PRIMARYKEYModels();
+
+        long InsertREMOBJECT(ZREMCDOBJECTModel REMCDobject);
+
+        void UpdatePrimryKey(string Name, long Value);
+
+        string GetDbPath();
     }
 }

@@ -12,15 +12,14 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Text;
-using calriVio.DB.iOSDeviceDbService;
 using calriVio.DB.iOSDbManage;
 using System.Data;
 using calriVio.Utilities.TimeStamp;
 using calriVio.Core.Backup.Model.ManifestModel;
 using System.Diagnostics;
 using calriVio.Utilities.FileOperation;
-using calriVio.Core.Backup.Crypto;
 using calriVio.Core.Backup.DataExtract;
+using ManifestExtractService = calriVio.Core.Backup.DataExtract.ManifestExtractService;
 using calriVio.Utilities;
 
 namespace calriVio.Core.CloneMerge.iOSDbRecoveryData
@@ -345,6 +344,24 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData
                     }
                 }
                 WriteNewBackupItemMbdbFiles(backupMBFileRecords, targetBackupPath);
+            }
+        }
+
+        /// <summary>
+        /// Writes the new size and hash of the database stored under key into the backup's index:
+        /// Manifest.db from iOS 10, where the file sits in the subfolder named by the key's first
+        /// two characters; Manifest.mbdb below, with the file in the backup folder.
+        /// </summary>
+        protected void UpdateDatabaseManifest(iOSDataModel backup, string key)
+        {
+            if (backup.iOSVersion.Major >= 10)
+            {
+                var (length, hash) = ManifestManage.Instence.UpdateManifestDBFile(Path.Combine(backup.QueryBackupPath, key.Substring(0, 2)), key);
+                ManifestManage.Instence.UpdateManifestDB(backup.QueryBackupPath, key, length, hash);
+            }
+            else
+            {
+                UpdateTargetBackupItemMBDBFile(backup.QueryBackupPath, key);
             }
         }
 

@@ -22,5 +22,10 @@ namespace PhoneTrans.Enums.Backup
         Reminder = 1024,
         SafariHistory = 2048,
         Alarm = 4096,
+
+        // The names the clone / merge builder (070) selects categories by.
+        Calendars = Calendar,
+        Bookmark = Bookmarks,
+        AppDocument = App,
     }
 }

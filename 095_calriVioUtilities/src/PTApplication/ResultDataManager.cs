@@ -77,23 +77,23 @@ namespace calriVio.Utilities.PTApplication
             }
         }
 
-        public void AddTotalCount(long count)
+        public void AddTotalCount(double count)
         {
             if (!IsCanRecord)
                 return;
             lock (_lock)
             {
-                _totalCount += count;
+                _totalCount += (long)count;
             }
         }
 
-        public void AddSuccessCount(long count)
+        public void AddSuccessCount(double count)
         {
             if (!IsCanRecord)
                 return;
             lock (_lock)
             {
-                _successCount += count;
+                _successCount += (long)count;
             }
         }
 

@@ -98,7 +98,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Bookmark
                             // The newIdLength and deleteBytes this returns are passed on to
                             // UpdateManifestDB for the backup root.
                             var manifestValues = ManifestManage.Instence.UpdateManifestDBFile(managerFolderPath, fileId);
-                            ManifestManage.Instence.UpdateManifestDB(_sourceDeviceDb.QueryBackupPath, fileId, manifestValues.newIdLength, manifestValues.deleteBytes);
+                            ManifestManage.Instence.UpdateManifestDB(_sourceDeviceDb.QueryBackupPath, fileId, manifestValues.length, manifestValues.hash);
                         }
                         else
                         {
@@ -109,7 +109,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Bookmark
                     if (_targetDeviceDb.iOSVersion.Major >= 10)
                     {
                         var manifestValues = ManifestManage.Instence.UpdateManifestDBFile(folderPath, TargetfileId);
-                        ManifestManage.Instence.UpdateManifestDB(_targetDeviceDb.QueryBackupPath, TargetfileId, manifestValues.newIdLength, manifestValues.deleteBytes);
+                        ManifestManage.Instence.UpdateManifestDB(_targetDeviceDb.QueryBackupPath, TargetfileId, manifestValues.length, manifestValues.hash);
                     }
                     else
                     {

@@ -10,17 +10,12 @@
  * _dataDal.attaDataDic instead of a source backup, and UpdateDataManifest then refreshes one fixed
  * key's manifest entry in both backups.
  */
-using calriVio.Core.CloneMerge.CloneTask;
-using calriVio.Core.CloneMerge.PhoneInfo;
-using calriVio.Core.Common;
-using calriVio.Core.CloneMerge.Data.Entity;
 using calriVio.Core.Backup.DataExtract;
+using ManifestExtractService = calriVio.Core.Backup.DataExtract.ManifestExtractService;
 using calriVio.Core.Backup.Model;
 using calriVio.Core.Backup.Model.ManifestModel;
-using calriVio.Core.BackupDecryption.Common;
 using calriVio.DB.iOSDbManage;
 using calriVio.DB.Manifest;
-using calriVio.DB.MessageDb;
 using calriVio.DB.iOSModel;
 using System;
 using System.Collections.Generic;
@@ -30,7 +25,6 @@ using System.IO;
 using calriVio.Utilities;
 using PhoneTrans.Enums;
 using calriVio.Utilities.FileOperation;
-using calriVio.Core.Backup.Model.DataBaseModel;
 
 namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
 {
@@ -102,7 +96,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                 // what the loop below matches against record paths.
                 foreach (var item in noStickerFiles)
                 {
-                    string tempPath = GetUniquePath(SMSAttacmentPath, item.Substring(2), false);
+                    GetUniquePath(SMSAttacmentPath, item.Substring(2), false);
                 }
                 List<string> getAttachmentPath = new List<string>();
                 foreach (MBFileRecord item in attMbdbinfos)
@@ -236,7 +230,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
             {
                 foreach (var item in noStickerFiles)
                 {
-                    string tempPath = GetUniquePath(SMSAttacmentPath, item.Substring(2), false);
+                    GetUniquePath(SMSAttacmentPath, item.Substring(2), false);
                 }
             }
             catch (Exception e)
@@ -338,7 +332,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
             {
                 foreach (var item in noStickerFiles)
                 {
-                    string tempPath = GetUniquePath(SMSAttacmentPath, item.Substring(2), false);
+                    GetUniquePath(SMSAttacmentPath, item.Substring(2), false);
                 }
                 
             }
@@ -460,7 +454,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
             {
                 foreach (var item in noStickerFiles)
                 {
-                    string tempPath = GetUniquePath(SMSAttacmentPath, item.Substring(2), false);
+                    GetUniquePath(SMSAttacmentPath, item.Substring(2), false);
                 }
             }
             catch (Exception e)
@@ -577,7 +571,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                 // characters.
                 foreach (string temp in attaDBMapBackupPath.Keys)
                 {
-                    string path = GetUniquePath(SMSAttacmentPath, temp, false);
+                    GetUniquePath(SMSAttacmentPath, temp, false);
                 }
             }
             catch (Exception e)
@@ -710,7 +704,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                 foreach (string temp in attaDBMapBackupPath.Keys)
                 {
                     // The first two characters of each key are dropped before GetUniquePath.
-                    string path = GetUniquePath(SMSAttacmentPath, temp.Substring(2), false);
+                    GetUniquePath(SMSAttacmentPath, temp.Substring(2), false);
                 }
             }
             catch (Exception e)

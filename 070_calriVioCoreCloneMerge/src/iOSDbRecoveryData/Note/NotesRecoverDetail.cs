@@ -10,6 +10,7 @@
  * whole list. UpdateDataManifest then refreshes the manifest checksums of both backups.
  */
 using calriVio.Core.Backup.DataExtract;
+using ManifestExtractService = calriVio.Core.Backup.DataExtract.ManifestExtractService;
 using calriVio.Core.Backup.Model.ManifestModel;
 using calriVio.Core.BackupDecryption;
 using calriVio.Utilities;

@@ -8,9 +8,9 @@
  * and records and puts the source's in their place.
  */
 using calriVio.Core.Backup.DataExtract;
+using ManifestExtractService = calriVio.Core.Backup.DataExtract.ManifestExtractService;
 using calriVio.Core.Backup.Model.ManifestModel;
 using calriVio.Db.iOSDeviceDbService;
-using calriVio.DB.iOSDeviceDbService.DbFiles;
 using calriVio.DB.iOSModel;
 using calriVio.Utilities;
 using calriVio.Utilities.FileOperation;

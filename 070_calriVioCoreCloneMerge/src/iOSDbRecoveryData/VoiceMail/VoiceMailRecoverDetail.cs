@@ -22,7 +22,6 @@ using calriVio.Core.Backup.DataExtract;
 using calriVio.Utilities.FileOperation;
 using calriVio.DB.iOSModel;
 using calriVio.DB.Manifest;
-using plist;
 
 namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
 {
