@@ -32,5 +32,11 @@ namespace PhoneTrans.Enums.Backup
 		SALine = 302,
 
 		SAViber = 303,
+
+		// The iOS backup query's names (068): its full backup and its backup of single
+		// categories, which it unpacks before reading.
+		UnKnown = Unknown,
+		Fully = PTF,
+		Customizable = SingleData,
 	}
 }
