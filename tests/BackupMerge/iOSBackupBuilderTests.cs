@@ -1,0 +1,99 @@
+using System;
+using System.Linq;
+using System.Threading;
+using calriVio.Core.CloneMerge;
+using calriVio.DB.iOSDbManage;
+using calriVio.DBv15.Entity.MessageEntity;
+using calriVio.DBv15.Entity.NoteEntity.New;
+using Tests.iOSDb;
+using Xunit;
+
+namespace Tests.BackupMerge
+{
+    /// <summary>
+    /// Two iOS 15 backups merged into one: the target keeps its messages and notes and gains the
+    /// source's, read back through the target's own readers.
+    /// </summary>
+    public class iOSBackupBuilderTests : IClassFixture<ReadersRegistered>
+    {
+        private const string Notes = "AppDomainGroup-group.com.apple.notes";
+
+        /// <summary>
+        /// CREATE TABLE statements with the columns of the iOS 15 entities, the key first.
+        /// </summary>
+        private static string[] Tables(params Type[] entities)
+        {
+            return entities.Select(t => "CREATE TABLE " + t.Name + " (" + string.Join(", ", t.GetProperties()
+                .OrderBy(p => p.Name == "ROWID" || p.Name == "Z_PK" ? 0 : 1)
+                .Select(p => p.Name == "ROWID" || p.Name == "Z_PK" ? p.Name + " INTEGER PRIMARY KEY" : p.Name)) + ")").ToArray();
+        }
+
+        private static void AddMessages(BackupFolder backup, string address, string text)
+        {
+            backup.AddDatabase("HomeDomain", "Library/SMS/sms.db", Tables(typeof(chat), typeof(handle), typeof(chat_handle_join), typeof(message), typeof(chat_message_join), typeof(attachment), typeof(message_attachment_join))
+                .Concat(new[]
+                {
+                    $"INSERT INTO chat (ROWID, guid, chat_identifier, service_name) VALUES (1, 'iMessage;-;{address}', '{address}', 'iMessage')",
+                    $"INSERT INTO handle (ROWID, id, service) VALUES (1, '{address}', 'iMessage')",
+                    "INSERT INTO chat_handle_join VALUES (1, 1)",
+                    $"INSERT INTO message (ROWID, guid, text, handle_id, service, date, is_from_me) VALUES (1, 'G-{address}', '{text}', 1, 'iMessage', 653529600000000000, 0)",
+                    "INSERT INTO chat_message_join (chat_id, message_id, message_date) VALUES (1, 1, 653529600000000000)",
+                }).ToArray());
+        }
+
+        /// <summary>
+        /// A notes store with one account, one folder and one note with its data.
+        /// </summary>
+        private static void AddNotes(BackupFolder backup, string folder, string note)
+        {
+            backup.AddDatabase(Notes, "NoteStore.sqlite", Tables(typeof(ZICCLOUDSYNCINGOBJECT), typeof(ZICNOTEDATA))
+                .Concat(new[]
+                {
+                    // A column of the phone's store that the reader selects and the entity lacks.
+                    "ALTER TABLE ZICCLOUDSYNCINGOBJECT ADD COLUMN ZSTATE1 INTEGER",
+                    "CREATE TABLE Z_PRIMARYKEY (Z_ENT INTEGER PRIMARY KEY, Z_NAME VARCHAR, Z_SUPER INTEGER, Z_MAX INTEGER)",
+                    "INSERT INTO Z_PRIMARYKEY VALUES (1, 'ICCloudSyncingObject', 0, 3), (2, 'ICAccount', 1, 0), (3, 'ICFolder', 1, 0), (4, 'ICNote', 1, 0), (5, 'ICNoteData', 0, 1)",
+                    "INSERT INTO ZICCLOUDSYNCINGOBJECT (Z_PK, Z_ENT, ZIDENTIFIER, ZNAME) VALUES (1, 2, 'LocalAccount', 'On My iPhone')",
+                    $"INSERT INTO ZICCLOUDSYNCINGOBJECT (Z_PK, Z_ENT, ZIDENTIFIER, ZTITLE2, ZOWNER) VALUES (2, 3, 'F-{folder}', '{folder}', 1)",
+                    $"INSERT INTO ZICCLOUDSYNCINGOBJECT (Z_PK, Z_ENT, ZIDENTIFIER, ZTITLE1, ZFOLDER, ZACCOUNT3, ZNOTEDATA) VALUES (3, 4, 'N-{note}', '{note}', 2, 1, 1)",
+                    $"INSERT INTO ZICNOTEDATA (Z_PK, Z_ENT, ZNOTE, ZDATA) VALUES (1, 5, 3, x'0102')",
+                }).ToArray());
+        }
+
+        [Fact]
+        public void MergesTheMessagesAndNotesOfOneBackupIntoAnother()
+        {
+            using (var source = new BackupFolder("15.4.1"))
+            using (var target = new BackupFolder("15.4.1"))
+            {
+                AddMessages(source, "+4670111", "See you at eight");
+                AddNotes(source, "Trips", "Packing list");
+                AddMessages(target, "+4670222", "Call me");
+                AddNotes(target, "Trips", "Tickets");
+
+                Assert.True(new iOSBackupBuilder(false).StartBuild(source.Path, source.Path, null, target.Path, new CancellationTokenSource()));
+
+                var merged = new iOSDbFactory(target.Path);
+                try
+                {
+                    Assert.Equal(new[] { "Call me", "See you at eight" }, merged.Message.GetMessage().OrderBy(m => m.ROWID).Select(m => m.text));
+                    Assert.Equal(new[] { "+4670222", "+4670111" }, merged.Message.GetChat().OrderBy(c => c.ROWID).Select(c => c.chat_identifier));
+
+                    var objects = merged.Note.GetNoteObject();
+                    var folder = objects.Single(o => o.ZTITLE2 == "Trips");
+                    var notes = objects.Where(o => o.ZTITLE1 != null).OrderBy(o => o.Z_PK).ToList();
+                    Assert.Equal(new[] { "Tickets", "Packing list" }, notes.Select(n => n.ZTITLE1));
+                    // The source note joins the target's folder and account, with its own data.
+                    Assert.Equal(folder.Z_PK, notes[1].ZFOLDER);
+                    Assert.Equal(1, notes[1].ZACCOUNT3);
+                    Assert.Equal(new byte[] { 1, 2 }, merged.Note.GetNOTEDATA().Single(d => d.Z_PK == notes[1].ZNOTEDATA).ZDATA);
+                    Assert.Equal(notes[1].Z_PK, merged.Note.GetPRIMARYKEY().Single(k => k.Z_NAME == "ICCloudSyncingObject").Z_MAX);
+                }
+                finally
+                {
+                    merged.CloseDb();
+                }
+            }
+        }
+    }
+}
