@@ -25,9 +25,10 @@ namespace Tests.BackupDecryption
     /// DPSL/DPIC, then PBKDF2-SHA1 over SALT/ITER), and the ManifestKey; Manifest.db and each file
     /// are AES-CBC encrypted with keys wrapped by a class key.
     /// </summary>
+    [Collection("BackupState")]
     public class DecriptionAbove4Tests
     {
-        private const string Password = "secret";
+        internal const string Password = "secret";
         private const int ManifestClass = 4;
         private const int CurveClass = 2;
 
@@ -96,7 +97,7 @@ namespace Tests.BackupDecryption
             }
         }
 
-        private class ClassKeys
+        internal class ClassKeys
         {
             public byte[] CurvePublic;
         }
@@ -105,7 +106,7 @@ namespace Tests.BackupDecryption
         /// Makes the backup encrypted: writes its keybag and manifest key into Manifest.plist and
         /// encrypts Manifest.db with the manifest's class key.
         /// </summary>
-        private static ClassKeys Encrypt(string backupPath)
+        internal static ClassKeys Encrypt(string backupPath)
         {
             byte[] salt = Random(20), doubleSalt = Random(20);
             const int iterations = 10, doubleIterations = 20;

@@ -16,11 +16,22 @@ namespace Tests.BackupDecryption
     /// tests point at a temporary folder (Mono reads it from XDG_CONFIG_HOME). DecryptBackup (067)
     /// holds it, and the service copy (023) its keybag part.
     /// </summary>
+    [Collection("BackupState")]
     public class ManifestCacheConfigTests
     {
         static ManifestCacheConfigTests()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+        }
+
+        /// <summary>
+        /// Each test starts as the program does: caches that other tests opened may still look in an
+        /// earlier application-data folder.
+        /// </summary>
+        public ManifestCacheConfigTests()
+        {
+            Forget(typeof(ManifestCacheConfig));
+            Forget(typeof(ServiceManifestCacheConfig));
         }
 
         /// <summary>A backup folder with its Manifest.plist and Manifest.db.</summary>

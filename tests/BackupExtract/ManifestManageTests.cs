@@ -16,6 +16,7 @@ namespace Tests.BackupExtract
     /// The backup's file index as the extract services query it: records by domain and path,
     /// each with where its content is stored and what the index says of it.
     /// </summary>
+    [Collection("BackupState")]
     public class ManifestManageTests
     {
         private const string Attachment = "Library/SMS/Attachments/0b/11/IMG_0002.jpeg";

@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Tests.BackupExtract
 {
+    [Collection("BackupState")]
     public class iOSBackupDataExtractorTests : IClassFixture<ReadersRegistered>
     {
         /// <summary>

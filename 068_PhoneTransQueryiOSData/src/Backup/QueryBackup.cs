@@ -389,8 +389,12 @@ namespace PhoneTrans.Query.iOS.Data.Backup
             {
                 if (!isLowBackup)
                     queryData._decription = new DecriptionAbove4(backupPath);
+#if MISSING_CORE_DECRIPTION_BELOW4
+                // 057 holds DecriptionBelow4 only over the interactive models' records, not as a
+                // decryptor of this query's records; GetQueryKey never asks for it.
                 else
                     queryData._decription = new DecriptionBelow4(backupPath);
+#endif
             }
             return queryData._decription.VerifyPassword(password);
         }
