@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.BackupExtract
 {
-    [Collection("BackupState")]
+    [Collection(AppDataFolder.Name)]
     public class iOSBackupDataExtractorTests : IClassFixture<ReadersRegistered>
     {
         /// <summary>

@@ -20,10 +20,9 @@ namespace Tests.QueryiOS
     /// A query key hands its cancellation to the shared ManifestManage (085), which StopQuery
     /// cancels; the program's next query key replaces it. These tests run apart from the other
     /// users of the backup readers' shared state and give it back uncancelled. An encrypted backup
-    /// is unlocked into the program's cache, in the temporary application-data folder that the
-    /// encryption helper's tests set.
+    /// is unlocked into the program's cache, in the tests' application-data folder.
     /// </summary>
-    [Collection("BackupState")]
+    [Collection(AppDataFolder.Name)]
     public class QueryBackupTests : IClassFixture<ReadersRegistered>, IDisposable
     {
         public void Dispose()
