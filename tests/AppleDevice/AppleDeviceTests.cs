@@ -15,11 +15,14 @@ namespace Tests.AppleDevice
 {
     /// <summary>
     /// The device object and what runs on it, on the device that the Apple device layer presents
-    /// for a folder the test lays out (the AppleDeviceFolder setting). One class: the setting is
-    /// the layer's, shared by all.
+    /// for a folder the test lays out (the AppleDeviceFolder setting). The setting is the layer's,
+    /// shared by all: the classes that set it run in one collection, one after another.
     /// </summary>
+    [Collection(Name)]
     public partial class AppleDeviceTests : IDisposable
     {
+        public const string Name = "AppleDevice";
+
         private const string Udid = "00008030-001A2B3C4D5E6F70";
         private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         private readonly byte[] _photo = Enumerable.Range(0, 300000).Select(i => (byte)(i * 7)).ToArray();

@@ -25,6 +25,7 @@ namespace Tests.BackupExecutor
     /// The iOS backup executor (053) and the export to the PC (083) on the device the Apple device
     /// layer presents for a folder the test lays out; the device's backup service does not start there.
     /// </summary>
+    [Collection(AppleDevice.AppleDeviceTests.Name)]
     public partial class BackupExecutorTests : IDisposable
     {
         private const string Udid = "00008110-0011223344556677";

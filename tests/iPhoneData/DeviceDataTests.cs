@@ -24,6 +24,7 @@ namespace Tests.iPhoneData
     /// The device data readers (048) on the device the Apple device layer presents for a folder
     /// the test lays out: Device.plist for its values, Media/ for its file system.
     /// </summary>
+    [Collection(AppleDevice.AppleDeviceTests.Name)]
     public class DeviceDataTests : IDisposable
     {
         private const string Udid = "00008101-000A1B2C3D4E5F60";
