@@ -166,6 +166,24 @@ namespace PhoneTrans.Enums.DeviceData
 		CAT_APPS_DOCUMENT = iBooks,
 		CAT_DOCUMENTS = Info,
 
+		// The Android restore's names (072: RestoreBackup's category mask, the importers' uploads).
+		DATA_TYPE_APK = Apk,
+		DATA_TYPE_APP = Apps,
+		DATA_TYPE_VOICE_MEMO = VoiceMemos,
+		DATA_TYPE_CALENDAR = Calendar,
+		DATA_TYPE_CALL = CallHistory,
+		DATA_TYPE_CONTACT = Contacts,
+		DATA_TYPE_DOCUMENT = Document,
+		DATA_TYPE_EBOOK = iBooks,
+		DATA_TYPE_PHOTO_LIBRARY = Photos,
+		DATA_TYPE_Ringtone = Ringtones,
+		DATA_TYPE_MOVIE = Videos,
+		DATA_TYPE_ZIP = Zip,
+		DATA_TYPE_SMS = Message,
+		CALENDAR = Calendar,
+		HISTORY = CallHistory,
+		CONTACT = Contacts,
+
 		// The Android backup's names (AndroidBackup, its converters and their .list files).
 		App = Apps,
 		Audio = Music,
@@ -208,6 +226,47 @@ namespace PhoneTrans.Enums.DeviceData
 		TV = TVShow,
 		Videos_MovieVideo = TVShow,
 		NOSelect = None,
-		Disabled = None
+		Disabled = None,
+
+		// The transfer's names (042): the iOS route's media and file categories, and the category
+		// match. Kik and a picked path have no bit of their own elsewhere; media documents are the
+		// books, whole file systems the documents.
+		ITunesU = iTunesU,
+		PodCast = Podcasts,
+		AudioBook = AudioBooks,
+		IBooks = iBooks,
+		Voicememo = VoiceMemos,
+		Media = Photos,
+		File = Document,
+		FileSystem = Document,
+		MediaDocuments = iBooks,
+		Kik = 0x40000000000000L,
+		Path = 0x80000000000000L,
+
+		// The restore to an iPhone (014): the categories it sends to the device, inserts into a
+		// backup or syncs as media, and the keys of its media transfer. Those that its switches
+		// list beside the categories above have bits of their own.
+		AllContacts = Contacts,
+		NoteBooks = Notes,
+		Notification = Systemnotifications,
+		Audios = Music,
+		TonesRingtone = Ringtones,
+		Realtones = Tone,
+		Movies = 0x100000000000000L,
+		TVShows = TVShow,
+		VideoPodcasts = Podcasts,
+		PodcastVideos = 0x200000000000000L,
+		StickyNotes = 0x400000000000000L,
+		Safari = SafariHistory,
+		FavoriteSafari = Bookmarks,
+		CAMERAROLLPHOTO = Photos,
+		CAMERAROLLVIDEO = PhotoVideo,
+		PLAYLIST = Playlists,
+		VIDEO = Videos,
+		TVSHOW = TVShow,
+		CINEMA = Movies,
+		VOICEMEMO = VoiceMemos,
+		EBOOK = iBooks,
+		EBOOK_PDF = PDF
 	}
 }

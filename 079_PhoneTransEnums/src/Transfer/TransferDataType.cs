@@ -32,6 +32,13 @@ namespace PhoneTrans.Enums.Transfer
 		// backup keeps of it, paths on this computer, as iOSDevice.
 		Backup = Android,
 		Device = iOS,
-		iOSDevice = Computer
+		iOSDevice = Computer,
+
+		// The transfer's names (042): an iOS source and target (IOS), the iPhone's own records as
+		// the iOS converter makes them (ITunes, Phone), and the Android phone app's records (File).
+		IOS = iOS,
+		ITunes = iOS,
+		Phone = iOS,
+		File = Android
 	}
 }

@@ -45,6 +45,8 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
         AlbumSmar = 0x4000000,
         // A note's attachment.
         CANOTE = 0x8000000,
+        // An app among the files of a transfer (AbstractProgress); the database stores none.
+        App = 0x10000000,
 
         // The names the media converters (043) use for kinds above: the same values.
         ITunesU = iTunesU,
@@ -65,7 +67,21 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
         iTunesUAudio = iTunesUGroup | Audio,
         EPUB = Books,
         PDF = PDFBooks,
-        PhotoVideo = Photo | Video
+        PhotoVideo = Photo | Video,
+
+        // The transfer's name (042) for a voice memo track.
+        Voicememo = VoiceMemo,
+
+        // The restore's names (014) for the media folders of a backup: the photo library and the
+        // camera roll's videos, a rented movie, a TV show's video, voice memos, and PDF books of
+        // sound or video (their parts' bits, as above).
+        PHOTO = Photo,
+        CAMERAROLL = PhotoVideo,
+        MovieRent = Movies,
+        TVShowVideo = TV_Show_Video,
+        VoiceMemos = VoiceMemo,
+        PDFBooksAudio = PDFBooks | Music,
+        PDFBooksVideo = PDFBooks | Video
     }
 
     /// <summary>Size of artwork asked for: UI for lists, Full for the whole image.</summary>
