@@ -75,5 +75,15 @@ namespace AppTrans.Interactive.Enums.Transfer
         /// 导出app（升级）
         /// </summary>
         Transfer_Step_ExportApp,
+
+        /// <summary>
+        /// 写入聊天记录（WhatsApp）
+        /// </summary>
+        StartWriteData,
+
+        /// <summary>
+        /// 还原聊天记录（WhatsApp）
+        /// </summary>
+        StartRestore,
     }
 }

@@ -25,10 +25,7 @@ namespace calriVio.Service.WhatsApp.Merge
         public FromAndroid(string backupPath)
         {
             _backupPath = backupPath;
-            // When the path ends with a backslash, the folder itself is handed to
-            // AndroidWhatsAppDb without msgstore.db appended. Only a path without a trailing
-            // separator gets "\msgstore.db" added.
-            _whatsAppDb = new AndroidWhatsAppDb(Path.Combine(_backupPath.EndsWith("\\") ? _backupPath : _backupPath + "\\msgstore.db"));
+            _whatsAppDb = new AndroidWhatsAppDb(Path.Combine(_backupPath, "msgstore.db"));
             if (new FileInfo(Path.Combine(_backupPath, "contact.json")).Exists)
             {
                 whatsAppContactDatas = JsonConvert.DeserializeObject<List<WhatsAppContactData>>(File.ReadAllText(Path.Combine(_backupPath, "contact.json")));
@@ -69,10 +66,10 @@ namespace calriVio.Service.WhatsApp.Merge
                     //不能删除！
                     chat.ChatName = chat.ChatAccount.Split('@')[0];
                 }
-                chat.AndroidJid = _whatsAppDb.GetJid(chat.ChatAccount).FirstOrDefault();
+                chat.AndroidJid = _whatsAppDb.GetJid(chat.ChatAccount);
                 if (chat.AndroidJid != null)
                 {
-                    chat.AndroidChat = _whatsAppDb.GetChat(chat.AndroidJid._id).FirstOrDefault();
+                    chat.AndroidChat = _whatsAppDb.GetChat(chat.AndroidJid._id);
                 }
                 chat.GroupInfo = GetGroupInfo(chat);
                 chat.Messages = GetWAMessage(chat, progress);
@@ -227,7 +224,7 @@ namespace calriVio.Service.WhatsApp.Merge
             else
             {
                 /*-- 群聊 --*/
-                receipts receipt = _whatsAppDb.GetReceipts(ms.key_id).FirstOrDefault(p => p.key_id == ms.key_id);
+                receipts receipt = _whatsAppDb.GetReceipts(ms.key_id);
                 message.AndroidReceipts = receipt;
                 string account = receipt?.remote_resource;
                 if (!String.IsNullOrEmpty(account))

@@ -64,9 +64,9 @@ namespace calriVio.Service.WhatsApp.Merge
                 // be present or .Value throws.
                 chat.CreateTime = GetDateTime((cl.creation ?? 0) > 0 ? cl.creation.Value : cl.sort_timestamp.Value);
                 chat.AndroidData = cl;
-                chat.AndroidJid = _whatsAppDb.GetJid(chat.ChatAccount).FirstOrDefault();
+                chat.AndroidJid = _whatsAppDb.GetJid(chat.ChatAccount);
                 if (chat.AndroidJid != null)
-                    chat.AndroidChat = _whatsAppDb.GetChat(chat.AndroidJid._id).FirstOrDefault();
+                    chat.AndroidChat = _whatsAppDb.GetChat(chat.AndroidJid._id);
                 chat.GroupInfo = GetGroupInfo(chat);
                 chat.Messages = GetWAMessage(chat, totalprogress);
                 // Max throws on a chat with no messages, and LastOrDefault(...).Text would throw
@@ -192,7 +192,7 @@ namespace calriVio.Service.WhatsApp.Merge
                     message.Flags = Flags.HasNoUrlFlag;
                 else if (message.MessageType == MessageType.Group)
                     message.Flags = Flags.GroupChatInfoAddedFlag;
-                else if (message.MessageType == MessageType.Photo)
+                else if (message.MessageType == MessageType.Video)
                     message.Flags = Flags.HasQuotedMessageFlag;
                 // Type 0 is plain text held in data. For every other type the caption is used, or
                 // an empty string when there is none.
@@ -220,7 +220,7 @@ namespace calriVio.Service.WhatsApp.Merge
                 return ms.key_from_me ? ms.key_remote_jid : ms.remote_resource;
             // In group chats the receipt row gives the real sender, because the message row's
             // remote jid is the group itself.
-            var receipts = _whatsAppDb.GetReceipts(ms.key_id).FirstOrDefault(p => p.key_id == ms.key_id);
+            var receipts = _whatsAppDb.GetReceipts(ms.key_id);
             // The receipt is stored on the message even when it is null, so later code always
             // reads the field that was set here.
             message.AndroidReceipts = receipts;//假如不能为null，后面方法中引用不到
@@ -415,28 +415,28 @@ namespace calriVio.Service.WhatsApp.Merge
                     messageType = MessageType.Document;
                     break;
                 case 9L:
-                    messageType = MessageType.Text;
+                    messageType = MessageType.Document;
                     break;
                 case 1L:
-                    messageType = MessageType.Audio;
+                    messageType = MessageType.Image;
                     break;
                 case 20L:
                     messageType = MessageType.GroupInvite;
                     break;
                 case 3L:
-                    messageType = MessageType.Photo;
+                    messageType = MessageType.Video;
                     break;
                 case 13L:
-                    messageType = MessageType.Contacts;
+                    messageType = MessageType.Gif;
                     break;
                 case 4L:
-                    messageType = MessageType.Location;
+                    messageType = MessageType.Contact;
                     break;
                 case 14L:
                     messageType = MessageType.Group;
                     break;
                 case 2L:
-                    messageType = MessageType.Video;
+                    messageType = MessageType.Audio;
                     break;
                 case 5L:
                     messageType = MessageType.GifVideo;

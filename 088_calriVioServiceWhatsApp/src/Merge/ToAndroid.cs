@@ -37,10 +37,8 @@ namespace calriVio.Service.WhatsApp.Merge
             this._ipAndPort = ipAndPort;
             this._targetPath = targetPath;
 
-            // The database file is always msgstore.db directly inside targetPath, whether or not
-            // targetPath ends with a backslash. Path.Combine gets a single argument here, so it
-            // adds no separator of its own.
-            var p = Path.Combine(_targetPath.EndsWith("\\") ? _targetPath + "msgstore.db" : _targetPath + "\\msgstore.db");
+            // The database file is always msgstore.db directly inside targetPath.
+            var p = Path.Combine(_targetPath, "msgstore.db");
 
             this._whatsAppDb = new AndroidWhatsAppDb(p);
         }
@@ -150,10 +148,10 @@ namespace calriVio.Service.WhatsApp.Merge
                     }
                     else
                     {
-                        // A plain text message with neither text nor media is skipped. No message,
+                        // A system message with neither text nor media is skipped. No message,
                         // receipt or media row is written for it. Because of the early return, it
                         // also sends no progress report.
-                        if (ms.MessageType == MessageType.信息 && string.IsNullOrEmpty(ms.Text) && ms.Media == null)
+                        if (ms.MessageType == MessageType.System && string.IsNullOrEmpty(ms.Text) && ms.Media == null)
                         {
                             return;
                         }
@@ -254,7 +252,7 @@ namespace calriVio.Service.WhatsApp.Merge
                     }
                     _whatsAppDb.InsertReceipt(receipts);
                     //如果消息包含音视频图片等
-                    if (ms.MessageType != MessageType.Call && ms.MessageType != MessageType.信息
+                    if (ms.MessageType != MessageType.Text && ms.MessageType != MessageType.System
                         && ms.MessageType != MessageType.群通知 && ms.MessageType != MessageType.群设置消息
                         && ms.MessageType != MessageType.VCard && ms.MessageType != MessageType.联系人组)
                     {
@@ -616,8 +614,7 @@ namespace calriVio.Service.WhatsApp.Merge
                 case MessageType.群设置消息:
                     returnvalue = 16;
                     break;
-                case MessageType.信息:
-                    // Plain text messages use -1.
+                case MessageType.System:
                     returnvalue = -1;
                     break;
 

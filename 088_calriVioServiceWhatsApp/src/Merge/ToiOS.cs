@@ -26,10 +26,7 @@ namespace calriVio.Service.WhatsApp.Merge
         {
             this._sourceData = sourceData;
             this._targetPath = targetPath;
-            string dbFile = Path.Combine(new string[]
-            {
-                this._targetPath.EndsWith("\\") ? this._targetPath : (this._targetPath + "\\7c\\7c7fba66680ef796b916b067077cc246adacf01d")
-            });
+            string dbFile = Path.Combine(this._targetPath, "7c", "7c7fba66680ef796b916b067077cc246adacf01d");
             FileInfo fileInfo = new FileInfo(dbFile);
             if (!fileInfo.Exists)
             {
@@ -85,7 +82,7 @@ namespace calriVio.Service.WhatsApp.Merge
                     zwachatsession.ZLOCATIONSHARINGENDDATE = zwachatsession.ZLASTMESSAGEDATE;
                     zwachatsession.ZLASTMESSAGETEXT = ((p.GroupInfo == null) ? "GAA=" : null);
                 }
-                int chat_id = this._whatsAppDb.InsertWACHATSESSION(zwachatsession);
+                int chat_id = (int)this._whatsAppDb.InsertWACHATSESSION(zwachatsession);
                 Dictionary<string, int> groupMembers = new Dictionary<string, int>();
                 if (p.GroupMembers != null)
                 {
@@ -109,7 +106,7 @@ namespace calriVio.Service.WhatsApp.Merge
                             zwagroupmember.ZCONTACTNAME = "";
                             zwagroupmember.ZMEMBERJID = member.MemberJID;
                         }
-                        int gm_id = this._whatsAppDb.InsertWAGROUPMEMBER(zwagroupmember);
+                        int gm_id = (int)this._whatsAppDb.InsertWAGROUPMEMBER(zwagroupmember);
                         groupMembers.Add(zwagroupmember.ZMEMBERJID, gm_id);
                     });
                 }
@@ -135,7 +132,7 @@ namespace calriVio.Service.WhatsApp.Merge
                         zwagroupinfo.ZPICTUREID = p.GroupInfo.PictureID;
                         zwagroupinfo.ZSUBJECTOWNERJID = p.GroupInfo.SubjectOwnerJID;
                     }
-                    gi_id = this._whatsAppDb.InsertWAGROUPINFO(zwagroupinfo);
+                    gi_id = (int)this._whatsAppDb.InsertWAGROUPINFO(zwagroupinfo);
                 }
                 if (p.GroupMembersChange != null)
                 {
@@ -206,7 +203,7 @@ namespace calriVio.Service.WhatsApp.Merge
                         zwamessage.ZSTANZAID = ms.StanzaID;
                         zwamessage.ZTEXT = ms.Text;
                     }
-                    message_id = this._whatsAppDb.InsertWAMESSAGE(zwamessage);
+                    message_id = (int)this._whatsAppDb.InsertWAMESSAGE(zwamessage);
                     if (ms.Media != null)
                     {
                         ZWAMEDIAITEM zwamediaitem = null;
@@ -242,18 +239,18 @@ namespace calriVio.Service.WhatsApp.Merge
                                 zwamediaitem.ZMETADATA = null;
                             }
                         }
-                        int media_id = this._whatsAppDb.InsertWAMEDIAITEM(zwamediaitem);
+                        int media_id = (int)this._whatsAppDb.InsertWAMEDIAITEM(zwamediaitem);
                         this._whatsAppDb.UpdateWAMESSAGE(media_id, (long)message_id);
                     }
                     this.TransferProgress?.Invoke(_totalprogress * _totalmessageprogress, (ms.Media != null) ? ms.Media.MediaName : ms.Text);
                 });
                 if (gi_id == -1)
                 {
-                    this._whatsAppDb.UpdateWACHATSESSION(chat_id, message_id);
+                    this._whatsAppDb.UpdateWACHATSESSION(chat_id, message_id, docId - 1);
                 }
                 else
                 {
-                    this._whatsAppDb.UpdateWACHATSESSION(chat_id, message_id, gi_id);
+                    this._whatsAppDb.UpdateWACHATSESSION(chat_id, message_id, gi_id, docId - 1);
                 }
                 Trace.TraceInformation("Insert WhatsApp To Android Chat List Success,chat_id=" + chat_id.ToString());
                 this.TransferProgress?.Invoke(_totalprogress, p.ChatAccount);
@@ -417,37 +414,37 @@ namespace calriVio.Service.WhatsApp.Merge
             int result = 0;
             switch (messageType)
             {
-                case MessageType.Text:
+                case MessageType.Document:
                     result = 8;
                     break;
                 case MessageType.Image:
                     result = 1;
                     break;
-                case MessageType.Video:
+                case MessageType.Sticker:
                     result = 15;
                     break;
-                case MessageType.Audio:
+                case MessageType.Video:
                     result = 2;
                     break;
-                case MessageType.VCard:
+                case MessageType.Gif:
                     result = 11;
                     break;
-                case MessageType.Location:
+                case MessageType.Contact:
                     result = 4;
                     break;
-                case MessageType.EventText:
+                case MessageType.VCardContact:
                     result = 4;
                     break;
-                case MessageType.EventMediaHiden:
+                case MessageType.Audio:
                     result = 3;
                     break;
-                case MessageType.EventMediaDelete:
+                case MessageType.Location:
                     result = 5;
                     break;
-                case MessageType.EventMediaDeleteAnother:
+                case MessageType.LiveLocation:
                     result = 5;
                     break;
-                case MessageType.Link:
+                case MessageType.System:
                     result = 10;
                     break;
             }
