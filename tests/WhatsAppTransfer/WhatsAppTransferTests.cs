@@ -4,6 +4,7 @@ using System.Linq;
 using AppTrans.Interactive.Enums.Transfer;
 using calriVio.DB.WhatsApp;
 using calriVio.DB.WhatsApp.AndroidEntity;
+using calriVio.Service.iTunesBackup.DataExtract;
 using calriVio.Service.WhatsAppTransfer.Transfer;
 using Tests.Internet;
 using Tests.iOSDb;
@@ -42,7 +43,9 @@ namespace Tests.WhatsAppTransfer
 
         private static string AddChatStorage(BackupFolder backup, params string[] rows)
         {
-            string chatStorage = backup.AddFile(Domain, "ChatStorage.sqlite");
+            // Listed in Manifest.db with its MBFile archive, as the phone writes it.
+            byte[] archive = ManifestManage.Instence.CreateNoteManifestFileBytes(ManifestManage.Instence.CreateMBFileRecordObject("ChatStorage.sqlite", Domain));
+            string chatStorage = backup.AddFile(Domain, "ChatStorage.sqlite", null, archive);
             File.Copy(iOSWhatsAppDbTests.NewChatStorage(rows), chatStorage);
             return chatStorage;
         }
@@ -87,6 +90,41 @@ namespace Tests.WhatsAppTransfer
 
                 string key = BackupFolder.FileKey(Domain, "Message/Media/WhatsApp Images/a.jpg");
                 Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(backup.Path, key.Substring(0, 2), key)));
+                // The backup's index lists the picture and its folders for the restore.
+                Assert.Equal(1, Sql.Scalar(Path.Combine(backup.Path, "Manifest.db"), "SELECT count(*) FROM Files WHERE fileID = '" + key + "' AND flags = 1"));
+                Assert.Equal(3, Sql.Scalar(Path.Combine(backup.Path, "Manifest.db"), "SELECT count(*) FROM Files WHERE relativePath IN ('Message', 'Message/Media', 'Message/Media/WhatsApp Images') AND flags = 2"));
+            }
+        }
+
+        [Fact]
+        public void IosChatsAreMergedIntoTheChatStorageOfAnotherIosBackup()
+        {
+            using (var source = new BackupFolder("14.0"))
+            using (var target = new BackupFolder("15.0"))
+            {
+                AddChatStorage(source,
+                    "INSERT INTO ZWACHATSESSION (Z_PK, ZSESSIONTYPE, ZCONTACTJID, ZPARTNERNAME, ZMESSAGECOUNTER) VALUES (5, 0, '111@s.whatsapp.net', 'Ann', 9)",
+                    "INSERT INTO ZWAMESSAGE (Z_PK, ZCHATSESSION, ZMESSAGEDATE, ZISFROMME, ZMESSAGETYPE, ZSORT, ZSTANZAID, ZTEXT, ZMEDIAITEM) VALUES (7, 5, 600000100, 0, 0, 7, 'S1', 'hello', NULL), (8, 5, 600000200, 1, 1, 8, 'S2', 'beach', 3)",
+                    "INSERT INTO ZWAMEDIAITEM (Z_PK, ZMESSAGE, ZMEDIALOCALPATH, ZTITLE) VALUES (3, 8, 'Media/111@s.whatsapp.net/x.jpg', 'beach')");
+                source.AddFile(Domain, "Message/Media/111@s.whatsapp.net/x.jpg", new byte[] { 1, 2, 3 });
+                // The target phone already has this chat, with an earlier message.
+                string chatStorage = AddChatStorage(target,
+                    "INSERT INTO ZWACHATSESSION (Z_PK, ZSESSIONTYPE, ZCONTACTJID, ZPARTNERNAME, ZMESSAGECOUNTER) VALUES (1, 0, '111@s.whatsapp.net', 'Ann Lee', 2)",
+                    "INSERT INTO ZWAMESSAGE (Z_PK, ZCHATSESSION, ZMESSAGEDATE, ZISFROMME, ZMESSAGETYPE, ZSORT, ZSTANZAID, ZTEXT) VALUES (1, 1, 600000000, 0, 0, 1, 'S0', 'earlier')");
+
+                Assert.True(new WhatsAppToiOSTransfer(false, source.Path, target.Path).StartTransfer());
+
+                var chat = Assert.Single(new iOSWhatsAppDb(chatStorage).GetChatSessionList());
+                Assert.Equal("Ann Lee", chat.ChatName);
+                Assert.Equal(new[] { "earlier", "hello", "beach" }, chat.MsgModelList.Select(m => m.MsgText));
+                Assert.Equal(new[] { 0, 0, 1 }, chat.MsgModelList.Select(m => m.MsgType));
+                Assert.Equal("Media/111@s.whatsapp.net/x.jpg", chat.MsgModelList[2].MsgAttachMedia.AttachDevicePath);
+                Assert.Equal(chat.MsgModelList[2].ZPK, chat.LastMsgId);
+                Assert.Equal("1,2,3", string.Join(",", chat.MsgModelList.Select(m => Sql.Scalar(chatStorage, "SELECT ZSORT FROM ZWAMESSAGE WHERE Z_PK = " + m.ZPK))));
+                Assert.Equal(4, Sql.Scalar(chatStorage, "SELECT ZMESSAGECOUNTER FROM ZWACHATSESSION"));
+                string key = BackupFolder.FileKey(Domain, "Message/Media/111@s.whatsapp.net/x.jpg");
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(target.Path, key.Substring(0, 2), key)));
+                Assert.Equal(1, Sql.Scalar(Path.Combine(target.Path, "Manifest.db"), "SELECT count(*) FROM Files WHERE fileID = '" + key + "' AND flags = 1"));
             }
         }
 

@@ -244,13 +244,15 @@ namespace calriVio.Service.WhatsApp.Merge
                     }
                     this.TransferProgress?.Invoke(_totalprogress * _totalmessageprogress, (ms.Media != null) ? ms.Media.MediaName : ms.Text);
                 });
+                long sortCounter = 1;
+                this._whatsAppDb.SortMessages(chat_id, ref sortCounter);
                 if (gi_id == -1)
                 {
-                    this._whatsAppDb.UpdateWACHATSESSION(chat_id, message_id, docId - 1);
+                    this._whatsAppDb.UpdateWACHATSESSION(chat_id, message_id, sortCounter);
                 }
                 else
                 {
-                    this._whatsAppDb.UpdateWACHATSESSION(chat_id, message_id, gi_id, docId - 1);
+                    this._whatsAppDb.UpdateWACHATSESSION(chat_id, message_id, gi_id, sortCounter);
                 }
                 Trace.TraceInformation("Insert WhatsApp To Android Chat List Success,chat_id=" + chat_id.ToString());
                 this.TransferProgress?.Invoke(_totalprogress, p.ChatAccount);
