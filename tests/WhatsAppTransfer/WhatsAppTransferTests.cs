@@ -97,6 +97,30 @@ namespace Tests.WhatsAppTransfer
         }
 
         [Fact]
+        public void ChatsOfAGoogleDriveBackupAreWrittenIntoTheChatStorageOfTheIosBackup()
+        {
+            string google = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(google, "Databases"));
+            File.Move(Path.Combine(NewAndroidBackup(
+                "INSERT INTO chat_list (key_remote_jid, subject, creation, sort_timestamp) VALUES ('111@s.whatsapp.net', 'Ann', 1600000000000, 1600000000000), ('444@s.whatsapp.net', 'Dan', 1600000000000, 1600000000000)",
+                Messages + "(1, '111@s.whatsapp.net', 0, 'K1', 'hello', 1600000001000, 1600000001000, -1, '0', NULL, 0, '111@s.whatsapp.net')",
+                Messages + "(2, '111@s.whatsapp.net', 0, 'K2', NULL, 1600000002000, 1600000002000, -1, '1', 'beach', 3, '111@s.whatsapp.net')",
+                Messages + "(3, '444@s.whatsapp.net', 0, 'K3', 'not chosen', 1600000003000, 1600000003000, -1, '0', NULL, 0, '444@s.whatsapp.net')"),
+                "msgstore.db"), Path.Combine(google, "Databases", "msgstore.db"));
+            using (var backup = new BackupFolder("14.0"))
+            {
+                string chatStorage = AddChatStorage(backup);
+
+                Assert.True(new WhatsAppToiOSTransfer(true, google, backup.Path).TransSelectGoogleChatRestore(new List<string> { "111@s.whatsapp.net" }));
+
+                var chat = Assert.Single(new iOSWhatsAppDb(chatStorage).GetChatSessionList());
+                Assert.Equal("Ann", chat.ChatName);
+                Assert.Equal(new[] { "hello", "beach" }, chat.MsgModelList.Select(m => m.MsgText));
+                Assert.Equal(new[] { 0, 1 }, chat.MsgModelList.Select(m => m.MsgType));
+            }
+        }
+
+        [Fact]
         public void IosChatsAreMergedIntoTheChatStorageOfAnotherIosBackup()
         {
             using (var source = new BackupFolder("14.0"))
