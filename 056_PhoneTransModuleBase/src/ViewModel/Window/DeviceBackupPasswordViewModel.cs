@@ -8,7 +8,7 @@
  * the dialog with the pair; failure shows an error and turns input back on.
  */
 using calriVio.Analysis.GoogleTracing;
-using calriVio.Core.BackupExecutor.Password;
+using calriVio.Service.BackupExecutor.Password;
 using calriVio.DeviceConnectionManage;
 using calriVio.Utilities;
 using calriVio.Utilities.Extensions;
