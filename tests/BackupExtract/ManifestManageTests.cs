@@ -16,16 +16,17 @@ namespace Tests.BackupExtract
     /// The backup's file index as the extract services query it: records by domain and path,
     /// each with where its content is stored and what the index says of it.
     /// </summary>
+    [Collection(AppDataFolder.Name)]
     public class ManifestManageTests
     {
         private const string Attachment = "Library/SMS/Attachments/0b/11/IMG_0002.jpeg";
 
-        private static Dictionary<string, object> Uid(long index)
+        internal static Dictionary<string, object> Uid(long index)
         {
             return new Dictionary<string, object>() { { "CF$UID", index } };
         }
 
-        private static Dictionary<string, object> Class(params string[] names)
+        internal static Dictionary<string, object> Class(params string[] names)
         {
             return new Dictionary<string, object>() { { "$classname", names[0] }, { "$classes", names.ToList<object>() } };
         }
