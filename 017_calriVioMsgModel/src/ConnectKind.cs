@@ -1,6 +1,6 @@
 /*
- * Connection stages for normal, recovery and DFU modes. None is last, so default(ConnectKind) is
- * Connecting, not None.
+ * Connection stages for normal, recovery and DFU modes. Connecting is first, so
+ * default(ConnectKind) is Connecting, not None.
  */
 namespace calriVio.MsgModel
 {
@@ -25,6 +25,16 @@ namespace calriVio.MsgModel
 
         MoreThanOneDeviceConnected, 
 
-        None
+        None,
+
+        /// <summary>
+        /// The shell's device messages (061 MainWindowViewModel): a device connected, a device
+        /// removed; the data cache (056 DataCacheManager) drops a removed device's data (Cancel).
+        /// </summary>
+        Connected,
+
+        UnConnect,
+
+        Cancel = UnConnect
     }
 }

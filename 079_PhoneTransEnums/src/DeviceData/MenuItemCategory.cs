@@ -1,6 +1,6 @@
 /*
  * Marks data categories as combinable bit flags, so Contacts | Photos is 0x210. The enum is backed
- * by a long because the bits reach 2^49, and from HomeScreenArrangement (2^31) on they pass the
+ * by a long because the bits reach 2^52, and from HomeScreenArrangement (2^31) on they pass the
  * range of int.
  */
 using System;
@@ -112,6 +112,8 @@ namespace PhoneTrans.Enums.DeviceData
 		ContactsBlacklist = ContactsBlackList,
 		SystemNotifications = Systemnotifications,
 		Bookmark_iOS = Bookmarks,
+		Call_History = CallHistory,
+		eBook = PDF,
 
 		/// <summary>
 		/// All is one bit of its own (2^42), not the union of the others, so Apps | Music does not
@@ -138,6 +140,14 @@ namespace PhoneTrans.Enums.DeviceData
 		Tone = 0x1000000000000L,
 
 		MusicVideo = 0x2000000000000L,
+
+		// The data cache's iOS categories (056 DataCacheManager) that no query reads: each has a
+		// bit of its own, and the iOS query answers them as unsupported (null).
+		Love = 0x4000000000000L,
+
+		Watchface = 0x8000000000000L,
+
+		SafariCookie = 0x10000000000000L,
 
 		// The Android side's names for the same categories: the backup and restore requests
 		// (HttpBackup, HttpRestore) and the phone app's data categories (CAT_*, AndroidData).

@@ -281,8 +281,8 @@ namespace PhoneTrans.Module.Base.ViewModel.SelectData
             return types.Select(item => new { item, menu = MemuItemResourceKeyProvider.GetItemResourceKey((item)) })
                         .Select(d => new DataItemModel
                         {
-                            IcoSource = GetImageSourceValue(d.menu.iconKey),
-                            Title = GetResourceValue(d.menu.titleKey),
+                            IcoSource = GetImageSourceValue(d.menu.cnMenuResourceKey),
+                            Title = GetResourceValue(d.menu.enMenuResourceKey),
                             IsEnabled = false,
                             IsLoadingData = true,
                             IsHasData = false,
