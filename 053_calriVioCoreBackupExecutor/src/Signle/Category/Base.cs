@@ -88,10 +88,9 @@ namespace calriVio.Core.BackupExecutor.Signle.Category
 
                 if (actarget.IsExistsFile())
                 {
-                    FunctionInvoke.InvokeByTaskFactory(() =>
-                    {
-                        FileTool.DeleteFile(savePath);
-                    });
+                    // Deleted before returning: the caller packs the category folder next, and a file
+                    // deleted while it is packed fails the backup.
+                    FileTool.DeleteFile(savePath);
                 }
             }
 
