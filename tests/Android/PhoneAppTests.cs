@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
@@ -164,7 +165,8 @@ namespace Tests.Android
             Tuple<AdWifiConnStatusCode, DeviceConnectEnum> report;
             Assert.True(reports.TryTake(out report, TimeSpan.FromSeconds(30)));
             Assert.Equal(Tuple.Create(AdWifiConnStatusCode.Disconnect, DeviceConnectEnum.USB), report);
-            Assert.Equal(DeviceConnectEnum.ERROR, device.ConnectType);
+            // The socket's thread marks the device just after it reports.
+            Assert.True(SpinWait.SpinUntil(() => device.ConnectType == DeviceConnectEnum.ERROR, TimeSpan.FromSeconds(5)));
             Assert.False(socket.IsConnected());
         }
     }
