@@ -59,7 +59,7 @@ namespace AppTrans.Module.Transfer.ViewModels
             // For Android to iOS, the target's chat app is checked once: the guide runs again
             // under its own key with ChecktargetWhatsapp set, and the next result then falls to
             // the else branch and the transfer.
-            if (_transferParameter.STDeiveType == SourceToTargerType.Android_iOS && !ChecktargetWhatsapp)
+            if (_transferParameter.STDeiveType == SourceToTargerType.AndroidToIOS && !ChecktargetWhatsapp)
             {
                 if (checkfinish)
                 {

@@ -78,7 +78,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
 
             // Selection checks apply only when an iOS source includes the apps themselves;
             // data-only transfers skip them.
-            if (sourceDeviceType == TransferDataType.ios && DataType != AppDataType.AppData)
+            if (sourceDeviceType == TransferDataType.iOS && DataType != AppDataType.AppData)
             {
                 if (!VerifySelectExecute()) return;
             }
@@ -112,7 +112,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
         private bool CheckiOSCanContinue()
         {
             bool ret = true;
-            if (_transferParameter.SourceType == TransferDataType.ios)
+            if (_transferParameter.SourceType == TransferDataType.iOS)
             {
                 // FirstOrDefault gives null when the id is not listed, and reading the flag then
                 // throws.

@@ -324,7 +324,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
                     // iOS sources are read from the device itself. All others are treated as zip
                     // data. OnBackupCommand applies the same rule.
                     _transferParameter.SourceType = device.DeviceType == DeviceTypeEnum.iOS ?
-                                                    TransferDataType.DataFromDevice : TransferDataType.ZipData;
+                                                    TransferDataType.iOS : TransferDataType.Android;
                     _transferParameter.DeviceVersion = device.Version;
                     BtnBackupIsEnable = true;
                 }
@@ -381,11 +381,11 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
 
             if (device.DeviceType == DeviceTypeEnum.iOS)
             {
-                _transferParameter.SourceType = TransferDataType.DataFromDevice;
+                _transferParameter.SourceType = TransferDataType.iOS;
             }
             else
             {
-                _transferParameter.SourceType = TransferDataType.ZipData;
+                _transferParameter.SourceType = TransferDataType.Android;
             }
             _transferParameter.SourceDeviceID = device.DeviceID;
             // This overwrites the phone name set in OnDeviceChanged with the computer's name.
@@ -444,7 +444,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
         public DelegateCommand ChangeBackupEncryptCommand { get; private set; }
 
 
-        public override Step CurrentStep { get { return Step.Connect; } }
+        public override Step CurrentStep { get { return Step.ConnectDevice; } }
 
         public override void OnLoaded(RoutedEventArgs obj)
         {

@@ -83,7 +83,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         private void AppDataListViewModel_LoadAppCompleteEvent()
         {
             //App对App完成全部的Apk匹配工作
-            if (_transferParameter.STDeiveType == SourceToTargerType.Appworld)
+            if (_transferParameter.STDeiveType == SourceToTargerType.IOSToAndroid)
             {
                 FunctionInvoke.InvokeByThread(() =>
                 {
@@ -271,7 +271,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         private void InitionPanel()
         {
             // The verify button only applies to iOS-to-iOS transfers.
-            if (_transferParameter.STDeiveType != SourceToTargerType.iOS2iOS)
+            if (_transferParameter.STDeiveType != SourceToTargerType.IOSToIOS)
             {
                 VertifyButtonVisibility = Visibility.Collapsed; 
             }
@@ -280,7 +280,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
 
             Title = string.Format(GetResourceValue("AT_Connect_Title"), _transferParameter.TargetDeviceName);
             // Only iOS-to-iOS can carry app data. Every other route is app-only.
-            if (_transferParameter.STDeiveType != SourceToTargerType.iOS2iOS)
+            if (_transferParameter.STDeiveType != SourceToTargerType.IOSToIOS)
             {
                 DataType = AppDataType.App;
             }
@@ -312,7 +312,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 if (iscommunity == false || iaCross == true)
                 {
                     //判断免费次数
-                    if (!CheckIsHasAvailableCount(_transferParameter.TargetNumber, HarasFreeFileType: Theme.Default.Enum.HarassFreeType.WhatSAPP))
+                    if (!CheckIsHasAvailableCount(_transferParameter.TargetNumber, true, Theme.Default.Enum.HarassFreeType.WhatSAPP))
                     {
                         IsChecking = false;
                         return;
@@ -325,7 +325,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 // Without WhatsApp, the quota is only checked on cross-platform transfers.
                 if (iaCross == true)
                 {
-                    if (!CheckIsHasAvailableCount(_transferParameter.TargetNumber, HarasFreeFileType: Theme.Default.Enum.HarassFreeType.AppTransfer))
+                    if (!CheckIsHasAvailableCount(_transferParameter.TargetNumber, true, Theme.Default.Enum.HarassFreeType.AppTransfer))
                     {
                         IsChecking = false;
                         return;
@@ -355,11 +355,11 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             //检查当前恢复是否存在问题
             if (!CheckiOSRestoreCanContinue()) return;
 
-            if (_transferParameter.STDeiveType == SourceToTargerType.iOS2iOS && !CheckDataType()) return;
+            if (_transferParameter.STDeiveType == SourceToTargerType.IOSToIOS && !CheckDataType()) return;
 
 
             _transferParameter.DataType = DataType;
-            if (_transferParameter.STDeiveType == SourceToTargerType.iOS2iOS)
+            if (_transferParameter.STDeiveType == SourceToTargerType.IOSToIOS)
             {
                 AppDataList.ToList().ForEach(j =>
                 {
@@ -391,7 +391,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     }
                 });
             }
-            else if (_transferParameter.STDeiveType == SourceToTargerType.iTunesBackupToiOS)
+            else if (_transferParameter.STDeiveType == SourceToTargerType.AndroidToIOS)
             {
                 AppDataList.ToList().ForEach(j =>
                 {
@@ -406,7 +406,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     }
                 });            
             }
-            else if (_transferParameter.STDeiveType == SourceToTargerType.Appworld)//App
+            else if (_transferParameter.STDeiveType == SourceToTargerType.IOSToAndroid)//App
             {
                 AppDataList.ToList().ForEach(j =>
                 {
@@ -425,7 +425,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 });
             }
 
-            if (_transferParameter.STDeiveType == SourceToTargerType.iOS2iOS)
+            if (_transferParameter.STDeiveType == SourceToTargerType.IOSToIOS)
             {
                 //token
                 if (AppDataList.ToList().Count(p => p.IsSelect) != _transferParameter.AppPackageList.Count())
@@ -448,7 +448,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
 
                 }
             }
-            else if (_transferParameter.STDeiveType == SourceToTargerType.APKDirTransfer)
+            else if (_transferParameter.STDeiveType == SourceToTargerType.AndroidToAndroid)
             {
                 AppDataList.ToList().ForEach(j =>
                 {
@@ -471,7 +471,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 List<CompareApplModel> compateApp = new List<CompareApplModel>();
                 List<AppItemModel> invalidDataList = new List<AppItemModel>();
                 //寻找已经存在的App，提示是否需要覆盖
-                if (_transferParameter.TargetType == TransferDataType.Device)
+                if (_transferParameter.TargetType == TransferDataType.iOS)
                 {
                     AppManager App = new AppManager(ServiceLocator.Current.GetInstance<calriVio.Service.MobileDeviceMonitor.IAppleDeviceMonitor>()
                        .GetPhone(TargetDeviceID));
@@ -701,7 +701,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             // App-only transfers need no restore checks.
             if (_transferParameter.DataType == AppDataType.App || _transferParameter.DataType == AppDataType.App)
                 return true;
-            if (_transferParameter.TargetType == TransferDataType.Device)
+            if (_transferParameter.TargetType == TransferDataType.iOS)
             {
                 // A target device with Find My iPhone on cannot be restored. A dialog asks the
                 // user to turn it off and the transfer stops.
@@ -714,7 +714,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 return true;
             }
 
-            if(_transferParameter.SourceType == TransferDataType.Device)
+            if(_transferParameter.SourceType == TransferDataType.iOS)
             {
                 // FirstOrDefault is dereferenced directly, so the source device must still be in
                 // the device list.
@@ -730,7 +730,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
 
             // When the target is a device, the method has already returned above, so this branch
             // always sets res to true. That overwrites the source password result.
-            if (_transferParameter.TargetType == TransferDataType.Device)
+            if (_transferParameter.TargetType == TransferDataType.iOS)
             {
                 if (AppDataList.Count(J => J.BundleID == "net.whatsapp.WhatsApp") > 0 && GetDeviceInfoAll().Where(j => j.DeviceId == TargetDeviceID).FirstOrDefault().IsDeviceEncrpyted)
                 {

@@ -110,7 +110,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         {
             get
             {
-                return Step.ToPhone;
+                return Step.Transfer;
             }
         }
 
@@ -120,7 +120,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         public override void OnHome()
         {
             base.OnHome();
-            this.ToNextPage(calriVio.Interactive.Models.ModulesType.Main_Transfer_Home);
+            this.ToNextPage(AppTrans.Interactive.Enums.CommonView.RegionName.Main_Transfer_Home);
         }
         #endregion
         #region Construct
@@ -963,7 +963,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         public override void OnBack()
         {
             base.OnBack(false);
-            this.ToNextPage(calriVio.Interactive.Models.ModulesType.Main_Transfer_Home);
+            this.ToNextPage(AppTrans.Interactive.Enums.CommonView.RegionName.Main_Transfer_Home);
         }
 
         public override void OnCheckReasonCommand()

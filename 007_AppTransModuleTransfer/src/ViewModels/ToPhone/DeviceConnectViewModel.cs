@@ -13,7 +13,7 @@ using System.Windows.Media.Animation;
 using AppTrans.Interactive.Enums;
 using AppTrans.Interactive.Enums.Transfer;
 
-using AppTrans.Module.Transfer.Configuration;
+using NavigationView = AppTrans.Interactive.Enums.CommonView.RegionName;
 using AppTrans.Module.Base;
 using AppTrans.Theme.Default;
 using AppTrans.Interactive.Enums.PopupWindow;
@@ -196,19 +196,19 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             // STDeiveType keeps the value it held before.
             if(_transferParameter.SourceType == TransferDataType.Android && _transferParameter.TargetType == TransferDataType.Android)
             {
-                _transferParameter.STDeiveType = SourceToTargerType.A2a;
+                _transferParameter.STDeiveType = SourceToTargerType.AndroidToAndroid;
             }
-            if(_transferParameter.SourceType== TransferDataType.Android && _transferParameter.TargetType== TransferDataType.IOS)
+            if(_transferParameter.SourceType== TransferDataType.Android && _transferParameter.TargetType== TransferDataType.iOS)
             {
-                _transferParameter.STDeiveType = SourceToTargerType.A2i;
+                _transferParameter.STDeiveType = SourceToTargerType.AndroidToIOS;
             }
-            if (_transferParameter.SourceType == TransferDataType.IOS && _transferParameter.TargetType == TransferDataType.IOS)
+            if (_transferParameter.SourceType == TransferDataType.iOS && _transferParameter.TargetType == TransferDataType.iOS)
             {
-                _transferParameter.STDeiveType = SourceToTargerType.I2i;
+                _transferParameter.STDeiveType = SourceToTargerType.IOSToIOS;
             }
-            if (_transferParameter.SourceType == TransferDataType.IOS && _transferParameter.TargetType == TransferDataType.Android)
+            if (_transferParameter.SourceType == TransferDataType.iOS && _transferParameter.TargetType == TransferDataType.Android)
             {
-                _transferParameter.STDeiveType = SourceToTargerType.I2a;
+                _transferParameter.STDeiveType = SourceToTargerType.IOSToAndroid;
             }
             // A new dictionary is made on each call, so pressing Next again after coming back
             // replaces the trace keys instead of adding duplicates, which Add would throw on. The
@@ -255,7 +255,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 _transferParameter.SourceProductType = cbxBase.ProductType;
                 _transferParameter.SourceDeviceVersion = cbxBase.Version;
                 _transferParameter.SourceDeviceType = cbxBase.DeviceType;
-                _transferParameter.SourceType = cbxBase.DeviceType == Interactive.Enums.DeviceData.DeviceTypeEnum.AppleDevice ? TransferDataType.IOS : TransferDataType.Android;
+                _transferParameter.SourceType = cbxBase.DeviceType == Interactive.Enums.DeviceData.DeviceTypeEnum.iOS ? TransferDataType.iOS : TransferDataType.Android;
                 _transferParameter.SourceDeviceName = cbxBase.ViewName;
             }
             else
@@ -265,7 +265,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 _transferParameter.TargetProductType = cbxBase.ProductType;
                 _transferParameter.TargetDeviceVersion = cbxBase.Version;
                 _transferParameter.TargetDeviceType = cbxBase.DeviceType;
-                _transferParameter.TargetType = cbxBase.DeviceType == Interactive.Enums.DeviceData.DeviceTypeEnum.AppleDevice ? TransferDataType.IOS : TransferDataType.Android;
+                _transferParameter.TargetType = cbxBase.DeviceType == Interactive.Enums.DeviceData.DeviceTypeEnum.iOS ? TransferDataType.iOS : TransferDataType.Android;
                 _transferParameter.TargetDeviceName = cbxBase.ViewName;
             }
 
@@ -296,7 +296,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     _transferParameter.SourceNumber = selectDevice.SerialNumber;    //设备id，这里是序列号
                     _transferParameter.DeviceName = selectDevice.ViewName;    //设备名称                 
                     _transferParameter.DeviceType = selectDevice.DeviceType;   //设备类型
-                    _transferParameter.SourceType = selectDevice.DeviceType == Interactive.Enums.DeviceData.DeviceTypeEnum.AppleDevice ? TransferDataType.IOS : TransferDataType.Android;
+                    _transferParameter.SourceType = selectDevice.DeviceType == Interactive.Enums.DeviceData.DeviceTypeEnum.iOS ? TransferDataType.iOS : TransferDataType.Android;
                     _transferParameter.DeviceVersion = selectDevice.Version;    //设备版本       
                 }
             }
@@ -306,7 +306,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 // With an empty list, the source falls back to IOS with no serial number or name.
                 // DeviceType and DeviceVersion keep their earlier values.
                 _transferParameter.SourceNumber = null;    //设备id，这里是序列号
-                _transferParameter.SourceType = TransferDataType.IOS;
+                _transferParameter.SourceType = TransferDataType.iOS;
                 _transferParameter.DeviceName = null;    //设备名称           
 
             }
@@ -325,7 +325,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             IsSwitchEnabled = DeviceList.Count == 0 ? false : true;
         }
 
-        public override Theme.Default.Controls.Step CurrentStep => Theme.Default.Controls.Step.One;
+        public override Theme.Default.Controls.Step CurrentStep => Theme.Default.Controls.Step.ConnectDevice;
 
         public override string HomeTitle { get; set; }
 

@@ -79,13 +79,13 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         {
             // Lite builds moving between two devices of the same type skip the available-count
             // check; every other WhatsApp transfer must pass it and is then marked as limited.
-            if (appMode == Enums.AppMode.Whatsapp)
+            if (appMode == Enums.AppMode.WhatsApp)
             {
                 var c1 = (PTApplication.SoftwareInfo.VersionKind == Interactive.Enums.AppMainInfo.VersionKinds.Lite);
                 var c2 = (_transferParameter.SourceDeviceType == _transferParameter.TargetDeviceType);
                 if (!(c1 && c2))
                 {
-                    if (!CheckIsHasAvailableCount(_transferParameter.TargetNumber))
+                    if (!CheckIsHasAvailableCount(_transferParameter.TargetNumber, true, Theme.Default.Enum.HarassFreeType.WhatSAPP))
                     {
                         IsChecking = false;
                         return;
@@ -109,14 +109,14 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 base.ToNextPage("TransferToPhone_TransAppDataList", p, true);
                 return;
             }
-            if (appMode == Enums.AppMode.Whatsapp)
+            if (appMode == Enums.AppMode.WhatsApp)
             {
                 // The WhatsApp checks query devices and can block on dialogs, so they run on a
                 // worker thread; every failure path clears IsChecking and resets IsLimit, which
                 // was set above.
                 ThreadInvoke.FunctionInvoke.InvokeByThread(() =>
                 {
-                    if (_transferParameter.SourceType == TransferDataType.ios || _transferParameter.TargetType == TransferDataType.ios)
+                    if (_transferParameter.SourceType == TransferDataType.iOS || _transferParameter.TargetType == TransferDataType.iOS)
                     {
                         if (!CheckIOSContinue())
                         {
@@ -127,7 +127,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                         }
                     }
 
-                    if (_transferParameter.SourceType == TransferDataType.android)
+                    if (_transferParameter.SourceType == TransferDataType.Android)
                     {
                         if (!CheckAndroidContinue(_transferParameter.SourceDeviceID))
                         {
@@ -137,7 +137,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
 
                         }
                     }
-                    if (_transferParameter.TargetType == TransferDataType.android)
+                    if (_transferParameter.TargetType == TransferDataType.Android)
                     {
                         if (!CheckAndroidContinue(_transferParameter.TargetDeviceID))
                         {
@@ -153,9 +153,10 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     // checks pass.
                     ThreadInvoke.FunctionInvoke.InvokeByMainThread(() =>
                     {
-                        // Any known source-to-target pairing goes through the WhatsApp guide page;
-                        // only NONE goes straight to the transfer page.
-                        if (_transferParameter.STDeiveType != SourceToTargerType.NONE)
+                        // A pairing with an Android phone goes through the WhatsApp guide page
+                        // (it prepares the Android side); iPhone to iPhone needs none and goes
+                        // straight to the transfer page.
+                        if (_transferParameter.STDeiveType != SourceToTargerType.IOSToIOS)
                         {
                             base.ToNextPage("TransferToPhone_TransApp_WhatAppGuider", p, true);
                             return;
@@ -168,7 +169,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
 
         private void WhatsAppTrans()
         {
-            appMode = Enums.AppMode.Whatsapp;
+            appMode = Enums.AppMode.WhatsApp;
         }
 
         private void AppTrans()
@@ -185,7 +186,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         {
             IAppleDeviceMonitor _monitor = ServiceLocator.Current.GetInstance<IAppleDeviceMonitor>();
 
-            if (_transferParameter.SourceType == TransferDataType.ios)
+            if (_transferParameter.SourceType == TransferDataType.iOS)
             {
                
                 AppManager manager = new AppManager(_monitor.GetPhone(_transferParameter.SourceDeviceID));
@@ -214,7 +215,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     return res;
                 }
             }
-            if (_transferParameter.TargetType == TransferDataType.ios)
+            if (_transferParameter.TargetType == TransferDataType.iOS)
             {
 
                 AppManager manager = new AppManager(_monitor.GetPhone(_transferParameter.TargetDeviceID));
@@ -350,7 +351,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             SelectModelTitel = string.Format(GetResourceValue(ResourceSetting.ATP_Connect_Title), _transferParameter.TargetDeviceName);
             calriVio.Analysis.GoogleTracing.CommonInfo.GetInstance().ScreenName = "Transfer to Phone";
             
-            if (_transferParameter.STDeiveType == SourceToTargerType.IosToIos)
+            if (_transferParameter.STDeiveType == SourceToTargerType.IOSToIOS)
             {
                 OtherTip = GetResourceValue(ResourceSetting.ATP_Otherapp_Top_Tip_IOSToIOS);
             }
@@ -364,7 +365,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         #region 重写父类方法
         public override Step CurrentStep
         {
-            get { return Step.SelectTransMode; }
+            get { return Step.SelectData; }
         }
 
         public override void OnLoaded(RoutedEventArgs routedEventArgs)

@@ -1,6 +1,8 @@
 namespace AppTrans.Module.Transfer.Views.ToPhone
 {
+    using System.Windows;
     using System.Windows.Controls;
+    using AppTrans.Module.Transfer.ViewModels.ToPhone;
 
     /// <summary>
     /// SelectTransModeView.xaml 的交互逻辑
@@ -13,6 +15,14 @@ namespace AppTrans.Module.Transfer.Views.ToPhone
         public SelectTransModeView()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Hands the Loaded event to the view model's LoadedCommand.
+        /// </summary>
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            (DataContext as SelectTransModeViewModel)?.LoadedCommand.Execute(e);
         }
     }
 }
