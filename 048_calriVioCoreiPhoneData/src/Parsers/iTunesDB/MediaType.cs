@@ -13,7 +13,7 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
         Music = 0x1,
         Audio = 0x100001,
         Video = 0x2,
-        Movie = 0x100002,
+        Movie = 0x10002,
         Movies = 0x300002,
         Podcast = 0x4,
         VideoPodcast = 0x6,
@@ -72,10 +72,11 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesDB
         // The transfer's name (042) for a voice memo track.
         Voicememo = VoiceMemo,
 
-        // The restore's names (014) for the media folders of a backup: the photo library and the
-        // camera roll's videos, a rented movie, a TV show's video, voice memos, and PDF books of
-        // sound or video (their parts' bits, as above).
-        PHOTO = Photo,
+        // The restore's names (014) for the media folders of a backup: the photo library (the
+        // number the backup query, 068, reads it from), the camera roll's videos, a rented movie,
+        // a TV show's video, voice memos, and PDF books of sound or video (their parts' bits, as
+        // above).
+        PHOTO = 0x100002,
         CAMERAROLL = PhotoVideo,
         MovieRent = Movies,
         TVShowVideo = TV_Show_Video,
