@@ -39,7 +39,7 @@ namespace Tests.AppleDevice
         }
 
         [Fact]
-        public void ABackupHandedToTheiPhone_IsPreparedForIt_AndEndsInTheDevicesError()
+        public void ABackupHandedToTheiPhone_AfterItsPhotoLibraryIsSaved_IsPreparedForIt_AndEndsInTheDevicesError()
         {
             using (var backup = new BackupFolder("16.4"))
             {
@@ -55,16 +55,20 @@ namespace Tests.AppleDevice
                     var restore = new RestoreiOSFromBackup(Udid);
                     var steps = new List<RestoreStepEnum>();
                     var errors = new List<OperationErrorCode>();
+                    var progress = new List<double>();
                     var done = new BlockingCollection<bool>();
                     restore.RestoreStep += s => steps.Add(s.RestoreStep);
                     restore.RestoreError += errors.Add;
+                    restore.RestoreProgress += progress.Add;
                     restore.RestoreComplete += done.Add;
 
-                    restore.RestoreBackup(backup.Path, false);
+                    restore.RestoreBackup(backup.Path, true);
 
                     Assert.True(done.TryTake(out bool result, 10000));
                     Assert.False(result);
-                    Assert.Equal(new[] { RestoreStepEnum.RestoreBackup }, steps.ToArray());
+                    Assert.Equal(new[] { RestoreStepEnum.BackupTargetDeviceMedia, RestoreStepEnum.RestoreBackup }, steps.ToArray());
+                    // The device's photo (its whole photo library) is saved first: the first 15 of the bar.
+                    Assert.Equal(15, progress.Single(), 6);
                     Assert.Equal(new[] { (OperationErrorCode)(-808) }, errors.ToArray());
                     // The prepare step keeps the system's files and drops the apps' and the
                     // preferences that a restore would bring back.

@@ -25,7 +25,7 @@ namespace Tests.iPhoneData
     /// the test lays out: Device.plist for its values, Media/ for its file system.
     /// </summary>
     [Collection(AppleDevice.AppleDeviceTests.Name)]
-    public class DeviceDataTests : IDisposable
+    public partial class DeviceDataTests : IDisposable
     {
         private const string Udid = "00008101-000A1B2C3D4E5F60";
         private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
@@ -176,21 +176,31 @@ namespace Tests.iPhoneData
                 Text(1, title), Text(4, artist), Text(2, location));
         }
 
-        [Fact]
-        public void TheMusicDatabase_GivesTheTracksAndPlaylistsOfTheDevice()
+        /// <summary>
+        /// The device's music database: the songs Blue (its file on the device) and Gone (its file
+        /// missing), and the playlist Road Trip of the tracks given by id (Blue 101, Gone 102).
+        /// </summary>
+        private byte[] MusicDatabase(params int[] roadTrip)
         {
-            DeviceFile("iTunes_Control/Music/F01/ABCD.mp3", new byte[4000]);
+            byte[] song = Enumerable.Range(0, 4000).Select(i => (byte)i).ToArray();
+            DeviceFile("iTunes_Control/Music/F01/ABCD.mp3", song);
             byte[] tracks = Record("mhsd", 0x60, true, new Dictionary<int, long> { { 12, 1 } },
                 Record("mhlt", 0x5C, false, new Dictionary<int, long> { { 8, 2 } },
                     TrackRecord(101, 9001, "Blue", "Ann", ":iTunes_Control:Music:F01:ABCD.mp3", 185000),
                     TrackRecord(102, 9002, "Gone", "Ben", ":iTunes_Control:Music:F02:EFGH.mp3", 1000)));
             byte[] playlists = Record("mhsd", 0x60, true, new Dictionary<int, long> { { 12, 2 } },
                 Record("mhlp", 0x5C, false, new Dictionary<int, long> { { 8, 1 } },
-                    Record("mhyp", 0x6C, true, new Dictionary<int, long> { { 0x0C, 1 }, { 0x10, 1 }, { 0x1C, 555 } },
-                        Text(1, "Road Trip"),
-                        Record("mhip", 0x4C, true, new Dictionary<int, long> { { 0x18, 102 } }))));
+                    Record("mhyp", 0x6C, true, new Dictionary<int, long> { { 0x0C, 1 }, { 0x10, roadTrip.Length }, { 0x1C, 555 } },
+                        new[] { Text(1, "Road Trip") }.Concat(roadTrip.Select(id => Record("mhip", 0x4C, true, new Dictionary<int, long> { { 0x18, id } }))).ToArray())));
             byte[] root = Record("mhbd", 0xBC, false, new Dictionary<int, long> { { 0x10, 0x75 }, { 0x14, 2 } });
             DeviceFile("iTunes_Control/iTunes/iTunesCDB", root.Concat(ZlibStream.CompressBuffer(tracks.Concat(playlists).ToArray())).ToArray());
+            return song;
+        }
+
+        [Fact]
+        public void TheMusicDatabase_GivesTheTracksAndPlaylistsOfTheDevice()
+        {
+            MusicDatabase(102);
             DeviceDatabase("iTunes_Control/iTunes/MediaLibrary.sqlitedb",
                 "CREATE TABLE item_store (item_pid INTEGER PRIMARY KEY, sync_id INTEGER)",
                 "INSERT INTO item_store VALUES (-4455, 9001)",
