@@ -10,7 +10,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Threading;
-using GoogleTracing;
+using calriVio.Analysis.GoogleTracing;
 using calriVio.DB.iOSDbManage.AutoFacDb;
 using calriVio.DB.Mapper;
 using calriVio.DeviceConnectionManage;
@@ -202,7 +202,7 @@ namespace PhoneTrans.Shell
 
             SoftwareInfo.VersionGANumber = ResourcesContorler.ResourceManager.GetResourceValue("Product_Version_GA");
             SoftwareInfo.VersionNumber = ResourcesContorler.ResourceManager.GetResourceValue("Product_Version");
-            releaseDate = ResourcesContorler.ResourceManager.GetResourceValue("Product_ReleaseDate");
+            SoftwareInfo.ReleaseDate = releaseDate = ResourcesContorler.ResourceManager.GetResourceValue("Product_ReleaseDate");
             versionText = SoftwareInfo.VersionNumber;
             LanguageSwitchTool.Instance.SetLanguage(GetLanguageByTrack());
 

@@ -9,7 +9,8 @@
  * window they belong to is opened. A window message hook receives status strings from an external
  * download tool and restarts device monitoring when that tool closes.
  */
-using calriVio.Core.Account.Account;
+using calriVio.Account.UserCenter.Account;
+using GoogleTracing = calriVio.Analysis.GoogleTracing;
 using calriVio.DeviceConnectionManage;
 using calriVio.DeviceConnectionManage.Enum;
 using calriVio.DeviceInfrastructure.Enums;

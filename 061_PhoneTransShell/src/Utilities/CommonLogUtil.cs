@@ -5,7 +5,8 @@
  * SSDCheckTool.SSDString and HDDString with drive letters, grouped by the result of SSDCheckTool's
  * check.
  */
-using calriVio.Core.Account.Account;
+using calriVio.Account.UserCenter.Account;
+using GoogleTracing = calriVio.Analysis.GoogleTracing;
 using calriVio.Utilities;
 using calriVio.Utilities.ThreadInvoke;
 using System;

@@ -5,7 +5,7 @@
  * only when both are non-empty. After it runs, urlArgument is never empty, because it falls back
  * to "calrivio".
  */
-using calriVio.Core.Account.Account;
+using calriVio.Account.UserCenter.Account;
 using PhoneTrans.Enums.PopupWindow;
 using PhoneTrans.Module.Base.Enums;
 using System;

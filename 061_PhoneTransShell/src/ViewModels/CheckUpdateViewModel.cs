@@ -148,9 +148,9 @@ namespace PhoneTrans.Shell.ViewModels
             var filePath = StringExtension.Combine(AppDomain.CurrentDomain.BaseDirectory, "UpdateHelper.exe");
             if (filePath.IsExistsFile())
             {
-                // Stores false for CheckForUpdates, the opposite of what skip stores, before
+                // Stores false for IsSkipThisTime, the opposite of what skip stores, before
                 // closing.
-                ConfigTool.Instance.SetValueOfSecondNode(CRootKey.System, CSecondNodeKey.CheckForUpdates, false);
+                ConfigTool.Instance.SetValueOfSecondNode(CRootKey.LocalSetting, CSecondNodeKey.IsSkipThisTime, false);
                 CloseDialog(false);
 
                 // The install dialog is requested from a task that hands back to the main thread,
@@ -174,13 +174,13 @@ namespace PhoneTrans.Shell.ViewModels
             CloseDialog(false);
         }
         /// <summary>
-        /// Records both the CheckForUpdates flag and the offered version as skipped, then closes
+        /// Records the skip flag and the offered version (what AutoUpdate reads), then closes
         /// the same way remind does.
         /// </summary>
         private void OnSkipCommand()
         {
-            ConfigTool.Instance.SetValueOfSecondNode(CRootKey.System, CSecondNodeKey.CheckForUpdates, true);
-            ConfigTool.Instance.SetValueOfSecondNode(CRootKey.System, CSecondNodeKey.SkippedVersion, NewVersion);
+            ConfigTool.Instance.SetValueOfSecondNode(CRootKey.LocalSetting, CSecondNodeKey.IsSkipThisTime, true);
+            ConfigTool.Instance.SetValueOfSecondNode(CRootKey.LocalSetting, CSecondNodeKey.SkipThisTimeVersion, NewVersion);
             OnRemindCommand();
         }
 
@@ -231,7 +231,7 @@ namespace PhoneTrans.Shell.ViewModels
             bool isAtuoCheckUpdate = false;
             if (!isAtuoUpdate)
             {
-                UpdateData = AutoUpdate.Instance.QuerySoftwareUpate(isExpanded: false);
+                UpdateData = AutoUpdate.Instance.QuerySoftwareUpate(isAutoCheck: false);
             }
             if (UpdateData.IsHasUpdate)
             {

@@ -39,6 +39,12 @@ namespace calriVio.Utilities.PTApplication
         public static string VersionGANumber { get; set; }
 
         /// <summary>
+        /// The build date of the running program (a number such as 20240115), which the update
+        /// check compares with the server's.
+        /// </summary>
+        public static string ReleaseDate { get; set; }
+
+        /// <summary>
         /// The two-letter code of the interface language ("en", "ja", "zh" ...): the one the
         /// language switch sets, else that of the current UI culture.
         /// </summary>

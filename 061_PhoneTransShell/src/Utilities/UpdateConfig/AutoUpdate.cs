@@ -6,10 +6,13 @@ using calriVio.Utilities.FileOperation;
 using calriVio.Downloader.Business;
 using System.IO;
 using System.Diagnostics;
+#if MISSING_NAMEDPIPE
 using calriVio.NamedPipe;
+#endif
 using calriVio.Utilities.Plist;
 using calriVio.Utilities.ProcessOperation;
 using System.Management;
+using System.Configuration;
 using calriVio.Utilities;
 using calriVio.Utilities.Extensions;
 using PhoneTrans.Shell.Utilities.UpdateConfig;
@@ -26,11 +29,16 @@ namespace PhoneTrans.Shell.Utilities.UpdateConfig
         public Dictionary<string, object> _rootDict;
         public Dictionary<string, string> _ComponentsDict;
         private static AutoUpdate _autoUpdate;
-        private string _configUrl = @"https://dl.vendor.example/config/phonetrans.xml";
-        private string _updateModelsUrl = "https://dl.vendor.example/config/Models.cf";
+        /// <summary>
+        /// The update server (the "UpdateServerAddress" setting, this machine when it is not set):
+        /// the update file, the device models and the common settings are paths after it.
+        /// </summary>
+        public static string ServerAddress { get; set; } = (ConfigurationManager.AppSettings["UpdateServerAddress"] ?? "http://localhost/").TrimEnd('/') + "/";
+        private string _configUrl => ServerAddress + "config/phonetrans.xml";
+        private string _updateModelsUrl => ServerAddress + "config/Models.cf";
         private string _updateExeName = "calriVioUpdate.exe";
 
-        private static string _imobieconfigUrl = "https://dl.vendor.example/config/common-soft-config.plist";
+        private static string _imobieconfigUrl => ServerAddress + "config/common-soft-config.plist";
         private static object _lockInit = new object();
         public static AutoUpdate Instance
         {
@@ -96,11 +104,13 @@ namespace PhoneTrans.Shell.Utilities.UpdateConfig
         // Query Device Config Info
         private void QueryDeviceConfigInfo()
         {
+#if MISSING_IDEVICECONFIG
             var deviceConfigSaveFile = calriVio.iDeviceConfig.Utilities.GetConfigDevicePath();
             if (FileTool.DeleteFile(deviceConfigSaveFile))
             {
                 var downloadRslt = new Downloader().Download(_updateModelsUrl, deviceConfigSaveFile);
             }
+#endif
         }
 
         // delete the old xml file, download new file 
@@ -142,6 +152,7 @@ namespace PhoneTrans.Shell.Utilities.UpdateConfig
         /// Get config xml from website, reserve the config into the folder. 
         /// </summary>
         /// <param name="configSavePath">The save of config xml.</param>
+#if MISSING_NAMEDPIPE
         private void DownloadUpdateConfig(string configSavePath)
         {
             var updateExeFullName = AppDomain.CurrentDomain.BaseDirectory.Combine(_updateExeName);
@@ -285,6 +296,7 @@ namespace PhoneTrans.Shell.Utilities.UpdateConfig
                 downProcess?.Kill();
             }
         }
+#endif
 
         private bool DownloadUpdateConfigNew(string downloadUrl, string SavePath)
         {
@@ -390,7 +402,7 @@ namespace PhoneTrans.Shell.Utilities.UpdateConfig
                 return true;
             }
             // get current build time
-            var currentTime = ResourcesContorler.ResourceManager.GetResourceValue("Product_ReleaseDate");
+            var currentTime = SoftwareInfo.ReleaseDate;
             var isUpdateVersion = true;
             double currntBuildTiem;
             double.TryParse(currentTime, out currntBuildTiem);

@@ -8,6 +8,12 @@ namespace PhoneTrans.Shell.Utilities.UpdateConfig
         NoNetwork = 3,
         ServerRespondError = 4,
         NetworkNotAllowAccess = 5,
-        BadRequest = 6
+        BadRequest = 6,
+        MaximumRetries = 7,
+        ServiceUnavailable = 8,
+        ConnectionFailed = 9,
+        Exception = 10,
+        ParseJsonDataFailed = 11,
+        ServiceDataError = 12
     }
 }

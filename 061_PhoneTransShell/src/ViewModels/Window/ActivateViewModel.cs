@@ -18,7 +18,7 @@ using Prism.Services.Dialogs;
 using System;
 using System.Windows;
 using System.Windows.Input;
-using GoogleTracing;
+using calriVio.Analysis.GoogleTracing;
 using Prism.Events;
 
 namespace PhoneTrans.Shell.ViewModels.Window
@@ -203,7 +203,7 @@ namespace PhoneTrans.Shell.ViewModels.Window
         /// </summary>
         private void LoginError()
         {
-            var errors = calriVio.Core.Account.Account.AccountManage.Instance.AccountInfo?.errors;
+            var errors = calriVio.Account.UserCenter.Account.AccountManage.Instance.AccountInfo?.errors;
             if (errors?.auth != null && errors.auth.Count > 0)
             {
                 ActivateError = errors.auth[0];
@@ -219,10 +219,10 @@ namespace PhoneTrans.Shell.ViewModels.Window
         }
         void GetLoginEror()
         {
-            var Info = calriVio.Core.Account.Account.AccountManage.Instance.AccountInfo;
+            var Info = calriVio.Account.UserCenter.Account.AccountManage.Instance.AccountInfo;
             if(Info==null)
             {
-                ActivateError = calriVio.Core.Account.Account.AccountManage.GetLastErrorMessage();
+                ActivateError = calriVio.Account.UserCenter.Account.AccountManage.GetLastErrorMessage();
             }
         }
     }

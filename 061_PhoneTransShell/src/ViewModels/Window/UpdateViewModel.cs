@@ -17,7 +17,7 @@ namespace PhoneTrans.Shell.ViewModels.Window
         bool _isDownloaded = false;//是否下载过，用来重试的
         bool _isDownloadSuccess = false;
         private readonly string _fileName = "phonetrans.7z";
-        private readonly string _7zUrl = @"http://downloads.example/phonetrans-64.7z";
+        private readonly string _7zUrl = PhoneTrans.Shell.Utilities.UpdateConfig.AutoUpdate.ServerAddress + "phonetrans-64.7z";
         Downloader _downloder;
         private string _tempPath;
 

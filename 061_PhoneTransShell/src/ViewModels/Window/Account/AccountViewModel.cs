@@ -8,9 +8,9 @@
  * tracking module that was active before the popup opened.
  */
 using CommonServiceLocator;
-using GoogleTracing;
-using calriVio.Core.Account.Account;
-using calriVio.Core.Account.Model;
+using calriVio.Analysis.GoogleTracing;
+using calriVio.Account.UserCenter.Account;
+using calriVio.Account.UserCenter.Model.Account;
 using calriVio.MsgModel;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.TWeb;

@@ -1,4 +1,4 @@
-using GoogleTracing;
+using calriVio.Analysis.GoogleTracing;
 using calriVio.Utilities.TWeb;
 using calriVio.Utilities.WPF.UI;
 using calriVio.Utilities.WPF.ViewModelVBase;
