@@ -44,6 +44,22 @@ namespace AppTrans.Interactive.Enums.PopupWindow
         /// <summary>
         /// 更新 取消
         /// </summary>
-        UpdateCancel
+        UpdateCancel,
+
+        /// <summary>
+        /// 知道了 (008's ConfirmationViewModel: a "got it" button; with cancel before or after it)
+        /// </summary>
+        GotIt,
+
+        CancelGotIt,
+
+        GotItAndCancel,
+
+        /// <summary>
+        /// 008's WhatsApp guide: the prompts to grant full disk access and the Android permissions
+        /// </summary>
+        OpenFullDiskAccess,
+
+        OpenAndroidPermission
     }
 }
