@@ -5,11 +5,23 @@
  * the main window is created. After that, callers open a dialog by key, so each key used elsewhere
  * must appear here.
  */
+using AppTrans.Module.Base.View;
+using AppTrans.Module.Base.View.Window;
+using AppTrans.Shell.ViewModels.AndroidGuide;
+using AppTrans.Shell.ViewModels.Dialog;
+using AppTrans.Shell.Views.AndroidGuide;
+using AppTrans.Shell.Views.Dialog;
 using calriVio.Core.Android.ConnectGuide.ViewModels;
 using calriVio.Core.Android.ConnectGuide.Views;
+using calriVio.Downloader.Business;
+using calriVio.Internet.NetworkToolkit;
+using calriVio.Service.AppDownload;
+using calriVio.Service.AppStore;
+using calriVio.Service.MobileDeviceMonitor;
+using calriVio.Service.MobileDeviceMonitor.Services.Android;
+using calriVio.Service.MobileDeviceMonitor.Services.Apple;
 using PhoneTrans.Enums.PopupWindow;
 using PhoneTrans.Module.Base.View;
-using PhoneTrans.Module.Base.View.ViewBase;
 using PhoneTrans.Module.Base.View.Window;
 using PhoneTrans.Module.Base.View.Window.Android;
 using PhoneTrans.Module.Base.View.Window.iOS;
@@ -28,6 +40,8 @@ using PhoneTrans.Shell.Views.Window.Account;
 using PhoneTrans.Shell.Views.Window.Android;
 using PhoneTrans.Shell.Views.Window.Limit;
 using Prism.Ioc;
+using ModulePopupWindowType = AppTrans.Interactive.Enums.PopupWindow.PopupWindowType;
+using ModuleViewModel = AppTrans.Module.Base.ViewModel;
 
 namespace PhoneTrans.Shell
 {
@@ -61,7 +75,7 @@ namespace PhoneTrans.Shell
             containerRegistry.RegisterDialog<BackupDecryptionView, BackupDecryptionViewModel>(PopupWindowType.BackupUnlockWindow);
             containerRegistry.RegisterDialog<DeviceConnectGuideView, DeviceConnectGuideViewModel>(PopupWindowType.DeviceConnectGuide);
             containerRegistry.RegisterDialog<iOSConnectGuideView, iOSConnectGuideViewModel>(PopupWindowType.iOSConnectGuide);
-            containerRegistry.RegisterDialog<About, AboutWindowViewModel>(PopupWindowType.AboutWindow);
+            containerRegistry.RegisterDialog<AboutWindow, AboutWindowViewModel>(PopupWindowType.AboutWindow);
             containerRegistry.RegisterDialog<SelectLanguage, SelectLanguageViewModel>(PopupWindowType.SelectLanguage);
             containerRegistry.RegisterDialog<CheckUpdateView, CheckUpdateViewModel>(PopupWindowType.CheckUpdate);
             // The Apple ID login and the two-factor step are separate keys, so a flow that needs
@@ -92,6 +106,33 @@ namespace PhoneTrans.Shell
             containerRegistry.RegisterDialog<AccountView, AccountViewModel>(PopupWindowType.AccountInfo);
             containerRegistry.RegisterDialog<HarassmentView, HarassmentViewModel>(PopupWindowType.Harassment);
             containerRegistry.RegisterDialog<LimitView, LimitViewModel>(PopupWindowType.LimitWindow);
+            // Opened by the main window (activate, feedback, the beta reminder, the menu's upgrade
+            // item) and not registered before: activation, feedback and the plan choice, which is
+            // the upgrade window.
+            containerRegistry.RegisterDialog<ActivateView, ActivateViewModel>(PopupWindowType.ActiviteWindow);
+            containerRegistry.RegisterDialog<FeedBackView, FeedBackViewModel>(PopupWindowType.FeedBack);
+            containerRegistry.RegisterDialog<FeedBackView, FeedBackViewModel>(PopupWindowType.FeedBackBeta);
+            containerRegistry.RegisterDialog<LimitView, LimitViewModel>(PopupWindowType.ChoosePlanBeta);
+            // The tool modules' own keys (AppTrans.Interactive.Enums): their other keys have the
+            // same values as the ones above. The unlock and purchase windows hold the upgrade
+            // window's view model (buy, and the activation form).
+            containerRegistry.RegisterDialog<EncrytedView, ModuleViewModel.Window.EncrytedViewModel>(ModulePopupWindowType.EncrytedIOSbackupPassword);
+            containerRegistry.RegisterDialog<ErrorDetailView, ModuleViewModel.Window.ErrorDetailViewModel>(ModulePopupWindowType.ErrorDetail);
+            containerRegistry.RegisterDialog<CompareAppVersionView, ModuleViewModel.Window.CompareAppVersionViewModel>(ModulePopupWindowType.CompareApp);
+            containerRegistry.RegisterDialog<InvalidDataView, ModuleViewModel.InvalidDataViewModel>(ModulePopupWindowType.InvalidData);
+            containerRegistry.RegisterDialog<AppIDloginView, ModuleViewModel.Window.AppIDloginViewModel>(ModulePopupWindowType.LoginAppStoreID);
+            containerRegistry.RegisterDialog<TrustAndroid, TrustAndroidViewModel>(ModulePopupWindowType.OpenTrustAndroid);
+            containerRegistry.RegisterDialog<UnsuccessfulInstallDetailView, UnsuccessfulInstallDetailViewModel>(ModulePopupWindowType.UnsuccessfulInstallDetail);
+            containerRegistry.RegisterDialog<AppTransferUnlock, LimitViewModel>(ModulePopupWindowType.AppTansferUnlock);
+            containerRegistry.RegisterDialog<AppTransferUnlock, LimitViewModel>(ModulePopupWindowType.AppTransferFreeUnlock);
+            containerRegistry.RegisterDialog<AppTranferPurchase, LimitViewModel>(ModulePopupWindowType.AppTransferPurchase);
+
+            // The services the tool modules resolve, one instance each for the whole program.
+            containerRegistry.RegisterSingleton<IAppStore, AppStoreService>();
+            containerRegistry.RegisterSingleton<IAppDownload, AppDownloadService>();
+            containerRegistry.RegisterSingleton<IDownload, Downloader>();
+            containerRegistry.RegisterSingleton<IAppleDeviceMonitor, AppleDeviceMonitorService>();
+            containerRegistry.RegisterSingleton<IAndroidDeviceMonitor, AndroidDeviceMonitorSerivce>();
         }
     }
 }

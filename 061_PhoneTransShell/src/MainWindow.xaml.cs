@@ -1,13 +1,16 @@
 /*
  * Code-behind of the main shell window, which App.CreateShell resolves from the container. It
  * anchors the menu button's context menu to that button, consumes right-button presses on the
- * button, and passes the window's Closing arguments to the view model's command.
+ * button, hands the window's Loaded to the view model's command and passes the window's Closing
+ * arguments to the view model's command; a module's title follows the current language.
  */
 using System.ComponentModel;
 using System.Windows;
+using System.Windows.Controls;
 using System.Windows.Input;
 using calriVio.ModernTheme;
 using Prism.Events;
+using PhoneTrans.Shell.ViewModels.Window;
 using Prism.Regions;
 
 namespace PhoneTrans.Shell
@@ -27,6 +30,16 @@ namespace PhoneTrans.Shell
         }
         void MainWindow_Loaded(object sender, RoutedEventArgs e)
         {
+            (DataContext as MainWindowViewModel)?.LoadedCommand.Execute(e);
+        }
+
+        /// <summary>
+        /// A module's name is the key of its title in the language dictionary.
+        /// </summary>
+        private void ModularName_Loaded(object sender, RoutedEventArgs e)
+        {
+            var text = (TextBlock)sender;
+            text.SetResourceReference(TextBlock.TextProperty, (text.DataContext as ModularViewModel)?.ModularName ?? "");
         }
 
         private void MenuItems_Opened(object sender, RoutedEventArgs e)

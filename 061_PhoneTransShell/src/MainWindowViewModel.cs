@@ -2,7 +2,8 @@
  * Runs the main window: it builds the list of tool modules from the module catalog, switches the
  * main region between them, and reacts to device connection events raised by DeviceManager. Module
  * selection arrives either from a module's own select command or from
- * ModularSelectChangePubSubEvent; both paths end in a RequestNavigate on "MainRegion". Device
+ * ModularSelectChangePubSubEvent; both paths end in a RequestNavigate on "Main", the region the
+ * modules' pages navigate in too. Device
  * events are turned into dialogs or into DeviceConnectMsg publications for the modules. Menu
  * actions, the account button, update and activation checks open dialogs through the base class's
  * AddDialogWindowParameter / OpenDialogWindow pair, where parameters must be added before the
@@ -16,6 +17,9 @@ using calriVio.DeviceConnectionManage.Enum;
 using calriVio.DeviceInfrastructure.Enums;
 using calriVio.MsgModel;
 using calriVio.MsgModel.Models;
+using calriVio.Service.MobileDeviceMonitor;
+using TransficationPubEvent = AppTrans.Interactive.EventMessage.TransficationPubEvent;
+using TransficationProgressInfo = AppTrans.Interactive.EventMessage.Models.TransficationProgressInfo;
 using calriVio.Utilities.Config;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.PTApplication;
@@ -122,7 +126,7 @@ namespace PhoneTrans.Shell
                     ModularRegionName = moduleInfo.ModuleName.Split('&')[2],
                     ModularName = moduleInfo.ModuleName.Split('&').FirstOrDefault(),
                     ModularSelectCommand = new DelegateCommand<ModularViewModel>(OnModularSelectRegister),
-                    Icon = new BitmapImage(new Uri("pack://application:,,,/PhoneTrans.Theme.Default;component/" + moduleInfo.ModuleName.Split('&')[1]))
+                    Icon = new BitmapImage(new Uri("pack://application:,,,/AppTrans.Theme.Default;component/" + moduleInfo.ModuleName.Split('&')[1] + ".png"))
                 });
             }
             LoadedCommand = new DelegateCommand<RoutedEventArgs>(OnLoaded);
@@ -431,7 +435,7 @@ namespace PhoneTrans.Shell
                 case "CancelActivate":
                     {
                         var confirm = this.GetResourceValue("Menu_CancelActive_AlertTip").Format(Environment.UserName);
-                        if (OpenConfirmationWindow(confirm, ConfirmationWindowButtonType.OkAndCancel))
+                        if (OpenConfirmationWindow(confirm, ConfirmationWindowButtonType.OKCancel))
                         {
                             RegisterTool.Instance.CleanRegist();
                             IsShowActivate = true;
@@ -489,13 +493,20 @@ namespace PhoneTrans.Shell
         {
             URLManager.Instance.URL_Source = GoogleSubmitManager.urlArgument;
             StartMonitor(new WindowInteropHelper(Application.Current.MainWindow).Handle);
-            // The first listed module is marked checked, but navigation below always goes to
-            // "PhoneToPhone_Main", whatever the sort order put first.
+            // The tool modules find phones through the device monitors they resolve (012); those
+            // start with the window too, off the UI thread.
+            FunctionInvoke.InvokeByThread(() =>
+            {
+                CommonServiceLocator.ServiceLocator.Current.GetInstance<IAppleDeviceMonitor>().Init();
+                CommonServiceLocator.ServiceLocator.Current.GetInstance<IAndroidDeviceMonitor>().Init();
+            }, "DeviceMoniterThread");
+            // The first listed module is marked checked and shown: its home page is the third part
+            // of its name.
             var modular = ModularList.FirstOrDefault();
             if (modular != null)
                 modular.IsChecked = true;
-            RegionManager.RequestNavigate("MainRegion", "PhoneToPhone_Main");
-            Trace.TraceInformation("---------------- StartupHomePage - PhoneToPhone_Main ----------------");
+            RegionManager.RequestNavigate("Main", modular?.ModularRegionName);
+            Trace.TraceInformation("---------------- StartupHomePage - " + modular?.ModularRegionName + " ----------------");
 
             // The update and activation checks both run on worker threads, so the window shows
             // before their results arrive.
@@ -628,7 +639,7 @@ namespace PhoneTrans.Shell
                 // OnModularSelectChangeRegister is selecting the module.
                 NavigationParameters nps = new NavigationParameters();
                 nps.Add("RedirectInfo", model.RedirectInfo);
-                RegionManager.RequestNavigate("MainRegion", model.ModularRegionName, nps);
+                RegionManager.RequestNavigate("Main", model.ModularRegionName, nps);
                 Trace.TraceInformation("---------------- Go to Module - " + model.ModularName + " ----------------");
             }
         }
@@ -1005,7 +1016,7 @@ namespace PhoneTrans.Shell
         {
             var dcm = new DeviceConnectMsg
             {
-                ConnectKind = ConnectKind.UnConnect,
+                ConnectKind = ConnectKind.NormalDisConnect,
                 DeviceSerialNumber = arg2,
                 DeviceType = arg1 == ConnectedDeviceType.iOS ? DeviceType.iOS : DeviceType.Android
             };
@@ -1014,14 +1025,14 @@ namespace PhoneTrans.Shell
         }
 
         /// <summary>
-        /// Same mapping as the disconnect handler, but with ConnectKind.Connected.
+        /// Same mapping as the disconnect handler, but with ConnectKind.NormalConnect.
         /// </summary>
         private void DeviceManage_ConnectedEvent(ConnectedDeviceType arg1, string arg2)
         {
             Trace.TraceInformation("Devic connected....");
             var dcm = new DeviceConnectMsg
             {
-                ConnectKind = ConnectKind.Connected,
+                ConnectKind = ConnectKind.NormalConnect,
                 DeviceSerialNumber = arg2,
                 DeviceType = arg1 == ConnectedDeviceType.iOS ? DeviceType.iOS : DeviceType.Android
             };

@@ -31,6 +31,12 @@ namespace calriVio.Analysis.GoogleTracing
         PageView,                           //PhoneTrans: a page or guide shown (056)
         RestoreToDevice_Main,               //PhoneTrans: restore to device (056)
         BackupManager_Main,                 //PhoneTrans: backup manager (056)
+        AppState,                           //PhoneTrans: start and exit (061)
+        Login,                              //PhoneTrans: activation window (061)
+        User_Center,                        //PhoneTrans: account button (061)
+        Harassment__Title,                  //PhoneTrans: upgrade and trial-limit windows (061)
+        MainFrameMenu,                      //PhoneTrans: main window menu (061)
+        账户窗口,                            //PhoneTrans: account window (061)
     }
     #region
 /*
@@ -125,6 +131,29 @@ App_Install                  AI
      RestoreToDevice_Main_BackupDataBox_Continue,//PhoneTrans: encrypted backup box, continue (056)
      BackupManager_Main_BackupDataBox_TryAnyunlock,
      BackupManager_Main_BackupDataBox_Continue,
+     AppStart,//PhoneTrans: the program started (061)
+     Exit,//PhoneTrans: the program closed (061)
+     User_Center_Not_Loggin,//PhoneTrans: account button clicked (061)
+     Trace_02,//PhoneTrans: activation window, create account (061)
+     Trace_03,//PhoneTrans: activation window, activate (061)
+     Trace_04,//PhoneTrans: activation window, forgot password (061)
+     MenuCompareList_Advertise,//PhoneTrans: upgrade window opened from (061)
+     Advertrise_Open,//PhoneTrans: upgrade window (061)
+     Advertrise_Close,
+     Advertrise_Buy,
+     Advertrise_Activate,
+     Harassment_Open,//PhoneTrans: trial-limit window (061)
+     Harassment_Close,
+     Harassment_Continue,
+     Harassment_Buy,
+     Harassment_Activate,
+     Account_Center,//PhoneTrans: account window (061)
+     Order,
+     Upgrade,
+     LogOut,
+     Help,
+     Device,
+     Change_Password,
  }
 
     /// <summary>

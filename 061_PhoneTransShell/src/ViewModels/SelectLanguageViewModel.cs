@@ -12,6 +12,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Prism.Events;
 using CommonServiceLocator;
+using LanguageChangedPubSubEvent = AppTrans.Interactive.EventMessage.LanguageChangedPubSubEvent;
 
 namespace PhoneTrans.Shell.ViewModels
 {

@@ -1,4 +1,3 @@
-using AppTrans.Interactive.Enums.Settings;
 using calriVio.Utilities.Config;
 using calriVio.Utilities.WPF.ResourcesContorler;
 using System.Windows;

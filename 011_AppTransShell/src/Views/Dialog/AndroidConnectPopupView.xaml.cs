@@ -1,8 +1,9 @@
+using System;
 using System.Windows.Controls;
 using System.Windows;
+using System.Windows.Input;
 using AppTrans.Shell.ViewModels.Dialog;
 using Prism.Events;
-using AppTrans.Shell.Common;
 using AppTrans.Interactive.EventMessage;
 using AppTrans.Interactive.Enums;
 
@@ -18,8 +19,19 @@ namespace AppTrans.Shell.Views.Dialog
             InitializeComponent();
         }
 
+        /// <summary>
+        /// The view model is the shell's (061), which this part does not reference: the chosen way
+        /// (the radio button's Tag) and the loaded view reach it by the names of its members.
+        /// </summary>
         private void RadioButton_Checked(object sender, RoutedEventArgs e)
         {
+            var property = DataContext?.GetType().GetProperty("AndroidConnectType");
+            property?.SetValue(DataContext, Enum.Parse(property.PropertyType, (string)((FrameworkElement)sender).Tag));
+        }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            (DataContext?.GetType().GetProperty("LoadedCommand")?.GetValue(DataContext) as ICommand)?.Execute(e);
         }
 
         private void OtherInstal_Click(object sender, RoutedEventArgs e)

@@ -1,8 +1,5 @@
 using AppTrans.Shell.ViewModels.Dialog;
-using calriVio.AppInstaller;
-using calriVio.AppInstaller.Models;
 using System.Windows.Controls;
-using AppTrans.Shell.Common;
 using System.Windows;
 
 namespace AppTrans.Shell.Views.Dialog

@@ -1,6 +1,4 @@
 using AppTrans.Shell.ViewModels.Dialog;
-using calriVio.AppInstaller;
-using calriVio.AppInstaller.Models;
 using System.Windows.Controls;
 using System.Windows.Input;
 

@@ -1,4 +1,3 @@
-using AppTrans.Shell.Views.Controls;
 using System.Windows;
 using System.Windows.Controls;
 

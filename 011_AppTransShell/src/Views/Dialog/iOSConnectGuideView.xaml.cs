@@ -1,15 +1,4 @@
-using AppTrans.Localize.Localization;
-using AppTrans.Localize.Model;
-using AppTrans.Module.AppTransBase.Common;
-using AppTrans.Shell.SystemInteraction;
 using AppTrans.Shell.Views;
-using AppTrans.Shell.Views.Controls;
-using AppTrans.Shell.Views.Window;
-using calriVio.Modern.Controls.Logic;
-using calriVio.Modern.View.Controls;
-using calriVio.Service.MobileDeviceMonitor.Common;
-using calriVio.Service.MobileDeviceMonitor.iPhoneConversion;
-using IniParserNew;
 using Prism.Events;
 using System.Windows;
 using System.Windows.Controls;

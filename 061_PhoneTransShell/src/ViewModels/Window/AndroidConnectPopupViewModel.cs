@@ -23,6 +23,7 @@ using PhoneTrans.Enums.PopupWindow;
 using PhoneTrans.Shell.Enums;
 using PhoneTrans.Shell.Utilities;
 using PhoneTrans.Shell.Views.Window;
+using AppTrans.Shell.Views.Dialog;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Services.Dialogs;

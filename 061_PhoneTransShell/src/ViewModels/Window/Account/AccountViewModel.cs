@@ -34,7 +34,6 @@ using calriVio.Utilities.Extensions;
 using calriVio.Utilities.WPF.UI;
 using calriVio.Utilities.WPF.Photo;
 using calriVio.Utilities.FileOperation;
-using PhoneTrans.Module.Base.Entities;
 using PhoneTrans.Shell.Utilities.Update;
 
 namespace PhoneTrans.Shell.ViewModels.Window.Account
