@@ -3,7 +3,8 @@
  * Register installs one shared host window for every dialog, then maps each PopupWindowType key to
  * a view and view model pair. App.RegisterTypes calls it while Prism builds the container, before
  * the main window is created. After that, callers open a dialog by key, so each key used elsewhere
- * must appear here.
+ * must appear here. The services that the tool modules resolve are registered here too, before any
+ * module registers its types.
  */
 using AppTrans.Module.Base.View;
 using AppTrans.Module.Base.View.Window;
@@ -81,7 +82,9 @@ namespace PhoneTrans.Shell
             // The Apple ID login and the two-factor step are separate keys, so a flow that needs
             // both opens them one after the other.
             containerRegistry.RegisterDialog<LoginAppleIDView, LoginAppleIDViewModel>(PopupWindowType.LoginAppleID);
-            containerRegistry.RegisterDialog<TwoFactorAuthView, TwoFactorAuthViewModel>(PopupWindowType.TwoFactorAuth);
+            // The two-factor view is the tool modules' (008), which hands its events to its own
+            // view model.
+            containerRegistry.RegisterDialog<TwoFactorAuthView, ModuleViewModel.Window.TwoFactorAuthViewModel>(PopupWindowType.TwoFactorAuth);
             containerRegistry.RegisterDialog<DeviceBackupPasswordView, DeviceBackupPasswordViewModel>(PopupWindowType.iOSBackupPassword);
             containerRegistry.RegisterDialog<TrustComputerView, TrustComputerViewModel>(PopupWindowType.DeviceTrustWindow);
             containerRegistry.RegisterDialog<InputPasswordView, InputPasswordViewModel>(PopupWindowType.InputPassword);
