@@ -105,6 +105,9 @@ namespace PhoneTrans.Shell
             EventAggregator.GetEvent<TransficationPubEvent>().Subscribe(OnTransficationChangeEvent, ThreadOption.UIThread);
             EventAggregator.GetEvent<EnabledChangeLanguagePubSubEvent>().Subscribe(OnEnabledChangeLanguage, ThreadOption.UIThread);
             EventAggregator.GetEvent<OpenFeedBackPubSubEvent>().Subscribe(OnFeedBackCommand);
+            // The tool modules ask whether this copy is registered before a job that needs the
+            // licence; the answer is the program's licence (RegisterTool), given on their thread.
+            EventAggregator.GetEvent<AppTrans.Interactive.EventMessage.CheckRegistedPubSubEvent>().Subscribe(ask => ask(() => RegisterTool.Instance.IsRegisted), ThreadOption.PublisherThread);
 
             // The catalog must be initialized before Modules is read, otherwise the list below
             // would be built from an empty or incomplete catalog.
