@@ -1019,7 +1019,7 @@ namespace PhoneTrans.Shell
         {
             var dcm = new DeviceConnectMsg
             {
-                ConnectKind = ConnectKind.NormalDisConnect,
+                ConnectKind = ConnectKind.UnConnect,
                 DeviceSerialNumber = arg2,
                 DeviceType = arg1 == ConnectedDeviceType.iOS ? DeviceType.iOS : DeviceType.Android
             };
@@ -1028,14 +1028,14 @@ namespace PhoneTrans.Shell
         }
 
         /// <summary>
-        /// Same mapping as the disconnect handler, but with ConnectKind.NormalConnect.
+        /// Same mapping as the disconnect handler, but with ConnectKind.Connected.
         /// </summary>
         private void DeviceManage_ConnectedEvent(ConnectedDeviceType arg1, string arg2)
         {
             Trace.TraceInformation("Devic connected....");
             var dcm = new DeviceConnectMsg
             {
-                ConnectKind = ConnectKind.NormalConnect,
+                ConnectKind = ConnectKind.Connected,
                 DeviceSerialNumber = arg2,
                 DeviceType = arg1 == ConnectedDeviceType.iOS ? DeviceType.iOS : DeviceType.Android
             };
