@@ -1,6 +1,6 @@
 /*
  * Marks data categories as combinable bit flags, so Contacts | Photos is 0x210. The enum is backed
- * by a long because the bits reach 2^49, and from HomeScreenArrangement (2^31) on they pass the
+ * by a long because the bits reach 2^52, and from HomeScreenArrangement (2^31) on they pass the
  * range of int.
  */
 using System;
@@ -112,6 +112,8 @@ namespace PhoneTrans.Enums.DeviceData
 		ContactsBlacklist = ContactsBlackList,
 		SystemNotifications = Systemnotifications,
 		Bookmark_iOS = Bookmarks,
+		Call_History = CallHistory,
+		eBook = PDF,
 
 		/// <summary>
 		/// All is one bit of its own (2^42), not the union of the others, so Apps | Music does not
@@ -139,6 +141,14 @@ namespace PhoneTrans.Enums.DeviceData
 
 		MusicVideo = 0x2000000000000L,
 
+		// The data cache's iOS categories (056 DataCacheManager) that no query reads: each has a
+		// bit of its own, and the iOS query answers them as unsupported (null).
+		Love = 0x4000000000000L,
+
+		Watchface = 0x8000000000000L,
+
+		SafariCookie = 0x10000000000000L,
+
 		// The Android side's names for the same categories: the backup and restore requests
 		// (HttpBackup, HttpRestore) and the phone app's data categories (CAT_*, AndroidData).
 		Photo = Photos,
@@ -165,6 +175,24 @@ namespace PhoneTrans.Enums.DeviceData
 		CAT_OTHER = Document,
 		CAT_APPS_DOCUMENT = iBooks,
 		CAT_DOCUMENTS = Info,
+
+		// The Android restore's names (072: RestoreBackup's category mask, the importers' uploads).
+		DATA_TYPE_APK = Apk,
+		DATA_TYPE_APP = Apps,
+		DATA_TYPE_VOICE_MEMO = VoiceMemos,
+		DATA_TYPE_CALENDAR = Calendar,
+		DATA_TYPE_CALL = CallHistory,
+		DATA_TYPE_CONTACT = Contacts,
+		DATA_TYPE_DOCUMENT = Document,
+		DATA_TYPE_EBOOK = iBooks,
+		DATA_TYPE_PHOTO_LIBRARY = Photos,
+		DATA_TYPE_Ringtone = Ringtones,
+		DATA_TYPE_MOVIE = Videos,
+		DATA_TYPE_ZIP = Zip,
+		DATA_TYPE_SMS = Message,
+		CALENDAR = Calendar,
+		HISTORY = CallHistory,
+		CONTACT = Contacts,
 
 		// The Android backup's names (AndroidBackup, its converters and their .list files).
 		App = Apps,
@@ -208,6 +236,47 @@ namespace PhoneTrans.Enums.DeviceData
 		TV = TVShow,
 		Videos_MovieVideo = TVShow,
 		NOSelect = None,
-		Disabled = None
+		Disabled = None,
+
+		// The transfer's names (042): the iOS route's media and file categories, and the category
+		// match. Kik and a picked path have no bit of their own elsewhere; media documents are the
+		// books, whole file systems the documents.
+		ITunesU = iTunesU,
+		PodCast = Podcasts,
+		AudioBook = AudioBooks,
+		IBooks = iBooks,
+		Voicememo = VoiceMemos,
+		Media = Photos,
+		File = Document,
+		FileSystem = Document,
+		MediaDocuments = iBooks,
+		Kik = 0x40000000000000L,
+		Path = 0x80000000000000L,
+
+		// The restore to an iPhone (014): the categories it sends to the device, inserts into a
+		// backup or syncs as media, and the keys of its media transfer. Those that its switches
+		// list beside the categories above have bits of their own.
+		AllContacts = Contacts,
+		NoteBooks = Notes,
+		Notification = Systemnotifications,
+		Audios = Music,
+		TonesRingtone = Ringtones,
+		Realtones = Tone,
+		Movies = 0x100000000000000L,
+		TVShows = TVShow,
+		VideoPodcasts = Podcasts,
+		PodcastVideos = 0x200000000000000L,
+		StickyNotes = 0x400000000000000L,
+		Safari = SafariHistory,
+		FavoriteSafari = Bookmarks,
+		CAMERAROLLPHOTO = Photos,
+		CAMERAROLLVIDEO = PhotoVideo,
+		PLAYLIST = Playlists,
+		VIDEO = Videos,
+		TVSHOW = TVShow,
+		CINEMA = Movies,
+		VOICEMEMO = VoiceMemos,
+		EBOOK = iBooks,
+		EBOOK_PDF = PDF
 	}
 }

@@ -25,6 +25,19 @@ namespace calriVio.Core.ErrorCode
         BACKUP_RESTORE_Failed_Password,
 
         BACKUP_RESTORE_Failed_WrongPassword,
+
+        // The iOS transfer's media sync (042): data of the wrong kind, a failed import and the
+        // sync's parameter errors.
+        IOS_Transfer_Sync_DataTypeError = 2000,
+        IOS_Transfer_Sync_Import_Failed,
+        IOS_Transfer_Sync_ParamError,
+        IOS_Transfer_Sync_Android_ParamError,
+
+        // The restore to an iPhone (014): a failure of the run itself, the device gone, and the
+        // device's sync service not started after the restore.
+        CommonError = 2100,
+        DeviceService_ServerDisconnect,
+        DEVICE_START_ATH_ERROR,
     }
 
     /// <summary>
