@@ -1,7 +1,8 @@
 /*
  * Base of the program's page view models (the step, data-selection, transfer and result pages, and
  * the shell's main window). It is a region navigation target, opens dialogs (DialogWindowBase),
- * reads the application's resources, holds the event aggregator and writes log lines prefixed
+ * reads the application's resources, holds the event aggregator and the region manager, sets the
+ * module the buy links are tracked under, and writes log lines prefixed
  * with the page's type name. OpenConfirmationWindow fills the confirmation dialog's parameters
  * (ConfirmationViewModel reads them) and opens it under PopupWindowType.PopupWindow.
  */
@@ -20,11 +21,18 @@ namespace PhoneTrans.Module.Base
     {
         protected IEventAggregator EventAggregator => ServiceLocator.Current.GetInstance<IEventAggregator>();
 
+        protected IRegionManager RegionManager => ServiceLocator.Current.GetInstance<IRegionManager>();
+
         #region 资源相关
 
         public string GetResourceValue(string rescourceKey)
         {
             return ResourceManager.GetResourceValue(rescourceKey);
+        }
+
+        public object GetResourceObject(string rescourceKey)
+        {
+            return ResourceManager.GetResourceObject(rescourceKey);
         }
 
         public ImageSource GetImageSourceValue(string rescourceKey)
@@ -40,6 +48,14 @@ namespace PhoneTrans.Module.Base
         #endregion
 
         #region 导航
+
+        /// <summary>
+        /// The module the buy links are tracked under from now on (URLManager).
+        /// </summary>
+        protected void SetURLTracking(Enums.URLTrackingEnum module)
+        {
+            Utilities.URLManager.Instance.SelectModuleChanged(module);
+        }
 
         public virtual bool IsNavigationTarget(NavigationContext navigationContext)
         {

@@ -45,5 +45,12 @@ namespace PhoneTrans.Module.Base.Enums
         AT_App_iOSToiOS = 24, //app在线传输-苹果
 
         Account_Info = 25, //个人信息
+
+        Home = 26, //主页 (the shell)
+        Tool_CopyContent_Open = 27, //打开工具: 复制 (the shell's module bar)
+        Tool_Restore_Open = 28, //打开工具: 恢复
+        Tool_Backup_Open = 29, //打开工具: 备份
+        Tool_Transfer_Open = 30, //打开工具: APP Transfer
+        账户中心 = 31, //账户窗口 (the shell)
     }
 }
