@@ -468,7 +468,7 @@ namespace PhoneTrans.RestoreiOS
                     }
 
                     RestoreStep?.Invoke(new RestoreStateModel() { RestoreStep = RestoreStepEnum.SyncDeviceMedia });
-                    TransmissionAdapter adapter = new TransmissionAdapter(_targetNumber, TransferDataType.iOS, TransferDataType.Android);
+                    TransmissionAdapter adapter = new TransmissionAdapter(_targetNumber, TransferDataType.iOS, TransferDataType.iOS);
 
                     adapter.PrepareFileEvent += Adapter_PrepareFileEvent;
                     adapter.ConvertFileEvent += Adapter_ConvertFileEvent;
