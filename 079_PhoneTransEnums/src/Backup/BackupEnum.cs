@@ -38,5 +38,8 @@ namespace PhoneTrans.Enums.Backup
 		UnKnown = Unknown,
 		Fully = PTF,
 		Customizable = SingleData,
+
+		// The app query's name (087): the backup of apps that 034 writes ("Backup Type" 204).
+		AppTrans = SingleData,
 	}
 }

@@ -20,11 +20,15 @@ using calriVio.Utilities.CorrectString;
 using calriVio.Utilities.Plist;
 using CommonServiceLocator;
 using calriVio.Interactive.Models.SocialModel;
-using calriVio.DB.Line.Model;
+#if MISSING_READERS
+using calriVio.Core.Backup.Model.AppDataModel;
+#endif
 using calriVio.DB.WhatsApp.Model;
 using calriVio.DB.Viber.Model;
 using calriVio.Utilities.Extensions;
 using Trace = System.Diagnostics.Trace;
+using BackupType = PhoneTrans.Enums.Backup.BackupEnum;
+using SocialCallTypeEnum = AppTrans.Interactive.Enums.SocialApp.CallEnum;
 
 namespace calriVio.Service.AppQuery.iOS
 {
@@ -620,6 +624,9 @@ namespace calriVio.Service.AppQuery.iOS
                 {
                     switch (appBundleID)
                     {
+                        // No part holds the Line reader (028's LineService is left out), so a
+                        // backup's Line chats are not read.
+#if MISSING_READERS
                         case "jp.naver.line":
                             List<LineChatModel> datasLine = queryModel.ExtractServices.LineService.QuaryChat();
                             if (datasLine != null)
@@ -629,6 +636,7 @@ namespace calriVio.Service.AppQuery.iOS
                             }
                             detailModel.ChatCollection = ChatModel;
                             break;
+#endif
                         case "net.whatsapp.WhatsApp":
                             List<ChatSessionModel> ChatDatas = queryModel.ExtractServices.WhatsAppService.QueryChat();
                             List<WACallModel> Calldatas = queryModel.ExtractServices.WhatsAppService.QueryCall();
@@ -965,7 +973,7 @@ namespace calriVio.Service.AppQuery.iOS
                                 switch (apptransModel.Appkey)
                                 {
                                     case "net.whatsapp.WhatsApp":
-                                        queryModel.SocialAppDic[AppTrans.Interactive.Enums.SocialApp.SocialAppEnum.Whatsapp] = apptransModel.FileName;
+                                        queryModel.SocialAppDic[AppTrans.Interactive.Enums.SocialApp.SocialAppEnum.WhatsApp] = apptransModel.FileName;
                                         break;
                                     case "jp.naver.line":
                                         queryModel.SocialAppDic[AppTrans.Interactive.Enums.SocialApp.SocialAppEnum.Line] = apptransModel.FileName;
