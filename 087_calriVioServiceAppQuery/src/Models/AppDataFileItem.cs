@@ -10,7 +10,10 @@ namespace calriVio.Service.AppQuery.Models
     {
         public string Name { get; set; }
 
-        public string CurrentDirectory { get; set; }
+        /// <summary>
+        /// "" for the top of the tree, so that the paths below it start at its name.
+        /// </summary>
+        public string CurrentDirectory { get; set; } = "";
 
         public bool IsFile { get; set; }
 

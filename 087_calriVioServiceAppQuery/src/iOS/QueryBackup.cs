@@ -802,7 +802,6 @@ namespace calriVio.Service.AppQuery.iOS
             }
             catch (Exception ex)
             {
-
             }
             folderChildren.CurrentDirectory = "Root";
             return folderChildren;
