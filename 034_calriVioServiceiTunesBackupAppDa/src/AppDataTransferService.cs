@@ -6,7 +6,7 @@ using System.Text;
 using System.Threading;
 using System.Diagnostics;
 using CommonServiceLocator;
-using AppTrans.Interactive.EventMessage.TransferProgressEvent;
+using static AppTrans.Interactive.EventMessage.TransferProgressEvent;
 using AppTrans.Interactive.Enums.Transfer;
 using AppTrans.Interactive.Enums.Backup;
 using AppTrans.Interactive.Enums.ErrorCode;
@@ -23,6 +23,7 @@ using calriVio.AndroidCore.Android.Model;
 using calriVio.Core.AndroidSupport.Communicate;
 using calriVio.Core.AndroidSupport.Communicate.App;
 using calriVio.Core.iTunesSupport;
+using calriVio.Core.iPhoneConnector;
 using calriVio.Service.AppInstall;
 using calriVio.Service.AppDownload;
 using calriVio.Service.AppStore;
@@ -329,7 +330,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                 // downloads or backups.
                 string tempCachePath = Path.Combine(ApplicationTool.GetApplicationCachePath(), Path.GetRandomFileName());
                 string appSavePath = Path.Combine(tempCachePath, "PackageTemp");
-                if (dataType != AppDataType.OnlyData)
+                if (dataType != AppDataType.AppData)
                 {
                     //Step1
                     DownloadApp(needDownloadAppList, sDevicePtr, appSavePath, otherAppleID);
@@ -349,7 +350,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                         AllappList.ForEach(i => ResultDataManager.Instance.Record(TransmissionType.AppleTransferToPhone, EnumTransferResult.UnknownError, i.PackageName));
                         CompleteEvent?.Invoke(false);
                     }
-                    if (dataType == AppDataType.OnlyAPP)
+                    if (dataType == AppDataType.App)
                     {
                         StepEvent?.Invoke(TransferStepEnums.FinishedStep);
                         // OnlyAPP reports success here even after the failure branch has already
@@ -357,7 +358,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                         CompleteEvent?.Invoke(true);
                     }
                 }
-                if (dataType != AppDataType.OnlyAPP)
+                if (dataType != AppDataType.App)
                 {
                     if (!Directory.Exists(tempCachePath))
                     {
@@ -650,7 +651,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
             IQueryApp appQuery = ServiceLocator.Current.GetInstance<IQueryApp>();
             if (insertAppList.Any())
             {
-                if (dataType == AppDataType.AppWithData || dataType == AppDataType.OnlyAPP)
+                if (dataType == AppDataType.All || dataType == AppDataType.App)
                 {
                     DownloadAppStep(insertAppList, queryKey, appQuery);
                     List<string> ipaPaths = _appDownloads.FindAll(p => p.Result).Select(i => i.SavePath).ToList();
@@ -668,7 +669,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                 StepEvent?.Invoke(TransferStepEnums.Downloading);
                 StepEvent?.Invoke(TransferStepEnums.Installing);
             }
-            if (dataType != AppDataType.OnlyAPP)
+            if (dataType != AppDataType.App)
             {
                 RestoreDataStep(appKeyList, queryKey, devicePtr, appQuery);
             }
@@ -690,7 +691,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
             // iPhone.
             if (!string.IsNullOrWhiteSpace(androidInfo.GetPhoneIP(devicePtr)))
             {
-                if (dataType == AppDataType.AppWithData || dataType == AppDataType.OnlyAPP)
+                if (dataType == AppDataType.All || dataType == AppDataType.App)
                 {
                     if (insertAppList.Any())
                     {
@@ -714,7 +715,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                 // Manifest.db is copied before InstallAppToiPhone and restored on completion,
                 // because PrepareRestore rebuilds it in place.
                 string backupManifersFileName = CreateManifestDuplicate(backupPath);
-                if (dataType == AppDataType.AppWithData || dataType == AppDataType.OnlyAPP)
+                if (dataType == AppDataType.All || dataType == AppDataType.App)
                 {
                     if (insertAppList.Any())
                     {
@@ -729,7 +730,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                     CompleteEvent?.Invoke(false);
                     return;
                 }
-                if (dataType == AppDataType.AppWithData || dataType == AppDataType.OnlyData)
+                if (dataType == AppDataType.All || dataType == AppDataType.AppData)
                 {
                     StepEvent?.Invoke(TransferStepEnums.RestoreAppData);
                     BackupOrRestoreDevice restoreDevice = new BackupOrRestoreDevice(iphone, BackupExcuteType.AppData, backupPath);
@@ -938,7 +939,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                 StepEvent?.Invoke(TransferStepEnums.Downloading);
                 StepEvent?.Invoke(TransferStepEnums.Installing);
             }
-            if (dataType != AppDataType.OnlyAPP)
+            if (dataType != AppDataType.App)
             {
                 StepEvent?.Invoke(TransferStepEnums.RestoreAppData);
                 var appdetialList = queryApp.GetAppDetailList(queryKey, appKeyList);
@@ -1324,7 +1325,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                         FolderTool.DeleteFolder(savePath);
                     }
                 }
-                if (dataType != AppDataType.OnlyData)
+                if (dataType != AppDataType.AppData)
                 {
                     DownloadAppForBackup(appList, devicePtr, savePath, otherAppleID);
                     // From here on only apps whose download succeeded count. If every download
@@ -1340,7 +1341,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                 {
                     return;
                 }
-                if (dataType != AppDataType.OnlyAPP)
+                if (dataType != AppDataType.App)
                 {
                     StepEvent?.Invoke(TransferStepEnums.DecryptData);
                     //临时
@@ -1517,7 +1518,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                     var documentSize = manifestList.Sum(p => p.FileSize);
 
                     list.Add("Icon", Convert.ToBase64String(appQuery.GetAppIconBytes(devicePtr, app.BundleID)));
-                    list.Add("appSize", dataType != AppDataType.OnlyData ? app.Size : 0L);
+                    list.Add("appSize", dataType != AppDataType.AppData ? app.Size : 0L);
                     list.Add("appleID", app.AppStoreID ?? "");
                     list.Add("deviceType", false);
                     list.Add("documentSize", documentSize);
@@ -1557,7 +1558,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                 {
                     AppCount = appList.Count,
                     CreateDate = (long)(DateTime.Now.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds,
-                    BackupSourceType = DeviceTypeEnum.IOSDevice,
+                    BackupSourceType = DeviceTypeEnum.iOS,
                     DeviceModel = phoneInfo["ProductType"].ToString(),
                     DeviceName = phoneInfo["DeviceName"].ToString(),
                     LocalPath = savePath,
@@ -1627,7 +1628,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                     }
                 });
 
-                if (dataType != AppDataType.OnlyData)
+                if (dataType != AppDataType.AppData)
                 {
                     // ExportApp is true as soon as one APK transfers. A total failure still
                     // continues to MakePackage and to the CompleteEvent(true) at the end, so two
@@ -1669,7 +1670,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                     {
                         AppCount = appList.Count,
                         CreateDate = (long)(DateTime.Now.ToUniversalTime() - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds,
-                        BackupSourceType = DeviceTypeEnum.AndriodDevice,
+                        BackupSourceType = DeviceTypeEnum.Android,
                         DeviceModel = phoneInfo["ProductType"].ToString(),
                         DeviceName = phoneInfo["DeviceName"].ToString(),
                         LocalPath = savePath,

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using calriVio.Interactive.Models.ManifestModel;
 using calriVio.Service.iTunesBackup.DataExtract;
+using ManifestExtractService = calriVio.Service.iTunesBackup.DataExtract.ManifestExtractService;
 using calriVio.Utilities.TimeStamp;
 using System.Diagnostics;
 using calriVio.Utilities.FileOperation;

@@ -2,8 +2,8 @@
  * The program's app install service, as the modules resolve it
  * (ServiceLocator.Current.GetInstance<IAppInstall>()): APKs onto an Android phone, IPAs onto an
  * iPhone, with the thread control of the download service. No part declares this namespace, so
- * the interface stands here in 039, which 034, 008 and 091 reference. No part registers an
- * implementation.
+ * the interface stands here in 039, which 034, 008 and 091 reference; AppInstallService beside it
+ * implements it.
  */
 using AppTrans.Interactive.EventMessage;
 using calriVio.Utilities.ThreadOperation;

@@ -1,7 +1,7 @@
 namespace AppTrans.Interactive.Enums.AppDownload
 {
     /// <summary>
-    /// Values run from None = 0 to GetURLError = 7, so the order has to stay fixed if they are ever
+    /// Values run from None = 0 to NoneError = 13, so the order has to stay fixed if they are ever
     /// stored as numbers.
     /// </summary>
     public enum AppDownloadErrorEnum
@@ -13,6 +13,12 @@ namespace AppTrans.Interactive.Enums.AppDownload
         AppStore_9610,
         NoneAppleID,
         TaskSkip,
-        GetURLError
+        GetURLError,
+        NetworkError,
+        ApplicationMarketSlow,
+        AccountUnavailable,
+        AccountLocation,
+        AndroidAppDownloadTail,
+        NoneError
     }
 }

@@ -85,5 +85,20 @@ namespace AppTrans.Interactive.Enums.Transfer
         /// 还原聊天记录（WhatsApp）
         /// </summary>
         StartRestore,
+
+        // The steps that the app data transfer service (034) reports.
+        Downloading,
+        Installing,
+        FinishedStep,
+        RestoreAppData,
+        TransferAppData,
+        DecryptData,
+        BackupDevice,
+        BackupNormal,
+        BackupTargetDevice,
+        ExportApp,
+        DownloadURL,
+        UploadURL,
+        MergeData,
     }
 }

@@ -1,7 +1,7 @@
 /*
  * How BackupOrRestoreDevice runs a backup or restore: through the device's backup service
  * (ByService) or through an outside backup program (ByEXE). Callers name what the run is for
- * (Backup, Restore, AppData, BackupIphone); each of those runs through the device's backup service.
+ * (Backup, Restore, AppData, BackupIphone, Full); each of those runs through the device's backup service.
  */
 namespace calriVio.Service.BackupExecutor.Enum
 {
@@ -12,6 +12,7 @@ namespace calriVio.Service.BackupExecutor.Enum
         Backup = ByService,
         Restore = ByService,
         AppData = ByService,
-        BackupIphone = ByService
+        BackupIphone = ByService,
+        Full = ByService
     }
 }

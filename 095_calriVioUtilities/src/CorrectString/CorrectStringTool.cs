@@ -37,7 +37,7 @@ namespace calriVio.Utilities.CorrectString
         /// Replaces every character that may not stand in a file name with "_"; for a folder name
         /// "." is replaced too.
         /// </summary>
-        public static string GetCurrentCharsName(string name, bool isFolder)
+        public static string GetCurrentCharsName(this string name, bool isFolder)
         {
             if (string.IsNullOrEmpty(name))
             {
