@@ -16,8 +16,13 @@ using calriVio.Core.Android.ConnectGuide.ViewModels;
 using calriVio.Core.Android.ConnectGuide.Views;
 using calriVio.Downloader.Business;
 using calriVio.Internet.NetworkToolkit;
+using calriVio.Service.AndroidApk;
+using calriVio.Service.AppInstall;
+using calriVio.Service.AppQuery;
 using calriVio.Service.AppDownload;
 using calriVio.Service.AppStore;
+using calriVio.Service.AppTransPackage;
+using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.MobileDeviceMonitor;
 using calriVio.Service.MobileDeviceMonitor.Services.Android;
 using calriVio.Service.MobileDeviceMonitor.Services.Apple;
@@ -122,6 +127,7 @@ namespace PhoneTrans.Shell
             containerRegistry.RegisterDialog<EncrytedView, ModuleViewModel.Window.EncrytedViewModel>(ModulePopupWindowType.EncrytedIOSbackupPassword);
             containerRegistry.RegisterDialog<ErrorDetailView, ModuleViewModel.Window.ErrorDetailViewModel>(ModulePopupWindowType.ErrorDetail);
             containerRegistry.RegisterDialog<CompareAppVersionView, ModuleViewModel.Window.CompareAppVersionViewModel>(ModulePopupWindowType.CompareApp);
+            containerRegistry.RegisterDialog<WhatsAppImportView, ModuleViewModel.Window.WhatsAppImportViewModel>(ModulePopupWindowType.WhatsAppimportGuider);
             containerRegistry.RegisterDialog<InvalidDataView, ModuleViewModel.InvalidDataViewModel>(ModulePopupWindowType.InvalidData);
             containerRegistry.RegisterDialog<AppIDloginView, ModuleViewModel.Window.AppIDloginViewModel>(ModulePopupWindowType.LoginAppStoreID);
             containerRegistry.RegisterDialog<TrustAndroid, TrustAndroidViewModel>(ModulePopupWindowType.OpenTrustAndroid);
@@ -136,6 +142,11 @@ namespace PhoneTrans.Shell
             containerRegistry.RegisterSingleton<IDownload, Downloader>();
             containerRegistry.RegisterSingleton<IAppleDeviceMonitor, AppleDeviceMonitorService>();
             containerRegistry.RegisterSingleton<IAndroidDeviceMonitor, AndroidDeviceMonitorSerivce>();
+            containerRegistry.RegisterSingleton<IQueryApp, QueryAppService>();
+            containerRegistry.RegisterSingleton<IAppDataTransfer, AppDataTransferService>();
+            containerRegistry.RegisterSingleton<IAppInstall, AppInstallService>();
+            containerRegistry.RegisterSingleton<IAppTransPackage, AppTransPackageService>();
+            containerRegistry.RegisterSingleton<IFindAPK, FindApk>();
         }
     }
 }
