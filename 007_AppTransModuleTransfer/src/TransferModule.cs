@@ -4,6 +4,7 @@ namespace AppTrans.Module.Transfer
     using AppTrans.Module.Transfer.ViewModels.ToPC;
     using AppTrans.Module.Transfer.Views;
     using AppTrans.Module.Transfer.Views.ToPC;
+    using calriVio.QRCoder;
     using Prism.Ioc;
     using Prism.Modularity;
 
@@ -25,6 +26,8 @@ namespace AppTrans.Module.Transfer
         /// </summary>
         public void RegisterTypes(IContainerRegistry containerRegistry)
         {
+            // The QR code of an Android-to-iPhone transfer's install page; only this module draws one.
+            containerRegistry.Register<IQRCodeTik, QRCodeTik>();
             containerRegistry.RegisterForNavigation<TransferHomeView, TransferHomeViewModel>("Main_Transfer_Home");
             #region ToPhone
             // Both directions define a DeviceConnectView and view model, so the ToPhone and ToPC

@@ -4,7 +4,6 @@ namespace AppTrans.Module.Transfer.ViewModels
     using AppTrans.Module.Transfer.Model;
     using AppTrans.Module.Base;
     using AppTrans.Module.Base.Enums;
-    using AppTrans.Module.Base.ViewModel.Window.SourceSelect;
     using calriVio.Analysis.GoogleTracing;
     using calriVio.Utilities.BuyLink;
     using Prism.Commands;
@@ -35,7 +34,7 @@ namespace AppTrans.Module.Transfer.ViewModels
         private void TransferToPhoneExecute()
         {
             System.Diagnostics.Trace.TraceInformation("=======Select Transfer To Phone Mode=======");
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.HOME, EventAction.WhichStep, "By:Click");
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Transfer_to_Phone, EventAction.ATTP_Click_homepage_transfer_button_to_start, "By:Click");
             SelectModule = SelectModule.Trans_To_Phone;
             _transferParameter.SelectModule = SelectModule;
             // Each direction resets IsLimit to false before navigating, so a value left by a
@@ -53,7 +52,7 @@ namespace AppTrans.Module.Transfer.ViewModels
         private void TransferToPCExecute()
         {
             System.Diagnostics.Trace.TraceInformation("=======Select Transfer To PC Mode=======");
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.PAGE_SWITCH, EventAction.WhichMode, "By:Click");
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Transfer_to_PC, EventAction.ATTC_Click_homepage_transfer_button_to_start, "By:Click");
             SelectModule = SelectModule.Trans_To_PC;
             _transferParameter.SelectModule = SelectModule;
             _transferParameter.IsLimit = false;

@@ -7,7 +7,6 @@ using AppTrans.Module.Base.ViewModel;
 using AppTrans.Module.Transfer.Model;
 using calriVio.Analysis.GoogleTracing;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
-using calriVio.Service.iTunesBackup.BackupSeting;
 using calriVio.Utilities;
 using PTApplication = calriVio.Utilities.PTApplication;
 using calriVio.Utilities.Extensions;
@@ -70,8 +69,8 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
         {
             // This label is only for analytics; any mode other than AppAndData is logged by its
             // enum name.
-            string _f = DataType == AppDataType.AppAndData ? "App and App Data" : DataType.ToString();
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.User, EventAction.Button,
+            string _f = DataType == AppDataType.All ? "App and App Data" : DataType.ToString();
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Transfer_to_PC, EventAction.ATTC_Click_apps_page_transfer_now_button,
                 string.Format("Type: {0} ,Apps: {1}", _f, AppDataList.Count(j => j.IsSelect)), null, false);
 
             SelectedAppList = AppDataList.ToList().FindAll(p => p.IsSelect);

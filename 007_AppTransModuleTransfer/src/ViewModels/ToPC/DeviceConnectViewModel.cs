@@ -242,7 +242,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
 
         private void DeviceConnectEvent(DeviceConnectMsg msg)
         {
-            if (msg.ConnectKind == ConnectKind.Connect)
+            if (msg.ConnectKind == ConnectKind.NormalConnect)
             {
                 // A connect message for a serial that is already listed changes nothing. Nothing
                 // is added on this path.
@@ -251,7 +251,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
                     return;
                 }
             }
-            else if (msg.ConnectKind == ConnectKind.DisConnect)
+            else if (msg.ConnectKind == ConnectKind.NormalDisConnect)
             {
                 // For an unknown serial this is null. ObservableCollection.Remove(null) then just
                 // returns false.
@@ -361,7 +361,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
         {
             // The click is recorded before the device check, so clicks with nothing selected are
             // counted too.
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.UserClickAction, EventAction.ClickButton, "By:Click");
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Transfer_to_PC, EventAction.ATTC_Click_transfer_button_to_start, "By:Click");
             var device = DeviceList.FirstOrDefault(predicate => predicate.IsCheck == true);
             if (device == null)
             {
@@ -396,7 +396,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
             // them set.
             if (string.IsNullOrEmpty(BackupPath))
             {
-                OpenConfirmationWindow(GetResourceValue("SelectExportPath_NotAvaliable"));
+                OpenConfirmationWindow(GetResourceValue("SelectExportPath_NotAvaliable"), ConfirmationWindowButtonType.Ok);
                 return;
             }
             _transferParameter.ToPCPath = BackupPath;

@@ -13,11 +13,9 @@ using AppTrans.Module.Base.Model;
 using AppTrans.Module.Base.ViewModel;
 using AppTrans.Module.Transfer.Model;
 using AppTrans.Theme.Default.Enum;
-using calriVio.Analysis.AnalysisInterface;
 using calriVio.Analysis.GoogleTracing;
 using calriVio.Core.iTunesSupport.Application;
 using calriVio.Internet.NetworkToolkit;
-using calriVio.Resource;
 using calriVio.Service.AndroidApk;
 using calriVio.Service.AndroidApk.Model;
 using calriVio.Service.AppDownload;
@@ -35,9 +33,6 @@ using Prism.Mvvm;
 using Prism.Regions;
 using Prism.Services.Dialogs;
 using calriVio.Utilities.ThreadInvoke;
-using CalriVioTrans.DataEntity;
-using CalriVioTrans.Device.Action.RecoveryDeviceAction;
-using CalriVioTrans.iOSPackage.iOSCipher;
 using calriVio.Utilities.FileOperation;
 using calriVio.Utilities.TimingCache;
 using calriVio.Utilities.ThreadOperation;
@@ -287,7 +282,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             else
             {
                 if (AppChecked && AppDataChecked)
-                    DataType = AppDataType.AppAndData;
+                    DataType = AppDataType.All;
                 else if (AppChecked)
                     DataType = AppDataType.App;
                 else
@@ -303,7 +298,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                                                                string.Compare("com.whatsapp", j.BundleID.ToLower()) == 0 ||
                                                                string.Compare("com.fwhatsapp", j.BundleID.ToLower()) == 0));
 
-            bool iscommunity = SoftwareInfo.VersionKind == AppMainInfo.VersionKinds.Community;
+            bool iscommunity = SoftwareInfo.VersionKind == AppTrans.Interactive.Enums.AppMainInfo.VersionKinds.Free;
             bool iaCross = _transferParameter.SourceDeviceType != _transferParameter.TargetDeviceType;
             if (containsWhatsApp)
             {
@@ -334,9 +329,9 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 }
 
             }
-            string contentstr = (DataType == AppDataType.AppAndData) ? "App_AppData" : DataType.ToString();
+            string contentstr = (DataType == AppDataType.All) ? "App_AppData" : DataType.ToString();
 
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.TransferButtonClick, EventAction.SelectedApp,
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Transfer_to_Phone, EventAction.ATTP_Click_apps_page_transfer_now_button,
                                  string.Format("Type: {0} ,Apps: {1}", contentstr, AppDataList.Count(j => j.IsSelect)));
 
             Trace.TraceInformation(string.Format("Select {0} App(s) To Transfer", AppDataList.Count(j => j.IsSelect)));
@@ -375,7 +370,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                         case AppDataType.App:
                         // App transfers need the app to be verified and selected. Data-only
                         // transfers need selection alone.
-                        case AppDataType.AppAndData:
+                        case AppDataType.All:
                             //只处理存在于苹果商店的数据 
                             if (j.IsVertify && j.IsSelect)
                             {

@@ -45,6 +45,7 @@ using CommonServiceLocator;
 using calriVio.Service.AppDownload;
 using AppTrans.Interactive.Enums.Backup;
 using calriVio.Service.BackupExecutor.Model;
+using calriVio.Core.iPhoneConnector;
 using System.Threading;
 namespace AppTrans.Module.Transfer.ViewModels.ToPhone
 {
@@ -213,7 +214,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 backupDevice.Error += BackupDevice_Error;
                 // The step is announced before Backup() so the title and step marker change before
                 // the first progress callback arrives.
-                _IAppDataTransfer_StepEvent(TransferStepEnums.BakingUpOldDevice);
+                _IAppDataTransfer_StepEvent(TransferStepEnums.BackupDevice);
                 Trace.TraceInformation("Backup Source Device WhatsApp");
                 backupDevice.Backup();
             }
@@ -235,7 +236,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 backupDevice.Progress += BackupOrRestoreDevice_Progress;
                 backupDevice.Completed += WA_IOSTargetBackupDevice_Completed;
                 backupDevice.Error += BackupDevice_Error;
-                _IAppDataTransfer_StepEvent(TransferStepEnums.BakingUpTargetDevice);
+                _IAppDataTransfer_StepEvent(TransferStepEnums.BackupTargetDevice);
                 Trace.TraceInformation("Backup Target Device WhatsApp");
                 backupDevice.Backup();
             }
@@ -255,15 +256,15 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         {
             if (obj.Result)
             {
-                // PrepareVerify hides the cancel button, because the merge and restore that follow
+                // MergeData hides the cancel button, because the merge and restore that follow
                 // are not offered for cancel.
-                _IAppDataTransfer_StepEvent(TransferStepEnums.PrepareVerify);
+                _IAppDataTransfer_StepEvent(TransferStepEnums.MergeData);
                 var iOStoIos = new WhatsAppToiOSTransfer(false, sourceIOSBackupPath, obj.BackupPath);
                 iOStoIos.MergeProgress += WhatsAppToiOSTransfer_MergeProgress;
                 iOStoIos.CurrentStep += WhatsAppToAndroidTransfer_CurrentStep;
                 if (iOStoIos.StartTransfer())
                 {
-                    _IAppDataTransfer_StepEvent(TransferStepEnums.Restoring);
+                    _IAppDataTransfer_StepEvent(TransferStepEnums.RestoreAppData);
                     var restoreiOS = new BackupOrRestoreDevice(ServiceLocator.Current.GetInstance<IAppleDeviceMonitor>().GetPhone(_transferParameter.TargetDeviceID), BackupExcuteType.Restore, obj.BackupPath);
                     restoreiOS.Progress += RestoreDevice_Progress;
                     restoreiOS.PrepareRestore += RestoreDevice_PrepareRestore;
@@ -336,7 +337,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 // backup is only shown through BackupDevice_Error.
                 backupDevice.Completed += IOSSourceBackupDevice_Completed;
                 backupDevice.Error += BackupDevice_Error;
-                _IAppDataTransfer_StepEvent(TransferStepEnums.BakingUpOldDevice);
+                _IAppDataTransfer_StepEvent(TransferStepEnums.BackupDevice);
                 backupDevice.Backup();
             }
         }
@@ -353,7 +354,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 var backupAndroid = new BackupAndroid(androidIP, androidwaPath);
                 backupAndroid.ProcessCountEvent += BackupAndroid_ProcessCountEvent;
                 backupAndroid.CompleteEvent += BackupAndroidTarget_CompleteEvent;
-                _IAppDataTransfer_StepEvent(TransferStepEnums.BakingUpTargetDevice);
+                _IAppDataTransfer_StepEvent(TransferStepEnums.BackupTargetDevice);
                 backupAndroid.Backup();
             }
         }
@@ -376,7 +377,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 // only opens after the merge has returned.
                 if (whatsApptransfer.StartTransfer())
                 {
-                    _IAppDataTransfer_StepEvent(TransferStepEnums.End);
+                    _IAppDataTransfer_StepEvent(TransferStepEnums.FinishedStep);
                     _transferParameter.IsTransferSuccess = true;
                 }
                 else
@@ -446,7 +447,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 var backupAndroid = new BackupAndroid(androidIP, androidwaPath);
                 backupAndroid.ProcessCountEvent += BackupAndroid_ProcessCountEvent;
                 backupAndroid.CompleteEvent += BackupAndroid_CompleteEvent;
-                _IAppDataTransfer_StepEvent(TransferStepEnums.BakingUpOldDevice);
+                _IAppDataTransfer_StepEvent(TransferStepEnums.BackupDevice);
                 backupAndroid.Backup();
             }
             else
@@ -494,7 +495,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                             WebTool.OpenWebPage(GetResourceValue("URL_Install_Guide"));
                         })
                     }, "StyleCommonFontButton");
-                TracingUserAction.getInstence().CreateActionToAnayticsLibrary(calriVio.Analysis.GoogleTracing.CategoryEnum.TransferToPhone, calriVio.Analysis.GoogleTracing.EventAction.FinishStep, "Result:" + (this._transferParameter.IsTransferSuccess ? "Success" : "Failed"), this._transferParameter.GoogleTraceDic, false);
+                TracingUserAction.getInstence().CreateActionToAnayticsLibrary(calriVio.Analysis.GoogleTracing.CategoryEnum.App_Transfer_to_Phone, calriVio.Analysis.GoogleTracing.EventAction.ATTP_Transfer_result, "Result:" + (this._transferParameter.IsTransferSuccess ? "Success" : "Failed"), this._transferParameter.GoogleTraceDic, false);
                 IsShowComplete = true;
                 CompletedAnimation = new IPAInstallQRCodeComplete();
                 base.TransmisionCompleted(true);
@@ -528,7 +529,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     errorCode = code;
                     CreateBackFailTip(OprateType.Backup);
                 };
-                _IAppDataTransfer_StepEvent(TransferStepEnums.BakingUpTargetDevice);
+                _IAppDataTransfer_StepEvent(TransferStepEnums.BackupTargetDevice);
                 backupDevice.Backup();
             }
             else
@@ -564,7 +565,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 var androidToiOS = new WhatsAppToiOSTransfer(true, _androidSouerceWhatsAppBackup, obj.BackupPath);
                 androidToiOS.MergeProgress += WhatsAppToiOSTransfer_MergeProgress;
                 androidToiOS.CurrentStep += WhatsAppToiOSTransfer_CurrentStep;
-                _IAppDataTransfer_StepEvent(TransferStepEnums.PrepareVerify);
+                _IAppDataTransfer_StepEvent(TransferStepEnums.MergeData);
                 if (androidToiOS.StartTransfer())
                 {
                     var targetPhone = ServiceLocator.Current.GetInstance<IAppleDeviceMonitor>().GetPhone(_transferParameter.TargetDeviceID);
@@ -582,7 +583,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                         Trace.TraceInformation(string.Format("Restore WhatsApp Failed,Error info {0}", s));
                         CreateBackFailTip(OprateType.Restore);
                     };
-                    _IAppDataTransfer_StepEvent(TransferStepEnums.Restoring);
+                    _IAppDataTransfer_StepEvent(TransferStepEnums.RestoreAppData);
                     // This is the only restore started without a backup type argument. The
                     // iOS-to-iOS path passes the chat type and also prunes the manifest.
                     restoreDevice.Restore();
@@ -613,7 +614,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             Trace.TraceInformation(string.Format("Transfer Reslut is {0}", obj.Result));
             if (obj.Result)
             {
-                WhatsAppToiOSTransfer_CurrentStep(TransferStepEnums.End);
+                WhatsAppToiOSTransfer_CurrentStep(TransferStepEnums.FinishedStep);
                 InitCompleteUI();
             }
             else
@@ -642,7 +643,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         /// <summary>
         /// The Android-to-Android chat chain backs up the source Android, then the target Android,
         /// and the merge runs on the target. Note that this chain never announces
-        /// BakingUpOldDevice, so the first step marker changes only when the target backup begins.
+        /// BackupDevice, so the first step marker changes only when the target backup begins.
         /// </summary>
         private void BackupSourceAndroid_WA_CompleteEvent(bool arg1, string arg2)
         {
@@ -654,7 +655,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 BackupAndroid backup = new BackupAndroid(androidIP, targetPath);
                 backup.ProcessCountEvent += BackupTargetAndroid_WA_ProcessCountEvent;
                 backup.CompleteEvent += BackupTargetAndroid_WA_CompleteEvent;
-                _IAppDataTransfer_StepEvent(TransferStepEnums.BakingUpTargetDevice);
+                _IAppDataTransfer_StepEvent(TransferStepEnums.BackupTargetDevice);
                 backup.Backup();
             }
             else
@@ -686,7 +687,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     InitCompleteUI();
                     return;
                 }
-                _IAppDataTransfer_StepEvent(TransferStepEnums.End);
+                _IAppDataTransfer_StepEvent(TransferStepEnums.FinishedStep);
                 DialogParameters dialogParameters = new DialogParameters();
                 dialogParameters.Add(ConfirmationWindowTextType.Descrption, _transferParameter.TargetDeviceID);
                 FunctionInvoke.InvokeByMainThread(() =>
@@ -808,7 +809,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             _transferParameter.IsTransferSuccess = msg;
             if (msg)
             {
-                _IAppDataTransfer_StepEvent(TransferStepEnums.End);
+                _IAppDataTransfer_StepEvent(TransferStepEnums.FinishedStep);
             }
             else
             {
@@ -846,51 +847,51 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 }
                 switch (msg)
                 {
-                    case TransferStepEnums.AppStoreWait:
+                    case TransferStepEnums.Downloading:
                         TransferTitle = GetResourceValue("Transfer_DownloadApp_Title");
                         break;
-                    case TransferStepEnums.LoadingIPA:
+                    case TransferStepEnums.Transfer_Step_ExtractData:
                         TransferTitle = GetResourceValue("Transfer_ExtractData_Title");
                         break;
-                    case TransferStepEnums.BakingUpOldDevice:
-                    case TransferStepEnums.BakingUpTargetDevice:
+                    case TransferStepEnums.BackupDevice:
+                    case TransferStepEnums.BackupTargetDevice:
                         TransferTitle = GetResourceValue("Transfer_BackupData_Title");
                         break;
-                    case TransferStepEnums.PrepareVerify:
+                    case TransferStepEnums.MergeData:
                         TransferTitle = GetResourceValue("Transfer_ExtractData_Title");
                         // Cancel is hidden from the merge onward. OnStopCommand would still call
                         // StopTransfer with this step if it were invoked.
                         IsShowCancel = false;
                         break;
-                    case TransferStepEnums.Restoring:
+                    case TransferStepEnums.RestoreAppData:
                         TransferTitle = GetResourceValue("Transfer_Step_MigrationData");
                         break;
-                    case TransferStepEnums.AndroidInstallApp:
+                    case TransferStepEnums.Installing:
                         TransferTitle = GetResourceValue("Transfer_InstallApp_Title_Tip");
                         break;
-                    case TransferStepEnums.TransferWhatsApp:
+                    case TransferStepEnums.StartWriteData:
                         TransferTitle = GetResourceValue("Transfer_Step_MigrationData");
                         IsShowCancel = false;
                         break;
-                    case TransferStepEnums.End:
-                        // End has no title of its own. It only marks the End entry done, when that
-                        // entry exists. If it is missing, _currentStep is null here and this line
+                    case TransferStepEnums.FinishedStep:
+                        // FinishedStep has no title of its own. It only marks the FinishedStep
+                        // entry done, when that entry exists. If it is missing, _currentStep is null here and this line
                         // throws.
                         _currentStep.Complete = true;
                         break;
-                    case TransferStepEnums.AndroidExport:
+                    case TransferStepEnums.ExportApp:
                         TransferTitle = GetResourceValue("Transfer_ExtractData_Title");
                         break;
            
-                    case TransferStepEnums.SearchiPhoneAPPLE:
+                    case TransferStepEnums.TransfrrStep_Search_FromAppStroe:
                         TransferTitle = GetResourceValue("Transfer_searchApp_Title");
                         break;
                   
-                    case TransferStepEnums.MatchingAPP:
+                    case TransferStepEnums.DownloadURL:
                         TransferTitle = GetResourceValue("Transfer_matchApp_Title");
                         break;
                      
-                    case TransferStepEnums.SafariWait:
+                    case TransferStepEnums.UploadURL:
                         TransferTitle = GetResourceValue("Transfer_ExportApp_Title");
                         break;
                 }
@@ -909,6 +910,53 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             _IAppDataTransfer.ProgressValueEvent -= _transferBase_ProgressValueEvent;
             _IAppDataTransfer.ErrorEvent -= _IAppDataTransfer_ErrorEvent;
             _IAppDataTransfer.FileMessageEvent -= _IAppDataTransfer_FileMessageEvent;
+        }
+
+        /// <summary>
+        /// Lists the steps of the chosen direction and mode, as the services report them (034 for
+        /// apps, the backup executors and 039 for chats), and starts on the first one.
+        /// </summary>
+        private void InitionPanel()
+        {
+            ResultDataManager.ClearRecord();
+            IsShowComplete = false;
+            IsShowCancel = true;
+            IsWaittingAnimation = true;
+            TransferStepEnums[] steps;
+            if (_transferParameter.appMode == AppMode.WhatsApp)
+            {
+                // An iPhone target gets the merged backup restored; an Android target merges on
+                // the phone itself.
+                steps = _transferParameter.TargetType == TransferDataType.iOS ?
+                    new[] { TransferStepEnums.BackupDevice, TransferStepEnums.BackupTargetDevice, TransferStepEnums.MergeData, TransferStepEnums.StartWriteData, TransferStepEnums.StartRestore, TransferStepEnums.RestoreAppData, TransferStepEnums.FinishedStep } :
+                    new[] { TransferStepEnums.BackupDevice, TransferStepEnums.BackupTargetDevice, TransferStepEnums.StartWriteData, TransferStepEnums.StartRestore, TransferStepEnums.FinishedStep };
+            }
+            else
+            {
+                switch (_transferParameter.STDeiveType)
+                {
+                    case SourceToTargerType.IOSToIOS:
+                        var list = new List<TransferStepEnums>();
+                        if (_transferParameter.DataType != AppDataType.AppData)
+                            list.AddRange(new[] { TransferStepEnums.Downloading, TransferStepEnums.Installing });
+                        if (_transferParameter.DataType != AppDataType.App)
+                            list.AddRange(new[] { TransferStepEnums.BackupDevice, TransferStepEnums.TransferAppData });
+                        list.Add(TransferStepEnums.FinishedStep);
+                        steps = list.ToArray();
+                        break;
+                    case SourceToTargerType.AndroidToAndroid:
+                        steps = new[] { TransferStepEnums.ExportApp, TransferStepEnums.Installing, TransferStepEnums.FinishedStep };
+                        break;
+                    case SourceToTargerType.AndroidToIOS:
+                        steps = new[] { TransferStepEnums.DownloadURL, TransferStepEnums.UploadURL, TransferStepEnums.FinishedStep };
+                        break;
+                    default:
+                        steps = new[] { TransferStepEnums.Downloading, TransferStepEnums.Installing, TransferStepEnums.FinishedStep };
+                        break;
+                }
+            }
+            InitProgressStep(steps);
+            _currentStep = StepCollection.FirstOrDefault();
         }
 
         public override void OnNavigatedTo(NavigationContext navigationContext)
@@ -1041,7 +1089,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         /// </summary>
         private void InitCompleteUI()
         {
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(calriVio.Analysis.GoogleTracing.CategoryEnum.TransferToPhone, calriVio.Analysis.GoogleTracing.EventAction.FinishStep, "Result:" + (this._transferParameter.IsTransferSuccess ? "Success" : "Failed"), this._transferParameter.GoogleTraceDic, false);
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(calriVio.Analysis.GoogleTracing.CategoryEnum.App_Transfer_to_Phone, calriVio.Analysis.GoogleTracing.EventAction.ATTP_Transfer_result, "Result:" + (this._transferParameter.IsTransferSuccess ? "Success" : "Failed"), this._transferParameter.GoogleTraceDic, false);
             TransmisionCompleted(true);
             FunctionInvoke.InvokeByMainThread(() =>
             {
@@ -1091,7 +1139,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             }
 
             bool isFailedByYourselfOS;
-            string resultTip = CompleteResultTool.GetResult(ModelEnum.Transfer, _transferParameter.DataType, failedCount, successCount, errorCode, isAllCrackFailed, out isFailedByYourselfOS, IsCancel);
+            string resultTip = CompleteResultTool.GetResult(ModelEnum.AppTrans, _transferParameter.DataType, failedCount, successCount, errorCode, isAllCrackFailed, out isFailedByYourselfOS, IsCancel);
             ResultCategory category;
             // Cancel overrides the count-based category, so a stopped run never shows as failed or
             // successful.
@@ -1123,7 +1171,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     Brush completedBrush = GetResourceObject("Brush_Foreground_Explian") as Brush;
                     CompletedTip = UITool.CreateTextBlock(resultTip, completedBrush, true);
                     break;
-                case ResultCategory.PartSuccessPartFailed:
+                case ResultCategory.PartSuccess:
                     RetryVisibility = Visibility.Collapsed;
                     CompletedAnimation = new ACompletedSuccess();
                     CompletedTitle = GetResourceValue("Result_Transfer_Complete_Title");
@@ -1133,7 +1181,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                         this.DialogService.ShowDialog(PopupWindowType.ErrorDetail);
                     }), "StyleCommonFontButton");
                     break;
-                case ResultCategory.Failed:
+                case ResultCategory.AllFailed:
                     RetryVisibility = Visibility.Visible;
                     CompletedAnimation = new ACompletedFailed();
                     CompletedTitle = GetResourceValue("Result_Transfer_Failed_Title");
@@ -1190,7 +1238,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 CompletedTitle = GetResourceValue("Result_Transfer_Failed_Title");
                 Brush completedFailedBrush = GetResourceObject("Brush_Foreground_Explian") as Brush;
                 bool isFailedByOldOS;
-                var tipStr = CompleteResultTool.AllFailed(ModelEnum.Transfer, errorCode, out isFailedByOldOS);
+                var tipStr = CompleteResultTool.AllFailed(ModelEnum.AppTrans, errorCode, out isFailedByOldOS);
                 CompletedTip = UITool.CreateClickTextBlock(tipStr + "XXXX", completedFailedBrush, "XXXX", GetResourceValue("Reason_RelaveUS"), new DelegateCommand(() =>
                 {
                     WebTool.OpenWebPage(GetResourceValue("URL_Contactus"));
@@ -1217,7 +1265,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 _currentStep.IsError = true;
                 bool isFailedByOldOS = false;
      
-                TracingUserAction.getInstence().CreateActionToAnayticsLibrary(calriVio.Analysis.GoogleTracing.CategoryEnum.TransferToPhone, calriVio.Analysis.GoogleTracing.EventAction.FinishStep, "Result:" + (this._transferParameter.IsTransferSuccess ? "Success" : "Failed"), this._transferParameter.GoogleTraceDic, false);
+                TracingUserAction.getInstence().CreateActionToAnayticsLibrary(calriVio.Analysis.GoogleTracing.CategoryEnum.App_Transfer_to_Phone, calriVio.Analysis.GoogleTracing.EventAction.ATTP_Transfer_result, "Result:" + (this._transferParameter.IsTransferSuccess ? "Success" : "Failed"), this._transferParameter.GoogleTraceDic, false);
                 CompletedTitle = GetResourceValue("Result_Transfer_Failed_Title");
                 Brush completedFailedBrush2 = GetResourceObject("Brush_Foreground_Explian") as Brush;
                 string reason = oprateType == OprateType.Backup ? GetResourceValue("Reason_Backup") : GetResourceValue("Reason_Restore");
@@ -1232,7 +1280,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 }
                 else
                 {
-                    CompleteDec = CompleteResultTool.AllFailed(ModelEnum.Transfer, errorCode, out isFailedByOldOS);
+                    CompleteDec = CompleteResultTool.AllFailed(ModelEnum.AppTrans, errorCode, out isFailedByOldOS);
                     CompletedTip = UITool.CreateTextBlock(CompleteDec, completedFailedBrush2, true);
                 }
                 CompletedAnimation = new ACompletedFailed();

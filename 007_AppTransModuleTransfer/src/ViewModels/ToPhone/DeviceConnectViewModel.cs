@@ -1,5 +1,4 @@
 using calriVio.Analysis.GoogleTracing;
-using calriVio.Extensions;
 using calriVio.Interactive.Models.DeviceModel;
 using calriVio.Utilities.ThreadInvoke;
 using System;
@@ -17,7 +16,6 @@ using NavigationView = AppTrans.Interactive.Enums.CommonView.RegionName;
 using AppTrans.Module.Base;
 using AppTrans.Theme.Default;
 using AppTrans.Interactive.Enums.PopupWindow;
-using AppTrans.Theme.Default.Controls.MessageBoxWindow;
 using AppTrans.Module.Transfer.Views;
 using AppTrans.Module.Transfer.Views.ToPhone;
 using AppTrans.Module.Transfer.Model;
@@ -178,7 +176,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             // and the item marked IsTarCheck in the right, so when _isSwitched is true the roles
             // are read crosswise. If either item is not marked, SetParameter gets null and fails
             // on its first property read.
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.Buttonclick, EventAction.Button_NextStep, "By:Click", null);
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Transfer_to_Phone, EventAction.ATTP_Click_transfer_button_to_start, "By:Click", null);
             var sourceItem = DeviceList.FirstOrDefault(I => I.IsCheck);
             var targetItem = DeviceList.FirstOrDefault(I => I.IsTarCheck);
             if (_isSwitched)
@@ -417,7 +415,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         /// </summary>
         void OnSwitch()
         {
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.SwitchSourceAndTarget, EventAction.Switch, "Page: " + CommonInfo.GetInstance().ScreenName);
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.Device_Connect, EventAction.DC_Switch, "Page: " + CommonInfo.GetInstance().ScreenName);
             if (DeviceList.Count == 0)
             {
                 return;

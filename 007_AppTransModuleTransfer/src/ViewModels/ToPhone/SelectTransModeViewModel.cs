@@ -81,7 +81,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             // check; every other WhatsApp transfer must pass it and is then marked as limited.
             if (appMode == Enums.AppMode.WhatsApp)
             {
-                var c1 = (PTApplication.SoftwareInfo.VersionKind == Interactive.Enums.AppMainInfo.VersionKinds.Lite);
+                var c1 = (PTApplication.SoftwareInfo.VersionKind == Interactive.Enums.AppMainInfo.VersionKinds.Free);
                 var c2 = (_transferParameter.SourceDeviceType == _transferParameter.TargetDeviceType);
                 if (!(c1 && c2))
                 {
@@ -196,7 +196,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     _transferParameter.TargetIsInCloudWhatsApp = false;
 
                     ThreadInvoke.FunctionInvoke.InvokeByMainThread(
-                        () => base.OpenConfirmationWindow("", alert, ConfirmationWindowButtonType.Close));
+                        () => base.OpenConfirmationWindow("", alert, ConfirmationWindowButtonType.Ok));
                     return false;
                 }
 
@@ -235,7 +235,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 {
                     _transferParameter.TargetIsInCloudWhatsApp = false;
                     ThreadInvoke.FunctionInvoke.InvokeByMainThread(
-                        () => base.OpenConfirmationWindow("", alert, ConfirmationWindowButtonType.Close));
+                        () => base.OpenConfirmationWindow("", alert, ConfirmationWindowButtonType.Ok));
                     return false;
                 }
 
@@ -326,7 +326,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                    
                     // This runs on the worker thread from Next, unlike the iOS alerts, which are
                     // marshalled to the UI thread.
-                    base.OpenConfirmationWindow("", alert, ConfirmationWindowButtonType.Close);
+                    base.OpenConfirmationWindow("", alert, ConfirmationWindowButtonType.Ok);
                 }
                 return judge;
             }

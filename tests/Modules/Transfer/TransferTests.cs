@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using AppTrans.Interactive.Enums.Backup;
+using AppTrans.Interactive.Enums.Transfer;
+using calriVio.Service.AppDownload;
+using calriVio.Service.AppInstall;
+using calriVio.Service.AppStore;
+using calriVio.Service.iTunesBackup.AppDataTransfer;
+using calriVio.Service.MobileDeviceMonitor;
+using calriVio.Service.MobileDeviceMonitor.Services.Apple;
+using Claunia.PropertyList;
+using Prism.Ioc;
+using Tests.AppleDevice;
+using Xunit;
+using AppleMobileDeviceAPI = calriVio.Core.iTunesAPI.AppleMobileDeviceAPI;
+
+namespace Tests.Modules.Transfer
+{
+    /// <summary>
+    /// The transfer module's jobs (007) as its transfer screens ask the app data service (034) for
+    /// them: an app's data from an iPhone to an iPhone (AppTransferViewModel), and to the computer
+    /// (ToPC.TransferViewModel). The screens' view models hold WPF types, which Mono cannot load, so
+    /// the service is called as they call it. The iPhone's backup service is not rebuilt: both runs
+    /// stop at the device backup, in the code's own failure path.
+    /// </summary>
+    [Collection(AppleDeviceTests.Name)]
+    public class TransferTests : IDisposable
+    {
+        private const string Notes = "com.example.notes";
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        private readonly AppDataTransferService _service;
+        private string _devPtr;
+        private readonly List<TransferStepEnums> _steps = new List<TransferStepEnums>();
+        private readonly ManualResetEventSlim _ended = new ManualResetEventSlim();
+
+        public TransferTests()
+        {
+            Directory.CreateDirectory(Path.Combine(_folder, "device", "Media"));
+            var values = new NSDictionary
+            {
+                { "DeviceName", "Cy's iPhone" }, { "ProductVersion", "16.4" }, { "BuildVersion", "20E247" },
+                { "ProductType", "iPhone14,5" }, { "UniqueDeviceID", "00008101-000A1B2C3D4E5F61" }, { "SerialNumber", "H1QWE2" },
+            };
+            PropertyListParser.SaveAsXml(values, new FileInfo(Path.Combine(_folder, "device", "Device.plist")));
+            AppleMobileDeviceAPI.DeviceFolder = Path.Combine(_folder, "device");
+            var monitor = new AppleDeviceMonitorService();
+            var connected = new ManualResetEventSlim();
+            monitor.NormalConnectionNotification += (s, e) => { _devPtr = e.DevPtr; connected.Set(); };
+            monitor.Init();
+            Assert.True(connected.Wait(10000));
+            // The program's container (stubs/Prism) with the services registered as the start registers them.
+            var registry = (IContainerRegistry)Activator.CreateInstance(typeof(IContainerRegistry).Assembly.GetType("Prism.Unity.UnityContainerExtension"), true);
+            registry.RegisterInstance<IAppleDeviceMonitor>(monitor);
+            registry.RegisterSingleton<IAppInstall, AppInstallService>();
+            registry.RegisterSingleton<IAppDownload, AppDownloadService>();
+            registry.RegisterSingleton<IAppStore, AppStoreService>();
+            registry.RegisterSingleton<IAppDataTransfer, AppDataTransferService>();
+            _service = (AppDataTransferService)((IContainerProvider)registry).Resolve<IAppDataTransfer>();
+            _service.StepEvent += _steps.Add;
+        }
+
+        public void Dispose()
+        {
+            AppleMobileDeviceAPI.DeviceFolder = null;
+            Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void AnAppsDataFromiPhoneToiPhone_StartsWithTheSourceBackup()
+        {
+            var completed = new List<bool>();
+            _service.CompleteEvent += ok => { completed.Add(ok); _ended.Set(); };
+
+            _service.TrasferiOSToiOSDevice(_devPtr, _devPtr, new List<PackageModel> { new PackageModel { IndentifyName = Notes } }, AppDataType.AppData);
+
+            Assert.True(_ended.Wait(20000));
+            // Data only: no app is downloaded or installed; the source backup does not start.
+            Assert.Equal(new[] { TransferStepEnums.BackupDevice }, _steps.ToArray());
+            Assert.False(completed[0]);
+        }
+
+        [Fact]
+        public void AnAppsDataToTheComputer_BacksUpTheiPhoneForIt_AndReportsTheDevicesFailure()
+        {
+            var codes = new List<int>();
+            var errors = new List<string>();
+            _service.TransferBackupOrRestoreHandle += (code, message) => codes.Add(code);
+            _service.ErrorEvent += (name, message) => { errors.Add(name); _ended.Set(); };
+            string target = Path.Combine(_folder, "export");
+            Directory.CreateDirectory(target);
+
+            _service.SetBackupOrToPC(false);
+            _service.BackupFromiOSDevice(target, _devPtr, new List<string> { Notes }, AppDataType.AppData);
+
+            Assert.True(_ended.Wait(20000));
+            Assert.Equal(new[] { TransferStepEnums.DecryptData }, _steps.ToArray());
+            Assert.Equal(new[] { "H1QWE2" }, errors);
+            Assert.Equal(new[] { -808 }, codes);
+        }
+    }
+}
