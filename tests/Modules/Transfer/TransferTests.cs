@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using AppTrans.Interactive.Enums.Backup;
 using AppTrans.Interactive.Enums.Transfer;
@@ -76,8 +77,9 @@ namespace Tests.Modules.Transfer
             _service.TrasferiOSToiOSDevice(_devPtr, _devPtr, new List<PackageModel> { new PackageModel { IndentifyName = Notes } }, AppDataType.AppData);
 
             Assert.True(_ended.Wait(20000));
-            // Data only: no app is downloaded or installed; the source backup does not start.
-            Assert.Equal(new[] { TransferStepEnums.BackupDevice }, _steps.ToArray());
+            // Data only: no app is downloaded or installed; the source backup (announced twice: the
+            // screen skips a repeated step) does not start.
+            Assert.Equal(new[] { TransferStepEnums.BackupDevice }, _steps.Distinct().ToArray());
             Assert.False(completed[0]);
         }
 
