@@ -36,6 +36,35 @@ namespace AppTrans.Module.Base.Model
         }
 
 
+        /// <summary>
+        /// The step's progress in percent: the value that ProcessValue shows in degrees.
+        /// </summary>
+        public double Progress
+        {
+            get => _processValue;
+            set => ProcessValue = value;
+        }
+
+        private bool _isIndeterminateProgress;
+        public bool IsIndeterminateProgress
+        {
+            get => _isIndeterminateProgress;
+            set => SetProperty(ref _isIndeterminateProgress, value);
+        }
+
+        /// <summary>
+        /// The step's state kept in Processing and Complete; UnProceeded clears both.
+        /// </summary>
+        public ProcessState ProgressState
+        {
+            get => Complete ? ProcessState.Proceeded : Processing ? ProcessState.Processing : ProcessState.UnProceeded;
+            set
+            {
+                Processing = value == ProcessState.Processing;
+                Complete = value == ProcessState.Proceeded;
+            }
+        }
+
         private bool _complete;
         public bool Complete
         {
@@ -119,5 +148,15 @@ namespace AppTrans.Module.Base.Model
         }
         #endregion
 
+    }
+
+    /// <summary>
+    /// A step's state on the transfer page.
+    /// </summary>
+    public enum ProcessState
+    {
+        UnProceeded,
+        Processing,
+        Proceeded
     }
 }

@@ -28,6 +28,11 @@ namespace AppTrans.Interactive.Enums.Transfer
         /// <summary>
         /// The apps of an App Store account (008's app list)
         /// </summary>
-        appleID
+        appleID,
+
+        /// <summary>
+        /// An iTunes backup on the computer (074's app list offers its apps only)
+        /// </summary>
+        ITunesBackup
     }
 }

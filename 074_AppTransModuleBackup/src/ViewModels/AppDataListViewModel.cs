@@ -66,7 +66,7 @@ namespace AppTrans.Module.Backup.ViewModels
             // so that branch is not reached here.
             if (AppChecked && AppDataChecked)
             {
-                DataType = AppDataType.AppAndAppData;
+                DataType = AppDataType.All;
             }
             else if (AppChecked)
             {
@@ -97,7 +97,7 @@ namespace AppTrans.Module.Backup.ViewModels
                 case AppDataType.AppData:
                     eventLabel = "AppData";
                     break;
-                case AppDataType.AppAndAppData:
+                case AppDataType.All:
                     eventLabel = "App and AppData";
                     break;
                 // Unknown types are logged as "App" so the event label is never empty.
@@ -105,14 +105,14 @@ namespace AppTrans.Module.Backup.ViewModels
                     eventLabel = "App";
                     break;
             }
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.AppTrans_AppBackup, EventAction._AppBackup_AppDataListStartBack, $"Back Type:{eventLabel} Apps: { AppDataList.Count(j => j.IsSelect)}");
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Backup, EventAction.AB_Click_backup_apps_view_backup_button, $"Back Type:{eventLabel} Apps: { AppDataList.Count(j => j.IsSelect)}");
             // Selection is read at click time, so the stored bundle IDs match the count just
             // logged.
             SelectedAppList = AppDataList.ToList().FindAll(p => p.IsSelect == true);
 
             _backupParameter.SelectAppList = SelectedAppList.Select(p => p.BundleID).ToList();
             _backupParameter.AppDataType = DataType;
-            if (sourceDeviceType == TransferDataType.IDevice)
+            if (sourceDeviceType == TransferDataType.iOS)
             {
                 // Both checks run only for a live device: the password prompt when app data is
                 // included, verification when apps are included.
@@ -138,7 +138,7 @@ namespace AppTrans.Module.Backup.ViewModels
         bool CheckiOSCanContinue()
         {
             bool ret = true;
-            if (_backupParameter.SourceType == TransferDataType.IDevice)
+            if (_backupParameter.SourceType == TransferDataType.iOS)
             {
                 // FirstOrDefault returns null if the device pointer is not in the device list,
                 // which throws here.

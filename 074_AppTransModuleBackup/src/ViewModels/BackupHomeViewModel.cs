@@ -43,7 +43,7 @@ namespace AppTrans.Module.Backup.ViewModels
 
         void OnBackupCommand()
         {
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.AppTrans_AppBackup, EventAction._ComHome_TransferHomeStartTransfer, "By:Click");
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Backup, EventAction.AB_Click_homepage_backup_button_to_start, "By:Click");
             NavigationParameters param = new NavigationParameters();
             param.Add("BackupParameter", new BackupParameter());
             // OnNext is called before navigating so the step state moves forward first.
@@ -77,7 +77,7 @@ namespace AppTrans.Module.Backup.ViewModels
             set { }
         }
 
-        public override AppTrans.Theme.Default.Controls.Step CurrentStep => Step.HomePage;
+        public override AppTrans.Theme.Default.Controls.Step CurrentStep => Step.Home;
 
     }
 }

@@ -3,7 +3,6 @@ using AppTrans.Interactive.EventMessage;
 using AppTrans.Interactive.EventMessage.Models;
 using AppTrans.Module.Backup.Models;
 using AppTrans.Module.Backup.Views;
-using AppTrans.Module.Backup.Window;
 using AppTrans.Module.Base;
 using AppTrans.Module.Base.DeviceInfo;
 using AppTrans.Module.Base.Enums;
@@ -263,7 +262,7 @@ namespace AppTrans.Module.Backup.ViewModels
         /// </summary>
         private void DeviceConnectEvent(DeviceConnectMsg msg)
         {
-            if (msg.ConnectKind == ConnectKind.connect)
+            if (msg.ConnectKind == ConnectKind.NormalConnect)
             {
                 if (DeviceList.Any(p => p.SerialNumber == msg.DeviceSerialNumber))
                 {
@@ -341,9 +340,9 @@ namespace AppTrans.Module.Backup.ViewModels
                     _backupParameter.SourceNumber = selectDevice.SerialNumber;
                     _backupParameter.DeviceName = selectDevice.ViewName;
                     _backupParameter.DeviceType = selectDevice.DeviceType;
-                    _backupParameter.SourceType = (selectDevice.DeviceType == DeviceTypeEnum.android)
-                        ? TransferDataType.AndroidDataType
-                        : TransferDataType.AppleDataType;
+                    _backupParameter.SourceType = (selectDevice.DeviceType == DeviceTypeEnum.Android)
+                        ? TransferDataType.Android
+                        : TransferDataType.iOS;
                     _backupParameter.DeviceVersion = selectDevice.Version;
                     BtnBackupIsEnable = true;
                 }
@@ -353,7 +352,7 @@ namespace AppTrans.Module.Backup.ViewModels
                 if (_backupParameter != null)
                 {
                     _backupParameter.SourceNumber = null;
-                    _backupParameter.SourceType = TransferDataType.AndroidDataType;
+                    _backupParameter.SourceType = TransferDataType.Android;
                     _backupParameter.DeviceName = null;
                     BtnBackupIsEnable = false;
                 }
@@ -385,7 +384,7 @@ namespace AppTrans.Module.Backup.ViewModels
             {
                 OpenConfirmationWindow(
                     GetResourceValue("SelectBackupPath_NotAvaliable"),
-                    ConfirmationWindowButtonType.OkButton);
+                    ConfirmationWindowButtonType.Ok);
                 return;
             }
 
@@ -397,9 +396,9 @@ namespace AppTrans.Module.Backup.ViewModels
             _backupParameter.PCName = CurrentPCName;
             _backupParameter.DeviceName = deviceData.ViewName;
             _backupParameter.DeviceType = deviceData.DeviceType;
-            _backupParameter.SourceType = (deviceData.DeviceType == DeviceTypeEnum.android)
-                ? TransferDataType.AndroidDataType
-                : TransferDataType.AppleDataType;
+            _backupParameter.SourceType = (deviceData.DeviceType == DeviceTypeEnum.Android)
+                ? TransferDataType.Android
+                : TransferDataType.iOS;
             _backupParameter.BackupPath = BackupPath;
             // The folder may have been deleted since it was chosen, so it is made again before the
             // next step writes into it.
@@ -428,13 +427,13 @@ namespace AppTrans.Module.Backup.ViewModels
             _backupParameter.GoogleTraceDic.Add("cd8", "/");
             _backupParameter.GoogleTraceDic.Add("cd9", userAgentValue);
 
-            if (device.DeviceType == DeviceTypeEnum.android)
+            if (device.DeviceType == DeviceTypeEnum.Android)
             {
-                TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.AppTrans, EventAction.AppTransIosBackup, string.Format("Platform: Android, System: {0}", device.Version), null, false);
+                TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Backup, EventAction.AB_Click_back_up_button_to_start, string.Format("Platform: Android, System: {0}", device.Version), null, false);
             }
             else
             {
-                TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.AppTrans, EventAction.AppTransIosBackup, string.Format("Platform: iOS, System: {0}", device.Version), null, false);
+                TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Backup, EventAction.AB_Click_back_up_button_to_start, string.Format("Platform: iOS, System: {0}", device.Version), null, false);
             }
            
            
@@ -456,7 +455,7 @@ namespace AppTrans.Module.Backup.ViewModels
         /// </summary>
         private void OnChangePathCommand()
         {
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.AppTrans, EventAction.ChangeBackupPath, "By:Click", null, false);
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Backup, EventAction.AB_Change_backup_path, "By:Click", null, false);
             while (true)
             {
                 string selectPath = ChooseDialogTool.OpenSelectFolderDialog(BackupPath);
@@ -477,7 +476,7 @@ namespace AppTrans.Module.Backup.ViewModels
                     if (!DiskTool.GetHardDiskInfo(Directory.GetDirectoryRoot(selectPath)).IsReady)
                     {
                         if (OpenConfirmationWindow(
-                            "SelectBackupPath_NotAvaliable", ConfirmationWindowButtonType.OkButton))
+                            "SelectBackupPath_NotAvaliable", ConfirmationWindowButtonType.Ok))
                         {
                             continue;
                         }
@@ -499,7 +498,7 @@ namespace AppTrans.Module.Backup.ViewModels
         /// <summary>
         /// Marks this page as the second step of the flow.
         /// </summary>
-        public override Step CurrentStep => Step.step2;
+        public override Step CurrentStep => Step.ConnectDevice;
 
         /// <summary>
         /// Needs OnNavigatedTo to have set _backupParameter. If a redirect names a page other than

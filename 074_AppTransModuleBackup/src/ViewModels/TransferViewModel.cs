@@ -6,14 +6,13 @@ using AppTrans.Interactive.Enums.Transfer;
 using AppTrans.Interactive.EventMessage;
 using AppTrans.Module.Backup.Models;
 using AppTrans.Module.Base;
-using AppTrans.Module.Base.Event;
 using AppTrans.Module.Base.Model;
 using AppTrans.Module.Base.Tools;
 using AppTrans.Module.Base.View.Animation;
 using AppTrans.Module.Base.ViewModel;
 using AppTrans.Theme.Default.Controls;
 using calriVio.Analysis.GoogleTracing;
-using calriVio.Service.iTunesBackup.AppDataTransfer;
+//TMPusing calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Utilities;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.PTApplication;
@@ -318,8 +317,8 @@ namespace AppTrans.Module.Backup.ViewModels
         private void InitCompleteUI()
         {
             CommonInfo.GetInstance().ScreenName = "App Backup -> Complete";
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.Category_AppBackup,
-                        EventAction.BACKUPCOMPLETE, "Result:" + (_backupParameter.IsTransferSuccess ? "Success" : "Failure"),
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Backup,
+                        EventAction.AB_Apps_backup_result, "Result:" + (_backupParameter.IsTransferSuccess ? "Success" : "Failure"),
                         _backupParameter.GoogleTraceDic, false);
 
             ResultRightButton = _backupParameter.IsTransferSuccess ? GetResourceValue(LanguageKeys.PT_Ok_Button) :
@@ -337,7 +336,7 @@ namespace AppTrans.Module.Backup.ViewModels
                          j.FailedLocation == TransmissionType.Transfer_BackupData_Local));
             bool isInfoEmpty;
             string resutlString = CompleteResultTool.GetResult(
-                            ModelEnum.AppBackup, _backupParameter.AppDataType, actionCount,
+                            ModelEnum.Backup, _backupParameter.AppDataType, actionCount,
                             successCount, errorCode, isLocal, out isInfoEmpty);
             // The success animation is the default; only AllFailed swaps in the failed one.
             CompletedAnimation = new ACompletedSuccess();
@@ -364,7 +363,7 @@ namespace AppTrans.Module.Backup.ViewModels
                     break;
                 // The Stop case sets no CompletedTip, so whatever tip was set before stays in
                 // place.
-                case ResultCategory.Stop:
+                case ResultCategory.Cancel:
                     CompletedTitle = GetResourceValue(LanguageKeys.Reason_Cancelled).Format(GetResourceValue(LanguageKeys.Transfer_Step_BackupApp));
                     RetryVisibility = Visibility.Visible;
                     break;
