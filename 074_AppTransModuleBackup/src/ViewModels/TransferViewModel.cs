@@ -1,4 +1,5 @@
 using AppTrans.Interactive.Enums;
+using AppTrans.Interactive.Enums.Backup;
 using AppTrans.Interactive.Enums.DeviceData;
 using AppTrans.Interactive.Enums.ErrorCode;
 using AppTrans.Interactive.Enums.PopupWindow;
@@ -12,7 +13,7 @@ using AppTrans.Module.Base.View.Animation;
 using AppTrans.Module.Base.ViewModel;
 using AppTrans.Theme.Default.Controls;
 using calriVio.Analysis.GoogleTracing;
-//TMPusing calriVio.Service.iTunesBackup.AppDataTransfer;
+using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Utilities;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.PTApplication;
@@ -21,6 +22,7 @@ using calriVio.Utilities.WPF.UI;
 using Prism.Events;
 using Prism.Regions;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Windows;
@@ -58,6 +60,29 @@ namespace AppTrans.Module.Backup.ViewModels
             // into CompleteResultTool.GetResult when the summary is built.
             errorCode = -1;
             StartTrasfer();
+        }
+
+        /// <summary>
+        /// The steps that the transfer service reports for this backup, in its order: the apps are
+        /// downloaded (iOS) or exported (Android) unless only app data is backed up, an iOS device
+        /// is backed up unless only apps are, then the apps are packed and the run finishes.
+        /// </summary>
+        private void InitStepCollection()
+        {
+            var steps = new List<TransferStepEnums>();
+            bool isAndroid = _backupParameter.DeviceType == DeviceTypeEnum.Android;
+            if (_backupParameter.AppDataType != AppDataType.AppData)
+            {
+                steps.Add(isAndroid ? TransferStepEnums.ExportApp : TransferStepEnums.Downloading);
+            }
+            if (!isAndroid && _backupParameter.AppDataType != AppDataType.App)
+            {
+                steps.Add(TransferStepEnums.DecryptData);
+            }
+            steps.Add(TransferStepEnums.BackupDevice);
+            steps.Add(TransferStepEnums.FinishedStep);
+            InitProgressStep(steps.ToArray());
+            _currentStep = null;
         }
 
         public void StartTrasfer()
@@ -136,32 +161,32 @@ namespace AppTrans.Module.Backup.ViewModels
                 // line throws.
                 switch (_currentStep.TransferStep)
                 {
-                    case TransferStepEnums.Download:
-                    case TransferStepEnums.Backup:
+                    case TransferStepEnums.Transfer_Step_DownloadApp:
+                    case TransferStepEnums.DecryptData:
                         {
                             break;
                         }
-                    case TransferStepEnums.DownloadApp:
+                    case TransferStepEnums.Downloading:
                        TransferTitle = GetResourceValue(LanguageKeys.Transfer_DownloadApp_Title);
                        break;
-                    case TransferStepEnums.BackupApp:
+                    case TransferStepEnums.ExportApp:
                        TransferTitle = GetResourceValue(LanguageKeys.Transfer_BackupApp_Title);
                        break;
-                    case TransferStepEnums.ExtractData:
+                    case TransferStepEnums.Transfer_Step_ExtractData:
                         TransferTitle = GetResourceValue(LanguageKeys.Transfer_ExtractData_Title);
                         break;
-                    case TransferStepEnums.Restore:
+                    case TransferStepEnums.TransferStep_Restore:
                         TransferTitle = GetResourceValue(LanguageKeys.Transfer_ExtractData_Title);
                         break;
-                    // ExtractPackge is marked complete as soon as it starts, so it never shows as
+                    // FinishedStep is marked complete as soon as it starts, so it never shows as
                     // in progress.
-                    case TransferStepEnums.ExtractPackge:
+                    case TransferStepEnums.FinishedStep:
                         if (_currentStep != null)
                         {
                             _currentStep.Complete = true;
                         }
                         break;
-                    case TransferStepEnums.PackageApp:
+                    case TransferStepEnums.BackupDevice:
                         TransferTitle = GetResourceValue(LanguageKeys.Transfer_BackupApp_Title);
                         break;
                     default:
@@ -181,22 +206,22 @@ namespace AppTrans.Module.Backup.ViewModels
             {
                 switch (_currentStep.TransferStep)
                 {
-                    case TransferStepEnums.Download:
+                    case TransferStepEnums.Transfer_Step_DownloadApp:
                         break;
-                    case TransferStepEnums.DownloadApp:
+                    case TransferStepEnums.Downloading:
                         TransferMsg = GetResourceValue(LanguageKeys.Transfer_DownloadingApp_SubTitle).Format(msg);
                         break;
-                    case TransferStepEnums.BackupApp:
+                    case TransferStepEnums.ExportApp:
                         break;
-                    case TransferStepEnums.ExtractData:
+                    case TransferStepEnums.Transfer_Step_ExtractData:
                         break;
-                    case TransferStepEnums.Restore:
+                    case TransferStepEnums.TransferStep_Restore:
                         break;
-                    case TransferStepEnums.Backup:
+                    case TransferStepEnums.DecryptData:
                         break;
-                    case TransferStepEnums.ExtractPackge:
+                    case TransferStepEnums.FinishedStep:
                         break;
-                    case TransferStepEnums.PackageApp:
+                    case TransferStepEnums.BackupDevice:
                         break;
                     default:
                         break;
