@@ -31,6 +31,23 @@ namespace calriVio.Analysis.GoogleTracing
         PageView,                           //PhoneTrans: a page or guide shown (056)
         RestoreToDevice_Main,               //PhoneTrans: restore to device (056)
         BackupManager_Main,                 //PhoneTrans: backup manager (056)
+        // The restore module's screens (091)
+        AndroidWhatsappTransfer,
+        AppTransBackup,
+        AppTransBackupRestore,
+        ITunesBackupRestore,
+        Itunes,
+        RestoreAppTrans,
+        RestoreGoogle,
+        RestoreiTunes,
+        ScanFinish,
+        TransferBackupAppData,
+        TransferiTunesBackup,
+        WhatsAppBackup,
+        WhatsAppBackupRestore,
+        iTunes,
+        iTunesBackup,
+        iTunesBackupRestore,
     }
     #region
 /*
@@ -124,7 +141,30 @@ App_Install                  AI
      RestoreToDevice_Main_BackupDataBox_TryAnyunlock,//PhoneTrans: encrypted backup box, try unlock tool (056)
      RestoreToDevice_Main_BackupDataBox_Continue,//PhoneTrans: encrypted backup box, continue (056)
      BackupManager_Main_BackupDataBox_TryAnyunlock,
-     BackupManager_Main_BackupDataBox_Continue,
+     BackupManager_Main_BackupDataBox_Continue,     // The restore module's screens (091)
+     AppDetail,
+     AppTransRestoreAppDetailExport,
+     AppTransRestoreResult,
+     Click_TransferiOSDeviceAppData_Next,
+     Click_TransferiTunesBackup_Next,
+     ExportMedias,
+     GoogleBackupList,
+     ITunesRestore_Delete,
+     ITunesRestore_View,
+     On_Restore_AppT,
+     On_Restore_Google,
+     On_Restore_ITunes,
+     Restore,
+     WhatsAppRestoreComlpetion,
+     WhatsApp_Call_Detail,
+     WhatsApp_Call_Export,
+     WhatsApp_Call_Print,
+     WhatsApp_Chat_Detail,
+     WhatsApp_Chat_Export,
+     WhatsApp_Chat_Print,
+     WhatsappRestore,
+     iTunesRestoreAppDetailExport,
+     iTunesRestoreResult,
  }
 
     /// <summary>

@@ -1,7 +1,7 @@
 /*
  * Stands in for ShellFile and its thumbnail from the Windows API Code Pack's shell library, which
- * the package registry does not serve: only what 008's ChatHistoryToPDF calls
- * (ShellFile.FromFilePath(path).Thumbnail.Bitmap). The Windows shell and its thumbnail handlers
+ * the package registry does not serve: only what 008's ChatHistoryToPDF and 091's media list call
+ * (ShellFile.FromFilePath(path).Thumbnail.Bitmap and .MediumBitmapSource). The Windows shell and its thumbnail handlers
  * (video frames, documents) are not rebuilt: a file that System.Drawing reads as an image gives
  * that image scaled down to the thumbnail size; any other file gives a blank tile of that size, as
  * the shell gives a plain icon for a file that has no thumbnail handler.
@@ -9,6 +9,8 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Drawing.Imaging;
+using System.Windows.Media.Imaging;
 
 namespace Microsoft.WindowsAPICodePack.Shell
 {
@@ -67,6 +69,21 @@ namespace Microsoft.WindowsAPICodePack.Shell
                 {
                     double scale = Math.Min(1.0, (double)Size / Math.Max(image.Width, image.Height));
                     return new Bitmap(image, Math.Max(1, (int)(image.Width * scale)), Math.Max(1, (int)(image.Height * scale)));
+                }
+            }
+        }
+
+        /// <summary>The same thumbnail as a WPF image.</summary>
+        public BitmapSource MediumBitmapSource
+        {
+            get
+            {
+                using (Bitmap bitmap = Bitmap)
+                using (var stream = new MemoryStream())
+                {
+                    bitmap.Save(stream, ImageFormat.Png);
+                    stream.Position = 0;
+                    return BitmapFrame.Create(stream, BitmapCreateOptions.None, BitmapCacheOption.OnLoad);
                 }
             }
         }

@@ -24,6 +24,13 @@ namespace AppTrans.Interactive.Enums.Backup
         /// <summary>
         /// app+data
         /// </summary>
-        All
+        All,
+
+        /// <summary>
+        /// Kinds of a backup record that 091's confirmation list asks for (the apps' own account,
+        /// a third party's); no backup is written with them.
+        /// </summary>
+        Self,
+        Third
     }
 }

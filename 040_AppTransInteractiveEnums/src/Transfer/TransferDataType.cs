@@ -28,6 +28,11 @@ namespace AppTrans.Interactive.Enums.Transfer
         /// <summary>
         /// The apps of an App Store account (008's app list)
         /// </summary>
-        appleID
+        appleID,
+
+        /// <summary>
+        /// A backup restored to an Android phone (091's confirmation list)
+        /// </summary>
+        Backup
     }
 }

@@ -25,6 +25,7 @@ using AppTrans.Theme.Default.Enum;
 using TextType = AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowTextType;
 using PopupWindowParameter = AppTrans.Interactive.Enums.PopupWindow.PopupWindowParameter;
 using PopupWindowType = AppTrans.Interactive.Enums.PopupWindow.PopupWindowType;
+using DeviceType = AppTrans.Module.Restore.Enums.DeviceType;
 
 namespace AppTrans.Module.Restore.ViewModels
 {
@@ -193,7 +194,7 @@ namespace AppTrans.Module.Restore.ViewModels
                 if (_restoreParameter.AppDataList == null)
                 {
                     sourceDeviceType = _restoreParameter.DeviceType == DeviceType.iPhone
-                        ? TransferDataType.AppTrans
+                        ? TransferDataType.appTrans
                         : TransferDataType.Backup;
                     BackupData = _restoreParameter.BackupData;
                     QueryKey = _restoreParameter.QueryKey;

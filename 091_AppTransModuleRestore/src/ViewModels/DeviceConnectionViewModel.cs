@@ -8,7 +8,6 @@ using AppTrans.Module.Base.Enums;
 using CommonServiceLocator;
 using calriVio.Analysis.GoogleTracing;
 using calriVio.Core.iTunesSupport.Application;
-using calriVio.Core.iTunesSupport.Backup;
 using calriVio.Interactive.Models.DeviceModel;
 using calriVio.Service.MobileDeviceMonitor;
 using calriVio.Utilities.Config;
@@ -29,7 +28,6 @@ using System.Security.Cryptography;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Microsoft.WindowsAPICodePack.Dialogs;
 using calriVio.Utilities.ThreadInvoke;
 
 namespace AppTrans.Module.Restore.ViewModels {
@@ -379,12 +377,12 @@ namespace AppTrans.Module.Restore.ViewModels {
             // Google sources skip it.
             if (_restoreParameter.RestoreSourcetType == Enums.RestoreSourcetTypeEnum.AppTrans) {
                 //源备份记录是iOS，目标设备是Android，给出提示，不允许迁移
-                if (_restoreParameter.BackupType == TransferDataType.IOS && selectDevice.DeviceType == DeviceTypeEnum.Android) {
-                    OpenConfirmationWindow(string.Empty, GetResourceValue("Connect_Device_NotSupprot"));
+                if (_restoreParameter.BackupType == TransferDataType.iOS && selectDevice.DeviceType == DeviceTypeEnum.Android) {
+                    OpenConfirmationWindow(string.Empty, GetResourceValue("Connect_Device_NotSupprot"), ConfirmationWindowButtonType.Ok);
                     isChecking = false;
                     return;
-                }else if (_restoreParameter.BackupType == TransferDataType.Android && selectDevice.DeviceType == DeviceTypeEnum.iPhone) {
-                    OpenConfirmationWindow(string.Empty, GetResourceValue("Connect_Device_NotSupprot"));
+                }else if (_restoreParameter.BackupType == TransferDataType.Android && selectDevice.DeviceType == DeviceTypeEnum.iOS) {
+                    OpenConfirmationWindow(string.Empty, GetResourceValue("Connect_Device_NotSupprot"), ConfirmationWindowButtonType.Ok);
                     isChecking = false;
                     return;
                 }
@@ -394,7 +392,7 @@ namespace AppTrans.Module.Restore.ViewModels {
             _restoreParameter.SerialNumber = selectDevice.SerialNumber;
             _restoreParameter.DeviceName = selectDevice.ViewName;
             // Every non-Android device type is mapped to iOS.
-            _restoreParameter.DeviceType = selectDevice.DeviceType == DeviceTypeEnum.Android ? Enums.DeviceType.Android : Enums.DeviceType.iOS;
+            _restoreParameter.DeviceType = selectDevice.DeviceType == DeviceTypeEnum.Android ? Enums.DeviceType.Android : Enums.DeviceType.iPhone;
 
             // The next page reads "RestoreParameter" from this collection, so it has to be
             // replaced after the device fields above are filled in.
@@ -460,7 +458,7 @@ namespace AppTrans.Module.Restore.ViewModels {
                 // in that order.
                 string tip = string.Format(GetResourceValue("GoogleWhatsAppRestore_InstallTip"), GetResourceValue("Connect_Target_Title"), _restoreParameter.DeviceName, _restoreParameter.DeviceType);
                 FunctionInvoke.InvokeByMainThread(() => {
-                    OpenConfirmationWindow(string.Empty, tip);
+                    OpenConfirmationWindow(string.Empty, tip, ConfirmationWindowButtonType.Ok);
                 });
 
                 return false;
@@ -470,7 +468,7 @@ namespace AppTrans.Module.Restore.ViewModels {
             // flow.
             string msg = string.Format(GetResourceValue("GoogleWhatsAppRestore_LoginTip"), GetResourceValue("Connect_Target_Title"), _restoreParameter.DeviceName, _restoreParameter.DeviceType);
             FunctionInvoke.InvokeByMainThread(() => {
-                OpenConfirmationWindow(string.Empty, msg);
+                OpenConfirmationWindow(string.Empty, msg, ConfirmationWindowButtonType.Ok);
             });
 
             //检查设备连接是否加密
@@ -546,6 +544,6 @@ namespace AppTrans.Module.Restore.ViewModels {
             }
         }
 
-        public override Theme.Default.Controls.Step CurrentStep => Theme.Default.Controls.Step.Two;
+        public override Theme.Default.Controls.Step CurrentStep => Theme.Default.Controls.Step.ConnectDevice;
     }
 }

@@ -10,6 +10,8 @@ namespace AppTrans.Module.Restore.ViewModels
     {
         private RestoreParameter _restoreParameter;
 
+        public override AppTrans.Theme.Default.Controls.Step CurrentStep { get; }
+
         public override void OnNavigatedTo(NavigationContext navigationContext)
         {
             base.OnNavigatedTo(navigationContext);

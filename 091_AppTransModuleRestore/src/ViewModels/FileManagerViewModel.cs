@@ -281,7 +281,7 @@ namespace AppTrans.Module.Restore.ViewModels
 
         private void NoItemTip()
         {
-            OpenConfirmationWindow(GetResourceValue("Restore_NoItem_Tip"), PopupWindow.ConfirmationWindowButtonType.OK, "", "");
+            OpenConfirmationWindow(GetResourceValue("Restore_NoItem_Tip"), AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Ok, "", "");
         }
 
         /// <summary>

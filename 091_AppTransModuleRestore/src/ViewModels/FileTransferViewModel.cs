@@ -1,8 +1,4 @@
 using AppTrans.Interactive.EventMessage;
-using AppTrans.Interactive.Parameter;
-using AppTrans.Module.Base.Constant;
-using AppTrans.Module.Base.Da.Analysis;
-using AppTrans.Module.Base.Da.AppData;
 using AppTrans.Module.Base.Tools;
 using AppTrans.Module.Base.View.Animation;
 using AppTrans.Module.Base.ViewModel;
@@ -20,15 +16,12 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using calriVio.Core.iTunesSupport;
 using AppTrans.Module.Base.Model;
-using AppTrans.Module.Base.Tools.Drive;
 using calriVio.Core.AndroidSupport;
 using calriVio.DB.BackupRecord;
 using calriVio.Interactive.Models;
 using calriVio.Service.AndroidApk;
 using calriVio.Service.AppDownload;
 using calriVio.Service.AppStore;
-using calriVio.Service.AppStore.PublicModel;
-using calriVio.Service.AppStore.QueryModel;
 using calriVio.Service.AppTransPackage;
 using calriVio.Service.BackupQuery;
 using calriVio.Service.MobileDeviceMonitor;
@@ -39,21 +32,11 @@ using calriVio.Utilities.FileFolderDialog;
 using calriVio.Utilities.UnitConversion;
 using calriVio.Utilities.WPF.UI;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
-using calriVio.Service.iTunesBackup.AppDataTransfer.AppData;
-using AppTrans.Module.Base.Tools.Msg;
-using AppTrans.Module.Restore.View;
-using AppTrans.Module.Base.Utils;
 using calriVio.Utilities.ThreadInvoke;
 using System.Diagnostics;
-using calriVio.Service.BackupQuery.Model;
-using AppTrans.Module.Restore.View.Notes;
-using calriVio.Service.iTunesBackup.AppData.Model;
 using calriVio.Analysis.GoogleTracing;
 using Microsoft.Win32.SafeHandles;
-using AppTrans.Module.Base.Tools.RecordTool;
 using System.Runtime.Remoting.Channels;
-using AppTrans.Module.Base.Da.FileTransfer;
-using AppTrans.Module.Base.Da.MediaManager;
 
 namespace AppTrans.Module.Restore.ViewModels
 {
@@ -250,7 +233,7 @@ namespace AppTrans.Module.Restore.ViewModels
 
             switch (resultCategory)
             {
-                case ResultCategory.All:
+                case ResultCategory.AllSuccess:
                     RetryVisibility = Visibility.Collapsed;
                     CompletedAnimation = new ACompletedSuccess();
                     CompletedTitle = GetResourceValue("Result_Transfer_Complete_Title");
@@ -265,7 +248,7 @@ namespace AppTrans.Module.Restore.ViewModels
                     CompletedTitle = GetResourceValue("Result_Transfer_Complete_Title");
                     CompletedTip = UITool.CreateClickTextBlock(tip + "XXXX", underLineBrush, "XXXX", GetResourceValue("Reson_View_Detail"), CheckReasonCommand, "StyleCommonFontButton");
                     break;
-                case ResultCategory.Failed:
+                case ResultCategory.AllFailed:
                     RetryVisibility = Visibility.Visible;
                     CompletedAnimation = new ACompletedFailed();
                     CompletedTitle = GetResourceValue("Result_Transfer_Failed_Title");

@@ -1,24 +1,15 @@
-using AppTrans.Interactive.Extended;
-using AppTrans.Interactive.Parameter;
 using AppTrans.Module.Base;
-using AppTrans.Module.Base.Constant;
-using AppTrans.Module.Base.Da.Analysis;
-using AppTrans.Module.Base.Da.AppData;
-using AppTrans.Module.Base.Interactive;
 using AppTrans.Module.Base.Model;
 using AppTrans.Module.Base.Tools;
-using AppTrans.Module.Base.Utils;
 using AppTrans.Module.Base.ViewModel;
 using AppTrans.Module.Restore.Parameter;
 using calriVio.Analysis.GoogleTracing;
-using calriVio.Service.BackupQuery.Model;
 using calriVio.Utilities;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.FileFolderDialog;
 using calriVio.Utilities.UnitConversion;
 using Microsoft.Win32;
 using Microsoft.WindowsAPICodePack.Shell;
-using Microsoft.WindowsAPICodePack.Shell.PropertySystem;
 using Prism.Commands;
 using Prism.Events;
 using Prism.Regions;
@@ -35,9 +26,7 @@ using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Service.BackupQuery;
-using AppTrans.Module.Base.Da.FileTransfer;
 using System.Windows.Controls.Primitives;
-using AppTrans.Module.Base.Da.MediaManager;
 
 namespace AppTrans.Module.Restore.ViewModels
 {
@@ -60,7 +49,7 @@ namespace AppTrans.Module.Restore.ViewModels
                 () => SelecteDirectoryItemModels != null && SelecteDirectoryItemModels.Any());
             // No item can be both Picture and Video at once, so this condition never holds and
             // Print stays disabled.
-            PrintCommand = new DelegateCommand(OnPrint, () => SelecteDirectoryItemModels != null && SelecteDirectoryItemModels.Any(i => i.MediaType == MediaType.Picture && i.MediaType != MediaType.Download && i.MediaType == MediaType.Video));
+            PrintCommand = new DelegateCommand(OnPrint, () => SelecteDirectoryItemModels != null && SelecteDirectoryItemModels.Any(i => i.MediaType == MediaType.Picture && i.MediaType != MediaType.Files && i.MediaType == MediaType.Video));
             TotalCheckBoxCommand = new DelegateCommand<ListBox>(OnTotalCheckBox);
             HomeTitle = "WhatsApp";
         }
@@ -135,7 +124,7 @@ namespace AppTrans.Module.Restore.ViewModels
                                    _video += 1;
                                    break;
                                default:
-                                   directoryItemModel.MediaType = MediaType.Download;
+                                   directoryItemModel.MediaType = MediaType.Files;
                                    _file += 1;
                                    break;
                            }
@@ -340,8 +329,8 @@ namespace AppTrans.Module.Restore.ViewModels
                 case MediaType.Video:
                     MediaFileGroupList.AddRange(_list.Where(i => i.MediaType == MediaType.Video));
                     break;
-                case MediaType.Download:
-                    MediaFileGroupList.AddRange(_list.Where(i => i.MediaType == MediaType.Download));
+                case MediaType.Files:
+                    MediaFileGroupList.AddRange(_list.Where(i => i.MediaType == MediaType.Files));
                     break;
             }
             PrintCommand.RaiseCanExecuteChanged();
@@ -465,7 +454,7 @@ namespace AppTrans.Module.Restore.ViewModels
                             _video += 1;
                             break;
                         default:
-                            directoryItemModel.MediaType = MediaType.Download;
+                            directoryItemModel.MediaType = MediaType.Files;
                             _file += 1;
                             break;
                     }

@@ -2,7 +2,6 @@ namespace AppTrans.Module.Restore.ViewModels
 {
     using AppTrans.Interactive.Enums.Backup;
     using AppTrans.Interactive.Enums.PopupWindow;
-    using AppTrans.Interactive.Resource;
     using AppTrans.Interactive.EventMessage;
     using AppTrans.Module.Base.Tools;
     using AppTrans.Interactive.Enums.Transfer;
@@ -10,15 +9,13 @@ namespace AppTrans.Module.Restore.ViewModels
     using AppTrans.Module.Base.View.Animation;
     using AppTrans.Module.Base.ViewModel;
     using AppTrans.Module.Restore.Enums;
+    using DeviceType = AppTrans.Module.Restore.Enums.DeviceType;
     using AppTrans.Module.Restore.Parameter;
-    using AppTrans.Module.Restore.Properties;
-    using calriVio.DB.BackupRecord.DBContext;
     using calriVio.Interactive.Models.SocialModel;
     using calriVio.Service.AndroidApk;
     using calriVio.Service.AndroidApk.Model;
     using calriVio.Service.AppDownload;
     using calriVio.Service.AppTransPackage;
-    using calriVio.Service.AppTransPackage.Model;
     using calriVio.Service.iTunesBackup.AppDataTransfer;
     using calriVio.Service.MobileDeviceMonitor;
     using calriVio.Utilities.PTApplication;
@@ -237,7 +234,7 @@ namespace AppTrans.Module.Restore.ViewModels
             {
                 // Data-only AppTrans backups take this branch before the device type is checked,
                 // so they use RestoreAppTransNoApp for both iOS and Android targets.
-                if (_restoreParameter.RestoreSourcetType == RestoreSourcetTypeEnum.AppTrans && _restoreParameter.SelectBackupItem.AppType == AppDataType.DataOnly)
+                if (_restoreParameter.RestoreSourcetType == RestoreSourcetTypeEnum.AppTrans && _restoreParameter.SelectBackupItem.AppType == AppDataType.AppData)
                 {
                     _appDataTransfer.RestoreAppTransNoApp(_restoreParameter.SelectInsertAppList, _restoreParameter.SelectAppList.Select(i => i.BundleID).ToList(), _restoreParameter.QueryKey, _restoreParameter.DeviceId, appDataType);
                 }
@@ -277,7 +274,7 @@ namespace AppTrans.Module.Restore.ViewModels
                         _appDataTransfer.RestoreGoogleWhatsAppChatToIOS(_restoreParameter.DeviceId, list, _restoreParameter.CurrentGoogleBackup.BackupPath);
                     }
                 }
-                else if (_restoreParameter.DeviceType == DeviceType.iOS)
+                else if (_restoreParameter.DeviceType == DeviceType.iPhone)
                 {
                     switch (_restoreParameter.RestoreSourcetType)
                     {
@@ -322,21 +319,21 @@ namespace AppTrans.Module.Restore.ViewModels
             AppDataType appDataType;
             if (_restoreParameter.DeviceType == DeviceType.Android)
             {
-                appDataType = AppDataType.AppOnly;
+                appDataType = AppDataType.App;
             }
             else
             {
                 if (_restoreParameter.IsTransferApp && _restoreParameter.IsTransferAppData)
                 {
-                    appDataType = AppDataType.Both;
+                    appDataType = AppDataType.All;
                 }
                 else if (_restoreParameter.IsTransferApp && !_restoreParameter.IsTransferAppData)
                 {
-                    appDataType = AppDataType.AppOnly;
+                    appDataType = AppDataType.App;
                 }
                 else
                 {
-                    appDataType = AppDataType.DataOnly;
+                    appDataType = AppDataType.AppData;
                 }
             }
 
@@ -566,7 +563,7 @@ namespace AppTrans.Module.Restore.ViewModels
                 CompletedTitle = GetResourceValue("Result_Transfer_Failed_Title");
                 var foreBrush = GetResourceObject("Brush_Foreground_Explian") as Brush;
                 var o = false;
-                var text = CompleteResultTool.AllFailed(ModelEnum.OtherApp, errorCode, out o);
+                var text = CompleteResultTool.AllFailed(ModelEnum.Restore, errorCode, out o);
                 // "XXXX" is the placeholder that CreateClickTextBlock replaces with the clickable
                 // contact-support text.
                 CompletedTip = UITool.CreateClickTextBlock(text + "XXXX", foreBrush, "XXXX", GetResourceValue("Reason_RelaveUS"), new DelegateCommand(() =>
@@ -594,13 +591,13 @@ namespace AppTrans.Module.Restore.ViewModels
 
             var isWarning = false;
 
-            var text = CompleteResultTool.GetResult(ModelEnum.AppStore, GetTransferDateType(), failCount, successCount, errorCode, hasAuthCount, out isWarning);
+            var text = CompleteResultTool.GetResult(ModelEnum.Restore, GetTransferDateType(), failCount, successCount, errorCode, hasAuthCount, out isWarning);
 
 
             var category = CompleteResultTool.GetResultCategory(failCount, successCount);
             switch (category)
             {
-                case ResultCategory.Success:
+                case ResultCategory.AllSuccess:
                     {
                         RetryVisibility = Visibility.Collapsed;
                         CompletedAnimation = new ACompletedSuccess();
@@ -609,7 +606,7 @@ namespace AppTrans.Module.Restore.ViewModels
                         CompletedTip = UITool.CreateTextBlock(text, foreBrush);
                     }
                     break;
-                case ResultCategory.SuccessExit:
+                case ResultCategory.PartSuccess:
                     {
                         RetryVisibility = Visibility.Collapsed;
                         CompletedAnimation = new ACompletedSuccess();
@@ -622,7 +619,7 @@ namespace AppTrans.Module.Restore.ViewModels
 
                     }
                     break;
-                case ResultCategory.FailRetry:
+                case ResultCategory.AllFailed:
                     {
                         RetryVisibility = Visibility.Visible;
                         CompletedAnimation = new ACompletedFailed();
@@ -652,7 +649,7 @@ namespace AppTrans.Module.Restore.ViewModels
             // shows the summary as a skipped run, false keeps the transfer going.
             _appDataTransfer.StopTransfer(_currentStepEnum, () =>
             {
-                if (OpenConfirmationWindow(GetResourceValue("Transfer_StopTransfer_Title"), ConfirmationWindowButtonType.OKANDCancel, "", ""))
+                if (OpenConfirmationWindow(GetResourceValue("Transfer_StopTransfer_Title"), ConfirmationWindowButtonType.OKCancel, "", ""))
                 {
                     IsSkip = true;
                     _restoreParameter.IsTransferSkiped = true;

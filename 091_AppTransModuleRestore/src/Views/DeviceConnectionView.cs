@@ -1,3 +1,4 @@
+using System.Windows;
 using System.Windows.Controls;
 using AppTrans.Module.Restore.ViewModels;
 using Prism.Ioc;
@@ -12,6 +13,19 @@ namespace AppTrans.Module.Restore.Views
         public DeviceConnectionView()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Hands the Loaded event to the view model's LoadedCommand.
+        /// </summary>
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            (DataContext as DeviceConnectionViewModel)?.LoadedCommand.Execute(e);
+        }
+
+        private void ListBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            (DataContext as DeviceConnectionViewModel)?.DeviceSelectionChanged.Execute(e);
         }
     }
 }

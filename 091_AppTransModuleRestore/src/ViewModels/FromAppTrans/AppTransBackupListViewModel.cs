@@ -89,7 +89,7 @@ namespace AppTrans.Module.Restore.ViewModels.FromAppTrans
                  _restoreParameter.SelectBackupItem = SeleteBackupItem;
                  // The platform is taken from the display string built in OnLoaded, which always
                  // starts with either "iOS" or an Android label.
-                 _restoreParameter.BackupType = SeleteBackupItem.Version.Contains("iOS") ? AppTrans.Interactive.Enums.Transfer.TransferDataType.IOS : AppTrans.Interactive.Enums.Transfer.TransferDataType.Android;
+                 _restoreParameter.BackupType = SeleteBackupItem.Version.Contains("iOS") ? AppTrans.Interactive.Enums.Transfer.TransferDataType.iOS : AppTrans.Interactive.Enums.Transfer.TransferDataType.Android;
                  if (string.IsNullOrWhiteSpace(SeleteBackupItem.QueryKey))
                  {
                      if (string.IsNullOrWhiteSpace(SeleteBackupItem.QueryKey))
@@ -131,7 +131,7 @@ namespace AppTrans.Module.Restore.ViewModels.FromAppTrans
         {
             TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.ITunesBackupRestore, EventAction.ITunesRestore_Delete, "By:Click");
             //删除弹窗
-            var confirmState = OpenConfirmationWindow(GetResourceValue("ITunes_Backup_Delete_Tip"), ConfirmationWindowButtonType.OkCancel);
+            var confirmState = OpenConfirmationWindow(GetResourceValue("ITunes_Backup_Delete_Tip"), ConfirmationWindowButtonType.OKCancel);
             if (confirmState)
             {
                 // Errors from the folder delete are only traced; the record and list entry are
@@ -180,7 +180,7 @@ namespace AppTrans.Module.Restore.ViewModels.FromAppTrans
             // InputBackupPassword reads from it.
             item.IsSelected = true;
             _restoreParameter.SelectBackupItem = item;
-            _restoreParameter.BackupType = item.Version.Contains("iOS") ? AppTrans.Interactive.Enums.Transfer.TransferDataType.IOS : AppTrans.Interactive.Enums.Transfer.TransferDataType.Android;
+            _restoreParameter.BackupType = item.Version.Contains("iOS") ? AppTrans.Interactive.Enums.Transfer.TransferDataType.iOS : AppTrans.Interactive.Enums.Transfer.TransferDataType.Android;
             FunctionInvoke.InvokeByTaskFactory(() =>
              {
                  if (string.IsNullOrWhiteSpace(item.QueryKey))

@@ -12,7 +12,6 @@ using AppTrans.Module.Base;
 using AppTrans.Module.Base.DeviceInfo;
 using AppTrans.Module.Base.Enums;
 using AppTrans.Module.Restore.Parameter;
-using AppTrans.Theme.Default.BindingData;
 using Prism.Regions;
 using calriVio.Utilities.ThreadInvoke;
 using System.Collections.Generic;
@@ -132,7 +131,7 @@ namespace AppTrans.Module.Restore.ViewModels.Google
         {
 			get
 			{
-				return Step.Choose;
+				return Step.ConnectDevice;
 			}
 		}
 
@@ -204,7 +203,7 @@ namespace AppTrans.Module.Restore.ViewModels.Google
           
             // If any iOS device is connected, no rescan happens here. Otherwise the devices are
             // added again, so one already added in OnNavigatedTo can appear twice.
-            if (!devModels.Exists(i => i.DeviceType == AppTrans.Module.Base.Enums.DeviceType.IOS))
+            if (!devModels.Exists(i => i.DeviceType == AppTrans.Module.Base.Enums.DeviceType.Apple))
             {
                 devModels.ForEach(p =>
                 {
@@ -235,7 +234,7 @@ namespace AppTrans.Module.Restore.ViewModels.Google
 
         private void CreateDevice(Device device)
         {
-            if (device.DeviceType == Base.Enums.DeviceType.IOS)
+            if (device.DeviceType == Base.Enums.DeviceType.Apple)
             {
                 return;
             }

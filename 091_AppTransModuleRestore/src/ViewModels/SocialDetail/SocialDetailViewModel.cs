@@ -3,6 +3,7 @@ using AppTrans.Interactive.EventMessage;
 using calriVio.Interactive.Models.SocialModel;
 using AppTrans.Module.Base;
 using AppTrans.Module.Base.Tools;
+using ChatHistoryExport = AppTrans.Module.Base.Tools.ChatHistoryExport;
 using AppTrans.Module.Restore.Enums;
 using AppTrans.Module.Restore.Models;
 using AppTrans.Module.Restore.Parameter;
@@ -288,7 +289,7 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
             // navigation happens.
             if (ChatList.Count((j) => j.IsChecked == true) == 0)
             {
-                ThreadInvoke.FunctionInvoke.InvokeByThread(() => OpenConfirmationWindow(GetResourceValue("Restore_NoItem_Tip"), AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Comfired));
+                ThreadInvoke.FunctionInvoke.InvokeByThread(() => OpenConfirmationWindow(GetResourceValue("Restore_NoItem_Tip"), AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Ok));
                 return;
             }
 
@@ -343,7 +344,7 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
             if (AllChecked == false)
             {
                 OpenExport = false;
-                ThreadInvoke.FunctionInvoke.InvokeByThread(() => OpenConfirmationWindow(GetResourceValue("Export_View_Selected_Tips"), AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Comfired));
+                ThreadInvoke.FunctionInvoke.InvokeByThread(() => OpenConfirmationWindow(GetResourceValue("Export_View_Selected_Tips"), AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Ok));
                 return;
             }
 
@@ -424,7 +425,7 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
             // When CheckItemCount returns true, the selection tip is shown and nothing is printed.
             if (_historyExport.CheckItemCount())
             {
-                ThreadInvoke.FunctionInvoke.InvokeByThread(() => OpenConfirmationWindow(GetResourceValue("Export_View_Selected_Tips"), AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Comfired));
+                ThreadInvoke.FunctionInvoke.InvokeByThread(() => OpenConfirmationWindow(GetResourceValue("Export_View_Selected_Tips"), AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Ok));
                 return;
             }
 
@@ -437,14 +438,14 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
                 _historyExport.HistoryToPrint();
             }, (e) =>
             {
-                OpenConfirmationWindow(e, AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Comfired);
+                OpenConfirmationWindow(e, AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Ok);
             });
 
             // The wait tip is shown again each time it is closed until the exporter reports
             // completion.
             while (IsShowPrintTips) //等待生成
             {
-                OpenConfirmationWindow(GetResourceValue("Print_WaittingTips"), AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Comfired);
+                OpenConfirmationWindow(GetResourceValue("Print_WaittingTips"), AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Ok);
             }
             // Reset so the next print waits again, and unsubscribed so a later print does not add
             // a second handler.

@@ -5,14 +5,11 @@ using calriVio.Service.AppTransPackage;
 using AppTrans.Theme.Default;
 using AppTrans.Module.Restore.Parameter;
 using AppTrans.Module.Base.ViewModel.Window;
-using AppTrans.Theme.Default.Control;
 using System.Windows;
-using AppTrans.Module.Base.Helper;
 using AppTrans.Module.Restore.Views;
 using System.Linq;
 using AppTrans.Interactive.Enums;
 using AppTrans.Interactive.EventMessage;
-using AppTrans.Module.Base.ViewModel.Parameter;
 using AppTrans.Module.Base.Enums;
 using AppTrans.Module.Base.ViewModel.Window.WhatsAppStep;
 
@@ -40,7 +37,7 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
             TargetDeviceName = _restoreParameter.DeviceName;
             TargetDevieID = _restoreParameter.DeviceId;
             base.GuiderResultEvent += WhatsAppStepViewModel_GuiderResultEvent;
-            ST_Type = SourceToTargerType.iPhone;
+            ST_Type = SourceToTargerType.IOSToAndroid;
             // Fields are set before the base call so the base step logic sees the target device
             // and type when it runs.
             base.OnNavigatedTo(navigationContext);

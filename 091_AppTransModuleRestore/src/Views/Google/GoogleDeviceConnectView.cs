@@ -1,4 +1,6 @@
+using System.Windows;
 using System.Windows.Controls;
+using AppTrans.Module.Restore.ViewModels.Google;
 using AppTrans.Module.Restore.ViewModels;
 using Prism.Ioc;
 
@@ -13,6 +15,14 @@ namespace AppTrans.Module.Restore.Views.Google
         public GoogleDeviceConnectView()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Hands the Loaded event to the view model's LoadedCommand.
+        /// </summary>
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            (DataContext as GoogleDeviceConnectViewModel)?.LoadedCommand.Execute(e);
         }
     }
 }

@@ -33,6 +33,29 @@ namespace AppTrans.Module.Restore.Views.SocialDetail
 
         }
 
+        private void SearchBox_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            (DataContext as SocialDetailViewModel)?.SearchTextChangeCommand.Execute(e);
+        }
+
+        /// <summary>
+        /// Hands the view's events to the view model's commands.
+        /// </summary>
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            (DataContext as SocialDetailViewModel)?.LoadedCommand.Execute(e);
+        }
+
+        private void Collection_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            (DataContext as SocialDetailViewModel)?.SwitchCollectionCommand.Execute(e);
+        }
+
+        private void DetailType_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            (DataContext as SocialDetailViewModel)?.SwitchDetailTypeCommand.Execute(e);
+        }
+
         #endregion
 
     }

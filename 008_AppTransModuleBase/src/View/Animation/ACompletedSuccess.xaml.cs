@@ -1,0 +1,19 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace AppTrans.Module.Base.View.Animation
+{
+    /// <summary>
+    /// ACompletedSuccess.xaml 的交互逻辑
+    /// </summary>
+    public partial class ACompletedSuccess : UserControl
+    {
+        /// <summary>
+        /// Animation control; code-behind only loads its XAML.
+        /// </summary>
+        public ACompletedSuccess()
+        {
+            InitializeComponent();
+        }
+    }
+}

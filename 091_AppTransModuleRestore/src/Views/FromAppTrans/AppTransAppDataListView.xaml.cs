@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace AppTrans.Module.Restore.Views.FromAppTrans
+{
+    /// <summary>
+    /// The apps of the chosen backup; the app list hands on its Loaded event itself.
+    /// </summary>
+    public partial class AppTransAppDataListView : UserControl
+    {
+        public AppTransAppDataListView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+
+namespace AppTrans.Module.Restore.Views.Google
+{
+    /// <summary>
+    /// The details page of a downloaded Google WhatsApp backup; no part holds its view model.
+    /// </summary>
+    public partial class GoogleBackupDetailView : UserControl
+    {
+        public GoogleBackupDetailView()
+        {
+            InitializeComponent();
+        }
+    }
+}
