@@ -2,19 +2,24 @@
  * Runs the main window: it builds the list of tool modules from the module catalog, switches the
  * main region between them, and reacts to device connection events raised by DeviceManager. Module
  * selection arrives either from a module's own select command or from
- * ModularSelectChangePubSubEvent; both paths end in a RequestNavigate on "MainRegion". Device
+ * ModularSelectChangePubSubEvent; both paths end in a RequestNavigate on "Main", the region the
+ * modules' pages navigate in too. Device
  * events are turned into dialogs or into DeviceConnectMsg publications for the modules. Menu
  * actions, the account button, update and activation checks open dialogs through the base class's
  * AddDialogWindowParameter / OpenDialogWindow pair, where parameters must be added before the
  * window they belong to is opened. A window message hook receives status strings from an external
  * download tool and restarts device monitoring when that tool closes.
  */
-using calriVio.Core.Account.Account;
+using calriVio.Account.UserCenter.Account;
+using GoogleTracing = calriVio.Analysis.GoogleTracing;
 using calriVio.DeviceConnectionManage;
 using calriVio.DeviceConnectionManage.Enum;
 using calriVio.DeviceInfrastructure.Enums;
 using calriVio.MsgModel;
 using calriVio.MsgModel.Models;
+using calriVio.Service.MobileDeviceMonitor;
+using TransficationPubEvent = AppTrans.Interactive.EventMessage.TransficationPubEvent;
+using TransficationProgressInfo = AppTrans.Interactive.EventMessage.Models.TransficationProgressInfo;
 using calriVio.Utilities.Config;
 using calriVio.Utilities.Extensions;
 using calriVio.Utilities.PTApplication;
@@ -100,6 +105,9 @@ namespace PhoneTrans.Shell
             EventAggregator.GetEvent<TransficationPubEvent>().Subscribe(OnTransficationChangeEvent, ThreadOption.UIThread);
             EventAggregator.GetEvent<EnabledChangeLanguagePubSubEvent>().Subscribe(OnEnabledChangeLanguage, ThreadOption.UIThread);
             EventAggregator.GetEvent<OpenFeedBackPubSubEvent>().Subscribe(OnFeedBackCommand);
+            // The tool modules ask whether this copy is registered before a job that needs the
+            // licence; the answer is the program's licence (RegisterTool), given on their thread.
+            EventAggregator.GetEvent<AppTrans.Interactive.EventMessage.CheckRegistedPubSubEvent>().Subscribe(ask => ask(() => RegisterTool.Instance.IsRegisted), ThreadOption.PublisherThread);
 
             // The catalog must be initialized before Modules is read, otherwise the list below
             // would be built from an empty or incomplete catalog.
@@ -121,7 +129,7 @@ namespace PhoneTrans.Shell
                     ModularRegionName = moduleInfo.ModuleName.Split('&')[2],
                     ModularName = moduleInfo.ModuleName.Split('&').FirstOrDefault(),
                     ModularSelectCommand = new DelegateCommand<ModularViewModel>(OnModularSelectRegister),
-                    Icon = new BitmapImage(new Uri("pack://application:,,,/PhoneTrans.Theme.Default;component/" + moduleInfo.ModuleName.Split('&')[1]))
+                    Icon = new BitmapImage(new Uri("pack://application:,,,/AppTrans.Theme.Default;component/" + moduleInfo.ModuleName.Split('&')[1] + ".png"))
                 });
             }
             LoadedCommand = new DelegateCommand<RoutedEventArgs>(OnLoaded);
@@ -430,7 +438,7 @@ namespace PhoneTrans.Shell
                 case "CancelActivate":
                     {
                         var confirm = this.GetResourceValue("Menu_CancelActive_AlertTip").Format(Environment.UserName);
-                        if (OpenConfirmationWindow(confirm, ConfirmationWindowButtonType.OkAndCancel))
+                        if (OpenConfirmationWindow(confirm, ConfirmationWindowButtonType.OKCancel))
                         {
                             RegisterTool.Instance.CleanRegist();
                             IsShowActivate = true;
@@ -488,13 +496,20 @@ namespace PhoneTrans.Shell
         {
             URLManager.Instance.URL_Source = GoogleSubmitManager.urlArgument;
             StartMonitor(new WindowInteropHelper(Application.Current.MainWindow).Handle);
-            // The first listed module is marked checked, but navigation below always goes to
-            // "PhoneToPhone_Main", whatever the sort order put first.
+            // The tool modules find phones through the device monitors they resolve (012); those
+            // start with the window too, off the UI thread.
+            FunctionInvoke.InvokeByThread(() =>
+            {
+                CommonServiceLocator.ServiceLocator.Current.GetInstance<IAppleDeviceMonitor>().Init();
+                CommonServiceLocator.ServiceLocator.Current.GetInstance<IAndroidDeviceMonitor>().Init();
+            }, "DeviceMoniterThread");
+            // The first listed module is marked checked and shown: its home page is the third part
+            // of its name.
             var modular = ModularList.FirstOrDefault();
             if (modular != null)
                 modular.IsChecked = true;
-            RegionManager.RequestNavigate("MainRegion", "PhoneToPhone_Main");
-            Trace.TraceInformation("---------------- StartupHomePage - PhoneToPhone_Main ----------------");
+            RegionManager.RequestNavigate("Main", modular?.ModularRegionName);
+            Trace.TraceInformation("---------------- StartupHomePage - " + modular?.ModularRegionName + " ----------------");
 
             // The update and activation checks both run on worker threads, so the window shows
             // before their results arrive.
@@ -627,7 +642,7 @@ namespace PhoneTrans.Shell
                 // OnModularSelectChangeRegister is selecting the module.
                 NavigationParameters nps = new NavigationParameters();
                 nps.Add("RedirectInfo", model.RedirectInfo);
-                RegionManager.RequestNavigate("MainRegion", model.ModularRegionName, nps);
+                RegionManager.RequestNavigate("Main", model.ModularRegionName, nps);
                 Trace.TraceInformation("---------------- Go to Module - " + model.ModularName + " ----------------");
             }
         }

@@ -8,9 +8,9 @@
  * tracking module that was active before the popup opened.
  */
 using CommonServiceLocator;
-using GoogleTracing;
-using calriVio.Core.Account.Account;
-using calriVio.Core.Account.Model;
+using calriVio.Analysis.GoogleTracing;
+using calriVio.Account.UserCenter.Account;
+using calriVio.Account.UserCenter.Model.Account;
 using calriVio.MsgModel;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.TWeb;
@@ -34,7 +34,6 @@ using calriVio.Utilities.Extensions;
 using calriVio.Utilities.WPF.UI;
 using calriVio.Utilities.WPF.Photo;
 using calriVio.Utilities.FileOperation;
-using PhoneTrans.Module.Base.Entities;
 using PhoneTrans.Shell.Utilities.Update;
 
 namespace PhoneTrans.Shell.ViewModels.Window.Account
