@@ -13,6 +13,9 @@ using AppTrans.Interactive.Enums;
 using AppTrans.Module.Restore.Parameter;
 using AppTrans.Module.Base.ViewModel;
 using AppTrans.Module.Base.Model;
+using AppTrans.Interactive.Enums.AppMainInfo;
+using AppTrans.Theme.Default.Enum;
+using DeviceType = AppTrans.Module.Restore.Enums.DeviceType;
 namespace AppTrans.Module.Restore.ViewModels.iTunes
 {
     public class iTunesAppDataListViewModel : AppListBaseViewModel
@@ -35,11 +38,12 @@ namespace AppTrans.Module.Restore.ViewModels.iTunes
             {
                 // On a normal version kind with an Android target, the premium prompt is shown and
                 // the restore stops.
-                if (calriVio.Utilities.PTApplication.SoftwareInfo.VersionKind == VersionKind.Normal && _restoreParameter.DeviceType == DeviceType.Android)
+                if (calriVio.Utilities.PTApplication.SoftwareInfo.VersionKind == VersionKinds.Free && _restoreParameter.DeviceType == DeviceType.Android)
                 {
-                    PremiumFeatureFor(AppActionType.Action_WhatsAppTransfer_Come_From_ATI);
+                    OpenHassWindow(true, HarassFreeType.WhatSAPP);
                     return;
                 }
+#if MISSING_WHATSAPP_RELOAD
                 else if (calriVio.Service.AppQuery.AppleDeviceQuery.IsNeedShowWhatsAppCouldNotReadAppDataAlert(ref _backupQuery._DoArg._Device))
                 {
                     AppAlertMessageBox msg = PMessageBox.ShowWarning(LocalizationUtil.Lang("Restore_Trans_Alert_WhatsApp_Tx_Load_New"), LocalizationUtil.Lang("Restore_Trans_Alert_WhatsApp_Tx_Verifying_New"), LocalizationUtil.Lang("Restore_Trans_Alert_WhatsApp_Btn_CreateBackup_NewRetry"), LocalizationUtil.Lang("Common_CancelCopy"));
@@ -55,6 +59,7 @@ namespace AppTrans.Module.Restore.ViewModels.iTunes
                         return;
                     }
                 }
+#endif
             }
             _restoreParameter.QueryKey = this.QueryKey;
             IsRestore = true;
@@ -126,7 +131,7 @@ namespace AppTrans.Module.Restore.ViewModels.iTunes
             this._restoreParameter.AppDataList?.ForEach(i =>
             {
                 i.VertifyButtonVisibility = Visibility.Visible;
-                i.CommandText = LocalizationUtil.Lang("Restore_AppList_Column_ViewNow");
+                i.CommandText = GetResourceValue("Restore_AppList_Column_ViewNow");
                 i.ClickCommand = new DelegateCommand<AppItemModel>(this.OnItemClickCommand);
                 i.VerifyCommand = new DelegateCommand<AppItemModel>(this.OnVerifyCommand);
             });
