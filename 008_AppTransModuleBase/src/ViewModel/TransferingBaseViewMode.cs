@@ -348,7 +348,7 @@ namespace AppTrans.Module.Base.ViewModel
             // The published progress is truncated to an int, so for example 99.99 becomes 99.
             EventAggregator.GetEvent<TransficationPubEvent>().Publish(new Interactive.EventMessage.Models.TransficationProgressInfo() { ProgressValue = Convert.ToInt32(_transferProgress), IsWaiting = enIsIndeterminate });
         }
-        protected void InitProgressStep(AppTrans.Interactive.Enums.Transfer.TransferStepEnums[] steps)
+        protected void InitProgressStep(params AppTrans.Interactive.Enums.Transfer.TransferStepEnums[] steps)
         {
             // Reuses the existing collection when there is one, so bindings to it stay valid.
             if (StepCollection == null)

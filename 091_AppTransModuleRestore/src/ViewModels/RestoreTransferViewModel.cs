@@ -411,22 +411,24 @@ namespace AppTrans.Module.Restore.ViewModels
 
             switch (msg)
             {
-                case TransferStepEnums.WhatsApp_BackupTarget:
+                case TransferStepEnums.BackupTargetDevice:
                     {
                         TransferTitle = GetResourceValue("Transfer_WhatsApp_Step_BackupTarget");
                     }
                     break;
-                case TransferStepEnums.DownloadApp:
+                case TransferStepEnums.Downloading:
                     {
                         TransferTitle = GetResourceValue("Transfer_DownloadApp_Title");
                     }
                     break;
-                case TransferStepEnums.Install:
+                case TransferStepEnums.Installing:
                     {
                         TransferTitle = GetResourceValue("Transfer_InstallApp_Title_Tip");
                     }
                     break;
-                case TransferStepEnums.Restore:
+                case TransferStepEnums.StartRestore:
+                case TransferStepEnums.TransferAppData:
+                case TransferStepEnums.RestoreAppData:
                     {
                         // Stop is disabled during the Restore step; every other step turns it back
                         // on at the top of this method.
@@ -434,7 +436,7 @@ namespace AppTrans.Module.Restore.ViewModels
                         TransferTitle = GetResourceValue("Transfer_Restore_Title");
                     }
                     break;
-                case TransferStepEnums.Complete:
+                case TransferStepEnums.FinishedStep:
                     {
                         TransferTitle = GetResourceValue("Result_Restore_Complete_Title");
                         IsWaittingAnimation = false;
@@ -449,17 +451,17 @@ namespace AppTrans.Module.Restore.ViewModels
                         TransferProgress = 100;
                     }
                     break;
-                case TransferStepEnums.Extract:
+                case TransferStepEnums.MergeData:
                     {
                         TransferTitle = GetResourceValue("Transfer_ExtractData_Title");
                     }
                     break;
-                case TransferStepEnums.RecordData:
+                case TransferStepEnums.StartWriteData:
                     {
                         TransferTitle = GetResourceValue("Transfer_MigrationData_Title");
                     }
                     break;
-                case TransferStepEnums.BackupData:
+                case TransferStepEnums.BackupDevice:
                     {
                         TransferTitle = GetResourceValue("Transfer_BackupData_Title");
                         break;
@@ -469,13 +471,35 @@ namespace AppTrans.Module.Restore.ViewModels
 
         private void Install()
         {
-            _currentStepEnum = TransferStepEnums.Install;
+            _currentStepEnum = TransferStepEnums.Installing;
         }
 
         private void Download_Install()
         {
-            InitProgressStep(TransferStepEnums.DownloadApp, TransferStepEnums.Install, TransferStepEnums.Complete);
-            _currentStepEnum = TransferStepEnums.DownloadApp;
+            InitProgressStep(TransferStepEnums.Downloading, TransferStepEnums.Installing, TransferStepEnums.FinishedStep);
+            _currentStepEnum = TransferStepEnums.Downloading;
+        }
+
+        /// <summary>
+        /// The steps that the transfer service reports for this restore, in their order.
+        /// </summary>
+        private void InitStepCollection()
+        {
+            if (_restoreParameter.RestoreSourcetType == RestoreSourcetTypeEnum.Google)
+            {
+                if (_restoreParameter.DeviceType == DeviceType.Android)
+                    InitProgressStep(TransferStepEnums.BackupTargetDevice, TransferStepEnums.StartWriteData, TransferStepEnums.StartRestore, TransferStepEnums.FinishedStep);
+                else
+                    InitProgressStep(TransferStepEnums.BackupTargetDevice, TransferStepEnums.MergeData, TransferStepEnums.StartWriteData, TransferStepEnums.TransferAppData, TransferStepEnums.FinishedStep);
+            }
+            else if (GetTransferDateType() == AppDataType.App)
+            {
+                Download_Install();
+            }
+            else
+            {
+                InitProgressStep(TransferStepEnums.Downloading, TransferStepEnums.Installing, TransferStepEnums.RestoreAppData, TransferStepEnums.FinishedStep);
+            }
         }
 
         /// <summary>

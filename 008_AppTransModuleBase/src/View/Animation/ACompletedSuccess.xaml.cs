@@ -1,16 +1,12 @@
-using System.Windows;
 using System.Windows.Controls;
 
 namespace AppTrans.Module.Base.View.Animation
 {
     /// <summary>
-    /// ACompletedSuccess.xaml 的交互逻辑
+    /// The result picture of a finished transfer (007, 018, 091); code-behind only loads its XAML.
     /// </summary>
     public partial class ACompletedSuccess : UserControl
     {
-        /// <summary>
-        /// Animation control; code-behind only loads its XAML.
-        /// </summary>
         public ACompletedSuccess()
         {
             InitializeComponent();

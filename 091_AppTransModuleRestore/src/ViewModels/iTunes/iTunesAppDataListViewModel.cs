@@ -43,6 +43,9 @@ namespace AppTrans.Module.Restore.ViewModels.iTunes
                     OpenHassWindow(true, HarassFreeType.WhatSAPP);
                     return;
                 }
+                // MISSING_WHATSAPP_RELOAD is never defined: this branch calls a WhatsApp reload check,
+                // a message box and a load step (AppleDeviceQuery, PMessageBox, LocalizationUtil,
+                // WhatsAppStep_Load, Regions) that no part holds and that nothing else in the program uses.
 #if MISSING_WHATSAPP_RELOAD
                 else if (calriVio.Service.AppQuery.AppleDeviceQuery.IsNeedShowWhatsAppCouldNotReadAppDataAlert(ref _backupQuery._DoArg._Device))
                 {

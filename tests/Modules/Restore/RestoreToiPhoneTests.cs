@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using AppTrans.Interactive.Enums.Backup;
+using AppTrans.Interactive.Enums.Transfer;
+using calriVio.Service.AppDownload;
+using calriVio.Service.AppInstall;
+using calriVio.Service.AppQuery;
+using calriVio.Service.AppStore;
+using calriVio.Service.iTunesBackup.AppDataTransfer;
+using calriVio.Service.MobileDeviceMonitor;
+using calriVio.Service.MobileDeviceMonitor.Services.Apple;
+using Claunia.PropertyList;
+using Prism.Ioc;
+using Tests.AppleDevice;
+using Tests.AppQuery;
+using Xunit;
+using AppleMobileDeviceAPI = calriVio.Core.iTunesAPI.AppleMobileDeviceAPI;
+
+namespace Tests.Modules.Restore
+{
+    /// <summary>
+    /// The restore module's job: an iTunes backup's app data restored to the connected iPhone, as
+    /// its transfer screen (RestoreTransferViewModel) asks the transfer service (034) for it, with
+    /// the query key that its app list got from the app query (087). The iPhone's backup service is
+    /// not rebuilt, so the restore ends failed.
+    /// </summary>
+    [Collection(AppleDeviceTests.Name)]
+    public class RestoreToiPhoneTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        public void Dispose()
+        {
+            AppleMobileDeviceAPI.DeviceFolder = null;
+            Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void AniTunesBackupsAppData_GoesThroughTheStepsTheRestoreScreenLists()
+        {
+            Directory.CreateDirectory(Path.Combine(_folder, "Media"));
+            var values = new NSDictionary
+            {
+                { "DeviceName", "Ann's iPhone" }, { "ProductVersion", "15.4.1" }, { "ProductType", "iPhone14,2" },
+                { "UniqueDeviceID", "00008110-001A2B3C4D5E6F70" }, { "SerialNumber", "F2LXQ" },
+            };
+            PropertyListParser.SaveAsXml(values, new FileInfo(Path.Combine(_folder, "Device.plist")));
+            AppleMobileDeviceAPI.DeviceFolder = _folder;
+            var monitor = new AppleDeviceMonitorService();
+            string devPtr = null;
+            var connected = new ManualResetEventSlim();
+            monitor.NormalConnectionNotification += (s, e) => { devPtr = e.DevPtr; connected.Set(); };
+            monitor.Init();
+            Assert.True(connected.Wait(10000));
+            // The program's container (stubs/Prism) with the services registered as the start registers them.
+            var registry = (IContainerRegistry)Activator.CreateInstance(typeof(IContainerRegistry).Assembly.GetType("Prism.Unity.UnityContainerExtension"), true);
+            registry.RegisterInstance<IAppleDeviceMonitor>(monitor);
+            registry.RegisterSingleton<IAppStore, AppStoreService>();
+            registry.RegisterSingleton<IAppDownload, AppDownloadService>();
+            registry.RegisterSingleton<IAppInstall, AppInstallService>();
+            registry.RegisterSingleton<IQueryApp, QueryAppService>();
+            registry.RegisterSingleton<IAppDataTransfer, AppDataTransferService>();
+            var provider = (IContainerProvider)registry;
+            using (var backup = new TwoAppBackup())
+            {
+                string queryKey = provider.Resolve<IQueryApp>().GetAppList(backup.Backup.Path, false).queryKey;
+                var transfer = provider.Resolve<IAppDataTransfer>();
+                var steps = new List<TransferStepEnums>();
+                var completed = new List<bool>();
+                transfer.StepEvent += steps.Add;
+                transfer.CompleteEvent += completed.Add;
+
+                transfer.RestoreiTunesByQueryKey(new List<string>(), new List<string> { TwoAppBackup.Notes }, queryKey, devPtr, AppDataType.AppData);
+
+                // No app to install: the download and install steps pass, and the data goes to the
+                // device's restore, whose failure ends the run.
+                Assert.Equal(new[] { TransferStepEnums.Downloading, TransferStepEnums.Installing, TransferStepEnums.RestoreAppData, TransferStepEnums.FinishedStep }, steps.Distinct().ToArray());
+                Assert.False(completed.First());
+            }
+        }
+    }
+}
