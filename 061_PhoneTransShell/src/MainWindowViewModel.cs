@@ -129,7 +129,7 @@ namespace PhoneTrans.Shell
                     ModularRegionName = moduleInfo.ModuleName.Split('&')[2],
                     ModularName = moduleInfo.ModuleName.Split('&').FirstOrDefault(),
                     ModularSelectCommand = new DelegateCommand<ModularViewModel>(OnModularSelectRegister),
-                    Icon = new BitmapImage(new Uri("pack://application:,,,/AppTrans.Theme.Default;component/" + moduleInfo.ModuleName.Split('&')[1] + ".png"))
+                    Icon = new BitmapImage(new Uri("pack://application:,,,/AppTrans.Theme.Default;component" + moduleInfo.ModuleName.Split('&')[1] + ".png"))
                 });
             }
             LoadedCommand = new DelegateCommand<RoutedEventArgs>(OnLoaded);
