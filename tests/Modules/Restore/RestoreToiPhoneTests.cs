@@ -15,7 +15,7 @@ using calriVio.Service.MobileDeviceMonitor.Services.Apple;
 using Claunia.PropertyList;
 using Prism.Ioc;
 using Tests.AppleDevice;
-using Tests.AppQuery;
+using Tests.iOSDb;
 using Xunit;
 using AppleMobileDeviceAPI = calriVio.Core.iTunesAPI.AppleMobileDeviceAPI;
 
@@ -30,6 +30,7 @@ namespace Tests.Modules.Restore
     [Collection(AppleDeviceTests.Name)]
     public class RestoreToiPhoneTests : IDisposable
     {
+        private const string Diary = "com.example.diary";
         private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
         public void Dispose()
@@ -64,16 +65,17 @@ namespace Tests.Modules.Restore
             registry.RegisterSingleton<IQueryApp, QueryAppService>();
             registry.RegisterSingleton<IAppDataTransfer, AppDataTransferService>();
             var provider = (IContainerProvider)registry;
-            using (var backup = new TwoAppBackup())
+            using (var backup = new BackupFolder("15.4.1"))
             {
-                string queryKey = provider.Resolve<IQueryApp>().GetAppList(backup.Backup.Path, false).queryKey;
+                backup.AddFile("AppDomain-" + Diary, "Documents/diary.db", new byte[] { 1, 2, 3 });
+                string queryKey = provider.Resolve<IQueryApp>().GetAppList(backup.Path, false).queryKey;
                 var transfer = provider.Resolve<IAppDataTransfer>();
                 var steps = new List<TransferStepEnums>();
                 var completed = new List<bool>();
                 transfer.StepEvent += steps.Add;
                 transfer.CompleteEvent += completed.Add;
 
-                transfer.RestoreiTunesByQueryKey(new List<string>(), new List<string> { TwoAppBackup.Notes }, queryKey, devPtr, AppDataType.AppData);
+                transfer.RestoreiTunesByQueryKey(new List<string>(), new List<string> { Diary }, queryKey, devPtr, AppDataType.AppData);
 
                 // No app to install: the download and install steps pass, and the data goes to the
                 // device's restore, whose failure ends the run.
