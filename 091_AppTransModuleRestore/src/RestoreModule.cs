@@ -8,6 +8,7 @@ using AppTrans.Module.Restore.Views.FromAppTrans;
 using AppTrans.Module.Restore.Views.Google;
 using AppTrans.Module.Restore.Views.iTunes;
 using AppTrans.Module.Restore.Views.SocialDetail;
+using calriVio.Service.BackupQuery;
 using Prism.Ioc;
 using Prism.Mvvm;
 using Prism.Modularity;
@@ -32,6 +33,9 @@ namespace AppTrans.Module.Restore
         /// </summary>
         public void RegisterTypes(IContainerRegistry containerRegistry)
         {
+            // The backup lists of this module alone (iTunes backups on this computer, Google WhatsApp backups).
+            containerRegistry.RegisterSingleton<IBackupQuery, BackupQueryService>();
+
             containerRegistry.RegisterForNavigation<RestoreHomeView>("Main_Restore_Home");
             containerRegistry.RegisterForNavigation<DeviceConnectionView>("Main_Restore_DeviceConnection");
             containerRegistry.RegisterForNavigation<GoogleLoginView>("Main_Restore_Google_Login");

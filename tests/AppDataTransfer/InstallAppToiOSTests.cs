@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
-using System.Threading;
 using calriVio.Interactive.Models.ManifestModel;
 using calriVio.Service.AppDownload;
 using calriVio.Service.AppInstall;
@@ -10,7 +9,6 @@ using calriVio.Service.AppStore;
 using calriVio.Service.AppTransPackage;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.MobileDeviceMonitor;
-using calriVio.Service.MobileDeviceMonitor.Services.Apple;
 using calriVio.Utilities.Plist;
 using calriVio.Utilities.PTApplication;
 using Claunia.PropertyList;
@@ -81,13 +79,7 @@ namespace Tests.AppDataTransfer
         [Fact]
         public void AnAppWithItsData_GoesToTheInstaller_AndIntoTheBackupTheRestoreIsGiven()
         {
-            AppleMobileDeviceAPI.DeviceFolder = Path.Combine(_folder, "device");
-            var monitor = new AppleDeviceMonitorService();
-            string devPtr = null;
-            var connected = new ManualResetEventSlim();
-            monitor.NormalConnectionNotification += (s, e) => { devPtr = e.DevPtr; connected.Set(); };
-            monitor.Init();
-            Assert.True(connected.Wait(10000));
+            var (monitor, devPtr) = FolderDevice.Connect(Path.Combine(_folder, "device"));
             // The program's container (stubs/Prism) with the services registered as the start registers them.
             var registry = (IContainerRegistry)Activator.CreateInstance(typeof(IContainerRegistry).Assembly.GetType("Prism.Unity.UnityContainerExtension"), true);
             registry.RegisterInstance<IAppleDeviceMonitor>(monitor);

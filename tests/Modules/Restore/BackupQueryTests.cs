@@ -10,7 +10,7 @@ namespace Tests.Modules.Restore
 {
     /// <summary>
     /// The backups the restore module starts from, as its view models ask IBackupQuery for them
-    /// (BackupQueryService, which the start registers): the iTunes backups in iTunes' backup folder
+    /// (BackupQueryService, which the module registers): the iTunes backups in iTunes' backup folder
     /// under the application data folder (a temporary folder here), and the WhatsApp backups of a
     /// Google account.
     /// </summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using AppTrans.Interactive.Enums.Backup;
 using AppTrans.Interactive.Enums.Transfer;
 using calriVio.Service.AppDownload;
@@ -11,7 +10,6 @@ using calriVio.Service.AppQuery;
 using calriVio.Service.AppStore;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.MobileDeviceMonitor;
-using calriVio.Service.MobileDeviceMonitor.Services.Apple;
 using Claunia.PropertyList;
 using Prism.Ioc;
 using Tests.AppleDevice;
@@ -49,13 +47,7 @@ namespace Tests.Modules.Restore
                 { "UniqueDeviceID", "00008110-001A2B3C4D5E6F70" }, { "SerialNumber", "F2LXQ" },
             };
             PropertyListParser.SaveAsXml(values, new FileInfo(Path.Combine(_folder, "Device.plist")));
-            AppleMobileDeviceAPI.DeviceFolder = _folder;
-            var monitor = new AppleDeviceMonitorService();
-            string devPtr = null;
-            var connected = new ManualResetEventSlim();
-            monitor.NormalConnectionNotification += (s, e) => { devPtr = e.DevPtr; connected.Set(); };
-            monitor.Init();
-            Assert.True(connected.Wait(10000));
+            var (monitor, devPtr) = FolderDevice.Connect(_folder);
             // The program's container (stubs/Prism) with the services registered as the start registers them.
             var registry = (IContainerRegistry)Activator.CreateInstance(typeof(IContainerRegistry).Assembly.GetType("Prism.Unity.UnityContainerExtension"), true);
             registry.RegisterInstance<IAppleDeviceMonitor>(monitor);
