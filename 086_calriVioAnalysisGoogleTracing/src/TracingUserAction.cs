@@ -37,6 +37,23 @@ namespace calriVio.Analysis.GoogleTracing
         Harassment__Title,                  //PhoneTrans: upgrade and trial-limit windows (061)
         MainFrameMenu,                      //PhoneTrans: main window menu (061)
         账户窗口,                            //PhoneTrans: account window (061)
+        // The restore module's screens (091)
+        AndroidWhatsappTransfer,
+        AppTransBackup,
+        AppTransBackupRestore,
+        ITunesBackupRestore,
+        Itunes,
+        RestoreAppTrans,
+        RestoreGoogle,
+        RestoreiTunes,
+        ScanFinish,
+        TransferBackupAppData,
+        TransferiTunesBackup,
+        WhatsAppBackup,
+        WhatsAppBackupRestore,
+        iTunes,
+        iTunesBackup,
+        iTunesBackupRestore,
     }
     #region
 /*
@@ -154,6 +171,30 @@ App_Install                  AI
      Help,
      Device,
      Change_Password,
+     // The restore module's screens (091)
+     AppDetail,
+     AppTransRestoreAppDetailExport,
+     AppTransRestoreResult,
+     Click_TransferiOSDeviceAppData_Next,
+     Click_TransferiTunesBackup_Next,
+     ExportMedias,
+     GoogleBackupList,
+     ITunesRestore_Delete,
+     ITunesRestore_View,
+     On_Restore_AppT,
+     On_Restore_Google,
+     On_Restore_ITunes,
+     Restore,
+     WhatsAppRestoreComlpetion,
+     WhatsApp_Call_Detail,
+     WhatsApp_Call_Export,
+     WhatsApp_Call_Print,
+     WhatsApp_Chat_Detail,
+     WhatsApp_Chat_Export,
+     WhatsApp_Chat_Print,
+     WhatsappRestore,
+     iTunesRestoreAppDetailExport,
+     iTunesRestoreResult,
  }
 
     /// <summary>
