@@ -554,7 +554,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                     FolderTool.DeleteFolder(path);//清理备份资源
                 });
                 StepEvent?.Invoke(TransferStepEnums.FinishedStep);
-                CompleteEvent?.Invoke(true);
+                CompleteEvent?.Invoke(e.Result);
             };
             restoreDevice.Error += (e, code) =>
             {
@@ -755,7 +755,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                     {
                         StepEvent?.Invoke(TransferStepEnums.FinishedStep);
                         ReDuplicateManifest(backupPath, backupManifersFileName);
-                        CompleteEvent?.Invoke(true);
+                        CompleteEvent?.Invoke(e.Result);
                     };
                     restoreDevice.Error += (e, Code) =>
                     {
@@ -966,7 +966,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                 {
                     ReDuplicateManifest(backupPath, backupManifersFileName);
                     StepEvent?.Invoke(TransferStepEnums.FinishedStep);
-                    CompleteEvent?.Invoke(true);
+                    CompleteEvent?.Invoke(e.Result);
                 };
                 restoreDevice.Error += (e, code) =>
                 {
@@ -1037,7 +1037,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
             {
                 StepEvent?.Invoke(TransferStepEnums.FinishedStep);
                 queryApp.RollBackManifest(queryKey);
-                CompleteEvent?.Invoke(true);
+                CompleteEvent?.Invoke(e.Result);
             };
             restoreDevice.Error += (e, code) =>
             {
@@ -2080,7 +2080,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
             };
             restoreDevice.Completed += e =>
             {
-                CompleteEvent?.Invoke(true);
+                CompleteEvent?.Invoke(e.Result);
             };
             restoreDevice.Error += (e, Code) =>
             {

@@ -72,7 +72,8 @@ namespace Tests.Modules.Restore
                 // No app to install: the download and install steps pass, and the data goes to the
                 // device's restore, whose failure ends the run.
                 Assert.Equal(new[] { TransferStepEnums.Downloading, TransferStepEnums.Installing, TransferStepEnums.RestoreAppData, TransferStepEnums.FinishedStep }, steps.Distinct().ToArray());
-                Assert.False(completed.First());
+                Assert.NotEmpty(completed);
+                Assert.DoesNotContain(true, completed);
             }
         }
     }
