@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using AppTrans.Module.Base.Model;
@@ -25,6 +26,7 @@ using AppTrans.Theme.Default.Enum;
 using TextType = AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowTextType;
 using PopupWindowParameter = AppTrans.Interactive.Enums.PopupWindow.PopupWindowParameter;
 using PopupWindowType = AppTrans.Interactive.Enums.PopupWindow.PopupWindowType;
+using DeviceType = AppTrans.Module.Restore.Enums.DeviceType;
 
 namespace AppTrans.Module.Restore.ViewModels
 {
@@ -193,7 +195,7 @@ namespace AppTrans.Module.Restore.ViewModels
                 if (_restoreParameter.AppDataList == null)
                 {
                     sourceDeviceType = _restoreParameter.DeviceType == DeviceType.iPhone
-                        ? TransferDataType.AppTrans
+                        ? TransferDataType.appTrans
                         : TransferDataType.Backup;
                     BackupData = _restoreParameter.BackupData;
                     QueryKey = _restoreParameter.QueryKey;
