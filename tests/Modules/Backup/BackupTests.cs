@@ -12,7 +12,6 @@ using calriVio.Service.AppQuery;
 using calriVio.Service.AppStore;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.MobileDeviceMonitor;
-using calriVio.Service.MobileDeviceMonitor.Services.Apple;
 using Claunia.PropertyList;
 using Prism.Ioc;
 using Tests.AppleDevice;
@@ -53,13 +52,7 @@ namespace Tests.Modules.Backup
         /// <summary>The connected iPhone's pointer, with the services registered as the start registers them.</summary>
         private string ConnectiPhone()
         {
-            AppleMobileDeviceAPI.DeviceFolder = Path.Combine(_folder, "device");
-            var monitor = new AppleDeviceMonitorService();
-            string devPtr = null;
-            var connected = new ManualResetEventSlim();
-            monitor.NormalConnectionNotification += (s, e) => { devPtr = e.DevPtr; connected.Set(); };
-            monitor.Init();
-            Assert.True(connected.Wait(10000));
+            var (monitor, devPtr) = FolderDevice.Connect(Path.Combine(_folder, "device"));
             // The program's container (stubs/Prism).
             var registry = (IContainerRegistry)Activator.CreateInstance(typeof(IContainerRegistry).Assembly.GetType("Prism.Unity.UnityContainerExtension"), true);
             registry.RegisterInstance<IAppleDeviceMonitor>(monitor);
