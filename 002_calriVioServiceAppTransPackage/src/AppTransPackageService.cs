@@ -22,7 +22,15 @@ namespace calriVio.Service.AppTransPackage
         IPA,
         IPhonePack,
         AndroidPack,
-        unknown
+        unknown,
+
+        // The install screens' names (018): an .apptrans that holds an .ipa is an iPhone pack, one
+        // that holds an .apk or .xapk is an Android backup.
+        Apk = APK,
+        Xapk = XAPK,
+        Ipa = IPA,
+        AppTrans = IPhonePack,
+        AppTransBackup = AndroidPack
     }
 
     public interface IAppTransPackage

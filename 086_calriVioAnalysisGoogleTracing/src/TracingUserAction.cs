@@ -26,6 +26,8 @@ namespace calriVio.Analysis.GoogleTracing
         WhatsApp_Google_Backup_Restore,     //WhatsApp Google Backup and Restore
         App_Backup,                         //App_Backup
         App_Install,                        //App_Install
+        AppTrans,                           //AppTrans: the modules' actions (018, 074)
+        Main,                               //AppTrans: results shown in the main window (018)
         DebugUSB,                           //Android: connecting over USB debugging
         AndroidADBWifiCount,                //Android: the phone app answered over adb
         PageView,                           //PhoneTrans: a page or guide shown (056)
@@ -119,6 +121,9 @@ App_Install                  AI
      AI_Click_homepage_install_button_to_start,//Click_homepage_install_button_to_start           Click_homepage_install_button_to_start
      AI_Install_add_app_files,//Add_app_files  Add_app_files
      AI_Install_apps_result,// Install result
+     APP_INS,//AppTrans: install button clicked on the home page (018)
+     APP_INS_TRANSFER,//AppTrans: packages chosen for install (018)
+     AppInstall,//AppTrans: install result (018)
      pv_ConnectAndroidPhone,//PhoneTrans: Android connect guide shown (056)
      pv_ConnectiOSPhone,//PhoneTrans: iOS connect guide shown (056)
      RestoreToDevice_Main_BackupDataBox_TryAnyunlock,//PhoneTrans: encrypted backup box, try unlock tool (056)

@@ -17,6 +17,11 @@ namespace AppTrans.Module.Base.Tools
         AllSuccess,
         PartSuccess,
         AllFailed,
-        Cancel
+        Cancel,
+
+        /// <summary>
+        /// The install module's name (018)
+        /// </summary>
+        SomeSucceed = PartSuccess
     }
 }

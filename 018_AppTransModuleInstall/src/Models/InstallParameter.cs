@@ -9,7 +9,6 @@ using AppTrans.Interactive.Enums;
 using AppTrans.Interactive.Enums.DeviceData;
 using AppTrans.Interactive.Enums.ErrorCode;
 using AppTrans.Interactive.Enums.Transfer;
-using calriVio.Analysis.GoogleTracing.Model;
 using Prism.Regions;
 using AppTrans.Interactive.Enums.Backup;
 

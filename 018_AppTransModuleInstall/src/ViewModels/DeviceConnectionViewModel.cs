@@ -236,9 +236,8 @@ namespace AppTrans.Module.Install.ViewModels
                 _installParameter.PacksPath.AddRange(packages[PackFileEunm.Apk]);
                 _installParameter.PacksPath.AddRange(packages[PackFileEunm.Xapk]);
             }
-            // Only the iPhone value is checked, so IPad and the other iPhone models add no
-            // packages here.
-            if (_installParameter.DeviceType == DeviceTypeEnum.iPhone)
+            // An Apple device is listed as iOS (008's Device.CreateDevice).
+            if (_installParameter.DeviceType == DeviceTypeEnum.iOS)
             {
                 if (!packages[PackFileEunm.AppTrans].Any()
                     && !packages[PackFileEunm.Ipa].Any()

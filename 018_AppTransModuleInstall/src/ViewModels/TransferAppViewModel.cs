@@ -12,8 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AppTrans.Interactive.Enums.PopupWindow;
-using AppTrans.Interactive.Enums.Supernatant;
-using AppTrans.Interactive.EventMessage.Supernatant;
 using AppTrans.Module.Base.ViewModel;
 using AppTrans.Module.Install.Models;
 using calriVio.Service.AppTransPackage;

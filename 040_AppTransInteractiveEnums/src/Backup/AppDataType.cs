@@ -24,6 +24,12 @@ namespace AppTrans.Interactive.Enums.Backup
         /// <summary>
         /// app+data
         /// </summary>
-        All
+        All,
+
+        // The install module's names (018) for what the app data service (034) reports of a
+        // package: 1 an app alone, 2 app data alone, 3 an app with its data.
+        IPAData = App,
+        IPAData_ReBuy = AppData,
+        IPAData_Update = All
     }
 }

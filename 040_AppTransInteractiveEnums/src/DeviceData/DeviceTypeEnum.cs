@@ -35,5 +35,14 @@ namespace AppTrans.Interactive.Enums.DeviceData
         iPhone5,
 
         iPhone10,
+
+        /// <summary>
+        /// The install module's names (018, its device picture converter).
+        /// </summary>
+        IPhone4s,
+        None = unknown,
+        IPhone4 = iPhone4,
+        IPhone5 = iPhone5,
+        IPad = iPad,
     }
 }

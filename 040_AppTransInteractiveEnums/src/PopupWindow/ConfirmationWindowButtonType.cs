@@ -60,6 +60,10 @@ namespace AppTrans.Interactive.Enums.PopupWindow
         /// </summary>
         OpenFullDiskAccess,
 
-        OpenAndroidPermission
+        OpenAndroidPermission,
+
+        // The install module's names (018)
+        OK = Ok,
+        Yes_No = YesNo
     }
 }

@@ -28,6 +28,11 @@ namespace AppTrans.Interactive.Enums.Transfer
         /// <summary>
         /// The apps of an App Store account (008's app list)
         /// </summary>
-        appleID
+        appleID,
+
+        /// <summary>
+        /// The install module's name (018)
+        /// </summary>
+        IOS = iOS
     }
 }

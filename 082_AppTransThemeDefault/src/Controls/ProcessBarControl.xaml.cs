@@ -28,5 +28,11 @@ namespace AppTrans.Theme.Default.Controls
         /// 完成
         /// </summary>
         Complete,
+
+        /// <summary>
+        /// The install module's names (018)
+        /// </summary>
+        Connect = ConnectDevice,
+        Transferring = Transfer,
     }
 }
