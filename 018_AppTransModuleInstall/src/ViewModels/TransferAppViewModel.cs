@@ -77,7 +77,7 @@ namespace AppTrans.Module.Install.ViewModels
         /// </summary>
         public override void OnStopCommand()
         {
-            _appDataTransfer.StopTransfer(TransferStepEnums.Uninstall, () =>
+            _appDataTransfer.StopTransfer(TransferStepEnums.Installing, () =>
             {
                 if (OpenConfirmationWindow(GetResourceValue("Transfer_StopTransfer_Title"), ConfirmationWindowButtonType.Yes_No))
                 {

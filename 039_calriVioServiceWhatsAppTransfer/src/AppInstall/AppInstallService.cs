@@ -33,7 +33,8 @@ namespace calriVio.Service.AppInstall
         /// <summary>
         /// Uploads each APK to the phone app, which installs it at once when single; otherwise the
         /// packages wait in the batch folder tempFile until NotifyBatchInstall. Each package that
-        /// fails raises ErrorEvent; false when none was sent.
+        /// fails, or every one when the phone app is out of reach, raises ErrorEvent; false when
+        /// none was sent.
         /// </summary>
         public bool InstallAndroidApp(string deviceID, List<string> packagePaths, string tempFile, bool single)
         {
@@ -41,6 +42,7 @@ namespace calriVio.Service.AppInstall
             if (string.IsNullOrEmpty(ip))
             {
                 Trace.TraceError("Install apk failed, no phone app connection for " + deviceID);
+                packagePaths.ForEach(p => ErrorEvent?.Invoke(Path.GetFileName(p), "MSG_App_Install_Error"));
                 return false;
             }
             _httpApp = new HttpApp(ip);
