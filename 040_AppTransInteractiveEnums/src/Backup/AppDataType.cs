@@ -26,6 +26,13 @@ namespace AppTrans.Interactive.Enums.Backup
         /// </summary>
         All,
 
+        /// <summary>
+        /// Kinds of a backup record that 091's confirmation list asks for (the apps' own account,
+        /// a third party's); no backup is written with them.
+        /// </summary>
+        Self,
+        Third,
+
         // The install module's names (018) for what the app data service (034) reports of a
         // package: 1 an app alone, 2 app data alone, 3 an app with its data.
         IPAData = App,

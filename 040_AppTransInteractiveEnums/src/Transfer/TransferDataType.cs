@@ -31,6 +31,11 @@ namespace AppTrans.Interactive.Enums.Transfer
         appleID,
 
         /// <summary>
+        /// A backup restored to an Android phone (091's confirmation list)
+        /// </summary>
+        Backup,
+
+        /// <summary>
         /// The install module's name (018)
         /// </summary>
         IOS = iOS

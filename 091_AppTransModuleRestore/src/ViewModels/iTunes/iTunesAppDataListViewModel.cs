@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows;
 using Prism.Commands;
 using Prism.Regions;
-using calriVio.Resource;
 using calriVio.Service.AppQuery;
 using calriVio.Service.BackupQuery;
 using calriVio.Utilities;
@@ -11,10 +10,12 @@ using calriVio.Service.AppTransPackage;
 using calriVio.Analysis.GoogleTracing;
 using calriVio.Utilities.ThreadInvoke;
 using AppTrans.Interactive.Enums;
-using AppTrans.Theme.Default.Control;
 using AppTrans.Module.Restore.Parameter;
 using AppTrans.Module.Base.ViewModel;
 using AppTrans.Module.Base.Model;
+using AppTrans.Interactive.Enums.AppMainInfo;
+using AppTrans.Theme.Default.Enum;
+using DeviceType = AppTrans.Module.Restore.Enums.DeviceType;
 namespace AppTrans.Module.Restore.ViewModels.iTunes
 {
     public class iTunesAppDataListViewModel : AppListBaseViewModel
@@ -37,11 +38,15 @@ namespace AppTrans.Module.Restore.ViewModels.iTunes
             {
                 // On a normal version kind with an Android target, the premium prompt is shown and
                 // the restore stops.
-                if (calriVio.Utilities.PTApplication.SoftwareInfo.VersionKind == VersionKind.Normal && _restoreParameter.DeviceType == DeviceType.Android)
+                if (calriVio.Utilities.PTApplication.SoftwareInfo.VersionKind == VersionKinds.Free && _restoreParameter.DeviceType == DeviceType.Android)
                 {
-                    PremiumFeatureFor(AppActionType.Action_WhatsAppTransfer_Come_From_ATI);
+                    OpenHassWindow(true, HarassFreeType.WhatSAPP);
                     return;
                 }
+                // MISSING_WHATSAPP_RELOAD is never defined: this branch calls a WhatsApp reload check,
+                // a message box and a load step (AppleDeviceQuery, PMessageBox, LocalizationUtil,
+                // WhatsAppStep_Load, Regions) that no part holds and that nothing else in the program uses.
+#if MISSING_WHATSAPP_RELOAD
                 else if (calriVio.Service.AppQuery.AppleDeviceQuery.IsNeedShowWhatsAppCouldNotReadAppDataAlert(ref _backupQuery._DoArg._Device))
                 {
                     AppAlertMessageBox msg = PMessageBox.ShowWarning(LocalizationUtil.Lang("Restore_Trans_Alert_WhatsApp_Tx_Load_New"), LocalizationUtil.Lang("Restore_Trans_Alert_WhatsApp_Tx_Verifying_New"), LocalizationUtil.Lang("Restore_Trans_Alert_WhatsApp_Btn_CreateBackup_NewRetry"), LocalizationUtil.Lang("Common_CancelCopy"));
@@ -57,6 +62,7 @@ namespace AppTrans.Module.Restore.ViewModels.iTunes
                         return;
                     }
                 }
+#endif
             }
             _restoreParameter.QueryKey = this.QueryKey;
             IsRestore = true;
@@ -128,7 +134,7 @@ namespace AppTrans.Module.Restore.ViewModels.iTunes
             this._restoreParameter.AppDataList?.ForEach(i =>
             {
                 i.VertifyButtonVisibility = Visibility.Visible;
-                i.CommandText = LocalizationUtil.Lang("Restore_AppList_Column_ViewNow");
+                i.CommandText = GetResourceValue("Restore_AppList_Column_ViewNow");
                 i.ClickCommand = new DelegateCommand<AppItemModel>(this.OnItemClickCommand);
                 i.VerifyCommand = new DelegateCommand<AppItemModel>(this.OnVerifyCommand);
             });
