@@ -33,6 +33,11 @@ namespace AppTrans.Interactive.Enums.Transfer
         /// <summary>
         /// A backup restored to an Android phone (091's confirmation list)
         /// </summary>
-        Backup
+        Backup,
+
+        /// <summary>
+        /// The install module's name (018)
+        /// </summary>
+        IOS = iOS
     }
 }
