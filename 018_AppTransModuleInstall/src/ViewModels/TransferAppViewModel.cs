@@ -12,8 +12,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AppTrans.Interactive.Enums.PopupWindow;
-using AppTrans.Interactive.Enums.Supernatant;
-using AppTrans.Interactive.EventMessage.Supernatant;
 using AppTrans.Module.Base.ViewModel;
 using AppTrans.Module.Install.Models;
 using calriVio.Service.AppTransPackage;
@@ -79,7 +77,7 @@ namespace AppTrans.Module.Install.ViewModels
         /// </summary>
         public override void OnStopCommand()
         {
-            _appDataTransfer.StopTransfer(TransferStepEnums.Uninstall, () =>
+            _appDataTransfer.StopTransfer(TransferStepEnums.Installing, () =>
             {
                 if (OpenConfirmationWindow(GetResourceValue("Transfer_StopTransfer_Title"), ConfirmationWindowButtonType.Yes_No))
                 {
