@@ -31,6 +31,11 @@ namespace AppTrans.Interactive.Enums.Transfer
         appleID,
 
         /// <summary>
+        /// An iTunes backup on the computer (074's app list offers its apps only)
+        /// </summary>
+        ITunesBackup,
+
+        /// <summary>
         /// A backup restored to an Android phone (091's confirmation list)
         /// </summary>
         Backup,
