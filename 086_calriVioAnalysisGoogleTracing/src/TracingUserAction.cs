@@ -26,6 +26,8 @@ namespace calriVio.Analysis.GoogleTracing
         WhatsApp_Google_Backup_Restore,     //WhatsApp Google Backup and Restore
         App_Backup,                         //App_Backup
         App_Install,                        //App_Install
+        AppTrans,                           //AppTrans: the modules' actions (018, 074)
+        Main,                               //AppTrans: results shown in the main window (018)
         DebugUSB,                           //Android: connecting over USB debugging
         AndroidADBWifiCount,                //Android: the phone app answered over adb
         PageView,                           //PhoneTrans: a page or guide shown (056)
@@ -37,6 +39,23 @@ namespace calriVio.Analysis.GoogleTracing
         Harassment__Title,                  //PhoneTrans: upgrade and trial-limit windows (061)
         MainFrameMenu,                      //PhoneTrans: main window menu (061)
         账户窗口,                            //PhoneTrans: account window (061)
+        // The restore module's screens (091)
+        AndroidWhatsappTransfer,
+        AppTransBackup,
+        AppTransBackupRestore,
+        ITunesBackupRestore,
+        Itunes,
+        RestoreAppTrans,
+        RestoreGoogle,
+        RestoreiTunes,
+        ScanFinish,
+        TransferBackupAppData,
+        TransferiTunesBackup,
+        WhatsAppBackup,
+        WhatsAppBackupRestore,
+        iTunes,
+        iTunesBackup,
+        iTunesBackupRestore,
     }
     #region
 /*
@@ -125,6 +144,9 @@ App_Install                  AI
      AI_Click_homepage_install_button_to_start,//Click_homepage_install_button_to_start           Click_homepage_install_button_to_start
      AI_Install_add_app_files,//Add_app_files  Add_app_files
      AI_Install_apps_result,// Install result
+     APP_INS,//AppTrans: install button clicked on the home page (018)
+     APP_INS_TRANSFER,//AppTrans: packages chosen for install (018)
+     AppInstall,//AppTrans: install result (018)
      pv_ConnectAndroidPhone,//PhoneTrans: Android connect guide shown (056)
      pv_ConnectiOSPhone,//PhoneTrans: iOS connect guide shown (056)
      RestoreToDevice_Main_BackupDataBox_TryAnyunlock,//PhoneTrans: encrypted backup box, try unlock tool (056)
@@ -154,6 +176,30 @@ App_Install                  AI
      Help,
      Device,
      Change_Password,
+     // The restore module's screens (091)
+     AppDetail,
+     AppTransRestoreAppDetailExport,
+     AppTransRestoreResult,
+     Click_TransferiOSDeviceAppData_Next,
+     Click_TransferiTunesBackup_Next,
+     ExportMedias,
+     GoogleBackupList,
+     ITunesRestore_Delete,
+     ITunesRestore_View,
+     On_Restore_AppT,
+     On_Restore_Google,
+     On_Restore_ITunes,
+     Restore,
+     WhatsAppRestoreComlpetion,
+     WhatsApp_Call_Detail,
+     WhatsApp_Call_Export,
+     WhatsApp_Call_Print,
+     WhatsApp_Chat_Detail,
+     WhatsApp_Chat_Export,
+     WhatsApp_Chat_Print,
+     WhatsappRestore,
+     iTunesRestoreAppDetailExport,
+     iTunesRestoreResult,
  }
 
     /// <summary>

@@ -28,6 +28,21 @@ namespace AppTrans.Interactive.Enums.Transfer
         /// <summary>
         /// The apps of an App Store account (008's app list)
         /// </summary>
-        appleID
+        appleID,
+
+        /// <summary>
+        /// An iTunes backup on the computer (074's app list offers its apps only)
+        /// </summary>
+        ITunesBackup,
+
+        /// <summary>
+        /// A backup restored to an Android phone (091's confirmation list)
+        /// </summary>
+        Backup,
+
+        /// <summary>
+        /// The install module's name (018)
+        /// </summary>
+        IOS = iOS
     }
 }

@@ -10,7 +10,6 @@ using calriVio.Service.AppInstall;
 using calriVio.Service.AppStore;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.MobileDeviceMonitor;
-using calriVio.Service.MobileDeviceMonitor.Services.Apple;
 using Claunia.PropertyList;
 using Prism.Ioc;
 using Tests.AppleDevice;
@@ -32,7 +31,7 @@ namespace Tests.Modules.Transfer
         private const string Notes = "com.example.notes";
         private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
         private readonly AppDataTransferService _service;
-        private string _devPtr;
+        private readonly string _devPtr;
         private readonly List<TransferStepEnums> _steps = new List<TransferStepEnums>();
         private readonly ManualResetEventSlim _ended = new ManualResetEventSlim();
 
@@ -45,12 +44,8 @@ namespace Tests.Modules.Transfer
                 { "ProductType", "iPhone14,5" }, { "UniqueDeviceID", "00008101-000A1B2C3D4E5F61" }, { "SerialNumber", "H1QWE2" },
             };
             PropertyListParser.SaveAsXml(values, new FileInfo(Path.Combine(_folder, "device", "Device.plist")));
-            AppleMobileDeviceAPI.DeviceFolder = Path.Combine(_folder, "device");
-            var monitor = new AppleDeviceMonitorService();
-            var connected = new ManualResetEventSlim();
-            monitor.NormalConnectionNotification += (s, e) => { _devPtr = e.DevPtr; connected.Set(); };
-            monitor.Init();
-            Assert.True(connected.Wait(10000));
+            var (monitor, devPtr) = FolderDevice.Connect(Path.Combine(_folder, "device"));
+            _devPtr = devPtr;
             // The program's container (stubs/Prism) with the services registered as the start registers them.
             var registry = (IContainerRegistry)Activator.CreateInstance(typeof(IContainerRegistry).Assembly.GetType("Prism.Unity.UnityContainerExtension"), true);
             registry.RegisterInstance<IAppleDeviceMonitor>(monitor);
