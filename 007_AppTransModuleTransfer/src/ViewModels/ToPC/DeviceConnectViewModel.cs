@@ -242,7 +242,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
 
         private void DeviceConnectEvent(DeviceConnectMsg msg)
         {
-            if (msg.ConnectKind == ConnectKind.Connect)
+            if (msg.ConnectKind == ConnectKind.NormalConnect)
             {
                 // A connect message for a serial that is already listed changes nothing. Nothing
                 // is added on this path.
@@ -251,7 +251,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
                     return;
                 }
             }
-            else if (msg.ConnectKind == ConnectKind.DisConnect)
+            else if (msg.ConnectKind == ConnectKind.NormalDisConnect)
             {
                 // For an unknown serial this is null. ObservableCollection.Remove(null) then just
                 // returns false.
@@ -324,7 +324,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
                     // iOS sources are read from the device itself. All others are treated as zip
                     // data. OnBackupCommand applies the same rule.
                     _transferParameter.SourceType = device.DeviceType == DeviceTypeEnum.iOS ?
-                                                    TransferDataType.DataFromDevice : TransferDataType.ZipData;
+                                                    TransferDataType.iOS : TransferDataType.Android;
                     _transferParameter.DeviceVersion = device.Version;
                     BtnBackupIsEnable = true;
                 }
@@ -361,7 +361,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
         {
             // The click is recorded before the device check, so clicks with nothing selected are
             // counted too.
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.UserClickAction, EventAction.ClickButton, "By:Click");
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Transfer_to_PC, EventAction.ATTC_Click_transfer_button_to_start, "By:Click");
             var device = DeviceList.FirstOrDefault(predicate => predicate.IsCheck == true);
             if (device == null)
             {
@@ -381,11 +381,11 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
 
             if (device.DeviceType == DeviceTypeEnum.iOS)
             {
-                _transferParameter.SourceType = TransferDataType.DataFromDevice;
+                _transferParameter.SourceType = TransferDataType.iOS;
             }
             else
             {
-                _transferParameter.SourceType = TransferDataType.ZipData;
+                _transferParameter.SourceType = TransferDataType.Android;
             }
             _transferParameter.SourceDeviceID = device.DeviceID;
             // This overwrites the phone name set in OnDeviceChanged with the computer's name.
@@ -396,7 +396,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
             // them set.
             if (string.IsNullOrEmpty(BackupPath))
             {
-                OpenConfirmationWindow(GetResourceValue("SelectExportPath_NotAvaliable"));
+                OpenConfirmationWindow(GetResourceValue("SelectExportPath_NotAvaliable"), ConfirmationWindowButtonType.Ok);
                 return;
             }
             _transferParameter.ToPCPath = BackupPath;
@@ -444,7 +444,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
         public DelegateCommand ChangeBackupEncryptCommand { get; private set; }
 
 
-        public override Step CurrentStep { get { return Step.Connect; } }
+        public override Step CurrentStep { get { return Step.ConnectDevice; } }
 
         public override void OnLoaded(RoutedEventArgs obj)
         {

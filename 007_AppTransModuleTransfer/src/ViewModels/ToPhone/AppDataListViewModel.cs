@@ -13,11 +13,9 @@ using AppTrans.Module.Base.Model;
 using AppTrans.Module.Base.ViewModel;
 using AppTrans.Module.Transfer.Model;
 using AppTrans.Theme.Default.Enum;
-using calriVio.Analysis.AnalysisInterface;
 using calriVio.Analysis.GoogleTracing;
 using calriVio.Core.iTunesSupport.Application;
 using calriVio.Internet.NetworkToolkit;
-using calriVio.Resource;
 using calriVio.Service.AndroidApk;
 using calriVio.Service.AndroidApk.Model;
 using calriVio.Service.AppDownload;
@@ -35,9 +33,6 @@ using Prism.Mvvm;
 using Prism.Regions;
 using Prism.Services.Dialogs;
 using calriVio.Utilities.ThreadInvoke;
-using CalriVioTrans.DataEntity;
-using CalriVioTrans.Device.Action.RecoveryDeviceAction;
-using CalriVioTrans.iOSPackage.iOSCipher;
 using calriVio.Utilities.FileOperation;
 using calriVio.Utilities.TimingCache;
 using calriVio.Utilities.ThreadOperation;
@@ -83,7 +78,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         private void AppDataListViewModel_LoadAppCompleteEvent()
         {
             //App对App完成全部的Apk匹配工作
-            if (_transferParameter.STDeiveType == SourceToTargerType.Appworld)
+            if (_transferParameter.STDeiveType == SourceToTargerType.IOSToAndroid)
             {
                 FunctionInvoke.InvokeByThread(() =>
                 {
@@ -271,7 +266,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         private void InitionPanel()
         {
             // The verify button only applies to iOS-to-iOS transfers.
-            if (_transferParameter.STDeiveType != SourceToTargerType.iOS2iOS)
+            if (_transferParameter.STDeiveType != SourceToTargerType.IOSToIOS)
             {
                 VertifyButtonVisibility = Visibility.Collapsed; 
             }
@@ -280,14 +275,14 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
 
             Title = string.Format(GetResourceValue("AT_Connect_Title"), _transferParameter.TargetDeviceName);
             // Only iOS-to-iOS can carry app data. Every other route is app-only.
-            if (_transferParameter.STDeiveType != SourceToTargerType.iOS2iOS)
+            if (_transferParameter.STDeiveType != SourceToTargerType.IOSToIOS)
             {
                 DataType = AppDataType.App;
             }
             else
             {
                 if (AppChecked && AppDataChecked)
-                    DataType = AppDataType.AppAndData;
+                    DataType = AppDataType.All;
                 else if (AppChecked)
                     DataType = AppDataType.App;
                 else
@@ -303,7 +298,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                                                                string.Compare("com.whatsapp", j.BundleID.ToLower()) == 0 ||
                                                                string.Compare("com.fwhatsapp", j.BundleID.ToLower()) == 0));
 
-            bool iscommunity = SoftwareInfo.VersionKind == AppMainInfo.VersionKinds.Community;
+            bool iscommunity = SoftwareInfo.VersionKind == AppTrans.Interactive.Enums.AppMainInfo.VersionKinds.Free;
             bool iaCross = _transferParameter.SourceDeviceType != _transferParameter.TargetDeviceType;
             if (containsWhatsApp)
             {
@@ -312,7 +307,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 if (iscommunity == false || iaCross == true)
                 {
                     //判断免费次数
-                    if (!CheckIsHasAvailableCount(_transferParameter.TargetNumber, HarasFreeFileType: Theme.Default.Enum.HarassFreeType.WhatSAPP))
+                    if (!CheckIsHasAvailableCount(_transferParameter.TargetNumber, true, Theme.Default.Enum.HarassFreeType.WhatSAPP))
                     {
                         IsChecking = false;
                         return;
@@ -325,7 +320,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 // Without WhatsApp, the quota is only checked on cross-platform transfers.
                 if (iaCross == true)
                 {
-                    if (!CheckIsHasAvailableCount(_transferParameter.TargetNumber, HarasFreeFileType: Theme.Default.Enum.HarassFreeType.AppTransfer))
+                    if (!CheckIsHasAvailableCount(_transferParameter.TargetNumber, true, Theme.Default.Enum.HarassFreeType.AppTransfer))
                     {
                         IsChecking = false;
                         return;
@@ -334,9 +329,9 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 }
 
             }
-            string contentstr = (DataType == AppDataType.AppAndData) ? "App_AppData" : DataType.ToString();
+            string contentstr = (DataType == AppDataType.All) ? "App_AppData" : DataType.ToString();
 
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.TransferButtonClick, EventAction.SelectedApp,
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Transfer_to_Phone, EventAction.ATTP_Click_apps_page_transfer_now_button,
                                  string.Format("Type: {0} ,Apps: {1}", contentstr, AppDataList.Count(j => j.IsSelect)));
 
             Trace.TraceInformation(string.Format("Select {0} App(s) To Transfer", AppDataList.Count(j => j.IsSelect)));
@@ -355,11 +350,11 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             //检查当前恢复是否存在问题
             if (!CheckiOSRestoreCanContinue()) return;
 
-            if (_transferParameter.STDeiveType == SourceToTargerType.iOS2iOS && !CheckDataType()) return;
+            if (_transferParameter.STDeiveType == SourceToTargerType.IOSToIOS && !CheckDataType()) return;
 
 
             _transferParameter.DataType = DataType;
-            if (_transferParameter.STDeiveType == SourceToTargerType.iOS2iOS)
+            if (_transferParameter.STDeiveType == SourceToTargerType.IOSToIOS)
             {
                 AppDataList.ToList().ForEach(j =>
                 {
@@ -375,7 +370,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                         case AppDataType.App:
                         // App transfers need the app to be verified and selected. Data-only
                         // transfers need selection alone.
-                        case AppDataType.AppAndData:
+                        case AppDataType.All:
                             //只处理存在于苹果商店的数据 
                             if (j.IsVertify && j.IsSelect)
                             {
@@ -391,7 +386,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     }
                 });
             }
-            else if (_transferParameter.STDeiveType == SourceToTargerType.iTunesBackupToiOS)
+            else if (_transferParameter.STDeiveType == SourceToTargerType.AndroidToIOS)
             {
                 AppDataList.ToList().ForEach(j =>
                 {
@@ -406,7 +401,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     }
                 });            
             }
-            else if (_transferParameter.STDeiveType == SourceToTargerType.Appworld)//App
+            else if (_transferParameter.STDeiveType == SourceToTargerType.IOSToAndroid)//App
             {
                 AppDataList.ToList().ForEach(j =>
                 {
@@ -425,7 +420,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 });
             }
 
-            if (_transferParameter.STDeiveType == SourceToTargerType.iOS2iOS)
+            if (_transferParameter.STDeiveType == SourceToTargerType.IOSToIOS)
             {
                 //token
                 if (AppDataList.ToList().Count(p => p.IsSelect) != _transferParameter.AppPackageList.Count())
@@ -448,7 +443,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
 
                 }
             }
-            else if (_transferParameter.STDeiveType == SourceToTargerType.APKDirTransfer)
+            else if (_transferParameter.STDeiveType == SourceToTargerType.AndroidToAndroid)
             {
                 AppDataList.ToList().ForEach(j =>
                 {
@@ -471,7 +466,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 List<CompareApplModel> compateApp = new List<CompareApplModel>();
                 List<AppItemModel> invalidDataList = new List<AppItemModel>();
                 //寻找已经存在的App，提示是否需要覆盖
-                if (_transferParameter.TargetType == TransferDataType.Device)
+                if (_transferParameter.TargetType == TransferDataType.iOS)
                 {
                     AppManager App = new AppManager(ServiceLocator.Current.GetInstance<calriVio.Service.MobileDeviceMonitor.IAppleDeviceMonitor>()
                        .GetPhone(TargetDeviceID));
@@ -701,7 +696,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             // App-only transfers need no restore checks.
             if (_transferParameter.DataType == AppDataType.App || _transferParameter.DataType == AppDataType.App)
                 return true;
-            if (_transferParameter.TargetType == TransferDataType.Device)
+            if (_transferParameter.TargetType == TransferDataType.iOS)
             {
                 // A target device with Find My iPhone on cannot be restored. A dialog asks the
                 // user to turn it off and the transfer stops.
@@ -714,7 +709,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 return true;
             }
 
-            if(_transferParameter.SourceType == TransferDataType.Device)
+            if(_transferParameter.SourceType == TransferDataType.iOS)
             {
                 // FirstOrDefault is dereferenced directly, so the source device must still be in
                 // the device list.
@@ -730,7 +725,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
 
             // When the target is a device, the method has already returned above, so this branch
             // always sets res to true. That overwrites the source password result.
-            if (_transferParameter.TargetType == TransferDataType.Device)
+            if (_transferParameter.TargetType == TransferDataType.iOS)
             {
                 if (AppDataList.Count(J => J.BundleID == "net.whatsapp.WhatsApp") > 0 && GetDeviceInfoAll().Where(j => j.DeviceId == TargetDeviceID).FirstOrDefault().IsDeviceEncrpyted)
                 {
