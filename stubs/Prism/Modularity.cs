@@ -92,10 +92,21 @@ namespace Prism.Modularity
                 {
                     types = e.Types.Where(t => t != null).ToArray();
                 }
-                _modules.AddRange(types.Where(t => typeof(IModule).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract)
-                    .Select(t => new ModuleInfo(t)));
+                _modules.AddRange(types.Where(t => IsModule(t)).Select(t => new ModuleInfo(t)));
             }
             _initialized = true;
+        }
+
+        private static bool IsModule(Type type)
+        {
+            try
+            {
+                return typeof(IModule).IsAssignableFrom(type) && type.IsClass && !type.IsAbstract;
+            }
+            catch (TypeLoadException)
+            {
+                return false; // a type whose base or fields need an assembly that is not here
+            }
         }
     }
 }

@@ -1,0 +1,38 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Prism.Modularity;
+using Xunit;
+
+namespace Tests.Shell
+{
+    public class ModuleCatalogTests
+    {
+        /// <summary>
+        /// The build puts the four tool modules into Modules beside the program's exe, where the
+        /// shell's catalog finds them; in the shell's order ('&amp;'-separated ModuleName, sorted by
+        /// its last part) each has a title in the language dictionary, an icon and a home view key.
+        /// </summary>
+        [Fact]
+        public void TheCatalogFindsTheFourToolModulesInTheProgramsModulesFolder()
+        {
+            var bin = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+            var root = bin.Parent.Parent.Parent.Parent.FullName;
+            var catalog = new DirectoryModuleCatalog { ModulePath = Path.Combine(root, "061_PhoneTransShell", "bin", bin.Parent.Name, bin.Name, "Modules") };
+            catalog.Initialize();
+
+            var modules = catalog.Modules.OrderBy(i => i.ModuleName.Split('&').Last()).Select(i => i.ModuleName.Split('&')).ToList();
+            Assert.Equal(new[] { "T_Main_Title", "R_Main_Title", "B_Main_Title", "I_Main_Title" }, modules.Select(m => m[0]));
+            Assert.Equal(new[] { "Main_Transfer_Home", "Main_Restore_Home", "Main_Backup_Home", "Main_Install_Home" }, modules.Select(m => m[2]));
+
+            XNamespace x = "http://schemas.microsoft.com/winfx/2006/xaml";
+            var keys = XDocument.Load(Path.Combine(root, "061_PhoneTransShell", "src", "Languages", "en-US.xaml")).Root.Elements().Select(e => (string)e.Attribute(x + "Key"));
+            foreach (var module in modules)
+            {
+                Assert.Contains(module[0], keys);
+                Assert.True(File.Exists(Path.Combine(root, "082_AppTransThemeDefault", "src") + module[1] + ".png"), module[1]);
+            }
+        }
+    }
+}
