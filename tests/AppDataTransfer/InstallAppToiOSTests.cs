@@ -34,13 +34,12 @@ namespace Tests.AppDataTransfer
 
         public InstallAppToiOSTests()
         {
-            Directory.CreateDirectory(Path.Combine(_folder, "device", "Media"));
             var values = new NSDictionary
             {
                 { "DeviceName", "Bo's iPhone" }, { "ProductVersion", "16.4" }, { "BuildVersion", "20E247" },
                 { "ProductType", "iPhone14,5" }, { "UniqueDeviceID", Udid }, { "SerialNumber", "G0NZK1XYZ" },
             };
-            PropertyListParser.SaveAsXml(values, new FileInfo(Path.Combine(_folder, "device", "Device.plist")));
+            FolderDevice.Write(Path.Combine(_folder, "device"), values);
         }
 
         public void Dispose()
@@ -81,8 +80,7 @@ namespace Tests.AppDataTransfer
         {
             var (monitor, devPtr) = FolderDevice.Connect(Path.Combine(_folder, "device"));
             // The program's container (stubs/Prism) with the services registered as the start registers them.
-            var registry = (IContainerRegistry)Activator.CreateInstance(typeof(IContainerRegistry).Assembly.GetType("Prism.Unity.UnityContainerExtension"), true);
-            registry.RegisterInstance<IAppleDeviceMonitor>(monitor);
+            var registry = FolderDevice.Container(monitor);
             registry.RegisterSingleton<IAppInstall, AppInstallService>();
             registry.RegisterSingleton<IAppTransPackage, AppTransPackageService>();
             registry.RegisterSingleton<IAppDownload, AppDownloadService>();

@@ -1,5 +1,10 @@
+using System;
+using System.IO;
 using System.Threading;
+using calriVio.Service.MobileDeviceMonitor;
 using calriVio.Service.MobileDeviceMonitor.Services.Apple;
+using Claunia.PropertyList;
+using Prism.Ioc;
 using Xunit;
 using AppleMobileDeviceAPI = calriVio.Core.iTunesAPI.AppleMobileDeviceAPI;
 
@@ -11,6 +16,21 @@ namespace Tests.AppleDevice
     /// </summary>
     public static class FolderDevice
     {
+        /// <summary>Makes the folder an iPhone's: its storage and its Device.plist with the given values.</summary>
+        public static void Write(string folder, NSDictionary values)
+        {
+            Directory.CreateDirectory(Path.Combine(folder, "Media"));
+            PropertyListParser.SaveAsXml(values, new FileInfo(Path.Combine(folder, "Device.plist")));
+        }
+
+        /// <summary>The program's container (stubs/Prism), holding the connected device's monitor.</summary>
+        public static IContainerRegistry Container(IAppleDeviceMonitor monitor)
+        {
+            var registry = (IContainerRegistry)Activator.CreateInstance(typeof(IContainerRegistry).Assembly.GetType("Prism.Unity.UnityContainerExtension"), true);
+            registry.RegisterInstance<IAppleDeviceMonitor>(monitor);
+            return registry;
+        }
+
         public static (AppleDeviceMonitorService monitor, string devPtr) Connect(string folder)
         {
             AppleMobileDeviceAPI.DeviceFolder = folder;

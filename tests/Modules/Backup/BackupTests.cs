@@ -34,13 +34,12 @@ namespace Tests.Modules.Backup
 
         public BackupTests()
         {
-            Directory.CreateDirectory(Path.Combine(_folder, "device", "Media"));
             var values = new NSDictionary
             {
                 { "DeviceName", "Ann's iPhone" }, { "ProductVersion", "16.4" }, { "BuildVersion", "20E247" },
                 { "ProductType", "iPhone14,5" }, { "UniqueDeviceID", Udid }, { "SerialNumber", "G0NZK2ABC" },
             };
-            PropertyListParser.SaveAsXml(values, new FileInfo(Path.Combine(_folder, "device", "Device.plist")));
+            FolderDevice.Write(Path.Combine(_folder, "device"), values);
         }
 
         public void Dispose()
@@ -54,8 +53,7 @@ namespace Tests.Modules.Backup
         {
             var (monitor, devPtr) = FolderDevice.Connect(Path.Combine(_folder, "device"));
             // The program's container (stubs/Prism).
-            var registry = (IContainerRegistry)Activator.CreateInstance(typeof(IContainerRegistry).Assembly.GetType("Prism.Unity.UnityContainerExtension"), true);
-            registry.RegisterInstance<IAppleDeviceMonitor>(monitor);
+            var registry = FolderDevice.Container(monitor);
             registry.RegisterSingleton<IAppDownload, AppDownloadService>();
             registry.RegisterSingleton<IDownload, Downloader>();
             registry.RegisterSingleton<IAppStore, AppStoreService>();

@@ -40,17 +40,15 @@ namespace Tests.Modules.Restore
         [Fact]
         public void AniTunesBackupsAppData_GoesThroughTheStepsTheRestoreScreenLists()
         {
-            Directory.CreateDirectory(Path.Combine(_folder, "Media"));
             var values = new NSDictionary
             {
                 { "DeviceName", "Ann's iPhone" }, { "ProductVersion", "15.4.1" }, { "ProductType", "iPhone14,2" },
                 { "UniqueDeviceID", "00008110-001A2B3C4D5E6F70" }, { "SerialNumber", "F2LXQ" },
             };
-            PropertyListParser.SaveAsXml(values, new FileInfo(Path.Combine(_folder, "Device.plist")));
+            FolderDevice.Write(_folder, values);
             var (monitor, devPtr) = FolderDevice.Connect(_folder);
             // The program's container (stubs/Prism) with the services registered as the start registers them.
-            var registry = (IContainerRegistry)Activator.CreateInstance(typeof(IContainerRegistry).Assembly.GetType("Prism.Unity.UnityContainerExtension"), true);
-            registry.RegisterInstance<IAppleDeviceMonitor>(monitor);
+            var registry = FolderDevice.Container(monitor);
             registry.RegisterSingleton<IAppStore, AppStoreService>();
             registry.RegisterSingleton<IAppDownload, AppDownloadService>();
             registry.RegisterSingleton<IAppInstall, AppInstallService>();

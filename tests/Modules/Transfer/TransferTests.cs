@@ -37,18 +37,16 @@ namespace Tests.Modules.Transfer
 
         public TransferTests()
         {
-            Directory.CreateDirectory(Path.Combine(_folder, "device", "Media"));
             var values = new NSDictionary
             {
                 { "DeviceName", "Cy's iPhone" }, { "ProductVersion", "16.4" }, { "BuildVersion", "20E247" },
                 { "ProductType", "iPhone14,5" }, { "UniqueDeviceID", "00008101-000A1B2C3D4E5F61" }, { "SerialNumber", "H1QWE2" },
             };
-            PropertyListParser.SaveAsXml(values, new FileInfo(Path.Combine(_folder, "device", "Device.plist")));
+            FolderDevice.Write(Path.Combine(_folder, "device"), values);
             var (monitor, devPtr) = FolderDevice.Connect(Path.Combine(_folder, "device"));
             _devPtr = devPtr;
             // The program's container (stubs/Prism) with the services registered as the start registers them.
-            var registry = (IContainerRegistry)Activator.CreateInstance(typeof(IContainerRegistry).Assembly.GetType("Prism.Unity.UnityContainerExtension"), true);
-            registry.RegisterInstance<IAppleDeviceMonitor>(monitor);
+            var registry = FolderDevice.Container(monitor);
             registry.RegisterSingleton<IAppInstall, AppInstallService>();
             registry.RegisterSingleton<IAppDownload, AppDownloadService>();
             registry.RegisterSingleton<IAppStore, AppStoreService>();
