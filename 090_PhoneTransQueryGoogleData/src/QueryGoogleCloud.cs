@@ -1,9 +1,10 @@
 /*
  * Gives one shared instance that loads a user's cloud photos, videos, contacts or calendars and
- * converts them for backup to a computer. QueryDataAsync picks a loader by category, calls
- * InitData, and then checks IsLoadComplete. If loading has finished, it returns the converted data
- * at once. Otherwise it returns string.Empty and later raises the event for that category with the
- * converted data. Callers who may get the late result must subscribe to these events.
+ * converts them for backup to a computer. QueryDataAsync picks a loader by category, subscribes to
+ * its LoadCompleteEvent, calls InitData, and then checks IsLoadComplete. If loading has finished,
+ * it returns the converted data at once. Otherwise it returns string.Empty and later raises the
+ * event for that category with the converted data. Callers who may get the late result must
+ * subscribe to these events.
  */
 using System;
 using System.Collections.Generic;
@@ -75,29 +76,30 @@ namespace PhoneTrans.Query.Google.Data
                     // PHOTO and VIDEO share one loader. The category is passed to
                     // CreteUniversalPhoto, and the event reports it back with the result.
                     GoolgleAllPhoto googleAllPhoto = new GoolgleAllPhoto(GoogleID);
-                    googleAllPhoto.InitData();
-                    if (googleAllPhoto.IsLoadComplete)
+                    // The late handler runs only when the method has not returned the data, so the
+                    // event is then the only way the result gets out.
+                    if (LoadedNow(googleAllPhoto, googleAllPhoto.InitData, () =>
+                        {
+                            googleAllPhoto.CreteUniversalPhoto(category);
+                            PhotoDatachange?.Invoke(category, googleAllPhoto.universalPhotoAlbumDic);
+                        }))
                     {
                         googleAllPhoto.CreteUniversalPhoto(category);
                         GoogleCloudData = googleAllPhoto.universalPhotoAlbumDic;
                     }
-                    else
-                    {
-                        // This handler runs after the method has returned, so assigning
-                        // GoogleCloudData here never reaches the return value. The event is the
-                        // only way the result gets out.
-                        googleAllPhoto.LoadCompleteEvent += () =>
-                        {
-                            googleAllPhoto.CreteUniversalPhoto(category);
-                            GoogleCloudData = googleAllPhoto.universalPhotoAlbumDic;
-                            PhotoDatachange?.Invoke(category, GoogleCloudData);
-                        };
-                    }
                     break;
                 case GoogleCloudEnum.CONTACT:
                     GoogleAllContact googleAllContact =  new GoogleAllContact(GoogleID);
-                    googleAllContact.InitData();
-                    if (googleAllContact.IsLoadComplete)
+                    // The late handler builds and converts the data the same way as the loaded-now
+                    // branch, but it delivers the result only through ContactDatachange.
+                    if (LoadedNow(googleAllContact, googleAllContact.InitData, () =>
+                        {
+                            GoogleContactData contact = googleAllContact.Contact;
+                            List<GoogleContactData> list = new List<GoogleContactData>();
+                            list.Add(contact);
+                            ContactDatachange?.Invoke(DataConvertAdapter.GetInstance().
+                                ConvertDataToUniversal<UniversalContact, GoogleContactData>(list, TransferDataType.BackupToComputer, DataCategory.Contacts, ""));
+                        }))
                     {
                         GoogleContactData contact = googleAllContact.Contact;
                         // The converter takes a list, so the single Contact object is wrapped in a
@@ -107,25 +109,17 @@ namespace PhoneTrans.Query.Google.Data
                         GoogleCloudData = DataConvertAdapter.GetInstance().
                             ConvertDataToUniversal<UniversalContact, GoogleContactData>(list, TransferDataType.BackupToComputer, DataCategory.Contacts,"");
                     }
-                    else
-                    {
-                        // This handler builds and converts the data the same way as the loaded-now
-                        // branch, but it delivers the result only through ContactDatachange.
-                        googleAllContact.LoadCompleteEvent += () =>
-                        {
-                            GoogleContactData contact = googleAllContact.Contact;
-                            List<GoogleContactData> list = new List<GoogleContactData>();
-                            list.Add(contact);
-                            GoogleCloudData = DataConvertAdapter.GetInstance().
-                                ConvertDataToUniversal<UniversalContact, GoogleContactData>(list, TransferDataType.BackupToComputer, DataCategory.Contacts, "");
-                            ContactDatachange?.Invoke(GoogleCloudData);
-                        };
-                    }
                     break;
                 case GoogleCloudEnum.CALENDAR:
                     GoogleAllCalender googleAllCalender = new GoogleAllCalender(GoogleID);
-                    googleAllCalender.InitData();
-                    if (googleAllCalender.IsLoadComplete)
+                    // For calendars, the late result goes out through CalendarDatachange, which
+                    // carries only the converted data.
+                    if (LoadedNow(googleAllCalender, googleAllCalender.InitData, () =>
+                        {
+                            List<GoogleCalendarEntity> googleCalendarEntities = googleAllCalender.CalendarList.Datas;
+                            CalendarDatachange?.Invoke(DataConvertAdapter.GetInstance().
+                                ConvertDataToUniversal<UniversalCalendar, GoogleCalendarEntity>(googleCalendarEntities, TransferDataType.BackupToComputer, DataCategory.Calendars, ""));
+                        }))
                     {
                         // The loaded calendar entries are already a list, so they go to the
                         // converter as they are.
@@ -133,23 +127,39 @@ namespace PhoneTrans.Query.Google.Data
                         GoogleCloudData = DataConvertAdapter.GetInstance().
                             ConvertDataToUniversal<UniversalCalendar, GoogleCalendarEntity>(googleCalendarEntities, TransferDataType.BackupToComputer, DataCategory.Calendars, "");
                     }
-                    else
-                    {
-                        googleAllCalender.LoadCompleteEvent += () =>
-                        {
-                            List<GoogleCalendarEntity> googleCalendarEntities = googleAllCalender.CalendarList.Datas;
-                            GoogleCloudData = DataConvertAdapter.GetInstance().
-                                ConvertDataToUniversal<UniversalCalendar, GoogleCalendarEntity>(googleCalendarEntities, TransferDataType.BackupToComputer, DataCategory.Calendars, "");
-                            // For calendars, the late result goes out through CalendarDatachange,
-                            // which carries only the converted data.
-                            CalendarDatachange?.Invoke(GoogleCloudData);
-                        };
-                    }
                     break;
             }
             // This holds the converted data only when loading had finished before this point.
             // Otherwise it is string.Empty.
             return GoogleCloudData;
+        }
+
+        /// <summary>
+        /// Subscribes lateResult before loading starts and tells, under the lock the handler also
+        /// takes, whether loading had already ended. The handler runs lateResult only when the
+        /// answer was no, so each call's result comes out exactly once.
+        /// </summary>
+        private static bool LoadedNow(GoogleBase loader, Action initData, Action lateResult)
+        {
+            object sync = new object();
+            bool loadedNow = false;
+            loader.LoadCompleteEvent += () =>
+            {
+                lock (sync)
+                {
+                    if (loadedNow)
+                    {
+                        return;
+                    }
+                }
+                lateResult();
+            };
+            lock (sync)
+            {
+                initData();
+                loadedNow = loader.IsLoadComplete;
+            }
+            return loadedNow;
         }
 
         

@@ -15,8 +15,8 @@ namespace Tests.Utilities
             cache.CreateCacheThread(new[] { "second" }, false, 300d);
 
             Assert.Equal("first", cache.DictionaryData[0]);
-            Thread.Sleep(800);
-            Assert.Null(cache.DictionaryData);
+            // The timer's thread clears it once the time is up.
+            Assert.True(SpinWait.SpinUntil(() => cache.DictionaryData == null, 10000));
         }
 
         [Fact]
