@@ -829,8 +829,11 @@ namespace PhoneTrans.Shell
                         case DeviceConnectFailedEnum.TOOL_CONNECT_EIGHT_DEVICE:
                             break;
                         // With internet access, the web guide for the device brand is shown;
-                        // otherwise the offline USB debugging guide is shown.
+                        // otherwise the offline USB debugging guide is shown. The connection layer's
+                        // unauthorised and offline phones (092) come here too.
                         case DeviceConnectFailedEnum.IOS_NEED_USB_DEBUG:
+                        case DeviceConnectFailedEnum.USB_DEBUGGING_UNAUTHORIZED:
+                        case DeviceConnectFailedEnum.ADB_OFFLINE:
                             IDialogParameters usbParam = new DialogParameters();
                             var msType = SwitchBrandType(result.AdbDevice.BrandType.ToString().ToLower());
                             usbParam.Add("brandType", msType);
@@ -863,6 +866,11 @@ namespace PhoneTrans.Shell
                         case DeviceConnectFailedEnum.ANDROID_ERROR_DESCRIPTOR:
                         case DeviceConnectFailedEnum.ANDROID_ERROR_INTERFACEERROR:
                         case DeviceConnectFailedEnum.Android_ERROR_DriveError:
+                        // 092: Windows driver incomplete; phone app missing, not installed or silent.
+                        case DeviceConnectFailedEnum.WINDOWS_DRIVER_INCOMPLETE:
+                        case DeviceConnectFailedEnum.APP_NOT_EXIST:
+                        case DeviceConnectFailedEnum.INSTALL_APP_FAILED:
+                        case DeviceConnectFailedEnum.APP_STARTED_NO_RESPONSE:
                             DialogService.ShowDialog(PopupWindowType.InstallOfficalApp);
                             break;
                         // The authorization guide receives the device serial number and the vendor
