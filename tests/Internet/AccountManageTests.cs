@@ -7,6 +7,7 @@ using Xunit;
 
 namespace Tests.Internet
 {
+    [Collection(AppDataFolder.Name)]
     public class AccountManageTests
     {
         private static readonly string TokenFile = Path.Combine(ApplicationTool.GetAPPDATAPath(), "Login", "token");

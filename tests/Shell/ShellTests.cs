@@ -1,6 +1,9 @@
 using System.Collections.Generic;
+using calriVio.Account.UserCenter.Account;
+using calriVio.Account.UserCenter.Http;
 using calriVio.Utilities.Plist;
 using calriVio.Utilities.PTApplication;
+using LicenceServer;
 using PhoneTrans.Shell.Utilities.Update;
 using PhoneTrans.Shell.Utilities.UpdateConfig;
 using Tests.Internet;
@@ -12,20 +15,54 @@ namespace Tests.Shell
     public class ShellTests
     {
         [Fact]
-        public void ActivationIsRefusedByTheLicenceServer_TheCopyStaysUnregistered()
+        public void ActivationIsRefusedByTheLicenceServerStandIn_TheCopyStaysUnregisteredWithinTheTrialCap()
         {
             var tool = RegisterTool.Instance;
             bool? finished = null;
             tool.ActivateFinishedEvent += registered => finished = registered;
+            using (var server = new AccountServer("http://127.0.0.1:" + LocalServer.FreePort()))
+            {
+                RequestUrl.Host = server.Address;
 
-            Assert.False(tool.Login("user@example.com", "0000-1111-2222-3333", true));
-            Assert.False(tool.IsRegisted);
-            Assert.False(finished);
-            Assert.True(ApplicationTool._isFreeTrialVersion);
-            Assert.Equal("user@example.com", tool.Email);
+                Assert.False(tool.Login("user@example.com", "0000-1111-2222-3333", true));
+                Assert.False(tool.IsRegisted);
+                Assert.False(finished);
+                Assert.True(ApplicationTool._isFreeTrialVersion);
+                Assert.Equal("user@example.com", tool.Email);
+                // The activation window shows the first of these.
+                Assert.Equal(new[] { AccountServer.Refusal }, AccountManage.Instance.AccountInfo.errors.auth);
+            }
 
-            tool.VerifyCode();
-            Assert.False(tool.IsRegisted);
+            // A signed-in account on a free trial is no licence; its token is then refused too.
+            using (var trial = new LocalServer { Status = 422, Reply = "{\"message\":\"max_bind\",\"user\":{\"nickname\":\"Ann\",\"token\":\"tok-9\"}}" })
+            {
+                RequestUrl.Host = trial.Address;
+                Assert.False(tool.Login("user@example.com", "0000-1111-2222-3333", true));
+                Assert.Equal("Ann", AccountManage.Instance.AccountInfo.user.nickname);
+            }
+            using (var server = new AccountServer("http://127.0.0.1:" + LocalServer.FreePort()))
+            {
+                RequestUrl.Host = server.Address;
+                finished = null;
+                tool.VerifyCode();
+                Assert.False(finished);
+                Assert.Equal(AccountServer.Refusal, tool.Curtain);
+                Assert.Null(AccountManage.Instance.AccountInfo.user);
+                Assert.True(ApplicationTool._isFreeTrialVersion);
+            }
+            tool.CleanRegist();
+        }
+
+        [Fact]
+        public void WithNoLicenceServer_ActivationIsRefusedWithTheConnectionError()
+        {
+            RequestUrl.Host = "http://127.0.0.1:" + LocalServer.FreePort();
+
+            Assert.False(RegisterTool.Instance.Login("user@example.com", "0000-1111-2222-3333", true));
+
+            Assert.False(RegisterTool.Instance.IsRegisted);
+            Assert.Null(AccountManage.Instance.AccountInfo);
+            Assert.NotEmpty(AccountManage.GetLastErrorMessage());
             Assert.True(ApplicationTool._isFreeTrialVersion);
         }
 

@@ -1,24 +1,22 @@
+using calriVio.Account.UserCenter.Account;
+using calriVio.Account.UserCenter.Http;
+using calriVio.Account.UserCenter.Model.Account;
 using calriVio.Utilities.PTApplication;
-using LicenceServer;
 using System;
-using System.Configuration;
+using System.Linq;
 
 namespace PhoneTrans.Shell.Utilities.Update
 {
     /// <summary>
     /// The copy's registration (licence) state. A copy starts unregistered and becomes registered
-    /// only when the licence server accepts an e-mail and code; until then the trial limits of
-    /// ApplicationTool stay on. The server's address is the "LicenceServerAddress" application
-    /// setting, this machine when it is not set.
+    /// only when the licence server, the account centre (029, at its "AccountServerHost" setting),
+    /// answers an e-mail and order number, or the kept token, with a valid licence; until then the
+    /// trial limits of ApplicationTool stay on.
     /// </summary>
     public class RegisterTool
     {
-        private const string LicenceServerAddressKey = "LicenceServerAddress";
-        private const string DefaultLicenceServerAddress = "http://localhost/";
         private static readonly object _lock = new object();
         private static RegisterTool _instance;
-
-        private readonly LicenceServerClient _server;
 
         /// <summary>
         /// True when the registration was checked through the user's account.
@@ -27,7 +25,6 @@ namespace PhoneTrans.Shell.Utilities.Update
 
         private RegisterTool()
         {
-            _server = new LicenceServerClient(ConfigurationManager.AppSettings[LicenceServerAddressKey] ?? DefaultLicenceServerAddress);
         }
 
         public static RegisterTool Instance
@@ -71,8 +68,8 @@ namespace PhoneTrans.Shell.Utilities.Update
         }
 
         /// <summary>
-        /// Activates with the licence server; isSave keeps email and code for the next try and
-        /// for VerifyCode. Returns whether the copy is registered now.
+        /// Signs in to the account centre with the e-mail and order number (code); isSave keeps
+        /// both for the next try. Returns whether the copy is registered now.
         /// </summary>
         public bool Login(string email, string code, bool isSave)
         {
@@ -81,39 +78,38 @@ namespace PhoneTrans.Shell.Utilities.Update
                 Email = email;
                 Code = code;
             }
-            return Activate(email, code);
+            return Activate(AccountManage.Instance.LoginWidthAccount(email, code));
         }
 
         /// <summary>
-        /// Checks the kept registration with the licence server again; without a kept code the
+        /// Checks the registration again with the account centre's kept token; without one the
         /// copy is unregistered.
         /// </summary>
         public void VerifyCode()
         {
-            if (string.IsNullOrEmpty(Code))
-            {
-                SetRegisted(false);
-                return;
-            }
-            Activate(Email, Code);
+            Activate(AccountManage.Instance.LoginWidthToken());
         }
 
         /// <summary>
-        /// Forgets the registration: the copy is unregistered and the kept e-mail and code are
-        /// dropped.
+        /// Forgets the registration: the account is signed out, the copy is unregistered and the
+        /// kept e-mail and code are dropped.
         /// </summary>
         public void CleanRegist()
         {
             Email = null;
             Code = null;
+            AccountManage.Instance.LogOut();
             SetRegisted(false);
         }
 
-        private bool Activate(string email, string code)
+        /// <summary>
+        /// Registered only when the server answered with success, with a signed-in user whose
+        /// licence is no free trial. An error status is no licence, whatever its body holds.
+        /// </summary>
+        private bool Activate(AccountInfoModel info)
         {
-            string message;
-            var accepted = _server.Activate(email, code, out message);
-            Curtain = message;
+            var accepted = info?.user != null && !info.IsFreeTrial && string.IsNullOrEmpty(RequestManager._lastErrorCode);
+            Curtain = info?.errors?.auth?.FirstOrDefault() ?? info?.message ?? AccountManage.GetLastErrorMessage();
             SetRegisted(accepted);
             return accepted;
         }
