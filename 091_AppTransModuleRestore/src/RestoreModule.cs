@@ -62,11 +62,12 @@ namespace AppTrans.Module.Restore
             containerRegistry.RegisterForNavigation<WhatsAppStepGuiderView>("Main_Restore_GoogleWhatsAppRestoreGuider");
 
             // Only the pairs listed here get an explicit view model. The remaining views, such as
-            // the home, device connection, detail and media screens, rely on Prism's naming
+            // the home, device connection and media screens, rely on Prism's naming
             // convention or on their own DataContext.
             ViewModelLocationProvider.Register<GoogleLoginView, GoogleLoginViewModel>();
             ViewModelLocationProvider.Register<GoogleAuthView, GoogleAuthViewModel>();
             ViewModelLocationProvider.Register<GoogleBackupListView, GoogleBackupListViewModel>();
+            ViewModelLocationProvider.Register<GoogleBackupDetailView, GoogleBackupDetailViewModel>();
             ViewModelLocationProvider.Register<AppTransBackupListView, AppTransBackupListViewModel>();
             ViewModelLocationProvider.Register<iTunesBackupListView, iTunesBackupListViewModel>();
             ViewModelLocationProvider.Register<SocialDetailView, SocialDetailViewModel>();

@@ -22,12 +22,12 @@ namespace Tests.WhatsAppTransfer
     {
         private const string Domain = "AppDomainGroup-group.net.whatsapp.WhatsApp.shared";
 
-        private const string Messages = "INSERT INTO messages (_id, key_remote_jid, key_from_me, key_id, data, timestamp, received_timestamp, receipt_server_timestamp, media_wa_type, media_caption, media_size, remote_resource) VALUES ";
+        internal const string Messages = "INSERT INTO messages (_id, key_remote_jid, key_from_me, key_id, data, timestamp, received_timestamp, receipt_server_timestamp, media_wa_type, media_caption, media_size, remote_resource) VALUES ";
 
         /// <summary>
         /// msgstore.db in the older layout with the chat and message_media tables beside it.
         /// </summary>
-        private static string NewAndroidBackup(params string[] rows)
+        internal static string NewAndroidBackup(params string[] rows)
         {
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);

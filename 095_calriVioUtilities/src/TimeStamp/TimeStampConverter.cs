@@ -97,11 +97,13 @@ namespace calriVio.Utilities.TimeStamp
         }
 
         /// <summary>
-        /// Linux seconds (plus timeOffset seconds) to local time.
+        /// Linux seconds (plus timeOffset seconds) to local time. A time stamp too large to be
+        /// seconds (more than ten digits, past the year 2286) is milliseconds, as Android and
+        /// WhatsApp keep it.
         /// </summary>
         public static DateTime GetDateTimeFromTimeStamp1970(long timeStamp, long timeOffset = 0)
         {
-            return Epoch1970.AddSeconds(timeStamp + timeOffset).ToLocalTime();
+            return Epoch1970.AddSeconds((timeStamp > 9999999999 ? timeStamp / 1000.0 : timeStamp) + timeOffset).ToLocalTime();
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 namespace AppTrans.Module.Restore.Views.Google
 {
     /// <summary>
-    /// The details page of a downloaded Google WhatsApp backup; no part holds its view model.
+    /// The details page of a downloaded Google WhatsApp backup.
     /// </summary>
     public partial class GoogleBackupDetailView : UserControl
     {
