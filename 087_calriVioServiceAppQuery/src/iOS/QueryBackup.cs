@@ -97,8 +97,8 @@ namespace calriVio.Service.AppQuery.iOS
         /// <returns>System.String.</returns>
         public string GetQueryKey(string backupPath)
         {
-            // An empty password fails the verifier below. So for a backup that needs the password
-            // path (encrypted and not of type iTunes), this overload returns "".
+            // An empty password fails the verifier below. So for an encrypted backup, this
+            // overload returns "".
             return GetQueryKey(backupPath, "");
         }
 
@@ -198,9 +198,10 @@ namespace calriVio.Service.AppQuery.iOS
             {
                 return "";
             }
-            // Only encrypted backups not of type iTunes are copied. The decrypted Manifest.db is
+            // Only encrypted backups are copied, an iTunes backup among them (the iTunes restore
+            // needs its decrypted manifest and its password). The decrypted Manifest.db is
             // written into the copy, so the source backup keeps its encrypted manifest.
-            if (query.BackupType != BackupType.iTunes && isEncrypted)
+            if (isEncrypted)
             {
                 query.QueryBackupPath = CreateBackupUnlockPath(backupPath);
                 if (query.QueryBackupPath.IsNullOrEmpty())
@@ -1574,8 +1575,7 @@ namespace calriVio.Service.AppQuery.iOS
         /// <returns></returns>
         public string GetBackupEncryptKey(string queryKey)
         {
-            // Null when no decryptor exists, as for unencrypted backups and backups of type
-            // iTunes.
+            // Null when no decryptor exists, as for unencrypted backups.
             lock (_lockWaitList)
             {
                 var data = _waitList.GetValue<QueryDataModel>(queryKey);

@@ -13,6 +13,7 @@ using calriVio.Service.MobileDeviceMonitor;
 using Claunia.PropertyList;
 using Prism.Ioc;
 using Tests.AppleDevice;
+using Tests.BackupDecryption;
 using Tests.iOSDb;
 using Xunit;
 using AppleMobileDeviceAPI = calriVio.Core.iTunesAPI.AppleMobileDeviceAPI;
@@ -37,8 +38,11 @@ namespace Tests.Modules.Restore
             Directory.Delete(_folder, true);
         }
 
-        [Fact]
-        public void AniTunesBackupsAppData_GoesThroughTheStepsTheRestoreScreenLists()
+        /// <summary>
+        /// The folder iPhone connected, and the program's container (stubs/Prism) with the services
+        /// registered as the start registers them.
+        /// </summary>
+        private (IContainerProvider provider, string devPtr) Connect()
         {
             var values = new NSDictionary
             {
@@ -47,32 +51,78 @@ namespace Tests.Modules.Restore
             };
             FolderDevice.Write(_folder, values);
             var (monitor, devPtr) = FolderDevice.Connect(_folder);
-            // The program's container (stubs/Prism) with the services registered as the start registers them.
             var registry = FolderDevice.Container(monitor);
             registry.RegisterSingleton<IAppStore, AppStoreService>();
             registry.RegisterSingleton<IAppDownload, AppDownloadService>();
             registry.RegisterSingleton<IAppInstall, AppInstallService>();
             registry.RegisterSingleton<IQueryApp, QueryAppService>();
             registry.RegisterSingleton<IAppDataTransfer, AppDataTransferService>();
-            var provider = (IContainerProvider)registry;
+            return ((IContainerProvider)registry, devPtr);
+        }
+
+        /// <summary>
+        /// The app data restored as the transfer screen starts it; the steps and results it reports.
+        /// </summary>
+        private static (TransferStepEnums[] steps, List<bool> completed) Restore(IContainerProvider provider, string queryKey, string devPtr)
+        {
+            var transfer = provider.Resolve<IAppDataTransfer>();
+            var steps = new List<TransferStepEnums>();
+            var completed = new List<bool>();
+            transfer.StepEvent += steps.Add;
+            transfer.CompleteEvent += completed.Add;
+            transfer.RestoreiTunesByQueryKey(new List<string>(), new List<string> { Diary }, queryKey, devPtr, AppDataType.AppData);
+            return (steps.Distinct().ToArray(), completed);
+        }
+
+        [Fact]
+        public void AniTunesBackupsAppData_GoesThroughTheStepsTheRestoreScreenLists()
+        {
+            var (provider, devPtr) = Connect();
             using (var backup = new BackupFolder("15.4.1"))
             {
                 backup.AddFile("AppDomain-" + Diary, "Documents/diary.db", new byte[] { 1, 2, 3 });
                 string queryKey = provider.Resolve<IQueryApp>().GetAppList(backup.Path, false).queryKey;
-                var transfer = provider.Resolve<IAppDataTransfer>();
-                var steps = new List<TransferStepEnums>();
-                var completed = new List<bool>();
-                transfer.StepEvent += steps.Add;
-                transfer.CompleteEvent += completed.Add;
 
-                transfer.RestoreiTunesByQueryKey(new List<string>(), new List<string> { Diary }, queryKey, devPtr, AppDataType.AppData);
+                var (steps, completed) = Restore(provider, queryKey, devPtr);
 
-                // No app to install: the download and install steps pass, and the data goes to the
-                // device's restore, whose failure ends the run.
-                Assert.Equal(new[] { TransferStepEnums.Downloading, TransferStepEnums.Installing, TransferStepEnums.RestoreAppData, TransferStepEnums.FinishedStep }, steps.Distinct().ToArray());
-                Assert.NotEmpty(completed);
-                Assert.DoesNotContain(true, completed);
+                AssertRestoredToTheDevice(steps, completed);
             }
+        }
+
+        [Fact]
+        public void AnEncryptedBackup_IsOpenedWithThePasswordTheUnlockDialogTakes_AndItsAppDataGoesToTheDevice()
+        {
+            var (provider, devPtr) = Connect();
+            using (var backup = new BackupFolder("15.4.1"))
+            {
+                backup.AddFile("AppDomain-" + Diary, "Documents/diary.db", new byte[] { 1, 2, 3 });
+                DecriptionAbove4Tests.Encrypt(backup.Path);
+                var queryApp = provider.Resolve<IQueryApp>();
+
+                // The backup list opens the backup as the unlock dialog answers: the dialog checks
+                // each password typed, stays open on a wrong one and closes with the right one.
+                var typed = new List<(string, bool)>();
+                string queryKey = queryApp.GetEncryptBackupQueryKey(backup.Path, check =>
+                    new[] { "wrong", DecriptionAbove4Tests.Password }.Any(p => { bool taken = check(p); typed.Add((p, taken)); return taken; }));
+
+                Assert.Equal(new[] { ("wrong", false), (DecriptionAbove4Tests.Password, true) }, typed);
+                // The device's restore is handed the backup's password.
+                Assert.Equal(DecriptionAbove4Tests.Password, queryApp.GetBackupEncryptKey(queryKey));
+                // The restore reads the app's files from the decrypted manifest and goes on to the device.
+                var (steps, completed) = Restore(provider, queryKey, devPtr);
+                AssertRestoredToTheDevice(steps, completed);
+            }
+        }
+
+        /// <summary>
+        /// No app to install: the download and install steps pass, and the data goes to the
+        /// device's restore, whose failure ends the run.
+        /// </summary>
+        private static void AssertRestoredToTheDevice(TransferStepEnums[] steps, List<bool> completed)
+        {
+            Assert.Equal(new[] { TransferStepEnums.Downloading, TransferStepEnums.Installing, TransferStepEnums.RestoreAppData, TransferStepEnums.FinishedStep }, steps);
+            Assert.NotEmpty(completed);
+            Assert.DoesNotContain(true, completed);
         }
     }
 }

@@ -13,6 +13,7 @@ using calriVio.Service.BackupQuery;
 using calriVio.Utilities.ThreadInvoke;
 using calriVio.Utilities.TimeStamp;
 using calriVio.Utilities.UnitConversion;
+using PhoneTrans.Enums.PopupWindow;
 using Prism.Commands;
 using Prism.Regions;
 
@@ -69,7 +70,13 @@ namespace AppTrans.Module.Restore.ViewModels.iTunes
             {
                 if (string.IsNullOrWhiteSpace(item.QueryKey))
                 {
-                    item.QueryKey = _queryApp.GetEncryptBackupQueryKey(item.BackupPath, null);
+                    // An encrypted backup asks its password through the unlock dialog, which checks
+                    // each password typed and closes with the one that opens the backup.
+                    item.QueryKey = _queryApp.GetEncryptBackupQueryKey(item.BackupPath, check =>
+                    {
+                        AddDialogWindowParameter(PopupWindowParameter._backupUnlockCallBack, check);
+                        return OpenDialogWindow(PopupWindowType.BackupUnlockWindow);
+                    });
                 }
                 FunctionInvoke.InvokeByMainThread(new Action(() =>
                 {
