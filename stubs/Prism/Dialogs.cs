@@ -1,7 +1,8 @@
 /*
  * Stands in for Prism's dialog service (Prism.Services.Dialogs), which the package registry does
  * not serve. ShowDialog / Show put the view registered under the name, with its view model, into
- * the registered dialog window, hand the parameters to the view model when the window has loaded,
+ * the registered dialog window, hand the parameters to the view model when the window has loaded
+ * (null when the dialog is shown without any: the view models read that as "nothing given"),
  * close the window when the view model asks, and hand the result to the callback once it closed.
  */
 using System;
@@ -140,7 +141,7 @@ namespace Prism.Services.Dialogs
             loaded = (s, e) =>
             {
                 window.Loaded -= loaded;
-                viewModel.OnDialogOpened(parameters ?? new DialogParameters());
+                viewModel.OnDialogOpened(parameters);
             };
             CancelEventHandler closing = (s, e) => e.Cancel = !viewModel.CanCloseDialog();
             EventHandler closed = null;

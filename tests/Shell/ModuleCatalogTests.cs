@@ -9,6 +9,11 @@ namespace Tests.Shell
 {
     public class ModuleCatalogTests
     {
+        /// <summary>The tests' output folder (tests/bin/Configuration/net48) and the repository root above it.</summary>
+        internal static DirectoryInfo Bin => new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
+
+        internal static string Root => Bin.Parent.Parent.Parent.Parent.FullName;
+
         /// <summary>
         /// The build puts the four tool modules into Modules beside the program's exe, where the
         /// shell's catalog finds them; in the shell's order ('&amp;'-separated ModuleName, sorted by
@@ -17,8 +22,8 @@ namespace Tests.Shell
         [Fact]
         public void TheCatalogFindsTheFourToolModulesInTheProgramsModulesFolder()
         {
-            var bin = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
-            var root = bin.Parent.Parent.Parent.Parent.FullName;
+            var bin = Bin;
+            var root = Root;
             var catalog = new DirectoryModuleCatalog { ModulePath = Path.Combine(root, "061_PhoneTransShell", "bin", bin.Parent.Name, bin.Name, "Modules") };
             catalog.Initialize();
 
