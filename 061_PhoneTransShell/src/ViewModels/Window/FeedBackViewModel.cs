@@ -70,10 +70,10 @@ namespace PhoneTrans.Shell.ViewModels.Window
         {
             var details = new StringBuilder();
             details.AppendLine();
-            details.AppendLine("Module: " + parameters.GetValue<string>(PopupWindowParameter.Catelog));
-            details.AppendLine("Registered: " + parameters.GetValue<string>(PopupWindowParameter.IsRegister));
-            details.AppendLine("Language: " + parameters.GetValue<string>(PopupWindowParameter.currentLanguage));
-            details.Append("Version: " + parameters.GetValue<string>(PopupWindowParameter.VersionGA));
+            details.AppendLine("Module: " + parameters?.GetValue<string>(PopupWindowParameter.Catelog));
+            details.AppendLine("Registered: " + parameters?.GetValue<string>(PopupWindowParameter.IsRegister));
+            details.AppendLine("Language: " + parameters?.GetValue<string>(PopupWindowParameter.currentLanguage));
+            details.Append("Version: " + parameters?.GetValue<string>(PopupWindowParameter.VersionGA));
             _details = details.ToString();
         }
 
