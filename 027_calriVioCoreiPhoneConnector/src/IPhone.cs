@@ -347,16 +347,20 @@ namespace calriVio.Core.iPhoneConnector
             return _dic.TryGetValue(key, out string value) ? value : null;
         }
 
+        /// <summary>The device's own values and its storage figures (com.apple.disk_usage: TotalDiskCapacity ...).</summary>
         private void ReadValues()
         {
-            if (CopyValueInSession(null, null) is Dictionary<string, object> values)
+            foreach (string domain in new[] { null, DiskUsageDomain })
             {
-                foreach (var pair in values)
+                if (CopyValueInSession(domain, null) is Dictionary<string, object> values)
                 {
-                    IPhoneProperty[pair.Key] = pair.Value;
-                    if (!(pair.Value is Dictionary<string, object>) && !(pair.Value is List<object>) && !(pair.Value is byte[]))
+                    foreach (var pair in values)
                     {
-                        _dic[pair.Key] = Convert.ToString(pair.Value, System.Globalization.CultureInfo.InvariantCulture);
+                        IPhoneProperty[pair.Key] = pair.Value;
+                        if (!(pair.Value is Dictionary<string, object>) && !(pair.Value is List<object>) && !(pair.Value is byte[]))
+                        {
+                            _dic[pair.Key] = Convert.ToString(pair.Value, System.Globalization.CultureInfo.InvariantCulture);
+                        }
                     }
                 }
             }

@@ -5,16 +5,18 @@
  * setting names a folder (DeviceFolder; none by default): the device-connected notification fires
  * for it, its lockdown values come from Device.plist in that folder, its file system (AFC) is the
  * folder's Media subfolder and an app's container (house arrest) is Apps/<bundle id> there. The
- * device's other services (backup agent, app installer, sync host, springboard ...) are not
- * rebuilt: starting one answers kAMDInvalidServiceError, the DLL's error for a service that can't
- * start. With no folder set, nothing is connected and no notification comes. Only the members the
- * parts call.
+ * app installer (installation proxy) lists those folders as the user apps (Browse) and refuses any
+ * other command: it installs and uninstalls nothing. The device's other services (backup agent,
+ * sync host, springboard ...) are not rebuilt: starting one answers kAMDInvalidServiceError, the
+ * DLL's error for a service that can't start. With no folder set, nothing is connected and no
+ * notification comes. Only the members the parts call.
  */
 using Claunia.PropertyList;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 
 namespace calriVio.Core.iTunesAPI
 {
@@ -28,6 +30,7 @@ namespace calriVio.Core.iTunesAPI
 
         private const string AfcService = "com.apple.afc";
         private const string HouseArrestService = "com.apple.mobile.house_arrest";
+        private const string InstallProxyService = "com.apple.mobile.installation_proxy";
 
         /// <summary>The error every call on a handle the layer does not know returns.</summary>
         private const int NoDevice = -1;
@@ -179,8 +182,9 @@ namespace calriVio.Core.iTunesAPI
         #region services
 
         /// <summary>
-        /// Starts a service on the device. The file system (com.apple.afc) and app containers
-        /// (com.apple.mobile.house_arrest) start; any other service answers kAMDInvalidServiceError.
+        /// Starts a service on the device. The file system (com.apple.afc), app containers
+        /// (com.apple.mobile.house_arrest) and the app installer (com.apple.mobile.installation_proxy)
+        /// start; any other service answers kAMDInvalidServiceError.
         /// </summary>
         public static int AMDeviceStartService(IntPtr device, string serviceName, ref IntPtr service, IntPtr unknown)
         {
@@ -204,8 +208,8 @@ namespace calriVio.Core.iTunesAPI
         }
 
         /// <summary>
-        /// Sends length bytes of data; returns the bytes sent. The house arrest service reads
-        /// length-prefixed property lists from what it is sent and answers each.
+        /// Sends length bytes of data; returns the bytes sent. The house arrest service and the app
+        /// installer read length-prefixed property lists from what they are sent and answer each.
         /// </summary>
         public static int AMDServiceConnectionSend(long connection, byte[] data, int length)
         {
@@ -621,7 +625,7 @@ namespace calriVio.Core.iTunesAPI
             {
                 return NoDevice;
             }
-            if (serviceName != AfcService && serviceName != HouseArrestService)
+            if (serviceName != AfcService && serviceName != HouseArrestService && serviceName != InstallProxyService)
             {
                 return (int)kAMDError.kAMDInvalidServiceError;
             }
@@ -636,7 +640,8 @@ namespace calriVio.Core.iTunesAPI
         /// <summary>
         /// House arrest's answer to one request: VendContainer or VendDocuments for an app whose
         /// folder Apps/&lt;Identifier&gt; exists opens that folder to AFC ("Status": "Complete");
-        /// otherwise an "Error".
+        /// otherwise an "Error". The app installer answers Browse with the user apps' list, then
+        /// "Status": "Complete"; any other command (Install, Uninstall ...) with an "Error".
         /// </summary>
         private static NSDictionary Answer(FolderService service, byte[] message)
         {
@@ -652,7 +657,12 @@ namespace calriVio.Core.iTunesAPI
             }
             string command = request?.ObjectForKey("Command")?.ToString();
             string identifier = request?.ObjectForKey("Identifier")?.ToString();
-            if (service.Name != HouseArrestService || (command != "VendContainer" && command != "VendDocuments"))
+            if (service.Name == InstallProxyService && command == "Browse")
+            {
+                Reply(service, UserApps(service.Device, request));
+                answer["Status"] = new NSString("Complete");
+            }
+            else if (service.Name != HouseArrestService || (command != "VendContainer" && command != "VendDocuments"))
             {
                 answer["Error"] = new NSString("UnknownCommand");
             }
@@ -666,6 +676,37 @@ namespace calriVio.Core.iTunesAPI
                 answer["Status"] = new NSString("Complete");
             }
             return answer;
+        }
+
+        /// <summary>
+        /// The app installer's list of apps ("CurrentList"): each folder Apps/&lt;bundle id&gt; is
+        /// one user app, named and versioned by the Info.plist of the "x.app" bundle folder in it
+        /// (CFBundleDisplayName, CFBundleVersion, CFBundleShortVersionString), else by its bundle
+        /// id and "1.0"; its container (Container) is that folder and its data's size
+        /// (DynamicDiskUsage) the folder's. No system apps.
+        /// </summary>
+        private static NSDictionary UserApps(FolderDevice device, NSDictionary request)
+        {
+            var apps = new NSArray();
+            string folder = Path.Combine(device.Folder, "Apps");
+            bool system = ((request.ObjectForKey("ClientOptions") as NSDictionary)?.ObjectForKey("ApplicationType"))?.ToString() == "System";
+            foreach (string container in system || !Directory.Exists(folder) ? new string[0] : Directory.GetDirectories(folder))
+            {
+                string id = Path.GetFileName(container);
+                NSDictionary info = ReadDeviceValues(Directory.GetDirectories(container, "*.app").Select(app => Path.Combine(app, "Info.plist")).FirstOrDefault() ?? "");
+                NSObject version = info.ObjectForKey("CFBundleVersion") ?? new NSString("1.0");
+                apps.Add(new NSDictionary
+                {
+                    { "CFBundleIdentifier", id },
+                    { "ApplicationType", "User" },
+                    { "CFBundleDisplayName", info.ObjectForKey("CFBundleDisplayName") ?? new NSString(id) },
+                    { "CFBundleVersion", version },
+                    { "CFBundleShortVersionString", info.ObjectForKey("CFBundleShortVersionString") ?? version },
+                    { "Container", container },
+                    { "DynamicDiskUsage", new DirectoryInfo(container).GetFiles("*", SearchOption.AllDirectories).Sum(file => file.Length) },
+                });
+            }
+            return new NSDictionary { { "CurrentList", apps }, { "Status", "BrowsingApplications" } };
         }
 
         private static void Reply(FolderService service, NSDictionary answer)

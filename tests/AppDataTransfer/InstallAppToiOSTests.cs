@@ -98,7 +98,7 @@ namespace Tests.AppDataTransfer
 
             service.InstallAppToiOS(devPtr, new List<string>() { package });
 
-            // The IPA is put on the device for its installer, which does not start.
+            // The IPA is put on the device for its installer, which refuses it.
             Assert.Equal(new[] { "Notes.ipa: MSG_App_Authentication_Invalid" }, errors);
             Assert.True(File.Exists(Path.Combine(_folder, "device", "Media", "PublicStaging", "com.example.notes.app")));
             Assert.Equal(new[] { 3 }, appTypes);

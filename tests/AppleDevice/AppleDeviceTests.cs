@@ -36,6 +36,7 @@ namespace Tests.AppleDevice
                 { "ProductType", "iPhone14,2" },
                 { "UniqueDeviceID", Udid },
                 { "SerialNumber", "F2LXK0ABCD12" },
+                { "com.apple.disk_usage", new NSDictionary { { "TotalDiskCapacity", 128000000000 }, { "TotalDataCapacity", 115000000000 }, { "TotalDataAvailable", 53687091200 } } },
             };
             Directory.CreateDirectory(_folder);
             PropertyListParser.SaveAsXml(values, new FileInfo(Path.Combine(_folder, "Device.plist")));

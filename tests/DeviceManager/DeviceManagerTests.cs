@@ -40,7 +40,9 @@ namespace Tests.AppleDevice
                 Assert.Equal("Ann's iPhone", box.DeviceName);
                 Assert.Equal("F2LXK0ABCD12", box.SerialNumber);
                 Assert.Equal(DeviceTypeEnum.iPhone, box.DeviceType);
-                Assert.StartsWith("iOS 16.4 ", box.DeviceInfo);
+                // Free space and capacity from the device's com.apple.disk_usage values.
+                Assert.Equal("iOS 16.4 50 GB/128GB", box.DeviceInfo);
+                Assert.Equal(128000000000, box.IPod.DeviceInfo.TotalDiskCapacity);
                 Assert.Same(box.IPod, manager.GetDevice(Udid).IPod);
             }
             finally
