@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SQLite;
 using System.IO;
 using System.Reflection;
 using System.Linq;
 using System.Diagnostics;
+using System.Text;
 
 namespace calriVio.Utilities.AssemblyLoader
 {
@@ -43,7 +45,14 @@ namespace calriVio.Utilities.AssemblyLoader
                 byte[] fbytes = GetResourceFileData(ResourceName);
                 if (fbytes != null)
                 {
-                    if (!File.Exists(targetResourcePath) || new FileInfo(targetResourcePath).Length != fbytes.Length)
+                    Directory.CreateDirectory(targetBaseFolderPath);
+                    // A database ships as the SQL text of its empty schema (<name>.sql): the file
+                    // is made by running it.
+                    if (ResourcesNames.First(p => p.Contains(ResourceName)).EndsWith(".sql"))
+                    {
+                        CreateDatabase(targetResourcePath, Encoding.UTF8.GetString(fbytes));
+                    }
+                    else if (!File.Exists(targetResourcePath) || new FileInfo(targetResourcePath).Length != fbytes.Length)
                     {
                         using (FileStream fs = new FileStream(targetResourcePath, FileMode.Create))
                         {
@@ -60,6 +69,15 @@ namespace calriVio.Utilities.AssemblyLoader
                 Trace.TraceWarning("release <" + ResourceName + "> to <" + targetBaseFolderPath + "> exception: " + ex.Message);
             }
             return false;
+        }
+        private static void CreateDatabase(string path, string schema)
+        {
+            using (SQLiteConnection connection = new SQLiteConnection("Data Source=" + path))
+            using (SQLiteCommand command = new SQLiteCommand(schema, connection))
+            {
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
         }
         private byte[] GetResourceFileData(string resource)
         {

@@ -1367,12 +1367,16 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                         TransferBackupOrRestoreHandle?.Invoke(code, "");
                         ResultDataManager.Instance.Record(TransmissionType.PhoneToComputer, EnumTransferResult.Fail, arg);
                         //Clear the temporary backup directory
-                        FunctionInvoke.InvokeByThread(() =>
+                        // Only in backup mode, where savePath is the per-device folder this run
+                        // made (any IPAs already downloaded into it are lost on error); in to-PC
+                        // mode it is the folder the user chose, which stays.
+                        if (IsBackup)
                         {
-                            // Deletes the per-device save folder, not tempCache, so any IPAs
-                            // already downloaded for this backup are lost on error.
-                            FolderTool.DeleteFolder(savePath);
-                        });
+                            FunctionInvoke.InvokeByThread(() =>
+                            {
+                                FolderTool.DeleteFolder(savePath);
+                            });
+                        }
                         // A user skip also surfaces through Error. Suppressing ErrorEvent here
                         // keeps a cancel from being reported as a failure.
                         if (!IsSkip)

@@ -8,6 +8,7 @@ using calriVio.Service.AppInstall;
 using calriVio.Service.AppStore;
 using calriVio.Service.AppTransPackage;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
+using calriVio.Service.iTunesBackup.DataExtract.ManifestExtractService;
 using calriVio.Service.MobileDeviceMonitor;
 using calriVio.Utilities.Plist;
 using calriVio.Utilities.PTApplication;
@@ -110,6 +111,9 @@ namespace Tests.AppDataTransfer
             Assert.Equal(false, ((Dictionary<string, object>)PListReadWrite.readPlist(Path.Combine(backup, "Status.plist")))["IsFullBackup"]);
             string key = BackupFolder.FileKey("AppDomain-com.example.notes", "Documents/notes.txt");
             Assert.Equal("my notes", File.ReadAllText(Path.Combine(backup, key.Substring(0, 2), key)));
+            // Its index, made from the shipped Manifest.db template, lists the file as 028 reads it.
+            var listed = mbdb.ReadMBSqliteDB(Path.Combine(backup, "Manifest.db"));
+            Assert.Contains(listed, f => f.Domain == "AppDomain-com.example.notes" && f.Path == "Documents/notes.txt");
             // The device's backup service does not start: the restore ends failed.
             Assert.Equal(new[] { -808 }, restoreCodes);
             Assert.False(completed[0]);

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using calriVio.Core.CloneMerge;
@@ -93,6 +94,30 @@ namespace Tests.BackupMerge
                 {
                     merged.CloseDb();
                 }
+            }
+        }
+
+        [Fact]
+        public void ACloneIntoABackupWithoutCallHistory_GivesItTheEmptyCallAndSafariHistoryStores()
+        {
+            using (var source = new BackupFolder("15.5"))
+            using (var target = new BackupFolder("15.4.1"))
+            {
+                Assert.True(new iOSBackupBuilder(true).StartBuild(source.Path, source.Path, null, target.Path, new CancellationTokenSource()));
+
+                // The shipped templates lie where the target's own readers look for them.
+                var cloned = new iOSDbFactory(target.Path);
+                try
+                {
+                    Assert.Empty(cloned.CallHistory.GetZCALLRECORD());
+                    Assert.Equal(new[] { "CallRecord", "Handle" }, cloned.CallHistory.getPRIMARYKEY().Select(k => k.Z_NAME));
+                    Assert.Empty(cloned.SafariHistory.GetHistoryItems());
+                }
+                finally
+                {
+                    cloned.CloseDb();
+                }
+                Assert.True(File.Exists(System.IO.Path.Combine(target.Path, "a3", "a3388bc3048d99c38f0f6c485177ebcc64de0514")));
             }
         }
     }

@@ -85,6 +85,8 @@ namespace Tests.Modules.Transfer
             _service.ErrorEvent += (name, message) => { errors.Add(name); _ended.Set(); };
             string target = Path.Combine(_folder, "export");
             Directory.CreateDirectory(target);
+            string usersFile = Path.Combine(target, "taxes.pdf");
+            File.WriteAllText(usersFile, "mine");
 
             _service.SetBackupOrToPC(false);
             _service.BackupFromiOSDevice(target, _devPtr, new List<string> { Notes }, AppDataType.AppData);
@@ -93,6 +95,8 @@ namespace Tests.Modules.Transfer
             Assert.Equal(new[] { TransferStepEnums.DecryptData }, _steps.ToArray());
             Assert.Equal(new[] { "H1QWE2" }, errors);
             Assert.Equal(new[] { -808 }, codes);
+            // The folder the user chose is not the run's to clear.
+            Assert.True(File.Exists(usersFile));
         }
     }
 }
