@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using calriVio.Interactive.Models.ManifestModel;
-using calriVio.Service.AppDownload;
-using calriVio.Service.AppInstall;
-using calriVio.Service.AppStore;
 using calriVio.Service.AppTransPackage;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.iTunesBackup.DataExtract.ManifestExtractService;
@@ -13,7 +10,6 @@ using calriVio.Service.MobileDeviceMonitor;
 using calriVio.Utilities.Plist;
 using calriVio.Utilities.PTApplication;
 using Claunia.PropertyList;
-using Prism.Ioc;
 using Tests.AppleDevice;
 using Tests.iOSDb;
 using Xunit;
@@ -81,11 +77,7 @@ namespace Tests.AppDataTransfer
         {
             var (monitor, devPtr) = FolderDevice.Connect(Path.Combine(_folder, "device"));
             // The program's container (stubs/Prism) with the services registered as the start registers them.
-            var registry = FolderDevice.Container(monitor);
-            registry.RegisterSingleton<IAppInstall, AppInstallService>();
-            registry.RegisterSingleton<IAppTransPackage, AppTransPackageService>();
-            registry.RegisterSingleton<IAppDownload, AppDownloadService>();
-            registry.RegisterSingleton<IAppStore, AppStoreService>();
+            FolderDevice.Container(monitor);
             string package = AppTransPackage();
             var service = new AppDataTransferService();
             var errors = new List<string>();

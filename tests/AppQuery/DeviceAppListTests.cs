@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using calriVio.Core.iTunesSupport.Application;
 using calriVio.Service.AppQuery;
-using calriVio.Service.AppStore;
 using Claunia.PropertyList;
 using Prism.Ioc;
 using Tests.AppleDevice;
@@ -39,8 +38,6 @@ namespace Tests.AppQuery
             File.WriteAllBytes(Path.Combine(_folder, "Apps", "com.example.todo", "Documents", "todo.db"), new byte[1000]);
             var (monitor, devPtr) = FolderDevice.Connect(_folder);
             var registry = FolderDevice.Container(monitor);
-            registry.RegisterSingleton<IAppStore, AppStoreService>();
-            registry.RegisterSingleton<IQueryApp, QueryAppService>();
 
             var apps = ((IContainerProvider)registry).Resolve<IQueryApp>().GetDeviceAppList(devPtr, true).OrderBy(a => a.BundleID);
 

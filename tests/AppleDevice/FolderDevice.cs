@@ -1,6 +1,14 @@
 using System;
 using System.IO;
 using System.Threading;
+using calriVio.Downloader.Business;
+using calriVio.Internet.NetworkToolkit;
+using calriVio.Service.AppDownload;
+using calriVio.Service.AppInstall;
+using calriVio.Service.AppQuery;
+using calriVio.Service.AppStore;
+using calriVio.Service.AppTransPackage;
+using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.MobileDeviceMonitor;
 using calriVio.Service.MobileDeviceMonitor.Services.Apple;
 using Claunia.PropertyList;
@@ -23,11 +31,21 @@ namespace Tests.AppleDevice
             PropertyListParser.SaveAsXml(values, new FileInfo(Path.Combine(folder, "Device.plist")));
         }
 
-        /// <summary>The program's container (stubs/Prism), holding the connected device's monitor.</summary>
+        /// <summary>
+        /// The program's container (stubs/Prism), holding the connected device's monitor and the
+        /// services the tool modules resolve, registered as the start (061 IOCRegister) registers them.
+        /// </summary>
         public static IContainerRegistry Container(IAppleDeviceMonitor monitor)
         {
             var registry = (IContainerRegistry)Activator.CreateInstance(typeof(IContainerRegistry).Assembly.GetType("Prism.Unity.UnityContainerExtension"), true);
             registry.RegisterInstance<IAppleDeviceMonitor>(monitor);
+            registry.RegisterSingleton<IAppStore, AppStoreService>();
+            registry.RegisterSingleton<IAppDownload, AppDownloadService>();
+            registry.RegisterSingleton<IDownload, Downloader>();
+            registry.RegisterSingleton<IQueryApp, QueryAppService>();
+            registry.RegisterSingleton<IAppDataTransfer, AppDataTransferService>();
+            registry.RegisterSingleton<IAppInstall, AppInstallService>();
+            registry.RegisterSingleton<IAppTransPackage, AppTransPackageService>();
             return registry;
         }
 

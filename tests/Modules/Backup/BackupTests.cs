@@ -4,16 +4,9 @@ using System.IO;
 using System.Threading;
 using AppTrans.Interactive.Enums.Backup;
 using AppTrans.Interactive.Enums.Transfer;
-using calriVio.Downloader.Business;
-using calriVio.Internet.NetworkToolkit;
-using calriVio.Service.AppDownload;
-using calriVio.Service.AppInstall;
-using calriVio.Service.AppQuery;
-using calriVio.Service.AppStore;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.MobileDeviceMonitor;
 using Claunia.PropertyList;
-using Prism.Ioc;
 using Tests.AppleDevice;
 using Xunit;
 using AppleMobileDeviceAPI = calriVio.Core.iTunesAPI.AppleMobileDeviceAPI;
@@ -53,12 +46,7 @@ namespace Tests.Modules.Backup
         {
             var (monitor, devPtr) = FolderDevice.Connect(Path.Combine(_folder, "device"));
             // The program's container (stubs/Prism).
-            var registry = FolderDevice.Container(monitor);
-            registry.RegisterSingleton<IAppDownload, AppDownloadService>();
-            registry.RegisterSingleton<IDownload, Downloader>();
-            registry.RegisterSingleton<IAppStore, AppStoreService>();
-            registry.RegisterSingleton<IAppInstall, AppInstallService>();
-            registry.RegisterSingleton<IQueryApp, QueryAppService>();
+            FolderDevice.Container(monitor);
             return devPtr;
         }
 

@@ -4,10 +4,7 @@ using System.IO;
 using System.Linq;
 using AppTrans.Interactive.Enums.Backup;
 using AppTrans.Interactive.Enums.Transfer;
-using calriVio.Service.AppDownload;
-using calriVio.Service.AppInstall;
 using calriVio.Service.AppQuery;
-using calriVio.Service.AppStore;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.MobileDeviceMonitor;
 using Claunia.PropertyList;
@@ -52,11 +49,6 @@ namespace Tests.Modules.Restore
             FolderDevice.Write(_folder, values);
             var (monitor, devPtr) = FolderDevice.Connect(_folder);
             var registry = FolderDevice.Container(monitor);
-            registry.RegisterSingleton<IAppStore, AppStoreService>();
-            registry.RegisterSingleton<IAppDownload, AppDownloadService>();
-            registry.RegisterSingleton<IAppInstall, AppInstallService>();
-            registry.RegisterSingleton<IQueryApp, QueryAppService>();
-            registry.RegisterSingleton<IAppDataTransfer, AppDataTransferService>();
             return ((IContainerProvider)registry, devPtr);
         }
 

@@ -5,9 +5,6 @@ using System.Linq;
 using System.Threading;
 using AppTrans.Interactive.Enums.Backup;
 using AppTrans.Interactive.Enums.Transfer;
-using calriVio.Service.AppDownload;
-using calriVio.Service.AppInstall;
-using calriVio.Service.AppStore;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.MobileDeviceMonitor;
 using Claunia.PropertyList;
@@ -47,10 +44,6 @@ namespace Tests.Modules.Transfer
             _devPtr = devPtr;
             // The program's container (stubs/Prism) with the services registered as the start registers them.
             var registry = FolderDevice.Container(monitor);
-            registry.RegisterSingleton<IAppInstall, AppInstallService>();
-            registry.RegisterSingleton<IAppDownload, AppDownloadService>();
-            registry.RegisterSingleton<IAppStore, AppStoreService>();
-            registry.RegisterSingleton<IAppDataTransfer, AppDataTransferService>();
             _service = (AppDataTransferService)((IContainerProvider)registry).Resolve<IAppDataTransfer>();
             _service.StepEvent += _steps.Add;
         }
