@@ -685,6 +685,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
             IQueryApp queryApp = ServiceLocator.Current.GetInstance<IQueryApp>();
             InitializationThread();
             IsSkip = false;
+            isContinues = true;
             _cancelToken = new CancellationTokenSource();
             IPhone iphone = appleInfo.GetPhone(devicePtr);
             // An Android device is recognised by having an IP. Otherwise the ID is treated as an
@@ -723,8 +724,6 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                     }
                 }
                 InstallAppToiPhone(insertAppList, queryKey, devicePtr, appKeyList);
-                // isContinues is only cleared by install errors and is never set back to true, so
-                // one all-fail run blocks later restores on this instance.
                 if (!isContinues)
                 {
                     CompleteEvent?.Invoke(false);
@@ -913,6 +912,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
             IQueryApp queryApp = ServiceLocator.Current.GetInstance<IQueryApp>();
             InitializationThread();
             IsSkip = false;
+            isContinues = true;
             _cancelToken = new CancellationTokenSource();
             string backupPath = queryApp.GetiTuneBackupPath(queryKey);
             IPhone iphone = appleInfo.GetPhone(devicePtr);
@@ -973,9 +973,9 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                     CompleteEvent?.Invoke(false);
                     ResultDataManager.Instance.Record(TransmissionType.PhoneTransferToPhone, EnumTransferResult.Fail, code);
                 };
-                // Restore returns before completion, then execution falls through to the success
-                // events below. With data, CompleteEvent(true) can fire twice.
+                // Restore returns after its Completed or Error handler has reported the result.
                 restoreDevice.Restore(BackupTypeEnum.Backup);
+                return;
             }
             StepEvent?.Invoke(TransferStepEnums.FinishedStep);
             CompleteEvent.Invoke(true);

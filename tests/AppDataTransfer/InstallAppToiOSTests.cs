@@ -45,10 +45,10 @@ namespace Tests.AppDataTransfer
             Directory.Delete(_folder, true);
         }
 
-        /// <summary>An app package as the backup screen packs it: the app's store details, its IPA and its files.</summary>
-        private string AppTransPackage()
+        /// <summary>An app package, made in the folder as the backup screen packs it: the app's store details, its IPA and its files.</summary>
+        internal static string AppTransPackage(string folder)
         {
-            string staging = Path.Combine(_folder, "Notes");
+            string staging = Path.Combine(folder, "Notes");
             Directory.CreateDirectory(Path.Combine(staging, "Payload"));
             var metadata = new Dictionary<string, object>() { { "softwareVersionBundleId", "com.example.notes" }, { "itemName", "Notes" }, { "bundleVersion", "2.1" } };
             using (var ipa = new ZipArchive(File.Create(Path.Combine(staging, "Payload", "Notes.ipa")), ZipArchiveMode.Create))
@@ -64,10 +64,10 @@ namespace Tests.AppDataTransfer
                 { "Applications", new Dictionary<string, object>() { { "com.example.notes", new Dictionary<string, object>() { { "CFBundleIdentifier", "com.example.notes" } } } } },
             };
             PListReadWrite.writeBinary(metadata, Path.Combine(staging, "iTunesMetadata.plist"));
-            string notes = Path.Combine(_folder, "notes.txt");
+            string notes = Path.Combine(folder, "notes.txt");
             File.WriteAllText(notes, "my notes");
             var files = new List<ManifestDataModel>() { new ManifestDataModel(new MBFileRecord() { Domain = "AppDomain-com.example.notes", Path = "Documents/notes.txt" }) { FileBackUpPath = notes, IsFile = true, IsFileExist = true } };
-            string package = Path.Combine(_folder, "Notes.apptrans");
+            string package = Path.Combine(folder, "Notes.apptrans");
             new AppTransPackageService().CreateAppTransMapPackage(files, staging, package);
             return package;
         }
@@ -78,7 +78,7 @@ namespace Tests.AppDataTransfer
             var (monitor, devPtr) = FolderDevice.Connect(Path.Combine(_folder, "device"));
             // The program's container (stubs/Prism) with the services registered as the start registers them.
             FolderDevice.Container(monitor);
-            string package = AppTransPackage();
+            string package = AppTransPackage(_folder);
             var service = new AppDataTransferService();
             var errors = new List<string>();
             var appTypes = new List<int>();

@@ -10,6 +10,7 @@ using calriVio.Service.AppStore;
 using calriVio.Service.AppTransPackage;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.MobileDeviceMonitor;
+using calriVio.Service.MobileDeviceMonitor.Services.Android;
 using calriVio.Service.MobileDeviceMonitor.Services.Apple;
 using Claunia.PropertyList;
 using Prism.Ioc;
@@ -39,6 +40,7 @@ namespace Tests.AppleDevice
         {
             var registry = (IContainerRegistry)Activator.CreateInstance(typeof(IContainerRegistry).Assembly.GetType("Prism.Unity.UnityContainerExtension"), true);
             registry.RegisterInstance<IAppleDeviceMonitor>(monitor);
+            registry.RegisterSingleton<IAndroidDeviceMonitor, AndroidDeviceMonitorSerivce>();
             registry.RegisterSingleton<IAppStore, AppStoreService>();
             registry.RegisterSingleton<IAppDownload, AppDownloadService>();
             registry.RegisterSingleton<IDownload, Downloader>();

@@ -9,6 +9,7 @@ using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.MobileDeviceMonitor;
 using Claunia.PropertyList;
 using Prism.Ioc;
+using Tests.AppDataTransfer;
 using Tests.AppleDevice;
 using Tests.BackupDecryption;
 using Tests.iOSDb;
@@ -27,6 +28,7 @@ namespace Tests.Modules.Restore
     public class RestoreToiPhoneTests : IDisposable
     {
         private const string Diary = "com.example.diary";
+        private const string Notes = "com.example.notes";
         private readonly string _folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
         public void Dispose()
@@ -52,16 +54,23 @@ namespace Tests.Modules.Restore
             return ((IContainerProvider)registry, devPtr);
         }
 
-        /// <summary>
-        /// The app data restored as the transfer screen starts it; the steps and results it reports.
-        /// </summary>
-        private static (TransferStepEnums[] steps, List<bool> completed) Restore(IContainerProvider provider, string queryKey, string devPtr)
+        /// <summary>The transfer service as registered, with the steps and results it reports.</summary>
+        private static (IAppDataTransfer transfer, List<TransferStepEnums> steps, List<bool> completed) Transfer(IContainerProvider provider)
         {
             var transfer = provider.Resolve<IAppDataTransfer>();
             var steps = new List<TransferStepEnums>();
             var completed = new List<bool>();
             transfer.StepEvent += steps.Add;
             transfer.CompleteEvent += completed.Add;
+            return (transfer, steps, completed);
+        }
+
+        /// <summary>
+        /// The app data restored as the transfer screen starts it; the steps and results it reports.
+        /// </summary>
+        private static (TransferStepEnums[] steps, List<bool> completed) Restore(IContainerProvider provider, string queryKey, string devPtr)
+        {
+            var (transfer, steps, completed) = Transfer(provider);
             transfer.RestoreiTunesByQueryKey(new List<string>(), new List<string> { Diary }, queryKey, devPtr, AppDataType.AppData);
             return (steps.Distinct().ToArray(), completed);
         }
@@ -104,6 +113,59 @@ namespace Tests.Modules.Restore
                 var (steps, completed) = Restore(provider, queryKey, devPtr);
                 AssertRestoredToTheDevice(steps, completed);
             }
+        }
+
+        /// <summary>
+        /// An AppTrans backup of one app with its data, as 034 writes it: its Info.plist and the
+        /// app's package. It is opened as the AppTrans backup list opens it, and its apps are listed.
+        /// </summary>
+        private string AppTransBackup(IContainerProvider provider)
+        {
+            string folder = Path.Combine(_folder, "backup");
+            Directory.CreateDirectory(folder);
+            var app = new NSDictionary { { "name", "Notes" }, { "fileName", Path.GetFileName(InstallAppToiOSTests.AppTransPackage(folder)) } };
+            var info = new NSDictionary { { Notes, app }, { "Backup Type", 204 } };
+            PropertyListParser.SaveAsBinary(info, new FileInfo(Path.Combine(folder, "Info.plist")));
+            var queryApp = provider.Resolve<IQueryApp>();
+            string queryKey = queryApp.GetEncryptBackupQueryKey(folder, null);
+            Assert.Single(queryApp.GetAppListByQueryKey(queryKey));
+            return queryKey;
+        }
+
+        [Fact]
+        public void AnAppTransBackupsData_ThatTheDeviceRefuses_EndsFailed()
+        {
+            var (provider, devPtr) = Connect();
+            string queryKey = AppTransBackup(provider);
+            var (transfer, steps, completed) = Transfer(provider);
+
+            // A data-only backup (RestoreTransferViewModel).
+            transfer.RestoreAppTransNoApp(new List<string>(), new List<string> { Notes }, queryKey, devPtr, AppDataType.AppData);
+
+            // The device's backup service reports its refusal (as Error, then Completed); no success follows.
+            Assert.Contains(TransferStepEnums.RestoreAppData, steps);
+            Assert.NotEmpty(completed);
+            Assert.DoesNotContain(true, completed);
+        }
+
+        [Fact]
+        public void AfterEveryInstallFailed_ALaterDataRestoreStillRestoresTheData()
+        {
+            var (provider, devPtr) = Connect();
+            string queryKey = AppTransBackup(provider);
+            var (transfer, steps, completed) = Transfer(provider);
+            var apps = new List<string> { Notes };
+
+            // The app and its data: the device's installer refuses the app, so the run ends there.
+            transfer.RestoreAppTransPackge(apps, apps, queryKey, devPtr, AppDataType.All);
+            Assert.Equal(new[] { false }, completed);
+            Assert.DoesNotContain(TransferStepEnums.RestoreAppData, steps);
+
+            // The same backup's data alone, on the same service.
+            completed.Clear();
+            transfer.RestoreAppTransPackge(new List<string>(), apps, queryKey, devPtr, AppDataType.AppData);
+            Assert.Contains(TransferStepEnums.RestoreAppData, steps);
+            Assert.NotEmpty(completed);
         }
 
         /// <summary>
