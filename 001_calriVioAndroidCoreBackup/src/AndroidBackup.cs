@@ -4,8 +4,8 @@
  * each one the same SELLEVEXDevice, the phone address and the backup folder. Converter progress fills
  * the first 80% of the reported progress, and packing the folder into a .bak file fills the last
  * 20%. After packing, the temporary folder is deleted and CompleteEvent reports whether the run
- * was skipped and the path of the packed file. Pause and skip requests are passed to the converter
- * that is running at the time.
+ * was neither skipped nor failed in packing, and the path of the packed file. Pause and skip
+ * requests are passed to the converter that is running at the time.
  */
 using System;
 using System.Collections.Generic;
@@ -180,8 +180,8 @@ namespace calriVio.AndroidCore.Backup
                 DeleteBackTmepFiles();
             }
 
-            // The first argument depends only on IsSkip.
-            CompleteEvent?.Invoke(!IsSkip, filepath);
+            // The first argument is false when the run was skipped or packing failed.
+            CompleteEvent?.Invoke(!IsSkip && filepath != null, filepath);
         }
 
         private void DeleteBackTmepFiles()
