@@ -73,7 +73,7 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
                         savedApkList.Apk.Add(selleVexApk);
                     }
 
-                    OnCompleted(taskId, r);
+                    OnCompleted(task, r);
                 });
             }
 

@@ -67,7 +67,7 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
                         savedAppList.App.Add(iMBapp);
                     }
 
-                    OnCompleted(taskId, r);
+                    OnCompleted(task, r);
                 });
 
             }
