@@ -84,12 +84,12 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
 
         private string GetSavePath(SELLEVEXMedia selleVexAudio)
         {
-            // The cut phone path is joined under Card/Musics and then URL-decoded as UTF-8. For
+            // The cut phone path is URL-decoded as UTF-8 and then joined under Card/Musics. For
             // example, Music/My%20Song.mp3 becomes Music/My Song.mp3. The decoded path is checked,
             // not the encoded one.
             var pathUrlPath = AndroidPathUtil.CutAndroidPath(selleVexAudio.MUrl);
-            var folderName = Path.Combine(Path.Combine(_backupPath, "Card", "Musics"), pathUrlPath);
-            folderName = GetPathInBackupFolder(HttpUtility.UrlDecode(folderName, Encoding.UTF8));
+            var folderName = Path.Combine(Path.Combine(_backupPath, "Card", "Musics"), HttpUtility.UrlDecode(pathUrlPath, Encoding.UTF8));
+            folderName = GetPathInBackupFolder(folderName);
             // Removing every occurrence of MName from the file path leaves the folder to create,
             // which is checked again before Directory.CreateDirectory.
             var directory = GetPathInBackupFolder(folderName.Replace(selleVexAudio.MName, ""));

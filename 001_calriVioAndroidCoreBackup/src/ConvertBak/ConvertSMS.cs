@@ -92,10 +92,9 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
             var dirPath = Path.Combine(_backupPath, "Card\\Android\\data\\com.calrivio.phonetrans\\cache\\Message\\Attachments");
 
             filename = attachment.APartId.ToString() ?? "";
-            savePath = Path.Combine(dirPath, filename);
-            savePath = HttpUtility.UrlDecode(savePath, Encoding.UTF8);
-            // The path is URL-decoded before the containment check, so the check sees the same
-            // path the file is written to.
+            // Only the name is URL-decoded, before the containment check, so the check sees the
+            // same path the file is written to.
+            savePath = Path.Combine(dirPath, HttpUtility.UrlDecode(filename, Encoding.UTF8));
             CheckInsideFolder(dirPath, savePath);
             if (!Directory.Exists(dirPath))
                 Directory.CreateDirectory(dirPath);

@@ -75,10 +75,9 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
         private string GetSavePath(SELLEVEXMedia imbvideo)
         {
             var videosRoot = Path.Combine(_backupPath, "Card", "Videos");
-            var dirPath = Path.Combine(videosRoot, AndroidPathUtil.CutAndroidPath(imbvideo.MUrl));
+            var dirPath = Path.Combine(videosRoot, HttpUtility.UrlDecode(AndroidPathUtil.CutAndroidPath(imbvideo.MUrl), Encoding.UTF8));
 
             var savePath = Path.Combine(dirPath);
-            savePath = HttpUtility.UrlDecode(savePath, Encoding.UTF8);
             CheckInsideFolder(videosRoot, savePath);
             // Removing the video name from the full path leaves its folder, which is checked again
             // and then created.
