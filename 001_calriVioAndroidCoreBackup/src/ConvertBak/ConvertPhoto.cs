@@ -106,10 +106,10 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
         private string GetSavePath(SELLEVEXAlbum.Types.Photo photo)
         {
             var pathUrlPath = AndroidPathUtil.CutAndroidPath(photo.PUrl);
-            var folderName = Path.Combine(Path.Combine(_backupPath, "Card", "Photos"), pathUrlPath);
             // URL-decoding as UTF-8 turns escapes such as %20 into the characters they encode
             // before the path is used on disk.
-            folderName = HttpUtility.UrlDecode(folderName, Encoding.UTF8);
+            pathUrlPath = HttpUtility.UrlDecode(pathUrlPath, Encoding.UTF8);
+            var folderName = Path.Combine(Path.Combine(_backupPath, "Card", "Photos"), pathUrlPath);
             // Everything from ?filetype= onward is dropped so the query part of the URL does not
             // end up in the file name.
             if (folderName.Contains("?filetype="))
