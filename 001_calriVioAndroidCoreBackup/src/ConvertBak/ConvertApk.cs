@@ -70,7 +70,7 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
                 {
                     if (r)
                     {
-                        savedApkList.Apk.Add(selleVexApk);
+                        lock (savedApkList.Apk) { savedApkList.Apk.Add(selleVexApk); }
                     }
 
                     OnCompleted(task, r);
@@ -81,7 +81,10 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
 
             // This runs after WaitTaskFinished, so the list it writes holds the items the
             // callbacks added.
-            SaveBak(savedApkList, MenuItemCategory.File_Apk);
+            lock (savedApkList.Apk)
+            {
+                SaveBak(savedApkList, MenuItemCategory.File_Apk);
+            }
             return true;
         }
 

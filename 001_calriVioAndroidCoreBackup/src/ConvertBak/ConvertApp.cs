@@ -64,7 +64,7 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
                 {
                     if (r)
                     {
-                        savedAppList.App.Add(iMBapp);
+                        lock (savedAppList.App) { savedAppList.App.Add(iMBapp); }
                     }
 
                     OnCompleted(task, r);
@@ -75,7 +75,10 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
             WaitTaskFinished();
 
              // This runs after WaitTaskFinished, so it writes the list the callbacks have filled.
-             SaveBak(savedAppList, MenuItemCategory.App);
+             lock (savedAppList.App)
+             {
+                 SaveBak(savedAppList, MenuItemCategory.App);
+             }
             return true;
         }
 

@@ -67,7 +67,7 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
                 {
                     if (r)
                     {
-                        savedBookList.Book.Add(selleVexBook);
+                        lock (savedBookList.Book) { savedBookList.Book.Add(selleVexBook); }
                     }
 
                     OnCompleted(task, r);
@@ -76,7 +76,10 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
             WaitTaskFinished();
 
             // Saved after WaitTaskFinished, so it holds the books the callbacks recorded.
-            SaveBak(savedBookList, MenuItemCategory.File_Book);
+            lock (savedBookList.Book)
+            {
+                SaveBak(savedBookList, MenuItemCategory.File_Book);
+            }
             return true;
         }
         /// <summary>

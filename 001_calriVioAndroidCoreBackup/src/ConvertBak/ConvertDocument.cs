@@ -66,7 +66,7 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
                 {
                     if (r)
                     {
-                        savedDocumentList.Document.Add(selleVexDocument);
+                        lock (savedDocumentList.Document) { savedDocumentList.Document.Add(selleVexDocument); }
                     }
 
                     OnCompleted(task, r);
@@ -78,7 +78,10 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
             WaitTaskFinished();
 
             // This runs after WaitTaskFinished, so it writes the list the callbacks have filled.
-            SaveBak(savedDocumentList, MenuItemCategory.File_Document);
+            lock (savedDocumentList.Document)
+            {
+                SaveBak(savedDocumentList, MenuItemCategory.File_Document);
+            }
             return true;
         }
 

@@ -67,7 +67,7 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
                 {
                     if (r)
                     {
-                        savedAudioList.Audio.Add(selleVexAudio);
+                        lock (savedAudioList.Audio) { savedAudioList.Audio.Add(selleVexAudio); }
                     }
 
                     OnCompleted(task, r);
@@ -78,7 +78,10 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
             WaitTaskFinished();
 
             // Saved after WaitTaskFinished, so it holds the items the callbacks recorded.
-            SaveBak(savedAudioList, MenuItemCategory.File_Audio);
+            lock (savedAudioList.Audio)
+            {
+                SaveBak(savedAudioList, MenuItemCategory.File_Audio);
+            }
             return true;
         }
 

@@ -87,7 +87,7 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
                     {
                         if (r)
                         {
-                            emptyAlbum.Photo.Add(image);
+                            lock (savedPhotoList) { emptyAlbum.Photo.Add(image); }
                         }
 
                         OnCompleted(task, r);
@@ -99,7 +99,10 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
             WaitTaskFinished();
 
             // This runs after WaitTaskFinished, so the albums hold the photos the callbacks added.
-            SaveBak(savedPhotoList, MenuItemCategory.File_Image);
+            lock (savedPhotoList)
+            {
+                SaveBak(savedPhotoList, MenuItemCategory.File_Image);
+            }
             return true;
         }
 

@@ -67,7 +67,7 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
                 {
                     if (r)
                     {
-                        savedRingtoneList.Ringtone.Add(selleVexRingtone);
+                        lock (savedRingtoneList.Ringtone) { savedRingtoneList.Ringtone.Add(selleVexRingtone); }
                     }
 
                     OnCompleted(task, r);
@@ -77,7 +77,10 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
             WaitTaskFinished();
 
             // Saved after WaitTaskFinished, so it lists the ringtones the callbacks recorded.
-            SaveBak(savedRingtoneList, MenuItemCategory.File_Wallpaper);
+            lock (savedRingtoneList.Ringtone)
+            {
+                SaveBak(savedRingtoneList, MenuItemCategory.File_Wallpaper);
+            }
             return true;
         }
 

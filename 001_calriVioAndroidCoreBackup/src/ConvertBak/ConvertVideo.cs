@@ -61,13 +61,16 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
 
                 }, threadName: "BackupVideo", callback: (bool r) =>
                 {
-                    if (r) video.Video.Add(imbvideo);
+                    if (r) { lock (video.Video) { video.Video.Add(imbvideo); } }
                     OnCompleted(msgId, r);
                 });
 
             }
             WaitTaskFinished();
-            SaveBak(video, PhoneTrans.Enums.DeviceData.MenuItemCategory.Video);
+            lock (video.Video)
+            {
+                SaveBak(video, PhoneTrans.Enums.DeviceData.MenuItemCategory.Video);
+            }
             return true;
         }
 

@@ -56,12 +56,15 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
                     // path D:\Bak, D:\Bak\Card\Zips\a.zip gives /Card/Zips/a.zip.
                     zip.DPath =  savePath.Replace(_backupPath, "").Replace("\\", "/");
 
-                }, callback: (bool r) => { if (r) zips.Zipped.Add(zip); OnCompleted(zipId, r); });
+                }, callback: (bool r) => { if (r) { lock (zips.Zipped) { zips.Zipped.Add(zip); } } OnCompleted(zipId, r); });
 
             }
 
             WaitTaskFinished();
-            SaveBak(zips, PhoneTrans.Enums.DeviceData.MenuItemCategory.Zip);
+            lock (zips.Zipped)
+            {
+                SaveBak(zips, PhoneTrans.Enums.DeviceData.MenuItemCategory.Zip);
+            }
             return true;
         }
 
