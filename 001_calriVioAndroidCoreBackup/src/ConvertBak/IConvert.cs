@@ -87,7 +87,7 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
             // completed downloads, so 1 of 4 gives 25.
             if (_totalSize == 0)
             {
-                args.progress = (downloadedCount) * 100.0 / totalDownloadCount;
+                args.progress = (downloadedCount + 1) * 100.0 / totalDownloadCount;
                 OnBackupProgressEvent(args);
             }
 
