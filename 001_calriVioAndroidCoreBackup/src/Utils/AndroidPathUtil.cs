@@ -24,7 +24,7 @@ namespace calriVio.AndroidCore.Backup.Utils
             }
             if (newPath.StartsWith("/storage/sdcard0"))
             {
-                newPath = newPath.Replace("/storage/sdcard0", "");
+                newPath = newPath.Replace("/storage/sdcard0", "").TrimStart('/');
             }
             if (newPath.StartsWith("/storage/"))
             {
