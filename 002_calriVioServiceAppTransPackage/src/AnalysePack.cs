@@ -32,8 +32,8 @@ namespace calriVio.Service.AppTransPackage
             foreach (string item in packs)
             {
                 PackFileEunm appCategory = CheckAppCategory(item);
-                // A path that is not a zip archive throws here from CheckAppCategory and stops the
-                // whole loop; nothing is caught.
+                // A path that cannot be read as a zip archive is classed by CheckAppCategory as
+                // unknown.
                 dic[appCategory].Add(item);
             }
 
@@ -61,6 +61,8 @@ namespace calriVio.Service.AppTransPackage
                 // Any other file is read as a zip, and the first entry ending in .apk/.xapk or
                 // .ipa decides the kind; a zip holding both kinds is classed by whichever entry
                 // comes first.
+                try
+                {
                 using (ZipInputStream unziper = new ZipInputStream(File.OpenRead(path)))
                 {
                     ZipEntry file;
@@ -71,6 +73,11 @@ namespace calriVio.Service.AppTransPackage
                         else if (file.Name.EndsWith(".ipa"))
                             return PackFileEunm.IPhonePack;
                     }
+                }
+                }
+                catch (Exception ex)
+                {
+                    Trace.TraceError("CheckAppCategory read as zip failed:" + ex.Message);
                 }
             }
             return PackFileEunm.unknown;
