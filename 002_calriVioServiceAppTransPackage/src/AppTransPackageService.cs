@@ -70,8 +70,7 @@ namespace calriVio.Service.AppTransPackage
         public void CreateAppTransPackage(List<ManifestDataModel> manifestDatas, string sourcePath,
             string targePath, Func<MBFileRecord, string> decrypFunc = null)
         {
-            // Despite the plain-name intent, this path also goes through EncodeFilePath, so it
-            // adds to whatever map state the instance already holds.
+            // This path keeps the original names and writes no map file.
             CreateFileStruct(manifestDatas, sourcePath, decrypFunc);
             MakePackage(sourcePath, targePath);
         }
@@ -119,16 +118,12 @@ namespace calriVio.Service.AppTransPackage
                     ResultDataManager.Instance.Record(TransmissionType.AppTrans, EnumTransferResult.DataCopyFailed, CorrectStringTool.TryGetFileName(targePath));
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
 
-                // Only an exception whose hash code is -39 is recorded as a write failure; every
-                // other exception is swallowed without a record.
-                if (ex.GetHashCode() == -39)
-                {
-                    //压缩失败
-                    ResultDataManager.Instance.Record(TransmissionType.AppTrans, EnumTransferResult.FailedWrite, CorrectStringTool.TryGetFileName(targePath));
-                }
+                // Any exception while packing is recorded as a write failure.
+                //压缩失败
+                ResultDataManager.Instance.Record(TransmissionType.AppTrans, EnumTransferResult.FailedWrite, CorrectStringTool.TryGetFileName(targePath));
             }
         }
 
@@ -143,7 +138,7 @@ namespace calriVio.Service.AppTransPackage
                 {
                     // FileTool.CopyFile is relied on to create the target folders; nothing here
                     // creates them for files.
-                    string targetPath = Path.Combine(containerPath, EncodeFilePath( p.FilePath));
+                    string targetPath = Path.Combine(containerPath, p.FilePath);
                     // When a decrypt function is given it supplies the source file path instead of
                     // the stored backup path.
                     FileTool.CopyFile(decrypFunc != null ? decrypFunc(p.MbFileRecord) : p.FileBackUpPath,
@@ -151,7 +146,7 @@ namespace calriVio.Service.AppTransPackage
                 }
                 else
                 {
-                    string targetPath = Path.Combine(containerPath, EncodeFilePath( p.FilePath));
+                    string targetPath = Path.Combine(containerPath, p.FilePath);
                     if (!targetPath.IsExistsFolder())
                     {
                         Directory.CreateDirectory(targetPath);
