@@ -71,10 +71,6 @@ namespace PhoneTrans.Query.Android.Data
                 if(_queryList.ContainsKey(desHashString))
                 {
                     model = _queryList[desHashString];
-                    // Only the latest category is kept. Conversion uses whatever QueryType holds
-                    // when it runs, so a caller still waiting on the model can receive a later
-                    // call's category.
-                    model.QueryType = dataType;
                 }
                 else
                 {
@@ -87,7 +83,12 @@ namespace PhoneTrans.Query.Android.Data
                 }
             }
             // Runs outside _lockQuery, so a long parse of one folder does not block other folders.
-            return Query(model);
+            // The category is set under the model's lock, so each caller converts its own.
+            lock (model.LockQuery)
+            {
+                model.QueryType = dataType;
+                return Query(model);
+            }
         }
         /// <summary>
         /// An unknown path does nothing. Setting IsCancel makes a lookup that still holds the
