@@ -31,8 +31,9 @@ namespace calriVio.QRCoder
                 }
                 // Five pixels per module; the logo covers 30 percent of the width with a 4-pixel
                 // border.
-                var qrCodeImage = qrCode.GetGraphic(5, Color.Black, Color.White, iConBmp, 30, 4, false);
-
+                using (qrCode)
+                using (iConBmp)
+                using (var qrCodeImage = qrCode.GetGraphic(5, Color.Black, Color.White, iConBmp, 30, 4, false))
                 using (var ms = new MemoryStream())
                 {
                     qrCodeImage.Save(ms, ImageFormat.Jpeg);
