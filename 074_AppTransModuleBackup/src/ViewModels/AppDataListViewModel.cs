@@ -141,8 +141,8 @@ namespace AppTrans.Module.Backup.ViewModels
             if (_backupParameter.SourceType == TransferDataType.iOS)
             {
                 // FirstOrDefault returns null if the device pointer is not in the device list,
-                // which throws here.
-                if (DataType != AppDataType.App && GetDeviceInfoAll().FirstOrDefault(j => j.DeviceId == _backupParameter.DevicePtr).IsDeviceEncrpyted)
+                // and the device is then treated as not encrypted.
+                if (DataType != AppDataType.App && GetDeviceInfoAll().FirstOrDefault(j => j.DeviceId == _backupParameter.DevicePtr)?.IsDeviceEncrpyted == true)
                 {
                     List<string> LoginResult = new List<string>();
                     //1. 弹出window提示输入密码

@@ -113,9 +113,9 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
             bool ret = true;
             if (_transferParameter.SourceType == TransferDataType.iOS)
             {
-                // FirstOrDefault gives null when the id is not listed, and reading the flag then
-                // throws.
-                if (GetDeviceInfoAll().FirstOrDefault(j => j.DeviceId ==_transferParameter.SourceDeviceID).IsDeviceEncrpyted)
+                // FirstOrDefault gives null when the id is not listed, and the device is then
+                // treated as not encrypted.
+                if (GetDeviceInfoAll().FirstOrDefault(j => j.DeviceId ==_transferParameter.SourceDeviceID)?.IsDeviceEncrpyted == true)
                 {
                     List<string> LoginResult = new List<string>();
                     DialogParameters window = new DialogParameters();
