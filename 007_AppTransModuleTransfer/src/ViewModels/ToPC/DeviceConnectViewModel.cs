@@ -376,6 +376,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPC
             // A missing product type is stored as a null value. A missing version in the next
             // entry adds nothing to the string.
             _transferParameter.GoogleTraceDic.Add("cd5", device.ProductType?.ToString());
+            _transferParameter.DeviceVersion = device.Version;
             _transferParameter.GoogleTraceDic.Add("cd6", device.DeviceType.ToString() + _transferParameter.DeviceVersion?.ToString());
             _transferParameter.GoogleTraceDic.Add("cd7", "Windows");
 
