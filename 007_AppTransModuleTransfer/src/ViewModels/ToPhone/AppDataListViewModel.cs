@@ -170,8 +170,12 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                                     j.IsApk = true;
                                     j.APKLoadColor = Brushes.Transparent;
                                     // Only fresh network hits are added for caching. ApplistDic is
-                                    // a plain Dictionary and is written from the concurrent tasks.
-                                    ApplistDic.Add(FileTool.GetStringMD5(j.AppName + j.IOSVersion), j);
+                                    // a plain Dictionary written from the concurrent tasks, so each
+                                    // write holds its lock.
+                                    lock (ApplistDic)
+                                    {
+                                        ApplistDic[FileTool.GetStringMD5(j.AppName + j.IOSVersion)] = j;
+                                    }
                                 }
                                 else
                                 {
@@ -348,12 +352,12 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             _transferParameter.APKList.Clear();
 
             //检查当前恢复是否存在问题
+            _transferParameter.DataType = DataType;
             if (!CheckiOSRestoreCanContinue()) return;
 
             if (_transferParameter.STDeiveType == SourceToTargerType.IOSToIOS && !CheckDataType()) return;
 
 
-            _transferParameter.DataType = DataType;
             if (_transferParameter.STDeiveType == SourceToTargerType.IOSToIOS)
             {
                 AppDataList.ToList().ForEach(j =>
@@ -428,16 +432,18 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     SelectedAppList = AppDataList.ToList().FindAll(p => p.IsSelect);
                     if (!VerifySelectExecute())
                         return;
-                    // This pass only sets IndentifyName and isTargetExist. Packages already added
-                    // in the first pass are added again.
+                    // This pass adds the newly verified packages. Packages already added in the
+                    // first pass are not added again.
                     AppDataList.ToList().ForEach(j =>
                     {
                         PackageModel move = new PackageModel
                         {
                             IndentifyName = j.BundleID,
-                            isTargetExist = false
+                            isTargetExist = false,
+                            PackageName = j.AppName,
+                            Version = j.Version
                         };
-                        if (j.IsVertify && j.IsSelect)
+                        if (j.IsVertify && j.IsSelect && !_transferParameter.AppPackageList.Any(p => p.IndentifyName == j.BundleID))
                             _transferParameter.AppPackageList.Add(move);
                     });
 
@@ -692,7 +698,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
 
         private bool CheckiOSRestoreCanContinue()
         {
-            bool res = false;
+            bool res = true;
             // App-only transfers need no restore checks.
             if (_transferParameter.DataType == AppDataType.App || _transferParameter.DataType == AppDataType.App)
                 return true;
@@ -711,9 +717,8 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
 
             if(_transferParameter.SourceType == TransferDataType.iOS)
             {
-                // FirstOrDefault is dereferenced directly, so the source device must still be in
-                // the device list.
-                if (GetDeviceInfoAll().Where(j => j.DeviceId == _transferParameter.SourceDeviceID).FirstOrDefault().IsDeviceEncrpyted)
+                // A source device no longer in the device list is not checked for encryption.
+                if (GetDeviceInfoAll().Where(j => j.DeviceId == _transferParameter.SourceDeviceID).FirstOrDefault()?.IsDeviceEncrpyted == true)
                 {
                     res = EncrytBackupPassWord(_transferParameter.SourceDeviceID, _transferParameter.SourceDeviceName);                   
                 }
@@ -722,9 +727,11 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             {
                 res = true;
             }
+            if (!res)
+                return false;
 
             // When the target is a device, the method has already returned above, so this branch
-            // always sets res to true. That overwrites the source password result.
+            // always sets res to true. It is only reached after the source password result passed.
             if (_transferParameter.TargetType == TransferDataType.iOS)
             {
                 if (AppDataList.Count(J => J.BundleID == "net.whatsapp.WhatsApp") > 0 && GetDeviceInfoAll().Where(j => j.DeviceId == TargetDeviceID).FirstOrDefault().IsDeviceEncrpyted)
