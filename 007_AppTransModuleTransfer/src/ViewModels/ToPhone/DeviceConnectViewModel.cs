@@ -86,28 +86,28 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         }
 
         /// <summary>
-        /// The removal is sent to the main thread, so the emptiness check that follows may still
-        /// see the device being removed. In that case Next is not disabled here.
+        /// The lookup, the removal and the device-count check all run on the main thread, so Next
+        /// is disabled as soon as fewer than two devices remain.
         /// </summary>
         protected override void Apple_DisConnectionNotification(string devPtr)
         {
-            if (DeviceList.Any())
+            FunctionInvoke.InvokeByMainThread(() =>
             {
-                var findDevice = DeviceList.FirstOrDefault(p => devPtr.Equals(p.DeviceID));
-                if (null != findDevice)
+                if (DeviceList.Any())
                 {
-                    FunctionInvoke.InvokeByMainThread(() =>
+                    var findDevice = DeviceList.FirstOrDefault(p => devPtr.Equals(p.DeviceID));
+                    if (null != findDevice)
                     {
                         DeviceList.Remove(findDevice);
-                    });
 
-                    //移除设备后，判断当前列表是否有设备，如果没有就将next设置为fasle
-                    if (!DeviceList.Any())
-                    {
-                        NextBtnIsEnabled = false;
+                        //移除设备后，判断当前列表是否少于两台设备，如果是就将next设置为fasle
+                        if (DeviceList.Count < 2)
+                        {
+                            NextBtnIsEnabled = false;
+                        }
                     }
                 }
-            }
+            });
         }
 
 
@@ -123,23 +123,23 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         /// </summary>
         protected override void Android_DisConnectionNotification(string devPtr)
         {
-            if (DeviceList.Any())
+            FunctionInvoke.InvokeByMainThread(() =>
             {
-                var findDevice = DeviceList.FirstOrDefault(p => devPtr.Equals(p.DeviceID));
-                if (null != findDevice)
+                if (DeviceList.Any())
                 {
-                    FunctionInvoke.InvokeByMainThread(() =>
+                    var findDevice = DeviceList.FirstOrDefault(p => devPtr.Equals(p.DeviceID));
+                    if (null != findDevice)
                     {
                         DeviceList.Remove(findDevice);
-                    });
 
-                    //移除设备后，判断当前列表是否有设备，如果没有就将next设置为fasle
-                    if (!DeviceList.Any())
-                    {
-                        NextBtnIsEnabled = false;
+                        //移除设备后，判断当前列表是否少于两台设备，如果是就将next设置为fasle
+                        if (DeviceList.Count < 2)
+                        {
+                            NextBtnIsEnabled = false;
+                        }
                     }
                 }
-            }
+            });
         }
         #endregion
         /// <summary>
@@ -354,6 +354,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             // Rebuilt from the device store on each load, so a device that connected while the
             // page was away is not missed and one that left is not kept twice.
             DeviceList.Clear();
+            NextBtnIsEnabled = false;
             //每次加载时候，从设备仓库中获取当前列表
             var allDevices = this.GetDeviceInfoAll();
             if (allDevices.Any())
@@ -361,8 +362,8 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 allDevices.ForEach(p => {
                     CreateDevice(p);
                 });
-                // There is no else branch here; NextBtnIsEnabled keeps its earlier value when
-                // fewer than two devices load.
+                // There is no else branch here; NextBtnIsEnabled stays false, as set after the
+                // list is cleared, when fewer than two devices load.
                 if (DeviceList.Count() >= 2)
                 {
                     NextBtnIsEnabled = true;
@@ -386,8 +387,8 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
 
         /// <summary>
         /// Devices with a null or empty serial number are skipped. Only the first device added is
-        /// pre-marked as source: IsCheck is read from DeviceList on the calling thread, while the
-        /// Add is sent to the main thread.
+        /// pre-marked as source: IsCheck is set from DeviceList on the main thread, just before
+        /// the Add.
         /// </summary>
         void CreateDevice(Device device)
         {
@@ -396,8 +397,8 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 return;
             }
             var cbxd = device.CreateDevice();
-            cbxd.IsCheck = DeviceList.Any() ? false : true;
             FunctionInvoke.InvokeByMainThread(() => {
+                cbxd.IsCheck = DeviceList.Any() ? false : true;
                 DeviceList.Add(cbxd);
             });
         }
@@ -471,8 +472,8 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
 
 
         /// <summary>
-        /// Each side is highlighted when any item carries that side's mark. The brushes are set
-        /// without checking _isSwitched.
+        /// Each side is highlighted when any item carries that side's mark. When _isSwitched is
+        /// true the two brushes are then exchanged, matching the swapped pictures.
         /// </summary>
         void ChanggLineColor()
         {
@@ -493,6 +494,12 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             else
             {
                 RightLine = GetBrushValue("ColorLine");
+            }
+            if (_isSwitched)
+            {
+                Brush temp = LeftLine;
+                LeftLine = RightLine;
+                RightLine = temp;
             }
         }
         #endregion
