@@ -200,9 +200,9 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     return false;
                 }
 
-                // FirstOrDefault returns null if the device is not in the list, and reading
-                // IsDeviceEncrpyted then throws.
-                if (GetDeviceInfoAll().FirstOrDefault(j => j.DeviceId == _transferParameter.SourceDeviceID).IsDeviceEncrpyted)
+                // FirstOrDefault returns null if the device is not in the list, and the device is
+                // then treated as not encrypted.
+                if (GetDeviceInfoAll().FirstOrDefault(j => j.DeviceId == _transferParameter.SourceDeviceID)?.IsDeviceEncrpyted == true)
                 {
                     bool res = false;
                     // The password dialog must open on the UI thread; res is read after the
@@ -210,9 +210,9 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     // it.
                     ThreadInvoke.FunctionInvoke.InvokeByMainThread(
                         () => res = EncrytBackupPassWord(_transferParameter.SourceDeviceID, _transferParameter.SourceDeviceName));
-                    // With an encrypted source this returns here, so the target-side checks below
-                    // are not reached.
-                    return res;
+                    // With an encrypted source this stops here only if the password step fails;
+                    // otherwise the target-side checks below still run.
+                    if (!res) return false;
                 }
             }
             if (_transferParameter.TargetType == TransferDataType.iOS)
@@ -252,7 +252,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                     return false;
                 }
 
-                if (GetDeviceInfoAll().FirstOrDefault(j => j.DeviceId == _transferParameter.TargetDeviceID).IsDeviceEncrpyted)
+                if (GetDeviceInfoAll().FirstOrDefault(j => j.DeviceId == _transferParameter.TargetDeviceID)?.IsDeviceEncrpyted == true)
                 {
                     bool res = false;
                     ThreadInvoke.FunctionInvoke.InvokeByMainThread(
@@ -330,8 +330,9 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 }
                 return judge;
             }
-            catch
+            catch (System.Exception ex)
             {
+                Trace.TraceError(string.Format("CheckAndroidContinue failed: {0}", ex));
                 return false;
             }
         }
@@ -392,6 +393,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             // page is reloaded.
             if (_transferParameter.SourceDeviceID == devPtr) _transferParameter.SourceDeviceID = null;
             else if (_transferParameter.TargetDeviceID == devPtr) _transferParameter.TargetDeviceID = null;
+            else return;
             OnBack();
 
         }
