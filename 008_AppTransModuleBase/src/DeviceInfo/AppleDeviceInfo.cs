@@ -28,8 +28,8 @@ namespace AppTrans.Module.Base.DeviceInfo
         private string _deviceClass;
         public override string DeviceClass
         {
-            // The class getter returns the device name field, not the class field.
-            get => _deviceName;
+            // The class getter returns the device class field.
+            get => _deviceClass;
             set => SetProperty(ref _deviceClass, value);
         }
 
