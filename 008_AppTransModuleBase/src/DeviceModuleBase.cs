@@ -255,9 +255,11 @@ namespace AppTrans.Module.Base
             if (e.ConnectMode == 1 || e.ConnectMode == 2)
             {
                 new AndoridDeviceInfo().Refresh(e.DevPtr);
-                // Unlike the Apple handlers, this hook is not marshalled to the main thread, so
-                // overrides run on whatever thread the monitor raised the event from.
-                Android_NormalConnectionNotification(e.DevPtr, e.ConnectMode.ToEnum<UI_ConnectMode>());
+                // Like the Apple handlers, this hook is marshalled to the main thread.
+                FunctionInvoke.InvokeByMainThread(() =>
+                {
+                    Android_NormalConnectionNotification(e.DevPtr, e.ConnectMode.ToEnum<UI_ConnectMode>());
+                });
             }
         }
 
