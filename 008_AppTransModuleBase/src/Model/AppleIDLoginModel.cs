@@ -57,7 +57,7 @@ namespace AppTrans.Module.Base.Model
         public string AppleID
         {
             get => appleID;
-            set => SetProperty(ref appleID, value);
+            set => SetProperty(ref appleID, value, () => RaisePropertyChanged(nameof(AccountVisibility)));
         }
 
         private string password;
@@ -161,6 +161,7 @@ namespace AppTrans.Module.Base.Model
                 {
                     LoadDataVisibilitys = Visibility.Collapsed;
                     Verifing = false;
+                    VerifyButtonText = ResourcesContorler.ResourceManager.GetResourceValue("AppStore_LoginIn_Authorization");
                     // The second-factor result opens the two-factor dialog; login details are
                     // saved only if that dialog returns OK, and nothing else on this screen is
                     // updated.
@@ -189,8 +190,8 @@ namespace AppTrans.Module.Base.Model
                             VerifyOK = true;
                             _appStore.SaveLoginfo(loginInfo);
                             VerifyButtonText = ResourcesContorler.ResourceManager.GetResourceValue("AppStore_LoginIn_Success");
-                            // Assigned to the field, so no change notice is raised for this brush.
-                            verifyButtonBackground = ResourcesContorler.ResourceManager.GetBrushValue("Brush_Foreground_Success");
+                            // Assigned through the property, so the change notice is raised for this brush.
+                            VerifyButtonBackground = ResourcesContorler.ResourceManager.GetBrushValue("Brush_Foreground_Success");
                             ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<LoginSubEvent>().Publish(LoginInfo);
                         }
                     }
@@ -201,7 +202,7 @@ namespace AppTrans.Module.Base.Model
                         // Subscribers get the login details on failure as well as on success.
                         ServiceLocator.Current.GetInstance<IEventAggregator>().GetEvent<LoginSubEvent>().Publish(LoginInfo);
                         VerifyButtonText = ResourcesContorler.ResourceManager.GetResourceValue("AppStore_LoginIn_Authorization");
-                        verifyButtonBackground = ResourcesContorler.ResourceManager.GetBrushValue("Brush_Foreground_Wrong");
+                        VerifyButtonBackground = ResourcesContorler.ResourceManager.GetBrushValue("Brush_Foreground_Wrong");
                     }
                 });
             });
