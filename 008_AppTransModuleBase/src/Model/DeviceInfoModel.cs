@@ -129,17 +129,16 @@ namespace AppTrans.Module.Base.Model
 
         public void VetifyPassword()
         {
-            // The busy indicator is shown before the empty check, so an empty password returns
-            // with it still visible.
-            LoadDataVisibilitys = Visibility.Visible;
-            VerifyButtonText = "";
+            // The busy indicator is shown only after the empty check passes.
             if (string.IsNullOrEmpty(password))
             {
                 ErrorVisibility = Visibility.Visible;
-                // Written to the field, so no change notice is raised for this text.
-                errorText = ResourcesContorler.ResourceManager.GetResourceValue("PT_Encrypted_Alert_EnterError2");
+                // Set through the property so the change notice is raised for this text.
+                ErrorText = ResourcesContorler.ResourceManager.GetResourceValue("PT_Encrypted_Alert_EnterError2");
                 return;
             }
+            LoadDataVisibilitys = Visibility.Visible;
+            VerifyButtonText = "";
             IAppleDeviceMonitor deviceMonitorUtil = ServiceLocator.Current.GetInstance<IAppleDeviceMonitor>();
             IPhone phone = deviceMonitorUtil.GetPhone(AppleID);
             // The check runs on a worker thread; the result handler moves back to the main thread
@@ -178,7 +177,13 @@ namespace AppTrans.Module.Base.Model
 
                 // An empty new password is passed, so this call is used to test the entered one.
                 changeBackupPasswordEntity.ChangeBackupPassword(Password, "");
-            }, "VerifyDeviceBackupPassword", error => { errorText = ResourcesContorler.ResourceManager.GetResourceValue("PT_Encrypted_Alert_EnterError1"); });
+            }, "VerifyDeviceBackupPassword", error => FunctionInvoke.InvokeByMainThread(() =>
+            {
+                ErrorText = ResourcesContorler.ResourceManager.GetResourceValue("PT_Encrypted_Alert_EnterError1");
+                LoadDataVisibilitys = Visibility.Collapsed;
+                ErrorVisibility = Visibility.Visible;
+                vertifyComplelte?.Invoke(false, errorText, this);
+            }));
         }
 
 
