@@ -23,9 +23,8 @@ namespace AppTrans.Module.Base.Tools
             {
                 this._savePath = ApplicationTool.GetExportDocPath(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Calls");
             }
-            // The progress total counts only groups checked true, but the loop below also exports
-            // groups whose IsChecked is null, so _index can pass _count.
-            this._count = Enumerable.Count<SocialCallGroupModel>(this.socialDetailModel.CallCollection, (SocialCallGroupModel prop) => prop.IsChecked == new bool?(true));
+            // The progress total counts the same groups that the loop below exports.
+            this._count = Enumerable.Count<SocialCallGroupModel>(this.socialDetailModel.CallCollection, (SocialCallGroupModel prop) => prop.IsChecked != new bool?(false) && prop.CallList != null);
             foreach (SocialCallGroupModel current in this.socialDetailModel.CallCollection)
             {
                 // Null counts as selected here; only an explicit false skips a group.
@@ -33,12 +32,7 @@ namespace AppTrans.Module.Base.Tools
                 {
                     if (this.stopFlag)
                     {
-                        string[] arg_A5_0 = Directory.GetFiles(this._savePath, "*.*", SearchOption.AllDirectories);
-                        for (int i = 0; i < arg_A5_0.Length; i++)
-                        {
-                            string text = arg_A5_0[i];
-                            File.Delete(text);
-                        }
+                        break;
                     }
                     // Each group file gets a name from GetNewSavePath, so groups with the same
                     // title do not overwrite each other.
@@ -58,7 +52,7 @@ namespace AppTrans.Module.Base.Tools
             if (htmlData != null)
             {
                 string text = Encoding.UTF8.GetString(htmlData);
-                string path = Path.Combine(this._savePath, callGroup.CallTitle);
+                string path = Path.Combine(this._savePath, callGroup.CallTitle ?? "Calls");
                 string newSavePath = base.GetNewSavePath(path, ".html");
                 List<HtmlCallModel> list = new List<HtmlCallModel>();
                 foreach (SocialCallModel current in callGroup.CallList)
