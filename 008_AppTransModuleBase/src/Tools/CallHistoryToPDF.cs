@@ -46,12 +46,11 @@ namespace AppTrans.Module.Base.Tools
                 this._savePath = ApplicationTool.GetExportDocPath(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Calls");
             }
 
-            this._count = socialDetailModel.CallCollection.Count((SocialCallGroupModel prop) => prop.IsChecked == true);
+            this._count = socialDetailModel.CallCollection.Count((SocialCallGroupModel prop) => prop.IsChecked != false);
 
             foreach (SocialCallGroupModel current in socialDetailModel.CallCollection)
             {
-                // A null IsChecked is exported, yet the progress total counts only true, as in the
-                // HTML exporter.
+                // A null IsChecked is exported, and the progress total counts it too.
                 if (current.IsChecked != false)
                 {
                     // The document is created before the CallList check, so a group with no call
@@ -59,15 +58,6 @@ namespace AppTrans.Module.Base.Tools
                     this.CreateGroupPdfDocument(current);
                     if (current.CallList != null)
                     {
-                        if (this.stopFlag)
-                        {
-                            string[] arg_AA_0 = Directory.GetFiles(this._savePath, "*.*", SearchOption.AllDirectories);
-                            for (int i = 0; i < arg_AA_0.Length; i++)
-                            {
-                                string text = arg_AA_0[i];
-                                File.Delete(text);
-                            }
-                        }
                         int index = 0;
                         foreach (SocialCallModel current2 in current.CallList)
                         {
@@ -139,6 +129,7 @@ namespace AppTrans.Module.Base.Tools
             // resets to 0, and the first row lands at y 50.
             if (++index > ((double)this._pdfPage.Height - 50.0) / 50.0)
             {
+                this._pdfGfx.Dispose();
                 this._pdfPage = this._pdfDoc.AddPage();
                 this._pdfGfx = XGraphics.FromPdfPage(this._pdfPage);
                 index = 0;
@@ -214,8 +205,11 @@ namespace AppTrans.Module.Base.Tools
             System.Windows.Resources.StreamResourceInfo resourceStream = System.Windows.Application.GetResourceStream(new System.Uri(path));
             try
             {
-                var image = XImage.FromStream(resourceStream.Stream);
-                this._pdfGfx.DrawImage(image, new XRect(60.0, (double)offset, 12.0, 12.0));
+                using (Stream stream = resourceStream.Stream)
+                using (var image = XImage.FromStream(stream))
+                {
+                    this._pdfGfx.DrawImage(image, new XRect(60.0, (double)offset, 12.0, 12.0));
+                }
             }
             catch (Exception)
             {
