@@ -20,10 +20,10 @@ namespace AppTrans.Module.Base.Tools
 			{
 				this._savePath = ApplicationTool.GetExportDocPath(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Calls");
 			}
-			// The progress total counts only groups checked true, but the loop also writes groups
+			// The progress total counts every group the loop writes, including groups
 			// whose IsChecked is null.
 			this._count = Enumerable.Count(
-                this.socialDetailModel.CallCollection, (SocialCallGroupModel prop) => prop.IsChecked == new bool?(true));
+                this.socialDetailModel.CallCollection, (SocialCallGroupModel prop) => prop.IsChecked != new bool?(false));
 			foreach (SocialCallGroupModel current in this.socialDetailModel.CallCollection)
 			{
                 bool? isChecked = current.IsChecked;
@@ -37,7 +37,7 @@ namespace AppTrans.Module.Base.Tools
 					}
 					try
 					{
-						string newSavePath = base.GetNewSavePath(Path.Combine(this._savePath, current.CallTitle), ".txt");
+						string newSavePath = base.GetNewSavePath(Path.Combine(this._savePath, current.CallTitle ?? "Calls"), ".txt");
 						this._callType = new List<string>();
 						Array values = Enum.GetValues(typeof(AppTrans.Interactive.Enums.SocialApp.CallEnum));
 						foreach (var value in values)
@@ -70,8 +70,8 @@ namespace AppTrans.Module.Base.Tools
                                     streamWriter.WriteLine(string.Format(value2, new object[]
 									{
 										this._callType[(int)current2.CallType].PadRight(50),
-										current2.PhoneNumber.PadRight(50),
-										current2.DatetimeStr.PadRight(50)
+										(current2.PhoneNumber ?? string.Empty).PadRight(50),
+										(current2.DatetimeStr ?? string.Empty).PadRight(50)
 									}));
 								}
 							}
