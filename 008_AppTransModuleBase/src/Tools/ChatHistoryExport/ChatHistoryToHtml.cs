@@ -23,7 +23,7 @@ namespace AppTrans.Module.Base.Tools.ChatHistoryExport
                 _savePath = ApplicationTool.GetExportDocPath(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Chat");
             }
 
-            _count = socialDetailModel.ChatCollection.Count(prop => prop.IsChecked == true);
+            _count = socialDetailModel.ChatCollection.Count(prop => prop.IsChecked != false);
 
             foreach (SocialChatModel item in socialDetailModel.ChatCollection)
             {
@@ -40,12 +40,7 @@ namespace AppTrans.Module.Base.Tools.ChatHistoryExport
 
                 if (stopFlag)
                 {
-                    string[] remaindFils = Directory.GetFiles(_savePath, "*.*", SearchOption.AllDirectories);
-
-                    foreach (string file in remaindFils)
-                    {
-                        File.Delete(file);
-                    }
+                    break;
                 }
 
                 AddSignleChat(item);
@@ -180,7 +175,7 @@ namespace AppTrans.Module.Base.Tools.ChatHistoryExport
         {
             if (title == null)
             {
-                return null;
+                return "_";
             }
             foreach (char c in Path.GetInvalidFileNameChars())
             {
