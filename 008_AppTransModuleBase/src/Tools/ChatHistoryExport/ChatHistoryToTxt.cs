@@ -17,7 +17,7 @@ namespace AppTrans.Module.Base.Tools.ChatHistoryExport
                 _savePath = ApplicationTool.GetExportDocPath(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Chat");
             }
 
-            _count = socialDetailModel.ChatCollection.Count(prop => prop.IsChecked == true);
+            _count = socialDetailModel.ChatCollection.Count(prop => prop.IsChecked != false);
 
             string attachmentPath = Path.Combine(_savePath, "Attachment");
 
@@ -103,6 +103,7 @@ namespace AppTrans.Module.Base.Tools.ChatHistoryExport
                         streamWriter.WriteLine(string.Format(formatStr, msgModel.MsgDateStr.PadRight(50), isSendString.PadRight(50), msgString.PadRight(50)));
                     }
                     _index++;
+                    ProgressValueEvent();
                     streamWriter.Close();
                 }
             }
@@ -119,7 +120,7 @@ namespace AppTrans.Module.Base.Tools.ChatHistoryExport
         {
             if (title == null)
             {
-                return null;
+                return "Chat";
             }
             foreach (char c in Path.GetInvalidFileNameChars())
             {
