@@ -56,7 +56,7 @@ namespace AppTrans.Module.Base.Tools
                 _savePath = ApplicationTool.GetExportDocPath((Environment.GetFolderPath(Environment.SpecialFolder.Personal)), "Chat");
             }
 
-            _count = socialDetailModel.ChatCollection.Count(prop => prop.IsChecked == true);
+            _count = socialDetailModel.ChatCollection.Count(prop => prop.IsChecked != false);
 
             foreach (var socialChat in socialDetailModel.ChatCollection)
             {
@@ -72,13 +72,9 @@ namespace AppTrans.Module.Base.Tools
                         {
                             if (stopFlag)
                             {
-                                // On stop, all files under the save path are deleted, including
-                                // earlier files in that folder. The loop still runs to the message
-                                // end, and the document is not saved.
-                                foreach (var item in Directory.GetFiles(_savePath, "*.*", SearchOption.AllDirectories))
-                                {
-                                    File.Delete(item);
-                                }
+                                // On stop, message processing ends here, and the document is not
+                                // saved.
+                                break;
                             }
                             AddSocialCallList(msg);
                             ProgressValueEvent();
@@ -139,6 +135,8 @@ namespace AppTrans.Module.Base.Tools
                 // and the export moves on to the next chat.
                 if (!string.IsNullOrEmpty(savePath))
                 {
+                    foreach (char c in Path.GetInvalidFileNameChars())
+                        title = title.Replace(c, '_');
                     savePath = GetNewSavePath(savePath + "\\" + title, ".pdf");
                     _pdfDoc.Save(savePath);
                 }
@@ -279,9 +277,6 @@ namespace AppTrans.Module.Base.Tools
             }
             if (isSend)
                 left = (int)(_pdfPage.Width - 130 - contentHeight);
-            // Shifts the icon and text left by half the measured text width, away from where the
-            // bubble is placed.
-            left -= (int)fText.Width / 2;
             CheckOverHeight(height);
             //画泡泡
             DrawMsgBubble(
@@ -297,15 +292,14 @@ namespace AppTrans.Module.Base.Tools
             _pdfxTf.DrawString(msgText, xfont,
                 isSend ? XBrushes.White : XBrushes.Black,
                 new XRect(left + 25, _pageOffset + 6,
-                    contentHeight - 40, height),
+                    Math.Max(0, contentHeight - 40), height),
                 XStringFormats.TopLeft);
             _pageOffset += height;
 
         }
 
         /// <summary>
-        /// Like the other images, this block does not call CheckOverHeight, so a tall image can run
-        /// past the page bottom.
+        /// This block does not call CheckOverHeight, so a tall image can run past the page bottom.
         /// </summary>
         private void AddLocationMsg(System.Windows.Media.ImageSource MsgImage, bool isSend)
         {
@@ -318,6 +312,7 @@ namespace AppTrans.Module.Base.Tools
                 // BMP in memory so PdfSharp can read it.
                 enc.Frames.Add(BitmapFrame.Create(MsgImage as BitmapSource));
                 enc.Save(stream);
+                stream.Position = 0;
                 imgHead = XImage.FromStream(stream);
 
 
@@ -358,7 +353,7 @@ namespace AppTrans.Module.Base.Tools
                     imgWidth = 80;
                 }
                 int paddingPX = 20;
-                int left = isSend ? (int)(_pdfPage.Width - 130 - imgWidth) : 130;
+                int left = isSend ? (int)(_pdfPage.Width - 130 - imgWidth) : 130 + paddingPX;
 
                 int contentWidth = 0;
                 int contentHeight = 24;
@@ -390,6 +385,7 @@ namespace AppTrans.Module.Base.Tools
                 // The bubble height is the image, plus 20 padding, plus the text height, plus 5.
                 // The offset below advances by the same sum, so the next message starts under the
                 // bubble.
+                CheckOverHeight(imgHeight + paddingPX + contentHeight + 5);
                 DrawMsgBubble(imgHeight + paddingPX + contentHeight + 5, imgWidth + paddingPX, isSend);
                 _pdfGfx.DrawImage(img, (left - paddingPX / 2), _pageOffset + paddingPX / 2, imgWidth, imgHeight);
                 // The bubble and the offset already include the text height even when there is no
@@ -412,9 +408,12 @@ namespace AppTrans.Module.Base.Tools
             {
                 // The video thumbnail comes from the Windows shell for the attached file and is
                 // passed to PdfSharp as a BMP stream.
-                var shell = ShellFile.FromFilePath(attachUri);
 				MemoryStream ms = new MemoryStream();
-                shell.Thumbnail.Bitmap.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
+                using (var thumb = ShellFile.FromFilePath(attachUri).Thumbnail.Bitmap)
+                {
+                    thumb.Save(ms, System.Drawing.Imaging.ImageFormat.Bmp);
+                }
+                ms.Position = 0;
                 XImage img = XImage.FromStream(ms);
                 int imgWidth = img.PixelWidth;
                 int imgHeight = img.PixelHeight;
@@ -526,7 +525,7 @@ namespace AppTrans.Module.Base.Tools
         {
             //计算高度
             int contentWidth = 0;
-            int contentHeight = 0;
+            int contentHeight = 24;
             XFont xfont = BulidFont(null, msgText, 12);
             FormattedText fText = new FormattedText(msgText, 
                 System.Globalization.CultureInfo.CurrentUICulture,
@@ -542,8 +541,8 @@ namespace AppTrans.Module.Base.Tools
             }
             if (contentWidth > MaxWidth)
             {
-                // contentHeight starts at 0 here, so this product stays 0 whatever the ratio.
-                contentHeight = contentWidth / MaxWidth * contentHeight;
+                // The height is multiplied by the rounded-up width/240 ratio of 24-point lines.
+                contentHeight = (contentWidth + MaxWidth - 1) / MaxWidth * contentHeight;
                 contentWidth = MaxWidth;
             }
             CheckOverHeight(contentHeight);
@@ -570,6 +569,7 @@ namespace AppTrans.Module.Base.Tools
                     imgHeight = 80 * imgHeight / imgWidth;
                     imgWidth = 80;
                 }
+                CheckOverHeight(imgHeight);
                 int left = isSend ? (int)(_pdfPage.Width - 130 - imgWidth) : 130;
                 _pdfGfx.DrawImage(img, left, _pageOffset, imgWidth, imgHeight);
                 _pageOffset += imgHeight;
@@ -603,10 +603,10 @@ namespace AppTrans.Module.Base.Tools
 
             if (contentWidth > MaxWidth)
             {
-                // The height grows in whole 24-point lines, with the ratio floored before
-                // multiplying. Width 250 gives 250/240 = 1, so 24. Width 500 gives 2, so 48, and
-                // the width is capped at 240.
-                height = contentWidth / MaxWidth * height;
+                // The height grows in whole 24-point lines, with the ratio rounded up before
+                // multiplying. Width 250 gives 2, so 48. Width 500 gives 3, so 72, and the width
+                // is capped at 240.
+                height = (contentWidth + MaxWidth - 1) / MaxWidth * height;
                 contentWidth = MaxWidth;
             }
             left = isSend ? (int)(_pdfPage.Width - 130 - contentWidth) : left;
@@ -766,9 +766,10 @@ namespace AppTrans.Module.Base.Tools
 
         public override void HistoryToPrint()
         {
-            // Exports into the application cache folder and then prints every file under it, which
-            // includes any left there by earlier runs.
+            // Exports into the application cache folder and then prints the files under it that
+            // this run wrote.
             _savePath = ApplicationTool.GetExportDocPath(ApplicationTool.GetApplicationCachePath(), "Chat");
+            DateTime printStart = DateTime.Now;
             HistoryToExport();
             // Completion is reported before the print dialog opens, even if the export was
             // stopped.
@@ -789,7 +790,8 @@ namespace AppTrans.Module.Base.Tools
                 {
                     foreach (var item in Directory.GetFiles(_savePath, "*.*", SearchOption.AllDirectories))
                     {
-                        PrintPdf(item);
+                        if (File.GetLastWriteTime(item) >= printStart)
+                            PrintPdf(item);
                     }
                 }
             }
