@@ -186,7 +186,7 @@ namespace AppTrans.Module.Base.Tools
                 //打印这个pdf
                 procStartInfo.Verb = "print";
                 //静默打印参数
-                procStartInfo.Arguments = "/p /h \\" + pdfPath + "\"\"" + print.PrinterSettings.PrinterName + "\"";
+                procStartInfo.Arguments = "/p /h \"" + pdfPath + "\" \"" + print.PrinterSettings.PrinterName + "\"";
 
                 proc.StartInfo = procStartInfo;
                 //开始
