@@ -563,6 +563,7 @@ namespace AppTrans.Module.Base.ViewModel
                     AppOrAppDataPanel = Visibility.Visible;  //应用备份选项
                 }
 
+                List<AppItemModel> addedModels = new List<AppItemModel>();
                 foreach (var t in deviceAppModels)
                 {
                     // Entries with no display name are skipped, not shown with a blank name.
@@ -662,6 +663,7 @@ namespace AppTrans.Module.Base.ViewModel
                         }
                     }
 
+                    addedModels.Add(model);
                     FunctionInvoke.InvokeByMainThread(() =>
                     {
                         //ios移动过来的数据不需要验证
@@ -679,10 +681,10 @@ namespace AppTrans.Module.Base.ViewModel
                 {
                     FunctionInvoke.InvokeByThread(() =>
                     {
-                        if (AppDataList.Count > 0)
+                        if (addedModels.Count > 0)
                         {
-                            this._semaphoreTool = new SemaphoreTool(this.AppDataList.Count, 6);
-                            foreach (var item in AppDataList)
+                            this._semaphoreTool = new SemaphoreTool(addedModels.Count, 6);
+                            foreach (var item in addedModels)
                             {
                                 // iscancel is set by OnBack. It stops new lookups from being
                                 // queued, while SkipThread releases any that are waiting.
@@ -717,8 +719,8 @@ namespace AppTrans.Module.Base.ViewModel
                     UpdateAppList();
                 });
                 // Icons load on the calling background task after the adds have been queued. The
-                // snapshot may therefore miss items whose main-thread Add has not run yet.
-                LoadedIcon(AppDataList.ToList());
+                // local list holds every item queued for adding, whether or not its Add has run.
+                LoadedIcon(addedModels);
             }
             else
             {
