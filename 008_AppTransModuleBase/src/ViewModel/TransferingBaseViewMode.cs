@@ -406,6 +406,7 @@ namespace AppTrans.Module.Base.ViewModel
             {
                 return;
             }
+            _autoReset?.Reset();
             _isPaused = true;
             IsSkip = callBack();
             ResetThread();
@@ -442,7 +443,7 @@ namespace AppTrans.Module.Base.ViewModel
 
         protected override void Android_DisConnectionNotification(string devPtr)
         {
-            base.Apple_DisConnectionNotification(devPtr);
+            base.Android_DisConnectionNotification(devPtr);
             CheckDevice(devPtr);
         }
 
