@@ -76,6 +76,7 @@ namespace AppTrans.Module.Base.ViewModel.Window
             if (string.IsNullOrEmpty(obj.AppleID))
             {
                 obj.ErrorTip = GetResourceValue("AppStore_LoginIn_Title");
+                IsPressEnable = true;
                 return;
             }
             obj.Login();
@@ -108,7 +109,7 @@ namespace AppTrans.Module.Base.ViewModel.Window
                 // Retries run only if at least one row is not mid-verification.
                 if (LoginInfoList.Count((j) => !j.Verifing) > 0)
                 {
-                    foreach (var item in LoginInfoList.Where((j) => !j.VerifyOK))
+                    foreach (var item in LoginInfoList.Where((j) => !j.VerifyOK && !j.Verifing))
                     {
                         if (!string.IsNullOrEmpty(item.Password))
                         {
