@@ -124,6 +124,7 @@ namespace AppTrans.Module.Base.ViewModel.Window
                 // The completion handler unsubscribes itself when it fires, so each attempt gets
                 // one completion callback.
                 this.DeviceInfo.vertifyComplelte += Obj_vertifyComplelte;
+                this.DeviceInfo.InputPassEvent -= inputPassword;
                 this.DeviceInfo.InputPassEvent += inputPassword;
                 this.DeviceInfo.VetifyPassword();
             }
