@@ -230,7 +230,6 @@ namespace AppTrans.Module.Base.ViewModel.Window
                 else if (lan.Contains("de"))
                 {
                     lan = "de";
-                    lan = "ja";
                 }
                 else if (lan.Contains("ar"))
                 {
