@@ -498,8 +498,8 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 									if (currentBAD == SourcebuildAndroid)
 									{
 										CurrentDeviceName = androidDevice.GetDeviceInfo(TargetDevieID)["DeviceName"].ToString();
-										TargetDeviceName = androidDevice.GetDeviceInfo(TargetDevieID)["ProductBrand"].ToString();
-										Title = string.Format(GetResourceValue("WhatsAppGuider_Step"), CurrentGuiderStep++, AllGuiderStep) + string.Format(GetResourceValue("WhatsAppGuider_Step1_Tilte"), CurrentDeviceName, TargetDeviceName, GetResourceValue("Connect_Target_Title"));
+										TargetDeviceType = androidDevice.GetDeviceInfo(TargetDevieID)["ProductBrand"].ToString();
+										Title = string.Format(GetResourceValue("WhatsAppGuider_Step"), CurrentGuiderStep++, AllGuiderStep) + string.Format(GetResourceValue("WhatsAppGuider_Step1_Tilte"), CurrentDeviceName, TargetDeviceType, GetResourceValue("Connect_Target_Title"));
 										Description = ResourcesContorler.ResourceManager.GetResourceValue("WhatsAppGuider_Step1_Tip");
 										Warning = GetResourceValue("WhatsAppGuider_Step1_Warning");
 										IsShowStepImage1 = true;
@@ -614,7 +614,10 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 			buildAndroid.OpenWhatsAppInfo();
 			string resourceValue = ResourcesContorler.ResourceManager.GetResourceValue("AndroidWhatspp_Permisson_alertTitle");
 			string content = ResourcesContorler.ResourceManager.GetResourceValue("AndroidWhatspp_Permisson_alertSubTitle");
-			OpenConfirmationWindow(resourceValue, content, ConfirmationWindowButtonType.OpenAndroidPermission);
+			ThreadInvoke.FunctionInvoke.InvokeByMainThread(delegate
+			{
+				OpenConfirmationWindow(resourceValue, content, ConfirmationWindowButtonType.OpenAndroidPermission);
+			});
 			whatsAppStep = WhatsAppStepMode.OPEN_PERMISSION;
 			return false;
 		}
