@@ -318,7 +318,7 @@ namespace PhoneTrans.Query.iTunes.Data
                     // friendly name.
                     ProcessTool.ActivateProcess("Itunes");
                     Thread.Sleep(400);
-                    ProcessTool.ActivateProcess(AppDomain.CurrentDomain.FriendlyName.TrimEnd(".exe".ToArray()));
+                    ProcessTool.ActivateProcess(AppDomain.CurrentDomain.FriendlyName.EndsWith(".exe", StringComparison.OrdinalIgnoreCase) ? AppDomain.CurrentDomain.FriendlyName.Substring(0, AppDomain.CurrentDomain.FriendlyName.Length - 4) : AppDomain.CurrentDomain.FriendlyName);
                 }
             }
             catch (Exception e)
