@@ -280,7 +280,10 @@ namespace PhoneTrans.Query.iTunes.Utilities
             {
                 try
                 {
-                    path = OpenRegistryPath(Registry.CurrentUser, @"\software\microsoft\windows\currentversion\explorer\shell folders").GetValue("My Music").ToString();
+                    using (var key = OpenRegistryPath(Registry.CurrentUser, @"\software\microsoft\windows\currentversion\explorer\shell folders"))
+                    {
+                        path = key.GetValue("My Music").ToString();
+                    }
                 }
                 catch
                 {
@@ -300,11 +303,17 @@ namespace PhoneTrans.Query.iTunes.Utilities
         private static Microsoft.Win32.RegistryKey OpenRegistryPath(Microsoft.Win32.RegistryKey root, string s)
         {
             s = s.Remove(0, 1) + @"\";
+            var start = root;
             if (root != null)
             {
                 while (s.IndexOf(@"\") != -1)
                 {
-                    root = root.OpenSubKey(s.Substring(0, s.IndexOf(@"\")));
+                    var next = root.OpenSubKey(s.Substring(0, s.IndexOf(@"\")));
+                    if (root != start)
+                    {
+                        root.Dispose();
+                    }
+                    root = next;
                     s = s.Remove(0, s.IndexOf(@"\") + 1);
                 }
             }

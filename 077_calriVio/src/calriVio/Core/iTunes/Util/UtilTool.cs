@@ -97,7 +97,10 @@ namespace calriVio.Core.iTunes.Util
                     // Reads the "My Music" value under the current user's Shell Folders key; if a
                     // key on the path is missing, OpenRegistryPath returns null or throws, and
                     // either way the catch turns the result into "".
-                    foldpath = OpenRegistryPath(Registry.CurrentUser, "\\software\\microsoft\\windows\\currentversion\\explorer\\shell folders").GetValue("My Music").ToString();
+                    using (var key = OpenRegistryPath(Registry.CurrentUser, "\\software\\microsoft\\windows\\currentversion\\explorer\\shell folders"))
+                    {
+                        foldpath = key.GetValue("My Music").ToString();
+                    }
                 }
                 catch
                 {
@@ -479,11 +482,17 @@ namespace calriVio.Core.iTunes.Util
             // The first character is always dropped and a separator appended, so \a\b becomes a\b\
             // and the loop opens "a" then "b"; the path must start with a separator.
             s = s.Remove(0, 1) + '\\';
+            var start = root;
             if (root != null)
             {
                 while (s.IndexOf('\\') != -1)
                 {
-                    root = root.OpenSubKey(s.Substring(0, s.IndexOf('\\')));
+                    var next = root.OpenSubKey(s.Substring(0, s.IndexOf('\\')));
+                    if (root != start)
+                    {
+                        root.Dispose();
+                    }
+                    root = next;
                     s = s.Remove(0, s.IndexOf('\\') + 1);
                 }
             }
