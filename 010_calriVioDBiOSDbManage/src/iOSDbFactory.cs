@@ -235,6 +235,7 @@ namespace calriVio.DB.iOSDbManage
                 // fileID, so there can be zero, one or several candidates.
                 if (this._version.Major >= 13)
                 {
+                    (this._manifest as IDisposable)?.Dispose();
                     this._manifest = new ManifestDb(Path.Combine(this._backupPath, "Manifest.db"));
                     dbPaths = this._manifest.GetFiles(p => p.relativePath.Contains("Library/Reminders/Container_v1/Stores/")).Select(p => p.fileID).ToList();
                 }
@@ -257,6 +258,7 @@ namespace calriVio.DB.iOSDbManage
                     }
                     using (var scope = AutoFacDbManager.Container.BeginLifetimeScope())
                     {
+                        _reminder?.Dispose();
                         _reminder = scope.ResolveKeyed<calriVio.Db.iOSDeviceDbService.IReminder>(_versionEnum, new NamedParameter("dbPath", dbPath));
                     }
                     // The first reader whose CheckIsReal is true wins. If none passes, the last
@@ -406,6 +408,7 @@ namespace calriVio.DB.iOSDbManage
                     if (!File.Exists(dbPath)) { if (newNote == false) { newNote = true; continue; } Trace.TraceError("not exist DbPath: " + dbPath + "."); return null; }
                     using (var scope = AutoFacDbManager.Container.BeginLifetimeScope())
                     {
+                        this._note?.Dispose();
                         this._note = scope.ResolveKeyed<calriVio.Db.iOSDeviceDbService.INote>(this._versionEnum, new NamedParameter("dbPath", dbPath), new NamedParameter("isNew", newNote));
                     }
                     // A new store is accepted as is, while an old store with no data gives way to
@@ -714,6 +717,9 @@ namespace calriVio.DB.iOSDbManage
             _voiceMemos?.Dispose();
             _whatsapp?.Dispose();
             _androidWhatsApp?.Dispose();
+            _reminder?.Dispose();
+            _alarm?.Dispose();
+            (_manifest as IDisposable)?.Dispose();
         }
 
     }
