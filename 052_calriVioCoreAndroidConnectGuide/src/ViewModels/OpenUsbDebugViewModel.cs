@@ -106,13 +106,14 @@ namespace calriVio.Core.Android.ConnectGuide.ViewModels
 
         /// <summary>
         /// Slides the flag back under the selected brand's button after the pointer leaves a
-        /// hovered button. The fill brush is left as MouseEnter set it.
+        /// hovered button, with the pressed brush that marks the selection.
         /// </summary>
         public void MouseLeave(object sender)
         {
             // Null until OnLoaded has set a brand.
             if (selectRadioButton == null)
                 return;
+            this.SelectFlag.Fill = ResourcesContorler.ResourceManager.GetBrushValue("DebugWindowFlagBrushPressed");
             var leftPoint = selectRadioButton.TranslatePoint(new Point(0, 0), DeviceTypePanel);
             // Margin reads the animated value, so no new animation starts when the flag already
             // sits under the selected button.

@@ -124,6 +124,7 @@ namespace AppTrans.Shell.ViewModels.AndroidGuide
         {
             if (selectRadioButton != null)
             {
+                SelectFlag.Fill = ResourcesContorler.ResourceManager.GetBrushValue("DebugWindowFlagBrushPressed");
                 Point selectFlag = selectRadioButton.TranslatePoint(new Point(0, 0), DeviceTypePanel);
                 // SelectFlag.Margin holds the animated value because of HoldEnd, so the flag only
                 // moves when it sits somewhere else.
