@@ -17,12 +17,16 @@ namespace AppTrans.Shell.ViewModels.Dialog
     {
         private UninitializedDeviceEventArgs _deviceArgs;
 
+        private volatile bool _closed;
+
         public DelegateCommand<string> CloseCommand { get; }
 
         public InitializeTheDeviceViewModel()
         {
             CloseCommand = new DelegateCommand<string>(op =>
             {
+                _closed = true;
+
                 if (op == "OK")
                 {
                     CloseDialog(true);
@@ -47,13 +51,17 @@ namespace AppTrans.Shell.ViewModels.Dialog
             // waiting. The dialog then closes with a true result.
             FunctionInvoke.InvokeByThread(() =>
             {
-                while (!_deviceArgs.IsPassed)
+                while (!_deviceArgs.IsPassed && !_closed)
                 {
                     Thread.Sleep(300);
 
                 }
 
-                CloseDialog(true);
+                if (!_closed)
+                {
+                    _closed = true;
+                    CloseDialog(true);
+                }
             });
         }
     }

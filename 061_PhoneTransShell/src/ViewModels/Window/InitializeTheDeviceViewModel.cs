@@ -13,6 +13,7 @@ namespace PhoneTrans.Shell.ViewModels.Window
         {
             CloseCommand = new DelegateCommand<string>((op) =>
                 {
+                    _closed = true;
                     if (op == "OK")
                     {
                         CloseDialog(true);
@@ -32,15 +33,17 @@ namespace PhoneTrans.Shell.ViewModels.Window
 
             FunctionInvoke.InvokeByThread(() =>
             {
-                while (_deviceArgs.ConnectResultType == ConnectResultType.Connecting)
+                while (_deviceArgs.ConnectResultType == ConnectResultType.Connecting && !_closed)
                 {
                     Thread.Sleep(300);
                 }
 
-                CloseDialog(true);
+                if (!_closed)
+                    CloseDialog(true);
             });
         }
 
         DeviceEventArgs _deviceArgs;
+        volatile bool _closed;
     }
 }
