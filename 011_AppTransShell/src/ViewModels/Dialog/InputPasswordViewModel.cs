@@ -17,6 +17,8 @@ namespace AppTrans.Shell.ViewModels.Dialog
     {
         private NeedPasswordEventArgs _deviceArgs;
 
+        private volatile bool _cancelled;
+
         public DelegateCommand<string> CommandCancle { get; }
 
         public InputPasswordViewModel()
@@ -34,6 +36,7 @@ namespace AppTrans.Shell.ViewModels.Dialog
             // Any parameter other than "OK" counts as cancel. It clears IsContinue so the device
             // flow stops.
             _deviceArgs.IsContinue = false;
+            _cancelled = true;
 
             CloseDialog(false);
         }
@@ -47,13 +50,14 @@ namespace AppTrans.Shell.ViewModels.Dialog
             // Polls IsPassed every 300 ms off the UI thread, then closes with a true result.
             FunctionInvoke.InvokeByThread(() =>
             {
-                while (!_deviceArgs.IsPassed)
+                while (!_deviceArgs.IsPassed && !_cancelled)
                 {
                     Thread.Sleep(300);
 
                 }
 
-                CloseDialog(true);
+                if (!_cancelled)
+                    CloseDialog(true);
             });
         }
     }

@@ -16,6 +16,7 @@ namespace PhoneTrans.Shell.ViewModels.Window
 
         private void CommandExcute(string op)
         {
+            _closed = true;
             if (op == "OK")
             {
                 CloseDialog(true);
@@ -34,15 +35,17 @@ namespace PhoneTrans.Shell.ViewModels.Window
             _deviceArgs = parameters.GetValue<DeviceEventArgs>("DeviceEventArgs");
             FunctionInvoke.InvokeByThread(() =>
             {
-                while (_deviceArgs.ConnectResultType == ConnectResultType.WaitPassword)
+                while (_deviceArgs.ConnectResultType == ConnectResultType.WaitPassword && !_closed)
                 {
                     Thread.Sleep(300);
                 }
 
-                CloseDialog(true);
+                if (!_closed)
+                    CloseDialog(true);
             });
         }
 
         DeviceEventArgs _deviceArgs;
+        volatile bool _closed;
     }
 }
