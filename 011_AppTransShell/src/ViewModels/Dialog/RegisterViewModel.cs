@@ -206,6 +206,7 @@ namespace AppTrans.Shell.ViewModels.Dialog
                 IsWaitting = false;
             }, "Activate", error =>
             {
+                ActivateError = GetResourceValue(StringResources.Registered_HasError_Failed_Tip);
                 IsWaitting = false;
             });
         }

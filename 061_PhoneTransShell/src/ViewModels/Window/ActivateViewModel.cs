@@ -190,6 +190,7 @@ namespace PhoneTrans.Shell.ViewModels.Window
                 IsWaitting = false;
             }, "Activate", (error) =>
             {
+                ActivateError = GetResourceValue("Registered_HasError_Failed_Tip");
                 clickCount = 0;
                 IsWaitting = false;
             });
