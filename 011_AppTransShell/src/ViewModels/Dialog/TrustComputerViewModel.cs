@@ -46,6 +46,7 @@ namespace AppTrans.Shell.ViewModels.Dialog
         /// Set in DialogOpened; Cancel before that would dereference null.
         /// </summary>
         private NeedTrustEventArgs _deviceArgs = null;
+        private volatile bool _isCancelled = false;
         public TrustComputerViewModel()
         {
             OKCommand = new DelegateCommand(OnOKCommand);
@@ -56,6 +57,7 @@ namespace AppTrans.Shell.ViewModels.Dialog
         {
             // Tells the waiting side to stop rather than keep waiting for trust.
             _deviceArgs.IsContinue = false;
+            _isCancelled = true;
             base.CloseDialog(false);
         }
 
@@ -76,13 +78,14 @@ namespace AppTrans.Shell.ViewModels.Dialog
             WindowTitle = _deviceArgs.DeviceName;
             base.DialogOpened(parameters);
             // Polls every 300 ms on another thread until the device reports trust, then closes
-            // with true; if the flag never becomes true, the loop never ends.
+            // with true; Cancel ends the loop without closing the dialog again.
             FunctionInvoke.InvokeByThread(() =>{
-                while (!_deviceArgs.IsPassed)
+                while (!_deviceArgs.IsPassed && !_isCancelled)
                 {
                     Thread.Sleep(300);
                 }
-                base.CloseDialog(true);
+                if (!_isCancelled)
+                    base.CloseDialog(true);
                 return;
             });
         }

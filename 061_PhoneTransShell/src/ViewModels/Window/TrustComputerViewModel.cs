@@ -47,6 +47,7 @@ namespace PhoneTrans.Shell.ViewModels.Window
 
         private void OnCancelCommand()
         {
+            _closed = true;
             CloseDialog(false);
         }
 
@@ -64,12 +65,13 @@ namespace PhoneTrans.Shell.ViewModels.Window
 
             FunctionInvoke.InvokeByThread(() =>
             {
-                while (_deviceArgs.ConnectResultType == ConnectResultType.TrustComputer)
+                while (_deviceArgs.ConnectResultType == ConnectResultType.TrustComputer && !_closed)
                 {
                     Thread.Sleep(300);
                 }                
 
-                CloseDialog(true);
+                if (!_closed)
+                    CloseDialog(true);
             });
         }
 
@@ -104,5 +106,6 @@ namespace PhoneTrans.Shell.ViewModels.Window
         }
 
         DeviceEventArgs _deviceArgs;
+        volatile bool _closed;
     }
 }
