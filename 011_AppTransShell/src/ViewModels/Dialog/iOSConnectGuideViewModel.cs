@@ -21,19 +21,18 @@ namespace AppTrans.Shell.ViewModels.Dialog
 
         public DelegateCommand MoreHelpCommand { get; }
 
+        private readonly IAppleDeviceMonitor _deviceMonitor;
+
         public iOSConnectGuideViewModel()
         {
             CloseCommand = new DelegateCommand(OnClose);
             MoreHelpCommand = new DelegateCommand(OnMoreHelp);
 
-            var service = CommonServiceLocator.ServiceLocator.Current.GetInstance<IAppleDeviceMonitor>();
+            _deviceMonitor = CommonServiceLocator.ServiceLocator.Current.GetInstance<IAppleDeviceMonitor>();
 
             // Once a device connects normally the guide is no longer needed, so it closes with a
             // false result.
-            service.NormalConnectionNotification += (sender, args) =>
-            {
-                CloseDialog(false);
-            };
+            _deviceMonitor.NormalConnectionNotification += OnNormalConnectionNotification;
 
             TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.Dialogs, EventAction.view, "Page: " + CommonInfo.GetInstance().ScreenName, null, false);
         }
@@ -70,8 +69,15 @@ namespace AppTrans.Shell.ViewModels.Dialog
             WebTool.OpenWebPage(string.Format("https://my.calrivio.com/support/create_ticket.php?signature=pht_win_{0}&lang={1}", GetResourceValue("Product_Version"), language));
         }
 
+        private void OnNormalConnectionNotification(object sender, object args)
+        {
+            _deviceMonitor.NormalConnectionNotification -= OnNormalConnectionNotification;
+            CloseDialog(false);
+        }
+
         private void OnClose()
         {
+            _deviceMonitor.NormalConnectionNotification -= OnNormalConnectionNotification;
             CloseDialog(false);
         }
     }
