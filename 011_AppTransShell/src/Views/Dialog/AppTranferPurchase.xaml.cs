@@ -30,6 +30,7 @@ namespace AppTrans.Shell.Views.Dialog
         {
             Vector offset = this.VisualOffset;
             offset.Y -= 20;
+            this.VisualOffset = offset;
         }
     }
 }
