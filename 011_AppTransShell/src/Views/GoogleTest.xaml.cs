@@ -11,13 +11,15 @@ namespace AppTrans.Shell.Views
     /// </summary>
     public partial class GoogleTest : Window
     {
+        private Action<string> _testAction;
+
         public GoogleTest()
         {
             InitializeComponent();
 
             // The event can fire on a non-UI thread. Dispatcher.Invoke moves the TextBox update
             // onto the UI thread and blocks the sender until the text is appended.
-            GoogleDataManger.CreateInstance().TestAction += new Action<string>((s) =>
+            _testAction = new Action<string>((s) =>
             {
                 Dispatcher.Invoke(new Action(() => {
 
@@ -28,6 +30,8 @@ namespace AppTrans.Shell.Views
                     GoogleGA.ScrollToEnd();
                 }));
             });
+            GoogleDataManger.CreateInstance().TestAction += _testAction;
+            Closed += (o, e) => GoogleDataManger.CreateInstance().TestAction -= _testAction;
         }
 
         private void Clear_Click(object sender, RoutedEventArgs e)
