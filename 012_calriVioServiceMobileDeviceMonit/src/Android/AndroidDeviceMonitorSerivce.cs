@@ -81,10 +81,10 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android
                     infos.Add("SerialNumber", connectModel.SerialNumber);
                     infos.Add("IPAddressPort", connectModel.IPAddressPort);
                     infos.Add("ProductVersion", connectModel.DeviceBaseData?.androidVersion);
-                    // Only the first storage entry is reported. An empty DeviceStorage list makes
-                    // First throw; a null list gives a null value instead.
-                    infos.Add("TotalDataAvailable", connectModel.DeviceStorage?.First().available.ToString());
-                    infos.Add("TotalDiskCapacity", connectModel.DeviceStorage?.First().totalSize.ToString());
+                    // Only the first storage entry is reported. An empty or null DeviceStorage list
+                    // gives a null value.
+                    infos.Add("TotalDataAvailable", connectModel.DeviceStorage?.Select(s => s.available.ToString()).FirstOrDefault());
+                    infos.Add("TotalDiskCapacity", connectModel.DeviceStorage?.Select(s => s.totalSize.ToString()).FirstOrDefault());
                 }
             }
             return infos;
