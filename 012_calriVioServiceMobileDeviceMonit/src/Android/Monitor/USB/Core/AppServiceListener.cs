@@ -28,6 +28,10 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.USB.Core
 
         private int _prepareCount = 0;
 
+        private Process _logcatProcess;
+
+        private readonly object _syncRoot = new object();
+
         /// <summary>
         /// 构造方法。
         /// </summary>
@@ -54,9 +58,10 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.USB.Core
         /// <param name="paramsStr">参数设置。</param>
         public void AsyncCmdExcute(string paramsStr)
         {
-            // The using block disposes the Process object right after the reader starts. The adb
-            // logcat child process itself is never stopped here and keeps running.
-            using (Process p = new Process())
+            // The adb logcat child process keeps running until the service is ready or the wait
+            // times out; it is stopped and disposed then.
+            StopListen();
+            Process p = new Process();
             {
                 p.StartInfo.FileName = ADBTool.GetADBPath();
                 p.StartInfo.Arguments = paramsStr;
@@ -66,6 +71,7 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.USB.Core
                 p.OutputDataReceived += Process_OutputDataReceived;
                 p.StartInfo.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
                 p.Start();
+                _logcatProcess = p;
                 p.BeginOutputReadLine();
 
             }
@@ -83,6 +89,8 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.USB.Core
             {
                 return;
             }
+            lock (_syncRoot)
+            {
             // websocket 监听成功
             if (e.Data.Contains("calriVio_webSocket_Listenning"))
             {
@@ -99,14 +107,35 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.USB.Core
                 WaitService();
             }
 
-            // The log stream keeps running after this, so later marker lines raise the event
+            // Buffered lines may still arrive after this, so later marker lines raise the event
             // again. USBMonitor's unsubscription makes those extra raises do nothing.
             if (_prepareCount >= 2)
             {
                 //USB服务监听成功后调用
                 StopWait();
+                StopListen();
                 ServicePrepareCompletedEvent?.Invoke(this);
             }
+            }
+        }
+
+        private void StopListen()
+        {
+            Process p = Interlocked.Exchange(ref _logcatProcess, null);
+            if (p == null)
+            {
+                return;
+            }
+            try
+            {
+                if (!p.HasExited)
+                {
+                    p.Kill();
+                }
+            }
+            catch (InvalidOperationException) { }
+            catch (System.ComponentModel.Win32Exception) { }
+            p.Dispose();
         }
 
         /// <summary>
@@ -116,12 +145,15 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.USB.Core
         {
             // The old timer is always torn down first, so at most one timeout is pending at any
             // time.
+            lock (_syncRoot)
+            {
             StopWait();
             dTimer = new System.Timers.Timer();
             // If no further marker arrives within 5 s, the service is treated as ready anyway.
             dTimer.Interval = 5000;
             dTimer.Elapsed += DTimer_Elapsed;
             dTimer.Start();
+            }
         }
 
         /// <summary>
@@ -134,6 +166,7 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.USB.Core
                 dTimer.Elapsed -= DTimer_Elapsed;
                 dTimer.Stop();
                 dTimer.Close();
+                dTimer = null;
             }
         }
 
@@ -146,9 +179,17 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.USB.Core
         {
             // A timeout reports completion rather than failure. ConnectToDevice's retries then
             // decide whether the app actually answers.
+            lock (_syncRoot)
+            {
+            if (!ReferenceEquals(sender, dTimer))
+            {
+                return;
+            }
             StopWait();
+            StopListen();
             Trace.TraceWarning("wait app service time out, automatically set to complete");
             ServicePrepareCompletedEvent?.Invoke(this);
+            }
         }
     }
 }
