@@ -60,7 +60,11 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.USB.Core
         {
             // 取消监视器对USB连接及断开的热插拔事件
             insertWatcher?.Stop();
+            insertWatcher?.Dispose();
+            insertWatcher = null;
             removeWatcher?.Stop();
+            removeWatcher?.Dispose();
+            removeWatcher = null;
         }
     }
 }
