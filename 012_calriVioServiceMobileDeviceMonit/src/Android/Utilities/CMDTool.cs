@@ -18,9 +18,11 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities
             {
                 // The arguments are wrapped in quotes with spaces inside, so cmd treats them as
                 // one command line.
-                var p = new Process() { StartInfo = { CreateNoWindow = true, Arguments = "cmd /c \" " + arguments + " \"", FileName = "cmd.exe", UseShellExecute = false, RedirectStandardOutput = true } };
-                p.Start();
-                return p.StandardOutput.ReadToEnd();
+                using (var p = new Process() { StartInfo = { CreateNoWindow = true, Arguments = "cmd /c \" " + arguments + " \"", FileName = "cmd.exe", UseShellExecute = false, RedirectStandardOutput = true } })
+                {
+                    p.Start();
+                    return p.StandardOutput.ReadToEnd();
+                }
             }
             catch (Exception e)
             {
