@@ -56,13 +56,13 @@ namespace calriVio.AndroidCore.Android
         {
             string throwMsg = "0001";
             // Only digits are kept, so "5037" stays as is and null becomes "". findstr then
-            // matches those digits anywhere in a netstat line.
+            // matches ":5037 ", the port at the end of an address column.
             string safePort = new string((adbPort ?? "").Where(char.IsDigit).ToArray());
-            string command = string.Format("netstat -ano | findstr \"{0}\"", safePort);
+            string command = string.Format("netstat -ano | findstr /C:\":{0} \"", safePort);
             SyncCmdExcute(command, false);
             if (!string.IsNullOrEmpty(processID))
             {
-                string command1 = string.Format("tasklist | findstr \"{0}\"", processID);
+                string command1 = string.Format("tasklist /NH /FI \"PID eq {0}\"", processID);
                 SyncCmdExcute(command1, true);
                 // KillProcess returns false only when it throws, so the loop retries, up to five
                 // times, only after errors.
@@ -136,9 +136,9 @@ namespace calriVio.AndroidCore.Android
             }
             try
             {
-                // Matches both ways, so "adb.exe" contains the process name "adb", since
-                // ProcessName has no extension. isFound becomes true even when no process matched.
-                var processs = Process.GetProcesses().Where(p => processName.Contains(p.ProcessName) || p.ProcessName.Contains(processName));
+                // Matches the exact name, with or without ".exe", since ProcessName has no
+                // extension. isFound becomes true even when no process matched.
+                var processs = Process.GetProcesses().Where(p => string.Equals(p.ProcessName, processName, StringComparison.OrdinalIgnoreCase) || string.Equals(p.ProcessName + ".exe", processName, StringComparison.OrdinalIgnoreCase));
                 if (processs != null && processs.Count() > 0)
                 {
                     foreach (var process in processs)

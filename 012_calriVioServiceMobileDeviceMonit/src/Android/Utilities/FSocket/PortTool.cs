@@ -21,12 +21,12 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.FSocke
             string result = "0001";
             // Finds the PID listening on the adb port through cmd pipelines. Inputs pass through
             // ToCmdSafeValue, so they cannot add cmd operators or quotes.
-            string cmdStr = string.Format("netstat -ano | findstr \"{0}\"", ToCmdSafeValue(adbPort));
+            string cmdStr = string.Format("netstat -ano | findstr /C:\":{0} \"", ToCmdSafeValue(adbPort));
             SyncCmdExcute(cmdStr, false);
 
             if (!string.IsNullOrEmpty(processID))
             {
-                string cmdFindProcess = string.Format("tasklist | findstr \"{0}\"", ToCmdSafeValue(processID));
+                string cmdFindProcess = string.Format("tasklist /NH /FI \"PID eq {0}\"", ToCmdSafeValue(processID));
                 SyncCmdExcute(cmdFindProcess, true);
                 // Up to five attempts to end the process by name. If all fail, the name is
                 // returned so the caller can report which program holds the port.
@@ -143,9 +143,9 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.FSocke
 
             try
             {
-                // Matches by substring in both directions, so a short name can kill unrelated
-                // processes. Any exception stops the loop and returns false.
-                IEnumerable<Process> processes = Process.GetProcesses().Where(p => processName.Contains(p.ProcessName) || p.ProcessName.Contains(processName));
+                // Matches the exact process name, with or without the .exe extension. Any
+                // exception stops the loop and returns false.
+                IEnumerable<Process> processes = Process.GetProcesses().Where(p => string.Equals(p.ProcessName, processName, StringComparison.OrdinalIgnoreCase) || string.Equals(p.ProcessName + ".exe", processName, StringComparison.OrdinalIgnoreCase));
 
                 if (processes != null && processes.Count() > 0)
                 {
