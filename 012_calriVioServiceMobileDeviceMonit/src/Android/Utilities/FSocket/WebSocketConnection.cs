@@ -98,7 +98,7 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.FSocke
                     break;
                 case Enum.WebSocket.AdWifiConnStatusCode.Disconnect:
                     // The status is set to Disconnection before the socket is closed, so
-                    // Websocket_Closed skips the reconnect branch and reports the disconnect
+                    // Websocket_Closed neither reconnects nor reports the disconnect
                     // again.
                     _device.SocketStatus = Enum.WebSocket.WebSocketStatusType.Disconnection;
                     object parameter = null;
@@ -193,6 +193,8 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.FSocke
                     return;
                 }
             }
+            if (_device.SocketStatus == Enum.WebSocket.WebSocketStatusType.Disconnection)
+                return;
 
 
             object parameter = null;
@@ -253,7 +255,7 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.FSocke
             string[] ipAdressInfo = ips.Split(':');
             if (ipAdressInfo.Length == 2)
             {
-                System.Net.NetworkInformation.Ping ping = new Ping();
+                using (System.Net.NetworkInformation.Ping ping = new Ping())
 
                 {
                     if (ping.Send(ipAdressInfo[0], 3000).Status == IPStatus.Success)
