@@ -38,10 +38,11 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities
                     }
                 };
                 cmd.Start();
-                // Stdout is read fully before stderr. A process that fills the stderr pipe first
-                // may block.
+                // Stderr is read in the background while stdout is read, so neither pipe can fill
+                // and block the process.
+                var errorTask = cmd.StandardError.ReadToEndAsync();
                 output = cmd.StandardOutput.ReadToEnd();
-                var errorOutput = cmd.StandardError.ReadToEnd();
+                var errorOutput = errorTask.Result;
                 if (!string.IsNullOrEmpty(errorOutput))
                 {
                     Trace.TraceError($"run <{startupExePath}> return error: {errorOutput}");
