@@ -160,9 +160,9 @@ namespace calriVio.AndroidCore.Android
                     return -1;
                 if (!string.IsNullOrEmpty(usbContent))
                 {
-                    // Lines are split only on CRLF. With LF-only line endings, the whole text is
-                    // one entry and is compared as a whole.
-                    var curVenderDescribeList = usbContent.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                    // Lines are split on CRLF or LF, so LF-only line endings are read line by
+                    // line too.
+                    var curVenderDescribeList = usbContent.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
                     if (curVenderDescribeList != null && curVenderDescribeList.Length > 0)
                     {
                         bool isExist = false;
@@ -186,7 +186,12 @@ namespace calriVio.AndroidCore.Android
                                 FileStream fs = new FileStream(adbIniPath, FileMode.Append, FileAccess.Write);
                                 StreamWriter sw = new StreamWriter(fs);
                                 // On Windows, WriteLine ends the entry with CRLF, which matches
-                                // the separator used when splitting above.
+                                // the separator used when splitting above. A last line without a
+                                // line break is ended first.
+                                if (!usbContent.EndsWith("\n"))
+                                {
+                                    sw.WriteLine();
+                                }
                                 sw.WriteLine(curVenderDescribeStr);
                                 sw.Close();
                                 fs.Close();

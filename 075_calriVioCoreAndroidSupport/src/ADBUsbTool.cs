@@ -181,9 +181,9 @@ namespace calriVio.Core.AndroidSupport
 
                 if (!string.IsNullOrEmpty(usbContent))
                 {
-                    // Splits on CRLF only, so a file with LF-only line endings becomes one entry
-                    // and the vendor is appended again.
-                    string[] deviceInfoArray = usbContent.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                    // Splits on CRLF or LF, so a file with LF-only line endings is read line by
+                    // line too.
+                    string[] deviceInfoArray = usbContent.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
                     if (deviceInfoArray != null && deviceInfoArray.Length > 0)
                     {
                         bool flag = false;
@@ -208,6 +208,10 @@ namespace calriVio.Core.AndroidSupport
                                 FileStream fsw = new FileStream(adbUsbFilePath, FileMode.Append, FileAccess.Write);
 
                                 StreamWriter rd = new StreamWriter(fsw);
+                                if (!usbContent.EndsWith("\n"))
+                                {
+                                    rd.WriteLine();
+                                }
                                 rd.WriteLine(venderInfo);
 
                                 rd.Close();

@@ -180,9 +180,9 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.USB.AD
 
                 if (!string.IsNullOrEmpty(usbContent))
                 {
-                    // Lines are split only on CRLF. A line is counted as present when its trimmed,
+                    // Lines are split on CRLF or LF. A line is counted as present when its trimmed,
                     // lowercase text equals the id.
-                    string[] arrContent = usbContent.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] arrContent = usbContent.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries);
                     if (arrContent != null && arrContent.Length > 0)
                     {
                         //【2】遍历adb_usb.ini文件内容，判断固件中是否已经添加了该VID
@@ -207,6 +207,10 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.USB.AD
                                 // Appends as a new line, so any earlier lines are kept.
                                 FileStream fs = new FileStream(usbFilePath, FileMode.Append, FileAccess.Write);
                                 System.IO.StreamWriter sw = new StreamWriter(fs);
+                                if (!usbContent.EndsWith("\n"))
+                                {
+                                    sw.WriteLine();
+                                }
                                 sw.WriteLine(VIDnumStr);
                                 sw.Close();
                                 fs.Close();
