@@ -86,15 +86,22 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.USB.AD
             {
                 // Matches any process whose name contains "adb", and kills only those whose main
                 // module path ends in adb.exe. Reading MainModule can throw for processes of
-                // another user or bitness, and the catch then ends the whole loop.
+                // another user or bitness, and such a process is skipped.
                 IEnumerable<Process> processes = Process.GetProcesses().Where(p => p.ProcessName.Contains("adb"));
                 if (processes != null && processes.Count() > 0)
                 {
                     foreach (Process p in processes)
                     {
-                        if (p.MainModule.FileName.EndsWith("adb.exe"))
+                        try
                         {
-                            p.Kill();
+                            if (p.MainModule.FileName.EndsWith("adb.exe"))
+                            {
+                                p.Kill();
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            Trace.TraceError(string.Format("StackTrace:{0}---Message:{1}", ex.StackTrace, ex.Message));
                         }
                     }
                 }
@@ -231,10 +238,10 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.USB.AD
                         if (!string.IsNullOrEmpty(inDevice) && !string.IsNullOrEmpty(APKTool.VersionName))
                         {
                             // System.Version needs two to four numeric parts. A version name such
-                            // as "1.2-beta" or a single number throws, and nothing here catches
-                            // it.
-                            Version inApplication = new Version(inDevice);
-                            result = new Version(APKTool.VersionName) > inApplication ? "0003" : "0002";
+                            // as "1.2-beta" or a single number cannot be parsed and counts as
+                            // version unknown.
+                            Version inApplication, inApk;
+                            result = Version.TryParse(inDevice, out inApplication) && Version.TryParse(APKTool.VersionName, out inApk) && inApk > inApplication ? "0003" : "0002";
                         }
                         else
                         {
@@ -503,8 +510,8 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.USB.AD
         {
             string result = startcmd(string.Format(Shell_Startapp, deviceNumber, "com.calrivio.apptrans", "com.calrivio.apptrans.view.activity.LaunchActivity", servicePort));
             // "am start" reports problems as lines containing "Error". An empty result from a
-            // failed adb launch still counts as success here.
-            return !result.Contains("Error");
+            // failed adb launch counts as failure.
+            return !string.IsNullOrEmpty(result) && !result.Contains("Error");
         }
 
         internal static void KillAdbServer(string serialNumber = null)
