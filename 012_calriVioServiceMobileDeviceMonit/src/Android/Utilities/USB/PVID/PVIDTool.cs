@@ -64,7 +64,7 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.USB.PV
             resDict.Add("0489", "Foxconn");
             resDict.Add("1782", "Ivvi");
             resDict.Add("04c5", "Fujitsu");
-            resDict.Add("201E", "Haier");
+            resDict.Add("201e", "Haier");
             resDict.Add("2116", "KT Tech");
             resDict.Add("0482", "Kyocera");
             resDict.Add("1d4d", "Pegatron");
