@@ -26,9 +26,10 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Apple
     {
         /// <summary>
         /// Holds only devices whose connection succeeded; the notification callback adds and
-        /// removes entries, and the query methods below read them with no lock.
+        /// removes entries, and the query methods below read them under _connectionsLock.
         /// </summary>
         private List<IPhone> Connections { get; } = new List<IPhone>();
+        private readonly object _connectionsLock = new object();
         private DeviceNotificationCallback _deviceNotificationDelegate;
         /// <summary>
         /// Keyed by native device handle, one pending prompt per device, so a repeated callback
@@ -145,7 +146,7 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Apple
                     if (ret != 0)
                     {
                         this._deviceNotificationDelegate = null;
-                        Trace.TraceError("OpenServiceFaild! ErrorCode:", ret);
+                        Trace.TraceError("OpenServiceFaild! ErrorCode:{0}", ret);
                     }
                 });
             });
@@ -154,20 +155,27 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Apple
 
         public List<string> GetDeviceAll()
         {
-            return Connections.Select(i => i.DeviceHandle.ToString()).ToList();
+            lock (_connectionsLock)
+            {
+                return Connections.Select(i => i.DeviceHandle.ToString()).ToList();
+            }
         }
 
         public Dictionary<string, object> GetDeviceInfo(string devPtr)
         {
-            if (Connections.Any())
+            IPhone iphone = null;
+            lock (_connectionsLock)
             {
-                // devPtr must parse as a 64-bit integer; Convert.ToInt64 throws on non-numeric
-                // text, and null converts to zero.
-                IPhone iphone = Connections.FirstOrDefault(i => i.DeviceHandle == (IntPtr)Convert.ToInt64(devPtr));
-                if (iphone != null)
+                if (Connections.Any())
                 {
-                    return iphone.GetDeviceInfo();
+                    // devPtr must parse as a 64-bit integer; Convert.ToInt64 throws on non-numeric
+                    // text, and null converts to zero.
+                    iphone = Connections.FirstOrDefault(i => i.DeviceHandle == (IntPtr)Convert.ToInt64(devPtr));
                 }
+            }
+            if (iphone != null)
+            {
+                return iphone.GetDeviceInfo();
             }
             return new Dictionary<string, object>();
         }
@@ -178,16 +186,19 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Apple
             {
                 return null;
             }
-            if (!Connections.Any())
+            lock (_connectionsLock)
             {
-                return null;
-            }
-            // Guards the conversion below, though the pattern also accepts an empty string, signs
-            // only and decimals such as "1.5", which Convert.ToInt64 will still reject.
-            if (IsNumeric(devPtr) && Connections.Any())
-            {
-                var d = Connections.FirstOrDefault(i => i.DeviceHandle == (IntPtr)Convert.ToInt64(devPtr));
-                return d;
+                if (!Connections.Any())
+                {
+                    return null;
+                }
+                // Guards the conversion below, though the pattern also accepts an empty string, signs
+                // only and decimals such as "1.5", which Convert.ToInt64 will still reject.
+                if (IsNumeric(devPtr) && Connections.Any())
+                {
+                    var d = Connections.FirstOrDefault(i => i.DeviceHandle == (IntPtr)Convert.ToInt64(devPtr));
+                    return d;
+                }
             }
             return null;
         }
@@ -232,7 +243,10 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Apple
                         // A device is listed and announced only if InitiPhoneData produced a
                         // connected device; prompts raised during the attempt are not followed by
                         // a connect event.
-                        Connections.Add(iPhone);
+                        lock (_connectionsLock)
+                        {
+                            Connections.Add(iPhone);
+                        }
                         this.OnNormalConnectionNotification(new NormalConnectionEventArgs(callback.dev_ptr.ToString(), connectMode));
                     }
                 }
@@ -253,12 +267,15 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Apple
             {
                 IntPtr devPtr = callback.dev_ptr;
                 IPhone iphone = null;
-                if (Connections != null && Connections.Count > 0)
+                lock (_connectionsLock)
                 {
-                    iphone = Connections.FirstOrDefault(a => a.DeviceHandle == devPtr);
-                    if (iphone != null)
+                    if (Connections != null && Connections.Count > 0)
                     {
-                        Connections.Remove(iphone);
+                        iphone = Connections.FirstOrDefault(a => a.DeviceHandle == devPtr);
+                        if (iphone != null)
+                        {
+                            Connections.Remove(iphone);
+                        }
                     }
                 }
                 // Called after removal so the device is no longer visible to queries while it
@@ -478,18 +495,26 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Apple
         public bool IsOpenFindMyDevice(string deviceNumber)
         {
             // Null when no device matches, and the comparison with true turns that into false.
-            var b = Connections.FirstOrDefault(i => i.DeviceHandle == (IntPtr)Convert.ToInt64(deviceNumber))?.IsOpenFindMyDevice();
+            IPhone phone;
+            lock (_connectionsLock)
+            {
+                phone = Connections.FirstOrDefault(i => i.DeviceHandle == (IntPtr)Convert.ToInt64(deviceNumber));
+            }
+            var b = phone?.IsOpenFindMyDevice();
             return b == true;
         }
 
         public bool GetDeviceBackupEncryStatus(string DevicePtr)
         {
-            if (Connections.Any())
+            IPhone iphone = null;
+            lock (_connectionsLock)
             {
-                IPhone iphone = Connections.FirstOrDefault(i => i.DeviceHandle == (IntPtr)Convert.ToInt64(DevicePtr));
-                return iphone != null && iphone.GetDeviceBackupEncryStatus();
+                if (Connections.Any())
+                {
+                    iphone = Connections.FirstOrDefault(i => i.DeviceHandle == (IntPtr)Convert.ToInt64(DevicePtr));
+                }
             }
-            return false;
+            return iphone != null && iphone.GetDeviceBackupEncryStatus();
         }
     }
 }
