@@ -68,7 +68,7 @@ namespace calriVio.Service.AppDownload
                     CancelToken = p.CancelToken,
                     FileSize = p.PackageSize,
                     TaskId = p.TaskId,
-                    IsSuspend = false,
+                    IsSuspend = requestEntity != null && requestEntity.IsSuspend,
                     Url = p.DownloadUrl,
                 };
 
