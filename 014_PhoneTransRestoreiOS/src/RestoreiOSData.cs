@@ -64,7 +64,8 @@ namespace PhoneTrans.RestoreiOS
         private string _targetNumber;
         /// <summary>
         /// Starts as a fresh folder under the application cache; it is later replaced by the real
-        /// backup path, and Completed deletes whatever folder it holds at the end.
+        /// backup path, and Completed deletes the folder it holds at the end unless that folder is
+        /// the source's real backup.
         /// </summary>
         private string _backupSaveFolderPath;
 
@@ -273,6 +274,7 @@ namespace PhoneTrans.RestoreiOS
                     _restoreBackupProportion = 1 - _restoreInfoProportion - _backupProportion - _insertDataBaseProportion - _syncPhotoProportion;
                     // The source's real backup folder becomes the working folder, so RestoreBackup
                     // passes it as the backup folder argument.
+                    FolderTool.DeleteFolder(_backupSaveFolderPath);
                     _backupSaveFolderPath = _sourceRealBackupPath;
                     // For a target on iOS 14 or later the source manifest is switched first;
                     // Restore_Completed always calls the matching RestoreManifestToOriginal with
@@ -814,26 +816,34 @@ namespace PhoneTrans.RestoreiOS
         /// once per instance.
         /// </summary>
         bool isCompleteExcuted;
+        private readonly object _completeLock = new object();
         /// <summary>
         /// 还原完成
         /// </summary>
         private void Completed(bool result)
         {
-            if (isCompleteExcuted)
+            lock (_completeLock)
             {
-                return;
+                if (isCompleteExcuted)
+                {
+                    return;
+                }
+                isCompleteExcuted = true;
             }
-            isCompleteExcuted = true;
             // Unsubscribes again because some paths reach this method without passing through
             // RestoreBackup.
             DeviceManager.Instance.DisconnectEvent -= Instance_DisconnectEvent;
             //删除相关文件
-            FunctionInvoke.InvokeByThread(() =>
+            string folderToDelete = _backupSaveFolderPath;
+            if (folderToDelete != _sourceRealBackupPath)
             {
-                // The working folder is deleted on another thread, so RestoreComplete may fire
-                // before the deletion has finished.
-                FolderTool.DeleteFolder(_backupSaveFolderPath);
-            });
+                FunctionInvoke.InvokeByThread(() =>
+                {
+                    // The working folder is deleted on another thread, so RestoreComplete may fire
+                    // before the deletion has finished.
+                    FolderTool.DeleteFolder(folderToDelete);
+                });
+            }
 
             RestoreComplete?.Invoke(result);
 
