@@ -566,12 +566,12 @@ namespace PhoneTrans.RestoreiOS
                     if(!isLoadPhotoLibrary&&item.Key== MediaType.PHOTO)
                     {
                         item.Value.Clear();
-                        mediaCounter++;
+                        Interlocked.Increment(ref mediaCounter);
                         continue;
                     }else if(isLoadPhotoLibrary&isSourceBackup && item.Key == MediaType.CAMERAROLL)
                     {
                         item.Value.Clear();
-                        mediaCounter++;
+                        Interlocked.Increment(ref mediaCounter);
                         continue;
                     }
                     // Set once any category is actually hashed, which reserves 15% of the bar for
@@ -586,10 +586,10 @@ namespace PhoneTrans.RestoreiOS
                             mediaBackup.Extension = mediaBackup.Path.GetExtension();
                         }
                         writeMutex.Release();
-                        mediaCounter++;
+                        Interlocked.Increment(ref mediaCounter);
                     }, "PrepareBackupMedia(" + item.Key.ToString() + ")", isAbromal: true, error: (err) => {
                         writeMutex.Release();
-                        mediaCounter++;
+                        Interlocked.Increment(ref mediaCounter);
                     });
                 }
                 while (mediaTotalCount != mediaCounter)//等待媒体查询完成
@@ -598,7 +598,6 @@ namespace PhoneTrans.RestoreiOS
                 }
                 if (isSourceBackup)
                 {
-                    isBackupMediaPrepareCompleted = true;
                     if(sourceMedia == null)
                     {
                         sourceMedia = mediaPath;
@@ -616,12 +615,13 @@ namespace PhoneTrans.RestoreiOS
                             }
                         }
                     }
+                    isBackupMediaPrepareCompleted = true;
                 }
                 else
                 {
-                    isDeviceMediaPrepareCompleted = true;
                     // The target pass replaces any earlier target result.
                     targetMedia = mediaPath;
+                    isDeviceMediaPrepareCompleted = true;
                 }
             }, "PrepareBackupMedia",isAbromal:true , error: (err) => {
                 // The error path still raises the flag, so SyncMedia stops waiting. The media
@@ -792,6 +792,7 @@ namespace PhoneTrans.RestoreiOS
                     if (target[tar].MD5 == source[sou].MD5)
                     {
                         source.RemoveAt(sou);
+                        sou--;
                     }
                 }
             }
@@ -1071,6 +1072,8 @@ namespace PhoneTrans.RestoreiOS
         /// </summary>
         private void RecordSyncFailedMedia()
         {
+            if (string.IsNullOrEmpty(_deviceMediaBackupSavePath))
+                return;
             // The marker holds the device key, the current UTC time and Waiting = true.
             Dictionary<string, object> keyValues = new Dictionary<string, object>()
             {
