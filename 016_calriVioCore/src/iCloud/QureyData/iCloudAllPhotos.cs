@@ -36,7 +36,7 @@ namespace calriVio.Core.iCloud.QureyData
 
         private iCloudPhoto iCloudPhoto;
         /// <summary>
-        /// downloadNum and progressCache are not reset between exports. They count handled photos
+        /// downloadNum and progressCache are reset at the start of each export. They count handled photos
         /// and give each one 100 progress units.
         /// </summary>
         private int downloadNum = 0;
@@ -285,10 +285,13 @@ namespace calriVio.Core.iCloud.QureyData
         private void OnCommandExportPhotoMethod(AlbumPhoto albumPhotoVM, List<iCloudPhotoItemModel> exportPhotos, string exportPath)
         {
             _successCount = 0;
+            downloadNum = 0;
+            progressCache = 0;
             if (exportPhotos == null || exportPhotos.Count == 0)
             {
                 return;
             }
+            this._totalCount = exportPhotos.Count;
 
 
             Trace.TraceInformation(string.Format("Transfer iCloud {0} - {1} to pc start!", albumPhotoVM.AlbumName, albumPhotoVM.RecordName));
@@ -337,7 +340,7 @@ namespace calriVio.Core.iCloud.QureyData
 
                     bool timeExpire = false;
                     string errMessage = "";
-                    bool downloadResult = iCloudPhoto.DonwloadPhotoToLoaction(filePath, photo.FullDownloadURL, photo.FileSize, ref timeExpire, ref errMessage);
+                    bool downloadResult = iCloudPhoto.DonwloadPhotoToLoaction(filePath, photo.FullDownloadURL, photo.FullFileSize, ref timeExpire, ref errMessage);
                     if (!downloadResult)
                     {
                         // A retry happens only when the download reports expiry and the link's own
@@ -354,14 +357,23 @@ namespace calriVio.Core.iCloud.QureyData
                                 // the fresh links replace those in CachePhotoVMs. photo sees the
                                 // new FullDownloadURL only when it is the same object held in that
                                 // cache, as with lists from downloadPhotoinfoDic.
-                                var tempPhotoReocrds = iCloudPhoto.ReadPhotosData(tempAlbum.AlbumCount, tempAlbum.QueryName, tempAlbum.QueryType, 0, ref resultNum, photo);
+                                List<PhotoRecordModel> tempPhotoReocrds;
+                                string[] recordItems = string.IsNullOrEmpty(tempAlbum.RecordName) ? new string[0] : tempAlbum.RecordName.Split(new[] { ':' });
+                                if (iCloudPhoto.AlbumPhotoDic != null && iCloudPhoto.AlbumPhotoDic.ContainsKey(AlbumType.PhotoVedio) && iCloudPhoto.AlbumPhotoDic[AlbumType.PhotoVedio].Contains(tempAlbum) && recordItems.Length > 1)
+                                {
+                                    tempPhotoReocrds = iCloudPhoto.ReadPhotosData(tempAlbum.AlbumCount, "CPLAssetAndMasterInSmartAlbumByAssetDate", recordItems[1].ToUpper(), 0, ref resultNum, photo);
+                                }
+                                else
+                                {
+                                    tempPhotoReocrds = iCloudPhoto.ReadPhotosData(tempAlbum.AlbumCount, tempAlbum.QueryName, tempAlbum.QueryType, 0, ref resultNum, photo);
+                                }
                                 UpdateDownloadUrl(tempAlbum.KeyName, CachePhotoVMs, tempPhotoReocrds);
                                 // The single retry runs only when TryDeleteFile returns true,
                                 // which it does unless deleting throws.
                                 bool result1 = TryDeleteFile(filePath);
                                 if (result1)
                                 {
-                                    downloadResult = iCloudPhoto.DonwloadPhotoToLoaction(filePath, photo.FullDownloadURL, photo.FileSize, ref timeExpire, ref errMessage);
+                                    downloadResult = iCloudPhoto.DonwloadPhotoToLoaction(filePath, photo.FullDownloadURL, photo.FullFileSize, ref timeExpire, ref errMessage);
                                 }
                             }
 
