@@ -120,6 +120,7 @@ namespace calriVio.Core.iCloud.iCloudData
                 bool isSucess = false;
                 string currenfileName = "";
                 DownloadStartEvent?.Invoke();
+                downloadNum = 0;
                 try
                 {
                     // 针对每张照片进行下载并存储
@@ -171,10 +172,10 @@ namespace calriVio.Core.iCloud.iCloudData
 
                         var isTimeStampExpire = false;
                         var downerror = "";
-                        // Downloads FullDownloadURL with FileSize. The out flag tells whether the
+                        // Downloads FullDownloadURL with FullFileSize. The out flag tells whether the
                         // failure looked like an expired link, and downerror carries the message
                         // used for reporting.
-                        var datadeWnSucc = iCloudPhoto.DonwloadPhotoToLoaction(photoPath, item.FullDownloadURL, item.FileSize, out isTimeStampExpire, out downerror);
+                        var datadeWnSucc = iCloudPhoto.DonwloadPhotoToLoaction(photoPath, item.FullDownloadURL, item.FullFileSize, out isTimeStampExpire, out downerror);
                         if (!datadeWnSucc)
                         {
                             // A retry needs both the download's own expiry flag and the provider's
@@ -188,9 +189,9 @@ namespace calriVio.Core.iCloud.iCloudData
                                 {
                                     // Re-reads the album's photo records from offset 0, passing
                                     // the current item, and merges the result into
-                                    // downloadPhotoinfoDic by KeyName.
+                                    // downloadPhotoinfoDic by AlbumName.
                                     var newPhotoRecords = iCloudPhoto.ReadPhotosData(albumVm.AlbumCount, albumVm.QueryName, albumVm.QueryType, 0, out int iCloudPhotoCout, item);
-                                    UpdateDownloadUrl(albumVm.KeyName, downloadPhotoinfoDic, newPhotoRecords);
+                                    UpdateDownloadUrl(albumVm.AlbumName, downloadPhotoinfoDic, newPhotoRecords);
 
                                     // The retry happens exactly once, and only after the partial
                                     // file is removed; if deletion fails, the item stays failed.
@@ -198,7 +199,7 @@ namespace calriVio.Core.iCloud.iCloudData
                                     // new link only when UpdateDownloadUrl updated this same item.
                                     if (TryDeleteFile(photoPath))
                                     {
-                                        datadeWnSucc = iCloudPhoto.DonwloadPhotoToLoaction(photoPath, item.FullDownloadURL, item.FileSize, out isTimeStampExpire, out downerror);
+                                        datadeWnSucc = iCloudPhoto.DonwloadPhotoToLoaction(photoPath, item.FullDownloadURL, item.FullFileSize, out isTimeStampExpire, out downerror);
                                     }
                                 }
                             }
@@ -414,7 +415,7 @@ namespace calriVio.Core.iCloud.iCloudData
                                     var deBytes = iCloudDataReqHostProvider.GetRequestiCloudData(_appleID, attachrecord.OrignalUrl);
                                     attachrecord.LocalPath = AddAttachTempCache(attachrecord.AttachmentFieldData, deBytes, 0);
 
-                                    var previewDatas = attachrecord.AttachmentFieldData.PreviewImageData.PreImgValueData;
+                                    var previewDatas = attachrecord.AttachmentFieldData.PreviewImageData?.PreImgValueData;
                                     if (previewDatas != null && previewDatas.Count > 0)
                                     {
                                         foreach(var itempre in previewDatas)
@@ -468,7 +469,7 @@ namespace calriVio.Core.iCloud.iCloudData
                     return localpath;
                 }
             }
-            return localpath;
+            return "";
         }
         #endregion
 
