@@ -321,9 +321,9 @@ namespace calriVio.Core.iCloudManage.Connec2Server
         public HttpResponse RenameCloudSerive(string cloudId, string newName, string userToken)
         {
             DateTime.Now.Ticks.ToString();
-            // The new name is written into a url-encoded body without escaping, so a name
-            // containing "&" or "=" would be split by the server into separate fields.
-            var postData = $"name={newName}";
+            // The new name is escaped before it is written into the url-encoded body, so a name
+            // containing "&" or "=" stays one field.
+            var postData = $"name={Uri.EscapeDataString(newName)}";
             // This constructor call passes a fifth argument with the url-encoded media type, so no
             // separate ContentType call follows; the path ends with "/{cloudId}/rename".
             HttpReqNetClient httpClient = new HttpReqNetClient(string.Format("{0}/{1}/rename", URLManager.URL_RenameCloud, cloudId), "PATCH", URLManager.Host, "application/json", "application/x-www-form-urlencoded");
@@ -1021,6 +1021,8 @@ namespace calriVio.Core.iCloudManage.Connec2Server
             // An empty postData still sends a JSON-typed content with zero length.
             System.Net.Http.HttpContent content = new System.Net.Http.StringContent(postData, Encoding.UTF8, "application/json");
 
+            using (httpClient)
+            using (content)
             using (System.Net.Http.HttpResponseMessage response = await httpClient.PutAsync(url, content))
             {
                 // Any non-success status throws HttpRequestException here, so a result is returned
@@ -1102,9 +1104,8 @@ namespace calriVio.Core.iCloudManage.Connec2Server
             // body.
             string data = "";
             data = SubmitForm(postData, "");
-            // This constructor call passes URLManager.Host twice before the media type, and the
-            // body is sent url-encoded text without a ContentType call.
-            HttpReqNetClient httpClient = new HttpReqNetClient(URLManager.URL_Oauth2, HttpMethod.POST.ToString(), URLManager.Host, URLManager.Host, "application/json");
+            // The body is url-encoded text, so it is sent with that content type; the answer is JSON.
+            HttpReqNetClient httpClient = new HttpReqNetClient(URLManager.URL_Oauth2, HttpMethod.POST.ToString(), URLManager.Host, "application/json", "application/x-www-form-urlencoded");
             httpClient.TimeOutSet(TIMEOUT);
             httpClient.UserAgentSet(URLManager.UserAgent);
             httpClient.AddHead("Accept-Language", Language);
@@ -1147,13 +1148,19 @@ namespace calriVio.Core.iCloudManage.Connec2Server
             string ianaName = "UTC";
             if (!string.IsNullOrEmpty(id))
             {
-                // Because ianaName is an out argument, the converter always assigns it, so the
-                // returned value is what TryWindowsToIana writes for this id.
-                TimeZoneConverter.TZConvert.TryWindowsToIana(id, out ianaName);
+                // When TryWindowsToIana finds no mapping for this id, the value falls back to
+                // "UTC".
+                if (!TimeZoneConverter.TZConvert.TryWindowsToIana(id, out ianaName))
+                {
+                    ianaName = "UTC";
+                }
             }
             else
             {
-                TimeZoneConverter.TZConvert.TryWindowsToIana(TimeZoneInfo.Local.Id, out ianaName);
+                if (!TimeZoneConverter.TZConvert.TryWindowsToIana(TimeZoneInfo.Local.Id, out ianaName))
+                {
+                    ianaName = "UTC";
+                }
             }
             return ianaName;
         }
