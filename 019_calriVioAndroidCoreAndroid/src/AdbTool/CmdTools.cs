@@ -59,6 +59,7 @@ namespace calriVio.AndroidCore.Android.AdbTool
                 // The command goes to cmd's standard input as one line. Asynchronous reading
                 // starts afterwards, and output written before then stays buffered in the pipe.
                 progress.StandardInput.WriteLine(paramsStr);
+                progress.StandardInput.Close();
                 progress.BeginOutputReadLine();
                 // Waits at most 6000 ms and then proceeds to close the handle, whether or not cmd
                 // has exited.
@@ -68,7 +69,7 @@ namespace calriVio.AndroidCore.Android.AdbTool
             }
             catch (Exception)
             {
-
+                throw;
             }
             finally
 
