@@ -28,14 +28,24 @@ namespace calriVio.AndroidCore.Android.AdbTool
         {
             try
             {
-                // GetProcessesByName takes the name without its ".exe" extension; the first
-                // failing Kill ends the loop quietly.
+                // GetProcessesByName takes the name without its ".exe" extension; a failing
+                // Kill is skipped quietly and the loop goes on.
                 var ps = Process.GetProcessesByName(programName);
                 if (ps != null && ps.Count() > 0)
                 {
                     foreach (Process p in ps)
                     {
-                        p.Kill();
+                        try
+                        {
+                            p.Kill();
+                        }
+                        catch
+                        {
+                        }
+                        finally
+                        {
+                            p.Dispose();
+                        }
                     }
                 }
             }
