@@ -58,11 +58,11 @@ namespace calriVio.AndroidCore.Android.AndroidWebSocket
             webSocket.Error += Websocket_Error;
             webSocket.Closed += Websocket_Closed;
             webSocket.MessageReceived += Websocket_MessageReceived;
-            webSocket.Open();
             // Each call replaces the stored socket, so after a reopen from Websocket_Closed,
             // TryConnect and DisConnected send on the new one.
             this.WebSocket = webSocket;
             this.ARDeviceInfo = aRDeviceInfo;
+            webSocket.Open();
         }
 
         private void Websocket_MessageReceived(object sender, WebSocket4Net.MessageReceivedEventArgs e)
@@ -277,7 +277,7 @@ namespace calriVio.AndroidCore.Android.AndroidWebSocket
             string[] ipArray = ips.Split(':');
             if (ipArray.Length == 2)
             {
-                System.Net.NetworkInformation.Ping myPing = new System.Net.NetworkInformation.Ping();
+                using (System.Net.NetworkInformation.Ping myPing = new System.Net.NetworkInformation.Ping())
                 if (myPing.Send(ipArray[0], 1200).Status == System.Net.NetworkInformation.IPStatus.Success)
                 {
                     result = true;
