@@ -46,13 +46,14 @@ namespace calriVio.AndroidCore.Android.Cmd
 
         public void AsyncCmdExcute(string filename, string paramsStr)
         {
-            using (Process process = new Process { })
+            Process process = new Process { };
             {
                 process.StartInfo.FileName = filename;
                 process.StartInfo.Arguments = paramsStr;
                 process.StartInfo.UseShellExecute = false;
                 process.StartInfo.CreateNoWindow = true;
                 process.StartInfo.RedirectStandardOutput = true;
+                process.StartInfo.RedirectStandardError = true;
 
                 process.OutputDataReceived += new DataReceivedEventHandler(process_OutputDataReceived);
                 process.ErrorDataReceived += new DataReceivedEventHandler(process_ErrorDataReceived);
@@ -61,6 +62,7 @@ namespace calriVio.AndroidCore.Android.Cmd
                 process.Start();
 
                 process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
             }
         }
 
@@ -110,12 +112,14 @@ namespace calriVio.AndroidCore.Android.Cmd
                     p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;//窗口隐藏
 
                     p.StartInfo.WorkingDirectory = AaptHelper.GetStartupPath();
+                    p.ErrorDataReceived += (s, e) => { if (e.Data != null) strError += e.Data + Environment.NewLine; };
                     //启动程序
                     p.Start();
+                    p.BeginErrorReadLine();
                     //获取输出信息
                     strOutput = p.StandardOutput.ReadToEnd();
                     //获取出错信息
-                    strError = p.StandardError.ReadToEnd();
+                    // 错误信息由 ErrorDataReceived 异步读取
                     //等待程序执行完退出进程
 
                     p.WaitForExit();

@@ -39,8 +39,7 @@ namespace calriVio.Core.AndroidSupport.Cmd
         }
 
         /// <summary>
-        /// Error lines only go to the trace log. Standard error is never redirected in
-        /// AsyncCmdExcute, so this handler gets no data from it.
+        /// Error lines only go to the trace log.
         /// </summary>
         void process_ErrorDataReceived(object sender, DataReceivedEventArgs e)
         {
@@ -58,9 +57,7 @@ namespace calriVio.Core.AndroidSupport.Cmd
         /// <param name="paramsStr">参数</param>
         public void AsyncCmdExcute(string filename, string paramsStr)
         {
-            // The using block disposes the Process right after reading starts, so output can stop
-            // before the tool finishes.
-            using (Process proc = new Process())
+            Process proc = new Process();
             {
                 //设置Cmd命令参数信息
                 proc.StartInfo.FileName = filename;
@@ -68,6 +65,7 @@ namespace calriVio.Core.AndroidSupport.Cmd
                 proc.StartInfo.UseShellExecute = false;
                 proc.StartInfo.CreateNoWindow = true;
                 proc.StartInfo.RedirectStandardOutput = true;
+                proc.StartInfo.RedirectStandardError = true;
 
                 //注册数据接收事件
                 proc.OutputDataReceived += new DataReceivedEventHandler(process_OutputDataReceived);
@@ -77,6 +75,7 @@ namespace calriVio.Core.AndroidSupport.Cmd
                 proc.Start();
 
                 proc.BeginOutputReadLine();
+                proc.BeginErrorReadLine();
             }
         }
 
@@ -119,11 +118,14 @@ namespace calriVio.Core.AndroidSupport.Cmd
                         WindowStyle = ProcessWindowStyle.Hidden,
                         WorkingDirectory = AaptHelper.GetStartupPath()
                     }
-                }; p.Start();
-                // Stdout is read to the end before stderr; a tool that fills the stderr pipe first
-                // can stall both sides.
+                };
+                string erroMessage = "";
+                p.ErrorDataReceived += (s, e) => { if (e.Data != null) erroMessage += e.Data + Environment.NewLine; };
+                p.Start();
+                // Stderr is read asynchronously, so a tool that fills its pipe cannot stall the
+                // read of stdout.
+                p.BeginErrorReadLine();
                 output = p.StandardOutput.ReadToEnd();
-                string erroMessage = p.StandardError.ReadToEnd();
                 p.WaitForExit();
                 p.Close();
             }
