@@ -54,10 +54,10 @@ namespace calriVio.AndroidCore.Android.Communicate.Apk
                     var apkDelURL = string.Format(AdHttpRequestURLManager.getInstance().requestApkDelURL, _requestIP);
                     var requestResult = RequestHttpData(apkDelURL, 10 * 1000, "POST", requestJson, true);
                     var httpDeleteResult = JsonConvert.DeserializeObject<HttpDeleteApkResultTrack>(requestResult);
+                    result = "-1";
                     if (httpDeleteResult != null)
                     {
-                        // When a reply cannot be parsed, result keeps the previous package's
-                        // value, or "-1" for the first package.
+                        // When a reply cannot be parsed, result stays "-1" for this package.
                         result = httpDeleteResult.result;
                     }
                     if (result.ToLower().Equals("ok"))

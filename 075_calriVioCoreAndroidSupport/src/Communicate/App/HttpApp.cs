@@ -49,8 +49,8 @@ namespace calriVio.Core.AndroidSupport.Communicate.App
                     // One POST per package with a 10 second timeout, so a large list costs one
                     // round trip per entry.
                     var resDeleApkTrack = JsonConvert.DeserializeObject<HttpDeleteApkResultTrack>(RequestHttpData(url, 10000, "POST", strJson));
-                    // A null reply leaves strResult holding the previous package's result, so the
-                    // check below can reuse an earlier "ok".
+                    // A null reply leaves strResult at "-1" for this package.
+                    strResult = "-1";
                     if (resDeleApkTrack != null)
                     {
                         strResult = resDeleApkTrack.result;
