@@ -627,12 +627,12 @@ namespace calriVio.AndroidCore.Android.Communicate
                     // Masking with int.MaxValue clears the sign bit, so r is never negative and
                     // both remainders below stay in range.
                     int r = BitConverter.ToInt32(buffer, 0) & int.MaxValue;
-                    // The parity of r chooses between a decimal digit from r % 10 and an uppercase
-                    // letter from r % 26.
+                    // The parity of r chooses between a decimal digit from (r / 2) % 10 and an
+                    // uppercase letter from (r / 2) % 26.
                     if (r % 2 == 0)
-                        _char = (char)('0' + (char)(r % 10));
+                        _char = (char)('0' + (char)((r / 2) % 10));
                     else
-                        _char = (char)('A' + (char)(r % 26));
+                        _char = (char)('A' + (char)((r / 2) % 26));
                     _strCode += _char;
                 }
             }

@@ -886,11 +886,11 @@ namespace calriVio.Core.AndroidSupport.Communicate
                     int num = BitConverter.ToInt32(buffer, 0) & int.MaxValue;
                     if (num % 2 == 0)
                     {
-                        str = (char)('0' + (char)(num % 10));
+                        str = (char)('0' + (char)((num / 2) % 10));
                     }
                     else
                     {
-                        str = (char)('A' + (char)(num % 26));
+                        str = (char)('A' + (char)((num / 2) % 26));
                     }
                     _sessionid += str.ToString();
                 }
