@@ -222,6 +222,8 @@ namespace calriVio.AndroidCore.Android.Communicate.Document
                         start = documentInfo.start;
                     }
                     string fileWithOutIllegalChar = CorrectFileName(tem.displayName);
+                    if (fileWithOutIllegalChar.Trim('.', ' ').Length == 0)
+                        fileWithOutIllegalChar = "unknown name";
                     string childPath = Path.Combine(targetPath, fileWithOutIllegalChar);
                     if (childList.Count > 0)
                     {

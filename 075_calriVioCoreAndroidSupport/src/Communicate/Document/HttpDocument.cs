@@ -225,6 +225,8 @@ namespace calriVio.Core.AndroidSupport.Communicate.Document
                     // The folder name is cleaned so it is a valid Windows directory name before it
                     // is joined to the target path.
                     string endPath = CorrectFileName(item.displayName);
+                    if (endPath.Trim('.', ' ').Length == 0)
+                        endPath = "unknown name";
                     string dirPath = Path.Combine(targetPath, endPath);
                     // An empty folder would yield no download entries, so it is created locally
                     // here to keep it in the exported tree.
