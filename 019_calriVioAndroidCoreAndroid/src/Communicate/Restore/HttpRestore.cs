@@ -23,7 +23,7 @@ namespace calriVio.AndroidCore.Android.Communicate.Restore
     {
         /// <summary>
         /// Maps each task ID to the uploader running for it. The field is static, so every instance
-        /// shares one table, and each constructor replaces it with a new empty one.
+        /// shares one table, which the first constructor creates and later ones keep.
         /// </summary>
         static ConcurrentDictionary<string, ImportAndroidUtils> _uploadTask;
 
@@ -40,7 +40,7 @@ namespace calriVio.AndroidCore.Android.Communicate.Restore
         {
             this._requestIP = requestIP;
             this._merge = merge;
-            _uploadTask = new ConcurrentDictionary<string, ImportAndroidUtils>();
+            System.Threading.Interlocked.CompareExchange(ref _uploadTask, new ConcurrentDictionary<string, ImportAndroidUtils>(), null);
         }
 
         /// <summary>

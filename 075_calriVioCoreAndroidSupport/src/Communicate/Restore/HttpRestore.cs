@@ -16,8 +16,7 @@ namespace calriVio.Core.AndroidSupport.Communicate.Restore
     public class HttpRestore : ThreadControl
     {
         /// <summary>
-        /// The map is static but the constructor replaces it, so a new HttpRestore drops the tasks
-        /// of any earlier instance from pause and skip.
+        /// The map is static; the first constructor creates it and later ones keep it.
         /// </summary>
         private static ConcurrentDictionary<string, ImportAndroidUtils> _uploadTask;
         private string _requestIP;
@@ -31,7 +30,7 @@ namespace calriVio.Core.AndroidSupport.Communicate.Restore
         {
             _requestIP = requestIP;
             _merge = merge;
-            _uploadTask = new ConcurrentDictionary<string, ImportAndroidUtils>();
+            System.Threading.Interlocked.CompareExchange(ref _uploadTask, new ConcurrentDictionary<string, ImportAndroidUtils>(), null);
         }
         /// <summary>
         /// Returns false without uploading when the combined file path does not exist; a missing
