@@ -45,12 +45,12 @@ namespace calriVio.AndroidCore.Android.Communicate.SMS
                 track.mms_ids = new List<string>();
                 track.sms_ids = new List<string>();
                 track.threads_ids = new List<string>();
-                // Overwritten on every pair, so after the loop it holds the value of the last key,
-                // and that value is reported as the total.
+                // Summed over every pair, so after the loop it holds the count of all keys,
+                // and that sum is reported as the total.
                 int totoalCount = 0;
                 foreach(var pair in dic)
                 {
-                    totoalCount = pair.Value;
+                    totoalCount += pair.Value;
                     // Keys with more than one colon split into over two parts and are skipped,
                     // e.g. "a:b:SMS"; keys with any other suffix are ignored.
                     string[] arr = pair.Key.Split(':');
@@ -143,7 +143,7 @@ namespace calriVio.AndroidCore.Android.Communicate.SMS
                 return result;
             }
             // Incremented before each thread is handled, so when thread i (zero-based) throws, the
-            // catch reports failures starting with thread i+1.
+            // catch reports failures starting with thread i.
             int index = 0;
             try
             {
@@ -217,7 +217,7 @@ namespace calriVio.AndroidCore.Android.Communicate.SMS
             }
             catch (Exception e1)
             {
-                for (int i = index; i < threads.Count; i++)
+                for (int i = Math.Max(index - 1, 0); i < threads.Count; i++)
                 {
                     OnImportFailedEvent(10, threads[i]);
                 }
@@ -509,7 +509,7 @@ namespace calriVio.AndroidCore.Android.Communicate.SMS
                             }
                             
                         }
-                        if(a.smsList.Count==0)
+                        if(a.smsList != null && a.smsList.Count==0)
                         {
                             return true;
                         }

@@ -170,9 +170,9 @@ namespace calriVio.Core.AndroidSupport.Communicate.SMS
 
                 foreach (HttpThreadsEntity tranferModel in importList)
                 {
-                    // Counted before the thread is sent, so after an exception the loop below also
-                    // reports the failing thread. For example, failing on the third thread reports
-                    // importList[2] onward.
+                    // Counted before the thread is sent, so after an exception the loop below starts
+                    // one back and also reports the failing thread. For example, failing on the
+                    // third thread reports importList[2] onward.
                     transferModelIndex++;
 
                     // A skipped or disconnected thread is reported as failed, but the loop goes on
@@ -228,7 +228,7 @@ namespace calriVio.Core.AndroidSupport.Communicate.SMS
             }
             catch (Exception ex)
             {
-                for (int i = transferModelIndex; i < importList.Count; i++)
+                for (int i = Math.Max(transferModelIndex - 1, 0); i < importList.Count; i++)
                     OnImportFailedEvent(10, importList[i]);
             }
             return strJson;
@@ -547,8 +547,7 @@ namespace calriVio.Core.AndroidSupport.Communicate.SMS
                             }
                         }
 
-                        // A null smsList on "a" throws here.
-                        if (a.smsList.Count == 0) //已经没有短信可导入，则将线程会话从导入列表去除，统一处理去除操作，避免混淆跳了的情况
+                        if (a.smsList != null && a.smsList.Count == 0) //已经没有短信可导入，则将线程会话从导入列表去除，统一处理去除操作，避免混淆跳了的情况
                             return true;
 
                         return status;
