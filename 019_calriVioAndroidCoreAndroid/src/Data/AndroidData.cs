@@ -332,12 +332,13 @@ namespace calriVio.AndroidCore.Android.Data
                                 //为了统一数据的处理。需要重新处理这个数据。
                                 //1.添加Book的数据到Document中
                                 //2.清除Book的数据
+                                int movedCount = _service.Book.Count;
                                 _service.Document.AddRange(_service.Book);
                                 _service.Book.Clear();
 
                                 if (QueryCompletedEvent != null)
                                 {
-                                    QueryCompletedEvent(dataType, _service.Book.Count);
+                                    QueryCompletedEvent(dataType, movedCount);
                                 }
                             }
                             break;
@@ -412,6 +413,15 @@ namespace calriVio.AndroidCore.Android.Data
                                 if (QueryCompletedEvent != null)
                                 {
                                     QueryCompletedEvent(dataType, _service.Video.Count);
+                                }
+                            }
+                            break;
+                        // CAT_DOCUMENTS is the device info category: its one record counts.
+                        case MenuItemCategory.CAT_DOCUMENTS:
+                            {
+                                if (QueryCompletedEvent != null)
+                                {
+                                    QueryCompletedEvent(dataType, _service.Info == null ? 0 : 1);
                                 }
                             }
                             break;
