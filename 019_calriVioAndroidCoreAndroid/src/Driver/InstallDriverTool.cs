@@ -105,7 +105,7 @@ namespace calriVio.AndroidCore.Android.Driver
             {
                 try
                 {
-                    Process.Start(path);
+                    Process.Start(path, argument);
                 }
                 catch (Exception ex)
                 {
