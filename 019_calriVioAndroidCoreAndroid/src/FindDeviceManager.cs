@@ -57,8 +57,8 @@ namespace calriVio.AndroidCore.Android
 
         /// <summary>
         /// Packets are dropped until Start sets the callback. A known deviceId whose IP and
-        /// connected flag both changed fires the callback twice. The stored entry stays as first
-        /// added, so each packet is compared with that first data.
+        /// connected flag both changed fires the callback twice. The stored entry is replaced by
+        /// each packet from a known device, so each packet is compared with the previous one.
         /// </summary>
         public void Handle(ConnectData connectData)
         {
@@ -78,6 +78,7 @@ namespace calriVio.AndroidCore.Android
                     {
                         _deviceComming?.Invoke(connectData);
                     }
+                    _devices[deviceId] = connectData;
                 }
             }
             else
@@ -225,9 +226,10 @@ namespace calriVio.AndroidCore.Android
         private static string identifier(string wmiClass, string wmiProperty)
         {
             string result = "";
-            ManagementClass mc = new ManagementClass(wmiClass);
-            ManagementObjectCollection moc = mc.GetInstances();
+            using (ManagementClass mc = new ManagementClass(wmiClass))
+            using (ManagementObjectCollection moc = mc.GetInstances())
             foreach (ManagementObject mo in moc)
+            using (mo)
             {
                 //只取一个硬件的该属性  
                 if (result == "")
