@@ -53,13 +53,16 @@ namespace calriVio.AndroidCore.Android.Logcat
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.RedirectStandardError = true;
                 p.OutputDataReceived += new DataReceivedEventHandler(process_OutputDataReceived);
+                p.ErrorDataReceived += new DataReceivedEventHandler(process_ErrorDataReceived);
+                p.Exited += (s, e) => { p.WaitForExit(); p.Close(); };
+                p.EnableRaisingEvents = true;
                 p.StartInfo.RedirectStandardInput = true;
                 p.StartInfo.RedirectStandardOutput = true;
                 p.Start();
                 p.StandardInput.WriteLine(paramsStr);
                 p.BeginOutputReadLine();
+                p.BeginErrorReadLine();
                 p.StandardInput.WriteLine("exit");
-                p.Close();
             }
         }
     }
