@@ -187,6 +187,11 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
                 _deviceMonitor.InstallADBDriveEvent -= new ARDeviceMonitor.InstallADBDriveHandler(deviceMonitor_InstallAdbDriveEvent);
                 _deviceMonitor.OpenDebugModelEvent -= new ARDeviceMonitor.OpenDebugModelHandler(deviceMonitor_OpenDebugModelEvent);
                 _deviceMonitor.DeviceOffLineEvent -= new ARDeviceMonitor.DeviceOffLineHandler(deviceMonitor_DeviceOffLineEvent);
+                _deviceMonitor.DeviceConnectingEvent -= new ARDeviceMonitor.DeviceConnectingHandler(deviceMonitor_DeviceConnectingEvent);
+                _deviceMonitor.OpenUsbMTPModelEvent -= new ARDeviceMonitor.OpenUsbMTPModelHandler(deviceMonitor_OpenUsbMTPModelEvent);
+                _deviceMonitor.DeviceConnectErrorEvent -= new ARDeviceMonitor.DeviceConnectErrorHandler(deviceMonitor_DeviceConnectErrorEvent);
+                _deviceMonitor.NormalConnectErrorEvent -= new ARDeviceMonitor.NormalConnectErrorHandler(deviceMonitor_NormalConnectErrorEvent);
+                _msgQManager.ConnectMsgEvevnt -= new AdHttpConnectMsgQManager.ConnectMsgEvevntHandler(ConnectQMsgEvevntMethod);
             }
         }
 
@@ -382,16 +387,16 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
         /// <summary>
         /// Pre-check before the app is installed. It returns false only when the phone's
         /// /adbconnect reply carries a token whose serviceId belongs to a record already connected
-        /// over Wi-Fi, which stops the USB path. An empty manager, a null record, a non-OK reply or
-        /// a parse error all return true so the USB flow goes on. As side effects it writes
-        /// IPAddressPort and ServiceId into the record.
+        /// over Wi-Fi, which stops the USB path. An empty manager, a null or Wi-Fi record, a non-OK
+        /// reply or a parse error all return true so the USB flow goes on. As side effects it writes
+        /// IPAddressPort and ServiceId into any other record.
         /// </summary>
         private bool serviceManager_ConnectingSocketPrepareCompleteEvent(ARDeviceInfo deviceObject)
         {
             bool res = true;
 
             ARDeviceInfo deviceInfo = deviceObject;
-            if (AndroidDeviceManager.getInstance().GetDeviceCount() == 0 || deviceInfo is null) return true;
+            if (AndroidDeviceManager.getInstance().GetDeviceCount() == 0 || deviceInfo is null || deviceInfo.ConnectType == DeviceConnectEnum.WiFi) return true;
 
             Trace.TraceInformation("Device Check Request Start.");
             // The mode is switched to Usb before the HTTP port for this serial is requested.
@@ -443,6 +448,7 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
                     else
                     {
                         Trace.TraceInformation("Device Check Request Error:" + responTrack0.ResponseCode);
+                        responTrack0.Close();
                     }
                 }
             }
@@ -508,10 +514,10 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
 
             if (referToServiceResult == 0)
             {
-                // Post-increment gate: the first caller compares 0, exits the loop and leaves the
+                // Atomic increment gate: the first caller raises 0 to 1, exits the loop and leaves the
                 // count at 1. A second caller sees 1, bumps it to 2 and sleeps 500 ms, repeating
                 // until the first caller's reset to 0 lets its next comparison pass.
-                while (connectedCount++ != 0)
+                while (Interlocked.Increment(ref connectedCount) != 1)
                 {
                     Thread.Sleep(500);
                 }
@@ -531,8 +537,8 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
                         if (deviceInfo.ConnectType == DeviceConnectEnum.USB)
                         {
                             deviceInfo.SerialNumber = serialNumber;
-                            // Starts true, and InstallOrUpdateApk only ever assigns true, so the
-                            // app start follows every install attempt.
+                            // Starts true, and InstallOrUpdateApk sets it false when the install
+                            // fails, so the app start follows only an install that did not fail.
                             bool isInstallApk = true;
                             InstallOrUpdateApk(deviceInfo, ref isInstallApk);
                             if (isInstallApk)
@@ -569,7 +575,7 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
 
             // Releases the gate for waiting callers. The early returns above happen before the
             // increment, so they leave the counter untouched.
-            connectedCount = 0;
+            if (referToServiceResult == 0) Interlocked.Exchange(ref connectedCount, 0);
         }
 
         /// <summary>
@@ -897,10 +903,12 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
                     // long as the install stays restricted and the subscriber keeps returning
                     // true.
                     InstallOrUpdateApk(deviceInfo, ref isInstallApk);
+                    return;
                 }
             }
             if (installAppCode == "DEFAULT" || installAppCode.Contains("INSTALL_"))
             {
+                isInstallApk = false;
                 if (ARInstallAPKFailedEvent != null)
                 {
                     ARInstallAPKFailedEvent();
@@ -1056,6 +1064,10 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
                         responTrack0.Close();
                     }
 
+                }
+                else
+                {
+                    responTrack0.Close();
                 }
                 Trace.TraceInformation("MonitorData httpReq is Failed:" + responTrack0.ResponseCode);
             }
