@@ -197,9 +197,11 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
         private bool IsSameLAN(string ip)
         {
             var isLan = false;
-            Ping pingSender = new Ping();
-
-            PingReply reply = pingSender.Send(ip);
+            PingReply reply;
+            using (Ping pingSender = new Ping())
+            {
+                reply = pingSender.Send(ip);
+            }
 
             if (reply.Status == IPStatus.Success)
                 isLan = true;
@@ -216,6 +218,7 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
         {
             // Cancelling runs each source's registered callback on this thread, which clears the
             // QR cache and raises ARWifiQRInvalidEvent before the new poll is set up.
+            lock (_cancelList)
             if (_cancelList.Count > 0)//之前有任务在执行，先取消
             {
                 for (int i = 0; i < _cancelList.Count; i++)
@@ -250,7 +253,10 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
                     {
                         // Sleeping first means the first poll goes out 2 seconds after the task
                         // starts.
-                        Thread.Sleep(n);//每2秒请求一次，持续时间为一分钟
+                        if (token.WaitHandle.WaitOne(n))//每2秒请求一次，持续时间为一分钟
+                        {
+                            break;
+                        }
 
                         // The token from the QR reply fills the requestWIFIURL placeholder, so
                         // each poll asks the relay about this one pairing.
@@ -364,25 +370,29 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
                     }
                     Console.WriteLine("task IP:" + trackIp);
                     // Every way out of the loop, a successful connect included, removes this
-                    // task's source and expires the QR code, so the next RequestQuickMarkData
+                    // task's source and, unless cancelled (the cancel callback has then already
+                    // done so), expires the QR code, so the next RequestQuickMarkData
                     // fetches a new one.
-                    _cancelList.Remove(tSource);
-                    ClearQrCoder();
-                    ARWifiQRInvalidEvent?.Invoke(true);
+                    lock (_cancelList) _cancelList.Remove(tSource);
+                    if (!token.IsCancellationRequested)
+                    {
+                        ClearQrCoder();
+                        ARWifiQRInvalidEvent?.Invoke(true);
+                    }
                 }
             }, token);
             // Runs synchronously inside Cancel on the cancelling thread and repeats the cleanup
             // done at the loop's end.
             token.Register(() =>
             {
-                _cancelList.Remove(tSource);
+                lock (_cancelList) _cancelList.Remove(tSource);
                 ClearQrCoder();
                 ARWifiQRInvalidEvent?.Invoke(true);
                 Console.WriteLine("Canceled");
             });
             // Added before Start, so a MonitorData call that follows can always find and cancel
             // it.
-            _cancelList.Add(tSource);
+            lock (_cancelList) _cancelList.Add(tSource);
             tasks.Start();
         }
 
@@ -495,7 +505,7 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
                             {
                                 if (ARConnectingWifiEvent != null)
                                 {
-                                    ARConnectingWifiEvent(trackObj);
+                                    ARConnectingWifiEvent(queueStack.DeviceInfo);
                                 }
                             }
                             break;
@@ -560,14 +570,14 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
                                 int errorCode = Convert.ToInt32(queueStack.Parameter);
                                 if (ARConnectErrorWifiEvent != null)
                                 {
-                                    ARConnectErrorWifiEvent(trackObj, errorCode);
+                                    ARConnectErrorWifiEvent(queueStack.DeviceInfo, errorCode);
                                 }
                             }
                             else
                             {
                                 if (ARConnectErrorWifiEvent != null)
                                 {
-                                    ARConnectErrorWifiEvent(trackObj, -1);
+                                    ARConnectErrorWifiEvent(queueStack.DeviceInfo, -1);
                                 }
                             }
 

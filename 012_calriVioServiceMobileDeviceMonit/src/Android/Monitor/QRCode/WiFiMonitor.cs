@@ -62,7 +62,10 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.QRCode
         {
             try
             {
-                return new Ping().Send(ipAddress.Split(':')[0], 3000).Status == IPStatus.Success;
+                using (Ping ping = new Ping())
+                {
+                    return ping.Send(ipAddress.Split(':')[0], 3000).Status == IPStatus.Success;
+                }
             }
             catch (Exception ex)
             {
