@@ -98,6 +98,10 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
             {
                 dTimer.Close();
             }
+            if (shellCmd != null)
+            {
+                shellCmd.cmdResultEvent -= shellCmd_cmdResultEvent;
+            }
             if (SocketPrepareCompleteEvent != null)
             {
                 SocketPrepareCompleteEvent(this);
