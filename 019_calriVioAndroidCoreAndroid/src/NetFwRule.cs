@@ -12,7 +12,7 @@ namespace calriVio.AndroidCore.Android
         /// <summary>
         /// CreateNetFwRule casts these integers to the NetFwTypeLib direction and action enums.
         /// </summary>
-        public int Direction { get; set; } = 3;
+        public int Direction { get; set; } = 1;
         public int Protocol { get; set; } = 256;
         public int Action { get; set; } = 1;
         public bool Enabled { get; set; } = true;
