@@ -20,7 +20,11 @@ namespace calriVio.AndroidCore.Android
             if (dependent.Contains("USB\\\\"))
             {
                 dependent = dependent.Replace("USB\\\\", "");
-                vpId = dependent.Substring(0, dependent.IndexOf("\\"));
+                int end = dependent.IndexOf("\\");
+                if (end >= 0)
+                {
+                    vpId = dependent.Substring(0, end);
+                }
             }
             return vpId;
         }
