@@ -19,7 +19,11 @@ namespace calriVio.AndroidCore.Android.Utility
             string hz = "";
             try
             {
-                hz = url.Substring(url.LastIndexOf(".") + 1, url.Length - url.LastIndexOf(".") - 1);
+                int dot = url.LastIndexOf(".");
+                int slash = url.LastIndexOfAny(new[] { '/', '\\' });
+                int scheme = url.IndexOf("://");
+                if (dot > slash && !(scheme >= 0 && slash == scheme + 2))
+                    hz = url.Substring(dot + 1, url.Length - dot - 1);
             }
             catch (Exception)
             {

@@ -6,15 +6,19 @@ namespace calriVio.Core.AndroidSupport.Utility
     public class HttpTools
     {
         /// <summary>
-        /// Text after the last "."; with no dot LastIndexOf is -1, so the whole string comes back.
-        /// A null url is caught and gives "".
+        /// Text after the last "." of the last path segment; with no such dot, or a dot only in
+        /// the host, it is "". A null url is caught and gives "".
         /// </summary>
         public static string GetExtension(string url)
         {
             var file = "";
             try
             {
-                file = url.Substring(url.LastIndexOf(".") + 1, url.Length - url.LastIndexOf(".") - 1);
+                int dot = url.LastIndexOf(".");
+                int slash = url.LastIndexOfAny(new[] { '/', '\\' });
+                int scheme = url.IndexOf("://");
+                if (dot > slash && !(scheme >= 0 && slash == scheme + 2))
+                    file = url.Substring(dot + 1, url.Length - dot - 1);
             }
             catch (Exception)
             {
