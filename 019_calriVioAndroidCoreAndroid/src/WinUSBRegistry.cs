@@ -179,6 +179,7 @@ namespace calriVio.AndroidCore.Android
                 }
                 finally
                 {
+                    if (regKey != null) regKey.Close();
                     regKey = null;
                 }
             }
@@ -227,6 +228,7 @@ namespace calriVio.AndroidCore.Android
                 string lowerVid = vid.ToLower();
                 List<string> PNPIdList = new List<string>();
                 string[] subkeyNames = regKey.GetSubKeyNames();
+                regKey.Close();
                 // An empty subkey list is reported as a read error.
                 if (subkeyNames == null || subkeyNames.Count() == 0)
                 {
@@ -253,7 +255,7 @@ namespace calriVio.AndroidCore.Android
                             break;
                         }
                         string regPath = registryPath + @"\" + item;
-                        Microsoft.Win32.RegistryKey regDevicePath = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regPath);
+                        using (Microsoft.Win32.RegistryKey regDevicePath = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regPath))
                         if (regDevicePath != null)
                         {
                             string[] regDevicePathSubkeyNames = regDevicePath.GetSubKeyNames();
@@ -267,7 +269,7 @@ namespace calriVio.AndroidCore.Android
                                     }
                                     string subItemPath = regPath + @"\" + regDevicePathSubkeyName;
 
-                                    Microsoft.Win32.RegistryKey regDevicePathSubItem = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subItemPath);
+                                    using (Microsoft.Win32.RegistryKey regDevicePathSubItem = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subItemPath))
                                     if (regDevicePathSubItem != null)
                                     {
                                         string[] regDevicePathSubItemValueNames = regDevicePathSubItem.GetValueNames();
@@ -363,6 +365,7 @@ namespace calriVio.AndroidCore.Android
                 string lowerVid = vid.ToLower();
                 List<string> PNPIdList = new List<string>();
                 string[] subkeyNames = regKey.GetSubKeyNames();
+                regKey.Close();
                 if (subkeyNames == null || subkeyNames.Count() == 0)
                 {
                     //打开注册表失败
@@ -385,7 +388,7 @@ namespace calriVio.AndroidCore.Android
                             break;
                         }
                         string regPath = registryPath + @"\" + item;
-                        Microsoft.Win32.RegistryKey regDevicePath = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regPath);
+                        using (Microsoft.Win32.RegistryKey regDevicePath = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(regPath))
                         if (regDevicePath != null)
                         {
                             string[] regDevicePathSubkeyNames = regDevicePath.GetSubKeyNames();
@@ -399,7 +402,7 @@ namespace calriVio.AndroidCore.Android
                                     }
                                     string subItemPath = regPath + @"\" + regDevicePathSubkeyName;
 
-                                    Microsoft.Win32.RegistryKey regDevicePathSubItem = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subItemPath);
+                                    using (Microsoft.Win32.RegistryKey regDevicePathSubItem = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(subItemPath))
                                     if (regDevicePathSubItem != null)
                                     {
                                         string[] regDevicePathSubItemValueNames = regDevicePathSubItem.GetValueNames();
