@@ -102,6 +102,7 @@ namespace Core.AndroidConnect
                 ConnectType = DeviceConnectEnum.ERROR
             };
             DeviceDisconnectedEvent?.Invoke(deviceInfo);
+            UsbDeviceDisconnectedEvent?.Invoke(deviceInfo);
         }
 
         private bool OnDeviceConnectFailed(AdbDevice adbDevice, DeviceConnectFailedEnum errorModel) {
@@ -176,7 +177,8 @@ namespace Core.AndroidConnect
 
         /// <summary>
         /// Clears the serial's flag in the watcher, then rebuilds a model with the brand looked up
-        /// from the VID. The disconnect is reported through DeviceDisconnectedEvent.
+        /// from the VID. The disconnect is reported through DeviceDisconnectedEvent and then
+        /// UsbDeviceDisconnectedEvent.
         /// </summary>
         private void DeviceRemove_DeviceDisconnectedEvent(string vid, string pid, string serialNumber) {
             usbWatcherService.setDevice(serialNumber, false);
