@@ -97,8 +97,8 @@ namespace calriVio.Social.Android.WhatsApp
         {
             // The milliseconds are divided as a double and added to the 1970 epoch; for example,
             // 978307260000 ms is one minute after 2001-01-01 UTC and yields 60.
-            DateTime memTime = new DateTime(1970, 1, 1, 0, 0, 0);
-            return Get2001TimeStampFromDate(memTime.AddSeconds(timestamp / 1000d).ToLocalTime());
+            DateTime memTime = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+            return (long)(memTime.AddSeconds(timestamp / 1000d) - new DateTime(2001, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
         }
 
         /// <summary>
