@@ -88,7 +88,7 @@ namespace calriVio.Social.Android.WhatsApp
                     chat.last_read_receipt_sent_message_table_id = Convert.ToInt32(GetIntNotNull(dr["last_read_receipt_sent_message_table_id"]));
                     chat.archived = Convert.ToInt32(GetIntNotNull(dr["archived"])) != 0;
                     chat.sort_timestamp = Convert.ToInt64(GetIntNotNull(dr["sort_timestamp"]));
-                    chat.mod_tag = Convert.ToInt32(GetIntNotNull(dr["archived"]));
+                    chat.mod_tag = Convert.ToInt32(GetIntNotNull(dr["mod_tag"]));
                     chat.gen = Convert.ToInt32(GetIntNotNull(dr["gen"]));
                     chat.my_messages = Convert.ToInt32(GetIntNotNull(dr["my_messages"]));
                     // Only a stored 1 counts as true; 0, NULL or any other number gives false.
@@ -315,7 +315,7 @@ namespace calriVio.Social.Android.WhatsApp
                             int maxChatSession = 0;
                             SqliteUtil.qurey(_iosWhatsAppPath, maxSessionSql, (dr) =>
                             {
-                                if (dr.Read())
+                                if (dr.Read() && dr["tmp"] != DBNull.Value)
                                 {
                                     maxChatSession = Convert.ToInt32(dr["tmp"]);
                                 }
