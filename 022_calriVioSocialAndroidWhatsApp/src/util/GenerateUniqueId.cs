@@ -29,15 +29,15 @@ namespace calriVio.Social.Android.WhatsApp.util
             {
                 char num;
                 int k = r.Next();
-                // An even draw yields a digit from k % 10 and an odd one a letter from k % 26; for
-                // example, k = 7 gives 'H'.
+                // An even draw yields a digit and an odd one a letter, each picked by a further
+                // draw from r.
                 if (k % 2 == 0)
                 {
-                    num = (char)('0' + (char)(k % 10));
+                    num = (char)('0' + (char)r.Next(10));
                 }
                 else
                 {
-                    num = (char)('A' + (char)(k % 26));
+                    num = (char)('A' + (char)r.Next(26));
                 }
                 RandomCode += num.ToString();
             }
