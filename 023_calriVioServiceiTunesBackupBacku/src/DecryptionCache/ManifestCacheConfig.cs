@@ -15,12 +15,15 @@ namespace calriVio.Service.iTunesBackup.BackupManifestCache.DecryptionCache
     {
         public static ManifestCacheConfig GetInstance()
         {
-            if (_cacheConfig == null)
+            lock (_lockInstance)
             {
-                _cacheConfig = new ManifestCacheConfig();
-                _cacheConfig.InitConfig();
+                if (_cacheConfig == null)
+                {
+                    _cacheConfig = new ManifestCacheConfig();
+                    _cacheConfig.InitConfig();
+                }
+                return _cacheConfig;
             }
-            return _cacheConfig;
         }
 
         private void InitConfig()
@@ -388,7 +391,10 @@ namespace calriVio.Service.iTunesBackup.BackupManifestCache.DecryptionCache
             var param = (ValueTuple<ManifestDataBaseRecordModel, string, string>)state;
             ReadManifestRecord(param.Item1, param.Item2, param.Item3);
 
-            param.Item1.readedCount++;
+            lock (param.Item1.lockRecordList)
+            {
+                param.Item1.readedCount++;
+            }
         }
 
         private void ReadManifestRecord(ManifestDataBaseRecordModel model, string fileName, string folderPath)
@@ -543,8 +549,10 @@ namespace calriVio.Service.iTunesBackup.BackupManifestCache.DecryptionCache
             try
             {
                 DeleteFiles(sourcePath.Replace(".7z", ""));
-                var compress = new SevenZipExtractor(sourcePath);
-                compress.ExtractArchive(savePath);
+                using (var compress = new SevenZipExtractor(sourcePath))
+                {
+                    compress.ExtractArchive(savePath);
+                }
             }
             catch (Exception ex)
             {
@@ -653,6 +661,7 @@ namespace calriVio.Service.iTunesBackup.BackupManifestCache.DecryptionCache
         private List<ManifestDataBaseRecordModel> _recordList = new List<ManifestDataBaseRecordModel>();
         private List<object> recordList = new List<object>();
         private static ManifestCacheConfig _cacheConfig;
+        private static readonly object _lockInstance = new object();
 
         /// <summary>
         /// 处理读取命令

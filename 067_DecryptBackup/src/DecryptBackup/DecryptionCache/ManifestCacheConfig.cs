@@ -823,7 +823,7 @@ namespace DecryptBackup.DecryptionCache
 
             string cryptDBPath = folderPath.Replace("\\DBTemp", "").Replace("/DBTemp","");
             string manifestPath = GetBackupManifestPath(cryptDBPath);
-            if (!File.Exists(folderPath))
+            if (!File.Exists(manifestPath))
             {
                 return;
             }
@@ -847,7 +847,7 @@ namespace DecryptBackup.DecryptionCache
             string cryptDBPath = folderPath.Replace("\\DBTemp", "").Replace("/DBTemp", "");
             string manifestPath = GetBackupManifestPath(cryptDBPath);
 
-            if (File.Exists(folderPath))
+            if (File.Exists(manifestPath))
             {
 
                 string md5 = GetFileMD5(manifestPath);
@@ -867,7 +867,7 @@ namespace DecryptBackup.DecryptionCache
             if (File.Exists(manifestPath))
             {
                 string md5 = GetFileMD5(manifestPath);
-                SecretkeyModel findModel = ManifestCacheConfig.GetInstance()._keyList.FirstOrDefault(p => { return p.ManifestMD5 == md5; });
+                SecretkeyModel findModel = ManifestCacheConfig.GetInstance()._keyList.FirstOrDefault(p => { return p.ManifestDataBaseMD5 == md5; });
                 password = findModel?.BackupPassword;
             }
             return password;
@@ -883,6 +883,7 @@ namespace DecryptBackup.DecryptionCache
         #region static 
 
         private static ManifestCacheConfig _cacheConfig;
+        private static readonly object _lockInstance = new object();
 
         /// <summary>
         /// Get static instnace 
@@ -890,13 +891,16 @@ namespace DecryptBackup.DecryptionCache
         /// <returns></returns>
         public static ManifestCacheConfig GetInstance()
         {
-            if (_cacheConfig == null)
+            lock (_lockInstance)
             {
-                _cacheConfig = new ManifestCacheConfig();
-                _cacheConfig.InitConfig();
-            }
+                if (_cacheConfig == null)
+                {
+                    _cacheConfig = new ManifestCacheConfig();
+                    _cacheConfig.InitConfig();
+                }
 
-            return _cacheConfig;
+                return _cacheConfig;
+            }
         }
 
 
