@@ -48,6 +48,7 @@ namespace calriVio.DBv10.iOSDeviceDb.Note
             if (_isNew)
             {
                 
+                Db.Deleteable<Z_11NOTES>().ExecuteCommand();
                 Db.Deleteable<ZICCLOUDSYNCINGOBJECT>().ExecuteCommand();
                 Db.Deleteable<ZICCLOUDSTATE>().ExecuteCommand();
                 Db.Deleteable<ZICNOTEDATA>().ExecuteCommand();
