@@ -3,7 +3,7 @@ using SqlSugar;
 namespace calriVio.DB.Line.AndroidDBBean
 {
     /// <summary>
-    /// Typed as int, so it holds at most 2,147,483,647 (Int32.MaxValue).
+    /// reaction_time_millis is typed as long, so it holds epoch millisecond values.
     /// </summary>
     public class reactions
     {
@@ -11,7 +11,7 @@ namespace calriVio.DB.Line.AndroidDBBean
         public int server_message_id { get; set; }
         public string member_id { get; set; }
         public string chat_id { get; set; }
-        public int reaction_time_millis { get; set; }
+        public long reaction_time_millis { get; set; }
         public string reaction_type { get; set; }
     }
 }
