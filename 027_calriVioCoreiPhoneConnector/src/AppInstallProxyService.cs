@@ -41,7 +41,7 @@ namespace calriVio.Core.iPhoneConnector
                     if (AppleMobileDeviceAPI.AMDeviceStartService(handle, "com.apple.mobile.installation_proxy", ref _service, IntPtr.Zero) == 0)
                     {
                         socket_fd = AppleMobileDeviceAPI.AMDServiceConnectionCreate(_service, IntPtr.Zero, IntPtr.Zero);
-                        if (socket_fd >= 0)
+                        if (socket_fd > 0)
                         {
                             AppInstallProxyStatus = true;
                         }

@@ -33,7 +33,7 @@ namespace calriVio.Core.iTunesSupport
                     if (AppleMobileDeviceAPI.AMDeviceStartService(device, "com.apple.mobile.installation_proxy", ref _service, System.IntPtr.Zero) == 0)
                     {
                         socket_fd = AppleMobileDeviceAPI.AMDServiceConnectionCreate(_service, System.IntPtr.Zero, System.IntPtr.Zero);
-                        if (socket_fd >= 0)
+                        if (socket_fd > 0)
                             AppInstallProxyStatus = true;
                         else
                             AppInstallProxyStatus = false;
