@@ -90,7 +90,7 @@ namespace calriVio.Core.iPhoneConnector
                             {
                                 b.Add(data[K]);
                             }
-                            if (rDataLen == datalen)
+                            if (rDataLen == datalen || rDataLen < 0)
                             {
                                 break;
                             }
