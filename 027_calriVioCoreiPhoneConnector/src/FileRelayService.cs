@@ -146,6 +146,7 @@ namespace calriVio.Core.iPhoneConnector
                         }
 
                         System.Diagnostics.Trace.TraceInformation("End Time:"+System.DateTime.Now.ToString());
+                        return true;
                     }
                     else
                     {
@@ -155,7 +156,7 @@ namespace calriVio.Core.iPhoneConnector
                 }
             }
 
-            return true;
+            return false;
         }
 
         protected bool SendXMLReques(String message)
