@@ -129,7 +129,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract.BackupRecord
                     BackupInfoModel record = new BackupInfoModel()
                     {
                         ID = model.ID,
-                        Version = model.VERSION != null ? new Version(model.VERSION) : null,
+                        Version = model.VERSION != null && Version.TryParse(model.VERSION, out var parsedVersion) ? parsedVersion : null,
                         DeviceName = model.SOURCEDEVICEDISPLAYNAME,
                         LocalPath = model.SAVEPATH,
                         SerialNumber = model.SERIALNUMBER,
@@ -146,10 +146,8 @@ namespace calriVio.Service.iTunesBackup.DataExtract.BackupRecord
             }
             catch (Exception e)
             {
-                // Any read or conversion failure deletes the whole database file and returns the
-                // records built so far. Init does not run again in this process, so the tables are
-                // not recreated.
-                FileTool.DeleteFile(backupInfo.DbPath);
+                // Any read or conversion failure is logged and the records built so far are
+                // returned; the database file is kept.
                 Trace.TraceError("Get Backup Record Error" + e.Message);
             }
 

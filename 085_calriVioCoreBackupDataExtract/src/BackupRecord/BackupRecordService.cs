@@ -66,8 +66,7 @@ namespace calriVio.Core.Backup.DataExtract.BackupRecord
 
         public List<BackupInfoModel> GetBackupRecords()
         {
-            // A missing database file, for example after the catch below has deleted it, gives an
-            // empty list without a query.
+            // A missing database file gives an empty list without a query.
             if (!backupInfo.DbPath.IsExistsFile())
             {
                 return new List<BackupInfoModel>();
@@ -81,7 +80,7 @@ namespace calriVio.Core.Backup.DataExtract.BackupRecord
                     var model = new BackupInfoModel
                     {
                         ID = item.ID,
-                        Version = item.VERSION != null ? new Version(item.VERSION) : null,
+                        Version = item.VERSION != null && Version.TryParse(item.VERSION, out var parsedVersion) ? parsedVersion : null,
                         DeviceName = item.SOURCEDEVICEDISPLAYNAME,
                         LocalPath = item.SAVEPATH,
                         SerialNumber = item.SERIALNUMBER,
@@ -97,7 +96,6 @@ namespace calriVio.Core.Backup.DataExtract.BackupRecord
             }
             catch (Exception e)
             {
-                calriVio.Utilities.FileOperation.FileTool.DeleteFile(backupInfo.DbPath);
                 Trace.TraceError("Get Backup Record Error" + e.Message);
             }
 
