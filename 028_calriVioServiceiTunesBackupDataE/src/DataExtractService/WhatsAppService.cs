@@ -273,7 +273,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract.DataExtractService
         /// <summary>
         /// Returns "" for an empty name or no profile list, and null when no file matches.
         /// Otherwise it returns the copy's path, or "" if the backup file is absent. Matching is by
-        /// name prefix, so "123" also matches "1234…".
+        /// name prefix not followed by a further digit, so "123" does not match "1234…".
         /// </summary>
         private  string MathImageCommon(string fileName)
         {
@@ -283,7 +283,8 @@ namespace calriVio.Service.iTunesBackup.DataExtract.DataExtractService
             {
                 return filePath;
             }
-            var listManifestDataModel = _headFiles.FindAll(s => s.FileName.StartsWith(fileName));
+            var listManifestDataModel = _headFiles.FindAll(s => s.FileName.StartsWith(fileName)
+                && (s.FileName.Length == fileName.Length || !char.IsDigit(s.FileName[fileName.Length])));
             ManifestDataModel manifestDataModel = listManifestDataModel.Find(f => f.FileName.EndsWith(".thumb"));
             if (manifestDataModel==null)
             {
