@@ -29,6 +29,8 @@ namespace calriVio.Service.iTunesBackup.DataExtract
 
         private AutoResetEvent _readEvent;
 
+        private bool _readFailed;
+
         private static readonly object _readLock = new object();
 
         private static ManifestManage _instence;
@@ -78,9 +80,10 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                 }
 
                 _readCount = 0;
+                _readFailed = false;
 
                 // Created fresh for every read; it is set only when every grouped domain has been
-                // processed, or as soon as any worker fails. WaitOne below blocks until then, so
+                // processed, whether or not a worker failed. WaitOne below blocks until then, so
                 // this lock is held across the whole parallel read.
                 _readEvent = new AutoResetEvent(false);
                 // The cache is keyed by the MD5 of the manifest file, so a rewritten manifest gets
@@ -137,23 +140,35 @@ namespace calriVio.Service.iTunesBackup.DataExtract
 
                 }
 
-            }
+                // This runs inside the lock and reads the cache through TryGetValue. If nothing was
+                // stored under the key (an empty hash, an empty or null record list, or every worker
+                // failing), an empty list is returned.
+                List<ManifestDataModel> cached;
+                if (string.IsNullOrEmpty(key) || !ManifestCacheDictionary.TryGetValue(key, out cached))
+                {
+                    return manifests;
+                }
 
-            // This runs outside the lock and indexes the cache directly. If nothing was stored
-            // under the key (an empty hash, an empty or null record list, or every worker
-            // failing), the indexer throws KeyNotFoundException.
-            if (expression == null)
-            {
-                // Returns a copy of the cached list, so callers can change the result without
-                // touching the cache. The models themselves are shared.
-                ManifestCacheDictionary[key].ForEach(p => manifests.Add(p));
-            }
-            else
-            {
-                // The expression is compiled on every call and tested against the raw record of
-                // each cached model.
-                var func = expression.Compile();
-                manifests = ManifestCacheDictionary[key].FindAll(p => func(p.MbFileRecord));
+                // After a failed worker the domains read are still returned, but they are not kept
+                // as the cache, so the next call reads the manifest again.
+                if (_readFailed)
+                {
+                    ManifestCacheDictionary.Remove(key);
+                }
+
+                if (expression == null)
+                {
+                    // Returns a copy of the cached list, so callers can change the result without
+                    // touching the cache. The models themselves are shared.
+                    cached.ForEach(p => manifests.Add(p));
+                }
+                else
+                {
+                    // The expression is compiled on every call and tested against the raw record of
+                    // each cached model.
+                    var func = expression.Compile();
+                    manifests = cached.FindAll(p => func(p.MbFileRecord));
+                }
             }
 
             return manifests;
@@ -306,19 +321,16 @@ namespace calriVio.Service.iTunesBackup.DataExtract
             }
             catch (Exception ex)
             {
-                // On failure the event is released at once, so the reader can continue with only
-                // part of the domains cached. The counter below is still incremented.
-                _readEvent?.Set();
+                // On failure the read is marked as failed, so the reader does not keep the partial
+                // cache.
+                // The counter below is still incremented.
+                _readFailed = true;
                 Trace.TraceError("manifest manager: create model failed, domain: " + argument.Item.Key + ", message: " + ex.Message);
             }
 
 
-            // _readCount is read right after the increment without Interlocked. Two workers
-            // finishing together can both see the total, and Set runs twice, which is harmless for
-            // an AutoResetEvent.
-            Interlocked.Increment(ref _readCount);
-
-            if (_readCount == _totalCount)
+            // Only the worker whose increment reaches the total releases the wait.
+            if (Interlocked.Increment(ref _readCount) == _totalCount)
             {
                 _readEvent?.Set();
             }
@@ -437,7 +449,14 @@ namespace calriVio.Service.iTunesBackup.DataExtract
             if (File.Exists(manifestdbPath))
             {
                 var files = new ManifestDb(manifestdbPath);
-                files.InsertFilesTable(mBFiles);
+                try
+                {
+                    files.InsertFilesTable(mBFiles);
+                }
+                finally
+                {
+                    files.Dispose();
+                }
             }
 
         }
@@ -454,6 +473,8 @@ namespace calriVio.Service.iTunesBackup.DataExtract
             if (File.Exists(manifestdbPath))
             {
                 var manifestdb = new ManifestDb(manifestdbPath);
+                try
+                {
                 var fileRecords = manifestdb.GetFiles();
                 // Parent folder records must be added to updateFile before CreateFiles, so that
                 // missing folder rows are written along with the files.
@@ -463,6 +484,11 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                 // The checkpoint moves the new rows from the SQLite WAL into the main database
                 // file.
                 manifestdb.CheckPoint();
+                }
+                finally
+                {
+                    manifestdb.Dispose();
+                }
 
             }
         }
@@ -722,10 +748,10 @@ namespace calriVio.Service.iTunesBackup.DataExtract
         public string CreateSQl(string[] likeNoDeleteDomain, string[] noDeleteDomain, string[] likeDeleteDomain,
             string[] deleteDomain)
         {
-            // The result has the form (deleteLike OR deleteIn) AND (keepNotLike OR keepNotIn).
+            // The result has the form (deleteLike OR deleteIn) AND (keepNotLike AND keepNotIn).
             // Single quotes are doubled so that values stay inside the SQL literals. Example: like
-            // delete {"whatsapp"}, keep {"AppDomain-x"} gives "((domain LIKE '%whatsapp%')) AND
-            // domain NOT in ('AppDomain-x')".
+            // delete {"whatsapp"}, keep {"AppDomain-x"} gives "((domain LIKE '%whatsapp%')) AND (
+            // domain NOT in ('AppDomain-x'))".
             StringBuilder str = new StringBuilder();
             str.Append("(");
             if (likeDeleteDomain != null && likeDeleteDomain.Length != 0)
@@ -762,11 +788,12 @@ namespace calriVio.Service.iTunesBackup.DataExtract
 
             str.Append(")");
 
-            // "AND" is added whenever either keep array is non-null, even if it is empty. Both
-            // empty then leave a dangling "AND". Both delete arrays empty leave "()".
-            if (likeNoDeleteDomain != null || noDeleteDomain != null)
+            // "AND" is added only when a keep array has entries, and the keep half is enclosed in
+            // parentheses. Both delete arrays empty leave "()".
+            bool hasKeep = (likeNoDeleteDomain != null && likeNoDeleteDomain.Length != 0) || (noDeleteDomain != null && noDeleteDomain.Length != 0);
+            if (hasKeep)
             {
-                str.Append(" AND ");
+                str.Append(" AND (");
             }
 
             if (likeNoDeleteDomain != null && likeNoDeleteDomain.Length != 0)
@@ -777,7 +804,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                     str.Append("domain NOT LIKE '%" + likeNoDeleteDomain[i]?.Replace("'", "''") + "%'");
                     if (i != likeNoDeleteDomain.Length - 1)
                     {
-                        str.Append(" OR ");
+                        str.Append(" AND ");
                     }
                 }
                 str.Append(")");
@@ -787,8 +814,8 @@ namespace calriVio.Service.iTunesBackup.DataExtract
             {
                 if (likeNoDeleteDomain != null && likeNoDeleteDomain.Length != 0)
                 {
-                    // There is no space after "OR"; the next part starts with one.
-                    str.Append(" OR");
+                    // There is no space after "AND"; the next part starts with one.
+                    str.Append(" AND");
                 }
                 str.Append(" domain NOT in (");
                 for (int i = 0; i < noDeleteDomain.Length; i++)
@@ -799,6 +826,11 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                         str.Append(",");
                     }
                 }
+                str.Append(")");
+            }
+
+            if (hasKeep)
+            {
                 str.Append(")");
             }
 
@@ -899,14 +931,17 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                 try
                 {
                     SHA1CryptoServiceProvider sha1Pro = new SHA1CryptoServiceProvider();
-                    FileStream fsTarget1 = new FileStream(targetFile, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                    byte[] targetBytes;
+                    using (FileStream fsTarget1 = new FileStream(targetFile, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                    {
                     // The whole file is loaded into memory and its length is cast to int, so a
                     // file of 2 GB or more cannot be handled here.
-                    byte[] targetBytes = new byte[size];
+                    targetBytes = new byte[size];
                     BinaryReader readFile = new BinaryReader(fsTarget1);
                     readFile.Read(targetBytes, 0, (int)size);
                     readFile.Close();
                     fsTarget1.Close();
+                    }
 
                     hashStr = sha1Pro.ComputeHash(targetBytes);
 
@@ -1013,6 +1048,8 @@ namespace calriVio.Service.iTunesBackup.DataExtract
             if (File.Exists(manifestdbPath))
             {
                 var manifestdb = new ManifestDb(manifestdbPath);
+                try
+                {
 
                 // Same patch as CreateMbFile, but applied to the stored row for DBKey and written
                 // back to the database.
@@ -1087,6 +1124,11 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                         manifestdb.UpdateFiles(fileRecord);
                     }
 
+                }
+                }
+                finally
+                {
+                    manifestdb.Dispose();
                 }
                 ReleaseResources();
             }
@@ -1555,6 +1597,8 @@ namespace calriVio.Service.iTunesBackup.DataExtract
             if (File.Exists(manifestdbPath))
             {
                 var manifestdb = new ManifestDb(manifestdbPath);
+                try
+                {
                 foreach (var item in deleteMBList)
                 {
                     // The row is deleted before the file. A failure deleting the file is logged
@@ -1574,6 +1618,11 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                         Trace.TraceError("StackTrace:" + ex.StackTrace + "---Message:" + ex.Message);
                     }
 
+                }
+                }
+                finally
+                {
+                    manifestdb.Dispose();
                 }
             }
         }

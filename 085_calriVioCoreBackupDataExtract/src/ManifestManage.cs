@@ -68,6 +68,11 @@ namespace calriVio.Core.Backup.DataExtract
         private AutoResetEvent _readEvent = null;
 
         /// <summary>
+        /// Set by a worker whose group failed, so the reader does not keep that read as the cache.
+        /// </summary>
+        private bool _readFailed;
+
+        /// <summary>
         /// Private so that the only instance is the one handed out by Instence.
         /// </summary>
         private ManifestManage()
@@ -138,6 +143,7 @@ namespace calriVio.Core.Backup.DataExtract
                 // Reset before any worker is queued so that the comparison with _totalCount counts
                 // only this read's workers.
                 _readCount = 0;
+                _readFailed = false;
 
                 _readEvent = new AutoResetEvent(false);
                 //如果 md5值不一样或者不存在则重新构建manifesDataModel对象
@@ -194,31 +200,40 @@ namespace calriVio.Core.Backup.DataExtract
                         }
                     }
                 }
-            }
 
-            // Reached on both a fresh parse and a cache hit; the cached list for this MD5 is the
-            // only source of results.
-            if (manifestDataMd5 == null || !ManifestCacheDictionary.ContainsKey(manifestDataMd5))
-            {
-                return manifests;
-            }
-
-            if (expression == null)
-            {
-                // Copies the models into a new list so that callers can add to or remove from the
-                // result without changing the cache; the model objects themselves are shared with
-                // the cache.
-                this.ManifestCacheDictionary[manifestDataMd5].ForEach(p =>
+                // Reached on both a fresh parse and a cache hit, still inside the lock; the cached
+                // list for this MD5 is the only source of results.
+                List<ManifestDataModel> cached;
+                if (string.IsNullOrEmpty(manifestDataMd5) || !ManifestCacheDictionary.TryGetValue(manifestDataMd5, out cached))
                 {
-                    manifests.Add(p);
-                });
-            }
-            else
-            {
-                // The expression is compiled on every call and tested against each cached model's
-                // MbFileRecord; FindAll returns a new list, so the cache is again left unchanged.
-                var func = expression.Compile();
-                manifests = ManifestCacheDictionary[manifestDataMd5].FindAll(p => func(p.MbFileRecord));
+                    return manifests;
+                }
+
+                // After a failed group the groups read are still returned, but they are not kept
+                // as the cache, so the next call parses the index again.
+                if (_readFailed)
+                {
+                    ManifestCacheDictionary.Remove(manifestDataMd5);
+                }
+
+                if (expression == null)
+                {
+                    // Copies the models into a new list so that callers can add to or remove from
+                    // the result without changing the cache; the model objects themselves are
+                    // shared with the cache.
+                    cached.ForEach(p =>
+                    {
+                        manifests.Add(p);
+                    });
+                }
+                else
+                {
+                    // The expression is compiled on every call and tested against each cached
+                    // model's MbFileRecord; FindAll returns a new list, so the cache is again left
+                    // unchanged.
+                    var func = expression.Compile();
+                    manifests = cached.FindAll(p => func(p.MbFileRecord));
+                }
             }
 
             return manifests;
@@ -336,17 +351,16 @@ namespace calriVio.Core.Backup.DataExtract
             }
             catch (Exception ex)
             {
-                // A failing group wakes the waiting reader at once and none of its models reach
-                // the cache; the counter below is still incremented for it.
-                _readEvent?.Set();
+                // A failing group marks the read as failed and none of its models reach the
+                // cache; the counter below is still incremented for it.
+                _readFailed = true;
                 Trace.TraceError($"manifest manager: create model failed, domain: {item.Key}, message: {ex.Message}");
             }
 
             // Counted after success and after failure alike so the total can be reached; for
             // example with 40 groups the worker whose increment makes the count 40 sets the event,
             // and the AutoResetEvent releases the one waiting reader and resets itself.
-            Interlocked.Increment(ref _readCount);
-            if (_readCount == this._totalCount)
+            if (Interlocked.Increment(ref _readCount) == this._totalCount)
             {
                 _readEvent?.Set();
             }
@@ -479,8 +493,10 @@ namespace calriVio.Core.Backup.DataExtract
             string manifestPathTemp = Path.Combine(manifestPath, "Manifest.db");
             if (File.Exists(manifestPathTemp))
             {
-                ManifestDb manifestDb = new ManifestDb(manifestPathTemp);
-                manifestDb.InsertFilesTable(mBFiles);
+                using (ManifestDb manifestDb = new ManifestDb(manifestPathTemp))
+                {
+                    manifestDb.InsertFilesTable(mBFiles);
+                }
             }
         }
 
@@ -490,7 +506,8 @@ namespace calriVio.Core.Backup.DataExtract
             string manifestPathTemp = Path.Combine(manifestPath, "Manifest.db");
             if (File.Exists(manifestPathTemp))
             {
-                ManifestDb manifestDb = new ManifestDb(manifestPathTemp);
+                using (ManifestDb manifestDb = new ManifestDb(manifestPathTemp))
+                {
                 // Every existing row is loaded once so that keys already present and folders
                 // already recorded can be checked in memory.
                 List<Files> targetFiles = manifestDb.GetFiles(null);
@@ -649,6 +666,7 @@ namespace calriVio.Core.Backup.DataExtract
                 // database afterwards.
                 manifestDb.InsertFilesTable(updateFilesAll);
                 manifestDb.CheckPoint();
+                }
             }
         }
         /// <summary>
@@ -718,7 +736,7 @@ namespace calriVio.Core.Backup.DataExtract
         {
             // Builds "(delete conditions) AND (keep conditions)". Example: likeDelete ["App"],
             // delete ["MediaDomain"], likeNoDelete null, noDelete ["AppDomain-x"] gives "((domain
-            // LIKE '%App%') OR  domain in ('MediaDomain')) AND  domain NOT in ('AppDomain-x')".
+            // LIKE '%App%') OR  domain in ('MediaDomain')) AND ( domain NOT in ('AppDomain-x'))".
             StringBuilder result = new StringBuilder();
             result.Append("(");
             if ((likeDeleteDomain != null) && likeDeleteDomain.Length > 0)
@@ -758,22 +776,24 @@ namespace calriVio.Core.Backup.DataExtract
             }
 
             result.Append(")");
-            // " AND " is added whenever either keep array is non-null, whatever its length.
-            if ((likeNoDeleteDomain != null) || (noDeleteDomain != null))
+            // " AND (" is added only when a keep array has entries, and the keep half is closed
+            // below.
+            bool hasKeep = ((likeNoDeleteDomain != null) && likeNoDeleteDomain.Length > 0) || ((noDeleteDomain != null) && noDeleteDomain.Length > 0);
+            if (hasKeep)
             {
-                result.Append(" AND ");
+                result.Append(" AND (");
             }
             if ((likeNoDeleteDomain != null) && likeNoDeleteDomain.Length > 0)
             {
                 result.Append("(");
                 for (int i = 0; i < likeNoDeleteDomain.Length; i++)
                 {
-                    // On the keep side the NOT LIKE terms are joined with OR, so a domain is kept
-                    // out of the selection only when it contains every listed substring.
+                    // On the keep side the NOT LIKE terms are joined with AND, so a domain that
+                    // contains any listed substring is kept out of the selection.
                     result.Append("domain NOT LIKE '%" + EscapeSqlValue(likeNoDeleteDomain[i]) + "%'");
                     if (i != likeNoDeleteDomain.Length - 1)
                     {
-                        result.Append(" OR ");
+                        result.Append(" AND ");
                     }
                 }
                 result.Append(")");
@@ -783,10 +803,10 @@ namespace calriVio.Core.Backup.DataExtract
             {
                 if ((likeNoDeleteDomain != null) && likeNoDeleteDomain.Length > 0)
                 {
-                    result.Append(" OR");
+                    result.Append(" AND");
                 }
-                // The NOT in list is joined to the NOT LIKE group with OR, so one of the two keep
-                // tests failing is enough for a row to be selected.
+                // The NOT in list is joined to the NOT LIKE group with AND, so a row matching
+                // either keep test is not selected.
                 result.Append(" domain NOT in (");
                 for (int i = 0; i < noDeleteDomain.Length; i++)
                 {
@@ -796,6 +816,10 @@ namespace calriVio.Core.Backup.DataExtract
                         result.Append(",");
                     }
                 }
+                result.Append(")");
+            }
+            if (hasKeep)
+            {
                 result.Append(")");
             }
             return result.ToString();
@@ -946,14 +970,17 @@ namespace calriVio.Core.Backup.DataExtract
                     SHA1CryptoServiceProvider get_md5 = new SHA1CryptoServiceProvider();
                     // The file is opened for read and write with ReadWrite sharing, so it can be
                     // read while other handles have it open for writing.
-                    FileStream get_file = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                    byte[] byte_get_md5;
+                    using (FileStream get_file = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                    {
                     // The whole file is read into one buffer sized from FileInfo before it is
                     // hashed.
-                    byte[] byte_get_md5 = new byte[fileSize];
+                    byte_get_md5 = new byte[fileSize];
                     BinaryReader read_9 = new BinaryReader(get_file);
                     read_9.Read(byte_get_md5, 0, (int)fileSize);
                     read_9.Close();
                     get_file.Close();
+                    }
                     // SHA-1 always yields 20 bytes, which is the length the archive editing below
                     // looks for.
                     hashStr = get_md5.ComputeHash(byte_get_md5);
@@ -1045,7 +1072,8 @@ namespace calriVio.Core.Backup.DataExtract
             string manifestPathTemp = Path.Combine(manifestPath, "Manifest.db");
             if (File.Exists(manifestPathTemp))
             {
-                ManifestDb manifestDb = new ManifestDb(manifestPathTemp);
+                using (ManifestDb manifestDb = new ManifestDb(manifestPathTemp))
+                {
 
                 // Loads only the row whose fileID equals DBKey, using an ordinal, case-sensitive
                 // match; with no such row nothing changes.
@@ -1125,6 +1153,7 @@ namespace calriVio.Core.Backup.DataExtract
                         manifestDbFile.file = fileDbHash;
                         manifestDb.UpdateFiles(manifestDbFile);
                     }
+                }
                 }
 
                 // Forces a garbage collection after the update.
@@ -1648,7 +1677,8 @@ namespace calriVio.Core.Backup.DataExtract
             string manifestPathTemp = Path.Combine(manifestPath, "Manifest.db");
             if (File.Exists(manifestPathTemp))
             {
-                ManifestDb manifestDb = new ManifestDb(manifestPathTemp);
+                using (ManifestDb manifestDb = new ManifestDb(manifestPathTemp))
+                {
                 foreach (var item in deleteMBList)
                 {
                     // The row is deleted by key first; an exception here is not caught and stops
@@ -1671,6 +1701,7 @@ namespace calriVio.Core.Backup.DataExtract
                     {
                         System.Diagnostics.Trace.TraceError("StackTrace:" + ex.StackTrace + "---Message:" + ex.Message);
                     }
+                }
                 }
             }
         }
