@@ -245,10 +245,10 @@ namespace calriVio.Service.iTunesBackup.DataExtract
         private List<ManifestDataModel> GetManifest(System.Linq.Expressions.Expression<Func<MBFileRecord, bool>> expression)
         {
             // In app-trans mode the expression is recompiled for each entry. A package entry whose
-            // MbFileRecord was never set reaches the predicate as null.
+            // MbFileRecord was never set is skipped.
             if (IsAppTrans)
             {
-                return manifestDatas.FindAll(p => expression.Compile().Invoke(p.MbFileRecord)); 
+                return manifestDatas.FindAll(p => p.MbFileRecord != null && expression.Compile().Invoke(p.MbFileRecord)); 
             }
             else
             {
@@ -357,7 +357,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                 // path. When several models share a path, only the first one gets a record.
                 ManifestDataModel dataModel = soureceDatas.FirstOrDefault(p => p.FilePath.Equals(item));
                 MBFileRecord reocord = null;
-                reocord = CreateMBFileRecordObject(item.Replace("\\", "/").TrimStart('/'), dataModel.FileDomain);
+                reocord = CreateMBFileRecordObject(item.Replace("\\", "/").TrimStart('/'), dataModel != null ? dataModel.FileDomain : soureceDatas[0].FileDomain);
                 // Key files are stored under a subfolder named after the first two characters of
                 // the key.
                 string diectionry = Path.Combine(_backupPath, reocord.key.Substring(0, 2));
@@ -372,7 +372,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                 if (!System.IO.File.Exists(keyfilePath))
                 {
                     byte[] attachBuffer = null;
-                    if (dataModel.IsFile)
+                    if (dataModel != null && dataModel.IsFile)
                     {
                         try
                         {
@@ -414,12 +414,12 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                     {
                         // 必须赋inode值另ipad可以读取mab
 
-                        GetMbFileDataString(reocord);
                         reocord.inode = (ulong)inode;
                         inode++;
+                        GetMbFileDataString(reocord);
                         // Storing the record on the model is what lets GetManifest filter package
                         // entries by MBFileRecord when running in app-trans mode.
-                        dataModel.MbFileRecord = reocord;//赋值以便于查询传送
+                        if (dataModel != null) dataModel.MbFileRecord = reocord;//赋值以便于查询传送
 
                         targetMbFileRecords.Add(reocord);
                     }
