@@ -182,8 +182,6 @@ namespace calriVio.Social.iOS.Line.Merge
                         //数据库中不存去相同文件。需添加到数据库，同时拷贝文件
                         if (targetMBFile == null)
                         {
-                            copyMBFileRecords.Add(tmbFileRecord);
-
                             int copyResult = FileTool.CopyFile(sourceFile, targetFile);
                             if (copyResult != 0)
                             {
@@ -195,9 +193,17 @@ namespace calriVio.Social.iOS.Line.Merge
                                     // below.
                                     break;
                                 }
+                                // Only a regular file's record needs its file; a folder's record
+                                // has none to copy and is still listed.
+                                if (fileType == 0x8000)
+                                {
+                                    continue;
+                                }
                             }
 
-                            MergeProgress?.Invoke(copyMBFileRecords.Count / sourceMbFileRecords.Count * 100 - 30, Path.GetFileName(tmbFileRecord.Path));
+                            copyMBFileRecords.Add(tmbFileRecord);
+
+                            MergeProgress?.Invoke((double)copyMBFileRecords.Count / sourceMbFileRecords.Count * 100 - 30, Path.GetFileName(tmbFileRecord.Path));
                         }
                     }
                 }

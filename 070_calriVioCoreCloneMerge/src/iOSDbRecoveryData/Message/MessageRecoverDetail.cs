@@ -268,8 +268,8 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                         {
                             // A result of 0 passes. -39, logged as a full disk, stops the records
                             // of the current path, and since break leaves only the inner loop,
-                            // later paths are still tried. Any other nonzero result falls through,
-                            // and the record is still queued.
+                            // later paths are still tried. Any other nonzero result skips a
+                            // regular file's record; a folder's record is still queued.
                             int copyResult = FileTool.CopyFile(sourceBackupItemPath, targetBackupItemPath);
                             if (copyResult != 0)
                             {
@@ -277,6 +277,10 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                                 {
                                     Trace.TraceInformation("TransferAttachmentLowToHight method.Copy message attache failed.disk space fill.");
                                     break;
+                                }
+                                if ((mbFileRecord.Mode & 61440) == 32768)
+                                {
+                                    continue;
                                 }
                             }
 
@@ -362,14 +366,9 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                         string fileHead = Path.Combine(_sourceDeviceDb.QueryBackupPath, mbFileRecord.key.Substring(0, 2));
                         string sourceBackupItemPath = _sourceDeviceDb.GetSourceFilePath(mbFileRecord.key, mbFileRecord);
                         string targetBackupItemPath = Path.Combine(_targetDeviceDb.QueryBackupPath, mbFileRecord.key);
-                        // The record is added before the copy, so it stays in the list even if the
-                        // copy fails.
-                        if (MASMSmbdbinfos.Find(t => t.Path == mbFileRecord.Path && t.Domain == mbFileRecord.Domain) == null)
-                        {
-                            MASMSmbdbinfos.Add(mbFileRecord);
-                        }
                         // Copies without first checking for an existing target file; -39 ends the
-                        // current path's records, and other failures are ignored.
+                        // current path's records, and any other failure skips a regular file's
+                        // record, while a folder's record is still added.
                         int copyResult = FileTool.CopyFile(sourceBackupItemPath, targetBackupItemPath);
                         if (copyResult != 0)
                         {
@@ -378,6 +377,14 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                                 Trace.TraceInformation("TransferAttachmentHightToLow method.Copy message attache failed.disk space fill.");
                                 break;
                             }
+                            if ((mbFileRecord.Mode & 61440) == 32768)
+                            {
+                                continue;
+                            }
+                        }
+                        if (MASMSmbdbinfos.Find(t => t.Path == mbFileRecord.Path && t.Domain == mbFileRecord.Domain) == null)
+                        {
+                            MASMSmbdbinfos.Add(mbFileRecord);
                         }
                     }
                 }
@@ -425,9 +432,8 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
         }
 
         /// <summary>
-        /// Copies into key-prefixed subdirectories like TransferAttachmentLowToHight, but checks
-        /// the record's mode before treating a failed copy as an error, and inserts rows only if
-        /// there are any.
+        /// Copies into key-prefixed subdirectories like TransferAttachmentLowToHight, also skipping
+        /// a regular file's record whose copy failed, and inserts rows only if there are any.
         /// </summary>
         protected override void TransferAttachmentHightToHight()
         {
