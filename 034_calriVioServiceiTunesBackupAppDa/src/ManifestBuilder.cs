@@ -191,10 +191,10 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
 
                     if (fileRecord != null)
                     {
-                        GetMbFileDataString(fileRecord);
                         // Inodes count up from 1000 in sorted path order, one per record written.
                         fileRecord.inode = (ulong)inode;
                         ++inode;
+                        GetMbFileDataString(fileRecord);
                         MBFileRecordList.Add(fileRecord);
                     }
                 }
@@ -257,9 +257,9 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
             foreach (string item in uniquePathDict)
             {
                 MBFileRecord fileRecord = null;
-                // Matching compares the original FilePath with a path whose first two characters
-                // were removed, so only paths unchanged by that trim find their model.
-                var currentAppDetail = soureceDatas.FirstOrDefault(p => p.FilePath.Equals(item));
+                // Matching compares the path with each FilePath after the same first two
+                // characters are removed from it.
+                var currentAppDetail = soureceDatas.FirstOrDefault(p => p.FilePath.Substring(2).Equals(item));
                 if (currentAppDetail != null)
                 {
                     fileRecord = CreateMBFileRecordObject(item, currentAppDetail.FileDomain);
@@ -472,11 +472,12 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
             // 2.把这些更改写入Manifest-..mbdb
             string currentMBFilePath = System.IO.Path.Combine(backupPath, "Manifest.mbdb");
 
-            // A write failure is only logged, and the file moves below are still attempted.
+            // A write failure is logged, and the existing index is then left in place.
             if (!ManifestExtractService.mbdb.WriteMBDB(targetMbFileRecords,
                 currentMBFilePath, newMbFilePath))
             {
                 Trace.TraceInformation("write mbdb file failed. path:" + newMbFilePath);
+                return;
             }
             // 3.把原来的manifest.mbdb 重命名为backup-manifest....
             string backupMBFilePath = System.IO.Path.Combine(backupPath, "Manifest-Copy.mbdb");
