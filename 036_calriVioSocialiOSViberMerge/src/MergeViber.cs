@@ -110,8 +110,8 @@ namespace calriVio.Social.iOS.Viber.Merge
         /// <summary>
         /// Adds only, never replaces. A source file is skipped if its key file already exists in
         /// the target folder, or if the target manifest has a record with the same Domain and Path.
-        /// Every record that is copied is collected and inserted into the target manifest in one
-        /// batch at the end.
+        /// Every record whose file is copied, and every record that is no regular file (a folder),
+        /// is collected and inserted into the target manifest in one batch at the end.
         /// </summary>
         private void CopyAttachmentHightToHight()
         {
@@ -157,8 +157,6 @@ namespace calriVio.Social.iOS.Viber.Merge
                     continue;
                 }
 
-                //找到了viber聊天记录的附件
-                targetAttFiles.Add(tmbFileRecord);
                 int result = FileTool.CopyFile(currfile, desfile);
 
                 if (result != 0)
@@ -166,12 +164,20 @@ namespace calriVio.Social.iOS.Viber.Merge
                     if (result == -39)
                     {
                         // This result ends the whole loop rather than skipping one file; other
-                        // nonzero results are ignored and the loop goes on.
+                        // nonzero results skip a regular file's record (a folder's record has
+                        // no file to copy and is still listed) and the loop goes on.
                         break;
+                    }
+                    if (tmbFileRecord.is_regular_file())
+                    {
+                        continue;
                     }
                 }
 
-                MergeProgress?.Invoke(targetAttFiles.Count / sourceMbFileRecords.Count * 100 - 30, Path.GetFileName(tmbFileRecord.Path));
+                //找到了viber聊天记录的附件
+                targetAttFiles.Add(tmbFileRecord);
+
+                MergeProgress?.Invoke((double)targetAttFiles.Count / sourceMbFileRecords.Count * 100 - 30, Path.GetFileName(tmbFileRecord.Path));
             }
 
             try
