@@ -22,14 +22,18 @@ namespace DecryptBackup.DecryptionCache
         private string _configManifestRecordSaveFolder = "";
         private string _dataSaveFolder = "Data";
         private static ManifestCacheConfig _cacheConfig;
+        private static readonly object _lockInstance = new object();
         public static ManifestCacheConfig GetInstance()
         {
-            if (_cacheConfig == null)
+            lock (_lockInstance)
             {
-                _cacheConfig = new ManifestCacheConfig();
-                _cacheConfig.InitConfig();
+                if (_cacheConfig == null)
+                {
+                    _cacheConfig = new ManifestCacheConfig();
+                    _cacheConfig.InitConfig();
+                }
+                return _cacheConfig;
             }
-            return _cacheConfig;
         }
 
         private List<SecretkeyModel> _keyList = new List<SecretkeyModel>();
@@ -455,8 +459,10 @@ namespace DecryptBackup.DecryptionCache
             try
             {
                 DeleteFiles(sourcePath.Replace(".7z", ""));
-                SevenZipExtractor extracter = new SevenZipExtractor(sourcePath);
-                extracter.ExtractArchive(savePath);
+                using (SevenZipExtractor extracter = new SevenZipExtractor(sourcePath))
+                {
+                    extracter.ExtractArchive(savePath);
+                }
             }
             catch (Exception)
             {
@@ -471,7 +477,7 @@ namespace DecryptBackup.DecryptionCache
             if (descrpty == null)
                 return;
             var manifestPath = GetBackupManifestPath(folderPath.Replace(@"\DBTemp", "").Replace("/DBTemp", ""));
-            if (!File.Exists(folderPath))
+            if (!File.Exists(manifestPath))
                 return;
             string manifestMd5 = GetFileMD5(manifestPath);
             if (!string.IsNullOrEmpty(manifestMd5))
@@ -490,7 +496,7 @@ namespace DecryptBackup.DecryptionCache
         {
             object descrpty = null;
             var manifestPath = GetBackupManifestPath(folderPath.Replace(@"\DBTemp", "").Replace("/DBTemp", ""));
-            if (File.Exists(folderPath))
+            if (File.Exists(manifestPath))
             {
                 string manifestMd5 = GetFileMD5(manifestPath);
                 if (!string.IsNullOrEmpty(manifestMd5) && descryptionCache.ContainsKey(manifestMd5))
@@ -510,7 +516,7 @@ namespace DecryptBackup.DecryptionCache
             if (File.Exists(manifestPath))
             {
                 var plistMD5 = GetFileMD5(manifestPath);
-                pwd = GetInstance()._keyList.FirstOrDefault(p => p.ManifestMD5 == plistMD5)?.BackupPassword;
+                pwd = GetInstance()._keyList.FirstOrDefault(p => p.ManifestDataBaseMD5 == plistMD5)?.BackupPassword;
             }
             return pwd;
         }

@@ -805,7 +805,10 @@ namespace DecryptBackup.DecryptionCache
             try
             {
                 DeleteFiles(sourcePath.Replace(".7z", ""));
-                new SevenZipExtractor(sourcePath).ExtractArchive(savePath);
+                using (var extractor = new SevenZipExtractor(sourcePath))
+                {
+                    extractor.ExtractArchive(savePath);
+                }
             }
             catch (Exception)
             {
