@@ -365,11 +365,10 @@ namespace calriVio.DBv15.Entity.VoiceMemosEntity
         public int? ZCONTEXTNAMETS { get; set; }
         public int? ZPROCESSIDTS { get; set; }
         /// <summary>
-        /// ZTIMESTAMP is float?, unlike the double? dates elsewhere in this file, so it keeps only
-        /// about seven significant digits of whatever the column holds, against about fifteen for
-        /// double.
+        /// ZTIMESTAMP is double?, like the other dates in this file, so it keeps about fifteen
+        /// significant digits of whatever the column holds.
         /// </summary>
-        public float? ZTIMESTAMP { get; set; }
+        public double? ZTIMESTAMP { get; set; }
         public string ZAUTHOR { get; set; }
         public string ZBUNDLEID { get; set; }
         public string ZCONTEXTNAME { get; set; }
