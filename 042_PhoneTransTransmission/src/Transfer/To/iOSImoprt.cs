@@ -446,19 +446,25 @@ namespace PhoneTrans.Transmission.Transfer.To
             // The progress handler is attached only for the duration of the copy loop and detached
             // afterwards.
             iPodTarget.iPhoneObject.FileCopyProgress += IPhoneObject_FileCopyProgress;
-            foreach (var file in systemFiles)
+            try
             {
-                // A skip request stops before the next file starts. Files already copied stay on
-                // the device.
-                if (IsSkip)
+                foreach (var file in systemFiles)
                 {
-                    break;
+                    // A skip request stops before the next file starts. Files already copied stay on
+                    // the device.
+                    if (IsSkip)
+                    {
+                        break;
+                    }
+                    CheckThread();
+                    OnTransferFileNameEvent(Path.GetFileName(file.Path));
+                    this.CopyItemToDevice(iPodTarget.iPhoneObject, file.Path, driveLetter);
                 }
-                CheckThread();
-                OnTransferFileNameEvent(Path.GetFileName(file.Path));
-                this.CopyItemToDevice(iPodTarget.iPhoneObject, file.Path, driveLetter);
             }
-            iPodTarget.iPhoneObject.FileCopyProgress -= IPhoneObject_FileCopyProgress;
+            finally
+            {
+                iPodTarget.iPhoneObject.FileCopyProgress -= IPhoneObject_FileCopyProgress;
+            }
         }
 
         /// <summary>
@@ -491,8 +497,8 @@ namespace PhoneTrans.Transmission.Transfer.To
         /// The name is passed through CorrectStringTool.CorrectFileName, and a GUID is used if that
         /// leaves nothing. Separators become '/' for the device path. If the path is taken, the
         /// name is retried as name(1), name(2) and so on: with song.mp3 and song(1).mp3 both
-        /// present, the result is song(2).mp3. The numbered retries are built from the original
-        /// fileName, not the corrected one.
+        /// present, the result is song(2).mp3. The numbered retries are built from the corrected
+        /// name, not the original fileName.
         /// </summary>
         string CreatFilePath(IPhone phone, string fatherFolderPath, string fileName, string suffix)
         {
@@ -508,13 +514,14 @@ namespace PhoneTrans.Transmission.Transfer.To
             string devicePath = Path.Combine(fatherFolderPath, creatFileStr + suffix);
             devicePath = devicePath.Replace("\\", "/");
             int index = 1;
+            string baseFileStr = creatFileStr;
             while (true)
             {
                 if (!phone.ItemExists(devicePath))
                 {
                     break;
                 }
-                creatFileStr = fileName + "(" + index + ")";
+                creatFileStr = baseFileStr + "(" + index + ")";
                 devicePath = Path.Combine(fatherFolderPath, creatFileStr + suffix);
                 devicePath = devicePath.Replace("\\", "/");
                 index++;
