@@ -278,13 +278,18 @@ namespace PhoneTrans.Transmission.Transfer
 
             // The converter also receives the category and _targetNumber, and whatever it returns
             // is passed back unchanged.
-            var result = DataConvertAdapter.GetInstance().ConvertUniversalToData<TOut, TIn>(data, toType, category, _targetNumber);
+            try
+            {
+                var result = DataConvertAdapter.GetInstance().ConvertUniversalToData<TOut, TIn>(data, toType, category, _targetNumber);
 
-            // 反注册
-            DataConvertAdapter.GetInstance().PrepareFileEvent -= PrepareFileEvent;
-            DataConvertAdapter.GetInstance().ConvertFileEvent -= ConvertFileEvent;
-
-            return result;
+                return result;
+            }
+            finally
+            {
+                // 反注册
+                DataConvertAdapter.GetInstance().PrepareFileEvent -= PrepareFileEvent;
+                DataConvertAdapter.GetInstance().ConvertFileEvent -= ConvertFileEvent;
+            }
         }
     }
 }
