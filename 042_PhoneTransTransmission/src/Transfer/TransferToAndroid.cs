@@ -51,6 +51,8 @@ namespace PhoneTrans.Transmission.Transfer
 
         private bool MediaResult = false;
 
+        private volatile bool _disconnected = false;
+
         /// <summary>
         /// Either null or a non-empty List&lt;UniversalFileBase&gt;; null makes TransferMediaData
         /// return at once.
@@ -87,6 +89,7 @@ namespace PhoneTrans.Transmission.Transfer
             // are ignored.
             if(arg1==ConnectedDeviceType.Android && arg2 == _targetNumber)
             {
+                _disconnected = true;
                 import?.SkipThreadWithoutRequest();
                 DeviceManager.Instance.DisconnectEvent -= Instance_DisconnectEvent;
                 OnTransferCompleteEvent(false);
@@ -115,7 +118,13 @@ namespace PhoneTrans.Transmission.Transfer
             //转移时，根据目标设备的情况再进行处理
             TransferInfoData();
 
+            if (_disconnected)
+                return;
+
             TransferMediaData();
+
+            if (_disconnected)
+                return;
 
             //转移结果
             OnTransferCompleteEvent(this.infoResult || this.MediaResult);
@@ -250,9 +259,8 @@ namespace PhoneTrans.Transmission.Transfer
 						});
 						itemCa.Event.ToList().ForEach(p =>
 						{
-							// FirstOrDefault on an int list returns 0 when the id is absent, which
-							// is what marks an event as new.
-							if (_ignoreIds.FirstOrDefault(id => id == p.EId) == 0)
+							// An event whose id is not in the ignore list is new.
+							if (!_ignoreIds.Contains(p.EId))
                             {
 								calendar.Event.Add(p);
                             }
@@ -336,6 +344,7 @@ namespace PhoneTrans.Transmission.Transfer
 						else
                             p.RelativePath = Path.Combine(up.Title.CutAndroidPath(),
                                 Path.GetFileNameWithoutExtension(p.FileName.CorrectFileName())+p.Extension);
+						l1.Add(p);
                     });
                 }
 				else if(item is UniversalPhotoAlbum pa)
@@ -465,6 +474,8 @@ namespace PhoneTrans.Transmission.Transfer
 
 			foreach (var item in _toDeviceInfoData)
 			{
+				if (_disconnected)
+					break;
 				switch (item.Key)
 				{
 					case MenuItemCategory.Contact:
