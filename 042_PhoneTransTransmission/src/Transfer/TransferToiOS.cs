@@ -154,9 +154,9 @@ namespace PhoneTrans.Transmission.Transfer
             // Worked split: with info, files and media but no apps, the shares are 0.2, 0.2, 0 and
             // 1 - 0.4 = 0.6 for media.
             this._transfeerInfoProportion = _toDeviceInfoData.Count == 0 ? 0 : 0.2;
-            // Without media, the system share becomes the whole remainder. With info and files
-            // only, that is 0.8, so the file step runs from 20 to 100.
-            _transfeerSystemProportion = _toDeviceSystemData.Count == 0 ? 0 : _syncData.HasData ? 0.2 : 1 - this._transfeerInfoProportion;
+            // Without media, the system share becomes the remainder after the info and app shares.
+            // With info and files only, that is 0.8, so the file step runs from 20 to 100.
+            _transfeerSystemProportion = _toDeviceSystemData.Count == 0 ? 0 : _syncData.HasData ? 0.2 : 1 - this._transfeerInfoProportion - (_toDeviceApp.Count == 0 ? 0 : 0.2);
             _transfeerAppProportion = _toDeviceApp.Count == 0 ? 0 : 0.2;
             // Media gets what is left after the other three shares, for example 1 - 0.2 - 0 - 0.2
             // = 0.6 with info and apps but no files.
@@ -176,6 +176,7 @@ namespace PhoneTrans.Transmission.Transfer
             else if (_toDeviceApp.Count > 0)
             {
                 TransferAPPData();
+                OnTransferCompleteEvent(SuccessCount > 0);
             }
             else
             {
@@ -475,7 +476,7 @@ namespace PhoneTrans.Transmission.Transfer
                                 track.FileName = source.Name;
                                 WriteDebugInfo("BuildTrack - SourceFile : " + source.Name);
                                 track.IsVideo = (source.Name.GetExtension()?.ToLower() == ".mov");
-                                track.IsVideo = (source.Name.GetExtension()?.ToLower() == ".mp4");
+                                track.IsVideo = track.IsVideo == true || (source.Name.GetExtension()?.ToLower() == ".mp4");
                                 track.DBMediaType = MediaType.Photo;
                                 track.FilePath = source.BackupPath;
                                 // An iTunes source reads the photo from Path; an iOS source reads
@@ -554,43 +555,49 @@ namespace PhoneTrans.Transmission.Transfer
             _heicConvertPath = FolderTool.GetAvailablePath(ApplicationTool.GetApplicationCachePath().Combine("HEIC"), true);
             if (isToDevice)
                 ipod.FileSystem.FileCopyProgress += FileSystem_FileCopyProgress;
-            foreach (calriVio.Core.iPhoneData.NewTrack track in _heicConvert)
+            try
             {
-                this.CheckThread();//异常检查
+                foreach (calriVio.Core.iPhoneData.NewTrack track in _heicConvert)
+                {
+                    this.CheckThread();//异常检查
 
-                // Skip stops the loop. Tracks not yet reached stay HEIC and are still synced from
-                // their original paths.
-                if (IsSkip)
-                {
-                    break;
-                }
-                // The base name comes from FileName but the extension from FilePath. For example,
-                // FileName IMG_1.HEIC with a FilePath ending .heic gives IMG_1.heic in the cache
-                // folder.
-                string heic_destPath = FileTool.GetAvailableFilePath(_heicConvertPath.Combine
-                    (track.FileName.GetFileNameWithoutExtension() + track.FilePath.GetExtension()));
-                _currentFileName = track.FileName;
-                if (isToDevice)
-                    ipod.FileSystem.CopyFileFromDevice(track.FilePath, heic_destPath);
-                else
-                    FileTool.CopyFile(track.FilePath, heic_destPath);
-                if (heic_destPath.IsExistsFile())
-                {
-                    // The JPG keeps the base name, for example IMG_1.jpg next to the copy. The
-                    // track's path, name and size are then all switched to the JPG, and
-                    // IsLocalPath is set.
-                    var jpg_destPath = Path.GetDirectoryName(heic_destPath).Combine(track.FileName.GetFileNameWithoutExtension() + ".jpg");
-                    HEICTool.ConvertToJPG(heic_destPath, jpg_destPath);
-                    track.FilePath = jpg_destPath;
-                    track.FileName = jpg_destPath.GetFileName();
-                    track.fileSize = FileTool.GetFileSize(jpg_destPath);
-                    track.IsLocalPath = true;
-                    // 100 is sent only here, after conversion, because copy progress stops at 99.
-                    OnConvertFileEvent(_currentFileName, 100);
+                    // Skip stops the loop. Tracks not yet reached stay HEIC and are still synced from
+                    // their original paths.
+                    if (IsSkip)
+                    {
+                        break;
+                    }
+                    // The base name comes from FileName but the extension from FilePath. For example,
+                    // FileName IMG_1.HEIC with a FilePath ending .heic gives IMG_1.heic in the cache
+                    // folder.
+                    string heic_destPath = FileTool.GetAvailableFilePath(_heicConvertPath.Combine
+                        (track.FileName.GetFileNameWithoutExtension() + track.FilePath.GetExtension()));
+                    _currentFileName = track.FileName;
+                    if (isToDevice)
+                        ipod.FileSystem.CopyFileFromDevice(track.FilePath, heic_destPath);
+                    else
+                        FileTool.CopyFile(track.FilePath, heic_destPath);
+                    if (heic_destPath.IsExistsFile())
+                    {
+                        // The JPG keeps the base name when it is free, for example IMG_1.jpg next to
+                        // the copy. The track's path, name and size are then all switched to the JPG,
+                        // and IsLocalPath is set.
+                        var jpg_destPath = FileTool.GetAvailableFilePath(Path.GetDirectoryName(heic_destPath).Combine(track.FileName.GetFileNameWithoutExtension() + ".jpg"));
+                        HEICTool.ConvertToJPG(heic_destPath, jpg_destPath);
+                        track.FilePath = jpg_destPath;
+                        track.FileName = jpg_destPath.GetFileName();
+                        track.fileSize = FileTool.GetFileSize(jpg_destPath);
+                        track.IsLocalPath = true;
+                        // 100 is sent only here, after conversion, because copy progress stops at 99.
+                        OnConvertFileEvent(_currentFileName, 100);
+                    }
                 }
             }
-            if (isToDevice)
-                ipod.FileSystem.FileCopyProgress -= FileSystem_FileCopyProgress;
+            finally
+            {
+                if (isToDevice)
+                    ipod.FileSystem.FileCopyProgress -= FileSystem_FileCopyProgress;
+            }
         }
         //提供进度（源文件copy到本地的进度）
         private void FileSystem_FileCopyProgress(long fileLength, long bytesTransferred, int byteCopy)
@@ -843,11 +850,24 @@ namespace PhoneTrans.Transmission.Transfer
                 }
             }
 
-            // The grouped playlists replace _syncData.Playlist. Their tracks are not in the shared
-            // list.
+            // The grouped playlists are merged into _syncData.Playlist. Their tracks are not in the
+            // shared list.
             if (playlist.Count > 0)
             {
-                _syncData.Playlist = playlist;
+                if (_syncData.Playlist is Dictionary<string, List<NewTrack>> oldPlaylist)
+                {
+                    foreach (var pl in playlist)
+                    {
+                        if (oldPlaylist.ContainsKey(pl.Key))
+                            oldPlaylist[pl.Key].AddRange(pl.Value);
+                        else
+                            oldPlaylist.Add(pl.Key, pl.Value);
+                    }
+                }
+                else
+                {
+                    _syncData.Playlist = playlist;
+                }
             }
         }
 
@@ -1086,6 +1106,7 @@ namespace PhoneTrans.Transmission.Transfer
 
                 CheckThread();//异常检查
 
+                var successBefore = transfer.SuccessCount;
                 try
                 {
                     OnTransferCategoryEvent(item.Key);
@@ -1117,7 +1138,7 @@ namespace PhoneTrans.Transmission.Transfer
                 // Counted even after an exception, so progress for the next category starts from
                 // the right base.
                 _transferedDictionaryCount++;
-                SuccessCount += transfer.SuccessCount;
+                SuccessCount += transfer.SuccessCount - successBefore;
             }
 
             transfer.TransferProgressEvent -= Transfer_TransferInfoProgressEvent;
@@ -1243,7 +1264,7 @@ namespace PhoneTrans.Transmission.Transfer
             transfer.TransferProgressEvent += Transfer_TransferAppProgressEvent;
             transfer.ImportApp(_toDeviceApp);
             transfer.TransferProgressEvent -= Transfer_TransferAppProgressEvent;
-            RegistTranssferEvent(transfer);
+            UnRegistTranssferEvent(transfer);
             this.SuccessCount += transfer.SuccessCount;
         }
 
