@@ -184,7 +184,9 @@ namespace PhoneTrans.Transmission
                 _transfer.TransferFileNameEvent -= TransferFileNameEvent;
                 _transfer.TransferErrorEvent -= TransferErrorEvent;
                 _transfer.TransferStepTipEvent -= TransferStepTipEvent;
+                _transfer.TransferStepFileTipEvent -= TransferStepFileTipEvent;
                 _transfer.TransferProgressEvent -= TransferProgressEvent;
+                _transfer.TransferCompleteEvent -= _transfer_TransferCompleteEvent;
                 _transfer.TransferCategoryEvent -= TransferCategoryEvent;
             }
         }
