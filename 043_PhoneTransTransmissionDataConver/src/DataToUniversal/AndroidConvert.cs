@@ -244,7 +244,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
                         string extendName = Path.GetExtension(at.APartName);
                         // Matching audio parts are renamed and given the audio/amr type whatever
                         // their actual extension.
-                        if (at.APartName.Contains("audio") || extendName == ".mp3" || extendName == ".org" || extendName == ".aac" || extendName == ".amr")
+                        if (at.APartName.Contains("audio") || extendName == ".mp3" || extendName == ".ogg" || extendName == ".aac" || extendName == ".amr")
                         {
                             attachments.FileName = "Audio Message.amr";
                             attachments.MimeType = "audio/amr";
