@@ -50,9 +50,9 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
                     // Name parts are read through ?. so an entry without contactName, or without a
                     // given part, leaves that field null.
                     uContact.FirstName = entryItem.contactName?.firstName?.name;
-                    uContact.FamilyName = entryItem.contactName?.fullName.name;
+                    uContact.FamilyName = entryItem.contactName?.lastName?.name;
                     uContact.FirstNameYomi = entryItem.contactName?.firstName?.yomi;
-                    uContact.FullName = entryItem.contactName?.lastName?.name;
+                    uContact.FullName = entryItem.contactName?.fullName?.name;
                     uContact.LastNameYomi = entryItem.contactName?.lastName?.yomi;
                     uContact.MiddleName = entryItem.contactName?.middleName?.name;
                     uContact.MiddleNameYomi = entryItem.contactName?.middleName?.yomi;
@@ -139,7 +139,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
                         // so later events are dropped while earlier ones stay in the result.
                         UniversalCalendar calendar = new UniversalCalendar()
                         {
-                            AccountName = eventItemsItem.organizer.email,
+                            AccountName = eventItemsItem.organizer?.email,
                             AccountType = "Google",
                             Title = eventItemsItem.summary,
                             Url = "",
