@@ -123,6 +123,8 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
                     {
                         guid = item.Guid,
                         pGuid = item.pGuid,
+                        ByDay = item.Recurrence.ByDay,
+                        ByMonth = item.Recurrence.ByMonth,
                         freq = item.Recurrence.Freq,
                         frequencyDays = item.Recurrence.FrequencyDays,
                         interval = item.Recurrence.Interval,
@@ -206,9 +208,9 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
 
             }
 
-            // Completed reminders take the same mapping. Unlike the open block, completedReminder
-            // and its RemindersList are not checked, so both must be non-null.
-            foreach (calriVio.Core.iCloudManage.Models.ReminderModel item in allReminders.FirstOrDefault().completedReminder.RemindersList)
+            // Completed reminders take the same mapping. A missing completedReminder or
+            // RemindersList is treated as having no completed reminders.
+            foreach (calriVio.Core.iCloudManage.Models.ReminderModel item in allReminders.FirstOrDefault().completedReminder?.RemindersList ?? Enumerable.Empty<calriVio.Core.iCloudManage.Models.ReminderModel>())
             {
                 UniversalCalendar calendar = new UniversalCalendar()
                 {
@@ -524,11 +526,8 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
                     // list.
                     if (note.Attachments != null && note.Attachments.Count > 0)
                     {
-                        // One preview list is made per note and shared by reference with every
-                        // image attachment of that note. Each image attachment's
-                        // notePreviewAttachs therefore holds two entries for every image record of
-                        // the note, in record order. For example, a note with two image records
-                        // ends with one list of four previews, referenced from both attachments.
+                        // A fresh preview list is made for each image record, so each image
+                        // attachment's notePreviewAttachs holds only that record's two previews.
                         universalNotePreviewAttachDatas = new List<UniversalNotePreviewAttachData>();
                         foreach (HighNoteAttachment noteAttachment in note.Attachments)
                         {
@@ -556,6 +555,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
                                 }
                                 else if (i.AttachmentFieldData.PreviewImageData != null)
                                 {
+                                    universalNotePreviewAttachDatas = new List<UniversalNotePreviewAttachData>();
                                     // Preview sizes arrive as object arrays parallel to
                                     // PreImgValueData. Indexes 0 and 1 of all three are read, so
                                     // each needs at least two elements or indexing throws
