@@ -187,14 +187,14 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           // 2001-based timestamp, and a negative value is handled by the branch below.
           if (contactDalModel.BirthDay != 0.0)
           {
-            // Both branches format with "MM/dd/yyyy hh:mm:ss", where hh is the 12-hour clock with
-            // no AM/PM marker, after converting the time to UTC.
+            // Both branches format with "MM/dd/yyyy HH:mm:ss", where HH is the 24-hour clock,
+            // after converting the time to UTC.
             if (contactDalModel.BirthDay > 0.0)
               u.Birthday = TimeStampConverter.GetDateTimeFromTimeStamp2001(
-                contactDalModel.BirthDay).ToUniversalTime().ToString("MM/dd/yyyy hh:mm:ss");
+                contactDalModel.BirthDay).ToUniversalTime().ToString("MM/dd/yyyy HH:mm:ss");
             else
               u.Birthday = new DateTime(DateTime.Now.Year, 1, 1, 0, 0, 0).AddSeconds(contactDalModel.BirthDay + 12528129600.0)
-                                                                         .ToUniversalTime().ToString("MM/dd/yyyy hh:mm:ss");
+                                                                         .ToUniversalTime().ToString("MM/dd/yyyy HH:mm:ss");
           }
           if (contactDalModel.Image != null)
           {
