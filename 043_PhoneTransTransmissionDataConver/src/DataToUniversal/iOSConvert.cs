@@ -316,6 +316,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
                                 smsModel.attachments.Add(attachment);
                             });
                         }
+                        msg.Chat.Add(smsModel);
                     });
                     messages.Add(msg);
                 });
