@@ -77,7 +77,7 @@ namespace PhoneTrans.Transmission.DataConversion.UniversalToData
 
             SELLEVEXCallContact callcontact = new SELLEVEXCallContact();
             callcontact.CcPhoneNumber = cadata.PhoneNumber;
-            callcontact.CcName = cadata.Name;
+            callcontact.CcName = cadata.Name ?? "";
             foreach (var item in cadata.History)
             {
                 var history = new SELLEVEXCallContact.Types.History();
