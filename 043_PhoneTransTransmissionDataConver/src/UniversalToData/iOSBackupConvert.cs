@@ -246,8 +246,9 @@ namespace PhoneTrans.Transmission.DataConversion.UniversalToData
                         }
 
                         // Participant numbers from chat.numbers are added to the chat's
-                        // AddressList; a null or empty list adds nothing.
-                        if (chat.numbers != null && chat.numbers.Count > 0)
+                        // AddressList once, with the first message; a null or empty list adds
+                        // nothing.
+                        if (message.MsgModelList.Count == 0 && chat.numbers != null && chat.numbers.Count > 0)
                         {
                             chat.numbers.ForEach(r => { message.AddressList.Add(r.number); });
                         }
