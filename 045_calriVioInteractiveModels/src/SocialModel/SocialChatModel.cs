@@ -205,9 +205,11 @@ namespace calriVio.Interactive.Models.SocialModel
                             msgModel.MsgText = TimeSpan.FromSeconds(msgModel.Duration).ToString(@"mm\:ss");
                             break;
                         case 4:
-                            // This reads MsgAttachMedia without the null check used above, so
-                            // contact messages depend on media being present.
-                            msgModel.CreateWhatsAppVcard(p.MsgAttachMedia.AttachVcardName);
+                            // The contact card is built only when MsgAttachMedia is present.
+                            if (p.MsgAttachMedia != null)
+                            {
+                                msgModel.CreateWhatsAppVcard(p.MsgAttachMedia.AttachVcardName);
+                            }
                             msgModel.MsgType = MsgTypeEnum.Contact;
                             break;
                         case 5:
