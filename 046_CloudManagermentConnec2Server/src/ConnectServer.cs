@@ -333,9 +333,9 @@ namespace CloudManagerment.Connec2Server
         public HttpResponse RenameCloudSerive(string cloudId, string newName, string userToken)
         {
             string boundary = DateTime.Now.Ticks.ToString();
-            // newName goes unescaped into a url-encoded body. A name containing '&' or '=' would
-            // be split into extra fields.
-            string content = $"name={newName}";
+            // newName is escaped for the url-encoded body, so a name containing '&' or '=' stays
+            // a single field.
+            string content = $"name={Uri.EscapeDataString(newName)}";
             // This constructor overload takes a fifth argument, used here for the form content
             // type of the PATCH body.
             var httpReq = new HttpReqNetClient($"{URLManager.URL_RenameCloud}/{cloudId}/rename", "PATCH", URLManager.Host, "application/json", "application/x-www-form-urlencoded");
@@ -1056,15 +1056,17 @@ namespace CloudManagerment.Connec2Server
         public async Task<string> UpdateUserInfoByPost(string url, string token, string postData = "")
         {
             string returnValue = null;
-            var httpClient = new System.Net.Http.HttpClient();
-            // The header is added only when a token is present. Without one, the request goes out
-            // unauthenticated.
-            if (!string.IsNullOrEmpty(token)) httpClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
-            System.Net.Http.HttpContent content = new System.Net.Http.StringContent(postData, Encoding.UTF8, "application/json");
-            using (System.Net.Http.HttpResponseMessage response = await httpClient.PutAsync(url, content))
+            using (var httpClient = new System.Net.Http.HttpClient())
             {
-                response.EnsureSuccessStatusCode();
-                returnValue = await response.Content.ReadAsStringAsync();
+                // The header is added only when a token is present. Without one, the request goes out
+                // unauthenticated.
+                if (!string.IsNullOrEmpty(token)) httpClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
+                using (System.Net.Http.HttpContent content = new System.Net.Http.StringContent(postData, Encoding.UTF8, "application/json"))
+                using (System.Net.Http.HttpResponseMessage response = await httpClient.PutAsync(url, content))
+                {
+                    response.EnsureSuccessStatusCode();
+                    returnValue = await response.Content.ReadAsStringAsync();
+                }
             }
             return returnValue;
         }
@@ -1132,7 +1134,7 @@ namespace CloudManagerment.Connec2Server
         {
             string postDataStr = "";
             postDataStr = SubmitForm(postData, "");
-            var httpReq = new HttpReqNetClient(URLManager.URL_Oauth2,$"{HttpMethod.POST}",URLManager.Host,URLManager.Host, "application/json");
+            var httpReq = new HttpReqNetClient(URLManager.URL_Oauth2,$"{HttpMethod.POST}",URLManager.Host,"application/json", "application/x-www-form-urlencoded");
             httpReq.TimeOutSet(TIMEOUT);
             httpReq.UserAgentSet(URLManager.UserAgent);
             httpReq.AddHead("Accept-Language", Language);
@@ -1198,7 +1200,7 @@ namespace CloudManagerment.Connec2Server
             var httpReq = new HttpReqNetClient(url, method.ToString(), host, "application/json");
             httpReq.TimeOutSet(TIMEOUT);
             httpReq.UserAgentSet(URLManager.UserAgent);
-            httpReq.ContentType("application/json charset utf-8");
+            httpReq.ContentType("application/json; charset=utf-8");
             // Uses NewLanguage, the short code, as the Accept-Language value.
             httpReq.AddHead("Accept-Language", NewLanguage);
             httpReq.AddHead("X-CSRF-TOKEN", "");

@@ -333,9 +333,9 @@ namespace calriVio.Cloud.iCloudManage.Connec2Server
         public HttpResponse RenameCloudSerive(string cloudId, string newName, string userToken)
         {
             string boundary = (DateTime.Now.Ticks).ToString();
-            // newName goes into the body without URL encoding, so names containing "&", "=" or "+"
-            // reach the server altered. The boundary on the line above is not used.
-            string postData = string.Format("name={0}", newName);
+            // newName is URL-encoded for the body, so names containing "&", "=" or "+" reach the
+            // server unchanged. The boundary on the line above is not used.
+            string postData = string.Format("name={0}", Uri.EscapeDataString(newName));
             // The fifth argument supplies the form Content-Type through the constructor instead of
             // through ContentType().
             HttpReqNetClient request = new HttpReqNetClient(string.Format("{0}/{1}/rename", URLManager.URL_RenameCloud, cloudId), "PATCH", URLManager.Host, "application/json", "application/x-www-form-urlencoded");
@@ -1144,9 +1144,8 @@ namespace calriVio.Cloud.iCloudManage.Connec2Server
             // postData is not null-checked, but SubmitForm returns "" for null, so this still
             // sends an empty body.
             content = SubmitForm(postData, "");
-            // Passes URLManager.Host both as the host and as the fourth constructor argument,
-            // which other calls fill with the accepted type "application/json".
-            HttpReqNetClient request = new HttpReqNetClient(URLManager.URL_Oauth2, HttpMethod.POST.ToString(), URLManager.Host, URLManager.Host, "application/json");
+            // Accepts JSON and sends the body as the url-encoded form that SubmitForm builds.
+            HttpReqNetClient request = new HttpReqNetClient(URLManager.URL_Oauth2, HttpMethod.POST.ToString(), URLManager.Host, "application/json", "application/x-www-form-urlencoded");
             request.TimeOutSet(TIMEOUT);
             request.UserAgentSet(URLManager.UserAgent);
             request.AddHead("Accept-Language", Language);
