@@ -66,13 +66,12 @@ namespace calriVio.Service.BackupExecutor
             {
                 //文件磁盘文件重名处理
                 _savePath = Path.Combine(_saveFolder, _iphone.GetDeviceUUID());
-                // The folder is created only so the next check always passes and the move below
-                // can run on a single path.
+                // A missing folder is created; an existing one is moved away below.
                 if (!Directory.Exists(_savePath))
                 {
                     Directory.CreateDirectory(_savePath);
                 }
-                if (Directory.Exists(_savePath))
+                else
                 {
                     
                     // An existing backup is set aside under a timestamped name, for example
@@ -104,9 +103,10 @@ namespace calriVio.Service.BackupExecutor
             }
             catch (Exception ex)
             {
-                // Exceptions from either executor are only traced here, so callers may receive
-                // neither Error nor Completed.
+                // Exceptions from either executor are traced and reported as a failed backup.
                 System.Diagnostics.Trace.TraceError("BackupOrRestoreDevice:" + ex.Message);
+                Error?.Invoke(OperationErrorCode.TransferDataError, -1);
+                Completed?.Invoke(new BackupEventArgs { Result = false, BackupPath = _savePath });
             }
         }
 
@@ -181,9 +181,8 @@ namespace calriVio.Service.BackupExecutor
                     if (dirs.Any(p=> p.Contains("Manifest.plist")))
                     {
                         backpUUID = Path.GetFileName(_saveFolder);
-                        // Replace removes every occurrence of the name in the path, not only the
-                        // trailing segment.
-                        _saveFolder = _saveFolder.Replace(backpUUID, "");
+                        // Only the trailing segment is removed from the path.
+                        _saveFolder = Path.GetDirectoryName(_saveFolder);
                     }
                 }
                 System.Diagnostics.Trace.TraceInformation("restore by service from <" + _saveFolder + ">");
@@ -302,7 +301,7 @@ namespace calriVio.Service.BackupExecutor
                     if (dirs.Any(p => p.Contains("Manifest.plist")))
                     {
                         backpUUID = Path.GetFileName(_saveFolder);
-                        _saveFolder = _saveFolder.Replace(backpUUID, "");
+                        _saveFolder = Path.GetDirectoryName(_saveFolder);
                     }
                 }
                 System.Diagnostics.Trace.TraceInformation("restore by service from <" + _saveFolder + ">");
@@ -342,9 +341,11 @@ namespace calriVio.Service.BackupExecutor
                     result = OperationErrorCode.IphoneConnectedFailed;
                     break;
                 default:
-                    // If parsing fails, TryParse leaves result as the default enum value, not
-                    // TransferDataError.
-                    System.Enum.TryParse<OperationErrorCode>(arg1.ToString(),out result);
+                    // Codes that do not name a defined member fall back to TransferDataError.
+                    if (!System.Enum.TryParse<OperationErrorCode>(arg1.ToString(),out result) || !System.Enum.IsDefined(typeof(OperationErrorCode), result))
+                    {
+                        result = OperationErrorCode.TransferDataError;
+                    }
                     break;
 
             }

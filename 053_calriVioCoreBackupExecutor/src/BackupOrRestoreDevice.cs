@@ -232,7 +232,7 @@ namespace calriVio.Core.BackupExecutor
                     if (files.Any(p => p.Contains("Manifest.plist")))
                     {
                         id = Path.GetFileName(_saveFolder);
-                        _saveFolder = _saveFolder.Replace(id, "");
+                        _saveFolder = Path.GetDirectoryName(_saveFolder);
                     }
                 }
 
@@ -399,7 +399,7 @@ namespace calriVio.Core.BackupExecutor
                     if (files.Any(p => p.Contains("Manifest.plist")))
                     {
                         id = Path.GetFileName(_saveFolder);
-                        _saveFolder = _saveFolder.Replace(id, "");
+                        _saveFolder = Path.GetDirectoryName(_saveFolder);
                     }
                 }
 
