@@ -41,9 +41,9 @@ namespace calriVio.Service.BackupExecutor.Service
                 }
                 backupService.ProgressValueEvent -= BackupService_ProgressValueEvent;
                 backupService.ProgressErrorMessageEvent -= BackupService_ProgressErrorMessageEvent;
-                // This detaches RestoreCompleteEvent, but the backup attached BackUpCompleteEvent,
-                // so that handler stays attached to this service object.
-                backupService.RestoreCompleteEvent -= BackupService_RestoreCompleteEvent;
+                // This detaches the BackUpCompleteEvent handler that the backup attached above,
+                // so no handler stays attached to this service object.
+                backupService.BackUpCompleteEvent -= BackupService_RestoreCompleteEvent;
             }
             else
             {

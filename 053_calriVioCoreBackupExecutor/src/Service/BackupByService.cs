@@ -49,7 +49,7 @@ namespace calriVio.Core.BackupExecutor.Service
 
                 backupService.ProgressValueEvent -= backupService_ProgressValueEvent;
                 backupService.ProgressErrorMessageEvent -= backupService_ProgressErrorMessageEvent;
-                backupService.RestoreCompleteEvent -= backupService_RestoreCompleteEvent;
+                backupService.BackUpCompleteEvent -= backupService_RestoreCompleteEvent;
             }
             else
             {
