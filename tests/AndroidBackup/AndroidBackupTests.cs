@@ -88,5 +88,39 @@ namespace Tests.AndroidBackup
             Assert.Equal("/Card/Photos/DCIM/Camera/a.jpg", photo.PPath);
             Assert.Equal(Picture, File.ReadAllBytes(Path.Combine(unpacked, "Card", "Photos", "DCIM", "Camera", "a.jpg")));
         }
+
+        [Fact]
+        public void StartBackup_KeepsAPhotoOfTheSdcard0Root_InAFolderWithAPlusSign()
+        {
+            string backupFolder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Android+Backup");
+            string unpacked = backupFolder + "-read";
+            using (var phone = new LocalServer(context =>
+            {
+                if (context.Request.Url.AbsolutePath != "/backup/photo")
+                {
+                    PhoneApp(context);
+                    return;
+                }
+                var reply = new SELLEVEXDevice();
+                var album = new SELLEVEXAlbum();
+                album.Photo.Add(new SELLEVEXAlbum.Types.Photo { PName = "a.jpg", PUrl = "/storage/sdcard0/DCIM/a.jpg", PDownloadUrl = "/download/a.jpg", PSize = Picture.Length });
+                reply.Album.Add(album);
+                byte[] bytes = reply.ToByteArray();
+                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                context.Response.Close();
+            }))
+            {
+                var backup = new calriVio.AndroidCore.Backup.AndroidBackup(phone.Address.Substring("http://".Length), backupFolder);
+                string bak = null;
+                backup.CompleteEvent += (done, path) => bak = path;
+
+                backup.StartBackup(MenuItemCategory.File_Image);
+
+                ZipFile.ExtractToDirectory(bak, unpacked);
+            }
+
+            Assert.Equal("/Card/Photos/DCIM/a.jpg", List(unpacked, "Album.list").Album.Single().Photo.Single().PPath);
+            Assert.Equal(Picture, File.ReadAllBytes(Path.Combine(unpacked, "Card", "Photos", "DCIM", "a.jpg")));
+        }
     }
 }

@@ -64,6 +64,20 @@ namespace Tests.AppTransPackage
         }
 
         [Fact]
+        public void AFileThatIsNoPackageNorZip_IsSortedAsUnknown()
+        {
+            string folder = NewFolder();
+            string apk = Zip(folder, "notes.apk", ("AndroidManifest.xml", "manifest"));
+            string text = Path.Combine(folder, "readme.txt");
+            File.WriteAllText(text, "not a package");
+
+            var packages = new AnalysePack().Analyse(new List<string>() { apk, text });
+
+            Assert.Equal(new[] { apk }, packages[PackFileEunm.APK]);
+            Assert.Equal(new[] { text }, packages[PackFileEunm.unknown]);
+        }
+
+        [Fact]
         public void AnAppTransPackage_ExtractsToTheFilesItWasPackedFrom()
         {
             string backup = NewFolder();
