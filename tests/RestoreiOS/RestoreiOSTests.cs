@@ -127,5 +127,35 @@ namespace Tests.AppleDevice
                 ResultDataManager.ClearRecord();
             }
         }
+
+        [Fact]
+        public void ACloneFromTheSourcesOwnBackup_ThatEndsInTheDevicesError_KeepsThatBackup()
+        {
+            using (var backup = new BackupFolder("16.4"))
+            {
+                backup.AddFile("HomeDomain", "Library/SMS/sms.db", new byte[] { 1 });
+                StartDeviceManager();
+                try
+                {
+                    // Source and target on the same version: the clone restores the source's
+                    // backup as it is.
+                    var restore = new RestoreiOSData(TransferDataType.IOS, Udid, Udid, true, "");
+                    var done = new BlockingCollection<bool>();
+                    restore.RestoreComplete += done.Add;
+
+                    restore.Restore(new Dictionary<MenuItemCategory, List<object>>(), backup.Path, backup.Path, null, "no query");
+
+                    Assert.True(done.TryTake(out bool result, 10000));
+                    Assert.False(result);
+                    // The clean-up runs on another thread: give it time.
+                    System.Threading.Thread.Sleep(1000);
+                    Assert.True(File.Exists(Path.Combine(backup.Path, "Info.plist")));
+                }
+                finally
+                {
+                    DeviceManager.Instance.ReleaseMonitor();
+                }
+            }
+        }
     }
 }
