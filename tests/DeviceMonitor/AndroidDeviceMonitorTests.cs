@@ -1,7 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using calriVio.AndroidCore.Android.Model;
 using calriVio.Service.MobileDeviceMonitor.Services.Android;
+using calriVio.Service.MobileDeviceMonitor.Services.Android.Enum.Connect;
 using calriVio.Service.MobileDeviceMonitor.Services.Android.Enum.Monitor;
+using calriVio.Service.MobileDeviceMonitor.Services.Android.Model;
+using calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.USB.ADB;
 using Xunit;
 
 namespace Tests.DeviceMonitor
@@ -28,6 +34,73 @@ namespace Tests.DeviceMonitor
             }
 
             Assert.Equal(MonitorErrorType.Apk_NotExists, Assert.Single(errors));
+        }
+
+        /// <summary>
+        /// A Haier phone (vendor id 201E) on USB whose app lists no storage: the monitor names it
+        /// after its vendor and still answers the info request, with no storage values. The USB
+        /// monitor reports a phone through DeviceConnection's internal OnDeviceConnected.
+        /// </summary>
+        [Fact]
+        public void AHaierPhoneWithoutStorageEntries_IsNamedHaier_AndItsInfoIsGiven()
+        {
+            var phone = new ConnectModel(ConnectedType.USB)
+            {
+                SerialNumber = "HR20E1001",
+                Vid = "VID_201E",
+                Pid = "PID_0A2B",
+                DeviceStorage = new List<StorageModel>()
+            };
+            var monitor = new AndroidDeviceMonitorSerivce();
+            monitor.Init();
+            Report("OnDeviceConnected", phone);
+            try
+            {
+                var info = monitor.GetDeviceInfo("HR20E1001");
+
+                Assert.Equal("Haier", info["DeviceName"]);
+                Assert.Null(info["TotalDiskCapacity"]);
+            }
+            finally
+            {
+                Report("OnDeviceDisconnected", phone);
+            }
+        }
+
+        /// <summary>
+        /// adb_usb.ini (in .android under HOMEDRIVE + HOMEPATH) written with LF line endings and no
+        /// break after its last line: a listed vendor is found, and a new one goes on a line of
+        /// its own.
+        /// </summary>
+        [Fact]
+        public void AnAdbUsbIniWithLfLines_KeepsItsVendorsAndGetsTheNewOneOnItsOwnLine()
+        {
+            string home = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string ini = Path.Combine(home, ".android", "adb_usb.ini");
+            Directory.CreateDirectory(Path.GetDirectoryName(ini));
+            File.WriteAllText(ini, "0x18d1\n0x2717");
+            string drive = Environment.GetEnvironmentVariable("HOMEDRIVE");
+            string path = Environment.GetEnvironmentVariable("HOMEPATH");
+            Environment.SetEnvironmentVariable("HOMEDRIVE", "");
+            Environment.SetEnvironmentVariable("HOMEPATH", home);
+            try
+            {
+                Assert.Equal(1, ADBDriverTool.CheckADBVenderRecord(@"USB\VID_2717&PID_FF48"));
+                Assert.Equal(0, ADBDriverTool.CheckADBVenderRecord(@"USB\VID_04E8&PID_6860"));
+
+                Assert.Equal(new[] { "0x18d1", "0x2717", "0x04e8" }, File.ReadAllText(ini).Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("HOMEDRIVE", drive);
+                Environment.SetEnvironmentVariable("HOMEPATH", path);
+                Directory.Delete(home, true);
+            }
+        }
+
+        private static void Report(string method, ConnectModel phone)
+        {
+            typeof(DeviceConnection).GetMethod(method, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { phone });
         }
     }
 }

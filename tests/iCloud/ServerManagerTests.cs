@@ -50,5 +50,20 @@ namespace Tests.iCloud
             Assert.Equal("ConnectFailure", ServerManager.LastErrorCode);
             Assert.Equal("The email has already been taken.", ServerManager.LastErrors);
         }
+
+        [Fact]
+        public void ADriveRenamedWithAnAmpersandPlusAndPercent_KeepsTheWholeName()
+        {
+            using (var server = new LocalServer())
+            {
+                URLManager.ServerAddress = server.Address;
+
+                ConnectServer.Instence().RenameCloudSerive("42", "Tom & Jerry+2 100%", "token");
+
+                var request = server.Next();
+                Assert.Equal("/api/drive/42/rename", request.Url.AbsolutePath);
+                Assert.Equal("Tom & Jerry+2 100%", HttpUtility.ParseQueryString(request.Body)["name"]);
+            }
+        }
     }
 }
