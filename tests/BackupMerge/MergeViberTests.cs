@@ -22,7 +22,7 @@ namespace Tests.BackupMerge
         private const string Database = "com.viber/database/Contacts.data";
         private const string Picture = "com.viber/Attachments/IMG_1.jpg";
 
-        private static byte[] MBFile(string path, long size)
+        private static byte[] MBFile(string path, long size, int mode = 0x81A4)
         {
             return PListReadWrite.writeBinary(new Dictionary<string, object>()
             {
@@ -34,7 +34,7 @@ namespace Tests.BackupMerge
                         "$null",
                         new Dictionary<string, object>()
                         {
-                            { "$class", ManifestManageTests.Uid(3) }, { "Mode", 0x81A4 }, { "Size", size }, { "ProtectionClass", 3 },
+                            { "$class", ManifestManageTests.Uid(3) }, { "Mode", mode }, { "Size", size }, { "ProtectionClass", 3 },
                             { "InodeNumber", 90L }, { "UserID", 501 }, { "GroupID", 501 }, { "LastModified", 1650000000 },
                             { "RelativePath", ManifestManageTests.Uid(2) },
                         },
@@ -73,6 +73,27 @@ namespace Tests.BackupMerge
                 Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(picture.FileBackUpPath));
                 Assert.Equal(3, picture.MbFileRecord.FileLength);
                 Assert.True(picture.MbFileRecord.is_regular_file());
+            }
+        }
+
+        [Fact]
+        public void AnAttachmentMissingFromTheSourceIsNotListedInTheTarget_ItsFolderIs()
+        {
+            using (var source = new BackupFolder("15.0"))
+            using (var target = new BackupFolder("15.0"))
+            {
+                const string folder = "com.viber/Attachments";
+                const string missing = "com.viber/Attachments/IMG_2.jpg";
+                Add(source, Database, File.ReadAllBytes(iOSViberTests.ChatDb()));
+                source.AddFile(Domain, folder, null, MBFile(folder, 0, 0x41ED));
+                source.AddFile(Domain, missing, null, MBFile(missing, 3));
+                Add(target, Database, File.ReadAllBytes(iOSViberTests.NewViberDb()));
+
+                Assert.True(new MergeViber(source.Path, target.Path).StartRecoveryData());
+
+                var paths = ManifestManage.Instence.ReadManifestDataList(target.Path, r => r.Domain == Domain).Select(r => r.FilePath).ToList();
+                Assert.Contains(folder, paths);
+                Assert.DoesNotContain(missing, paths);
             }
         }
 
