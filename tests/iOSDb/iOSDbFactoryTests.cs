@@ -2,6 +2,8 @@ using System.Linq;
 using Autofac.Core.Registration;
 using calriVio.DB.iOSDbManage;
 using calriVio.DB.iOSDbManage.AutoFacDb;
+using calriVio.DB.iOSModel.NoteModel;
+using V10Notes = calriVio.DBv10.Entity.NoteEntity.New;
 using Tests.Database;
 using Xunit;
 
@@ -75,6 +77,37 @@ namespace Tests.iOSDb
                     // Below iOS 13 the reminders are read from the calendar store.
                     Assert.True(factory.Reminder.CheckIsReal());
                     Assert.Equal(2, factory.Reminder.GetCalendarItems().Count);
+                }
+                finally
+                {
+                    factory.CloseDb();
+                }
+            }
+        }
+
+        [Fact]
+        public void AClearedIOS10NoteStoreIsReadBackWithTheFoldersPutInAfterwards()
+        {
+            using (var backup = new BackupFolder("10.3.3"))
+            {
+                backup.AddDatabase("AppDomainGroup-group.com.apple.notes", "NoteStore.sqlite",
+                    "CREATE TABLE ZICCLOUDSYNCINGOBJECT (" + string.Join(", ", typeof(V10Notes.ZICCLOUDSYNCINGOBJECT).GetProperties().Select(p => p.Name == "Z_PK" ? "Z_PK INTEGER PRIMARY KEY" : p.Name)) + ")",
+                    "CREATE TABLE Z_11NOTES (Z_8NOTES INTEGER, Z_11FOLDERS INTEGER, PRIMARY KEY (Z_8NOTES, Z_11FOLDERS))",
+                    "CREATE TABLE ZICCLOUDSTATE (Z_PK INTEGER PRIMARY KEY, Z_ENT INTEGER)",
+                    "CREATE TABLE ZICNOTEDATA (Z_PK INTEGER PRIMARY KEY, Z_ENT INTEGER, ZNOTE INTEGER, ZDATA BLOB)",
+                    "CREATE TABLE Z_PRIMARYKEY (Z_ENT INTEGER PRIMARY KEY, Z_NAME VARCHAR, Z_SUPER INTEGER, Z_MAX INTEGER)",
+                    "INSERT INTO Z_PRIMARYKEY VALUES (1, 'ICCloudSyncingObject', 0, 2), (8, 'ICNote', 1, 0), (11, 'ICFolder', 1, 0)",
+                    "INSERT INTO ZICCLOUDSYNCINGOBJECT (Z_PK, Z_ENT, ZTITLE2) VALUES (1, 11, 'Trips')",
+                    "INSERT INTO ZICCLOUDSYNCINGOBJECT (Z_PK, Z_ENT, ZTITLE1) VALUES (2, 8, 'Tickets')",
+                    "INSERT INTO Z_11NOTES VALUES (2, 1)");
+
+                var factory = new iOSDbFactory(backup.Path);
+                try
+                {
+                    // As a clone does: the target's notes go, then the source's folder comes in.
+                    factory.Note.ClearTable();
+                    factory.Note.InsertZICCLOUDSYNCINGOBJECT(new ZICCLOUDSYNCINGOBJECTModel() { Z_ENT = 11, ZTITLE2 = "Work" });
+                    Assert.Equal(new[] { "Work" }, factory.Note.GetNoteObject().Select(o => o.ZTITLE2));
                 }
                 finally
                 {
