@@ -6,6 +6,7 @@ using AppTrans.Interactive.Enums.DeviceData;
 using calriVio.DB.BackupRecord;
 using calriVio.Interactive.Models.BackupModel;
 using calriVio.Service.iTunesBackup.DataExtract.BackupRecord;
+using calriVio.Utilities.PTApplication;
 using Xunit;
 
 namespace Tests.BackupDataExtract
@@ -44,6 +45,26 @@ namespace Tests.BackupDataExtract
 
             service.DeleteBackupRecord(record.ID);
             Assert.DoesNotContain(service.GetBackupRecords(), r => r.LocalPath == path);
+        }
+
+        [Fact]
+        public void ARecordWithAVersionThatDoesNotParse_LeavesTheOtherRecordsListed()
+        {
+            var service = BackupRecordService.Instance;
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string other = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            service.InsertBackupRecord(new BackupInfoModel() { Version = new Version(15, 4), DeviceName = "Ann's iPhone", LocalPath = path });
+            using (var db = new BackupInfoRecordDb(Path.Combine(ApplicationTool.GetAPPDATAPath(), "Backup", "BackupInfoRecord")))
+            {
+                db.InsertBackupInfo(new BackupInfo() { VERSION = "15", SOURCEDEVICEDISPLAYNAME = "Bo's iPad", SAVEPATH = other });
+            }
+
+            service.GetBackupRecords();
+            var records = service.GetBackupRecords();
+            Assert.Equal(new Version(15, 4), records.Single(r => r.LocalPath == path).Version);
+            Assert.Null(records.Single(r => r.LocalPath == other).Version);
+
+            records.Where(r => r.LocalPath == path || r.LocalPath == other).ToList().ForEach(r => service.DeleteBackupRecord(r.ID));
         }
 
         [Fact]

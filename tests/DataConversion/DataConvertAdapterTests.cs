@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using calriVio.Core.Backup.Model;
+using calriVio.Core.GoogleManage.Model.contact;
 using calriVio.Core.iPhoneData.Parsers.Information;
 using PhoneTrans.Enums.DeviceData;
 using PhoneTrans.Enums.Transfer;
@@ -67,6 +68,27 @@ namespace Tests.DataConversion
             Assert.NotSame(chat, back);
             Assert.Equal(chat.SmsMessage.Select(m => (m.MId, m.MName, m.MDate, m.MKindType)), back.SmsMessage.Select(m => (m.MId, m.MName, m.MDate, m.MKindType)));
             Assert.Equal("+15550101", back.ChatPhone.First().PhoneName);
+        }
+
+        [Fact]
+        public void Messages_FromAnIPhone_KeepTheirTexts()
+        {
+            var chat = new SMSChatModel { RowId = 4 };
+            chat.MsgModelList.Add(new MessageModel { RowId = 1, MsgText = "Hi", IsRead = 1 });
+            chat.MsgModelList.Add(new MessageModel { RowId = 2, MsgText = "Hello back" });
+
+            UniversalMessage universal = Adapter.ConvertDataToUniversal<UniversalMessage, SMSChatModel>(new List<SMSChatModel> { chat }, TransferDataType.iOS, DataCategory.Message).Single();
+            Assert.Equal(new[] { "Hi", "Hello back" }, universal.Chat.Select(m => m.Text));
+        }
+
+        [Fact]
+        public void Contacts_FromGoogle_KeepFamilyAndFullName()
+        {
+            var name = new ContactName { firstName = new NameValue { name = "Ann" }, lastName = new NameValue { name = "Lee" }, fullName = new NameValue { name = "Ann Lee" } };
+            var google = new GoogleContactData { feed = new Feed { entry = new List<EntryItem> { new EntryItem { contactName = name } } } };
+
+            UniversalContact contact = Adapter.ConvertDataToUniversal<UniversalContact, GoogleContactData>(new List<GoogleContactData> { google }, TransferDataType.Google, DataCategory.Contact).Single();
+            Assert.Equal(("Ann", "Lee", "Ann Lee"), (contact.FirstName, contact.FamilyName, contact.FullName));
         }
 
         [Fact]
