@@ -141,6 +141,21 @@ namespace Tests.Android
         }
 
         [Fact]
+        public void AppDelete_WhoseReplyCannotBeRead_IsNotCountedAsDeleted()
+        {
+            int asked = 0;
+            using (var server = new LocalServer(ctx => Reply(ctx, 200, Encoding.UTF8.GetBytes(Interlocked.Increment(ref asked) == 1 ? "{\"result\":\"ok\"}" : ""))))
+            {
+                var app = new HttpApp(Host(server));
+                var results = new List<bool>();
+                app.SingleTransferSuccessEvent += (ok, count, total) => results.Add(ok);
+
+                Assert.Equal("1", app.Delete(new List<string> { "com.a", "com.b" }));
+                Assert.Equal(new[] { true, false }, results);
+            }
+        }
+
+        [Fact]
         public void WhatsAppCheck_TellsNotInstalledFromTheAppsCode_AndFailureWhenTheAppIsNotThere()
         {
             using (var server = new LocalServer { Reply = "007" })
