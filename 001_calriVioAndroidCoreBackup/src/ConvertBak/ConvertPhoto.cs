@@ -87,7 +87,7 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
                     {
                         if (r)
                         {
-                            emptyAlbum.Photo.Add(image);
+                            lock (savedPhotoList) { emptyAlbum.Photo.Add(image); }
                         }
 
                         OnCompleted(task, r);
@@ -99,17 +99,20 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
             WaitTaskFinished();
 
             // This runs after WaitTaskFinished, so the albums hold the photos the callbacks added.
-            SaveBak(savedPhotoList, MenuItemCategory.File_Image);
+            lock (savedPhotoList)
+            {
+                SaveBak(savedPhotoList, MenuItemCategory.File_Image);
+            }
             return true;
         }
 
         private string GetSavePath(SELLEVEXAlbum.Types.Photo photo)
         {
             var pathUrlPath = AndroidPathUtil.CutAndroidPath(photo.PUrl);
-            var folderName = Path.Combine(Path.Combine(_backupPath, "Card", "Photos"), pathUrlPath);
             // URL-decoding as UTF-8 turns escapes such as %20 into the characters they encode
             // before the path is used on disk.
-            folderName = HttpUtility.UrlDecode(folderName, Encoding.UTF8);
+            pathUrlPath = HttpUtility.UrlDecode(pathUrlPath, Encoding.UTF8);
+            var folderName = Path.Combine(Path.Combine(_backupPath, "Card", "Photos"), pathUrlPath);
             // Everything from ?filetype= onward is dropped so the query part of the URL does not
             // end up in the file name.
             if (folderName.Contains("?filetype="))

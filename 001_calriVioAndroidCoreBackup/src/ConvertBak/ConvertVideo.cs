@@ -61,13 +61,16 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
 
                 }, threadName: "BackupVideo", callback: (bool r) =>
                 {
-                    if (r) video.Video.Add(imbvideo);
+                    if (r) { lock (video.Video) { video.Video.Add(imbvideo); } }
                     OnCompleted(msgId, r);
                 });
 
             }
             WaitTaskFinished();
-            SaveBak(video, PhoneTrans.Enums.DeviceData.MenuItemCategory.Video);
+            lock (video.Video)
+            {
+                SaveBak(video, PhoneTrans.Enums.DeviceData.MenuItemCategory.Video);
+            }
             return true;
         }
 
@@ -75,10 +78,9 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
         private string GetSavePath(SELLEVEXMedia imbvideo)
         {
             var videosRoot = Path.Combine(_backupPath, "Card", "Videos");
-            var dirPath = Path.Combine(videosRoot, AndroidPathUtil.CutAndroidPath(imbvideo.MUrl));
+            var dirPath = Path.Combine(videosRoot, HttpUtility.UrlDecode(AndroidPathUtil.CutAndroidPath(imbvideo.MUrl), Encoding.UTF8));
 
             var savePath = Path.Combine(dirPath);
-            savePath = HttpUtility.UrlDecode(savePath, Encoding.UTF8);
             CheckInsideFolder(videosRoot, savePath);
             // Removing the video name from the full path leaves its folder, which is checked again
             // and then created.
