@@ -363,6 +363,10 @@ namespace calriVio.Core.iPhoneData.Applications
                     {
                         // Clearing before the fetch means a failed fetch leaves DeviceApplist
                         // empty rather than holding entries from an earlier load.
+                        if (DeviceApplist == null)
+                        {
+                            DeviceApplist = new List<ApplicationEntry>();
+                        }
                         DeviceApplist.Clear();
                     }
 
@@ -1229,7 +1233,7 @@ namespace calriVio.Core.iPhoneData.Applications
             }
             // Raised after every attempt on an app found in the list, with the uninstall message
             // id and install mode; the outcome is in the return value.
-            if (AppCompleteEvent != null)
+            if (CurrAppInfo != null && AppCompleteEvent != null)
             {
                AppCompleteEvent( "MSG_App_Uninstall_Complete", ApplicationMode.install.ToString(), AppKey, false, new object[] { CurrAppInfo.AppName });
             }
@@ -1953,7 +1957,7 @@ namespace calriVio.Core.iPhoneData.Applications
             // An empty cache loads the source device, which also refreshes the source manager's
             // DeviceApplist; otherwise the source manager's current DeviceApplist is taken as it
             // was last loaded.
-            if (SourceAppList.Count == 0)
+            if (SourceAppList == null || SourceAppList.Count == 0)
             {
                 List<ApplicationEntry> appList = sourceApp.LoadDeviceApps(false);
                 SourceAppList = appList;
@@ -2030,15 +2034,14 @@ namespace calriVio.Core.iPhoneData.Applications
                                 sourceApp._iPhone.CloseAppConnection();
                                 _iPhone.CloseAppConnection();//关闭与应用的连接
                             }
+                            else
+                            {
+                                sourceApp._iPhone.CloseAppConnection();
+                            }
                             Trace.TraceInformation("before2 closeAppConnection");
 
                             // Reached whether or not the target connection opened, because only
                             // the root check gates success.
-                            SuccessResult = true;
-                            if (InstallSuccesEvent != null)
-                            {
-                                InstallSuccesEvent(SuccessResult);
-                            }
                             SuccessResult = true;
                             if (InstallSuccesEvent != null)
                             {
@@ -2122,6 +2125,7 @@ namespace calriVio.Core.iPhoneData.Applications
                             // compression.
                             continueRun = false;
                             SuccessResult = false;
+                            ConfirmResult = false;
                             Trace.TraceInformation("Install App Is Cancels - 2.");
                         }
                     }
@@ -2406,8 +2410,12 @@ namespace calriVio.Core.iPhoneData.Applications
                                                 CopyDocumentToDevice("/tmp", sourceIPod);
                                             }
                                             catch (Exception ex) { Trace.TraceInformation("Copy document files exception:" + ex.Message);}
-                                            // The source connection is closed inside the branch,
+                                            // The source connection is closed in both branches,
                                             // while this device's connection is closed either way.
+                                            sourceApp._iPhone.CloseAppConnection();
+                                        }
+                                        else
+                                        {
                                             sourceApp._iPhone.CloseAppConnection();
                                         }
                                         _iPhone.CloseAppConnection();

@@ -179,6 +179,10 @@ namespace calriVio.Core.iTunesSupport.Application
                     // its result without touching the cache.
                     if (!isSystemApp)
                     {
+                        if (this.DeviceApplist == null)
+                        {
+                            this.DeviceApplist = new List<ApplicationEntry>();
+                        }
                         this.DeviceApplist.Clear();
                     }
                     byte[] applicationContent = this._iPhone.GetApplicationContent(isSystemApp);
