@@ -74,9 +74,8 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
         /// </summary>
         private ConvertEncoder ConvEnc;
         /// <summary>
-        /// Built from the caller's settings on the first ConvertMedia and reused afterwards. ReInit
-        /// does not clear it, so later settings dictionaries are not applied to non-ringtone items
-        /// while it is set.
+        /// Built from the caller's settings on the first ConvertMedia after ReInit and reused
+        /// afterwards. ReInit clears it, so each batch applies its own settings dictionary.
         /// </summary>
         private ConfigPlist config;
         /// <summary>
@@ -90,8 +89,8 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
         /// </summary>
         public string ConvertTempPath;
         /// <summary>
-        /// Number of items still queued after ConvertMedia dequeued the first one; used to derive
-        /// CancelCount at the end.
+        /// Number of items in the batch, including the first one that ConvertMedia dequeued; used
+        /// to derive CancelCount at the end.
         /// </summary>
         private int TotalItemCount;
         private int CurrentItemCount;
@@ -194,6 +193,7 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
             IsChangeCachePath = null;
             ConvertCancel = false;
             IsRingtone = false;
+            config = null;
         }
         /// <summary>
         /// Clean the converted thumbnail folder
@@ -269,10 +269,10 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
 
                 if (!(IsRingtone))
                 {
-                    // Totals are taken after the first item was dequeued, so both the duration sum
-                    // and TotalItemCount cover only the items still waiting.
+                    // Totals are taken after the first item was dequeued, so the duration sum
+                    // covers only the items still waiting, and TotalItemCount adds the first one.
                     TotalDatetime = GetTotalDateTime();
-                    TotalItemCount = ConvertDescrQueue.Length;
+                    TotalItemCount = ConvertDescrQueue.Length + 1;
                     if (EncodeProgressEvent != null)
                     {
                         this.EncodeProgressEvent(Path.GetFileName(mediaFile.Path), 0);
@@ -287,8 +287,16 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
                     ringtoneConfig = new RingtoneConfigPlist(setDict);
                     //modify media file info
                     SetRingtoneConfig(mediaFile, ringtoneConfig);
-                    TotalItemCount = ConvertDescrQueue.Length;
+                    TotalItemCount = ConvertDescrQueue.Length + 1;
+                    // The first item is put back so the clip rules also apply to it, then the
+                    // queue is rotated to bring it to the front again.
+                    ConvertDescrQueue.EnQueue(mediaFile);
                     TotalDatetime = GetRingtoneTotalDateTime();
+                    for (int i = 0; i < ConvertDescrQueue.Length - 1; i++)
+                    {
+                        ConvertDescrQueue.EnQueue(ConvertDescrQueue.DeQueue());
+                    }
+                    mediaFile = ConvertDescrQueue.DeQueue();
 
                     if (EncodeProgressEvent != null)
                     {
@@ -572,7 +580,7 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
             // The flag is set first so that ConverterSingleMedia and the finish handler start no
             // further item while the queue is drained and the running encode is stopped.
             this.ConvertCancel = true;
-            for (int i = 0; i < ConvertDescrQueue.Length; i++)
+            while (ConvertDescrQueue.Length > 0)
             {
                 MediaFile mediaFile = ConvertDescrQueue.DeQueue();
             }
@@ -1269,7 +1277,7 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
                     manager.Record(TransmissionType.Convert, EnumTransferResult.Successed, medianame);
 
 
-                    for (int i = 0; i < ConvertDescrQueue.Length; i++)
+                    while (ConvertDescrQueue.Length > 0)
                     {
                         mediaFile = ConvertDescrQueue.DeQueue();
 
