@@ -85,8 +85,11 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
 
         public void InitQueue()
         {
-            this.head = this.rear = null;
-            this.length = 0;
+            lock (this.lockQueue)
+            {
+                this.head = this.rear = null;
+                this.length = 0;
+            }
             GC.Collect();
         }
 
