@@ -73,8 +73,11 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
             // after "Duration: " are cut out. For example, "00:01:30.50" splits into 00, 01, 30
             // and 50, giving a TimeSpan of 90.05 seconds, stored as 90.
             string result = SyncExcute(param);
-            if (!string.IsNullOrEmpty(result))
-                result = result.Substring(result.IndexOf("Duration: ") + "Duration: ".Length, "00:00:00.00".Length);
+            int durationIndex = string.IsNullOrEmpty(result) ? -1 : result.IndexOf("Duration: ");
+            if (durationIndex >= 0 && durationIndex + "Duration: ".Length + "00:00:00.00".Length <= result.Length)
+                result = result.Substring(durationIndex + "Duration: ".Length, "00:00:00.00".Length);
+            else
+                result = string.Empty;
 
             string[] Duration = result.Split(new char[] { ':', '.' });
             TimeSpan ts = new TimeSpan();
@@ -180,6 +183,8 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
             Process s = (Process)sender;
             string targetPath = s.StartInfo.EnvironmentVariables["targetPath"];
             int procid = s.ExitCode;
+            s.WaitForExit();
+            s.Close();
             bool isExitWithFileExsit = File.Exists(targetPath);
             // Success requires exit code 0 and the target file existing afterwards. A zero exit
             // with no output file still counts as failure.
@@ -196,7 +201,7 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
 
             // The event is opened by its shared name and set only after the completion event
             // handlers have returned, which releases the thread waiting in Convert.
-            EventWaitHandle.OpenExisting("ProcessSync").Set();
+            using (EventWaitHandle openedHandle = EventWaitHandle.OpenExisting("ProcessSync")) { openedHandle.Set(); }
             Trace.TraceInformation("free block");
             Trace.TraceInformation("proc_Exited method out");
         }
