@@ -28,8 +28,8 @@ namespace calriVio.Core.iPhoneData.Converter.DeviceConfig
         private readonly string DeviceConfigPath = "calriVioConfig";
         /// <summary>
         /// configDevicePath is the plist's location on the device, and configLocalPath is its temp
-        /// copy on the computer. Both stay empty when the pod is null or the dictionary constructor
-        /// is used.
+        /// copy on the computer. Both stay empty when the pod is null. With the dictionary
+        /// constructor they stay empty until CreateConfigFile builds them.
         /// </summary>
         private string configDevicePath = "";
         private string configLocalPath = "";
@@ -126,24 +126,7 @@ namespace calriVio.Core.iPhoneData.Converter.DeviceConfig
             ipod = pod;
             if (ipod != null)
             {
-                // The folder is created on the device before the file name is appended, so the
-                // later CopyFileToDevice has a parent folder to write into.
-                configDevicePath = Path.Combine(ipod.FileSystem.IPodControlPath, DeviceConfigPath);
-                if (!(ipod.FileSystem.DirectoryExists(configDevicePath)))
-                {
-                    ipod.FileSystem.CreateDirectory(configDevicePath);
-                }
-                configDevicePath = Path.Combine(configDevicePath, ConfigName);
-                // Path.Combine joins with backslashes on Windows, so the device path is normalised
-                // to forward slashes.
-                configDevicePath = configDevicePath.Replace("\\", "/");
-
-                configLocalPath = Path.Combine(ipod.Session.TempFilesPath, DeviceConfigPath);
-                if (!(Directory.Exists(configLocalPath)))
-                {
-                    Directory.CreateDirectory(configLocalPath);
-                }
-                configLocalPath = Path.Combine(configLocalPath, ConfigName);
+                BuildConfigPaths();
 
                 // Runs only after both paths are fully built, because parsing copies from the
                 // device path to the local path.
@@ -180,9 +163,17 @@ namespace calriVio.Core.iPhoneData.Converter.DeviceConfig
             subdict.Add("Quality", Quality.ToString());
 
             dict.Add("calriVioConvertConfig", subdict);
-            // The file is always written locally first. It reaches the device only when a pod
-            // exists and the local file is non-empty.
-            PListReadWrite.writeBinary(dict, configLocalPath);
+            // With a pod, the file is always written locally first. It reaches the device only
+            // when the local file is non-empty. Without a pod there is no path and nothing is
+            // written.
+            if (configLocalPath == "" && ipod != null)
+            {
+                BuildConfigPaths();
+            }
+            if (configLocalPath != "")
+            {
+                PListReadWrite.writeBinary(dict, configLocalPath);
+            }
 
             if (ipod != null)
             {
@@ -208,6 +199,27 @@ namespace calriVio.Core.iPhoneData.Converter.DeviceConfig
                 }
             }
             GC.Collect();
+        }
+
+        private void BuildConfigPaths()
+        {
+            // The folder is created on the device before the file name is appended, so the
+            // later CopyFileToDevice has a parent folder to write into.
+            configDevicePath = Path.Combine(ipod.FileSystem.IPodControlPath, DeviceConfigPath);
+            if (!(ipod.FileSystem.DirectoryExists(configDevicePath)))
+            {
+                ipod.FileSystem.CreateDirectory(configDevicePath);
+            }
+            // Path.Combine joins with backslashes on Windows, so the device path is normalised
+            // to forward slashes.
+            configDevicePath = Path.Combine(configDevicePath, ConfigName).Replace("\\", "/");
+
+            configLocalPath = Path.Combine(ipod.Session.TempFilesPath, DeviceConfigPath);
+            if (!(Directory.Exists(configLocalPath)))
+            {
+                Directory.CreateDirectory(configLocalPath);
+            }
+            configLocalPath = Path.Combine(configLocalPath, ConfigName);
         }
 
         /// <summary>
