@@ -71,7 +71,7 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
             string param = string.Format("-i {0}", QuotePath(sourcePath));
             // With only -i, ffmpeg reports the media information on stderr. The eleven characters
             // after "Duration: " are cut out. For example, "00:01:30.50" splits into 00, 01, 30
-            // and 50, giving a TimeSpan of 90.05 seconds, stored as 90.
+            // and 50 hundredths, giving a TimeSpan of 90.5 seconds, stored as 90.
             string result = SyncExcute(param);
             int durationIndex = string.IsNullOrEmpty(result) ? -1 : result.IndexOf("Duration: ");
             if (durationIndex >= 0 && durationIndex + "Duration: ".Length + "00:00:00.00".Length <= result.Length)
@@ -83,7 +83,7 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
             TimeSpan ts = new TimeSpan();
             if (Duration.Length == 4)
             {
-                ts = new TimeSpan(0, System.Convert.ToInt16(Duration[0]), System.Convert.ToInt16(Duration[1]), System.Convert.ToInt16(Duration[2]), System.Convert.ToInt16(Duration[3]));
+                ts = new TimeSpan(0, System.Convert.ToInt16(Duration[0]), System.Convert.ToInt16(Duration[1]), System.Convert.ToInt16(Duration[2]), System.Convert.ToInt16(Duration[3]) * 10);
             }
             // Empty probe output splits into a single part, so the total stays 0. Progress
             // handling then returns early and reports no percentages.
@@ -251,7 +251,7 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
                 string[] timestrs = m.Groups[1].Value.Split(':', '.');
                 if (timestrs.Length == 4)
                 {
-                    ts = new TimeSpan(0, System.Convert.ToInt16(timestrs[0]), System.Convert.ToInt16(timestrs[1]), System.Convert.ToInt16(timestrs[2]), System.Convert.ToInt16(timestrs[3]));
+                    ts = new TimeSpan(0, System.Convert.ToInt16(timestrs[0]), System.Convert.ToInt16(timestrs[1]), System.Convert.ToInt16(timestrs[2]), System.Convert.ToInt16(timestrs[3]) * 10);
                 }
             }
 

@@ -13,6 +13,7 @@ using System.IO;
 using System.Linq;
 using System.Diagnostics;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using calriVio.Core.iPhoneData.Converter.MediaEntity;
 using calriVio.Utilities.Converts;
 
@@ -47,7 +48,7 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
         public event EncodeProgressEventHandler OnEncodeProgress;
 
         /// <summary>
-        /// Raised once from proc_Exited when a background encode or GIF process exits. It carries
+        /// Raised once when a background encode or GIF process exits or fails to start. It carries
         /// tempEncodedVideo with Success and the collected log.
         /// </summary>
         public event EncodeFinishedEventHandler OnEncodeFinished;
@@ -128,9 +129,9 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
             if (IsReadImage)
                 GetThumbnailFile(input, outputFile, ThumbnailSize);
 
-            // Kept for the progress handler, which reads the file name, TotalFrames and Duration
-            // from it.
+            // Kept for the progress handler, which reads TotalFrames from it.
             tempMediaFile = input;
+            tempTotalSeconds = Convert.ToInt64(input.Duration.TotalSeconds);
 
             // threadCount doubles as a mode switch. With 0 no -threads option is passed and only
             // the start of the input is encoded. With 1 -threads is omitted. Any other value,
@@ -140,6 +141,7 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
                 //修改转换视频为MP4文件地址，长度修改为2s，方便预览该视频内容。
 
                 Params = string.Format(@"-ss 0 -t 2 -i ""{0}"" {1} ""{2}""", input.Path, encodingCommand, outputFile);
+                tempTotalSeconds = Math.Min(tempTotalSeconds, 2);
             }
             else if (threadCount == 1)
             {
@@ -199,10 +201,14 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
         /// </summary>
         private EncodedMedia tempEncodedVideo;
         /// <summary>
-        /// Set only by CommonEncodeVideoMethod. The progress handler reads it for the name, the
-        /// frame count and the duration.
+        /// Set by CommonEncodeVideoMethod and cleared by ConvertVideoToGif. The progress handler
+        /// reads it for the frame count.
         /// </summary>
         private MediaFile tempMediaFile;
+        /// <summary>
+        /// Length in whole seconds of the range the current background job produces.
+        /// </summary>
+        private long tempTotalSeconds;
         #endregion
 
 
@@ -276,6 +282,8 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
             tempEncodedVideo = new EncodedMedia();
             tempEncodedVideo.SourceMediaPath = sourceFile;
             tempEncodedVideo.EncodedMediaPath = outputFile;
+            tempMediaFile = null;
+            tempTotalSeconds = endTime;
 
             //针对ios设备wallpaper的尺寸
             Params = string.Format("-ss {0} -t {1} -i \"{2}\" -s 480x620 -f gif \"{3}\"", startTime, endTime, sourceFile, outputFile);
@@ -362,7 +370,10 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
             string time = "00:00:10";
             string param = "";
 
-            param = string.Format(@"-ss {0} -i ""{1}"" -f image2 -y ""{2}""", time, input.Path, saveThumbnailTo);
+            if (string.IsNullOrEmpty(ThumbnailSize))
+                param = string.Format(@"-ss {0} -i ""{1}"" -f image2 -y ""{2}""", time, input.Path, saveThumbnailTo);
+            else
+                param = string.Format(@"-ss {0} -i ""{1}"" -s {3} -f image2 -y ""{2}""", time, input.Path, saveThumbnailTo, ThumbnailSize);
             RunProcess(param);
 
             if (File.Exists(saveThumbnailTo))
@@ -394,11 +405,17 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
         /// <summary>
         /// Starts FFmpeg without waiting. Only stderr is redirected and read asynchronously line by
         /// line, because FFmpeg writes its log and progress there. An exception on start is traced
-        /// and swallowed, so a failed start raises no finished event.
+        /// and reported through OnEncodeFinished with Success false.
         /// </summary>
         private void RunProcessAsync(string Parameters)
         {
             System.Diagnostics.Trace.TraceInformation("RunProcessAsync method enter");
+
+            if (convertProcess != null)
+            {
+                convertProcess.Exited -= new EventHandler(proc_Exited);
+                convertProcess.ErrorDataReceived -= new DataReceivedEventHandler(proc_ErrorDataReceived);
+            }
 
             //Kill FFmpeg process
             try
@@ -450,6 +467,10 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
             catch (Exception ex)
             {
                 System.Diagnostics.Trace.TraceInformation("Start ffmpeg exception:" + ex.Message);
+                tempEncodedVideo.Success = false;
+                EncodeFinishedEventArgs e1 = new EncodeFinishedEventArgs();
+                e1.EncodedMediaInfo = tempEncodedVideo;
+                DoEncodeFinished(e1);
             }
         }
 
@@ -523,8 +544,8 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
 
                         EncodeProgressEventArgs e1 = new EncodeProgressEventArgs();
                         e1.RawOutputLine = e.Data;
-                        e1.MediaName = Path.GetFileName(tempMediaFile.Path);
-                        e1.TotalFrames = tempMediaFile.TotalFrames;
+                        e1.MediaName = Path.GetFileName(tempEncodedVideo.SourceMediaPath);
+                        e1.TotalFrames = tempMediaFile != null ? tempMediaFile.TotalFrames : 0;
 
                         // Example: "frame= 120 fps= 30 q=28.0 size= 512kB time=00:00:04.00" splits
                         // on spaces and "=" into frame, 120, fps, 30, and so on. So split[1] is
@@ -566,9 +587,8 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
                         }
 
 
-                        // The probed duration in whole seconds. It is 0 when GetMediaInfo found no
-                        // duration.
-                        e1.TotalDateTime = (long)Convert.ToInt64(tempMediaFile.Duration.TotalSeconds);
+                        // The length of the produced range in whole seconds.
+                        e1.TotalDateTime = tempTotalSeconds;
                         //解决FPS超过short值的问题
                         short fpsSH = 0;
                         // TryParse leaves 0 when the token is not a number.
@@ -664,8 +684,8 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
             // parts.
             ts = new TimeSpan(0);
 
-            // Example: time=00:01:05.50 yields four parts. The last part is passed as
-            // milliseconds, giving 1 min 5 s 50 ms, so 65 is returned.
+            // Example: time=00:01:05.20 yields four parts. The last part is read as hundredths,
+            // giving 1 min 5.2 s, so 65 is returned.
             Regex expr = new Regex("[T|t]ime=.((\\d|:|\\.)*)", RegexOptions.Compiled);
 
             Match m = expr.Match(progressStr);
@@ -679,7 +699,7 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
                         Convert.ToInt16(sArrDuration[0]),
                         Convert.ToInt16(sArrDuration[1]),
                         Convert.ToInt16(sArrDuration[2]),
-                        Convert.ToInt16(sArrDuration[3]));
+                        Convert.ToInt16(sArrDuration[3]) * 10);
                 }
             }
 
@@ -721,7 +741,7 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
             {
                 if (temp.Contains("mp"))
                     input.AudioFormat = MediaFormatEnum.MP;
-                else if (temp.Contains("acc"))
+                else if (temp.Contains("aac"))
                     input.AudioFormat = MediaFormatEnum.AAC;
                 else
                     input.AudioFormat = MediaFormatEnum.Unknown;
@@ -819,8 +839,8 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
             Match m = expr.Match(rawInfo);
             if (m.Success)
             {
-                // Example: 00:02:03.45 splits into 00, 02, 03 and 45, and the last part is passed
-                // as milliseconds. Any other number of parts leaves zero.
+                // Example: 00:02:03.45 splits into 00, 02, 03 and 45, and the last part is read
+                // as hundredths. Any other number of parts leaves zero.
                 string[] sArrDuration = m.Groups[1].Value.Split(':', '.');
                 if (sArrDuration.Length == 4)
                 {
@@ -828,7 +848,7 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
                         Convert.ToInt16(sArrDuration[0]),
                         Convert.ToInt16(sArrDuration[1]),
                         Convert.ToInt16(sArrDuration[2]),
-                        Convert.ToInt16(sArrDuration[3]));
+                        Convert.ToInt16(sArrDuration[3]) * 10);
                 }
             }
 
@@ -963,13 +983,13 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
             {
                 if (prop.ToLower().Contains("fps"))
                 {
-                    double.TryParse(prop.ToLower().Replace("fps", "").Replace(".", ",").Trim(), out fps);
+                    double.TryParse(prop.ToLower().Replace("fps", "").Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out fps);
 
                     break;
                 }
                 if (prop.ToLower().Contains("tbr"))
                 {
-                    double.TryParse(prop.ToLower().Replace("tbr", "").Replace(".", ",").Trim(), out fps);
+                    double.TryParse(prop.ToLower().Replace("tbr", "").Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out fps);
 
                     break;
                 }
