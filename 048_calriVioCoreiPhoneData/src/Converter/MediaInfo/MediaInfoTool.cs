@@ -11,6 +11,7 @@ using System.Linq;
 using calriVio.Core.iPhoneData.Converter.MediaEntity;
 using calriVio.Utilities.Helper;
 using System.Diagnostics;
+using System.Globalization;
 
 namespace calriVio.Core.iPhoneData.Converter.MediaInfo
 {
@@ -154,7 +155,7 @@ namespace calriVio.Core.iPhoneData.Converter.MediaInfo
                         // Duration keeps its default.
                         if (str.Contains("."))
                         {
-                            NewMedia.Duration = TimeSpan.FromMilliseconds(Convert.ToDouble(str));
+                            NewMedia.Duration = TimeSpan.FromMilliseconds(Convert.ToDouble(str, CultureInfo.InvariantCulture));
                         }
                         else
                         {
@@ -201,9 +202,9 @@ namespace calriVio.Core.iPhoneData.Converter.MediaInfo
                 }
                 else
                 {
-                    // An empty audio Format overrides the kind chosen above and sets MediaType to
+                    // An empty audio Format keeps the kind chosen above and sets AudioFormat to
                     // Unknown.
-                    NewMedia.MediaType = MediaTypeEnum.Unknown;
+                    NewMedia.AudioFormat = MediaFormatEnum.Unknown;
                 }
 
 
@@ -211,13 +212,14 @@ namespace calriVio.Core.iPhoneData.Converter.MediaInfo
                 str = MediaType.Get(StreamKind.Video, 0, "Format");
                 if (!String.IsNullOrEmpty(str))
                 {
-                    // This value is not lowercased, so only formats containing the exact lowercase
-                    // text "h264" or "mpeg4" are recognized.
-                    if (str.Contains("h264"))
+                    // Lowercased before matching, so names such as "AVC", "H.264" and
+                    // "MPEG-4 Visual" are recognized as well.
+                    str = str.ToLower();
+                    if (str.Contains("h264") || str.Contains("h.264") || str.Contains("avc"))
                     {
                         NewMedia.VideoFormat = MediaFormatEnum.H264;
                     }
-                    else if (str.Contains("mpeg4"))
+                    else if (str.Contains("mpeg4") || str.Contains("mpeg-4"))
                     {
                         NewMedia.VideoFormat = MediaFormatEnum.MPEG4;
                     }
@@ -241,7 +243,7 @@ namespace calriVio.Core.iPhoneData.Converter.MediaInfo
                 NewMedia.Height = (int)(Convert.ToInt32(String.IsNullOrEmpty(str) ? "0" : str));
 
                 str = MediaType.Get(StreamKind.Video, 0, "FrameRate");
-                NewMedia.FrameRate = ((Convert.ToDouble(String.IsNullOrEmpty(str) ? "0" : str)));
+                NewMedia.FrameRate = ((Convert.ToDouble(String.IsNullOrEmpty(str) ? "0" : str, CultureInfo.InvariantCulture)));
 
                 str = MediaType.Get(StreamKind.Video, 0, "FrameCount");
                 NewMedia.TotalFrames = (Convert.ToInt64(String.IsNullOrEmpty(str) ? "0" : str));
@@ -267,11 +269,10 @@ namespace calriVio.Core.iPhoneData.Converter.MediaInfo
                         {
                             try
                             {
-                                // Parses the whole string, not the matched digits. A value such as
-                                // "48000" is stored as 48000, while one with extra text fails on
-                                // every match and leaves SamplingRate unset; empty input also
-                                // leaves it unset.
-                                NewMedia.SamplingRate = (Convert.ToInt64(String.IsNullOrEmpty(str) ? "0" : str));
+                                // Parses the first non-empty digit run, so "48000" and
+                                // "48000 / 24000" both give 48000; empty input leaves
+                                // SamplingRate unset.
+                                NewMedia.SamplingRate = (Convert.ToInt64(((System.Text.RegularExpressions.Match)item).Value));
                                 break;
                             }
                             catch
@@ -287,7 +288,7 @@ namespace calriVio.Core.iPhoneData.Converter.MediaInfo
 
 
 
-                str = MediaType.Get(StreamKind.Audio, 0, "PixelAspectRatio");
+                str = MediaType.Get(StreamKind.Video, 0, "PixelAspectRatio");
                 if (!String.IsNullOrEmpty(str))
                 {
                     // Appends ":1" to form a ratio; for example, "1.778" becomes "1.778:1".
@@ -298,7 +299,7 @@ namespace calriVio.Core.iPhoneData.Converter.MediaInfo
                     NewMedia.SAR = "";
                 }
 
-                str = MediaType.Get(StreamKind.Audio, 0, "DisplayAspectRatio");
+                str = MediaType.Get(StreamKind.Video, 0, "DisplayAspectRatio");
                 if (!String.IsNullOrEmpty(str))
                 {
                     NewMedia.DAR = str + ":" + 1;
@@ -308,16 +309,12 @@ namespace calriVio.Core.iPhoneData.Converter.MediaInfo
                     NewMedia.DAR = "";
                 }
 
-                // Overwrites the DAR set just above. DAR ends as this image query's value with
-                // ":1" appended, or empty when that query returns nothing.
-                str = MediaType.Get(StreamKind.Image, 0, ":Height");
+                // Overrides the DAR set just above only when the image stream reports one; an
+                // empty result keeps the video stream's DAR.
+                str = MediaType.Get(StreamKind.Image, 0, "DisplayAspectRatio");
                 if (!String.IsNullOrEmpty(str))
                 {
                     NewMedia.DAR = str + ":" + 1;
-                }
-                else
-                {
-                    NewMedia.DAR = "";
                 }
 
                 // Defaults the conversion window to the whole file, from 0 to the full duration in
