@@ -371,8 +371,8 @@ namespace calriVio.Core.iPhoneData
                            ? iPod.FileSystem.ITunesFolderPath.Replace(iPod.FileSystem.DriveLetter, "")
                            : iPod.FileSystem.ITunesFolderPath;
 
-                // Nothing is copied when the package folder is absent from that path.
-                if (iPod.FileSystem.DirectoryExists(Path.Combine(strITunes, "iTunes Library.itlp")))
+                // Nothing is copied when the package folder is absent from the iTunes folder.
+                if (iPod.FileSystem.DirectoryExists(Path.Combine(dirITunes, "iTunes Library.itlp")))
                 {
                     string backupDate = DateTime.Now.ToString("yyyy-MM-dd");
                     string orginFolder = backupRoot + "/" + backupDate + "-original";
