@@ -572,7 +572,7 @@ namespace calriVio.Core.iPhoneData
             }
             catch { }
 
-            return ListenAthThread != null && ListenAthThread.ThreadState != System.Threading.ThreadState.Running;
+            return ListenAthThread != null && ListenAthThread.IsAlive;
         }
 
 
@@ -1477,10 +1477,14 @@ namespace calriVio.Core.iPhoneData
             {
                 Trace.TraceInformation("unsafe code tracking:save music change");
                 _fileSystem.StartSync(); //added for locking sync
-
-                _musicDatabase.Save();
-
-                _fileSystem.EndSync();
+                try
+                {
+                    _musicDatabase.Save();
+                }
+                finally
+                {
+                    _fileSystem.EndSync();
+                }
 
                 //Flush changes
                 Session.Clear();
@@ -1500,10 +1504,16 @@ namespace calriVio.Core.iPhoneData
                 }
                 //把artworkDB也写到ipod
                 _fileSystem.StartSync(); //added for locking sync
-                // Artwork is saved only if it has been loaded through RefreshArtWork, the only
-                // place _artworkDB is set.
-                _artworkDB?.Save();
-                _fileSystem.EndSync();
+                try
+                {
+                    // Artwork is saved only if it has been loaded through RefreshArtWork, the only
+                    // place _artworkDB is set.
+                    _artworkDB?.Save();
+                }
+                finally
+                {
+                    _fileSystem.EndSync();
+                }
                 Trace.TraceInformation("unsafe code tracking:save music change succeed");
             }
             catch (SQLiteException exp)
@@ -1692,8 +1702,8 @@ namespace calriVio.Core.iPhoneData
         /// <returns></returns>
         private unsafe byte[] GetGrappaData(long msgid)
         {
-            // Walks Params, then DeviceInfo, then Grappa in the message dictionary and copies a
-            // fixed 83 bytes from the Grappa data. Returns null when Params or DeviceInfo is
+            // Walks Params, then DeviceInfo, then Grappa in the message dictionary and copies the
+            // Grappa data at its own length. Returns null when Params, DeviceInfo or Grappa is
             // missing or null.
             if (AppleiTunesAPI.CFDictionaryContainsKey((IntPtr)msgid, (void*)(IntPtr)AppleiTunesAPI.StringToCFString("Params")))
             {
@@ -1704,11 +1714,15 @@ namespace calriVio.Core.iPhoneData
                     if (!deviceInfo.Equals(IntPtr.Zero))
                     {
                         var grappa = AppleiTunesAPI.CFDictionaryGetValue((void*)deviceInfo, AppleiTunesAPI.StringToCFString("Grappa"));
-                        IntPtr grappaPtr = (IntPtr)AppleiTunesAPI.CFDataGetBytePtr((void*)grappa);
-                        byte[] data = new byte[83];
-                        Marshal.Copy(grappaPtr, data, 0, 83);
+                        if (!grappa.Equals(IntPtr.Zero))
+                        {
+                            IntPtr grappaPtr = (IntPtr)AppleiTunesAPI.CFDataGetBytePtr((void*)grappa);
+                            int grappaLen = AppleiTunesAPI.CFDataGetLength((void*)grappa);
+                            byte[] data = new byte[grappaLen];
+                            Marshal.Copy(grappaPtr, data, 0, grappaLen);
 
-                        return data;
+                            return data;
+                        }
                     }
                 }
             }
