@@ -200,9 +200,9 @@ namespace calriVio.Core.iPhoneData.IPodDevice.FileSystems
             {
                 // The version comparison is strictly greater than, so "4.0" gives false. "4.0.1"
                 // gives true, because Version("4.0") has an undefined build component that
-                // compares below build 1. Unlike NeedHashABChkSum, there is no empty check on
-                // Version before it is parsed here.
-                if (this.IsIosDevice && (new Version(this.Version) > new Version("4.0")))
+                // compares below build 1. As in NeedHashABChkSum, Version is checked for null or
+                // empty before it is parsed here.
+                if (this.IsIosDevice && !string.IsNullOrEmpty(this.Version) && (new Version(this.Version) > new Version("4.0")))
                 {
                     // Only the families listed below return true. Any other family, including ones
                     // added to IPodFamily later, falls to the default branch and returns false.
