@@ -401,9 +401,9 @@ namespace calriVio.Core.iPhoneData.Parsers
             }
 
             List<Object> books = null;
-            // Indexing a root without a "Books" key throws KeyNotFoundException, which the calling
-            // method handles. A value that is not a list, or an empty list, adds nothing.
-            if (plistDict["Books"] is List<object>)
+            // A root without a "Books" key, a value that is not a list, or an empty list, adds
+            // nothing.
+            if (plistDict.ContainsKey("Books") && plistDict["Books"] is List<object>)
             {
                 books = plistDict["Books"] != null ? (List<Object>)plistDict["Books"] : null;
             }
@@ -729,7 +729,7 @@ namespace calriVio.Core.iPhoneData.Parsers
             foreach (var item in BookTracks)
             {
                 string fileName = item.PersistentID + ".png";
-                string thumbnailPath = Path.Combine(devicePath, fileName);
+                string thumbnailPath = devicePath + "/" + fileName;
                 // A cached device thumbnail is used as-is, without resizing. This also picks up
                 // images stored earlier by ConvertBitmapToSourceAndSaveFile.
                 if (_ipod.FileSystem.FileExists(thumbnailPath))
@@ -740,8 +740,7 @@ namespace calriVio.Core.iPhoneData.Parsers
 
                 byte[] artworkBytes = null;
                 string filePath = item.FilePath;
-                // Paths with characters that Path.Combine rejects are skipped before any combining
-                // happens.
+                // Paths with characters that are invalid in a path are skipped.
                 if (!string.IsNullOrEmpty(filePath) && filePath.IndexOfAny(Path.GetInvalidPathChars()) < 0)
                 {
                     string artworkPath = devicePath + "/" + fileName;
@@ -753,10 +752,10 @@ namespace calriVio.Core.iPhoneData.Parsers
                         {
                             // Looks for iTunesArtwork inside the package, then cover.jpg. With
                             // neither present the book keeps no artwork and nothing is written.
-                            string artworSource = Path.Combine(filePath, "iTunesArtwork");
+                            string artworSource = filePath + "/iTunesArtwork";
                             if (!_ipod.FileSystem.FileExists(artworSource))
                             {
-                                artworSource = Path.Combine(filePath, "cover.jpg");
+                                artworSource = filePath + "/cover.jpg";
                                 if (!_ipod.FileSystem.FileExists(artworSource))
                                 {
                                     continue;
@@ -820,7 +819,12 @@ namespace calriVio.Core.iPhoneData.Parsers
             {
                 deviceStream = _ipod.FileSystem.OpenFile(artworkPath, FileAccess.ReadWrite);
                 artworkBytes = new byte[deviceStream.Length];
-                deviceStream.Read(artworkBytes, 0, (int)deviceStream.Length);
+                int offset = 0;
+                int read;
+                while (offset < artworkBytes.Length && (read = deviceStream.Read(artworkBytes, offset, artworkBytes.Length - offset)) > 0)
+                {
+                    offset += read;
+                }
                 deviceStream.Close();
             }
             catch (Exception ex)
@@ -902,12 +906,13 @@ namespace calriVio.Core.iPhoneData.Parsers
                 rect.Height = Convert.ToInt32(sourceBitmap.PixelWidth);
             }
 
-            pixelFormat = sourceBitmap.Format.BitsPerPixel;
-            // The stride comes from the source's bits per pixel. At 32 bpp and a 200-pixel-wide
-            // crop that is 32*200/8 = 800 bytes per row.
+            BitmapSource bgraSource = new FormatConvertedBitmap(sourceBitmap, PixelFormats.Bgra32, null, 0);
+            pixelFormat = bgraSource.Format.BitsPerPixel;
+            // The source is converted to Bgra32 first, so the stride matches the bitmap made
+            // below: a 200-pixel-wide crop is 32*200/8 = 800 bytes per row.
             rawStride = pixelFormat * rect.Width / 8;
             byte[] rawImage = new byte[rect.Height * rawStride];
-            sourceBitmap.CopyPixels(rect, rawImage, rawStride, 0);
+            bgraSource.CopyPixels(rect, rawImage, rawStride, 0);
 
             if (rawImage == null || rawStride == 0)
             {
@@ -962,7 +967,10 @@ namespace calriVio.Core.iPhoneData.Parsers
                 g.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighQuality;
                 g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
-                g.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.Black), 0, 0, picure.Width, picure.Height);
+                using (System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.Black))
+                {
+                    g.DrawRectangle(pen, 0, 0, picure.Width, picure.Height);
+                }
                 System.Drawing.Rectangle rec = new System.Drawing.Rectangle(0, 0, neww, newh);
                 g.FillRectangle(System.Drawing.Brushes.Black, 0, 0, neww, neww);
                 int x, y;
@@ -972,6 +980,7 @@ namespace calriVio.Core.iPhoneData.Parsers
                 w = formatWidth;
                 int h = newh;
                 g.DrawImage(originalImage, rec, new System.Drawing.Rectangle(x, y, w, h), System.Drawing.GraphicsUnit.Pixel);
+                g.Dispose();
                 originalImage.Dispose();
                 return picure;
             }
@@ -1013,7 +1022,7 @@ namespace calriVio.Core.iPhoneData.Parsers
 
             byte[] byteArr = null;
             string fileName = bookTrack.PersistentID + ".png";
-            string thumbnailPath = Path.Combine(tempPath, fileName);
+            string thumbnailPath = devicePath + "/" + fileName;
             if (_ipod.FileSystem.FileExists(thumbnailPath))
             {
                 byteArr = ReadDeviceFileToBytes(thumbnailPath);
@@ -1132,18 +1141,22 @@ namespace calriVio.Core.iPhoneData.Parsers
             {
                 try
                 {
-                    SQLiteConnection dbConnection = new SQLiteConnection("Data Source=" + _iBookSqliteDbOnPc + ";Version=3;");
-                    dbConnection.Open();
-                    using (SQLiteCommand sqlCmtd = new SQLiteCommand("select ZCOMPUTEDSIZE from ZBCINSTALLEDASSET where zpersistentid=@pid", dbConnection))
+                    using (SQLiteConnection dbConnection = new SQLiteConnection("Data Source=" + _iBookSqliteDbOnPc + ";Version=3;"))
                     {
-                        sqlCmtd.Parameters.AddWithValue("@pid", track.PersistentID ?? "");
-                        SQLiteDataReader dataReader = sqlCmtd.ExecuteReader();
-                        while (dataReader.Read())
+                        dbConnection.Open();
+                        using (SQLiteCommand sqlCmtd = new SQLiteCommand("select ZCOMPUTEDSIZE from ZBCINSTALLEDASSET where zpersistentid=@pid", dbConnection))
                         {
-                            bookSize = dataReader["ZCOMPUTEDSIZE"] != null ? long.Parse(dataReader["ZCOMPUTEDSIZE"].ToString()) : 0;
+                            sqlCmtd.Parameters.AddWithValue("@pid", track.PersistentID ?? "");
+                            using (SQLiteDataReader dataReader = sqlCmtd.ExecuteReader())
+                            {
+                                while (dataReader.Read())
+                                {
+                                    bookSize = dataReader["ZCOMPUTEDSIZE"] != null ? long.Parse(dataReader["ZCOMPUTEDSIZE"].ToString()) : 0;
+                                }
+                            }
                         }
+                        dbConnection.Close();
                     }
-                    dbConnection.Close();
                 }
                 catch (Exception ep)
                 {
