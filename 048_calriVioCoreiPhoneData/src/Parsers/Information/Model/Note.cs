@@ -34,6 +34,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Model
                 RNGCryptoServiceProvider ran = new RNGCryptoServiceProvider();
                 byte[] randomNumberBuff = new byte[4]; // 设置随机数的长度为4
                 ran.GetBytes(randomNumberBuff);
+                ran.Dispose();
                 newKeyNo = BitConverter.ToInt32(randomNumberBuff, 0);
             }
 
@@ -139,6 +140,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Model
                 RNGCryptoServiceProvider ran = new RNGCryptoServiceProvider();
                 byte[] randomNumberBuff = new byte[4]; // 设置随机数的长度为4
                 ran.GetBytes(randomNumberBuff);
+                ran.Dispose();
                 newKeyNo = BitConverter.ToInt32(randomNumberBuff, 0);
             }
 
