@@ -366,15 +366,20 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
 
             mobieSyncInstence.InsertSession(ServiceParameter.CalendarsDomain, ServiceParameter.CalendarsAnchor);
 
-            // Each event Key maps to the marker string, and a Key that appears twice makes
-            // Dictionary.Add throw. InsertLineBreaks is not set here, so the value last set
-            // elsewhere is used.
-            send = this.PrepareCalendarPlist(calendars, InformationOperationType.Delete);
+            try
+            {
+                // Each event Key maps to the marker string, and a Key that appears twice makes
+                // Dictionary.Add throw. InsertLineBreaks is not set here, so the value last set
+                // elsewhere is used.
+                send = this.PrepareCalendarPlist(calendars, InformationOperationType.Delete);
 
-            SendXml = PListReadWrite.writeXml(send);
-            List<object> recv = mobieSyncInstence.SendMessageGetReply(SendXml, true);
-
-            mobieSyncInstence.EndSession(ServiceParameter.CalendarsDomain);
+                SendXml = PListReadWrite.writeXml(send);
+                List<object> recv = mobieSyncInstence.SendMessageGetReply(SendXml, true);
+            }
+            finally
+            {
+                mobieSyncInstence.EndSession(ServiceParameter.CalendarsDomain);
+            }
 
             // Returns true whatever the device replied.
             return true;
@@ -787,9 +792,10 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                                             continue;
                                         }
 
-                                        // The repeat records copied into this event are merged by
-                                        // ConvertDictionaryToRecurrent without any owner filter.
-                                        iCalendar.Recurrence = ConvertDictionaryToRecurrent(dicure);
+                                        // Only the repeat records whose owner list names this
+                                        // event are merged by ConvertDictionaryToRecurrent.
+                                        Dictionary<string, object> owned = dicure.Where(p => IsOwnedBy(p.Value, event_each.Key)).ToDictionary(p => p.Key, p => p.Value);
+                                        iCalendar.Recurrence = owned.Count > 0 ? ConvertDictionaryToRecurrent(owned) : null;
                                         break;
                                     case "all day":
                                         bool temp;
@@ -853,8 +859,8 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
 
                 Dictionary<string, object> dicE = new Dictionary<string, object>();
 
-                // Empty text fields are left out of the record. Both dates are always written as
-                // the model holds them, with no time-zone shift applied here.
+                // Empty text fields are left out of the record. On insert both dates are written as
+                // the model holds them; on edit the device offset added on read is taken off.
                 if (!string.IsNullOrEmpty(model.Description))
                 {
                     dicE.Add("description", model.Description);
@@ -865,7 +871,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     dicE.Add("url", model.Url);
                 }
 
-                dicE.Add("start date", model.TimeStarted);
+                dicE.Add("start date", isEdit ? model.TimeStarted.AddSeconds(-devicePod.DeviceInfo.TimeZoneOffsetFromUTC) : model.TimeStarted);
 
                 if (!string.IsNullOrEmpty(model.RecordEntityName))
                 {
@@ -882,7 +888,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     dicE.Add("location", model.Location);
                 }
 
-                dicE.Add("end date", model.TimeEnded);
+                dicE.Add("end date", isEdit ? model.TimeEnded.AddSeconds(-devicePod.DeviceInfo.TimeZoneOffsetFromUTC) : model.TimeEnded);
 
                 //存储日历  calendar
                 if (model.CalendarBelong.Count > 0)
@@ -1074,6 +1080,13 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
             }
 
             return recurr;
+        }
+
+        private static bool IsOwnedBy(object record, string eventKey)
+        {
+            Dictionary<string, object> rec = record as Dictionary<string, object>;
+            List<object> owner = rec != null && rec.ContainsKey(ITEM_OWNER_KEY) ? rec[ITEM_OWNER_KEY] as List<object> : null;
+            return owner != null && owner.Contains(eventKey);
         }
 
         public Dictionary<string, object> ConvertRecurrentToDictionary(Recurrent recurrent)
@@ -1430,10 +1443,10 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                                 // 另一种情况下,属性域的这段代码可以发生【(属性信息先于事件信息返回)】
                                 if (BasicEvents == null)
                                 {
-                                    // A calendar without an event map ends this scan, so calendars
-                                    // after it in the cache's order do not get the record. This
-                                    // happens when property records arrive before event records.
-                                    break;
+                                    // A calendar without an event map is skipped and the scan goes
+                                    // on with the calendars after it. This also happens when
+                                    // property records arrive before event records.
+                                    continue;
                                 }
 
                                 // The event keys are copied first, so the pass works from a fixed
