@@ -124,8 +124,8 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
 
         /// <summary>
         /// Performs the same exchange as QueryNotes, with two differences: EndSession is called
-        /// inside the try, just before conversion, and a failure is logged at information level. It
-        /// returns null when any step throws.
+        /// in the finally block without checking MobileSyncStatus, and a failure is logged at
+        /// information level. It returns null when any step throws.
         /// </summary>
         public List<Note> QueryHightDBNotes()
         {
@@ -141,7 +141,6 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     retObj = mobieSyncInstence.SendMessageGetReply(mobieSyncInstence.mobieSync.SendMsg, true);
                 } while (retObj != null && (retObj.Count <= 0 || retObj[0].ToString().Trim() != "SDMessageDeviceReadyToReceiveChanges"));
 
-                mobieSyncInstence.EndSession(ServiceParameter.NoteDomain);
                 list = ConvertDictionaryToNotes(AllNotesDict);
 
 
@@ -149,6 +148,10 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
             catch (Exception e)
             {
                 Trace.TraceInformation(string.Format("QueryHightDBNotes Failed!Message:{0},Stack:{1}", e.Message, e.StackTrace));
+            }
+            finally
+            {
+                mobieSyncInstence.EndSession(ServiceParameter.NoteDomain);
             }
 
             return list;
@@ -421,7 +424,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     }
                 }
             }
-            int count = dict.Count;
+            int count = dict != null ? dict.Count : 0;
             this.mobieSyncInstence.EndSession(ServiceParameter.NoteDomain);
             return count;
         }
