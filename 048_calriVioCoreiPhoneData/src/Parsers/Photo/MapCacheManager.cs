@@ -239,7 +239,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Photo
                 {
                     var map0 = new Dictionary<string, Object>();
                     map0.Add(type.ToString(), value);
-                    MapDataDic.Add(key.ToString(), map0);
+                    MapDataDic[key.ToString()] = map0;
                 }
                 
             }
