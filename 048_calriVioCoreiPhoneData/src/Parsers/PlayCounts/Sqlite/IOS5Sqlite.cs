@@ -59,7 +59,7 @@ namespace calriVio.Core.iPhoneData.Parsers.PlayCounts.Sqlite
                 // Up to three attempts are made. Each one first deletes any old local copy so that
                 // stale data cannot pass the size check. A copy counts as good only when its
                 // length equals the device file's length. After three failures the constructor
-                // carries on with whatever is on disk.
+                // throws rather than open a partial copy.
                 for (int i = 3; i > 0; i--)
                 {
                     if (File.Exists(_localLibraryFile))
@@ -123,6 +123,9 @@ namespace calriVio.Core.iPhoneData.Parsers.PlayCounts.Sqlite
                         break;
                     }
                 }
+
+                if (File.Exists(_localLibraryFile) && new FileInfo(_localLibraryFile).Length != DataBaseSize)
+                    throw new IOException("MediaLibrary.sqlitedb copy is incomplete: " + _localLibraryFile);
 
                 // The connection opens the local copy, never the device file. An open failure
                 // propagates out of the constructor.

@@ -36,8 +36,8 @@ namespace calriVio.Core.iPhoneData.Parsers.PlayCounts.Sqlite
             {
                 _localDynamicFile = Path.Combine(_iPod.Session.TempFilesPath, "dynamic.itdb");
                 // Unlike the MediaLibrary copy, the whole retry loop is wrapped in a try. A
-                // throwing device copy is logged, and the code still goes on to open whatever
-                // exists at the local path.
+                // throwing device copy is logged, and the code still goes on to the length check
+                // below, which refuses a partial copy.
                 try
                 {
                     // Up to three attempts are made. Each deletes the previous local file and
@@ -68,6 +68,9 @@ namespace calriVio.Core.iPhoneData.Parsers.PlayCounts.Sqlite
                 {
                     System.Diagnostics.Trace.TraceError(e.Message);
                 }
+
+                if (File.Exists(_localDynamicFile) && new FileInfo(_localDynamicFile).Length != dynamicFileSize)
+                    throw new IOException("Dynamic.itdb copy is incomplete: " + _localDynamicFile);
 
                 // Opens the local copy. If no file was copied, the open happens against a path
                 // with no file behind it.
