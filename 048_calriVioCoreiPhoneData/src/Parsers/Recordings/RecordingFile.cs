@@ -136,8 +136,8 @@ namespace calriVio.Core.iPhoneData.Parsers.Recordings
                             }
                             else
                                 tempRecordingDBPath = detPath;
-                            // The path is recorded before the copy, so DestinationPath depends on
-                            // the listing, not on whether this copy completes.
+                            // The path is recorded before the copy; an I/O error while copying
+                            // clears it again in the IOException handler below.
                             _iphone.CopyFileFromDevice(iPhoneFile.Path, detPath);
                         }
                         else if ("Recordings.db-shm".Equals(iPhoneFile.Name))
@@ -198,12 +198,18 @@ namespace calriVio.Core.iPhoneData.Parsers.Recordings
                 catch(IOException ex)
                 {
                     // Only the low 16 bits of the HResult are compared, so for example 0x80070070
-                    // masks to 0x0070, which is 112; any other IOException ends the loop with no
-                    // log entry.
+                    // masks to 0x0070, which is 112; any other IOException is logged with its
+                    // message. Either way the database paths are cleared, so the check fails.
                     if (HResultPublic(ex) == 112)
                     {
                         System.Diagnostics.Trace.TraceError("There is not enough space on the disk.");
                     }
+                    else
+                    {
+                        System.Diagnostics.Trace.TraceError("Copy recordings to [" + _ipod.Session.TempFilesPath + "] failed. Message:" + ex.Message);
+                    }
+                    tempCloudRecordingDBPath = "";
+                    tempRecordingDBPath = "";
                 }
                 catch (Exception ex)
                 {
@@ -228,8 +234,8 @@ namespace calriVio.Core.iPhoneData.Parsers.Recordings
                 DestinationPath = tempRecordingDBPath;
             }
 
-            // An empty path means no .db file was listed in /Recordings, so there is nothing to
-            // read or delete.
+            // An empty path means no .db file was listed in /Recordings or copying failed with
+            // an I/O error, so there is nothing to read or delete.
             if (string.IsNullOrEmpty(DestinationPath))
                 return false;
 
@@ -315,8 +321,8 @@ namespace calriVio.Core.iPhoneData.Parsers.Recordings
         /// <returns></returns>
         public int DeleteRecording(Dictionary<int,string> Dic_Z_PK)
         {
-            // Ends up as the number of rows deleted from the last table touched: ZRECORDING, or
-            // ZCLOUDRECORDING when the cloud database is used.
+            // Ends up as the number of rows deleted from ZRECORDING plus, when the cloud
+            // database is used, ZCLOUDRECORDING.
             int result = 0; 
 
             // With no local database recorded, nothing is done and 0 is returned.
@@ -329,128 +335,136 @@ namespace calriVio.Core.iPhoneData.Parsers.Recordings
                     // StartSync and EndSync bracket both the local edit and the uploads to the
                     // phone.
                     _ipod.StartSync();
-                    // Keys are joined with commas, so a dictionary with keys 3 and 7 gives "3,7"
-                    // and the query below becomes "... where Z_PK in (3,7)".
-                    string whereStr = CreateDeleteWhereSql(Dic_Z_PK);
-                    using (SQLiteConnection con = new SQLiteConnection("Data Source=" + DestinationPath + ";Version=3;"))
+                    try
                     {
-                        con.Open();
-                        // Rows of the selected keys are removed from the local copy only; the
-                        // phone keeps its database until the upload further down.
-                        string sql = "delete from ZRECORDING where Z_PK in (" + whereStr + ")";
-                        using (SQLiteCommand cmd = new SQLiteCommand(con))
+                        // Keys are joined with commas, so a dictionary with keys 3 and 7 gives "3,7"
+                        // and the query below becomes "... where Z_PK in (3,7)".
+                        string whereStr = CreateDeleteWhereSql(Dic_Z_PK);
+                        using (SQLiteConnection con = new SQLiteConnection("Data Source=" + DestinationPath + ";Version=3;"))
                         {
-                            cmd.CommandText = sql;
-                            //1.Delete recording data 
-                            result = cmd.ExecuteNonQuery();
-
-                            // All four triggers on ZCLOUDRECORDING are dropped before any cloud
-                            // row is deleted, so that delete runs without the trigger bodies:
-                            // ZFOLDER counts are not changed by it and the function the triggers
-                            // call is never invoked here. Each call returns -1 when its DROP
-                            // fails, for example when this database has no such trigger.
-                            int deleteTriggerResult = Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_DELETE(cmd,true);
-                            int insertTriggerResult = Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_INSERT(cmd,true);
-                            int decrementTriggerResult = Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_UPDATE_DECREMENT(cmd,true);
-                            int incrementTriggerResult = Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_UPDATE_INCREMENT(cmd,true);
-
-                            //2.Update primarykey  Z_NAME=Z_Z_PKRecordingcolumn
-
-                            cmd.CommandText = "update Z_PRIMARYKEY set Z_MAX=(select Max(Z_PK) FROM ZRECORDING) WHERE Z_NAME='Recording'";
-                            // The same command object is reused for every statement, so
-                            // CommandText must be set before each call, as the trigger helpers
-                            // also do.
-                            cmd.ExecuteNonQuery();
-
-                            // In the cloud case the same keys are deleted from ZCLOUDRECORDING,
-                            // and result is overwritten with that count, which alone then decides
-                            // whether the phone's files are changed.
-                            if (isExistCloudRecordingsDB)
+                            con.Open();
+                            using (SQLiteCommand cmd = new SQLiteCommand(con))
                             {
-                                cmd.CommandText = "delete from ZCLOUDRECORDING where Z_PK in (" + whereStr + ")";
+                                // With the cloud database both tables are read, so one key can
+                                // name rows in both; there each key is also matched against the
+                                // file name in ZPATH.
+                                string rowWhereStr = isExistCloudRecordingsDB ? CreateDeletePathWhereSql(Dic_Z_PK, cmd) : "Z_PK in (" + whereStr + ")";
+                                // Rows of the selected keys are removed from the local copy only;
+                                // the phone keeps its database until the upload further down.
+                                cmd.CommandText = "delete from ZRECORDING where " + rowWhereStr;
+                                //1.Delete recording data 
                                 result = cmd.ExecuteNonQuery();
 
-                                cmd.CommandText = "update Z_PRIMARYKEY set Z_MAX=(select Max(Z_PK) FROM ZCLOUDRECORDING) WHERE Z_NAME='CloudRecording'";
+                                // All four triggers on ZCLOUDRECORDING are dropped before any cloud
+                                // row is deleted, so that delete runs without the trigger bodies:
+                                // ZFOLDER counts are not changed by it and the function the triggers
+                                // call is never invoked here. Each call returns -1 when its DROP
+                                // fails, for example when this database has no such trigger.
+                                int deleteTriggerResult = Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_DELETE(cmd,true);
+                                int insertTriggerResult = Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_INSERT(cmd,true);
+                                int decrementTriggerResult = Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_UPDATE_DECREMENT(cmd,true);
+                                int incrementTriggerResult = Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_UPDATE_INCREMENT(cmd,true);
+
+                                //2.Update primarykey  Z_NAME=Z_Z_PKRecordingcolumn
+
+                                cmd.CommandText = "update Z_PRIMARYKEY set Z_MAX=(select Max(Z_PK) FROM ZRECORDING) WHERE Z_NAME='Recording'";
+                                // The same command object is reused for every statement, so
+                                // CommandText must be set before each call, as the trigger helpers
+                                // also do.
                                 cmd.ExecuteNonQuery();
-                            }
 
-                            // A trigger is recreated only if its drop succeeded, so a database
-                            // that never had a trigger does not gain one.
-                            if (deleteTriggerResult >= 0)
-                            {
-                                Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_DELETE(cmd, false);
-                            }
+                                // In the cloud case the same keys are deleted from ZCLOUDRECORDING,
+                                // and that count is added to result, which then decides whether the
+                                // phone's files are changed.
+                                if (isExistCloudRecordingsDB)
+                                {
+                                    cmd.CommandText = "delete from ZCLOUDRECORDING where " + rowWhereStr;
+                                    result += cmd.ExecuteNonQuery();
 
-                            if (insertTriggerResult >= 0)
-                            {
-                                Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_INSERT(cmd, false);
-                            }
+                                    cmd.CommandText = "update Z_PRIMARYKEY set Z_MAX=(select Max(Z_PK) FROM ZCLOUDRECORDING) WHERE Z_NAME='CloudRecording'";
+                                    cmd.ExecuteNonQuery();
+                                }
 
-                            if (decrementTriggerResult >= 0)
-                            {
-                                Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_UPDATE_DECREMENT(cmd, false);
-                            }
+                                // A trigger is recreated only if its drop succeeded, so a database
+                                // that never had a trigger does not gain one.
+                                if (deleteTriggerResult >= 0)
+                                {
+                                    Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_DELETE(cmd, false);
+                                }
 
-                            if (incrementTriggerResult >= 0)
-                            {
-                                Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_UPDATE_INCREMENT(cmd, false);
-                            }
-                        }
-                        // The connection is closed before QueryMax_Z_PK opens its own and before
-                        // the file is uploaded.
-                        con.Close();
+                                if (insertTriggerResult >= 0)
+                                {
+                                    Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_INSERT(cmd, false);
+                                }
 
-                        //delete in iphone 
-                        if (result > 0)
-                        {
-                            // Writes the highest remaining key into Z_PRIMARYKEY once more, this
-                            // time into the row with the smallest Z_ENT.
-                            QueryMax_Z_PK();
-                            // Deletes the audio and side files on the phone and removes their keys
-                            // from the local manifest, which is uploaded at the end.
-                            DeleteFile(Dic_Z_PK);
-                            if (isExistCloudRecordingsDB)
-                            {
-                                // The phone's database and its -shm and -wal are all deleted, so
-                                // only the main database file uploaded below remains there.
-                                string remoteCloudRecordingPath = "/Recordings/CloudRecordings.db";
-                                _ipod.FileSystem.DeleteFile(remoteCloudRecordingPath);
-                                string remoteCloudRecordingPathShm = "/Recordings/CloudRecordings.db-shm";
-                                string remoteCloudRecordingPathWal = "/Recordings/CloudRecordings.db-wal";
-                                _ipod.FileSystem.DeleteFile(remoteCloudRecordingPathShm);
-                                _ipod.FileSystem.DeleteFile(remoteCloudRecordingPathWal);
+                                if (decrementTriggerResult >= 0)
+                                {
+                                    Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_UPDATE_DECREMENT(cmd, false);
+                                }
+
+                                if (incrementTriggerResult >= 0)
+                                {
+                                    Z_DA_ZCLOUDRECORDING_Folder_countOfRecordings_PARAMETER_UPDATE_INCREMENT(cmd, false);
+                                }
                             }
-                            else
+                            // The connection is closed before QueryMax_Z_PK opens its own and before
+                            // the file is uploaded.
+                            con.Close();
+
+                            //delete in iphone 
+                            if (result > 0)
                             {
-                                string remoteRecordingPath = "/Recordings/Recordings.db";
-                                _ipod.FileSystem.DeleteFile(remoteRecordingPath);
-                                string remoteRecordingPathShm = "/Recordings/Recordings.db-shm";
-                                string remoteRecordingPathWal = "/Recordings/Recordings.db-wal";
-                                _ipod.FileSystem.DeleteFile(remoteRecordingPathShm);
-                                _ipod.FileSystem.DeleteFile(remoteRecordingPathWal);
-                            }
+                                // Writes the highest remaining key into Z_PRIMARYKEY once more, this
+                                // time into the row with the smallest Z_ENT.
+                                QueryMax_Z_PK();
+                                // Deletes the audio and side files on the phone and removes their keys
+                                // from the local manifest, which is uploaded at the end.
+                                DeleteFile(Dic_Z_PK);
+                                if (isExistCloudRecordingsDB)
+                                {
+                                    // The phone's database and its -shm and -wal are all deleted, so
+                                    // only the main database file uploaded below remains there.
+                                    string remoteCloudRecordingPath = "/Recordings/CloudRecordings.db";
+                                    _ipod.FileSystem.DeleteFile(remoteCloudRecordingPath);
+                                    string remoteCloudRecordingPathShm = "/Recordings/CloudRecordings.db-shm";
+                                    string remoteCloudRecordingPathWal = "/Recordings/CloudRecordings.db-wal";
+                                    _ipod.FileSystem.DeleteFile(remoteCloudRecordingPathShm);
+                                    _ipod.FileSystem.DeleteFile(remoteCloudRecordingPathWal);
+                                }
+                                else
+                                {
+                                    string remoteRecordingPath = "/Recordings/Recordings.db";
+                                    _ipod.FileSystem.DeleteFile(remoteRecordingPath);
+                                    string remoteRecordingPathShm = "/Recordings/Recordings.db-shm";
+                                    string remoteRecordingPathWal = "/Recordings/Recordings.db-wal";
+                                    _ipod.FileSystem.DeleteFile(remoteRecordingPathShm);
+                                    _ipod.FileSystem.DeleteFile(remoteRecordingPathWal);
+                                }
 
 
-                            //cloudrecording
-                            if (isExistCloudRecordingsDB)
-                            {
-                                // Upload targets are built from the file system's DriveLetter plus
-                                // the relative path, the same prefix FormatPath puts on recording
-                                // paths.
-                                string path1 = _ipod.FileSystem.DriveLetter + "Recordings/CloudRecordings.db";
-                                _ipod.FileSystem.CopyFileToDevice(DestinationPath, path1);
+                                //cloudrecording
+                                if (isExistCloudRecordingsDB)
+                                {
+                                    // Upload targets are built from the file system's DriveLetter plus
+                                    // the relative path, the same prefix FormatPath puts on recording
+                                    // paths.
+                                    string path1 = _ipod.FileSystem.DriveLetter + "Recordings/CloudRecordings.db";
+                                    _ipod.FileSystem.CopyFileToDevice(DestinationPath, path1);
+                                }
+                                else
+                                {
+                                    string path1 = _ipod.FileSystem.DriveLetter + "Recordings/Recordings.db";
+                                    _ipod.FileSystem.CopyFileToDevice(DestinationPath, path1);
+                                }
+                                //4.modife plist
+                                _ipod.FileSystem.CopyFileToDevice(AssetManifestTempPath, recordingPlistPath);
                             }
-                            else
-                            {
-                                string path1 = _ipod.FileSystem.DriveLetter + "Recordings/Recordings.db";
-                                _ipod.FileSystem.CopyFileToDevice(DestinationPath, path1);
-                            }
-                            //4.modife plist
-                            _ipod.FileSystem.CopyFileToDevice(AssetManifestTempPath, recordingPlistPath);
                         }
                     }
-
-                    _ipod.EndSync();
+                    finally
+                    {
+                        _ipod.EndSync();
+                    }
                 }
                 else
                 {
@@ -691,6 +705,33 @@ namespace calriVio.Core.iPhoneData.Parsers.Recordings
                 }
             }
             return whereSql;
+        }
+
+        /// <summary>
+        /// Builds a condition that matches each key only on rows whose ZPATH ends with the file
+        /// name of its device path; a key without a path is matched by key alone. The names are
+        /// added to cmd as parameters.
+        /// </summary>
+        private string CreateDeletePathWhereSql(Dictionary<int, string> Dic_Z_PK, SQLiteCommand cmd)
+        {
+            List<string> conditions = new List<string>();
+            if (Dic_Z_PK != null)
+            {
+                foreach (KeyValuePair<int, string> z_PK in Dic_Z_PK)
+                {
+                    if (string.IsNullOrEmpty(z_PK.Value))
+                    {
+                        conditions.Add("Z_PK=" + z_PK.Key.ToString());
+                    }
+                    else
+                    {
+                        string name = "@path" + conditions.Count;
+                        cmd.Parameters.AddWithValue(name, "%/" + Path.GetFileName(z_PK.Value));
+                        conditions.Add("(Z_PK=" + z_PK.Key.ToString() + " and ZPATH like " + name + ")");
+                    }
+                }
+            }
+            return conditions.Count > 0 ? string.Join(" or ", conditions.ToArray()) : "0";
         }
 
         /// <summary>
