@@ -73,7 +73,7 @@ namespace calriVio.Core.iPhoneData.Parsers.SyncPlaylist
                     // The id is only used when a playlist has to be created below; the lookup
                     // itself goes by name.
                     long playlistPersistentID = (long)dic["playlistPersistentID"];
-                    List<object> trackPersistentIDs = null;
+                    List<object> trackPersistentIDs = new List<object>();
                     if (dic["trackPersistentIDs"] != null)
                     {
                         trackPersistentIDs = (List<object>)dic["trackPersistentIDs"];
