@@ -157,7 +157,7 @@ namespace calriVio.Core.iPhoneData.Parsers.SyncPlaylist
                 // Both playlistPersistentID and trackPersistentIDs are read by indexer, so the
                 // file must contain them or KeyNotFoundException is thrown.
                 long playlistPersistentID = (long)dic["playlistPersistentID"];
-                List<object> trackPersistentIDs = null;
+                List<object> trackPersistentIDs = new List<object>();
                 if (dic["trackPersistentIDs"] != null)
                 {
                     trackPersistentIDs = (List<object>)dic["trackPersistentIDs"];

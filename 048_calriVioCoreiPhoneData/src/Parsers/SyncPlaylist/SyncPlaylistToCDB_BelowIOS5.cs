@@ -75,7 +75,7 @@ namespace calriVio.Core.iPhoneData.Parsers.SyncPlaylist
                         return;
                     }
                     long playlistPersistentID = (long)playlist["playlistPersistentID"];
-                    List<object> trackPersistentIDs = null;
+                    List<object> trackPersistentIDs = new List<object>();
 
                     if (playlist["trackPersistentIDs"] != null)
                     {
