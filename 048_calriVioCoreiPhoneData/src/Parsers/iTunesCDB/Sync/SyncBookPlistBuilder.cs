@@ -536,11 +536,13 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
             byte[] data = null;
             try
             {
-                IPhoneFile file = _ipod.iPhoneObject.GetIPhoneFile(filePath);
-                if (file != null)
+                using (IPhoneFile file = _ipod.iPhoneObject.GetIPhoneFile(filePath))
                 {
-                    data = new byte[file.Length];
-                    file.Read(data, 0, (int)file.Length);
+                    if (file != null)
+                    {
+                        data = new byte[file.Length];
+                        file.Read(data, 0, (int)file.Length);
+                    }
                 }
             }
             catch(Exception)
