@@ -321,8 +321,8 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
             // Opens a new SQLite connection to DataBasePath in the shared field and returns true
             // on success; an empty path returns false without touching the field. When opening
             // fails, the field is disposed and replaced by another connection to the same path,
-            // which is opened again, yet the method still returns false, so callers skip their
-            // queries. An exception from that second Open leaves this method.
+            // which is opened again, and the method returns true once that Open succeeds. An
+            // exception from that second Open leaves this method.
             bool ret = false;
             try
             {
@@ -343,6 +343,7 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                 _photoDataBaseConnection.Dispose();
                 _photoDataBaseConnection = new SQLiteConnection("Data Source=" + DataBasePath + ";Version=3;");
                 _photoDataBaseConnection.Open();
+                ret = true;
                 Trace.TraceError(string.Format("StackTrace:{0}---Message:{1}", e.StackTrace, e.Message));
             }
             return ret;
@@ -690,7 +691,10 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                 {
                     strBuilder.Append("SELECT Z_23ASSETS FROM Z_16ASSETS WHERE Z_16ALBUMS=");
                 }
-                strBuilder.Append(AlbumKey);
+                if (strBuilder.Length > 0)
+                {
+                    strBuilder.Append(AlbumKey);
+                }
             }
 
             else if (deviceVersion.Major == 9)
@@ -947,10 +951,12 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
             {
                 command.Parameters.AddWithValue("@name", tableName);
                 string tablename = "";
-                SQLiteDataReader reader = command.ExecuteReader();
-                while (reader.Read())
+                using (SQLiteDataReader reader = command.ExecuteReader())
                 {
-                    tablename = reader["name"] != DBNull.Value ? reader["name"].ToString() : "";
+                    while (reader.Read())
+                    {
+                        tablename = reader["name"] != DBNull.Value ? reader["name"].ToString() : "";
+                    }
                 }
                 if (!string.IsNullOrEmpty(tablename))
                 {
@@ -1192,7 +1198,7 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                             {
                                 if (new FileInfo(sourcePlistPath).CreationTime < DateTime.Now)//否则覆盖原来的文件
                                 {
-                                    File.Copy(plistSourcePath, sourcePlistPath);
+                                    File.Copy(plistSourcePath, sourcePlistPath, true);
                                 }
                             }
                             else
@@ -1265,7 +1271,7 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
             // of PhotosData. The photo's new UUID is stored as its AssetId, added to the photo
             // stream album's Child and added to the user album named by the photo's group. Returns
             // at once when there is nothing to sync. Expects MaxPhotoUUID to be at least 12
-            // characters and existsAlbums to hold a MyPhotoStreamAlbum entry.
+            // characters.
             PhotoOperateInfo photoOperate = PhotoOperateInfo.getInstence();
             if (photoOperate.SyncPhotoList == null || photoOperate.SyncPhotoList.Count == 0)
             {
@@ -1322,12 +1328,13 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                         continue;
                     }
                     bool isVideoItem = false;
-                    // albumUUID is taken from the counter before it advances and photoUUID after.
-                    // From a counter at 67 the album candidate ends in 67 and the photo ends in
-                    // 68; the next photo continues from 68.
+                    // albumUUID is taken from the counter before it advances and photoUUID after,
+                    // and the counter then advances once more. From a counter at 67 the album
+                    // candidate ends in 67 and the photo ends in 68; the next photo continues from 69.
                     albumUUID = CreatePhotoUUID(maxphotoUUID);
                     maxphotoUUID = CreateNewUUID(maxphotoUUID);
                     photoUUID = CreatePhotoUUID(maxphotoUUID);
+                    maxphotoUUID = CreateNewUUID(maxphotoUUID);
                     //create photostream dict
                     Dictionary<string, object> dict = new Dictionary<string, object>();
                     dict.Add("caption", "");
@@ -1394,14 +1401,14 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                     PhotosData.Insert(0, dict);
                     photoItem.AssetId = photoUUID;
                     // Every new photo joins the MyPhotoStreamAlbum model, which is built from a
-                    // kind 1552 album row.
-                    existsAlbums.Find(p => p.AlbumType == AlbumType.MyPhotoStreamAlbum).Child.Add(photoUUID);
+                    // kind 1552 album row, when that model exists.
+                    existsAlbums.Find(p => p.AlbumType == AlbumType.MyPhotoStreamAlbum)?.Child.Add(photoUUID);
                     if (!string.IsNullOrEmpty(itemPhoto.AlbumName))
                     {
                         // Only user albums with exactly the same name match. When none matches, a
-                        // new UserAlbum carrying albumUUID is appended; otherwise the photo's UUID
-                        // is added to the found album. A group with no AlbumName joins only the
-                        // photo stream album.
+                        // new UserAlbum carrying albumUUID and the photo's UUID is appended;
+                        // otherwise the photo's UUID is added to the found album. A group with no
+                        // AlbumName joins only the photo stream album.
                         SyncPhotoAlbumModel album = existsAlbums.FirstOrDefault(p => p.AlbumType == AlbumType.UserAlbum && p.AlbumName == itemPhoto.AlbumName);
                         if (_isCreateDefaultAlbum && album == null)
                         {
@@ -1428,6 +1435,7 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                             }
                             itemAlbum.AlbumType = AlbumType.UserAlbum;
                             itemAlbum.AlbumUUID = albumUUID;
+                            itemAlbum.Child.Add(photoUUID);
                             if (IsCurrAdd)
                             {
                                 existsAlbums.Add(itemAlbum);
@@ -1507,11 +1515,10 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
         }
 
         /// <summary>
-        /// Walks the sorted list and, for each photo, moves the following photos that lie strictly
-        /// later but less than one second after it to whole seconds after it. Example with T,
+        /// Walks the sorted list and, for each photo, moves the following photos that lie at its
+        /// time or less than one second after it to whole seconds after it. Example with T,
         /// T+0.3s, T+0.6s, T+5s: the second becomes T+1s and the third T+2s; the fourth ends the
-        /// run, and i jumps to index 3, so after the loop's increment that photo is not used as a
-        /// base.
+        /// run and is used as the next base.
         /// </summary>
         private void ModifyDuplicateValue(IList<PhotoModel> list)
         {
@@ -1535,7 +1542,7 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                 {
                     var nextModel = list[j];
                     // The window test always uses the current photo's own time, not its base, and
-                    // a photo at exactly the same time does not count.
+                    // a photo at exactly the same time also counts.
                     if (VerifyPhotoTimeSpan(currentModel.CreateDateTime, nextModel.CreateDateTime))
                     {
                         nextModel.CreateDateTime = currentTimeNode.AddSeconds(seconds); // 加秒
@@ -1547,11 +1554,11 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                         {
                             currentModel.CreateDateTime = currentTimeNode;
                         }
-                        // After a run of shifted photos, i moves to the photo that ended the run,
-                        // and the loop's i++ then passes over it.
+                        // After a run of shifted photos, i moves to just before the photo that
+                        // ended the run, so the loop's i++ makes that photo the next base.
                         if (j > i + 1)
                         {
-                            i = j;
+                            i = j - 1;
                         }
                         break;
                     }
@@ -1560,13 +1567,13 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
         }
 
         /// <summary>
-        /// True only when d2 is later than d1 by less than a second: 10:00:00.000 and 10:00:00.400
-        /// give true, while equal times or a gap of 1.0 s or more give false.
+        /// True only when d2 equals d1 or is later by less than a second: 10:00:00.000 and
+        /// 10:00:00.400 give true, while an earlier d2 or a gap of 1.0 s or more give false.
         /// </summary>
         private bool VerifyPhotoTimeSpan(DateTime d1, DateTime d2)
         {
             bool isDuplicate = false;
-            if (d2 > d1)
+            if (d2 >= d1)
             {
                 if ((d2 - d1).TotalSeconds < 1)
                 {
@@ -2050,7 +2057,12 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                     int count = itemPhoto.PhotoLists == null ? 0 : itemPhoto.PhotoLists.Count;
                     // albumUUID is fixed once per group, from the counter before that group's
                     // photos advance it: a counter at 67 gives an album ending in 67 and photos
-                    // ending in 68, 69 and so on.
+                    // ending in 68, 69 and so on. Later groups first move the counter past the
+                    // previous group's last photo.
+                    if (i > 0)
+                    {
+                        maxphotoUUID = CreateNewUUID(maxphotoUUID);
+                    }
                     albumUUID = CreatePhotoUUID(maxphotoUUID);
                     for (int j = 0; j < count; j++)
                     {
@@ -2118,13 +2130,14 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
 
                             photoItem.AssetId = photoUUID;
                             // A named album matches only when its albumName equals the group's
-                            // name and its subclass is not the photo stream value; entries without
-                            // a subclass never match.
+                            // name, or the default album name when the group has none, and its
+                            // subclass is not the photo stream value; entries without a subclass
+                            // never match.
                             var album = albumList.Find(p =>
                             {
                                 if (p.ContainsKey("albumName"))
                                 {
-                                    if (p["albumName"]?.ToString() == itemPhoto.AlbumName)
+                                    if (p["albumName"]?.ToString() == (string.IsNullOrEmpty(itemPhoto.AlbumName) ? _defaultAlbumName : itemPhoto.AlbumName))
                                     {
                                         if (p.ContainsKey("subclass"))
                                         {
