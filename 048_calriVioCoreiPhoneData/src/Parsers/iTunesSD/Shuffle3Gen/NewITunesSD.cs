@@ -176,9 +176,15 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesSD.Shuffle3Gen
             // and the absolute offsets computed in writeSD and PlayListListEntry.Write match file
             // positions.
             System.IO.BinaryWriter sw = new BinaryWriter(new FileStream(_iPod.FileSystem.ITunesSDPath, FileMode.Create, FileAccess.Write));
-            writeSD(sw);
-            sw.Flush();
-            sw.Close();
+            try
+            {
+                writeSD(sw);
+                sw.Flush();
+            }
+            finally
+            {
+                sw.Close();
+            }
         }
 
         #region internal methods
@@ -391,7 +397,7 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesSD.Shuffle3Gen
         internal override void Write(BinaryWriter writer)
         {
             writer.Write("hphs".ToCharArray());
-            writer.Write((int)28);
+            writer.Write((int)(20 + _playlistcnt * 4));
             writer.Write((short)_playlistcnt);
             writer.Write((short)0);
             // The next three shorts give the index of the first playlist of each kind, or 0xFFFF
