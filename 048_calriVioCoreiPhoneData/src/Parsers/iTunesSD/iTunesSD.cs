@@ -27,9 +27,15 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesSD
         public void Generate()
         {
             System.IO.BinaryWriter sw = new BinaryWriter(new FileStream(_iPod.FileSystem.ITunesSDPath, FileMode.Create, FileAccess.Write));
-            _header.Write(sw);
-            sw.Flush();
-            sw.Close();
+            try
+            {
+                _header.Write(sw);
+                sw.Flush();
+            }
+            finally
+            {
+                sw.Close();
+            }
         }
     }
 }
