@@ -69,7 +69,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaOperate
             // of the current level.
             if (!threadBreak)
             {
-                List<IPhoneFileInfo> phonefile = null;
+                List<IPhoneFileInfo> phonefile = new List<IPhoneFileInfo>();
                 if (iphone != null)
                 {
                     phonefile = iphone.GetItemsInDirectory(delPath, DirectoryItems.All);
@@ -93,8 +93,8 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaOperate
                 {
                     IPhoneFileInfo info = iphone.GetFileInfo(delPath);
                     OnProcedureMessageEvent("MSG_iBook_Delete", info.Name);
+                    iphone.DeleteFolder(iphone.FullPath("/", delPath));
                 }
-                iphone.DeleteFolder(iphone.FullPath("/", delPath));
             }
 
         }
