@@ -187,6 +187,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaOperate
                     else
                     {
                         System.Diagnostics.Trace.TraceInformation("RenameAlbums: AirSync Prepare Data Is Error.");
+                        OnSyncFinishedEvent();
                     }
                 }
                 else
@@ -203,8 +204,8 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaOperate
                         _airSync.FileProgressMessageEvent += airSync_FileProgressMessageEvent;
                         _airSync.SyncFinishedEvent += OnSyncFinishedEvent;
                         _airSync.DeleteFileEvent += airSync_DeleteFileEvent;
-                        // If PrepareData fails, the failure is only traced and StartTransfer is
-                        // not called.
+                        // If PrepareData fails, the failure is traced, StartTransfer is not
+                        // called and OnSyncFinishedEvent is called directly.
                         if (_airSync.PrepareData())
                         {
                             _airSync.StartTransfer();
@@ -212,6 +213,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaOperate
                         else
                         {
                             System.Diagnostics.Trace.TraceInformation("AirSync Prepare Data Is Error.");
+                            OnSyncFinishedEvent();
                         }
                     }
                     else
