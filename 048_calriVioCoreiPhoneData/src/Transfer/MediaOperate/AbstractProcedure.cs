@@ -180,14 +180,18 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaOperate
         }
 
         /// <summary>
-        /// Ends the sync session when pod is set. An override that does not call this base method
-        /// leaves that session open.
+        /// Ends the sync session when pod is set and releases the wait handle. An override that
+        /// does not call this base method leaves that session open.
         /// </summary>
         protected virtual void OnDispose()
         {
             if (pod != null)
             {
               pod.EndSync();
+            }
+            if (detailCollectedEvent != null)
+            {
+                detailCollectedEvent.Dispose();
             }
             GC.Collect();
         }

@@ -5,7 +5,7 @@
  * device sync. Subclasses report through the protected On raisers and feed sizes through the
  * CalculateFileSize overloads and OnFileCopyProgress, while the timer handler turns CopidByte into
  * TransferRate. Cancelling only sets threadBreak, which running work must poll, and Dispose ends
- * the sync before clearing the device reference, type dictionary and timer.
+ * the sync before clearing the device reference, type dictionary, wait handle and timer.
  */
 using System;
 using System.Collections.Generic;
@@ -595,6 +595,10 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
             SourceIdentify = null;
             DesIdentify = null;
             this.OperateTypeDict.Clear();
+            if (detailCollectedEvent != null)
+            {
+                detailCollectedEvent.Dispose();
+            }
             if (CalculateTimer != null)
             {
                 CalculateTimer.Dispose();
@@ -629,6 +633,10 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                     {
                         StartTransfer();
                         result = true;
+                    }
+                    else
+                    {
+                        EndSync();
                     }
                 }
                 else
