@@ -318,7 +318,15 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
         {
             if (!string.IsNullOrEmpty(_slocalPath) && File.Exists(_slocalPath))
             {
-                object plistDicObject = PListReadWrite.readPlist(_slocalPath);
+                object plistDicObject = null;
+                try
+                {
+                    plistDicObject = PListReadWrite.readPlist(_slocalPath);
+                }
+                catch
+                {
+                    plistDicObject = null;
+                }
                 if (plistDicObject != null)
                 {
                     Dictionary<string, object> dictPlist = plistDicObject as Dictionary<string, object>;
