@@ -185,11 +185,10 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                 {
                     PrepareMessageEvent.Invoke(String.Format("Preparing Data {0}/{1}...", _currCount, _totalCount));
                 }
-                // Free space is read once before the loop. The check runs only until the first
-                // track fits. Example: 5 MB free and a 3 MB first track sets enoughSpace, and
-                // later tracks are listed unchecked. An 8 MB first track instead sends the message
-                // and stops, leaving the list empty.
-                if (!enoughSpace)
+                // Free space is read once before the loop and reduced by each listed track. Every
+                // track is checked against what remains. Example: 5 MB free and a 3 MB first track
+                // leaves 2 MB, so a following 3 MB track sends the message and stops.
+                if (availableSpace != -1)
                 {
                     if (availableSpace > (long)track.FileSize.ByteCount)
                     {
@@ -247,8 +246,8 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                         // Other media keep the source's own extension, e.g. ".m4a".
                         pathExtendName = System.IO.Path.GetExtension(sourcePath);
                     }
-                    // The target name comes from the title only, with no uniqueness step. Tracks
-                    // sharing a title and folder therefore get the same TargetPath.
+                    // The target name comes from the title. Tracks sharing a title and folder get
+                    // a numbered TargetPath so that no two jobs in the list share one.
                     fileName = CorrectStringTool.CorrectFileName(track.Title);
                     fileName = CheckFileNameIsSupport(fileName);
                     // The extension is appended after trimming, so it is never cut off.
@@ -306,10 +305,15 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                     }
                     //directory is not exist,then create directory
                     CheckCreateDirectory(targetPath);
-                    string targetFilePath = System.IO.Path.Combine(targetPath, fileName);
+                    string targetFilePath = GetUniqueTargetPath(System.IO.Path.Combine(targetPath, fileName));
+                    fileTransInfo.FileName = System.IO.Path.GetFileName(targetFilePath);
                     // Same value as sourcePath above.
                     fileTransInfo.SourcePath = System.IO.Path.Combine(_iPod.FileSystem.DriveLetter, track.FilePath);
                     fileTransInfo.TargetPath = targetFilePath;
+                    if (availableSpace != -1)
+                    {
+                        availableSpace -= (long)track.FileSize.ByteCount;
+                    }
                     FileTransInfoList.Add(fileTransInfo);
                 }
             }
@@ -326,6 +330,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
         {
             // Builds its own list and leaves the shared FileTransInfoList untouched.
             List<FileTransInfo> exportList = new List<FileTransInfo>();
+            long listedSize = 0;
             if (recordList != null && recordList.Count > 0)
             {
                 foreach (var recording in recordList)
@@ -338,12 +343,13 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                     }
                     else
                     {
-                        // Each recording is compared on its own against the volume's free space;
-                        // sizes are not summed. The loop stops at the first recording that does
-                        // not fit.
+                        // Each recording is compared against the volume's free space less the
+                        // recordings already listed. The loop stops at the first recording that
+                        // does not fit.
                         var driveInfo = new DriveInfo(System.IO.Path.GetPathRoot(targetPath));
-                        if (driveInfo.AvailableFreeSpace > recording.Sizelength)
+                        if (driveInfo.AvailableFreeSpace - listedSize > recording.Sizelength)
                         {
+                            listedSize += recording.Sizelength;
                             FileTransInfo fileInfo = new FileTransInfo();
                             fileInfo.FileName = recording.Name;
                             fileInfo.SourcePath = recording.Path;
@@ -381,14 +387,16 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
             }
             DriveInfo driveInfo = new DriveInfo(Path.GetPathRoot(exportDirectory));
             string targetPath = "";
+            long listedSize = 0;
             foreach (ApplicationEntry info in appExportList)
             {
                 FileTransInfo fileTransInfo = new FileTransInfo();
-                //check file size
-                if (driveInfo.AvailableFreeSpace <= info.AppSize)
+                //check file size against the space left after the apps already listed
+                if (driveInfo.AvailableFreeSpace - listedSize <= info.AppSize)
                 {
                     break;
                 }
+                listedSize += info.AppSize;
                 // Preparing the list has device side effects. Missing Documents, Library and tmp
                 // folders are created in each app's container, and /ApplicationArchives is created
                 // on the phone, even if no copy follows.
@@ -451,11 +459,12 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
             string extension, trackName, mediaName, artistName, albumName;
             string directoryPath = "";
             string fileFullpath;
+            long listedSize = 0;
             foreach (calriVio.Core.iTunes.Entity.Track track in tracks)
             {
-                // check free space
+                // check free space, less the tracks already listed
                 DriveInfo driveInfo = new DriveInfo(System.IO.Path.GetPathRoot(targetPath));
-                if (driveInfo.AvailableFreeSpace > track.Size)
+                if (driveInfo.AvailableFreeSpace - listedSize > track.Size)
                 {
                     FileTransInfo filetransinfo = new FileTransInfo();
                     try
@@ -529,11 +538,14 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                             {
                                 Directory.CreateDirectory(directoryPath);
                             }
-                            fileFullpath = CorrectStringTool.GetAvailablePath(System.IO.Path.Combine(directoryPath, trackName));
+                            // Numbered apart from the jobs already listed, so two tracks with one
+                            // name in one folder do not share a target.
+                            fileFullpath = GetUniqueTargetPath(CorrectStringTool.GetAvailablePath(System.IO.Path.Combine(directoryPath, trackName)));
                             // Only SourcePath and TargetPath are set for these jobs; FileName and
                             // FileSize stay at their defaults.
                             filetransinfo.SourcePath = track.Location;
                             filetransinfo.TargetPath = fileFullpath;
+                            listedSize += track.Size;
                             FileTransInfoList.Add(filetransinfo);
                         }
                     }
@@ -568,12 +580,13 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
             {
                 FileTransInfo fileTransInfo = new FileTransInfo();
                 // No existence, free-space, name correction or length check is done for books. The
-                // target is ibook.Name plus the extension taken from FullPath.
+                // target is ibook.Name plus the extension taken from FullPath, numbered when a
+                // listed book already has that target.
                 fileTransInfo.SourcePath = ibook.FullPath;
                 string extension = System.IO.Path.GetExtension(ibook.FullPath);
                 string trackName = ibook.Name + extension;
-                fileTransInfo.TargetPath = System.IO.Path.Combine(targetPath, trackName);
-                fileTransInfo.FileName = trackName;
+                fileTransInfo.TargetPath = GetUniqueTargetPath(System.IO.Path.Combine(targetPath, trackName));
+                fileTransInfo.FileName = System.IO.Path.GetFileName(fileTransInfo.TargetPath);
                 fileTransInfo.FileSize = ibook.BookSize;
                 fileTransInfo.FileType = ibook.IBookType;
                 FileTransInfoList.Add(fileTransInfo);
@@ -737,6 +750,25 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                 Directory.CreateDirectory(folderPath);
             }
         }        
+
+        /// <summary>
+        /// Returns a target path not yet used by any job in FileTransInfoList, adding "(n)" before
+        /// the extension when needed.
+        /// </summary>
+        private string GetUniqueTargetPath(string filePath)
+        {
+            string candidate = filePath;
+            string directory = System.IO.Path.GetDirectoryName(filePath);
+            string name = System.IO.Path.GetFileNameWithoutExtension(filePath);
+            string extension = System.IO.Path.GetExtension(filePath);
+            int index = 1;
+            while (FileTransInfoList.Exists(info => string.Equals(info.TargetPath, candidate, StringComparison.OrdinalIgnoreCase)))
+            {
+                candidate = System.IO.Path.Combine(directory, string.Format("{0}({1}){2}", name, index, extension));
+                index++;
+            }
+            return candidate;
+        }
 
         #endregion
     }
