@@ -179,6 +179,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                     // Fixes the denominator for progress; with 12 entries, each sent photo adds
                     // about 0.083.
                     TotalItem = _plistBuilder.LibraryDictionary.Count;
+                    CurrentItem = 0.0;
 
                     // Deleting the last-synced marker makes the device accept the new
                     // PhotoLibrary.plist instead of treating it as already synced.
@@ -391,6 +392,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                             IntPtr p = gcData.AddrOfPinnedObject();
                             void* grappaData;
                             grappaData = AppleiTunesAPI.CFDataCreate(0, p, 84);
+                            gcData.Free();
                             AppleiTunesAPI.CFDictionarySetValue(sdic, (void*)AppleiTunesAPI.StringToCFString("Grappa"), grappaData);
 
                             void* dicSyncObject;
@@ -481,7 +483,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
             CFPowerTrue = (void*)*((long*)this.athEntity.CFBoolean);//CFBoolean.getTrue().getHandle();
 
             // The plist must be on the device before metadata-finished is sent.
-            CopyLocalTempFileToDevice(syncDataItem.SourcePhotoPath, syncDataItem.TargetPhotoPath);
+            isSuccessed = CopyLocalTempFileToDevice(syncDataItem.SourcePhotoPath, syncDataItem.TargetPhotoPath);
 
             if (isSuccessed)
             {
@@ -510,6 +512,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                     // With no cig name the helper stores the same number, so the keybag dictionary
                     // gets Photo = 1.
                     AddCFDictionaryAddValue(keybage, SyncTypeName.Photo, p, null);
+                    gcpart.Free();
                     // With a cig name the helper stores it as a CFString, so the anchors
                     // dictionary gets Photo = "61", for example.
                     AddCFDictionaryAddValue(tmp_dic, SyncTypeName.Photo, null, syncDataItem.CigName);
@@ -919,6 +922,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                 currPod.TransferMediaFileEvent -= OnTransferMediaFileEvent;
                 currPod.TransferMediaFileErrorEvent -= OnTransferMediaFileErrorEvent;
                 currPod.SyncCompleteEvent -= OnSyncCompleteEvent;
+                currPod.SyncFailedEvent -= OnSyncFailedEvent;
             }
 
             if (SyncFinishedEvent != null)
@@ -954,6 +958,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                 currPod.TransferMediaFileEvent -= OnTransferMediaFileEvent;
                 currPod.TransferMediaFileErrorEvent -= OnTransferMediaFileErrorEvent;
                 currPod.SyncCompleteEvent -= OnSyncCompleteEvent;
+                currPod.SyncFailedEvent -= OnSyncFailedEvent;
             }
 
             // The device is told of the failure only when a connection handle exists.
@@ -966,7 +971,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
 
             if (SyncFinishedEvent != null)
             {
-                SyncFinishedEvent.Invoke(true);
+                SyncFinishedEvent.Invoke(false);
             }
             return true;
         }
