@@ -243,8 +243,8 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans.ToPC
                         // than the list size.
                         if (File.Exists(exportInfo.SourcePath))
                         {                
-                            // CopyFilesOnPC catches its own IOException, so a failed copy still
-                            // raises FinishedSingleFile and the loop goes on.
+                            // CopyFilesOnPC rethrows an IOException, so a failed copy skips
+                            // FinishedSingleFile and ends the loop.
                             CopyFilesOnPC(exportInfo.SourcePath, exportInfo.TargetPath);
                             OnFinishedSingleFile();
                         }
@@ -257,10 +257,12 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans.ToPC
                 catch (IOException copyErr)
                 {
                     System.Diagnostics.Trace.TraceInformation("copy files on pc exception:" + copyErr.ToString());
+                    OnExportErrorMessageEvent("Export Failed.", null);
+                    return;
 
                 }
-                // Completion fires only when the list had entries, and this path leaves the list
-                // in place.
+                // Completion fires only when the list had entries and no copy failed, and this
+                // path leaves the list in place.
                 OnExportCompleteEvent();
             }
         }
@@ -352,8 +354,10 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans.ToPC
             else
             {
                 System.Diagnostics.Trace.TraceInformation("Init iTunes Is Failed.");
+                OnExportErrorMessageEvent("Export Failed. Init iTunes Is Failed.", null);
+                return false;
             }
-            // These steps also run, and completion also fires, when library setup failed. Clear
+            // These steps run only when library setup succeeded. Clear
             // empties the caller's own list object before the reference is dropped, and the method
             // returns true in every case that gets this far.
             _fileExportInfoList.Clear();
@@ -374,8 +378,8 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans.ToPC
         /// <summary>
         /// Streams the file in 128 KB blocks until Read returns zero, and the return inside the
         /// using blocks still disposes both streams. File.Create overwrites an existing target. An
-        /// IOException is logged and not rethrown, so the caller returns normally and a partly
-        /// written target may remain.
+        /// IOException is logged and rethrown to the caller, and a partly written target may
+        /// remain.
         /// </summary>
         private void CopyFilesOnPC(string sourcePath, string targetPath)
         {
@@ -403,6 +407,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans.ToPC
             {
                
                 System.Diagnostics.Trace.TraceInformation("copy files on PC IO exception" + copyErr.ToString());
+                throw;
             }
         }
     }
