@@ -172,6 +172,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             // Crops to a square and fits it within 200x200; both thumbnails are scaled from this
             // one image.
             Image compressImg = GetOriginalCutScalingThumb(originalImage, 200, 200);
+            if (compressImg != originalImage)
+            {
+                originalImage.Dispose();
+            }
             if (compressImg == null)
             {
                 return false;
@@ -181,6 +185,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             // length fields in the trailer become zero.
             byte[] _4031_Data = new byte[0];
             byte[] _120_Data = new byte[0];
+            try
+            {
             if (thumbDict[4031])
             {
                 _4031_Data = Createithmb_4031_Image(compressImg);
@@ -199,6 +205,11 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                     Trace.TraceInformation("Error:CreatePhotoAirlock[WriterImage] - Formatted image '120X120' failure!");
                     return false;
                 }
+            }
+            }
+            finally
+            {
+                compressImg.Dispose();
             }
 
             // An existing file is deleted before the new one is opened for writing; this check
@@ -237,6 +248,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 return false;
             }
 
+            try
+            {
             //写原图
             offititem.Write(imgByte, 0, imgByte.Length);
             // The three progress reports add up to `imgByte.Length`: with 100000, 5000 and 8000
@@ -322,7 +335,11 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
 
             // Releasing the buffers right after closing keeps a large original from staying
             // referenced by this object between photos.
-            offititem.Close();//文件用完关闭掉
+            }
+            finally
+            {
+                offititem.Close();//文件用完关闭掉
+            }
 
             imgByte = null;
             _4031_Data = null;
@@ -364,9 +381,15 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                         // existence check was made on the unfiltered path.
                         _sourceImgPath = FilterImagePath(_sourceImgPath);
                         IPhoneFile sourceItem = new IPhoneFile(_iphone, _sourceImgPath, OpenMode.Read);
-                        imgByte = new byte[sourceItem.Length];
-                        sourceItem.Read(imgByte, 0, imgByte.Length);
-                        sourceItem.Close();
+                        try
+                        {
+                            imgByte = new byte[sourceItem.Length];
+                            sourceItem.Read(imgByte, 0, imgByte.Length);
+                        }
+                        finally
+                        {
+                            sourceItem.Close();
+                        }
                     }
                     else
                     {
@@ -378,13 +401,15 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 {
                     if (File.Exists(_sourceImgPath))
                     {
-                        FileStream pcFileStream = new FileStream(_sourceImgPath, FileMode.Open, FileAccess.Read);
-                        BinaryReader pcBinaryReader = new BinaryReader(pcFileStream);
+                        using (FileStream pcFileStream = new FileStream(_sourceImgPath, FileMode.Open, FileAccess.Read))
+                        using (BinaryReader pcBinaryReader = new BinaryReader(pcFileStream))
+                        {
                         // The stream length is cast to int and the whole file is read into one
                         // array.
                         imgByte = pcBinaryReader.ReadBytes((int)(pcBinaryReader.BaseStream.Length));
                         pcBinaryReader.Close();
                         pcFileStream.Close();
+                        }
                     }
                     else
                     {
@@ -426,7 +451,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 if (ms != null)
                 {
 
-                    Logimage = Image.FromStream(ms);
+                    using (Image decodedImage = Image.FromStream(ms))
+                    {
+                        Logimage = new Bitmap(decodedImage);
+                    }
 
                     ms.Close();
                     ms.Dispose();
@@ -434,8 +462,9 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 else
                 {
                     using (MemoryStream pcMemoryStream = new MemoryStream(imgByte))
+                    using (Image decodedImage = Image.FromStream(pcMemoryStream))
                     {
-                        Logimage = Image.FromStream(pcMemoryStream);
+                        Logimage = new Bitmap(decodedImage);
                     }
                 }
                 #endregion
@@ -475,6 +504,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             else
             {
                 _scalingImage = originalImage;
+            }
+            if (_scalingImage != compressImg && compressImg != originalImage)
+            {
+                compressImg.Dispose();
             }
             return _scalingImage;
         }
@@ -526,6 +559,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                     _scalingImage.Save(_finalPath);
                 }
                 outPutData = GetByteData(_scalingImage);
+                if (_scalingImage != compressImage)
+                {
+                    _scalingImage.Dispose();
+                }
             }
             else
             {
@@ -556,6 +593,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                     _scalingImage.Save(_finalPath);
                 }
                 outPutData = GetByteData(_scalingImage);
+                if (_scalingImage != compressImage)
+                {
+                    _scalingImage.Dispose();
+                }
             }
             else
             {
@@ -633,11 +674,12 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
 
             // Stride is the number of bytes per row of the crop: at 32 bits per pixel and width
             // 180 it is 32*180/8 = 720, and the buffer is 180*720 = 129600 bytes.
-            Int32 stride = sourceBitmap.Format.BitsPerPixel * rect.Width / 8;  //源图像的跨距 
+            BitmapSource bgraSource = new FormatConvertedBitmap(sourceBitmap, PixelFormats.Bgra32, null, 0);
+            Int32 stride = bgraSource.Format.BitsPerPixel * rect.Width / 8;  //源图像的跨距 
             byte[] pixels = new byte[rect.Height * stride];//像素计算方式为 跨距*图像高度 = 要切出的像素大小
             try
             {
-                sourceBitmap.CopyPixels(rect, pixels, stride, 0);
+                bgraSource.CopyPixels(rect, pixels, stride, 0);
 
                 if (pixels == null || stride == 0)
                 {
