@@ -170,7 +170,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             Image scalingThumb = GetOriginalCutScalingThumb(originalImage, 300, 300);
 
             if (scalingThumb == null)
+            {
+                originalImage.Dispose();
                 return false;
+            }
 
             #endregion
 
@@ -188,6 +191,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 if (imthb_3141_Buf == null || imthb_3141_Buf.Length == 0)
                 {
                     System.Diagnostics.Trace.TraceInformation("Error:CreatePhotoAirlock[WriterImage] - Formatted image '3141' failure!");
+                    scalingThumb.Dispose();
+                    originalImage.Dispose();
                     return false;
                 }
             }
@@ -199,6 +204,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 if (imthb_4040_Buf == null || imthb_4040_Buf.Length == 0)
                 {
                     System.Diagnostics.Trace.TraceInformation("Error:CreatePhotoAirlock[WriterImage] - Formatted image '4040' failure!");
+                    scalingThumb.Dispose();
+                    originalImage.Dispose();
                     return false;
                 }
             }
@@ -208,6 +215,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 if (imthb_4031_Buf == null || imthb_4031_Buf.Length == 0)
                 {
                     System.Diagnostics.Trace.TraceInformation("Error:CreatePhotoAirlock[WriterImage] - Formatted image '4031' failure!");
+                    scalingThumb.Dispose();
+                    originalImage.Dispose();
                     return false;
                 }
             }
@@ -217,6 +226,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 if (imthb_4032_Buf == null || imthb_4032_Buf.Length == 0)
                 {
                     System.Diagnostics.Trace.TraceInformation("Error:CreatePhotoAirlock[WriterImage] - Formatted image '4032' failure!");
+                    scalingThumb.Dispose();
+                    originalImage.Dispose();
                     return false;
                 }
             }
@@ -226,6 +237,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 if (imthb_32_Buf == null || imthb_32_Buf.Length == 0)
                 {
                     System.Diagnostics.Trace.TraceInformation("Error:CreatePhotoAirlock[WriterImage] - Formatted image '32X32' failure!");
+                    scalingThumb.Dispose();
+                    originalImage.Dispose();
                     return false;
                 }
             }
@@ -278,6 +291,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 return false;
             }
             #endregion
+            try
+            {
 
             #region magic/16
             // The payload area holds the raw original first, then the thumbnails in the order
@@ -451,6 +466,12 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
 
 
             fileStream = null;
+            }
+            catch
+            {
+                fileStream.Close();
+                throw;
+            }
             #endregion
             return true;
         }
@@ -480,9 +501,15 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                     // FilterImagePath result, which is also stored back into _sourceImgPath.
                     this._sourceImgPath = FilterImagePath(this._sourceImgPath);
                     IPhoneFile streamImage = new IPhoneFile(this._iphone, _sourceImgPath, OpenMode.Read);
-                    imgByte = new byte[streamImage.Length];
-                    streamImage.Read(imgByte, 0, imgByte.Length);
-                    streamImage.Close();
+                    try
+                    {
+                        imgByte = new byte[streamImage.Length];
+                        streamImage.Read(imgByte, 0, imgByte.Length);
+                    }
+                    finally
+                    {
+                        streamImage.Close();
+                    }
                 }
                 else
                 {
@@ -492,7 +519,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                         return null;
                     }
 
-                    FileStream streamImage = new FileStream(this._sourceImgPath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                    FileStream streamImage = new FileStream(this._sourceImgPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                     BinaryReader reader = new BinaryReader(streamImage);
                     imgByte = reader.ReadBytes((Int32)reader.BaseStream.Length);
                     reader.Close();
@@ -533,10 +560,9 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             {
                 // Decoding goes through a MemoryStream over imgByte. Bytes that are not a
                 // supported image format throw, and the method then returns null.
-                using (MemoryStream mStream = new System.IO.MemoryStream(imgByte))
-                {
-                    originalImage = Image.FromStream(mStream);
-                }
+                // The stream stays open, since the image reads from it for its whole lifetime.
+                MemoryStream mStream = new System.IO.MemoryStream(imgByte);
+                originalImage = Image.FromStream(mStream);
             }
             catch (Exception ex)
             {
@@ -552,8 +578,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
         /// <summary>
         /// Crops to a square, then scales; the size tests use the uncropped original. If its width
         /// exceeds controlWidth, the crop is scaled to a controlWidth square; else if its height
-        /// exceeds controlHeight, to a controlHeight square; else the uncropped original itself is
-        /// returned, so a 200x250 photo comes back as 200x250.
+        /// exceeds controlHeight, to a controlHeight square; else the square crop itself is
+        /// returned, so a 200x250 photo comes back as 200x200.
         /// </summary>
         Image GetOriginalCutScalingThumb(Image originalImage, int controlWidth, int controlHeight)
         {
@@ -582,7 +608,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 scalingThumb = iPadSuchAsScalingImage(cutImage, gmpOtpWidth, gmpOtpHeigth);
             }
             else
-                scalingThumb = originalImage;
+                scalingThumb = cutImage;
+
+            if (scalingThumb != cutImage)
+                cutImage.Dispose();
 
             #endregion
 
@@ -607,6 +636,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 int bmpOtpWidth = tempMap.Width * f_heigth / tempMap.Width;
                 int bmpOtpHeigth = f_heigth;
                 NewbitMap = iPadSuchAsScalingImage(tempMap, bmpOtpWidth, bmpOtpHeigth);
+                tempMap.Dispose();
             }
 
             return NewbitMap;
@@ -676,6 +706,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             if (NewMap != null)
             {
                 byte_img_3141 = GetByteData(NewMap);
+                NewMap.Dispose();
             }
             return byte_img_3141;
         }
@@ -714,6 +745,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             }
 
             byte[] byte_img_4040 = GetByteData(NewMap);
+            if (NewMap != null)
+                NewMap.Dispose();
 
             return byte_img_4040;
         }
@@ -749,7 +782,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             {
                 NewMap.Save(imgfulloutputpath);
             }
-            return GetByteData(NewMap);
+            byte[] byte_img_4031 = GetByteData(NewMap);
+            if (NewMap != null)
+                NewMap.Dispose();
+            return byte_img_4031;
         }
 
         /// <summary>
@@ -787,6 +823,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             }
 
             byte[] byte_img_4032 = GetByteData(NewMap);
+            if (NewMap != null)
+                NewMap.Dispose();
             return byte_img_4032;
 
             #endregion
@@ -828,6 +866,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             }
 
             byte[] byte_img_32 = GetByteData(NewMap);
+            if (NewMap != null)
+                NewMap.Dispose();
             return byte_img_32;
 
             #endregion
