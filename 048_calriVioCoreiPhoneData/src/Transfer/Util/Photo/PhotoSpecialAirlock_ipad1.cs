@@ -519,11 +519,13 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                         return null;
                     }
 
-                    FileStream streamImage = new FileStream(this._sourceImgPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                    BinaryReader reader = new BinaryReader(streamImage);
+                    using (FileStream streamImage = new FileStream(this._sourceImgPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                    using (BinaryReader reader = new BinaryReader(streamImage))
+                    {
                     imgByte = reader.ReadBytes((Int32)reader.BaseStream.Length);
                     reader.Close();
                     streamImage.Close();
+                    }
                 }
 
                 // An empty file counts as a failure, so sourceoffset is updated only after a
@@ -699,7 +701,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             {
                 NewMap = CreateSmallImg(originalImage, f_width, f_heigth, "3141_80X80.jpg");
             }
-            if (IsOutPut)
+            if (IsOutPut && NewMap != null)
             {
                 NewMap.Save(imgfulloutputpath);
             }

@@ -165,9 +165,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             Image compressImage = GetOriginalCutScalingThumb(originalImage, 400, 400);
 
             // compressImage is normally the 400x400 square crop. When neither original side
-            // exceeds 400, it is the original object itself and may not be square.
+            // exceeds 400, it is the unscaled square crop.
             if (compressImage == null)
             {
+                originalImage.Dispose();
                 return false;
             }
 
@@ -208,6 +209,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 if (_4140_Size == null || _4140_Size.Length == 0)
                 {
                     Trace.TraceInformation("Error:CreatePhotoAirlock[WriterImage] - Formatted image '4140' failure!");
+                    compressImage.Dispose();
+                    originalImage.Dispose();
                     return false;
                 }
             }
@@ -220,6 +223,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 if (_4031_Size == null || _4031_Size.Length == 0)
                 {
                     Trace.TraceInformation("Error:CreatePhotoAirlock[WriterImage] - Formatted image '4031' failure!");
+                    compressImage.Dispose();
+                    originalImage.Dispose();
                     return false;
                 }
             }
@@ -231,6 +236,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 if (_4131_Size == null || _4131_Size.Length == 0)
                 {
                     Trace.TraceInformation("Error:CreatePhotoAirlock[WriterImage] - Formatted image '4131' failure!");
+                    compressImage.Dispose();
+                    originalImage.Dispose();
                     return false;
                 }
             }
@@ -242,6 +249,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 if (_4132_Size == null || _4132_Size.Length == 0)
                 {
                     Trace.TraceInformation("Error:CreatePhotoAirlock[WriterImage] - Formatted image '4132' failure!");
+                    compressImage.Dispose();
+                    originalImage.Dispose();
                     return false;
                 }
             }
@@ -253,12 +262,14 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 if (_32X32_Size == null || _32X32_Size.Length == 0)
                 {
                     Trace.TraceInformation("Error:CreatePhotoAirlock[WriterImage] - Formatted image '32X32' failure!");
+                    compressImage.Dispose();
+                    originalImage.Dispose();
                     return false;
                 }
             }
             #endregion
-            // compressImage can be the same object as originalImage (see
-            // GetOriginalCutScalingThumb); both Dispose calls then release that one image.
+            // compressImage is a separate object from originalImage (see
+            // GetOriginalCutScalingThumb); each Dispose call releases one image.
             compressImage.Dispose();
             compressImage = null;
 
@@ -301,6 +312,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 return false;
             }
 
+            try
+            {
             //原始数据
             iphoneFile.Write(imgByte, 0, imgByte.Length);
             // Subtracting the two thumbnail lengths here makes the three progress reports sum to
@@ -518,6 +531,14 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             imThTotalSiz = null;
             imth = null;
             iphoneFile = null;
+            }
+            finally
+            {
+                if (iphoneFile != null)
+                {
+                    iphoneFile.Close();
+                }
+            }
 
 
             // Reached only after every field has been written and the file closed.
@@ -557,9 +578,15 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                         // value replaces _sourceImgPath for later calls.
                         _sourceImgPath = FilterImagePath(_sourceImgPath);
                         IPhoneFile iphoneFile_Source = new IPhoneFile(_iphone, _sourceImgPath, OpenMode.Read);
-                        imgByte = new byte[iphoneFile_Source.Length];
-                        iphoneFile_Source.Read(imgByte, 0, imgByte.Length);
-                        iphoneFile_Source.Close();
+                        try
+                        {
+                            imgByte = new byte[iphoneFile_Source.Length];
+                            iphoneFile_Source.Read(imgByte, 0, imgByte.Length);
+                        }
+                        finally
+                        {
+                            iphoneFile_Source.Close();
+                        }
                     }
                 }
                 else
@@ -569,15 +596,17 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                         Trace.TraceError("Error:CreatePhotoAirlock[WriterImage] - SourceImgPath No Exists!");
                         return null;
                     }
-                    // The local file is only read, but it is opened with ReadWrite access and
+                    // The local file is only read; it is opened with Read access and
                     // ReadWrite sharing.
-                    FileStream fileStream = new FileStream(_sourceImgPath, FileMode.Open,
-                        FileAccess.ReadWrite,
-                        FileShare.ReadWrite);
-                    BinaryReader binaryReader = new BinaryReader(fileStream);
+                    using (FileStream fileStream = new FileStream(_sourceImgPath, FileMode.Open,
+                        FileAccess.Read,
+                        FileShare.ReadWrite))
+                    using (BinaryReader binaryReader = new BinaryReader(fileStream))
+                    {
                     imgByte = binaryReader.ReadBytes((int)binaryReader.BaseStream.Length);
                     binaryReader.Close();
                     fileStream.Close();
+                    }
                 }
 
                 // An empty read counts as failure; sourceoffset is changed only when data was
@@ -612,10 +641,12 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             try
             {
                 // The picture is decoded from a copy held in memory, so imgByte stays exactly the
-                // source bytes written later, not a re-encoded image.
+                // source bytes written later, not a re-encoded image. The decoded picture is copied
+                // into a bitmap of its own, which does not need the stream once it is closed.
                 using (MemoryStream ms = new MemoryStream(imgByte))//格式化原图
+                using (Image decodedImage = Image.FromStream(ms))
                 {
-                    originalImage = Image.FromStream(ms);
+                    originalImage = new Bitmap(decodedImage);
                 }
             }
             catch (Exception exp)
@@ -633,7 +664,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
         /// Returns the square crop scaled to controlWidth by controlHeight when either original
         /// side exceeds its limit. Examples: 4000x3000 is cropped to 3000x3000 and scaled to
         /// 400x400; 300x600 is cropped to 300x300 and enlarged to 400x400; 300x300 returns
-        /// originalImage unchanged.
+        /// the 300x300 crop unscaled.
         /// </summary>
         private Image GetOriginalCutScalingThumb(Image originalImage, int controlWidth, int controlHeight)
         {
@@ -661,9 +692,13 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             }
             else
             {
-                // Returns the uncropped original rather than cutImage, so the caller may receive
-                // its own object back.
-                scaleThumb = originalImage;
+                // Returns the square crop unscaled, as an object separate from originalImage.
+                scaleThumb = cutImage;
+            }
+
+            if (scaleThumb != cutImage)
+            {
+                cutImage.Dispose();
             }
 
             return scaleThumb;
@@ -686,6 +721,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 int width = (bitmap.Width * f_heigth) / bitmap.Width;
                 int height = f_heigth;
                 bitmap1 = (Bitmap)PhotoSpecialAirlock_ipad2.iPadSuchAsScalingImage(bitmap, width, height);
+                bitmap.Dispose();
             }
             return bitmap1;
         }
@@ -751,7 +787,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
 
             // When IsOutPut is set, a copy of the thumbnail is saved under OutPutFolder using the
             // file name built above.
-            if (IsOutPut)
+            if (IsOutPut && resultImage != null)
             {
                 resultImage.Save(fileName);
             }
@@ -761,6 +797,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             if (resultImage != null)
             {
                 fileArray = GetByteData(resultImage);
+                resultImage.Dispose();
             }
 
             return fileArray;
@@ -805,7 +842,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 resultImage.Save(fileName);
             }
 
-            return GetByteData(resultImage);
+            byte[] byte_img_4031 = GetByteData(resultImage);
+            if (resultImage != null)
+                resultImage.Dispose();
+            return byte_img_4031;
         }
 
         #endregion
@@ -847,7 +887,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 resultImage.Save(fileName);
             }
 
-            return GetByteData(resultImage);
+            byte[] byte_img_4131 = GetByteData(resultImage);
+            if (resultImage != null)
+                resultImage.Dispose();
+            return byte_img_4131;
         }
         #endregion
 
@@ -887,7 +930,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 resultImage.Save(fileName);
             }
 
-            return GetByteData(resultImage);
+            byte[] byte_img_4132 = GetByteData(resultImage);
+            if (resultImage != null)
+                resultImage.Dispose();
+            return byte_img_4132;
         }
         #endregion
 
@@ -928,7 +974,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 resultImage.Save(fileName);
             }
 
-            return GetByteData(resultImage);
+            byte[] byte_img_32 = GetByteData(resultImage);
+            if (resultImage != null)
+                resultImage.Dispose();
+            return byte_img_32;
         }
 
         #endregion

@@ -209,9 +209,12 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 if (compressedImage == null)
                 {
                     Trace.TraceInformation("Get image compress failed: " + targetPath);
+                    oldImage.Dispose();
                     return false;
                 }
 
+                try
+                {
                 if (thumbDict[3141])
                 {
                     data3141 = Createithmb_3141_Image(compressedImage);
@@ -264,14 +267,18 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                     }
                 }
 
+                }
+                finally
+                {
                 // compressedImage can be the very same object as oldImage when the original
                 // already fits 200x200, so both references are dropped only after every size is
-                // built.
+                // built, or after a size fails.
                 compressedImage.Dispose();
                 compressedImage = null;
 
                 oldImage.Dispose();
                 oldImage = null;
+                }
             }
 
             IPhoneFile file = null;
@@ -291,6 +298,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 return false;
             }
 
+            try
+            {
             // Seeking to the end makes every write below an append after the photo bytes.
             sourceoffset = (int)file.Length;
             file.Position = file.Length;
@@ -494,6 +503,14 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             thState = null;
 
             file = null;
+            }
+            finally
+            {
+                if (file != null)
+                {
+                    file.Close();
+                }
+            }
 
             return true;
         }
@@ -511,9 +528,15 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 try
                 {
                     IPhoneFile file = new IPhoneFile(_iphone, targetPath, OpenMode.OpenRead);
-                    imgByte = new byte[(int)file.Length];
-                    file.Read(imgByte, 0, (int)file.Length);
-                    file.Close();
+                    try
+                    {
+                        imgByte = new byte[(int)file.Length];
+                        file.Read(imgByte, 0, (int)file.Length);
+                    }
+                    finally
+                    {
+                        file.Close();
+                    }
                 }
                 catch (Exception e)
                 {
@@ -538,15 +561,19 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
 
                 if (memStream != null)
                 {
-                    oldImage = System.Drawing.Image.FromStream(memStream);
+                    using (Image decodedImage = System.Drawing.Image.FromStream(memStream))
+                    {
+                        oldImage = new Bitmap(decodedImage);
+                    }
                     memStream.Close();
                     memStream.Dispose();
                 }
                 else
                 {
                     using (MemoryStream ms = new MemoryStream(imgByte))
+                    using (Image decodedImage = System.Drawing.Image.FromStream(ms))
                     {
-                        oldImage = System.Drawing.Image.FromStream(ms);
+                        oldImage = new Bitmap(decodedImage);
                     }
                 }
             }
@@ -666,6 +693,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             {
                 bm = originalImage;
             }
+            if (bm != cutImg)
+            {
+                cutImg.Dispose();
+            }
 
 
             return bm;
@@ -685,6 +716,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             {
 
                 compressBitmap = SuchAsScalingImage(scaling, f_width, f_heigth, IsFill);
+                if (scaling != compressBitmap)
+                {
+                    scaling.Dispose();
+                }
             }
             return compressBitmap;
         }
@@ -738,13 +773,17 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             }
             // When IsOutPut is set, each generated size is also saved to a file named from
             // OutPutFolder.
-            if (IsOutPut)
+            if (IsOutPut && compressBitmap != null)
             {
                 compressBitmap.Save(outpuImgPath);
             }
             if (compressBitmap != null)
             {
                 imgData = GetByteData(compressBitmap);
+                if (compressBitmap != compressImage)
+                {
+                    compressBitmap.Dispose();
+                }
             }
             return imgData;
         }
@@ -767,6 +806,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 if (cutOriginalImage != null)
                 {
                     compressBitmap = SuchAsScalingImage(cutOriginalImage, width4040, height4040, true);
+                    if (compressBitmap != cutOriginalImage)
+                    {
+                        cutOriginalImage.Dispose();
+                    }
                 }
             }
             else
@@ -778,7 +821,12 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             {
                 compressBitmap.Save(outpuImgPath);
             }
-            return GetByteData(compressBitmap);
+            byte[] imgData4040 = GetByteData(compressBitmap);
+            if (compressBitmap != null && compressBitmap != originalImage)
+            {
+                compressBitmap.Dispose();
+            }
+            return imgData4040;
         }
         /// <summary>
         /// Builds the 169x168 block from the 200-pixel square in fill mode, unlike the 3141, 4032
@@ -805,7 +853,12 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 compressBitmap.Save(outpuImgPath);
 
             }
-            return GetByteData(compressBitmap);
+            byte[] imgData4031 = GetByteData(compressBitmap);
+            if (compressBitmap != null && compressBitmap != compressImage)
+            {
+                compressBitmap.Dispose();
+            }
+            return imgData4031;
         }
         /// <summary>
         /// Builds the 120x120 block from the 200-pixel square without fill.
@@ -831,7 +884,12 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 compressBitmap.Save(outpuImgPath);
             }
 
-            return GetByteData(compressBitmap);
+            byte[] imgData4032 = GetByteData(compressBitmap);
+            if (compressBitmap != null && compressBitmap != compressImage)
+            {
+                compressBitmap.Dispose();
+            }
+            return imgData4032;
         }
         /// <summary>
         /// Builds the 32x32 block. It is appended last and has no index entry in the trailer.
@@ -857,7 +915,12 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 compressBitmap.Save(outpuImgPath);
             }
 
-            return GetByteData(compressBitmap);
+            byte[] imgData32 = GetByteData(compressBitmap);
+            if (compressBitmap != null && compressBitmap != compressImage)
+            {
+                compressBitmap.Dispose();
+            }
+            return imgData32;
         }
 
         /// <summary>
@@ -921,13 +984,14 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 r.Height = Convert.ToInt32(sourceBitmap.PixelWidth);
             }
 
-            // The stride is the bytes in one cropped row. For a 32-bit format and width 225, it is
-            // 32*225/8 = 900, so the buffer is 225*900 bytes.
-            int offset = sourceBitmap.Format.BitsPerPixel * r.Width / 8;
+            // The source is converted to Bgra32 first, so the stride is the bytes in one cropped
+            // row at 32 bits: for width 225 it is 32*225/8 = 900, and the buffer is 225*900 bytes.
+            BitmapSource bgraSource = new FormatConvertedBitmap(sourceBitmap, PixelFormats.Bgra32, null, 0);
+            int offset = bgraSource.Format.BitsPerPixel * r.Width / 8;
             byte[] pixels = new byte[r.Height * offset];
             try
             {
-                sourceBitmap.CopyPixels(r, pixels, offset, 0);
+                bgraSource.CopyPixels(r, pixels, offset, 0);
 
                 if (pixels == null || offset == 0)
                 {
