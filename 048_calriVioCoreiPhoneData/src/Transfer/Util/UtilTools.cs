@@ -54,6 +54,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
             MediaHelpInfo.Option("Info_Codecs");
 
             MediaHelpInfo.Open(entity.FilePath);
+            try
+            {
 
             // FilePath is taken from MediaInfo's CompleteName, not from the input path. The title
             // fallback, the extension checks and the media type rules below all read this value.
@@ -123,7 +125,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
                 // "Live.At.Home.mp3" gives "Live.At.Home".
                 FileInfo fileInfo = new FileInfo(NewTrackInfo.FilePath);
                 string fileName = fileInfo.Name;
-                NewTrackInfo.Title = fileName.Substring(0, fileName.LastIndexOf('.'));
+                NewTrackInfo.Title = Path.GetFileNameWithoutExtension(fileName);
             }
 
             NewTrackInfo.SampleRate = Convert.ToInt32(string.IsNullOrEmpty(MediaHelpInfo.Get(StreamKind.Audio, 0, "SamplingRate")) ? "0" : MediaHelpInfo.Get(StreamKind.Audio, 0, "SamplingRate"));
@@ -131,11 +133,14 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
             // Media type is chosen last because both the import rules and the node rules read
             // IsVideo and FilePath, which are filled above.
             GetMediaType(entity, ref NewTrackInfo,ref selectNode);
-
+            }
+            finally
+            {
             // Close releases the file MediaInfo opened. GC.Collect then forces a full collection
             // on every call.
             MediaHelpInfo.Close();
             GC.Collect();
+            }
             
             return NewTrackInfo;
         }
@@ -159,6 +164,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
             MediaHelpInfo.Option("Info_Codecs");
 
             MediaHelpInfo.Open(filePath);
+            try
+            {
 
             NewTrackInfo.FilePath = MediaHelpInfo.Get(StreamKind.General, 0, "CompleteName");
 
@@ -213,7 +220,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
                 FileInfo fileInfo = new FileInfo(NewTrackInfo.FilePath);
                 string fileName = fileInfo.Name;
                 // Only the last dot splits off the extension, so inner dots stay in the title.
-                NewTrackInfo.Title = fileName.Substring(0, fileName.LastIndexOf('.'));
+                NewTrackInfo.Title = Path.GetFileNameWithoutExtension(fileName);
             }
 
             NewTrackInfo.SampleRate = Convert.ToInt32(string.IsNullOrEmpty(MediaHelpInfo.Get(StreamKind.Audio, 0, "SamplingRate")) ? "0" : MediaHelpInfo.Get(StreamKind.Audio, 0, "SamplingRate"));
@@ -221,9 +228,12 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
             // The extension rules decide here: a .m4b file becomes Audiobook whatever its IsVideo
             // value.
             CheckMediaType(ref NewTrackInfo);
-
+            }
+            finally
+            {
             MediaHelpInfo.Close();
             GC.Collect();
+            }
 
             return NewTrackInfo;
         }
@@ -248,6 +258,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
             MediaHelpInfo.Option("Info_Codecs");
 
             MediaHelpInfo.Open(entity.Location);
+            try
+            {
 
             NewTrackInfo.FilePath = MediaHelpInfo.Get(StreamKind.General, 0, "CompleteName");
 
@@ -301,7 +313,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
             {
                 FileInfo fileInfo = new FileInfo(NewTrackInfo.FilePath);
                 string fileName = fileInfo.Name;
-                NewTrackInfo.Title = fileName.Substring(0, fileName.LastIndexOf('.'));
+                NewTrackInfo.Title = Path.GetFileNameWithoutExtension(fileName);
             }
 
             NewTrackInfo.SampleRate = Convert.ToInt32(string.IsNullOrEmpty(MediaHelpInfo.Get(StreamKind.Audio, 0, "SamplingRate")) ? "0" : MediaHelpInfo.Get(StreamKind.Audio, 0, "SamplingRate"));
@@ -325,9 +337,12 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
             // DBMediaType comes from the library entry as is, so no extension or node rule applies
             // to this overload.
             NewTrackInfo.DBMediaType = (iPhoneData.Parsers.iTunesDB.MediaType)entity.MediaType;
-
+            }
+            finally
+            {
             MediaHelpInfo.Close();
             GC.Collect();
+            }
 
             return NewTrackInfo;
         }
@@ -537,7 +552,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
 
             NewTrackInfo.Genre = entityInfo.Genre;
 
-            NewTrackInfo.Length = (uint)entityInfo.Size;
+            NewTrackInfo.Length = (uint)entityInfo.Totaltime;
 
             NewTrackInfo.TrackNumber = 0;
 
@@ -853,9 +868,9 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
         public static string GenerateRandomID()
         {
             string result = "";
-            // The generator is seeded from the clock's millisecond part (0 to 999), and only its
+            // The generator is seeded from a new Guid's hash code, and only its
             // first Next() value is used. That value is a non-negative int of up to ten digits.
-            result = new Random(DateTime.Now.Millisecond).Next().ToString();
+            result = new Random(Guid.NewGuid().GetHashCode()).Next().ToString();
             // Long values are cut to their first eight digits (1234567890 gives "12345678"), and
             // shorter ones are left-padded with zeros (4521 gives "00004521"). The result is
             // always eight characters.
