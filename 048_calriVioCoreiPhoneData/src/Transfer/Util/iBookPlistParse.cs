@@ -88,7 +88,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
             if (pod.FileSystem.FileExists(DeviceiBookPlistPath))
             {
                 // Because the file is renamed rather than copied, the device has no Books.plist
-                // until the new one is copied up.
+                // until the new one is copied up or the backup is renamed back.
                 pod.FileSystem.Rename(DeviceiBookPlistPath, DeviceiBookPlistPath + "_Backup");
             }
             try
@@ -97,6 +97,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
             }
             catch
             {
+                if (pod.FileSystem.FileExists(DeviceiBookPlistPath + "_Backup"))
+                {
+                    pod.FileSystem.Rename(DeviceiBookPlistPath + "_Backup", DeviceiBookPlistPath);
+                }
                 return rslt;
             }
             if (System.IO.File.Exists(CachePath))
