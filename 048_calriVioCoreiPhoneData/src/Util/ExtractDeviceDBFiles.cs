@@ -246,9 +246,9 @@ namespace calriVio.Core.iPhoneData.Util
                     dbTempPath.Add(keyValue.Key, newPath);
                 }
             }
-            DBPaths = dbTempPath;
             if (judge)
             {
+                DBPaths = dbTempPath;
                 try
                 {
                     foreach (KeyValuePair<string, string> keyValue in DBPaths)
@@ -262,6 +262,10 @@ namespace calriVio.Core.iPhoneData.Util
                 catch (IOException ex)
                 {
                     Trace.TraceError("copy mediaLibrary to temp folder fail Message:" + ex.Message);
+                    foreach (string localPath in DBPaths.Values)
+                    {
+                        DeleteTempFile(localPath);
+                    }
                 }
             }
             else
@@ -314,7 +318,7 @@ namespace calriVio.Core.iPhoneData.Util
                 return max;
             }
 
-            string tmax = childePath.Max();
+            string tmax = childePath.Select(p => Path.GetFileName(p)).OrderBy(n => n.Length).ThenBy(n => n, StringComparer.Ordinal).Last();
 
             try
             {
