@@ -125,13 +125,14 @@ namespace calriVio.Core.iPhoneData
             {
                 // The read-only flag is cleared so that later Save calls can overwrite the file.
                 System.IO.FileInfo  iFile = new System.IO.FileInfo(XMLPath);
-                iFile.IsReadOnly = false;
+                if (iFile.Exists)
+                    iFile.IsReadOnly = false;
                 xDoc = XDocument.Load(XMLPath);
                 VisitPath = XMLPath;
             }
-            catch (XmlException)
+            catch (Exception ex) when (ex is XmlException || ex is FileNotFoundException)
             {
-                // A file that does not parse, such as an empty one, is replaced with a bare
+                // A file that is missing or does not parse, such as an empty one, is replaced with a bare
                 // Transaction root marked NotStart and then loaded again; the second attempt
                 // parses because the file is now valid.
                 XDocument xtemp = new XDocument(new XElement("Transaction",new XAttribute("Status","NotStart")));
