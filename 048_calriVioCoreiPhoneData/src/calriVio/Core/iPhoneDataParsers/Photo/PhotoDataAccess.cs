@@ -11,6 +11,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -955,12 +956,13 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                             }
                             else if (photoAlbum.CustomerType == CustomerTypeEnum.Portrait)//Portrait
                             {
-                                if (currentVersion.Major > 7)
+                                if (currentVersion >= new System.Version("10.1.0"))
                                 {
+                                    string depthFilter = CheckTableFieldIsExist(AssetTable, "ZDEPTHSTATES") ? "a.ZDEPTHSTATES=2" : "a.ZDEPTHTYPE=1";
                                     sql = "select Count(a.Z_PK) FROM " + AssetTable + @" as a 
                                 left join ZADDITIONALASSETATTRIBUTES b
                                 ON a.zadditionalattributes=b.Z_PK
-                                where ZKIND = 1 AND ZDIRECTORY IS NOT NULL AND ZFILENAME IS NOT NULL and ZKINDSUBTYPE=103 AND ZHIDDEN=0 AND ZTRASHEDSTATE=0 order by ZDATECREATED";
+                                where ZDIRECTORY IS NOT NULL AND ZFILENAME IS NOT NULL and " + depthFilter + " AND ZHIDDEN=0 AND ZTRASHEDSTATE=0 order by ZDATECREATED";
                                 }
                             }
                             else if (photoAlbum.CustomerType == CustomerTypeEnum.SlowMovie)//SlowMotion
@@ -1157,7 +1159,7 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                         {
                             selectCount = @"select Z_23ASSETS FROM Z_16ASSETS WHERE Z_16ALBUMS=@albumKey";
                         }
-                        sql = @"select a.Z_PK,,a.ZDIRECTORY,a.ZFILENAME FROM ZGENERICASSET as a 
+                        sql = @"select a.Z_PK,a.ZDIRECTORY,a.ZFILENAME FROM ZGENERICASSET as a 
                                 left join ZADDITIONALASSETATTRIBUTES b
                                 ON a.zadditionalattributes=b.Z_PK
                                 where ZTRASHEDSTATE!=1 AND a.Z_PK IN ({0}) 
@@ -1544,6 +1546,7 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                             decimal modificationDate = reader.GetDecimal(3);//ios8 - zmodificationdate 8.0-> 9.0 -zdateModified
                             if (photoInfo.ModificationDate < modificationDate)
                             {
+                                _refreshAlbumKeyList.Remove(photoKey);
                                 _refreshAlbumKeyList.Add(photoKey);
                                 DeletePhotos(photoKey);
                                 isModified = true;
@@ -1590,9 +1593,9 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                                 if (trashedstate == 1)
                                 {
                                     photoInfo.DisplayState = PhotoDisplayEnum.Delete;
-                                    if (!reader.IsDBNull(3))
+                                    if (!reader.IsDBNull(4))
                                     {
-                                        decimal trashedDate = reader.GetDecimal(3);
+                                        decimal trashedDate = reader.GetDecimal(4);
                                         photoInfo.TrashedDate = trashedDate;
                                         // Trashed time is kept without the device time-zone offset
                                         // because isKeepUTCTime is true.
@@ -2169,6 +2172,7 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                 catch (Exception e)
                 {
                     Trace.TraceInformation("ReadSingleThumbnailsDirectory:GetItemsInDirectory Error. Exception:" + e.Message);
+                    thumbnailFiles = null;
                 }
                 if (thumbnailFiles != null && thumbnailFiles.Count() > 0)
                 {
@@ -2680,14 +2684,15 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                 }
                 #endregion
             }
-            // Stride is bytes per row of the crop in the source's pixel format; the new bitmap is
-            // declared Bgra32 with that same stride.
-            int stride = sourceBitmap.Format.BitsPerPixel * srcRect.Width / 8;
+            // The source is converted to Bgra32 first, so the stride is bytes per row of the crop
+            // in Bgra32, and the new bitmap is declared Bgra32 with that same stride.
+            BitmapSource bgraBitmap = new FormatConvertedBitmap(sourceBitmap, PixelFormats.Bgra32, null, 0);
+            int stride = bgraBitmap.Format.BitsPerPixel * srcRect.Width / 8;
             byte[] pixels = new byte[srcRect.Height * stride];
             byte[] bytes = null;
             try
             {
-                sourceBitmap.CopyPixels(srcRect, pixels, stride, 0);
+                bgraBitmap.CopyPixels(srcRect, pixels, stride, 0);
                 if (pixels == null || stride == 0) return null;
                 // Output is 96 DPI and JPEG-encoded with default encoder settings.
                 BitmapSource dst = BitmapSource.Create(srcRect.Width, srcRect.Height, 96.0, 96.0, PixelFormats.Bgra32, null, pixels, stride);
@@ -2871,11 +2876,11 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                 // while opening it.
                 lock (this)
                 {
-                    ConnectionChildren.Add(Thread.CurrentThread.ManagedThreadId);
                     if (string.IsNullOrEmpty(_connStr))
                     {
                         return false;
                     }
+                    ConnectionChildren.Add(Thread.CurrentThread.ManagedThreadId);
                     if (_photoConnection == null)
                     {
                         _photoConnection = new SQLiteConnection(_connStr);
@@ -2909,18 +2914,21 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
             // remain, so inner close calls made during an outer read keep that reader usable.
             // Example: GetPhotoPeopleAlbums opens, GetPeoplePhotoZPK opens and closes inside it,
             // and the count goes 1, 2, 1 without closing.
-            ConnectionChildren.Remove(Thread.CurrentThread.ManagedThreadId);
-            if (ConnectionChildren.Count <= 0 && _photoConnection != null)
+            lock (this)
             {
-                lock (_photoConnection)
+                ConnectionChildren.Remove(Thread.CurrentThread.ManagedThreadId);
+                if (ConnectionChildren.Count <= 0 && _photoConnection != null)
                 {
-                    try
+                    lock (_photoConnection)
                     {
-                        _photoConnection.Close();
-                    }
-                    catch (Exception exc)
-                    {
-                        Trace.TraceInformation("Close Photo DataBase Exception:" + exc.Message);
+                        try
+                        {
+                            _photoConnection.Close();
+                        }
+                        catch (Exception exc)
+                        {
+                            Trace.TraceInformation("Close Photo DataBase Exception:" + exc.Message);
+                        }
                     }
                 }
             }
@@ -2957,12 +2965,16 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
         /// <summary>
         /// Returns the instance to its unloaded state: empty path, connection string and version,
         /// so OpenConnection fails and the next load fetches a new database copy. The connection
-        /// reference is dropped here without closing it.
+        /// is closed and its reference dropped here.
         /// </summary>
         public void OnDisposable()
         {
             PhotoNativeDbPath = "";
             _connStr = "";
+            if (_photoConnection != null)
+            {
+                _photoConnection.Dispose();
+            }
             _photoConnection = null;
             _iosVersion = "";
             if (PhotoAlbumList != null)
@@ -3877,7 +3889,7 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                 // neither trashed nor hidden.
                 if (photoAlbum.AlbumType == AlbumTypeEnum.PhotoLibrary)
                 {
-                    sql = @"select  {0} FROM " + AssetTable + @"as a 
+                    sql = @"select  {0} FROM " + AssetTable + @" as a 
                                 left join ZADDITIONALASSETATTRIBUTES b
                                 ON a.zadditionalattributes=b.Z_PK
                                 where a.ZSAVEDASSETTYPE=256 AND ZDIRECTORY IS NOT NULL AND ZFILENAME IS NOT NULL AND ZTRASHEDSTATE=0 AND ZHIDDEN=0 order by ZDATECREATED";
@@ -4269,9 +4281,6 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
         public List<NewPhotoAlbum> GetLoacationAlbums()
         {
             List<NewPhotoAlbum> locationAlbums = new List<NewPhotoAlbum>();
-            // Column probes run before OpenConnection and reopen a closed connection themselves.
-            bool isExistLatitude = CheckTableFieldIsExist("ZMOMENT", "ZAPPROXIMATELATITUDE");
-            bool isExistLocationdata = CheckTableFieldIsExist("ZMOMENT", "ZAPPROXIMATELOCATIONDATA");
 
             // Exactly 10.0.0 and below skip the query, giving an empty list after MergeSameTitle.
             if (currentVersion > new System.Version("10.0.0"))
@@ -4281,6 +4290,9 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                     if (OpenConnection())
                     {
                         string strsql = "";
+                        // Column probes run on the connection opened above.
+                        bool isExistLatitude = CheckTableFieldIsExist("ZMOMENT", "ZAPPROXIMATELATITUDE");
+                        bool isExistLocationdata = CheckTableFieldIsExist("ZMOMENT", "ZAPPROXIMATELOCATIONDATA");
                         bool isExistRealLocationdata = CheckTableFieldIsExist("ZMOMENT", "ZREVERSELOCATIONDATA");
                         if (isExistRealLocationdata)
                         {
@@ -4507,7 +4519,7 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
             else
             {
                 // Zoom 15 is fixed for every request.
-                title = WebServicesHelper.QueryLocationDataFromWeb(string.Format(QueryLocationUrl, latitude, longitude, 15));
+                title = WebServicesHelper.QueryLocationDataFromWeb(string.Format(CultureInfo.InvariantCulture, QueryLocationUrl, latitude, longitude, 15));
                 if (!string.IsNullOrEmpty(title))
                 {
                     location.Add(key, title);
