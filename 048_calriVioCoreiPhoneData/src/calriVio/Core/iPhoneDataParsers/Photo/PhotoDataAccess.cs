@@ -3171,10 +3171,10 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                                 {
                                     photoInfo.DisplayState = PhotoDisplayEnum.Delete;
                                     // Same positional trashed-date read as in the cached-photo
-                                    // path of ReadPhotoDetailedInfo.
-                                    if (!reader.IsDBNull(3))
+                                    // path of ReadPhotoDetailedInfo: ordinal 4 is ZTRASHEDDATE.
+                                    if (!reader.IsDBNull(4))
                                     {
-                                        decimal trashedDate = reader.GetDecimal(3);
+                                        decimal trashedDate = reader.GetDecimal(4);
                                         photoInfo.TrashedDate = trashedDate;
                                         photoInfo.TrashedDateUTCTime = GetDate(trashedDate, true);
                                     }

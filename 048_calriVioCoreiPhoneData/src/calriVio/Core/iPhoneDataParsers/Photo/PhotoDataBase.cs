@@ -231,12 +231,11 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
             {
                 lock (this)
                 {
-                    // The thread id is added before the connection string check, so every call,
-                    // including one that returns false, adds one entry that a later
-                    // CloseConnection removes.
-                    ConnectionChildren.Add(Thread.CurrentThread.ManagedThreadId);
+                    // The thread id is added only after the connection string check, so a call
+                    // that returns false leaves no entry for a CloseConnection to remove.
                     if (string.IsNullOrEmpty(_connStr))
                         return false;
+                    ConnectionChildren.Add(Thread.CurrentThread.ManagedThreadId);
 
                     if (_photoConnection == null)
                         _photoConnection = new SQLiteConnection(_connStr);
@@ -256,6 +255,7 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
             catch (Exception ex)
             {
                 // Dropping the failed connection makes the next call build a fresh one.
+                ConnectionChildren.Remove(Thread.CurrentThread.ManagedThreadId);
                 _photoConnection = null;
                 returnFalg = false;
                 Trace.TraceInformation(string.Format("StackTrace:{0}---Message:{1}", ex.StackTrace, ex.Message));
@@ -265,20 +265,23 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
 
         protected void CloseConnection()
         {
-            // List.Remove drops only one occurrence, so a thread that opened twice must close
-            // twice before it stops counting as a user.
-            this.ConnectionChildren.Remove(Thread.CurrentThread.ManagedThreadId);
-            if (ConnectionChildren.Count <= 0 && _photoConnection != null)
+            lock (this)
             {
-                lock (_photoConnection)
+                // List.Remove drops only one occurrence, so a thread that opened twice must close
+                // twice before it stops counting as a user.
+                this.ConnectionChildren.Remove(Thread.CurrentThread.ManagedThreadId);
+                if (ConnectionChildren.Count <= 0 && _photoConnection != null)
                 {
-                    try
+                    lock (_photoConnection)
                     {
-                        _photoConnection.Close();
-                    }
-                    catch (Exception ex)
-                    {
-                        Trace.TraceInformation("Close Photo DataBase Exception:" + ex.Message);
+                        try
+                        {
+                            _photoConnection.Close();
+                        }
+                        catch (Exception ex)
+                        {
+                            Trace.TraceInformation("Close Photo DataBase Exception:" + ex.Message);
+                        }
                     }
                 }
             }
