@@ -4383,12 +4383,13 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                                             {
                                                 photoAlbum.Title = ((object)mReader["ZTITLE"]) != DBNull.Value ? mReader["ZTITLE"].ToString() : null; //Album title
                                                 float latitude = -180, longitude = -180;
-                                                // Coordinates come from the first keyed-archive
+                                                // When only the location data column exists,
+                                                // coordinates come from the first keyed-archive
                                                 // object holding the latitude key, and the scan
-                                                // stops once longitude is also read. Without
-                                                // location data they come from the approximate
-                                                // columns, defaulting to -180.
-                                                if (isExistLocationdata)
+                                                // stops once longitude is also read. Otherwise
+                                                // they come from the approximate columns,
+                                                // defaulting to -180.
+                                                if (isExistLocationdata && !isExistLatitude)
                                                 {
                                                     var result = PListReadWrite.readPlist((((object)mReader["ZAPPROXIMATELOCATIONDATA"])) != DBNull.Value ? ((object)mReader["ZAPPROXIMATELOCATIONDATA"]) as byte[] : null);
                                                     if (result != null && result is Dictionary<string, object>)

@@ -18,6 +18,7 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
     using System;
     using System.Collections.Generic;
     using System.Data.SQLite;
+    using System.Globalization;
     using System.Linq;
     using System.Threading;
 
@@ -140,6 +141,8 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
         /// a Wait during a load blocks until LoadPhotoStats finishes.
         /// </summary>
         EventWaitHandle WaitEvent = new EventWaitHandle(false, EventResetMode.ManualReset);
+
+        private readonly object waitLock = new object();
 
         #endregion
 
@@ -289,9 +292,18 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
             // Blocks only while a load is running and no other caller is already waiting. A call
             // after the load has finished returns at once, and so does a second caller during the
             // same load.
-            if (IsLoading && !IsWaiting)
+            bool block = false;
+            lock (waitLock)
             {
-                IsWaiting = true;
+                if (IsLoading && !IsWaiting)
+                {
+                    IsWaiting = true;
+                    WaitEvent.Reset();
+                    block = true;
+                }
+            }
+            if (block)
+            {
                 WaitEvent.WaitOne();
             }
         }
@@ -301,13 +313,15 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
         /// </summary>
         public void Continue()
         {
-            if (IsWaiting)
+            lock (waitLock)
             {
-                // Set wakes the thread blocked in WaitOne, and the immediate Reset rearms the
-                // event so the next Wait blocks again instead of passing straight through.
-                WaitEvent.Set();
-                WaitEvent.Reset();
-                IsWaiting = false;
+                if (IsWaiting)
+                {
+                    // Set wakes the thread blocked in WaitOne; Wait resets the event before it
+                    // blocks again, so the next Wait does not pass straight through.
+                    WaitEvent.Set();
+                    IsWaiting = false;
+                }
             }
         }
 
@@ -918,7 +932,7 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
         private double ConvertPercentage(string str)
         {
             // Removes every % and parses the rest with the current culture; if that fails, it
-            // parses only the last character instead. A null string also throws inside the catch,
+            // parses the same text with the invariant culture instead. A null string also throws inside the catch,
             // which ends AnalysisServiceData, and LoadPhotoStats then logs the exception.
             double index = 0;
             try
@@ -927,7 +941,7 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
             }
             catch (Exception)
             {
-                index = Convert.ToDouble(str.Substring(str.Length - 1));
+                index = Convert.ToDouble(str.Replace("%", ""), CultureInfo.InvariantCulture);
             }
             return index;
         }
@@ -1295,7 +1309,7 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                                         FROM ZGENERICASSET as a 
                                         left join ZADDITIONALASSETATTRIBUTES b
                                         ON a.zadditionalattributes=b.Z_PK 
-                                        where AND ZDIRECTORY IS NOT NULL AND ZFILENAME IS NOT NULL order by ZDATECREATED";
+                                        where ZDIRECTORY IS NOT NULL AND ZFILENAME IS NOT NULL order by ZDATECREATED";
             }
             else if (this.currentVersion.Major >= 8)
             {
@@ -1547,7 +1561,7 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                                         "                                        FROM ZGENERICASSET as a \r\n" +
                                         "                                        left join ZADDITIONALASSETATTRIBUTES b\r\n" +
                                         "                                        ON a.zadditionalattributes=b.Z_PK \r\n" +
-                                        "                                        where AND ZDIRECTORY IS NOT NULL AND ZFILENAME IS NOT NULL AND a.ZKIND = 1 order by ZDATECREATED";
+                                        "                                        where ZDIRECTORY IS NOT NULL AND ZFILENAME IS NOT NULL AND a.ZKIND = 1 order by ZDATECREATED";
             }
             else if (this.currentVersion.Major >= 8)
             {
@@ -1948,10 +1962,10 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                                                 continue;
                                             }
                                         }
-                                        // When the blob column exists its property list is decoded
+                                        // When only the blob column exists its property list is decoded
                                         // for coordinates; otherwise the two numeric columns are
                                         // read, and a null becomes -180, which LoadMapInfo skips.
-                                        if (existLoaction)
+                                        if (existLoaction && !existLat)
                                         {
                                             byte[] LocationData = reader["ZAPPROXIMATELOCATIONDATA"] != DBNull.Value ? reader["ZAPPROXIMATELOCATIONDATA"] as byte[] : null;
                                             AnalysisMapLocation(location, LocationData);
@@ -2325,8 +2339,8 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
         /// <summary>
         /// Loads the moment's assets that have file data, are neither trashed nor hidden and are
         /// not of subtype 103 or 10, newest first. The moment's Z_PK is an int concatenated into
-        /// the SQL. Because rows arrive newest first, the first dated row sets the three First
-        /// dates and the last dated row sets the three Last dates. With no dated rows, the date
+        /// the SQL. Because rows arrive newest first, the first dated row sets the three Last
+        /// dates and the last dated row sets the three First dates. With no dated rows, the date
         /// fields keep their earlier values.
         /// </summary>
         private void GetLocationPhotoList(LocationPhotoModel location)
@@ -2364,12 +2378,12 @@ namespace calriVio.Core.iPhoneDataParsers.Photo
                     }
                     if (firstCreateTime != null && lastCreateTime != null)
                     {
-                        location.FirstDate = (DateTime)firstCreateTime;
-                        location.FirstCDate = (DateTime)firstCreateTime;
-                        location.FirstPDate = (DateTime)firstCreateTime;
-                        location.LastDate = (DateTime)lastCreateTime;
-                        location.LastCDate = (DateTime)lastCreateTime;
-                        location.LastPDate = (DateTime)lastCreateTime;
+                        location.FirstDate = (DateTime)lastCreateTime;
+                        location.FirstCDate = (DateTime)lastCreateTime;
+                        location.FirstPDate = (DateTime)lastCreateTime;
+                        location.LastDate = (DateTime)firstCreateTime;
+                        location.LastCDate = (DateTime)firstCreateTime;
+                        location.LastPDate = (DateTime)firstCreateTime;
                     }
                 }
             }
