@@ -267,7 +267,7 @@ namespace calriVio.DB.WhatsApp
             }
             if (isNewDb)
             {
-                messages = GetMessagesNew((a, b, q) => { q.Where(a + ".sender_jid_row_id=@key_remote_jid", new { key_remote_jid }); });
+                messages = GetMessagesNew((a, b, q) => { q.Where(a + ".chat_row_id IN (SELECT c._id FROM chat c JOIN jid j ON c.jid_row_id=j._id WHERE j.raw_string=@key_remote_jid)", new { key_remote_jid }); });
             }
             // This overload can return null when the first query fails for a reason other than the
             // schema check.
@@ -423,7 +423,9 @@ namespace calriVio.DB.WhatsApp
             List<messages> messages = new List<messages>();
             // Uses a left join so messages without a message_media row are still returned. Their
             // media fields then come back empty and map to null.
-            var query = Db.Queryable<object>("a").AS("message").AddJoinInfo("message_media", "b", "a._id=b.message_row_id", SqlSugar.JoinType.Left);
+            var query = Db.Queryable<object>("a").AS("message").AddJoinInfo("message_media", "b", "a._id=b.message_row_id", SqlSugar.JoinType.Left)
+                .AddJoinInfo("chat", "c", "a.chat_row_id=c._id", SqlSugar.JoinType.Left)
+                .AddJoinInfo("jid", "d", "c.jid_row_id=d._id", SqlSugar.JoinType.Left);
             if (whereCallBack!=null)
             {
                 // The callback receives the two table aliases and the query so it can add a WHERE
@@ -431,7 +433,7 @@ namespace calriVio.DB.WhatsApp
                 whereCallBack("a","b", query);
             }
             var objMessages = query
-                .Select("a.*,b.message_url,b.mime_type,b.file_size,b.media_name,b.file_hash,b.media_duration,b.enc_file_hash").ToList();
+                .Select("a.*,b.message_url,b.mime_type,b.file_size,b.media_name,b.file_hash,b.media_duration,b.enc_file_hash,d.raw_string AS chat_raw_jid").ToList();
             if (objMessages != null)
             {
                 foreach (dynamic msg in objMessages)
@@ -442,7 +444,7 @@ namespace calriVio.DB.WhatsApp
                         data = Tstring(msg.text_data),
                         key_from_me = Tlong(msg.from_me) == 1,
                         key_id = Tstring(msg.key_id),
-                        key_remote_jid = Tstring(msg.sender_jid_row_id),
+                        key_remote_jid = Tstring(msg.chat_raw_jid),
                         media_duration = Tlong(msg.media_duration),
                         media_enc_hash = Tstring(msg.enc_file_hash),
                         media_hash = Tstring(msg.file_hash),

@@ -84,6 +84,8 @@ namespace Tests.WhatsAppDb
                 "CREATE TABLE message_media (message_row_id INTEGER PRIMARY KEY, chat_row_id INTEGER, file_path TEXT, file_size INTEGER, message_url TEXT, mime_type TEXT, media_name TEXT, file_hash TEXT, media_duration INTEGER, enc_file_hash TEXT)",
                 "CREATE TABLE message_link (_id INTEGER PRIMARY KEY AUTOINCREMENT, chat_row_id INTEGER, message_row_id INTEGER, link_index INTEGER)",
                 "CREATE TABLE chat (_id INTEGER PRIMARY KEY AUTOINCREMENT, jid_row_id INTEGER UNIQUE)",
+                "CREATE TABLE jid (_id INTEGER PRIMARY KEY AUTOINCREMENT, user TEXT NOT NULL, server TEXT NOT NULL, agent INTEGER, device INTEGER, type INTEGER, raw_string TEXT)",
+                "INSERT INTO jid (_id, user, server, raw_string) VALUES (5, '111', 's.whatsapp.net', '111@s.whatsapp.net')",
                 "INSERT INTO chat (_id, jid_row_id) VALUES (3, 5)",
                 "INSERT INTO message (chat_row_id, from_me, key_id, sender_jid_row_id, timestamp, text_data) VALUES (3, 1, 'K1', 5, 1600000001000, 'hello')",
                 "INSERT INTO message (chat_row_id, from_me, key_id, sender_jid_row_id, timestamp, text_data) VALUES (3, 0, 'K2', 6, 1600000002000, '')",
@@ -99,9 +101,10 @@ namespace Tests.WhatsAppDb
             Assert.Equal(4096, all[1].media_size);
             Assert.Null(all[0].media_size);
 
-            var fromFive = Assert.Single(db.GetMessages("5"));
-            Assert.Equal("hello", fromFive.data);
-            Assert.Equal("5", fromFive.key_remote_jid);
+            var ofChat = db.GetMessages("111@s.whatsapp.net");
+            Assert.Equal(new[] { "K1", "K2" }, ofChat.Select(m => m.key_id));
+            Assert.Equal("hello", ofChat[0].data);
+            Assert.All(ofChat, m => Assert.Equal("111@s.whatsapp.net", m.key_remote_jid));
             Assert.Equal("a.jpg", db.GetMessage("K2").media_name);
 
             var link = Assert.Single(db.GetLinks());
