@@ -24,13 +24,18 @@ namespace calriVio.DB.WhatsApp
         {
             String[] projectionArray = projection;
             string sql = string.Format(uri, projection == null || projection.Length == 0 ?
-                "*" : GetProjection(projectionArray), table, string.Format(selection, selectionArgs));
+                "*" : GetProjection(projectionArray), table, string.Format(selection, EscapeArgs(selectionArgs)));
             sql = sql.Trim();
             if (sql.EndsWith("WHERE"))
             {
                 sql = sql.Substring(0, sql.Length - 5);
             }
             return sql;
+        }
+
+        private static string[] EscapeArgs(string[] args)
+        {
+            return args?.Select(a => a?.Replace("'", "''")).ToArray();
         }
 
         private static string GetProjection(string[] projection)
@@ -54,7 +59,7 @@ namespace calriVio.DB.WhatsApp
             string selection, string[] selectionArgs)
         {
             string sql = string.Format(uri, table, GetContentKeysAndValues(contentValues),
-                string.Format(selection, selectionArgs));
+                string.Format(selection, EscapeArgs(selectionArgs)));
             sql = sql.Trim();
             if (sql.EndsWith("WHERE"))
             {
@@ -78,13 +83,16 @@ namespace calriVio.DB.WhatsApp
                 if (value is string)
                 {
                     value = ((string) value).Replace("'", "''");
-                    while (((string) value).Contains("''''"))
-                    {
-                        value = ((string) value).Replace("''''", "''");
-                    }
                 }
 
-                text = text + key + " = '" + value + "' ,";
+                if (value is byte[])
+                {
+                    text = text + key + " = @" + key + " ,";
+                }
+                else
+                {
+                    text = text + key + " = '" + value + "' ,";
+                }
             }
 
             text = text.Substring(0, text.Length - 1);
@@ -112,11 +120,6 @@ namespace calriVio.DB.WhatsApp
                     if (value is string)
                     {
                         value = ((string) value).Replace("'", "''");
-                        while (((string) value).Contains("''''"))
-                        {
-                            value = ((string) value).Replace("''''", "''");
-                        }
-
                         value = ((string) value).Replace('\0', '?');
                     }
 
