@@ -932,7 +932,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                 {
                     SHA1CryptoServiceProvider sha1Pro = new SHA1CryptoServiceProvider();
                     byte[] targetBytes;
-                    using (FileStream fsTarget1 = new FileStream(targetFile, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                    using (FileStream fsTarget1 = new FileStream(targetFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                     // The whole file is loaded into memory and its length is cast to int, so a
                     // file of 2 GB or more cannot be handled here.

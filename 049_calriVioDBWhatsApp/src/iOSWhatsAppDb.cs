@@ -469,7 +469,7 @@ namespace calriVio.DB.WhatsApp
                         SHA1 ss = new SHA1CryptoServiceProvider();
                         // The file is opened with ReadWrite sharing so it can be hashed while
                         // other handles hold it open.
-                        FileStream fileStream = new FileStream(fileFullPath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                        FileStream fileStream = new FileStream(fileFullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                         // The whole file is read into one buffer before hashing, so memory use
                         // grows with the file size. The length is cast to int for the read.
                         byte[] ba = new byte[size];

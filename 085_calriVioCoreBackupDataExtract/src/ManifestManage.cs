@@ -968,10 +968,10 @@ namespace calriVio.Core.Backup.DataExtract
                 try
                 {
                     SHA1CryptoServiceProvider get_md5 = new SHA1CryptoServiceProvider();
-                    // The file is opened for read and write with ReadWrite sharing, so it can be
+                    // The file is opened for reading with ReadWrite sharing, so it can be
                     // read while other handles have it open for writing.
                     byte[] byte_get_md5;
-                    using (FileStream get_file = new FileStream(filePath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                    using (FileStream get_file = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                     // The whole file is read into one buffer sized from FileInfo before it is
                     // hashed.
