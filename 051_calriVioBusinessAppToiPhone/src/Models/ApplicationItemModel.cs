@@ -615,11 +615,15 @@ namespace calriVio.Business.AppToiPhone.Models
             AppKey = _applicationEntry.AppKey;
             PurchaseDate = _applicationEntry.PurchaseDate;
             Copyright = _applicationEntry.Copyright;
-            // Only ever sets IsApple to true; an empty or non-matching signer identity leaves the
-            // field at its current value, which starts as true.
+            // Sets IsApple to true for an Apple signer identity; an empty or non-matching signer
+            // identity sets it to false.
             if (!string.IsNullOrEmpty(applicationEntry.APPSignerIdentity) && applicationEntry.APPSignerIdentity.Contains("Apple"))
             {
                 IsApple = true;
+            }
+            else
+            {
+                IsApple = false;
             }
 
         }
