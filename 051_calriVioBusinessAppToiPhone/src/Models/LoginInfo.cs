@@ -335,9 +335,9 @@ namespace calriVio.Business.AppToiPhone.Models
             {
                 reslutCookie += content.Substring(0,content.IndexOf(';') + 1) + " ";
             }
-            // With an empty list the string is still empty, so Remove(-1) throws
-            // ArgumentOutOfRangeException.
-            reslutCookie = reslutCookie.Remove(reslutCookie.Length - 1);
+            // With an empty list the string is still empty and is returned as is.
+            if (reslutCookie.Length > 0)
+                reslutCookie = reslutCookie.Remove(reslutCookie.Length - 1);
             return reslutCookie;
         }
 
@@ -363,9 +363,10 @@ namespace calriVio.Business.AppToiPhone.Models
                 if (content.Contains("itspod"))
                 {
                     sbCookie.Append(" ");
-                    // IndexOf is not adjusted by one here, so an "itspod" entry without ';' throws
-                    // ArgumentOutOfRangeException from Substring.
-                    sbCookie.Append(content.Substring(0, content.IndexOf(';')));
+                    // IndexOf is not adjusted by one here; an "itspod" entry without ';' is
+                    // appended whole.
+                    int semicolonIndex = content.IndexOf(';');
+                    sbCookie.Append(semicolonIndex < 0 ? content : content.Substring(0, semicolonIndex));
                 }
             }
             // When no entry matches, the result is "".
@@ -395,9 +396,10 @@ namespace calriVio.Business.AppToiPhone.Models
                     reslutCookie += content.Substring(0, content.IndexOf(';') + 1) + " ";
                 }
             }
-            // The trailing space is removed here too, and an empty list, or a 42-entry list in
-            // which every entry was skipped, throws ArgumentOutOfRangeException.
-            reslutCookie = reslutCookie.Remove(reslutCookie.Length - 1);
+            // The trailing space is removed here too; an empty list, or a 42-entry list in
+            // which every entry was skipped, gives "".
+            if (reslutCookie.Length > 0)
+                reslutCookie = reslutCookie.Remove(reslutCookie.Length - 1);
             return reslutCookie;
         }
     }
