@@ -49,8 +49,8 @@ namespace calriVio.Business.AppToiPhone.Models
 
         /// <summary>
         /// Written as an empty element whose name is this text, so "true" gives &lt;true /&gt;. A
-        /// null or empty value makes the writer throw. The exception is caught in
-        /// getPlistFileContent, and only the output written before it is returned.
+        /// null or empty value makes the writer throw. The exception is traced in
+        /// getPlistFileContent and passed on to the caller.
         /// </summary>
         public string GameCenterEnabled { get { return _gameCenterEnabled; } set { _gameCenterEnabled = value; } }
 
@@ -127,9 +127,10 @@ namespace calriVio.Business.AppToiPhone.Models
             }
             catch (Exception e)
             {
-                // Errors are traced, not rethrown, so the caller receives whatever was written
-                // before the failure.
+                // Errors are traced and then rethrown, so the caller never receives a partial
+                // plist.
                 Trace.TraceInformation(string.Format("建立iTunesMetadata.plist XML内容:" + e.Message));
+                throw;
             }
             finally
             {
