@@ -86,10 +86,10 @@ namespace calriVio.Business.AppToiPhone.Transfer
                     return false;
                 }
                 // Skip is checked before the download, after it and before the install; each early
-                // stop counts all apps not yet successful as skipped and returns false.
+                // stop counts all apps neither successful nor failed as skipped and returns false.
                 if (Skip)
                 {
-                    SkipedCount = TotalCount - SuccessCount;
+                    SkipedCount = TotalCount - SuccessCount - FailedCount;
                     return false;
                 }
                 // Handlers are attached per app and removed once the metadata is written, so on
@@ -105,7 +105,9 @@ namespace calriVio.Business.AppToiPhone.Transfer
 
                 if (Skip)
                 {
-                    SkipedCount = TotalCount - SuccessCount;
+                    DownloadApp.getInstence().ProgressEvent -= AppTransfer_ProgressEvent;
+                    DownloadApp.getInstence().Error -= AppTransfer_Error;
+                    SkipedCount = TotalCount - SuccessCount - FailedCount;
                     return false;
                 }
                 UpdateIpa(appitem, plistInfo);
@@ -120,15 +122,15 @@ namespace calriVio.Business.AppToiPhone.Transfer
                     appitem.FailedInstall = true;
 
                     FailedCount++;
-                    // A failure is reported with half the finished share: 2 successes of 4 gives
-                    // 25, with 100 as the per-item value and the download flag false.
-                    if (InstallProgress != null) InstallProgress((SuccessCount / TotalCount) * 50f, 100f, false, appitem.AppName);
+                    // A failure is reported with the finished share: 2 successes of 4 gives
+                    // 50, with 100 as the per-item value and the download flag false.
+                    if (InstallProgress != null) InstallProgress((SuccessCount / TotalCount) * 100f, 100f, false, appitem.AppName);
 
                     continue;
                 }
                 if (Skip)
                 {
-                    SkipedCount = TotalCount - SuccessCount;
+                    SkipedCount = TotalCount - SuccessCount - FailedCount;
                     return false;
                 }
                 var type = calriVio.Core.iPhoneConnector.ArchiveTypeEnum.AppStore;
