@@ -40,7 +40,7 @@ namespace calriVio.Core.Android.ConnectGuide.ViewModels
         private void OnBack()
         {            
             // Only switches back to the brand list. SelectedBrand and its checked model stay set
-            // until the next brand click clears them in OnClickBrand.
+            // until the next brand click clears them in OnClickBrand, or the dialog opens again.
             IsSelectedBrand = false;
         }      
         private TextBlock _SelectBrandTitle;
@@ -159,6 +159,9 @@ namespace calriVio.Core.Android.ConnectGuide.ViewModels
             CreateClickText();
             // Clearing before adding keeps repeated openings from stacking duplicate brands. Each
             // opening builds new brand and model objects.
+            IsSelectedBrand = false;
+            SelectedBrand = null;
+            SelectedProduct = null;
             Devices.Clear();
             Devices.AddRange(CreateDeviceBrands());
             base.DialogOpened(parameters);
