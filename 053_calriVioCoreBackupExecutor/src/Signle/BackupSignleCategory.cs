@@ -214,6 +214,11 @@ namespace calriVio.Core.BackupExecutor.Signle
 
                     Trace.TraceInformation(string.Format("signle backup: backup <{0}>, count: {1}, time(second): {2}, result: {3}",
                          kv.Key, kv.Value.Count, watch.Elapsed.TotalSeconds, result));
+
+                    if (!result)
+                    {
+                        break;
+                    }
                 }
             }
             catch (Exception e)
@@ -232,11 +237,12 @@ namespace calriVio.Core.BackupExecutor.Signle
 
                     FunctionInvoke.InvokeByTaskFactory(() =>
                     {
-                        FolderTool.DeleteFolder(Directory.GetParent(exportPath).FullName);
+                        FolderTool.DeleteFolder(exportPath);
                     }, 5000);
                 }
                 else
                 {
+                    FolderTool.DeleteFolder(exportPath);
                     Completed(new BackupEventArgs());
                 }
             }
