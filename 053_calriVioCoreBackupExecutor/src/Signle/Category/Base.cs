@@ -113,7 +113,7 @@ namespace calriVio.Core.BackupExecutor.Signle.Category
 
             Object result = null;
 
-            string Sourcepath = filePath.Replace(_suffix, "");
+            string Sourcepath = filePath.EndsWith(_suffix) ? filePath.Substring(0, filePath.Length - _suffix.Length) : filePath;
 
             FileTool.OpenFile(Sourcepath, (stream) =>
             {
