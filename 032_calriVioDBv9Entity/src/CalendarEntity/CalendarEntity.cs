@@ -180,8 +180,8 @@ namespace calriVio.DBv9.Entity.CalendarEntity
         private long _ROWID;
         private string _title;
         private string _address;
-        private long? _latitude;
-        private long? _longitude;
+        private double? _latitude;
+        private double? _longitude;
         private long? _reference_frame;
         private string _address_book_id;
         /// <summary>
@@ -189,7 +189,7 @@ namespace calriVio.DBv9.Entity.CalendarEntity
         /// the returned bytes changes this entity's data as well.
         /// </summary>
         private byte[] _mapkit_handle;
-        private long? _radius;
+        private double? _radius;
         private string _routing;
         private long? _item_owner_id;
         private long? _alarm_owner_id;
@@ -212,13 +212,13 @@ namespace calriVio.DBv9.Entity.CalendarEntity
             set{this._address = value;} 
         }
 
-        public long? latitude
+        public double? latitude
         { 
             get{return this._latitude;}
             set{this._latitude = value;} 
         }
 
-        public long? longitude
+        public double? longitude
         { 
             get{return this._longitude;}
             set{this._longitude = value;} 
@@ -242,7 +242,7 @@ namespace calriVio.DBv9.Entity.CalendarEntity
             set{this._mapkit_handle = value;} 
         }
 
-        public long? radius
+        public double? radius
         { 
             get{return this._radius;}
             set{this._radius = value;} 

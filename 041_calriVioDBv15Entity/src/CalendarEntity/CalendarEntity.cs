@@ -328,16 +328,12 @@ namespace calriVio.DBv15.Entity.CalendarEntity
 		public int ROWID { get; set; }
 		public string title { get; set; }
 		public string address { get; set; }
-		/// <summary>
-		/// latitude and longitude are int?, so any fractional part must be dropped or scaled before
-		/// assignment. Assigning a double needs an explicit cast, which truncates toward zero.
-		/// </summary>
-		public int? latitude { get; set; }
-		public int? longitude { get; set; }
+		public double? latitude { get; set; }
+		public double? longitude { get; set; }
 		public int? reference_frame { get; set; }
 		public string address_book_id { get; set; }
 		public byte[] mapkit_handle { get; set; }
-		public int? radius { get; set; }
+		public double? radius { get; set; }
 		public string routing { get; set; }
 		public string derived_from { get; set; }
 		public int? item_owner_id { get; set; }

@@ -22,11 +22,11 @@ namespace calriVio.DB.iOSModel.CalendarModel
         /// <summary>
         /// ZLOCATION.ZLATITUDE
         /// </summary>
-        public Int64? latitude { get; set; }
+        public Double? latitude { get; set; }
         /// <summary>
         /// ZLOCATION.ZLONGITUDE
         /// </summary>
-        public Int64? longitude { get; set; }
+        public Double? longitude { get; set; }
         /// <summary>
         /// ZLOCATION.ZREFERENCEFRAME
         /// </summary>
@@ -42,7 +42,7 @@ namespace calriVio.DB.iOSModel.CalendarModel
         /// <summary>
         /// ZLOCATION.ZRADIUS
         /// </summary>
-        public Int64? radius { get; set; }
+        public Double? radius { get; set; }
         /// <summary>
         /// ZLOCATION.ZROUTING
         /// </summary>

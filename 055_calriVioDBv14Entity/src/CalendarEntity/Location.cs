@@ -11,12 +11,12 @@ namespace calriVio.DBv14.Entity.CalendarEntity
         public Int64 ROWID { get; set; }
         public string title { get; set; }
         public string address { get; set; }
-        public System.Nullable<long> latitude { get; set; }
-        public System.Nullable<long> longitude { get; set; }
+        public System.Nullable<double> latitude { get; set; }
+        public System.Nullable<double> longitude { get; set; }
         public System.Nullable<long> reference_frame { get; set; }
         public string address_book_id { get; set; }
         public byte[] mapkit_handle { get; set; }
-        public System.Nullable<long> radius { get; set; }
+        public System.Nullable<double> radius { get; set; }
         public string routing { get; set; }
         public string derived_from { get; set; }
         /// <summary>
