@@ -1,8 +1,8 @@
 /*
  * Tilts this control along a route: it flattens Path into points and builds one forever-repeating
  * storyboard on the Angle of the RotateTransform declared in the XAML, with each key frame holding
- * the slope angle from the previous point. A build happens on Loaded or when Path or Time changes,
- * but only while no storyboard exists. Otherwise the same calls just resume it, and Unloaded
+ * the slope angle from the previous point. A build happens on Loaded while no storyboard exists,
+ * and whenever Path or Time changes. Otherwise Loaded just resumes it, and Unloaded
  * pauses it. Key times come from the _currentTime clock, which is set back to 0 before each build.
  */
 using System;
@@ -37,8 +37,8 @@ namespace PhoneTrans.Module.Base.View.Animation.AnimationControl
         }
 
         /// <summary>
-        /// Built once and then reused: later calls to Animation only resume it, so changing Path or
-        /// Time after the first build does not rebuild the key frames.
+        /// Built once and then reused on reload: changing Path or Time removes it so the key frames
+        /// are rebuilt with the new values.
         /// </summary>
         Storyboard _storyboard;
 
@@ -50,7 +50,13 @@ namespace PhoneTrans.Module.Base.View.Animation.AnimationControl
 
         private static void ParameterChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            (d as AirplaneAnimation).Animation();
+            var control = d as AirplaneAnimation;
+            if (control._storyboard != null)
+            {
+                control._storyboard.Remove(control);
+                control._storyboard = null;
+            }
+            control.Animation();
         }
 
         public AirplaneAnimation()
@@ -90,7 +96,7 @@ namespace PhoneTrans.Module.Base.View.Animation.AnimationControl
 
                 //RenderTransform.Angle
                 DoubleAnimationUsingKeyFrames da = new DoubleAnimationUsingKeyFrames();
-                Storyboard.SetTarget(this, da);
+                Storyboard.SetTarget(da, this);
                 Storyboard.SetTargetProperty(da, new PropertyPath("RenderTransform.Angle"));
                 _storyboard.Children.Add(da);
 
