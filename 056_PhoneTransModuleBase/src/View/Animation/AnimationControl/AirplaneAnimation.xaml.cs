@@ -109,7 +109,7 @@ namespace PhoneTrans.Module.Base.View.Animation.AnimationControl
                     // The step's duration comes from the horizontal distance between neighbouring
                     // points. A previous X of 10 and a current X of 25 give an offset of 15, and
                     // with Time 0.1 this frame lands 1.5 s after the previous one.
-                    double offset = Math.Abs(Math.Abs(path[i].X) - temp);
+                    double offset = Math.Abs(path[i].X - temp);
                     // The first frame sits at time 0 with angle 0, because there is no earlier
                     // point to take a slope from.
                     if (i == 0)
@@ -117,7 +117,7 @@ namespace PhoneTrans.Module.Base.View.Animation.AnimationControl
                     else
                         da.KeyFrames.Add(CreateDoubleKeyFrame(offset * Time, GetPointIncludedAngle(lastPoint, path[i])));
                     lastPoint = path[i];
-                    temp = Math.Abs(path[i].X);
+                    temp = path[i].X;
                 }
                 // Calling Begin with isControllable true is what lets the Pause and Resume calls
                 // against this control work on unload and reload.

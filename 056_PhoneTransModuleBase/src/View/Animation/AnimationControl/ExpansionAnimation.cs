@@ -62,7 +62,7 @@ namespace PhoneTrans.Module.Base.View.Animation.AnimationControl
                 // then AutoReverse grows it back, giving a 4 s cycle.
                 da.KeyFrames.Add(CreateDoubleKeyFrame(0, From));
                 da.KeyFrames.Add(CreateDoubleKeyFrame(Time, To));
-                Storyboard.SetTarget(this, da);
+                Storyboard.SetTarget(da, this);
                 Storyboard.SetTargetProperty(da, new PropertyPath("RenderTransform.ScaleX"));
                 _storyboard.Begin(this, HandoffBehavior.Compose, true);
             }

@@ -94,12 +94,12 @@ namespace PhoneTrans.Module.Base.View.Animation.AnimationControl
                 var points = GetPathPoint();
 
                 DoubleAnimationUsingKeyFrames daX = new DoubleAnimationUsingKeyFrames();
-                Storyboard.SetTarget(this, daX);
+                Storyboard.SetTarget(daX, this);
                 Storyboard.SetTargetProperty(daX, new PropertyPath("RenderTransform.X"));
                 _storyboard.Children.Add(daX);
 
                 DoubleAnimationUsingKeyFrames daY = new DoubleAnimationUsingKeyFrames();
-                Storyboard.SetTarget(this, daY);
+                Storyboard.SetTarget(daY, this);
                 Storyboard.SetTargetProperty(daY, new PropertyPath("RenderTransform.Y"));
                 _storyboard.Children.Add(daY);
 
@@ -109,15 +109,15 @@ namespace PhoneTrans.Module.Base.View.Animation.AnimationControl
                 // evaluating Min.
                 var minPoint = points.Find(q => q.Y == points.Min(p => p.Y));
                 double multiple = 1.0;
-                // Each sped-up step lowers the multiplier by 0.042. With Time 0.01 and a 20-unit
-                // step, the first step right of the top point takes 0.2 × 0.958 = 0.1916 s and the
-                // next takes 0.2 × 0.916 = 0.1832 s.
+                // Each sped-up step lowers the multiplier by 0.042 while it stays above 0.042. With
+                // Time 0.01 and a 20-unit step, the first step right of the top point takes
+                // 0.2 × 0.958 = 0.1916 s and the next takes 0.2 × 0.916 = 0.1832 s.
                 double step = 0.042;
                 for (int i = 0; i < points.Count; i++)
                 {
-                    // Duration follows the change in |X| from the previous point, so a purely
+                    // Duration follows the change in X from the previous point, so a purely
                     // vertical step gets zero time.
-                    double offset = Math.Abs(Math.Abs(points[i].X) - temp);
+                    double offset = Math.Abs(points[i].X - temp);
                     if (i == 0)
                         daX.KeyFrames.Add(CreateDoubleKeyFrame(0, points[i].X));
                     else
@@ -126,12 +126,13 @@ namespace PhoneTrans.Module.Base.View.Animation.AnimationControl
                         var currentTime = offset * Time;
                         if (!IsForever && points[i].X > minPoint.X)
                         {
-                            multiple = multiple - step;
+                            if (multiple > step)
+                                multiple = multiple - step;
                             currentTime = offset * Time* multiple;
                         }
                         daX.KeyFrames.Add(CreateDoubleKeyFrame(currentTime, points[i].X));
                     }
-                    temp = Math.Abs(points[i].X);
+                    temp = points[i].X;
                 }
 
                 // The Y track needs the same KeyTimes as the X track. Resetting temp, the clock
@@ -142,7 +143,7 @@ namespace PhoneTrans.Module.Base.View.Animation.AnimationControl
                 multiple = 1.0;
                 for (int i = 0; i < points.Count; i++)
                 {
-                    double offset = Math.Abs(Math.Abs(points[i].X) - temp);
+                    double offset = Math.Abs(points[i].X - temp);
                     if (i == 0)
                         daY.KeyFrames.Add(CreateDoubleKeyFrame(0, points[i].Y));
                     else
@@ -150,13 +151,14 @@ namespace PhoneTrans.Module.Base.View.Animation.AnimationControl
                         var currentTime = offset * Time;
                         if (!IsForever && points[i].X > minPoint.X)
                         {
-                            multiple = multiple - step;
+                            if (multiple > step)
+                                multiple = multiple - step;
                             currentTime = offset * Time * multiple;
                         }
                         daY.KeyFrames.Add(CreateDoubleKeyFrame(currentTime, points[i].Y));
                     }
 
-                    temp = Math.Abs(points[i].X);
+                    temp = points[i].X;
                     Console.WriteLine($"P:{offset}");
                 }
 

@@ -70,7 +70,7 @@ namespace PhoneTrans.Module.Base.View.Animation.AnimationControl
                     da.KeyFrames.Add(CreateDoubleKeyFrame(BeginTime, -To));
                 da.KeyFrames.Add(CreateDoubleKeyFrame(Time, To));
                 da.KeyFrames.Add(CreateDoubleKeyFrame(WaitTime, To));
-                Storyboard.SetTarget(this, da);
+                Storyboard.SetTarget(da, this);
                 Storyboard.SetTargetProperty(da, new PropertyPath("RenderTransform.X"));
                 if (isContainsBegin)
                     _storyboard.Completed += _storyboard_Completed;
