@@ -335,6 +335,7 @@ namespace PhoneTrans.Module.Base.ViewModel
             // The pause flag is raised before the callback runs, so any thread calling CheckThread
             // meanwhile blocks; after the callback returns, ResetThread signals the event and
             // drops the flag.
+            _autoReset?.Reset();
             _isPaused = true;
             // The callback runs on the calling thread, and its boolean result is stored in IsSkip.
             IsSkip = callBack.Invoke();
