@@ -135,6 +135,7 @@ namespace PhoneTrans.Module.Base.ViewModel.Window
                 IsConfirm = false;
             }, (string error) =>
             {
+                Confirm_btn = GetResourceValue("RTP_Backup_Decrypt_Btn");
                 IsConfirm = false;
                 IsError = true;
             });
