@@ -227,7 +227,13 @@ namespace PhoneTrans.Module.Base.ViewModel.Window
 
         private void OnConfirmCommand()
         {
-            var pod = DeviceManager.Instance.GetDevice(_deviceNumber).IPod;
+            var device = DeviceManager.Instance.GetDevice(_deviceNumber);
+            if (device == null)
+            {
+                CloseDialog(false);
+                return;
+            }
+            var pod = device.IPod;
 
             var op = "";
             var np = "";
