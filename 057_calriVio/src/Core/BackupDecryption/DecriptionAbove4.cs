@@ -343,6 +343,8 @@ namespace calriVio.Core.BackupDecryption
             // BuildTragetDir deletes and recreates the category folders, so output from an earlier
             // run in those folders is lost.
             BuildTragetDir();
+            currentFile = 0;
+            totalFiles = 0;
             // PrepareProgressInfo picks the known files and adds their number to totalFiles before
             // ExtractFileByDomain starts counting currentFile.
             List<MBFileRecord> limitRecords = PrepareProgressInfo();
@@ -1036,8 +1038,8 @@ namespace calriVio.Core.BackupDecryption
             try
             {
                 // Opened with FileShare.ReadWrite so the read can proceed while another handle has
-                // the file open. The stream itself requests read/write access to the source.
-                using (FileStream fr = new FileStream(sourcePath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                // the file open. The stream itself requests only read access to the source.
+                using (FileStream fr = new FileStream(sourcePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     using (FileStream fw = File.Create(targetPath))
                     {
@@ -1054,6 +1056,8 @@ namespace calriVio.Core.BackupDecryption
 
                             if (aesKey == null || aesKey.Length == 0)
                             {
+                                fw.Dispose();
+                                FileTool.DeleteFile(targetPath, null);
                                 return;
                             }
 
@@ -1067,15 +1071,15 @@ namespace calriVio.Core.BackupDecryption
 
                             int readLen = 0;
 
-                            // A read error is treated as end of file, so the loop ends and
-                            // whatever was already written stays.
+                            // A read error is passed to the outer handler, which removes the
+                            // partly written target.
                             try
                             {
                                 readLen = fr.Read(outbuffer, 0, outbuffer.Length);
                             }
                             catch
                             {
-                                readLen = 0;
+                                throw;
                             }
                             if (readLen <= 0)
                             {
@@ -1387,7 +1391,7 @@ namespace calriVio.Core.BackupDecryption
 
             try
             {
-                using (FileStream fr = new FileStream(sourcePath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                using (FileStream fr = new FileStream(sourcePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                     using (FileStream fw = File.Create(targetPath))
                     {
@@ -1424,16 +1428,15 @@ namespace calriVio.Core.BackupDecryption
                             }
 
                             int readLen = 0;
-                            int readLen2 = readLen;
                             try
                             {
                                 readLen = fr.Read(outbuffer, 0, outbuffer.Length);
                             }
                             catch
                             {
-                                // A read error ends the loop as if the file had ended, and the
-                                // bytes already written stay.
-                                readLen = 0;
+                                // A read error is passed to the outer handler, which removes the
+                                // partly written target.
+                                throw;
                             }
                             if (readLen <= 0)
                             {
@@ -1441,7 +1444,7 @@ namespace calriVio.Core.BackupDecryption
                             }
                             if (decrypt_aes != null)
                             {
-                                decBytes = decrypt_aes.DecryptCBC(outbuffer, readLen2);
+                                decBytes = decrypt_aes.DecryptCBC(outbuffer, readLen);
                                 if (fileIsSmall)
                                 {
                                     outbuffer = decBytes;
@@ -1454,7 +1457,7 @@ namespace calriVio.Core.BackupDecryption
 
                             if (outbuffer != null && outbuffer.Length > 0)
                             {
-                                fw.Write(outbuffer, 0, outbuffer.Length);
+                                fw.Write(outbuffer, 0, decrypt_aes != null ? outbuffer.Length : readLen);
                                 fw.Flush();
                             }
                         }
@@ -1463,10 +1466,11 @@ namespace calriVio.Core.BackupDecryption
             }
             catch (Exception ex)
             {
-                // Errors are only logged, and the target file is left as written.
+                // Errors are logged, and the partly written target file is removed.
                 Trace.TraceInformation("Extract source path:" + sourcePath);
                 Trace.TraceInformation("Extract target path:" + targetPath);
                 Trace.TraceInformation("ExtractSingleFileTotargetFile file exception:" + ex.Message);
+                FileTool.DeleteFile(targetPath, null);
             }
         }
 
