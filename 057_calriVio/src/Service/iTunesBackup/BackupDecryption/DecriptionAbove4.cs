@@ -255,6 +255,8 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                     return;
                 }
                 BuildTragetDir();
+                currentFile = 0;
+                totalFiles = 0;
 
                 var fileRecordList = PrepareProgressInfo();
                 if (fileRecordList != null && fileRecordList.Count > 0)
@@ -853,7 +855,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
             try
             {
                 // Opened with sharing, so files that another process holds open can still be read.
-                using (FileStream input = new FileStream(sourcePath,FileMode.Open,FileAccess.ReadWrite,FileShare.ReadWrite))
+                using (FileStream input = new FileStream(sourcePath,FileMode.Open,FileAccess.Read,FileShare.ReadWrite))
                 {
                 using (FileStream output = File.Create(targetPath))
                 {
@@ -867,6 +869,8 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
 
                         if (key == null || key.Length == 0)
                         {
+                            output.Dispose();
+                            FileTool.DeleteFile(targetPath);
                             return;
                         }
                         cbc = new AES_CBC(key, AES_CBC.ZERO_IV);
@@ -883,7 +887,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                         }
                         catch
                         {
-                            readcount = 0;
+                            throw;
                         }
                         if (readcount <= 0)
                             break;
@@ -1131,8 +1135,8 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
         }
 
         /// <summary>
-        /// Media files use one shared key from keys and get no padding trim. Errors are only
-        /// traced, and a partial target is left in place.
+        /// Media files use one shared key from keys and get no padding trim. Errors are traced,
+        /// and a partial target is removed.
         /// </summary>
         private void ExtractMediaFileTotargetFile(string sourcePath, string targetPath)
         {
@@ -1142,7 +1146,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
             }
             try
             {
-                using (FileStream input = new FileStream(sourcePath, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+                using (FileStream input = new FileStream(sourcePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                 {
                 using (FileStream output = File.Create(targetPath))
                 {
@@ -1176,20 +1180,19 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                             tempbytes = new byte[20480];
                         }
                         int readcount = 0;
-                        int lastCount = readcount;
                         try
                         {
                             readcount = input.Read(tempbytes, 0, tempbytes.Length);
                         }
                         catch
                         {
-                            readcount = 0;
+                            throw;
                         }
                         if (readcount <= 0)
                             break;
                         if (cbc != null)
                         {
-                            decbytes = cbc.DecryptCBC(tempbytes, lastCount);
+                            decbytes = cbc.DecryptCBC(tempbytes, readcount);
                             if (tag)
                             {
                                  tempbytes = decbytes;
@@ -1200,7 +1203,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
 
                         if (tempbytes != null && tempbytes.Length != 0)
                         {
-                            output.Write(tempbytes, 0, tempbytes.Length);
+                            output.Write(tempbytes, 0, cbc != null ? tempbytes.Length : readcount);
                             output.Flush();
                         }
                     }                    
@@ -1213,6 +1216,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                 Trace.TraceInformation("Extract source path:" + sourcePath);
                 Trace.TraceInformation("Extract target path:" + targetPath);
                 Trace.TraceInformation("ExtractSingleFileTotargetFile file exception:" + ex.Message);
+                FileTool.DeleteFile(targetPath);
             }
         }
 
