@@ -293,7 +293,11 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                 int iterations = BigEndianBitConverter.ToInt32((byte[])Attrs["ITER"], 0);
                 if (this.isCancel)
                     return null;
-                return PBKF2Provider.GetProvider<HMACSHA1>(bytes, (byte[])Attrs["SALT"], iterations).GetBytes(32);
+                bKDF2DeriveBytes = PBKF2Provider.GetProvider<HMACSHA1>(bytes, (byte[])Attrs["SALT"], iterations);
+                byte[] passcodeKey = bKDF2DeriveBytes.GetBytes(32);
+                if (this.isCancel)
+                    return null;
+                return passcodeKey;
             }
             Trace.TraceInformation("DoubleSaltPassocode:esle not handler");
 
