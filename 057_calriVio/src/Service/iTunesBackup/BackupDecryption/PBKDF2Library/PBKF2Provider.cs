@@ -6,15 +6,14 @@ using System.Linq.Expressions;
 namespace calriVio.Service.iTunesBackup.BackupDecryption.PBKDF2Library
 {
     /// <summary>
-    /// Builds PBKDF2 derivers over a chosen HMAC. String inputs are encoded as ASCII, which turns
-    /// each non-ASCII character into '?'. Rfc2898DeriveBytes with a string password uses UTF-8
-    /// instead, so the two paths derive different keys for such passwords.
+    /// Builds PBKDF2 derivers over a chosen HMAC. String passwords are encoded as UTF-8, as
+    /// Rfc2898DeriveBytes does with a string password; string salts are encoded as ASCII.
     /// </summary>
     public class PBKF2Provider
     {
         public static PBKDF2DeriveBytes GetProvider<T>(String input, string salt, long iterationCount) where T : HMAC
         {
-            byte[] bytes = ASCIIEncoding.ASCII.GetBytes(input);
+            byte[] bytes = Encoding.UTF8.GetBytes(input);
             byte[] saltBytes = ASCIIEncoding.ASCII.GetBytes(salt);
             HMACPseudoRandomFunction<T> hMACPseudoRandomFunction = new HMACPseudoRandomFunction<T>(bytes);
             return new PBKDF2DeriveBytes(hMACPseudoRandomFunction, saltBytes, iterationCount);
@@ -22,7 +21,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption.PBKDF2Library
 
         public static PBKDF2DeriveBytes GetProvider<T>(String input, byte[] saltBytes, long iterationCount) where T : HMAC
         {
-            byte[] bytes = ASCIIEncoding.ASCII.GetBytes(input);
+            byte[] bytes = Encoding.UTF8.GetBytes(input);
             HMACPseudoRandomFunction<T> hMACPseudoRandomFunction = new HMACPseudoRandomFunction<T>(bytes);
             return new PBKDF2DeriveBytes(hMACPseudoRandomFunction, saltBytes, iterationCount);
         }
