@@ -203,7 +203,7 @@ namespace calriVio.Cloud.iCloudManage.Connec2Server
             {
                 // Captures text between square brackets, e.g. {"name":["too long"]} yields "too
                 // long" once quotes are stripped.
-                Regex regex = new Regex(@"\[([^\}]*)\]");
+                Regex regex = new Regex(@"\[([^\]]*)\]");
                 MatchCollection errCollection = null;
                 try
                 {

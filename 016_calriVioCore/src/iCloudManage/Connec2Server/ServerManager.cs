@@ -203,11 +203,10 @@ namespace calriVio.Core.iCloudManage.Connec2Server
 
             if (!string.IsNullOrEmpty(strMsg))
             {
-                // The pattern captures text from a "[" to a "]" with no "}" in between, and it is
-                // greedy. For {"email":["The email is invalid."]} the group is "The email is
-                // invalid." with its quotes, which the cleanup then reduces to The email is
-                // invalid.
-                Regex reg = new Regex(@"\[([^\}]*)\]");
+                // The pattern captures the text of each "[" ... "]" pair, one match per field. For
+                // {"email":["The email is invalid."]} the group is "The email is invalid." with its
+                // quotes, which the cleanup then reduces to The email is invalid.
+                Regex reg = new Regex(@"\[([^\]]*)\]");
                 MatchCollection mc = null;
                 try
                 {
