@@ -34,11 +34,10 @@ namespace calriVio.Core.iCloudManage.Models
                 public string recordType { get; set; }
 
                 /// <summary>
-                /// Typed int, while PhotoRecordModel keeps recordChangeTag as a string; a tag that
-                /// is not a JSON number fails deserialization here.
+                /// A string, as in PhotoRecordModel: the service sends the tag as text.
                 /// </summary>
                 [DataMember(Name = "recordChangeTag")]
-                public int recordChangeTag { get; set; }
+                public string recordChangeTag { get; set; }
 
                 /// <summary>
                 /// The members from albumName through positionValue have no DataMember, so the
