@@ -32,9 +32,9 @@ namespace calriVio.DBv15.iOSDeviceDb.BookMark
         /// </summary>
         public void ClearTable()
         {
-            this.Db.Deleteable<Entity.BookmarkEntity.bookmarks>().Where(p=>p.deletable==1);
-            this.Db.Deleteable<Entity.BookmarkEntity.bookmark_title_words>();
-            this.Db.Deleteable<Entity.BookmarkEntity.folder_ancestors>().In(it => it.folder_id, this.Db.Queryable<Entity.BookmarkEntity.bookmarks>().Where(i=> i.deletable != 0).Select(p=>p.id));
+            this.Db.Deleteable<Entity.BookmarkEntity.folder_ancestors>().In(it => it.folder_id, this.Db.Queryable<Entity.BookmarkEntity.bookmarks>().Where(i=> i.deletable != 0).Select(p=>p.id)).ExecuteCommand();
+            this.Db.Deleteable<Entity.BookmarkEntity.bookmarks>().Where(p=>p.deletable==1).ExecuteCommand();
+            this.Db.Deleteable<Entity.BookmarkEntity.bookmark_title_words>().ExecuteCommand();
         }
         /// <summary>
         /// 获取bookmark 数据

@@ -26,10 +26,10 @@ namespace calriVio.DBv12.iOSDeviceDb.BookMark
 
         public void ClearTable()
         {
-            this.Db.Deleteable<bookmarks>().Where(p => p.deletable == 1);
-            this.Db.Deleteable<bookmark_title_words>();
             this.Db.Deleteable<folder_ancestors>().In<ISugarQueryable<long>>(it => it.folder_id,
-                this.Db.Queryable<bookmarks>().Where(i => i.deletable != 0).Select(p => p.id));
+                this.Db.Queryable<bookmarks>().Where(i => i.deletable != 0).Select(p => p.id)).ExecuteCommand();
+            this.Db.Deleteable<bookmarks>().Where(p => p.deletable == 1).ExecuteCommand();
+            this.Db.Deleteable<bookmark_title_words>().ExecuteCommand();
         }
 
         public List<bookmarksModel> GetBookMarks()
