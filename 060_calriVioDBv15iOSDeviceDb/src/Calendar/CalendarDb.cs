@@ -118,7 +118,8 @@ namespace calriVio.DBv15.iOSDeviceDb.Calendar
         public List<DB.iOSModel.CalendarModel.AlarmModel> GetAlarms(long calendaritem_owner_id)
         {
             return (List<DB.iOSModel.CalendarModel.AlarmModel>)DB.DataAccessBase.Database.DbContext
-                .iOSEntityToModel<List<DB.iOSModel.CalendarModel.AlarmModel>>(Db.Queryable<calriVio.DBv15.Entity.CalendarEntity.Alarm>().ToList());
+                .iOSEntityToModel<List<DB.iOSModel.CalendarModel.AlarmModel>>(Db.Queryable<calriVio.DBv15.Entity.CalendarEntity.Alarm>()
+                .Where("calendaritem_owner_id = @ownerId", new { ownerId = calendaritem_owner_id }).ToList());
         }
 
         /// <summary>

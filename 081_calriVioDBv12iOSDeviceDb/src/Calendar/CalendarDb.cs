@@ -81,7 +81,8 @@ namespace calriVio.DBv12.iOSDeviceDb.Calendar
 
         public List<AlarmModel> GetAlarms(long calendaritem_owner_id)
         {
-            return iOSEntityToModel<List<AlarmModel>>(Db.Queryable<CalendarEntity.Alarm>().ToList());
+            return iOSEntityToModel<List<AlarmModel>>(Db.Queryable<CalendarEntity.Alarm>()
+                .Where("calendaritem_owner_id = @ownerId", new { ownerId = calendaritem_owner_id }).ToList());
         }
 
         public List<StoreModel> GetStores()
