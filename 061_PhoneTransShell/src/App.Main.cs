@@ -275,6 +275,7 @@ namespace PhoneTrans.Shell
                     }
                 }
 
+                eventLog.Dispose();
                 if (builder.Length > 0)
                     Trace.TraceWarning(builder.ToString());
             }, "WriteSystemLogThread");
