@@ -662,6 +662,8 @@ namespace PhoneTrans.Shell
         public string RegisterHook()
         {
             IntPtr hwnd = new WindowInteropHelper(Application.Current.MainWindow).Handle;
+            if (_hwndSourcehook != null)
+                HwndSource.FromHwnd(hwnd).RemoveHook(_hwndSourcehook);
             _hwndSourcehook = new HwndSourceHook(WndProc);
             HwndSource.FromHwnd(hwnd).AddHook(_hwndSourcehook);
             Trace.TraceInformation("RegisterHook");
@@ -979,6 +981,10 @@ namespace PhoneTrans.Shell
                     profilePath);
                 GoogleTracing.TracingUserAction.getInstence().CreateActionToAnayticsLibrary(GoogleTracing.CategoryEnum.App_Install, "Launch Installation Package", "");
                 DownloadComponentTool.OpenDownloadWindow(profileModel.ProjectName, profilePath, downloads);
+            }
+            else
+            {
+                Application.Current.Dispatcher.Invoke(new Action(UnRegisterHook));
             }
         }
 
