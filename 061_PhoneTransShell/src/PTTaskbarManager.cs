@@ -116,10 +116,11 @@ namespace PhoneTrans.Shell
                     {
                         if ((TaskbarList._taskbarList == null))
                         {
-                            TaskbarList._taskbarList = ((ITaskbarList4)(new CTaskbarList()));
+                            ITaskbarList4 taskbarList = ((ITaskbarList4)(new CTaskbarList()));
                             // HrInit is called exactly once, right after creation, before the
                             // interface's other methods are used through Instance.
-                            TaskbarList._taskbarList.HrInit();
+                            taskbarList.HrInit();
+                            TaskbarList._taskbarList = taskbarList;
                         }
                     }
                 }
