@@ -276,7 +276,7 @@ namespace PhoneTrans.Shell
                 }
 
                 eventLog.Dispose();
-                if (builder.Length > 0)
+                if (builder.Length > Environment.NewLine.Length)
                     Trace.TraceWarning(builder.ToString());
             }, "WriteSystemLogThread");
         }

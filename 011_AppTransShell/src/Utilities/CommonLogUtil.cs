@@ -120,7 +120,8 @@ namespace AppTrans.Shell.Utilities
                         output.AppendLine("System log: " + eventsLog[i].Message);
                     }
                 }
-                if (output.Length > 0)
+                eventLog.Dispose();
+                if (output.Length > Environment.NewLine.Length)
                 {
                     Trace.TraceInformation(output.ToString());
                 }

@@ -156,7 +156,8 @@ namespace PhoneTrans.Shell.Utilities
                     }
                     messageBuilder.AppendLine("System log: " + myEventLogEntryCol[i].Message);
                 }
-                if (messageBuilder.Length > 0)
+                myEventLog.Dispose();
+                if (messageBuilder.Length > Environment.NewLine.Length)
                 {
                     Trace.TraceInformation(messageBuilder.ToString());
                 }
