@@ -49,7 +49,9 @@ namespace PhoneTrans.Shell.Utilities
                 if (!string.IsNullOrEmpty(args))
                 {
                     startInfo.Arguments = args;
-                    Process.Start(startInfo);
+                    using (Process.Start(startInfo))
+                    {
+                    }
                 }
             }
             else
