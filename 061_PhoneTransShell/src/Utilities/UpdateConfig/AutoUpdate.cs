@@ -106,9 +106,14 @@ namespace PhoneTrans.Shell.Utilities.UpdateConfig
         {
 #if MISSING_IDEVICECONFIG
             var deviceConfigSaveFile = calriVio.iDeviceConfig.Utilities.GetConfigDevicePath();
-            if (FileTool.DeleteFile(deviceConfigSaveFile))
+            var tempSaveFile = deviceConfigSaveFile + ".download";
+            if (FileTool.DeleteFile(tempSaveFile))
             {
-                var downloadRslt = new Downloader().Download(_updateModelsUrl, deviceConfigSaveFile);
+                var downloadRslt = new Downloader().Download(_updateModelsUrl, tempSaveFile);
+                if (downloadRslt && File.Exists(tempSaveFile) && FileTool.DeleteFile(deviceConfigSaveFile))
+                {
+                    File.Move(tempSaveFile, deviceConfigSaveFile);
+                }
             }
 #endif
         }
