@@ -229,7 +229,8 @@ namespace PhoneTrans.Shell
                 else
                 {
                     IsHasAccountHead = false;
-                    HeadText = AccountManage.Instance.AccountInfo.user.nickname.Substring(0, 1).ToUpper();
+                    var nickname = AccountManage.Instance.AccountInfo.user.nickname;
+                    HeadText = string.IsNullOrEmpty(nickname) ? "" : nickname.Substring(0, 1).ToUpper();
                 }
             }
             else

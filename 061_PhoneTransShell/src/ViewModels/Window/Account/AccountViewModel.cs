@@ -462,7 +462,7 @@ namespace PhoneTrans.Shell.ViewModels.Window.Account
             IsFreeTrial = AccountInfo.IsFreeTrial;//判断是否为免费版
             // The avatar placeholder is the first character of the nickname, upper-cased; for
             // example "alice" gives "A".
-            HeadText = AccountInfo.user.nickname.Substring(0, 1).ToUpper();//头像文本
+            HeadText = string.IsNullOrEmpty(AccountInfo.user.nickname) ? "" : AccountInfo.user.nickname.Substring(0, 1).ToUpper();//头像文本
 
             // The plan name comes from the order when there is one; a missing order or empty name
             // falls back to the software name resource.
