@@ -132,6 +132,15 @@ namespace calriVio.CustomControl.Controls
         static void OnPropertyChanged(System.Windows.DependencyObject d, System.Windows.DependencyPropertyChangedEventArgs e)
         {
             var ch = d as CustomComboBox;
+            var oldItems = e.OldValue as ObservableCollection<CbxBaseData>;
+            if (oldItems != null)
+            {
+                oldItems.CollectionChanged -= ch.ChekedItems_CollectionChanged;
+                foreach (var p in oldItems)
+                {
+                    p.PropertyChanged -= ch.P_PropertyChanged;
+                }
+            }
             ch.ReBindingListBox();
         }
 
@@ -141,7 +150,7 @@ namespace calriVio.CustomControl.Controls
             // measures and lays out the list a second time after the ComboBox items are rebound.
             ChekedItems.CollectionChanged += ChekedItems_CollectionChanged;
             this.Name = "adg";
-            _ListBox = this.Template.FindName("PART_ListBox", this) as System.Windows.Controls.ListBox;
+            _ListBox = this.Template?.FindName("PART_ListBox", this) as System.Windows.Controls.ListBox;
             InitSelectItem();
             if (_ListBox != null)
             {
@@ -260,7 +269,10 @@ namespace calriVio.CustomControl.Controls
                     {
                         member.IsTarCheck = false;
                         ChekedItem = member;
-                        _ListBox.ItemsSource = CreateOtherList();
+                        if (_ListBox != null)
+                        {
+                            _ListBox.ItemsSource = CreateOtherList();
+                        }
                     }
                     else
                     {
@@ -280,7 +292,10 @@ namespace calriVio.CustomControl.Controls
                     {
                         member.IsCheck = false;
                         ChekedItem = member;
-                        _ListBox.ItemsSource = CreateOtherList();
+                        if (_ListBox != null)
+                        {
+                            _ListBox.ItemsSource = CreateOtherList();
+                        }
                     }
                     else
                     {

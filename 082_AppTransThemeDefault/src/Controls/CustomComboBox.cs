@@ -97,16 +97,25 @@ namespace AppTrans.Theme.Default.Controls
         private static void OnPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             CustomComboBox myc = d as CustomComboBox;
+            var oldItems = e.OldValue as ObservableCollection<CbxBaseData>;
+            if (oldItems != null)
+            {
+                oldItems.CollectionChanged -= myc.ChekedItems_CollectionChanged;
+                foreach (var p in oldItems)
+                {
+                    p.PropertyChanged -= myc.P_PropertyChanged;
+                }
+            }
             myc.ReBindingListBox();
         }
 
         private void ReBindingListBox()
         {
-            // Each call adds one more handler, and handlers on the previous collection stay
-            // attached.
+            // Each call adds one more handler; OnPropertyChanged has already removed those on the
+            // previous collection.
             ChekedItems.CollectionChanged += ChekedItems_CollectionChanged;
             Name = "adg";
-            _ListBox = Template.FindName("PART_ListBox", this) as ListBox;
+            _ListBox = Template?.FindName("PART_ListBox", this) as ListBox;
             InitSelectItem();
             if (_ListBox != null)
             {
@@ -231,7 +240,10 @@ namespace AppTrans.Theme.Default.Controls
                             // clears its target flag.
                             item.IsTarCheck = false;
                             ChekedItem = item;
-                            _ListBox.ItemsSource = CreateOtherList();
+                            if (_ListBox != null)
+                            {
+                                _ListBox.ItemsSource = CreateOtherList();
+                            }
                         }
                         else
                         {
@@ -256,7 +268,10 @@ namespace AppTrans.Theme.Default.Controls
                         {
                             item.IsCheck = false;
                             ChekedItem = item;
-                            _ListBox.ItemsSource = CreateOtherList();
+                            if (_ListBox != null)
+                            {
+                                _ListBox.ItemsSource = CreateOtherList();
+                            }
                         }
                         else
                         {
