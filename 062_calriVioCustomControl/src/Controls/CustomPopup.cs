@@ -32,6 +32,7 @@ namespace calriVio.CustomControl.Controls
             // Window hooks need the visual tree, which is only available once the popup has
             // loaded.
             Loaded += pup_Loaded;
+            Unloaded += pup_Unloaded;
         }
 
         /// <summary>
@@ -69,11 +70,27 @@ namespace calriVio.CustomControl.Controls
             {
                 (winobj as Window).LocationChanged -= PositionChanged;
                 (winobj as Window).SizeChanged -= PositionChanged;
+                _hostWindow = winobj as Window;
                 if(IsPositionUpdate)
                 {
                     (winobj as Window).LocationChanged += PositionChanged;
                     (winobj as Window).SizeChanged += PositionChanged;
                 }
+            }
+        }
+
+        private Window _hostWindow;
+
+        /// <summary>
+        /// Detaches the window handlers when the popup leaves the tree; Loaded attaches them again.
+        /// </summary>
+        private void pup_Unloaded(object sender, RoutedEventArgs e)
+        {
+            if(_hostWindow != null)
+            {
+                _hostWindow.LocationChanged -= PositionChanged;
+                _hostWindow.SizeChanged -= PositionChanged;
+                _hostWindow = null;
             }
         }
         /// <summary>
