@@ -10,6 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Text;
+using System.Globalization;
 
 namespace calriVio.CustomControl.Controls
 {
@@ -49,23 +50,23 @@ namespace calriVio.CustomControl.Controls
             // Starts just right of the top-left corner. Each "c0,0 ..." is a relative cubic curve
             // whose first control point is the current point, which bends the path around a corner
             // of the given radius.
-            str.Append(string.Format("M{0},0 ", tl_r));
-            str.Append(string.Format("c0,0 -{0},0 -{1},{2} ", tl_r, tl_r, tl_r));
+            str.Append(string.Format(CultureInfo.InvariantCulture, "M{0},0 ", tl_r));
+            str.Append(string.Format(CultureInfo.InvariantCulture, "c0,0 -{0},0 -{1},{2} ", tl_r, tl_r, tl_r));
             // Left side: with radii of 10 and the example above, 54-10-10-6 = 28, taking the path
             // from y 10 to y 38.
-            str.Append(string.Format("l0,{0} ", rb_h - tl_r - bl_r - arrow_h));
-            str.Append(string.Format("c0,0 0,{0} {1},{2} ", bl_r, bl_r, bl_r));
-            str.Append(string.Format("l{0},0 ", (rb_w - bl_r - br_r - arrow_w) / 2));
+            str.Append(string.Format(CultureInfo.InvariantCulture, "l0,{0} ", rb_h - tl_r - bl_r - arrow_h));
+            str.Append(string.Format(CultureInfo.InvariantCulture, "c0,0 0,{0} {1},{2} ", bl_r, bl_r, bl_r));
+            str.Append(string.Format(CultureInfo.InvariantCulture, "l{0},0 ", (rb_w - bl_r - br_r - arrow_w * 2) / 2));
             // The arrow: down arrow_h*2 while moving arrow_w to the right, then back up the same
             // distance, so the tip lands ArrowHeight below the bottom edge.
-            str.Append(string.Format("l{0},{1} {2},-{3} ", arrow_w, arrow_h * 2, arrow_w, arrow_h * 2));
-            str.Append(string.Format("l{0},0 ", (rb_w - bl_r - br_r - arrow_w) / 2));
-            str.Append(string.Format("c0,0 {0},0 {1},-{2} ", br_r, br_r, br_r));
+            str.Append(string.Format(CultureInfo.InvariantCulture, "l{0},{1} {2},-{3} ", arrow_w, arrow_h * 2, arrow_w, arrow_h * 2));
+            str.Append(string.Format(CultureInfo.InvariantCulture, "l{0},0 ", (rb_w - bl_r - br_r - arrow_w * 2) / 2));
+            str.Append(string.Format(CultureInfo.InvariantCulture, "c0,0 {0},0 {1},-{2} ", br_r, br_r, br_r));
             // Right side: climbs the same length as the left side, using the right-hand radii.
-            str.Append(string.Format("l0,-{0} ", rb_h - br_r - tr_r - arrow_h));
+            str.Append(string.Format(CultureInfo.InvariantCulture, "l0,-{0} ", rb_h - br_r - tr_r - arrow_h));
             // The final top-right curve ends at y 0, and "z" closes the path back to the start
             // point.
-            str.Append(string.Format("c0,0 0,-{0} -{1},-{2}z", tr_r, tr_r, tr_r));
+            str.Append(string.Format(CultureInfo.InvariantCulture, "c0,0 0,-{0} -{1},-{2}z", tr_r, tr_r, tr_r));
 
             // Insets the content by the stroke width, and keeps it clear of the arrow by adding
             // the full ArrowHeight to the bottom; with defaults, 3 plus 12 gives a bottom margin
@@ -103,7 +104,7 @@ namespace calriVio.CustomControl.Controls
             set { SetValue(ArrowWidthProperty, value); }
         }
         public static readonly DependencyProperty ArrowWidthProperty =
-           DependencyProperty.Register("ArrowWidth", typeof(double), typeof(CustomRadioButton), new PropertyMetadata(28.0, ArrowHightChanged));
+           DependencyProperty.Register("ArrowWidth", typeof(double), typeof(CustomRadioButton), new PropertyMetadata(28.0));
 
         // 提示正方形边框粗细
         public double StrokeThickness
