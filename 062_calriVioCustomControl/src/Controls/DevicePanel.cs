@@ -56,14 +56,14 @@ namespace calriVio.CustomControl.Controls
         }
 
         /// <summary>
-        /// The default collection is created once at registration, so every DevicePanel that never
-        /// sets ModuleCollection shares that one instance. The callback runs only when the property
+        /// The registered default is null; each DevicePanel gets its own collection in its
+        /// constructor. The callback runs only when the property
         /// value is replaced, not when items are added; item changes reach SetNodata through
         /// ModuleCollection_CollectionChanged.
         /// </summary>
         public static readonly DependencyProperty ModuleCollectionProperty = DependencyProperty.Register(
             "ModuleCollection", typeof(ObservableCollection<CbxBaseData>),
-            typeof(DevicePanel), new PropertyMetadata(new ObservableCollection<CbxBaseData>(), CollectionChanged));
+            typeof(DevicePanel), new PropertyMetadata(null, CollectionChanged));
 
         public ObservableCollection<CbxBaseData> ModuleCollection
         {
@@ -207,29 +207,42 @@ namespace calriVio.CustomControl.Controls
                 new FrameworkPropertyMetadata(typeof(DevicePanel)));
         }
 
+        public DevicePanel()
+        {
+            SetCurrentValue(ModuleCollectionProperty, new ObservableCollection<CbxBaseData>());
+        }
+
         /// <summary>
         /// Unlike OnApplyTemplate and the DataContext path, this path runs for every PanelType.
         /// </summary>
         private static void CollectionChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var pl = d as DevicePanel;
+            var old = e.OldValue as ObservableCollection<CbxBaseData>;
+            if (old != null)
+            {
+                old.CollectionChanged -= pl.ModuleCollection_CollectionChanged;
+            }
             pl.CreateChangedEvent();
         }
 
         private void CreateChangedEvent()
         {
-            this.ModuleCollection.CollectionChanged -= ModuleCollection_CollectionChanged;
-            this.ModuleCollection.CollectionChanged += ModuleCollection_CollectionChanged;
-            this.ModuleCollection.CollectionChanged += ModuleCollection_CollectionChanged;
+            if (this.ModuleCollection != null)
+            {
+                this.ModuleCollection.CollectionChanged -= ModuleCollection_CollectionChanged;
+                this.ModuleCollection.CollectionChanged += ModuleCollection_CollectionChanged;
+            }
             // Before a template is applied only the collection handler is attached; the part
             // lookups and the refresh wait for OnApplyTemplate.
-            if (Template != null)
+            if (Template != null && _moduleInfoDescription != null && _insideModuleInfoDescription != null)
             {
                 _CheckBox = Template.FindName("Custom_CBX", this) as CustomComboBox;
                 if (_CheckBox != null)
                 {
                     _CheckBox.Measure(new Size());
                     _CheckBox.UpdateLayout();
+                    _CheckBox.SelectionChanged -= CheckBox_SelectionChanged;
                     _CheckBox.SelectionChanged += CheckBox_SelectionChanged;
                 }
                 SetNodata();
@@ -311,6 +324,7 @@ namespace calriVio.CustomControl.Controls
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
+            DataContextChanged -= DevicePanel_DataContextChanged;
             DataContextChanged += DevicePanel_DataContextChanged;
             _moduleInfoDescription = Template.FindName("text_ModuleInfoDescription", this) as TextBlock;
             _insideModuleInfoDescription = Template.FindName("text_InsideModuleInfoDescription", this) as TextBlock;
@@ -325,13 +339,18 @@ namespace calriVio.CustomControl.Controls
             // SetNodata is not called for them here.
             if (PanelType == PanelTypeEnum.Device)
             {
-                this.ModuleCollection.CollectionChanged += ModuleCollection_CollectionChanged;
+                if (this.ModuleCollection != null)
+                {
+                    this.ModuleCollection.CollectionChanged -= ModuleCollection_CollectionChanged;
+                    this.ModuleCollection.CollectionChanged += ModuleCollection_CollectionChanged;
+                }
 
                 _CheckBox = Template.FindName("Custom_CBX", this) as CustomComboBox;
                 if (_CheckBox != null)
                 {
                     _CheckBox.Measure(new Size());
                     _CheckBox.UpdateLayout();
+                    _CheckBox.SelectionChanged -= CheckBox_SelectionChanged;
                     _CheckBox.SelectionChanged += CheckBox_SelectionChanged;
                 }
                 SetNodata();
@@ -350,13 +369,18 @@ namespace calriVio.CustomControl.Controls
             }
             if (PanelType == PanelTypeEnum.Device)
             {
-                this.ModuleCollection.CollectionChanged += ModuleCollection_CollectionChanged;
+                if (this.ModuleCollection != null)
+                {
+                    this.ModuleCollection.CollectionChanged -= ModuleCollection_CollectionChanged;
+                    this.ModuleCollection.CollectionChanged += ModuleCollection_CollectionChanged;
+                }
 
                 _CheckBox = Template.FindName("Custom_CBX", this) as CustomComboBox;
                 if (_CheckBox != null)
                 {
                     _CheckBox.Measure(new Size());
                     _CheckBox.UpdateLayout();
+                    _CheckBox.SelectionChanged -= CheckBox_SelectionChanged;
                     _CheckBox.SelectionChanged += CheckBox_SelectionChanged;
                 }
                 SetNodata();

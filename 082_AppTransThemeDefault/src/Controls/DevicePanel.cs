@@ -20,6 +20,11 @@ namespace AppTrans.Theme.Default.Controls
             DefaultStyleKeyProperty.OverrideMetadata(typeof(DevicePanel), new FrameworkPropertyMetadata(typeof(DevicePanel)));
         }
 
+        public DevicePanel()
+        {
+            SetCurrentValue(ModuleCollectionProperty, new ObservableCollection<CbxBaseData>());
+        }
+
         #region 事件注册
         /// <summary>
         /// The registered event name is "select". It bubbles, so ancestors can handle it without
@@ -34,7 +39,11 @@ namespace AppTrans.Theme.Default.Controls
         #endregion
 
         #region 属性注册
-        public static readonly DependencyProperty ModuleCollectionProperty = DependencyProperty.Register("ModuleCollection", typeof(ObservableCollection<CbxBaseData>), typeof(DevicePanel), new PropertyMetadata(new ObservableCollection<CbxBaseData>(), new PropertyChangedCallback(CollectionChanged)));
+        /// <summary>
+        /// The registered default is null; each DevicePanel gets its own collection in its
+        /// constructor.
+        /// </summary>
+        public static readonly DependencyProperty ModuleCollectionProperty = DependencyProperty.Register("ModuleCollection", typeof(ObservableCollection<CbxBaseData>), typeof(DevicePanel), new PropertyMetadata(null, new PropertyChangedCallback(CollectionChanged)));
         public ObservableCollection<CbxBaseData> ModuleCollection
         {
             get { return (ObservableCollection<CbxBaseData>)GetValue(ModuleCollectionProperty); }
@@ -147,24 +156,30 @@ namespace AppTrans.Theme.Default.Controls
         private CustomComboBox _CheckBox = null;
         private Button _HelpBtn = null;
         /// <summary>
-        /// Runs when ModuleCollection is given a new value, not for the registered default.
+        /// Runs when ModuleCollection is given a new value; the previous collection is unhooked.
         /// </summary>
         private static void CollectionChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var curDevicePanel = d as DevicePanel;
+            var old = e.OldValue as ObservableCollection<CbxBaseData>;
+            if (old != null)
+            {
+                old.CollectionChanged -= curDevicePanel.ModuleCollection_CollectionChanged;
+            }
             curDevicePanel.CreateChangedEvent();
         }
         private void CreateChangedEvent()
         {
             // 此处需要注意一点： 在ModuleCollectionProperty被重新赋值，因为有关联 属性，该回调事件会立刻执行。但是此时访问 界面中的控件，取到的值为空。
             // 具体请见 Template.FindName函数 内部完成一次模板应用，才能所有控件赋值完成。
-            this.ModuleCollection.CollectionChanged -= ModuleCollection_CollectionChanged;
-            this.ModuleCollection.CollectionChanged += ModuleCollection_CollectionChanged;
-            // 重复添加项会让函数执行多次
-            this.ModuleCollection.CollectionChanged += ModuleCollection_CollectionChanged;
-            // Without a template there are no parts to look up. SetNodata then reads the text
-            // blocks found in OnApplyTemplate.
-            if (this.Template != null)
+            if (this.ModuleCollection != null)
+            {
+                this.ModuleCollection.CollectionChanged -= ModuleCollection_CollectionChanged;
+                this.ModuleCollection.CollectionChanged += ModuleCollection_CollectionChanged;
+            }
+            // Without a template, or before OnApplyTemplate has found the text blocks, there is
+            // nothing to refresh. SetNodata then reads the text blocks found in OnApplyTemplate.
+            if (this.Template != null && _moduleInfoDescription != null && _insideModuleInfoDescription != null)
             {
                 _CheckBox = this.Template.FindName("Custom_CBX", this) as CustomComboBox;
                 if (_CheckBox != null)
@@ -173,6 +188,7 @@ namespace AppTrans.Theme.Default.Controls
                     // its state.
                     _CheckBox.Measure(new Size());
                     _CheckBox.UpdateLayout();
+                    _CheckBox.SelectionChanged -= CheckBox_SelectionChanged;
                     _CheckBox.SelectionChanged += CheckBox_SelectionChanged;
                 }
                 this.SetNodata();
@@ -242,6 +258,7 @@ namespace AppTrans.Theme.Default.Controls
         public override void OnApplyTemplate()
         {
             base.OnApplyTemplate();
+            this.DataContextChanged -= DevicePanel_DataContextChanged;
             this.DataContextChanged += DevicePanel_DataContextChanged;
             _moduleInfoDescription = this.Template.FindName("text_ModuleInfoDescription", this) as TextBlock;
             _insideModuleInfoDescription = this.Template.FindName("text_InsideModuleInfoDescription", this) as TextBlock;
@@ -255,13 +272,18 @@ namespace AppTrans.Theme.Default.Controls
                 case PanelTypeEnum.ConnectBox:
                     // Subscribes to the collection instance current at this moment. A collection
                     // assigned later is handled by CollectionChanged.
-                    this.ModuleCollection.CollectionChanged += ModuleCollection_CollectionChanged;
+                    if (this.ModuleCollection != null)
+                    {
+                        this.ModuleCollection.CollectionChanged -= ModuleCollection_CollectionChanged;
+                        this.ModuleCollection.CollectionChanged += ModuleCollection_CollectionChanged;
+                    }
                     // 在改属性修改时 ，如果页面是重新构建，这里也要刷新
                     _CheckBox = this.Template.FindName("Custom_CBX", this) as CustomComboBox;
                     if (_CheckBox != null)
                     {
                         _CheckBox.Measure(new Size());
                         _CheckBox.UpdateLayout();
+                        _CheckBox.SelectionChanged -= CheckBox_SelectionChanged;
                         _CheckBox.SelectionChanged += CheckBox_SelectionChanged;
                     }
                     this.SetNodata();
@@ -284,13 +306,18 @@ namespace AppTrans.Theme.Default.Controls
             switch (PanelType)
             {
                 case PanelTypeEnum.ConnectBox:
-                    this.ModuleCollection.CollectionChanged += ModuleCollection_CollectionChanged;
+                    if (this.ModuleCollection != null)
+                    {
+                        this.ModuleCollection.CollectionChanged -= ModuleCollection_CollectionChanged;
+                        this.ModuleCollection.CollectionChanged += ModuleCollection_CollectionChanged;
+                    }
                     // 在改属性修改时 ，如果页面是重新构建，这里也要刷新
                     _CheckBox = this.Template.FindName("Custom_CBX", this) as CustomComboBox;
                     if (_CheckBox != null)
                     {
                         _CheckBox.Measure(new Size());
                         _CheckBox.UpdateLayout();
+                        _CheckBox.SelectionChanged -= CheckBox_SelectionChanged;
                         _CheckBox.SelectionChanged += CheckBox_SelectionChanged;
                     }
                     this.SetNodata();
