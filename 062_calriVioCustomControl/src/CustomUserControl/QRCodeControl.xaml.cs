@@ -242,15 +242,16 @@ namespace calriVio.CustomControl.CustomUserControl
                 // degrees, repeating until StopWiFiConnectingAnimation removes the animation.
                 P_CircleIMG_TT.BeginAnimation(RotateTransform.AngleProperty, rotateAnimation);
             });
-            // Cleared before the loop starts; the loop exits only once StopWiFiConnectingAnimation
-            // sets it true, and it is checked after each 600 ms sleep.
+            // Cleared before the loop starts; the loop exits once StopWiFiConnectingAnimation
+            // sets it true or a newer loop has started, and both are checked after each 600 ms sleep.
             isStopAnimation = false;
+            int generation = Interlocked.Increment(ref animationGeneration);
             FunctionInvoke.InvokeByTaskFactory(() =>
             {
                 while (true)
                 {
                     Thread.Sleep(600);
-                    if (true == isStopAnimation) break;
+                    if (true == isStopAnimation || generation != Thread.VolatileRead(ref animationGeneration)) break;
                     // Frames advance every 600 ms. Starting from 0, the index goes 1, 2, 3, and
                     // then the reset below makes it -1, so the next step shows 0, giving the cycle
                     // 1, 2, 3, 0.
@@ -269,6 +270,7 @@ namespace calriVio.CustomControl.CustomUserControl
         }
         private int imageIndex = 0;
         private bool isStopAnimation = false;
+        private int animationGeneration = 0;
         /// <summary>
         /// 停止Wifi连接中动画
         /// </summary>

@@ -62,6 +62,7 @@ namespace AppTrans.Theme.Default.CustomUserControl
         ImageSource[] connectingIMG;
         int imageIndex;
         bool isStopAnimation;
+        int animationGeneration;
 
         #endregion
 
@@ -235,17 +236,18 @@ namespace AppTrans.Theme.Default.CustomUserControl
             // Start Animation
 
             isStopAnimation = false;
+            int generation = System.Threading.Interlocked.Increment(ref animationGeneration);
 
-            // A background loop steps the Wi-Fi image every 600 ms until isStopAnimation is set.
-            // The flag is only checked after each sleep, so up to one more frame may be drawn
-            // after a stop.
+            // A background loop steps the Wi-Fi image every 600 ms until isStopAnimation is set or
+            // a newer loop has started. Both are only checked after each sleep, so up to one more
+            // frame may be drawn after a stop.
             FunctionInvoke.InvokeByTaskFactory(() =>
             {
                 while (true)
                 {
                     System.Threading.Thread.Sleep(600);
 
-                    if (isStopAnimation)
+                    if (isStopAnimation || generation != System.Threading.Thread.VolatileRead(ref animationGeneration))
                     {
                         break;
                     }
