@@ -25,6 +25,7 @@ namespace Shared.BasicData
             var target = tNew as UniversalBase;
             target.RiginalData = this.RiginalData;
             target.RiginalDataSerialized = this.RiginalDataSerialized;
+            target.RiginalMessageData = this.RiginalMessageData;
         }
     }
 }
