@@ -20,9 +20,9 @@ namespace Shared.BasicData
 
         /// <summary>
         /// Builds fresh HistoryModel objects field by field; CountryCode, Originated and the
-        /// entry's RiginalData are not carried over. CallType is assigned before Type, so the Type
-        /// setter runs last and the copy ends with the same pair as the source even when the two
-        /// disagree, for example CallType "5" with Type CanceledCall.
+        /// entry's RiginalData are not carried over. CallType is assigned before Type and written
+        /// again if the Type setter replaced it, so the copy ends with the same pair as the source
+        /// even when the two disagree, for example CallType "5" with Type CanceledCall.
         /// </summary>
         public static UniversalCallHistory Clone(UniversalCallHistory source)
         {
@@ -45,6 +45,10 @@ namespace Shared.BasicData
                     Read = item.Read,
                     Type = item.Type,
                 };
+                if (his.CallType != item.CallType)
+                {
+                    his.CallType = item.CallType;
+                }
 
                 tRet.History.Add(his);
             }
