@@ -75,6 +75,7 @@ namespace Shared.BasicData
     /// One preview image of an attachment; its Width and Height are long here, while the
     /// attachment's are double.
     /// </summary>
+    [Serializable]
     public class UniversalNotePreviewAttachData : UniversalFileBase
     {
         public string Guid { get; set; }
