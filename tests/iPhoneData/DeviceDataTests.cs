@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using calriVio.Core.iPhoneConnector;
 using calriVio.Core.iPhoneData;
+using calriVio.Core.iPhoneData.Converter.ConvertTools;
 using System.Data.SQLite;
 using System.Text;
 using calriVio.Core.iPhoneData.CPod;
@@ -235,6 +236,28 @@ namespace Tests.iPhoneData
             Assert.Empty(pod.Tracks);
             Assert.False(pod.MediaDamage);
             Assert.False(File.Exists(Path.Combine(Media, "iTunes_Control", "iTunes", "iTunesCDB")));
+        }
+
+        [Fact]
+        public void AConversionWithoutFFmpeg_EndsWithEveryItemFailed()
+        {
+            // ffmpeg.exe is not shipped: no encode starts, yet the batch must end and report it.
+            var converter = MediaConverter.getInstence();
+            converter.ReInit();
+            converter.LoadDeviceSupportEntity(ConnectedDevice());
+            foreach (string song in new[] { "a.mp3", "b.mp3" })
+            {
+                File.WriteAllBytes(Path.Combine(_folder, song), new byte[100]);
+                converter.CreateConvertInfo(Path.Combine(_folder, song), false, true, false, true, Guid.NewGuid());
+            }
+            object[] counts = null;
+            MediaConverter.AllEncodeFinishedHandler finished = (id, parms) => counts = parms;
+            converter.AllEncodeFinishedEvent += finished;
+
+            converter.ConvertMedia(new Dictionary<string, object> { { "AudioFormat", "mp3" } });
+            converter.AllEncodeFinishedEvent -= finished;
+
+            Assert.Equal(new object[] { 0, 2, 0 }, counts);
         }
 
         [Fact]
