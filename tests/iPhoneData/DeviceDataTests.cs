@@ -91,6 +91,23 @@ namespace Tests.iPhoneData
             Assert.Equal(("/Books/Manual.pdf", MediaType.PDFBooks, 5000L), (manual.FilePath, manual.MediaType, manual.BookSize));
         }
 
+        [Fact]
+        public void TheBookList_KeepsThePurchases_WhenTheSyncListHasNoBooks()
+        {
+            DeviceFile("Books/Purchases/Novel.pdf", new byte[3000]);
+            PropertyListParser.SaveAsXml(new NSDictionary { { "Books", new NSArray(new NSDictionary { { "Name", "Novel" }, { "Persistent ID", "D4" }, { "Path", "Novel.pdf" } }) } },
+                new FileInfo(Path.Combine(Media, "Books", "Purchases", "Purchases.plist")));
+            Directory.CreateDirectory(Path.Combine(Media, "Books", "Sync"));
+            PropertyListParser.SaveAsXml(new NSDictionary { { "Version", 1 } }, new FileInfo(Path.Combine(Media, "Books", "Sync", "Books.plist")));
+            ConnectedDevice();
+
+            var manager = new IBookManager(CIPodManager.getInstance().GetCIPodByKey(Udid));
+            manager.GetiBooksByPlist();
+
+            Track novel = manager.BookTracks.Single();
+            Assert.Equal(("Novel", "/Books/Purchases/Novel.pdf", true), (novel.Title, novel.FilePath, novel.IsPurchaseFile));
+        }
+
         private void DeviceDatabase(string path, params string[] sql)
         {
             string local = DeviceFile(path, new byte[0]);
