@@ -278,6 +278,25 @@ namespace Tests.iPhoneData
         }
 
         [Fact]
+        public void TheTransferJournal_IsMadeOnTheFirstLoad()
+        {
+            string journal = Path.Combine(_folder, "Transaction.xml");
+
+            XMLOperating.Load(journal);
+
+            Assert.True(File.Exists(journal));
+            Assert.True(XMLOperating.SaveXML(new ImportFileModel(7, "Song.mp3", "NotStart", "DX3ABC123", "Song.mp3")));
+        }
+
+        [Fact]
+        public void ABlankTrackFromTheDesktopLibrary_KeepsItsPlayingTime()
+        {
+            var entry = new calriVio.Core.iTunes.Entity.Track { Location = "Song.mp3", Size = 4000000, Totaltime = 215000 };
+
+            Assert.Equal(215000u, calriVio.Core.iPhoneData.Transfer.Util.UtilTools.CreateBlankTrack(ref entry).Length);
+        }
+
+        [Fact]
         public void TheContactSync_DoesNotOpen_TheDeviceSyncServiceIsNotThere()
         {
             IPod pod = ConnectedDevice();
