@@ -117,6 +117,36 @@ namespace Tests.iOSDb
         }
 
         [Fact]
+        public void AClearedIOS15BookmarkStoreKeepsOnlyTheBookmarksThatMayNotBeDeleted()
+        {
+            using (var backup = new BackupFolder("15.4.1"))
+            {
+                backup.AddDatabase("HomeDomain", "Library/Safari/Bookmarks.db",
+                    "CREATE TABLE bookmarks (id INTEGER PRIMARY KEY AUTOINCREMENT, special_id INTEGER, parent INTEGER, type INTEGER, title TEXT, url TEXT, deletable INTEGER)",
+                    "CREATE TABLE bookmark_title_words (id INTEGER PRIMARY KEY, bookmark_id INTEGER, word TEXT, word_index INTEGER)",
+                    "CREATE TABLE folder_ancestors (id INTEGER PRIMARY KEY, folder_id INTEGER, ancestor_id INTEGER)",
+                    "INSERT INTO bookmarks (id, special_id, type, title, deletable) VALUES (1, 0, 1, 'Root', 0), (2, 0, 1, 'Trips', 1)",
+                    "INSERT INTO bookmarks (id, parent, type, title, url, deletable) VALUES (3, 2, 0, 'Maps', 'https://localhost/', 1)",
+                    "INSERT INTO bookmark_title_words (bookmark_id, word, word_index) VALUES (3, 'maps', 0)",
+                    "INSERT INTO folder_ancestors (folder_id, ancestor_id) VALUES (2, 1)");
+
+                var factory = new iOSDbFactory(backup.Path);
+                try
+                {
+                    // As a clone does before the source's bookmarks come in.
+                    factory.BookMark.ClearTable();
+                    Assert.Equal(new[] { "Root" }, factory.BookMark.GetBookMarks().Select(b => b.title));
+                    Assert.Empty(factory.BookMark.GetBookMarkTitleWords());
+                    Assert.Empty(factory.BookMark.GetFolderAncestors());
+                }
+                finally
+                {
+                    factory.CloseDb();
+                }
+            }
+        }
+
+        [Fact]
         public void AMissingStoreGivesNoReaderAndAVersionWithoutReadersIsRefused()
         {
             using (var backup = new BackupFolder("15.0"))
