@@ -112,6 +112,23 @@ namespace calriVio.Service.BackupExecutor
 
         public void Backup(BackupTypeEnum socialType)
         {
+            _savePath = Path.Combine(_saveFolder, _iphone.GetDeviceUUID());
+            // An existing backup is set aside as in Backup(), so a failed run deletes only its own
+            // folder.
+            if (Directory.Exists(_savePath))
+            {
+                string renameFolderPath = Utilities.FileOperation.FolderTool.GetAvailablePath(_savePath + $"-{DateTime.Now:yyyyMMddHHmmss}", false);
+                try
+                {
+                    Directory.Move(_savePath, renameFolderPath);
+                }
+                catch (Exception ex)
+                {
+                    System.Diagnostics.Trace.TraceError("remove <" + _savePath + "> to <" + renameFolderPath + "> failed: " + ex.Message);
+                    Completed?.Invoke(new BackupEventArgs { Result = false, BackupPath = _savePath });
+                    return;
+                }
+            }
             BackupOrRestoreByService(true, socialType);
         }
         public void Restore()

@@ -130,6 +130,25 @@ namespace calriVio.Core.BackupExecutor
         /// </summary>
         public void Backup(BackupTypeEnum socialType)
         {
+            _savePath = Path.Combine(_saveFolder, _iphone.GetDeviceUUID());
+
+            // 备份目录已存在，备份时 移走
+            if (Directory.Exists(_savePath))
+            {
+                string dir = FolderTool.GetAvailablePath(_savePath + string.Format("-{0:yyyyMMddHHmmss}", DateTime.Now));
+                try
+                {
+                    Directory.Move(_savePath, dir);
+                }
+                catch (Exception e)
+                {
+                    Trace.TraceError("remove <" + _savePath + "> to <" + dir + "> failed: " + e.Message);
+
+                    Completed?.Invoke(new BackupEventArgs() { Result = false, BackupPath = _savePath });
+                    return;
+                }
+            }
+
             BackupOrRestoreByService(true, socialType);
         }
         #endregion
