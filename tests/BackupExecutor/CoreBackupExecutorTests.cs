@@ -170,6 +170,23 @@ namespace Tests.BackupExecutor
         }
 
         [Fact]
+        public void ASingleCategoryBackup_InWhichAnEarlierCategoryFails_IsNotPacked_ThoughTheLastOneSucceeds()
+        {
+            StartDeviceManager();
+            var backup = new BackupSignleCategory(Udid);
+            backup.BackupCompleted += _completed.Add;
+
+            backup.StartBackup(new Dictionary<MenuItemCategory, List<object>>
+            {
+                { MenuItemCategory.ItunesU, new List<object> { new UniversalMusic { FileName = "Talk.mp3", PathInDevice = "/iTunes_Control/Music/F01/TALK.mp3" } } },
+                { MenuItemCategory.Contact, new List<object> { new UniversalContact { FirstName = "Dee", LastName = "Ray" } } },
+            }, Saves);
+
+            Assert.False(_completed.Single().Result);
+            Assert.Empty(Directory.GetFiles(Saves));
+        }
+
+        [Fact]
         public void ASingleCategoryBackup_OfADeviceNotConnected_OrWithNothingPicked_EndsUnsuccessfully()
         {
             var errors = new List<OperationErrorCode>();
