@@ -92,8 +92,8 @@ namespace CloudManagerment.Connec2Server
             {
                 if (string.IsNullOrEmpty(boundary))
                 {
-                    // Keys and values are joined exactly as given, with no escaping. Values that
-                    // contain '&' or '=' must be encoded by the caller.
+                    // Keys and values are URL-escaped, so a value containing '&', '=' or '+'
+                    // stays one field.
                     bool isFirstKey = true;
                     foreach (string key in postData.Keys)
                     {
@@ -102,7 +102,7 @@ namespace CloudManagerment.Connec2Server
                             stringBuilder.Append("&");
                         }
                         isFirstKey = false;
-                        stringBuilder.Append($"{key}={postData[key]}");
+                        stringBuilder.Append($"{Uri.EscapeDataString(key)}={Uri.EscapeDataString(postData[key] ?? "")}");
                     }
                 }
                 else
@@ -378,13 +378,13 @@ namespace CloudManagerment.Connec2Server
             // machine_code instead, so exactly one of the two identifies the installation.
             if (!string.IsNullOrEmpty(productVersion))
             {
-                // The zone parameter is the IANA name from GetSystemTimeZoneName, for example
-                // "Europe/Berlin". It falls back to "UTC".
-                url = url + $"?client_id={productID}&client_version_id={productVersion}&zone={GetSystemTimeZoneName()}";
+                // The zone parameter is the URL-escaped IANA name from GetSystemTimeZoneName, for
+                // example "Europe%2FBerlin". It falls back to "UTC".
+                url = url + $"?client_id={productID}&client_version_id={productVersion}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}";
             }
             else
             {
-                url = url + $"?client_id={productID}&zone={GetSystemTimeZoneName()}&machine_code={machineCode}";
+                url = url + $"?client_id={productID}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&machine_code={machineCode}";
             }
             var httpReq = new HttpReqNetClient(url, "GET", URLManager.Host, "application/json");
             httpReq.TimeOutSet(TIMEOUT);
@@ -407,7 +407,7 @@ namespace CloudManagerment.Connec2Server
             // This variant sends no token. The product is identified by the Client-Id and
             // Client-Name headers and the machine code in the query.
             string url = URLManager.URL_GetPushMessageListWidthoutToken;
-            url = url + $"?machine_code={machineId}&zone={GetSystemTimeZoneName()}";
+            url = url + $"?machine_code={machineId}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}";
             var httpReq = new HttpReqNetClient(url, "GET", URLManager.Host, "application/json");
             httpReq.TimeOutSet(TIMEOUT);
             httpReq.AddHead("Client", URLManager.ServiceClient);
@@ -432,11 +432,11 @@ namespace CloudManagerment.Connec2Server
             if (!string.IsNullOrEmpty(productVersion))
             {
                 // page is passed as given. Paging starts wherever the server defines it.
-                url = url + $"?client_id={productID}&client_version_id={productVersion}&zone={GetSystemTimeZoneName()}&page={page}";
+                url = url + $"?client_id={productID}&client_version_id={productVersion}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&page={page}";
             }
             else
             {
-                url = url + $"?client_id={productID}&zone={GetSystemTimeZoneName()}&page={page}";
+                url = url + $"?client_id={productID}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&page={page}";
             }
             var httpReq = new HttpReqNetClient(url, "GET", URLManager.Host, "application/json");
             httpReq.TimeOutSet(TIMEOUT);
@@ -460,7 +460,7 @@ namespace CloudManagerment.Connec2Server
             string url = URLManager.URL_GetHistoryPushMessageListWidthoutToken;
             // Unsigned history request. The machine code replaces the user token as the
             // identifier.
-            url = url + $"?machine_code={machineCode}&page={page}&zone={GetSystemTimeZoneName()}";
+            url = url + $"?machine_code={machineCode}&page={page}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}";
             var httpReq = new HttpReqNetClient(url, "GET", URLManager.Host, "application/json");
             httpReq.TimeOutSet(TIMEOUT);
             httpReq.AddHead("Client", URLManager.ServiceClient);
@@ -483,7 +483,7 @@ namespace CloudManagerment.Connec2Server
             string url = URLManager.URL_GetPushMessageDetails;
             // messageId is concatenated directly onto the base URL with no separator added. The
             // configured base must already end with one.
-            url = url + $"{messageId}?zone={GetSystemTimeZoneName()}&theme={theme}";
+            url = url + $"{messageId}?zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&theme={theme}";
             var httpReq = new HttpReqNetClient(url, "POST", URLManager.Host, "application/json");
             httpReq.TimeOutSet(TIMEOUT);
             httpReq.AddHead("Client", URLManager.ServiceClient);
@@ -507,7 +507,7 @@ namespace CloudManagerment.Connec2Server
             string url = URLManager.URL_GetPushMessageDetailsWidthoutToken;
             // Same concatenation as the signed variant. The query adds machine_code because no
             // token is sent.
-            url = url + $"{messageId}?zone={GetSystemTimeZoneName()}&machine_code={machineCode}&theme={theme}";
+            url = url + $"{messageId}?zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&machine_code={machineCode}&theme={theme}";
             var httpReq = new HttpReqNetClient(url, "POST", URLManager.Host, "application/json");
             httpReq.TimeOutSet(TIMEOUT);
             httpReq.AddHead("Client-Id", productId);

@@ -107,8 +107,9 @@ namespace calriVio.Cloud.iCloudManage.Connec2Server
         /// <summary>
         /// Builds a request body from the dictionary. An empty boundary gives "key=value" pairs
         /// joined by "&amp;"; otherwise each pair becomes a multipart part. A null dictionary gives
-        /// an empty string in both modes. Keys and values are inserted as they are, with no URL or
-        /// form escaping, so values holding "&amp;", "=" or newlines change the body's structure.
+        /// an empty string in both modes. In the "key=value" mode keys and values are URL-escaped;
+        /// multipart parts insert them as they are, so values holding newlines change the body's
+        /// structure.
         /// </summary>
         private string SubmitForm(Dictionary<string, string> postData, string boundary)
         {
@@ -130,7 +131,7 @@ namespace calriVio.Cloud.iCloudManage.Connec2Server
                         first = false;
                         // For example, {a:1, b:2} becomes "a=1&b=2", with pairs in the
                         // dictionary's enumeration order.
-                        strBuf.Append(string.Format("{0}={1}", name, postData[name]));
+                        strBuf.Append(string.Format("{0}={1}", Uri.EscapeDataString(name), Uri.EscapeDataString(postData[name] ?? "")));
                     }
                 }
                 else
@@ -382,13 +383,13 @@ namespace calriVio.Cloud.iCloudManage.Connec2Server
             // one, it carries machine_code. Only one of the two is sent at a time.
             if (!string.IsNullOrEmpty(productVersion))
             {
-                // Query values are interpolated without escaping; zone values such as
-                // "America/New_York" include a "/", which is valid in a query string.
-                url += $"?client_id={productID}&client_version_id={productVersion}&zone={GetSystemTimeZoneName()}";
+                // The zone value is URL-escaped; the other query values are interpolated
+                // without escaping.
+                url += $"?client_id={productID}&client_version_id={productVersion}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}";
             }
             else
             {
-                url += $"?client_id={productID}&zone={GetSystemTimeZoneName()}&machine_code={machineCode}";
+                url += $"?client_id={productID}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&machine_code={machineCode}";
             }
             HttpReqNetClient request = new HttpReqNetClient(url, "GET", URLManager.Host, "application/json");
             request.TimeOutSet(TIMEOUT);
@@ -410,7 +411,7 @@ namespace calriVio.Cloud.iCloudManage.Connec2Server
         {
             // Used when no user is logged in: the machine code identifies the client, and
             // Client-Id and Client-Name headers take the place of the bearer token.
-            HttpReqNetClient request = new HttpReqNetClient(URLManager.URL_GetPushMessageListWidthoutToken + $"?machine_code={machineId}&zone={GetSystemTimeZoneName()}", "GET", URLManager.Host, "application/json");
+            HttpReqNetClient request = new HttpReqNetClient(URLManager.URL_GetPushMessageListWidthoutToken + $"?machine_code={machineId}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}", "GET", URLManager.Host, "application/json");
             request.TimeOutSet(TIMEOUT);
             request.AddHead("Client", URLManager.ServiceClient);
             request.AddHead("Client-Id", productId);
@@ -435,11 +436,11 @@ namespace calriVio.Cloud.iCloudManage.Connec2Server
             if (!string.IsNullOrEmpty(productVersion))
             {
                 // page goes in as given, with no lower bound checked here.
-                url += $"?client_id={productID}&client_version_id={productVersion}&zone={GetSystemTimeZoneName()}&page={page}";
+                url += $"?client_id={productID}&client_version_id={productVersion}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&page={page}";
             }
             else
             {
-                url += $"?client_id={productID}&zone={GetSystemTimeZoneName()}&page={page}";
+                url += $"?client_id={productID}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&page={page}";
             }
             HttpReqNetClient request = new HttpReqNetClient(url, "GET", URLManager.Host, "application/json");
             request.TimeOutSet(TIMEOUT);
@@ -460,7 +461,7 @@ namespace calriVio.Cloud.iCloudManage.Connec2Server
         /// <returns></returns>
         public HttpResponse GetHistoryPushMessageWidthToken(string productID, string productName, string machineCode, int page)
         {
-            HttpReqNetClient request = new HttpReqNetClient(URLManager.URL_GetHistoryPushMessageListWidthoutToken + $"?machine_code={machineCode}&page={page}&zone={GetSystemTimeZoneName()}", "GET", URLManager.Host, "application/json");
+            HttpReqNetClient request = new HttpReqNetClient(URLManager.URL_GetHistoryPushMessageListWidthoutToken + $"?machine_code={machineCode}&page={page}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}", "GET", URLManager.Host, "application/json");
             request.TimeOutSet(TIMEOUT);
             request.AddHead("Client", URLManager.ServiceClient);
             request.UserAgentSet(URLManager.UserAgent);
@@ -477,7 +478,7 @@ namespace calriVio.Cloud.iCloudManage.Connec2Server
         {
             // messageId is appended directly to the base URL, so the base must end with the
             // separator the path needs.
-            HttpReqNetClient request = new HttpReqNetClient(URLManager.URL_GetPushMessageDetails + $"{messageId}?zone={GetSystemTimeZoneName()}&theme={theme}", "POST", URLManager.Host, "application/json");
+            HttpReqNetClient request = new HttpReqNetClient(URLManager.URL_GetPushMessageDetails + $"{messageId}?zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&theme={theme}", "POST", URLManager.Host, "application/json");
             request.TimeOutSet(TIMEOUT);
             request.AddHead("Client", URLManager.ServiceClient);
             request.UserAgentSet(URLManager.UserAgent);
@@ -493,7 +494,7 @@ namespace calriVio.Cloud.iCloudManage.Connec2Server
         {
             // Uses NewLanguage, the short code, where the other calls use Language. It also sets
             // no Client header, unlike the logged-in variant.
-            HttpReqNetClient request = new HttpReqNetClient(URLManager.URL_GetPushMessageDetailsWidthoutToken + $"{messageId}?zone={GetSystemTimeZoneName()}&machine_code={machineCode}&theme={theme}", "POST", URLManager.Host, "application/json");
+            HttpReqNetClient request = new HttpReqNetClient(URLManager.URL_GetPushMessageDetailsWidthoutToken + $"{messageId}?zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&machine_code={machineCode}&theme={theme}", "POST", URLManager.Host, "application/json");
             request.TimeOutSet(TIMEOUT);
             request.AddHead("Client-Id", productId);
             request.AddHead("Client-Name", productName);
@@ -1042,10 +1043,10 @@ namespace calriVio.Cloud.iCloudManage.Connec2Server
         public async Task<string> UpdateUserInfoByPost(string url, string token, string postData = "")
         {
             string content = null;
-            // A new HttpClient is created per call and never disposed, so its connections stay
-            // open until it is garbage-collected. The 60 s TIMEOUT is not applied; HttpClient's
-            // default timeout is used.
-            HttpClient httpClient = new HttpClient();
+            // A new HttpClient is created per call and disposed when the call ends. The 60 s
+            // TIMEOUT is not applied; HttpClient's default timeout is used.
+            using (HttpClient httpClient = new HttpClient())
+            {
             if (!string.IsNullOrEmpty(token))
             {
                 httpClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
@@ -1058,6 +1059,7 @@ namespace calriVio.Cloud.iCloudManage.Connec2Server
 
                 // 将字符串异步返回
                 content = await response.Content.ReadAsStringAsync();
+            }
             }
             return content;
         }
@@ -1185,23 +1187,29 @@ namespace calriVio.Cloud.iCloudManage.Connec2Server
 
         /// <summary>
         /// Maps a Windows time-zone id to its IANA name (the form sent as "zone" in push-message
-        /// queries). An empty id means the machine's local zone. TryWindowsToIana sets its out
-        /// value even when it fails, so on an unknown id the "UTC" start value does not survive;
-        /// the result is whatever the converter leaves there.
+        /// queries). An empty id means the machine's local zone. When the lookup fails, the
+        /// result stays "UTC".
         /// </summary>
         public static string GetSystemTimeZoneName(string id = "")
         {
             string IanaId = "UTC";
+            string converted;
             if (!string.IsNullOrEmpty(id))
             {
-                // The out argument overwrites IanaId whether or not the lookup succeeds.
-                TZConvert.TryWindowsToIana(id, out IanaId);
+                // IanaId is replaced only when the lookup succeeds.
+                if (TZConvert.TryWindowsToIana(id, out converted))
+                {
+                    IanaId = converted;
+                }
             }
             else
             {
                 // TimeZoneInfo.Local.Id on Windows is a Windows id such as "China Standard Time",
                 // which this turns into "Asia/Shanghai".
-                TZConvert.TryWindowsToIana(TimeZoneInfo.Local.Id, out IanaId);
+                if (TZConvert.TryWindowsToIana(TimeZoneInfo.Local.Id, out converted))
+                {
+                    IanaId = converted;
+                }
             }
             return IanaId;
         }

@@ -135,9 +135,9 @@ namespace calriVio.Core.iCloudManage.Connec2Server
                             postDataStr.Append("&");
                         }
                         check = false;
-                        // Keys and values are inserted as given, with no escaping, so a value
-                        // containing "&" or "=" must already be encoded by the caller.
-                        postDataStr.Append(string.Format("{0}={1}", key, postData[key]));
+                        // Keys and values are URL-escaped, so a value containing "&", "=" or "+"
+                        // stays one field.
+                        postDataStr.Append(string.Format("{0}={1}", Uri.EscapeDataString(key), Uri.EscapeDataString(postData[key] ?? "")));
                     }
                 }
                 else
@@ -364,15 +364,15 @@ namespace calriVio.Core.iCloudManage.Connec2Server
             if (!string.IsNullOrEmpty(productVersion))
             {
                 // With a version, e.g. ID 5 and version "2.1" in zone "Asia/Shanghai", the query
-                // is "?client_id=5&client_version_id=2.1&zone=Asia/Shanghai"; the machine code is
-                // not sent in this branch.
-                url += $"?client_id={productID}&client_version_id={productVersion}&zone={GetSystemTimeZoneName()}";
+                // is "?client_id=5&client_version_id=2.1&zone=Asia%2FShanghai" (the zone is
+                // URL-escaped); the machine code is not sent in this branch.
+                url += $"?client_id={productID}&client_version_id={productVersion}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}";
             }
             else
             {
                 // Without a version the machine code takes its place: ID 5, machine "M1" gives
-                // "?client_id=5&zone=Asia/Shanghai&machine_code=M1".
-                url += $"?client_id={productID}&zone={GetSystemTimeZoneName()}&machine_code={machineCode}";
+                // "?client_id=5&zone=Asia%2FShanghai&machine_code=M1".
+                url += $"?client_id={productID}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&machine_code={machineCode}";
             }
             HttpReqNetClient httpClient = new HttpReqNetClient(url, "GET", URLManager.Host, "application/json");
             httpClient.TimeOutSet(TIMEOUT);
@@ -391,7 +391,7 @@ namespace calriVio.Core.iCloudManage.Connec2Server
         {
             // Fetches notifications without any bearer token; the product is identified by the
             // Client-Id and Client-Name headers and the device by machine_code in the query.
-            HttpReqNetClient httpClient = new HttpReqNetClient(URLManager.URL_GetPushMessageListWidthoutToken + $"?machine_code={machineId}&zone={GetSystemTimeZoneName()}", "GET", URLManager.Host, "application/json");
+            HttpReqNetClient httpClient = new HttpReqNetClient(URLManager.URL_GetPushMessageListWidthoutToken + $"?machine_code={machineId}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}", "GET", URLManager.Host, "application/json");
             httpClient.TimeOutSet(TIMEOUT);
             httpClient.AddHead("Client", URLManager.ServiceClient);
             httpClient.AddHead("Client-Id", productId);
@@ -411,11 +411,11 @@ namespace calriVio.Core.iCloudManage.Connec2Server
             var url = URLManager.URL_GetHistoryPushMessageList;
             if (!string.IsNullOrEmpty(productVersion))
             {
-                url += $"?client_id={productID}&client_version_id={productVersion}&zone={GetSystemTimeZoneName()}&page={page}";
+                url += $"?client_id={productID}&client_version_id={productVersion}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&page={page}";
             }
             else
             {
-                url += $"?client_id={productID}&zone={GetSystemTimeZoneName()}&page={page}";
+                url += $"?client_id={productID}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&page={page}";
             }
             HttpReqNetClient httpClient = new HttpReqNetClient(url, "GET", URLManager.Host, "application/json");
             httpClient.TimeOutSet(TIMEOUT);
@@ -433,7 +433,7 @@ namespace calriVio.Core.iCloudManage.Connec2Server
         {
             // Paged history for callers without a token: the machine code, page and zone travel in
             // the query while product identity goes in headers.
-            HttpReqNetClient httpClient = new HttpReqNetClient(URLManager.URL_GetHistoryPushMessageListWidthoutToken + $"?machine_code={machineCode}&page={page}&zone={GetSystemTimeZoneName()}", "GET", URLManager.Host, "application/json");
+            HttpReqNetClient httpClient = new HttpReqNetClient(URLManager.URL_GetHistoryPushMessageListWidthoutToken + $"?machine_code={machineCode}&page={page}&zone={Uri.EscapeDataString(GetSystemTimeZoneName())}", "GET", URLManager.Host, "application/json");
             httpClient.TimeOutSet(TIMEOUT);
             httpClient.AddHead("Client", URLManager.ServiceClient);
             httpClient.UserAgentSet(URLManager.UserAgent);
@@ -451,7 +451,7 @@ namespace calriVio.Core.iCloudManage.Connec2Server
             // The message id is appended directly after the base address with no separator added
             // here, followed by zone and theme in the query; POST is used although no body is
             // passed.
-            HttpReqNetClient httpClient = new HttpReqNetClient(URLManager.URL_GetPushMessageDetails + $"{messageId}?zone={GetSystemTimeZoneName()}&theme={theme}", "POST", URLManager.Host, "application/json");
+            HttpReqNetClient httpClient = new HttpReqNetClient(URLManager.URL_GetPushMessageDetails + $"{messageId}?zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&theme={theme}", "POST", URLManager.Host, "application/json");
             httpClient.TimeOutSet(TIMEOUT);
             httpClient.AddHead("Client", URLManager.ServiceClient);
             httpClient.UserAgentSet(URLManager.UserAgent);
@@ -467,7 +467,7 @@ namespace calriVio.Core.iCloudManage.Connec2Server
         {
             // Details request without a bearer token and without the Client header; product
             // headers and machine_code identify the caller instead.
-            HttpReqNetClient httpClient = new HttpReqNetClient(URLManager.URL_GetPushMessageDetailsWidthoutToken + $"{messageId}?zone={GetSystemTimeZoneName()}&machine_code={machineCode}&theme={theme}", "POST", URLManager.Host, "application/json");
+            HttpReqNetClient httpClient = new HttpReqNetClient(URLManager.URL_GetPushMessageDetailsWidthoutToken + $"{messageId}?zone={Uri.EscapeDataString(GetSystemTimeZoneName())}&machine_code={machineCode}&theme={theme}", "POST", URLManager.Host, "application/json");
             httpClient.TimeOutSet(TIMEOUT);
             httpClient.AddHead("Client-Id", productId);
             httpClient.AddHead("Client-Name", productName);
