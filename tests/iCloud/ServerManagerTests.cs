@@ -30,6 +30,21 @@ namespace Tests.iCloud
         }
 
         [Fact]
+        public void AnAddressWithAPlusAndANameWithAnAmpersand_ArriveWhole()
+        {
+            using (var server = new LocalServer())
+            {
+                URLManager.ServerAddress = server.Address;
+
+                Assert.True(ServerManager.SendApply2Server("Ann & Bob", "ann+beta@example.org"));
+
+                var form = HttpUtility.ParseQueryString(server.Next().Body);
+                Assert.Equal("ann+beta@example.org", form["email"]);
+                Assert.Equal("Ann & Bob", form["name"]);
+            }
+        }
+
+        [Fact]
         public void ARefusalKeepsTheServersMessage_AnUnreachedServerRefusesToo()
         {
             using (var server = new LocalServer())
