@@ -62,6 +62,18 @@ namespace Tests.BackupDecryption
         }
 
         [Fact]
+        public void APasswordWithAnAccentOpensTheBackup()
+        {
+            using (var backup = new BackupFolder("15.0"))
+            {
+                backup.AddFile("HomeDomain", "Library/SMS/sms.db");
+                Encrypt(backup.Path, "caf\u00e9");
+
+                Assert.True(new ServiceDecription(backup.Path).VerifyPassword("caf\u00e9"));
+            }
+        }
+
+        [Fact]
         public void AFileOfAClassWithACurve25519Key_IsDecrypted()
         {
             using (var backup = new BackupFolder("15.0"))
@@ -106,12 +118,12 @@ namespace Tests.BackupDecryption
         /// Makes the backup encrypted: writes its keybag and manifest key into Manifest.plist and
         /// encrypts Manifest.db with the manifest's class key.
         /// </summary>
-        internal static ClassKeys Encrypt(string backupPath)
+        internal static ClassKeys Encrypt(string backupPath, string password = Password)
         {
             byte[] salt = Random(20), doubleSalt = Random(20);
             const int iterations = 10, doubleIterations = 20;
             var sha256 = new Pkcs5S2ParametersGenerator(new Sha256Digest());
-            sha256.Init(Encoding.ASCII.GetBytes(Password), doubleSalt, doubleIterations);
+            sha256.Init(Encoding.UTF8.GetBytes(password), doubleSalt, doubleIterations);
             byte[] first = ((KeyParameter)sha256.GenerateDerivedMacParameters(256)).GetKey();
             byte[] passcodeKey = new Rfc2898DeriveBytes(first, salt, iterations).GetBytes(32);
 
