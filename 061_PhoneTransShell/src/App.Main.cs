@@ -275,7 +275,8 @@ namespace PhoneTrans.Shell
                     }
                 }
 
-                if (builder.Length > 0)
+                eventLog.Dispose();
+                if (builder.Length > Environment.NewLine.Length)
                     Trace.TraceWarning(builder.ToString());
             }, "WriteSystemLogThread");
         }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using calriVio.Core.iPhoneConnector;
 using calriVio.Core.iPhoneData;
+using calriVio.Core.iPhoneData.Converter.ConvertTools;
 using System.Data.SQLite;
 using System.Text;
 using calriVio.Core.iPhoneData.CPod;
@@ -88,6 +89,23 @@ namespace Tests.iPhoneData
             Track dune = manager.BookTracks[0], manual = manager.BookTracks[1];
             Assert.Equal(("/Books/Dune.epub", MediaType.Books, "Frank Herbert", 2000L), (dune.FilePath, dune.MediaType, dune.Artist, dune.BookSize));
             Assert.Equal(("/Books/Manual.pdf", MediaType.PDFBooks, 5000L), (manual.FilePath, manual.MediaType, manual.BookSize));
+        }
+
+        [Fact]
+        public void TheBookList_KeepsThePurchases_WhenTheSyncListHasNoBooks()
+        {
+            DeviceFile("Books/Purchases/Novel.pdf", new byte[3000]);
+            PropertyListParser.SaveAsXml(new NSDictionary { { "Books", new NSArray(new NSDictionary { { "Name", "Novel" }, { "Persistent ID", "D4" }, { "Path", "Novel.pdf" } }) } },
+                new FileInfo(Path.Combine(Media, "Books", "Purchases", "Purchases.plist")));
+            Directory.CreateDirectory(Path.Combine(Media, "Books", "Sync"));
+            PropertyListParser.SaveAsXml(new NSDictionary { { "Version", 1 } }, new FileInfo(Path.Combine(Media, "Books", "Sync", "Books.plist")));
+            ConnectedDevice();
+
+            var manager = new IBookManager(CIPodManager.getInstance().GetCIPodByKey(Udid));
+            manager.GetiBooksByPlist();
+
+            Track novel = manager.BookTracks.Single();
+            Assert.Equal(("Novel", "/Books/Purchases/Novel.pdf", true), (novel.Title, novel.FilePath, novel.IsPurchaseFile));
         }
 
         private void DeviceDatabase(string path, params string[] sql)
@@ -235,6 +253,47 @@ namespace Tests.iPhoneData
             Assert.Empty(pod.Tracks);
             Assert.False(pod.MediaDamage);
             Assert.False(File.Exists(Path.Combine(Media, "iTunes_Control", "iTunes", "iTunesCDB")));
+        }
+
+        [Fact]
+        public void AConversionWithoutFFmpeg_EndsWithEveryItemFailed()
+        {
+            // ffmpeg.exe is not shipped: no encode starts, yet the batch must end and report it.
+            var converter = MediaConverter.getInstence();
+            converter.ReInit();
+            converter.LoadDeviceSupportEntity(ConnectedDevice());
+            foreach (string song in new[] { "a.mp3", "b.mp3" })
+            {
+                File.WriteAllBytes(Path.Combine(_folder, song), new byte[100]);
+                converter.CreateConvertInfo(Path.Combine(_folder, song), false, true, false, true, Guid.NewGuid());
+            }
+            object[] counts = null;
+            MediaConverter.AllEncodeFinishedHandler finished = (id, parms) => counts = parms;
+            converter.AllEncodeFinishedEvent += finished;
+
+            converter.ConvertMedia(new Dictionary<string, object> { { "AudioFormat", "mp3" } });
+            converter.AllEncodeFinishedEvent -= finished;
+
+            Assert.Equal(new object[] { 0, 2, 0 }, counts);
+        }
+
+        [Fact]
+        public void TheTransferJournal_IsMadeOnTheFirstLoad()
+        {
+            string journal = Path.Combine(_folder, "Transaction.xml");
+
+            XMLOperating.Load(journal);
+
+            Assert.True(File.Exists(journal));
+            Assert.True(XMLOperating.SaveXML(new ImportFileModel(7, "Song.mp3", "NotStart", "DX3ABC123", "Song.mp3")));
+        }
+
+        [Fact]
+        public void ABlankTrackFromTheDesktopLibrary_KeepsItsPlayingTime()
+        {
+            var entry = new calriVio.Core.iTunes.Entity.Track { Location = "Song.mp3", Size = 4000000, Totaltime = 215000 };
+
+            Assert.Equal(215000u, calriVio.Core.iPhoneData.Transfer.Util.UtilTools.CreateBlankTrack(ref entry).Length);
         }
 
         [Fact]
