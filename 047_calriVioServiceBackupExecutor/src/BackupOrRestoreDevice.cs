@@ -71,25 +71,9 @@ namespace calriVio.Service.BackupExecutor
                 {
                     Directory.CreateDirectory(_savePath);
                 }
-                else
+                else if (!SetEarlierBackupAside())
                 {
-                    
-                    // An existing backup is set aside under a timestamped name, for example
-                    // "<uuid>-20240101120000", so the new backup starts in an empty folder;
-                    // GetAvailablePath is asked for a free variant of that name.
-                    string renameFolderPath = Utilities.FileOperation.FolderTool.GetAvailablePath(_savePath + $"-{DateTime.Now:yyyyMMddHHmmss}", false);
-                    try
-                    {
-                        Directory.Move(_savePath, renameFolderPath);
-                    }
-                    catch (Exception ex)
-                    {
-                        System.Diagnostics.Trace.TraceError("remove <" + _savePath + "> to <" + renameFolderPath + "> failed: " + ex.Message);
-                        // If the old folder cannot be moved away, the backup is abandoned before
-                        // any executor starts and only Completed fires, with no Error event.
-                        Completed?.Invoke(new BackupEventArgs { Result = false ,BackupPath = _savePath});
-                        return;
-                    }
+                    return;
                 }
                 switch (_excuteBy)
                 {
@@ -115,21 +99,32 @@ namespace calriVio.Service.BackupExecutor
             _savePath = Path.Combine(_saveFolder, _iphone.GetDeviceUUID());
             // An existing backup is set aside as in Backup(), so a failed run deletes only its own
             // folder.
-            if (Directory.Exists(_savePath))
+            if (Directory.Exists(_savePath) && !SetEarlierBackupAside())
             {
-                string renameFolderPath = Utilities.FileOperation.FolderTool.GetAvailablePath(_savePath + $"-{DateTime.Now:yyyyMMddHHmmss}", false);
-                try
-                {
-                    Directory.Move(_savePath, renameFolderPath);
-                }
-                catch (Exception ex)
-                {
-                    System.Diagnostics.Trace.TraceError("remove <" + _savePath + "> to <" + renameFolderPath + "> failed: " + ex.Message);
-                    Completed?.Invoke(new BackupEventArgs { Result = false, BackupPath = _savePath });
-                    return;
-                }
+                return;
             }
             BackupOrRestoreByService(true, socialType);
+        }
+
+        private bool SetEarlierBackupAside()
+        {
+            // An existing backup is set aside under a timestamped name, for example
+            // "<uuid>-20240101120000", so the new backup starts in an empty folder;
+            // GetAvailablePath is asked for a free variant of that name.
+            string renameFolderPath = Utilities.FileOperation.FolderTool.GetAvailablePath(_savePath + $"-{DateTime.Now:yyyyMMddHHmmss}", false);
+            try
+            {
+                Directory.Move(_savePath, renameFolderPath);
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Trace.TraceError("remove <" + _savePath + "> to <" + renameFolderPath + "> failed: " + ex.Message);
+                // If the old folder cannot be moved away, the backup is abandoned before
+                // any executor starts and only Completed fires, with no Error event.
+                Completed?.Invoke(new BackupEventArgs { Result = false ,BackupPath = _savePath});
+                return false;
+            }
+            return true;
         }
         public void Restore()
         {

@@ -94,23 +94,9 @@ namespace calriVio.Core.BackupExecutor
         /// </summary>
         public void Backup()
         {
-            _savePath = Path.Combine(_saveFolder, _iphone.GetDeviceUUID());
-
-            // 备份目录已存在，备份时 移走
-            if (Directory.Exists(_savePath))
+            if (!SetEarlierBackupAside())
             {
-                string dir = FolderTool.GetAvailablePath(_savePath + string.Format("-{0:yyyyMMddHHmmss}", DateTime.Now));
-                try
-                {
-                    Directory.Move(_savePath, dir);
-                }
-                catch (Exception e)
-                {
-                    Trace.TraceError("remove <" + _savePath + "> to <" + dir + "> failed: " + e.Message);
-
-                    Completed?.Invoke(new BackupEventArgs() { Result = false, BackupPath = _savePath });
-                    return;
-                }
+                return;
             }
 
             switch (_excuteBy)
@@ -130,6 +116,18 @@ namespace calriVio.Core.BackupExecutor
         /// </summary>
         public void Backup(BackupTypeEnum socialType)
         {
+            if (SetEarlierBackupAside())
+            {
+                BackupOrRestoreByService(true, socialType);
+            }
+        }
+
+        /// <summary>
+        /// Sets the backup path to the device's UUID folder and moves an earlier backup there
+        /// aside; false, after Completed(false), when it cannot be moved.
+        /// </summary>
+        private bool SetEarlierBackupAside()
+        {
             _savePath = Path.Combine(_saveFolder, _iphone.GetDeviceUUID());
 
             // 备份目录已存在，备份时 移走
@@ -145,11 +143,11 @@ namespace calriVio.Core.BackupExecutor
                     Trace.TraceError("remove <" + _savePath + "> to <" + dir + "> failed: " + e.Message);
 
                     Completed?.Invoke(new BackupEventArgs() { Result = false, BackupPath = _savePath });
-                    return;
+                    return false;
                 }
             }
 
-            BackupOrRestoreByService(true, socialType);
+            return true;
         }
         #endregion
 
