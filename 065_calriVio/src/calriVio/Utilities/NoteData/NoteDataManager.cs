@@ -287,7 +287,7 @@ namespace calriVio.Utilities.NoteData
                 index += 1;
             }
             index += 5;
-            if (analysisdata.Length - 12 > 128)
+            if (analysisdata.Length - 12 >= 128)
             {
                 index += 2;
             }
@@ -298,11 +298,12 @@ namespace calriVio.Utilities.NoteData
 
             index += 2;
             List<byte> body = new List<byte>();
-            // A first size byte above 128 is read as the low byte of a two-byte size, so copying
-            // starts one byte later; either way, ll bytes are copied.
+            // A first size byte of 128 or more starts a two-byte size, so copying starts one
+            // byte later; either way, ll bytes are copied.
             int ll = analysisdata[index];
-            if (ll > 128)
+            if (ll >= 128)
             {
+                ll = (ll & 0x7F) + analysisdata[index + 1] * 128;
                 for (int i = index + 2; i < ll + index + 2; i++)
                 {
 
