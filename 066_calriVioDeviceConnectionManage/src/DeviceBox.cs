@@ -172,9 +172,9 @@ namespace calriVio.DeviceConnectionManage
             {
                 if (this.Type == ConnectedDeviceType.Android)
                 {
-                    // Android reports its model here and iOS its friendly name; this branch needs
-                    // AndroidDevice to be set.
-                    return AndroidDevice.DeviceModel;
+                    // Android reports its model here and iOS its friendly name; this branch returns
+                    // null when AndroidDevice is not set.
+                    return AndroidDevice?.DeviceModel;
                 }
                 else if (this.Type == ConnectedDeviceType.iOS)
                 {
