@@ -90,7 +90,8 @@ namespace calriVio.DeviceConnectionManage.Util
                 return;
             }
 
-            this.grantPermission = new HttpGrantedPermission(ip);
+            var grantPermission = new HttpGrantedPermission(ip);
+            this.grantPermission = grantPermission;
             if (isRepleaseSystemMessage)
             {
                 // Each pass rereads IsSystemAppIsDefault; once the system app is no longer default
