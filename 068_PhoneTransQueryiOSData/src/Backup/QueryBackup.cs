@@ -187,7 +187,11 @@ namespace PhoneTrans.Query.iOS.Data.Backup
                         Trace.TraceInformation("password Is NUll");
                     }
                     return checkResult;
-                }) != true) return "";
+                }) != true)
+                {
+                    FolderTool.DeleteFolder(query.QueryBackupPath);
+                    return "";
+                }
             }
             else
                 query.QueryBackupPath = backupPath;
@@ -205,7 +209,7 @@ namespace PhoneTrans.Query.iOS.Data.Backup
                 // The extractor reads from QueryBackupPath, which is the decrypted copy when the
                 // backup is encrypted. It calls back into the model to decrypt single files,
                 // either by file name or by manifest entry.
-                query.ExtractServices = new iOSBackupDataExtractor(query.QueryBackupPath, query.SouceBackupPath,
+                query.ExtractServices = new iOSBackupDataExtractor(query.QueryBackupPath, backupPath,
                     fileName => query.BackupData_EventDescryptFileByFileName(fileName), file => query.BackupData_EventDescryptFileByMBFile(file),
                     query._cancellation);
                 query.IsEncrypted = isEncrypted;
@@ -237,7 +241,11 @@ namespace PhoneTrans.Query.iOS.Data.Backup
             // Looks up the session that GetQueryKey registered. The "as" cast gives null unless
             // the session holds a DecriptionAbove4, and the resulting exception is caught and
             // logged below.
-            var queryModel = this._waitList.GetValue<QueryDataModel>(backupUnlockKey);
+            QueryDataModel queryModel;
+            lock (this._lockWaitList)
+            {
+                queryModel = this._waitList.GetValue<QueryDataModel>(backupUnlockKey);
+            }
             if (queryModel != null)
             {
                 // Trims the decrypted manifest inside the query copy before it is re-encrypted. It
@@ -252,16 +260,32 @@ namespace PhoneTrans.Query.iOS.Data.Backup
                 // backup still has a manifest.
                 var srcFile = Path.Combine(queryModel.SouceBackupPath, "Manifest.db");
                 var destFile = Path.Combine(queryModel.SouceBackupPath, "Manifest-1.db");
+                var moved = false;
                 try
                 {
                     if (File.Exists(srcFile))
+                    {
                         File.Move(srcFile, destFile);
+                        moved = true;
+                    }
                     (queryModel._decription as DecriptionAbove4).EncryptManifestDB(Path.Combine(queryModel.QueryBackupPath, "Manifest.db"), srcFile);
                     if (!File.Exists(srcFile)) File.Move(destFile, srcFile);
                 }
                 catch (Exception e)
                 {
                     Trace.TraceWarning($"Encrypt Manifest :{e.ToString()}");
+                    if (moved)
+                    {
+                        try
+                        {
+                            if (File.Exists(srcFile)) File.Delete(srcFile);
+                            File.Move(destFile, srcFile);
+                        }
+                        catch (Exception ex)
+                        {
+                            Trace.TraceWarning($"Encrypt Manifest :{ex.ToString()}");
+                        }
+                    }
 
                 }
 
@@ -277,7 +301,11 @@ namespace PhoneTrans.Query.iOS.Data.Backup
             // Undoes EncryptManifestToReal. The saved Manifest-1.db is moved back only when it
             // exists and the current Manifest.db was deleted; otherwise both files stay as they
             // are, and IO errors are logged.
-            var queryModel = this._waitList.GetValue<QueryDataModel>(backupUnlockKey);
+            QueryDataModel queryModel;
+            lock (this._lockWaitList)
+            {
+                queryModel = this._waitList.GetValue<QueryDataModel>(backupUnlockKey);
+            }
 
             if (queryModel != null)
             {
@@ -317,8 +345,9 @@ namespace PhoneTrans.Query.iOS.Data.Backup
             {
                 try
                 {
-                    Version.TryParse((PListReadWrite.readPlist(infoPath) as Dictionary<string, object>)
-                        .GetValue<string>("Product Version"), out v);
+                    Version parsed;
+                    if (Version.TryParse((PListReadWrite.readPlist(infoPath) as Dictionary<string, object>)
+                        .GetValue<string>("Product Version"), out parsed)) v = parsed;
                 }
                 catch (Exception e)
                 {
