@@ -72,9 +72,9 @@ namespace PhoneTrans.Query.iOS.Data.Device.ByService
             bool ret = false;
             CheckServiceState(_deviceNumber, () =>
             {
-                // The two actions run in order, each in its own open-close session; the second
-                // overwrites ret, so the result is the delete outcome whenever both run.
-                ret = _service.QueryBookmarkKeys();
+                // The two actions run in order, each in its own open-close session; only the second
+                // sets ret, so the result is the delete outcome, or false when the delete does not complete.
+                _service.QueryBookmarkKeys();
             }
             , () =>
             {
