@@ -45,7 +45,7 @@ namespace PhoneTrans.Query.iOS.Data.Device.ByService
                 // List<CalendarDomainEvent>, the events are inserted unchanged.
                 object obj = calendarCalenders[0];
                 List<CalendarDomainEvent> gps = obj as List<CalendarDomainEvent>;
-                if (gps != null)
+                if (gps != null && gps.Count > 0)
                 {
                     // Each event is moved to the first calendar: DomainKey and the sole
                     // CalendarBelong entry both become its KeyID, replacing any calendars the
@@ -83,9 +83,9 @@ namespace PhoneTrans.Query.iOS.Data.Device.ByService
         public bool DeleteAllData()
         {
             bool ret = false;
-            // The two actions run in separate open and close cycles, so when both run, ret holds
-            // the DeleteAllCalendars result.
-            CheckServiceState(_deviceNumber, () => { ret = _service.QueryCalendarKeys(); }, () => { ret = _service.DeleteAllCalendars(); });
+            // The two actions run in separate open and close cycles; only the second sets ret, so
+            // the result is the DeleteAllCalendars outcome, or false when the delete does not complete.
+            CheckServiceState(_deviceNumber, () => { _service.QueryCalendarKeys(); }, () => { ret = _service.DeleteAllCalendars(); });
             return ret;
         }
         /// <summary>
