@@ -239,6 +239,8 @@ namespace calriVio.DB.DataAccessBase.Database
             Db.BeginTran();
             long id = entityList.Count;
             long count = 0;
+            try
+            {
             foreach (var item in entityList)
             {
                 count++;
@@ -257,6 +259,12 @@ namespace calriVio.DB.DataAccessBase.Database
                 }
             }
             Db.CommitTran();
+            }
+            catch
+            {
+                Db.RollbackTran();
+                throw;
+            }
 
             return id;
         }
@@ -270,11 +278,19 @@ namespace calriVio.DB.DataAccessBase.Database
 
             Db.BeginTran();
             int id = 0;
-            foreach (var item in list)
+            try
             {
-                Db.Insertable(item).ExecuteCommand();
+                foreach (var item in list)
+                {
+                    Db.Insertable(item).ExecuteCommand();
+                }
+                Db.CommitTran();
             }
-            Db.CommitTran();
+            catch
+            {
+                Db.RollbackTran();
+                throw;
+            }
 
             return id;
         }
