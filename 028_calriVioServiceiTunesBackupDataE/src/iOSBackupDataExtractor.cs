@@ -674,6 +674,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract
             if (!mbdb.WriteMBDB(targetMbFileRecords, currentMBFilePath, newMbFilePath))
             {
                 Trace.TraceInformation("write mbdb file failed. path:" + newMbFilePath);
+                return;
             }
             //备份文件的名字
             string backupMBFilePath = Path.Combine(backupPath, "Manifest-Copy.mbdb");
@@ -696,8 +697,8 @@ namespace calriVio.Service.iTunesBackup.DataExtract
             {
                 Trace.TraceInformation("Start Move (currentMBFilePath, backupMBFilePath);");
                 // The current file has to be moved aside first, because File.Move fails when its
-                // destination already exists. If a move fails, the error is only logged, which can
-                // leave the folder with no Manifest.mbdb.
+                // destination already exists. If a move fails, the error is logged and the
+                // moved-aside copy is put back as Manifest.mbdb.
                 File.Move(currentMBFilePath, backupMBFilePath);
                 Trace.TraceInformation("Start Move (newMbFilePath, currentMBFilePath);");
                 File.Move(newMbFilePath, currentMBFilePath);
@@ -706,6 +707,17 @@ namespace calriVio.Service.iTunesBackup.DataExtract
             catch (Exception ex)
             {
                 Trace.TraceError("move MBFile.mbdb failed, stacktrace:" + ex.StackTrace.ToString() + "\r\n message:" + ex.Message);
+                try
+                {
+                    if (!File.Exists(currentMBFilePath) && File.Exists(backupMBFilePath))
+                    {
+                        File.Move(backupMBFilePath, currentMBFilePath);
+                    }
+                }
+                catch (Exception restoreEx)
+                {
+                    Trace.TraceError("restore MBFile.mbdb failed, message:" + restoreEx.Message);
+                }
             }
         }
 

@@ -500,7 +500,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
             {
                 Trace.TraceInformation("Start Move (currentMBFilePath, backupMBFilePath);");
                 // The current index is moved aside before the new one takes its name; if the
-                // second move fails, Manifest.mbdb is left missing.
+                // second move fails, the moved-aside copy is put back as Manifest.mbdb.
                 File.Move(currentMBFilePath, backupMBFilePath);
 
                 Trace.TraceInformation("Start Move (newMbFilePath, currentMBFilePath);");
@@ -510,6 +510,17 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
             catch (Exception ex)
             {
                 Trace.TraceError("move MBFile.mbdb failed, stacktrace:" + ex.StackTrace.ToString() + "\r\n message:" + ex.Message);
+                try
+                {
+                    if (!File.Exists(currentMBFilePath) && File.Exists(backupMBFilePath))
+                    {
+                        File.Move(backupMBFilePath, currentMBFilePath);
+                    }
+                }
+                catch (Exception restoreEx)
+                {
+                    Trace.TraceError("restore MBFile.mbdb failed, message:" + restoreEx.Message);
+                }
             }
         }
 

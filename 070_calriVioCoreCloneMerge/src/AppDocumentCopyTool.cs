@@ -271,10 +271,11 @@ namespace calriVio.Core.CloneMerge
 
             Trace.TraceInformation("End while (File.Exists(newMbFilePath))");
 
-            // A failed write is only logged, and the renames below still run.
+            // A failed write is logged, and the renames below are skipped so the current index stays.
             if (!ManifestExtractService.mbdb.WriteMBDB(targetMbFileRecords, currentMBFilePath, newMbFilePath))
             {
                 Trace.TraceInformation("write mbdb file failed. path:" + newMbFilePath);
+                return;
             }
 
             // The copy of the current index uses the same scheme: Manifest-Copy.mbdb is cleared
@@ -314,6 +315,17 @@ namespace calriVio.Core.CloneMerge
             catch (Exception ex)
             {
                 Trace.TraceInformation("move MBFile.mbdb failed, stacktrace:" + ex.StackTrace.ToString() + "\r\n message:" + ex.Message);
+                try
+                {
+                    if (!File.Exists(currentMBFilePath) && File.Exists(backupMBFilePath))
+                    {
+                        File.Move(backupMBFilePath, currentMBFilePath);
+                    }
+                }
+                catch (Exception restoreEx)
+                {
+                    Trace.TraceInformation("restore MBFile.mbdb failed, message:" + restoreEx.Message);
+                }
             }
         }
     }
