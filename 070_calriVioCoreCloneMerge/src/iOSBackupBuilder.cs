@@ -105,6 +105,7 @@ namespace calriVio.Core.CloneMerge
             _targetDeviceDb = CreateDataModel(targetPath);
             _targetDeviceManager = new iOSDbFactory(targetPath, true);
             InsertData(data);
+            _targetDeviceManager.CloseDb();
             return true;
         }
 
@@ -115,6 +116,11 @@ namespace calriVio.Core.CloneMerge
         /// </summary>
         public bool StartBuild(string sourceRealPath, string sourcePath, object sourceDescrption, string targetPath, CancellationTokenSource cancellationToken)
         {
+            if (cancellationToken != null)
+            {
+                _cancellationToken = cancellationToken;
+                ManifestManage.Instence.CancellationToken = cancellationToken;
+            }
             // Fixed category mask. Alarm is not in it, so GetAllDbCategory never selects alarms on
             // this path.
             BackupDataEnum target = BackupDataEnum.Message | BackupDataEnum.Contacts | BackupDataEnum.Notes | BackupDataEnum.CallHistory
@@ -140,6 +146,7 @@ namespace calriVio.Core.CloneMerge
             {
                 MergeData();
             }
+            _sourceDeviceManager.CloseDb();
             return true;
         }
 
@@ -242,11 +249,11 @@ namespace calriVio.Core.CloneMerge
                     ResultDataManager.Instance.Record(TransmissionType.Backup, EnumTransferResult.notSupport, item);
                     continue;
                 }
-                if (datas == null || datas.Count == 0)
+                if (item.Value == null || item.Value.Count == 0)
                 {
                     Trace.TraceInformation($"insert data of <{item.Key}> skiped, data is empty");
                     _cacheProgress += _intervalProgress;
-                    return;
+                    continue;
                 }
                 StartInsert(recover, item.Value);
             }
@@ -703,14 +710,14 @@ namespace calriVio.Core.CloneMerge
             if (originalPathFile.IsExistsFile() && !targetPathFile.IsNullOrEmpty())
             {
                 var xXTeaDecryptor = Decription as DecriptionAbove4;
+                // The manifest record is looked up from the query folder when the caller did
+                // not pass one.
+                if (mbFile == null)
+                {
+                    mbFile = ManifestManage.Instence.GetSignleFileRecord(QueryBackupPath, fileName);
+                }
                 if (xXTeaDecryptor != null)
                 {
-                    // The manifest record is looked up from the query folder when the caller did
-                    // not pass one.
-                    if (mbFile == null)
-                    {
-                        mbFile = ManifestManage.Instence.GetSignleFileRecord(QueryBackupPath, fileName);
-                    }
                     xXTeaDecryptor.DecryptSingleFile(mbFile, originalPathFile, targetPathFile, true);
                     // A zero-length output counts as a failure: deleting it makes the existence
                     // check below fail, so null is returned.
