@@ -100,7 +100,17 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Alarm
 		/// </summary>
 		internal override bool CloneDataBaseTables()
 		{
-			((NSDictionary)TargetMTAlarms).Clear();
+			if (_targetMajor >= 12)
+			{
+				foreach (NSObject value in ((NSDictionary)TargetMTAlarms).Values)
+				{
+					(value as NSArray)?.Clear();
+				}
+			}
+			else
+			{
+				((NSArray)TargetMTAlarms).Clear();
+			}
 			InsertDataBaseTables();
 			return true;
 		}
@@ -126,6 +136,12 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Alarm
 		{
 			try
 			{
+				// Older sources have no separate sleep-alarm entry; their alarms are all read by
+				// InsertAlarm.
+				if (_sourceMajor < 12)
+				{
+					return true;
+				}
 				// Builds the key name from the source version, e.g. major 13 reads "MTSleepAlarm"
 				// and major 14 reads "MTSleepAlarms".
 				NSObject sleepAlarm = ((NSDictionary)MTAlarms).ObjectForKey(objectKey + ((_sourceMajor >= 14) ? "s" : ""));
@@ -148,10 +164,13 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Alarm
 					// through the model.
 					AlarmModel alarmModel = new AlarmModel();
 					sleepAlarm = ((NSDictionary)MTAlarms).ObjectForKey(objectKey + ((_sourceMajor >= 14) ? "s" : ""));
-					DictionaryToAlarmModel(in alarmModel, (NSDictionary)sleepAlarm);
-					if (alarmModel != null)
+					if (sleepAlarm != null)
 					{
-						AlarmModelToDictionary(alarmModel, objectKey + ((_sourceMajor >= 14) ? "s" : ""));
+						DictionaryToAlarmModel(in alarmModel, (NSDictionary)sleepAlarm);
+						if (alarmModel != null)
+						{
+							AlarmModelToDictionary(alarmModel, objectKey + ((_targetMajor >= 14) ? "s" : ""));
+						}
 					}
 				}
 				return true;
@@ -188,7 +207,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Alarm
 						AlarmModel alarmModel = new AlarmModel();
 						// Newer entries wrap their fields in a "$MTAlarm" dictionary;
 						// AlarmModelToDictionary recreates that wrapper for newer targets.
-						NSDictionary alarmDict = (NSDictionary)current.ObjectForKey("$MTAlarm");
+						NSDictionary alarmDict = (_sourceMajor >= 12) ? (NSDictionary)current.ObjectForKey("$MTAlarm") : current;
 						DictionaryToAlarmModel(in alarmModel, alarmDict);
 						if (alarmModel != null)
 						{
@@ -297,7 +316,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Alarm
 								sourceAlarm.MTSoundVibrationID = soundDict.ObjectForKey(soundKey).ToString();
 							}
 						}
-						sourceAlarm.MTAlarmSound = (int)mtAlarms.ObjectForKey(item).ToObject();
+						sourceAlarm.MTAlarmSound = soundDict.Count;
 					}
 					if (item == "MTAlarmDismissDate")
 					{
@@ -456,7 +475,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Alarm
 			else
 			{
 				// Older targets store the field dictionary directly as the array element.
-				NSArray alarmArray = (NSArray)((NSDictionary)TargetMTAlarms).ObjectForKey(objectKey);
+				NSArray alarmArray = (NSArray)TargetMTAlarms;
 				alarmArray.Add((NSObject)alarmDict);
 			}
 		}
