@@ -139,12 +139,13 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Bookmark
             else
             {
                 parentId = _tarMessageDb.InsertBookMark(parent);
+                _idMap[parent.id] = parentId;
                 CreateAncestor(parent, parents);
             }
             // Set whether the folder was reused or inserted, so children can resolve their new
             // parent.
             _idMap[parent.id] = parentId;
-            foreach (var child in _soubookmarks.FindAll(p => p.parent.Equals(parent.id)))
+            foreach (var child in _soubookmarks.FindAll(p => p.parent.Equals(parent.id) && !_idMap.ContainsKey(p.id)))
             {
                 if (child.type.Equals(0L))
                 {
@@ -152,7 +153,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Bookmark
                     // inserted: ten bookmarks of which three already exist give 10 and 7.
                     TransferdCount++;
                     // A bookmark is a duplicate when title, url and target parent all match.
-                    if (_tarbookmarks.FirstOrDefault(p=>p.title.Equals(child.title) &&p.url.Equals(child.url)&&p.parent.Equals(_idMap[parent.id]))==null)
+                    if (_tarbookmarks.FirstOrDefault(p=>p.title.Equals(child.title) &&string.Equals(p.url, child.url)&&p.parent.Equals(_idMap[parent.id]))==null)
                     {
                         // Rewrites the source model in place so the inserted row points at the
                         // target folder.
@@ -189,6 +190,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Bookmark
         private void CreateTitleWords(bookmarksModel child)
         {
             var words = _soubookmarkWords.FindAll(p => p.bookmark_id.Equals(child.id));
+            _soubookmarkWords.RemoveAll(p => words.Contains(p));
             words.ForEach(p => { p.bookmark_id = _idMap[p.bookmark_id]; });
             _tarMessageDb.InsertBookMarkTitleWords(words);
         }
@@ -212,7 +214,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Bookmark
             if (bookemark.parent != null) { _tarMessageDb.InsertFolderAncestor(new folder_ancestorsModel
             {
                 folder_id = _idMap[bookemark.id],
-                ancestor_id = _idMap[(long)bookemark.parent]
+                ancestor_id = (long)bookemark.parent
             });
         }
         }
