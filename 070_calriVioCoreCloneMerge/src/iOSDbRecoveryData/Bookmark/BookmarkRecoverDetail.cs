@@ -81,7 +81,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Bookmark
                         filePath = Path.Combine(folderPath, TargetfileId);
                     }
                     // The source manifest is updated only when its iOS version is known.
-                    if (_sourceDeviceDb.iOSVersion != null)
+                    if (_sourceDeviceDb != null && _sourceDeviceDb.iOSVersion != null)
                     {
                         string managerFolderPath = "";
                         if (_sourceDeviceDb.iOSVersion.Major >= 10)
