@@ -249,8 +249,8 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
         /// <summary>
         /// Maps source handle ROWIDs to target ones and returns the chat–handle join rows the
         /// target still lacks. A handle is taken only when it has a source join row whose chat is
-        /// in chatidMap. Other handles get no entry, and a message pointing at one makes
-        /// Makemessage's lookup throw, which rolls the merge back.
+        /// in chatidMap. Other handles get no entry, and a message pointing at one is given
+        /// handle_id 0 by Makemessage.
         /// </summary>
         private List<Chat_Handle_JoinModel> MakeHandle(IMessage _sorMessageDb, IMessage _tarMessageDb, Dictionary<long, long> chatidMap, out Dictionary<long, long> handleidMap)
         {
@@ -330,8 +330,10 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                         if (!messsageitem.text.Contains("￼") && !messsageitem.text.Equals(exist.text))
                         {
                             messsageitem.guid = Guid.NewGuid().ToString().ToUpper();
+                            messsageitem.handle_id = MapHandleId(handleidMap, (long)messsageitem.handle_id);
                             massegeidMap[messsageitem.ROWID] = _tarMessageDb.InsertMessage(messsageitem);
                             SuccessCount++;
+                            resMessageJoinModel.Add(new Chat_Message_JoinModel() { chat_id = chatidMap[messagejoin.chat_id], message_id = massegeidMap[messsageitem.ROWID], message_date = messsageitem.date });
                         }
                         else
                         {
@@ -349,14 +351,14 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                                               calriVio.Utilities.PTApplication.TransmissionType.SMS,
                                               calriVio.Utilities.PTApplication.EnumTransferResult.Fail,
                                               exist.text);
+                            massegeidMap[messsageitem.ROWID] = exist.ROWID;
                         }
-                        massegeidMap[messsageitem.ROWID] = exist.ROWID;
                     }
                     else
                     {
                         // handle_id is rewritten through handleidMap, and a handle that MakeHandle
-                        // did not map throws KeyNotFoundException here.
-                        messsageitem.handle_id = handleidMap[(long)messsageitem.handle_id];
+                        // did not map becomes 0.
+                        messsageitem.handle_id = MapHandleId(handleidMap, (long)messsageitem.handle_id);
                         massegeidMap[messsageitem.ROWID] = _tarMessageDb.InsertMessage(messsageitem);
                         SuccessCount++;
                         // A new message gets a join row to the mapped chat, carrying the source
@@ -367,6 +369,15 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
             }
             resMessageJoinModel.GroupBy(p => p.chat_id);
             return resMessageJoinModel;
+        }
+
+        /// <summary>
+        /// Returns the target handle ROWID for a source handle, or 0 when it has no entry.
+        /// </summary>
+        private static long MapHandleId(Dictionary<long, long> handleidMap, long handleId)
+        {
+            long mapped;
+            return handleidMap.TryGetValue(handleId, out mapped) ? mapped : 0;
         }
         /// <summary>
         /// For each mapped message, finds the source attachments joined to its source ROWID. It
@@ -397,7 +408,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                     var exist = tarAttachment.Find(p => p.guid == item.guid);
                     if (exist != null)
                     {
-                        if (!tarMessage_Attachment.Any(p => p.message_id == messageidKV.Value && p.attachment_id == item.ROWID))
+                        if (!tarMessage_Attachment.Any(p => p.message_id == messageidKV.Value && p.attachment_id == exist.ROWID))
                         {
                             resMessageAttachmentJoinModel.Add(new Message_Attachment_JoinModel() { message_id = messageidKV.Value, attachment_id = exist.ROWID });
                         }
@@ -504,7 +515,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                                 // existing text's hash. For example, the same text on the same
                                 // date sets isInsert to false, and the message is later recorded
                                 // as Fail.
-                                var exist = existMessage.Find(p => p.text.GetHashCode().Equals(smsItem.MsgText?.GetHashCode()) && (p.date.GetValueOrDefault().Equals(smsItem.MsgDate)));
+                                var exist = existMessage.Find(p => p.text != null && p.text.GetHashCode().Equals(smsItem.MsgText?.GetHashCode()) && (p.date.GetValueOrDefault().Equals(smsItem.MsgDate)));
                                 if (exist != null)
                                 {
                                     smsItem.isInsert = false;
@@ -542,7 +553,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                                 var existMessage = oldMsgList.FindAll(p => handles.Contains(p.handle_id));
                                 foreach (var smsItem in chatItem.MsgModelList)
                                 {
-                                    var exist = existMessage.Find(p => p.text.GetHashCode().Equals(smsItem.MsgText?.GetHashCode()) && (p.date.GetValueOrDefault().Equals(smsItem.MsgDate)));
+                                    var exist = existMessage.Find(p => p.text != null && p.text.GetHashCode().Equals(smsItem.MsgText?.GetHashCode()) && (p.date.GetValueOrDefault().Equals(smsItem.MsgDate)));
                                     if (exist != null)
                                     {
                                         smsItem.isInsert = false;
@@ -595,7 +606,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                 if (string.IsNullOrEmpty(smsItem.Address))
                     smsItem.Address = chatItem.ContactName;
 
-                var exist = tarhandles.Find(p => p.id.Equals(smsItem.Address) && p.service.Equals(chatItem.HandleService));
+                var exist = tarhandles.Find(p => p.id.Equals(smsItem.Address) && p.service.Equals(string.IsNullOrEmpty(chatItem.HandleService) ? handleService : chatItem.HandleService));
                 if (exist != null)
                 {
                     NewHandleID = exist.ROWID;
@@ -910,9 +921,9 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                     if (!string.IsNullOrEmpty(sourceAttachment.FileName))
                     {
                         // For a JPEG, the name is the upper-cased FileName, a dot, and the part of
-                        // FileName after its first '/'.
+                        // MimeType after its first '/'.
                         if (sourceAttachment.MimeType.Contains("jpeg"))
-                            targetAttactment.transfer_name = string.Format("{0}.{1}", sourceAttachment.FileName.ToUpper(), sourceAttachment.FileName.Substring(sourceAttachment.FileName.IndexOf('/') + 1));
+                            targetAttactment.transfer_name = string.Format("{0}.{1}", sourceAttachment.FileName.ToUpper(), sourceAttachment.MimeType.Substring(sourceAttachment.MimeType.IndexOf('/') + 1));
                         else
                             targetAttactment.transfer_name = sourceAttachment.FileName;
                     }
