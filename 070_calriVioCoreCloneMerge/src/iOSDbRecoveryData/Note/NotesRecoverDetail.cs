@@ -297,9 +297,9 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
             foreach (var item in fileAllPaths)
             {
                 var mbFileRecord = CreateMBFileRecordObject(item, _noteDomainName);
-                var temp = Path.Combine(_targetDeviceDb.QueryBackupPath, mbFileRecord.key);
                 if (mbFileRecord != null)
                 {
+                    var temp = Path.Combine(_targetDeviceDb.QueryBackupPath, mbFileRecord.key);
                     // fileBytes stays null when the path has no attas entry, its file path is
                     // empty or missing, or reading throws; all of these give the folder-style
                     // record below.
@@ -763,7 +763,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
             // Copies from a source backup into an older-layout target and rewrites the target's
             // record list. Source records whose path ends with an attachment path are re-pathed to
             // that attachment path when the source is at version 13 or later. Each file is copied
-            // to backup/<first two key characters>/<key> if missing, and its record is added after
+            // to backup/<key> if missing, and its record is added after
             // a successful copy. Media and Previews records are then moved to the end with
             // refreshed hashes.
             var attachments = _dataDal.attachmentFiles;
@@ -846,7 +846,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
                                 CorrentMBFileRecord(mbFileRecord);
 
                                 //在mbdb里存在，但文件不存在的情况走copy文件操作。
-                                var targetFilePath = Path.Combine(Path.Combine(_targetDeviceDb.QueryBackupPath, mbFileRecord.key.Substring(0, 2)), mbFileRecord.key);
+                                var targetFilePath = Path.Combine(_targetDeviceDb.QueryBackupPath, mbFileRecord.key);
                                 // Only missing files are copied, and a record is added only after
                                 // its copy succeeds; both failure branches end this path's
                                 // remaining records.
@@ -1337,6 +1337,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
             {
                 if (!string.IsNullOrEmpty(record.Path))
                 {
+                    var originalKey = record.key;
                     foreach (var s in pathsToBeRemoved)
                     {
                         string oldPath = record.Path;
@@ -1349,7 +1350,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
 
                         // oldKey lets TransferAttachmentHightToHight find the file that the source
                         // backup still stores under the previous key.
-                        record.oldKey = record.key;
+                        record.oldKey = originalKey;
                         record.key = ManifestManage.Instence.CreateManifestFileKey(newKey).ToLower();
 
                         if (record.fileByte != null)
