@@ -137,11 +137,12 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData
             }
             Trace.TraceInformation("End while (File.Exists(newMbFilePath))");
             var currentMBFilePath = Path.Combine(backupPath, "Manifest.mbdb");
-            // The new index is written beside the current one; a failed write is only traced, and
-            // the swap below still runs.
+            // The new index is written beside the current one; a failed write is traced, and the
+            // current index is left in place.
             if (!ManifestExtractService.mbdb.WriteMBDB(targetMbFileRecords, currentMBFilePath, newMbFilePath))
             {
                 Trace.TraceInformation("write mbdb file failed. path:" + newMbFilePath);
+                return;
             }
 
             var backupMBFilePath = Path.Combine(backupPath, "Manifest-Copy.mbdb");
@@ -173,6 +174,17 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData
             catch (Exception e)
             {
                 Trace.TraceError("move MBFile.mbdb failed, stacktrace:" + e.StackTrace.ToString() + "\r\n message:" + e.Message);
+                try
+                {
+                    if (!File.Exists(currentMBFilePath) && File.Exists(backupMBFilePath))
+                    {
+                        File.Move(backupMBFilePath, currentMBFilePath);
+                    }
+                }
+                catch (Exception restoreExp)
+                {
+                    Trace.TraceError("restore MBFile.mbdb failed, message:" + restoreExp.Message);
+                }
             }
         }
         #endregion
