@@ -117,10 +117,10 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Bookmark
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
                 // Failures are only traced; the caller is not told the manifest update failed.
-                Trace.TraceError("InsertDeletedDataToDataBase method.Update MBDB failed");
+                Trace.TraceError("InsertDeletedDataToDataBase method.Update MBDB failed: " + e);
             }
         }
     }

@@ -1483,9 +1483,9 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                Trace.TraceError("InsertDeletedDataToDataBase method.Update MBDB failed");
+                Trace.TraceError("InsertDeletedDataToDataBase method.Update MBDB failed: " + e);
             }
         }
     }

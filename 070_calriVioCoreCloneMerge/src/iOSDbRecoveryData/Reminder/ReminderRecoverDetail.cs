@@ -98,7 +98,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Reminder
             }
             catch (Exception e)
             {
-                Trace.TraceError("UpdateDataManifest method.Update MBDB failed");
+                Trace.TraceError("UpdateDataManifest method.Update MBDB failed: " + e);
             }
         }
 
