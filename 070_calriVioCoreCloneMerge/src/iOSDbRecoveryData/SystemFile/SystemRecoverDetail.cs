@@ -113,7 +113,11 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.SystemFile
                         // other HomeDomain path containing the name is used.
                         MBFileRecord sIconStateFile = sFileRecords.Find(t => t.Domain == "HomeDomain" && t.Path.Contains("IconState.plist"));
                         string sfilePath = "";
-                        if (_sourceDeviceDb.iOSVersion.Major >= 10)
+                        if (sIconStateFile == null)
+                        {
+                            sfilePath = "";
+                        }
+                        else if (_sourceDeviceDb.iOSVersion.Major >= 10)
                         {
                             // Example: a key beginning "ab" resolves on iOS 10+ to
                             // BackupPath\ab\<key>, and on older versions to BackupPath\<key>.
