@@ -154,6 +154,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
                 // This snapshot is read once, before the loop, and every token and remote_uid
                 // check below runs against it.
                 List<voicemailModel> targetVoiceMail = _targetVoiceMail.GetVoiceMail();
+                List<voicemailModel> insertedVoiceMail = new List<voicemailModel>();
 
                 foreach (var item in sourceVoiceMail)
                 {
@@ -180,12 +181,14 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
                         // Example: a source remote_uid of 5 with 5 and 6 already taken in the
                         // snapshot becomes 7. The new value is written back onto the source item
                         // before it is inserted.
-                        while (targetVoiceMail.Any(p => p.remote_uid.Equals(item.remote_uid)))
+                        while (targetVoiceMail.Any(p => p.remote_uid.Equals(item.remote_uid))
+                            || insertedVoiceMail.Any(p => p.remote_uid.Equals(item.remote_uid)))
                         {
                             item.remote_uid += 1;
                         }
 
                         var insertId = _targetVoiceMail.InsertVoiceMail(item);
+                        insertedVoiceMail.Add(item);
                         string originName = string.Format("/{0}.amr", insertId);
                         string remoteName = string.Format("/{0}.amr", item.remote_uid);
 
