@@ -153,10 +153,17 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
                         // The value returned for the file on disk is compared with the stored
                         // DataHash. The record takes the new value whenever the two differ, so
                         // copied or changed files are indexed with their current content.
-                        var hashcode = ManifestManage.Instence.UpdateMBDBContentFileInfo(filePath, item);
-                        if (item.DataHash != hashcode)
+                        try
                         {
-                            item.DataHash = hashcode;
+                            var hashcode = ManifestManage.Instence.UpdateMBDBContentFileInfo(filePath, item);
+                            if (item.DataHash != hashcode)
+                            {
+                                item.DataHash = hashcode;
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            Trace.TraceInformation("Transfer voiceMail attachment failed.Message:" + ex.ToString());
                         }
                     }
 
@@ -204,6 +211,12 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
                 return;
             }
 
+            if (targetMbFileList == null)
+            {
+                Trace.TraceInformation("read target mbdb file failed.");
+                return;
+            }
+
             foreach (var item in dic)
             {
                 var sourceItems = sourceMbFileList.FindAll(p =>
@@ -247,21 +260,19 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
                         Trace.TraceError("VoviceMail file has been modified,but manifest db not update.");
                     }
                 }
+            }
 
-                // This insert sits inside the per-fragment loop and the list is never cleared.
-                // Each call therefore passes every record gathered so far, not only the records
-                // for the current fragment.
-                try
+            // This insert runs once after all fragments, passing every record gathered.
+            try
+            {
+                if (targetAddmbFileList.Count > 0)
                 {
-                    if (targetAddmbFileList.Count > 0)
-                    {
-                        ManifestManage.Instence.InsertManifestDB(_targetDeviceDb.QueryBackupPath, targetAddmbFileList);
-                    }
+                    ManifestManage.Instence.InsertManifestDB(_targetDeviceDb.QueryBackupPath, targetAddmbFileList);
                 }
-                catch (Exception ex)
-                {
-                    Trace.TraceInformation("TransferAttachmentLowToHight method.Transfer Voicemail attachment failed.Message:" + ex.ToString());
-                }
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceInformation("TransferAttachmentLowToHight method.Transfer Voicemail attachment failed.Message:" + ex.ToString());
             }
         }
 
@@ -345,10 +356,17 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
                     var filePath = System.IO.Path.Combine(_targetDeviceDb.QueryBackupPath, item.key);
                     if (File.Exists(filePath))
                     {
-                        var hashcode = ManifestManage.Instence.UpdateMBDBContentFileInfo(filePath, item);
-                        if (item.DataHash != hashcode)
+                        try
                         {
-                            item.DataHash = hashcode;
+                            var hashcode = ManifestManage.Instence.UpdateMBDBContentFileInfo(filePath, item);
+                            if (item.DataHash != hashcode)
+                            {
+                                item.DataHash = hashcode;
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            Trace.TraceInformation("Transfer Voicemail attachment failed.Message:" + ex.ToString());
                         }
                     }
 
@@ -535,6 +553,11 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
             int inode = 1000;
             var targetMBList = ManifestManage.Instence.GetMBFileRecords(_targetDeviceDb.QueryBackupPath, i => i.Domain.Equals(_voiceMailDomainName));
             var targetAddList = new List<MBFileRecord>();
+            if (targetMBList == null)
+            {
+                Trace.TraceWarning("read target mbdb file failed.");
+                return null;
+            }
             foreach (var path in paths)
             {
                 var p = path;
