@@ -285,10 +285,13 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<PhotoModelV15.ZADDITIONALASSETATTRIBUTESModel, PhotoEntityV15.ZADDITIONALASSETATTRIBUTES>();
             CreateMap<PhotoModelV15.ZASSETModel, PhotoEntityV15.ZASSET>()
                 .ForMember(t => t.ZDEPTHTYPE, s => s.MapFrom(i => i.ZDEPTHSTATES));
-            // Only the join-table types change here (Z_27ASSETS, Z_26ALBUMLISTS), and their
-            // columns are matched by name alone.
-            CreateMap<PhotoModelV15.Z_ASSETSModel, PhotoEntityV15.Z_27ASSETS>();
-            CreateMap<PhotoModelV15.Z_ALBUMLISTSModel, PhotoEntityV15.Z_26ALBUMLISTS>();
+            // Only the join-table types change here (Z_27ASSETS, Z_26ALBUMLISTS). Their album
+            // columns carry the new table prefix and are mapped explicitly.
+            CreateMap<PhotoModelV15.Z_ASSETSModel, PhotoEntityV15.Z_27ASSETS>()
+                .ForMember(t => t.Z_27ALBUMS, s => s.MapFrom(i => i.Z_26ALBUMS));
+            CreateMap<PhotoModelV15.Z_ALBUMLISTSModel, PhotoEntityV15.Z_26ALBUMLISTS>()
+                .ForMember(t => t.Z_26ALBUMS, s => s.MapFrom(i => i.Z_25ALBUMS))
+                .ForMember(t => t.Z_FOK_26ALBUMS, s => s.MapFrom(i => i.Z_FOK_25ALBUMS));
 
             CreateMap<PhotoEntityV15.ZADDITIONALASSETATTRIBUTES, PhotoModelV15.ZADDITIONALASSETATTRIBUTESModel>();
             // The depth column maps back the same way as in the previous schema.
@@ -296,8 +299,11 @@ namespace calriVio.DB.Mapper.Profiles
                 .ForMember(t => t.ZDEPTHSTATES, s => s.MapFrom(i => i.ZDEPTHTYPE));
             // Any column on these entity types with no same-named model property is not read into
             // the model.
-            CreateMap<PhotoEntityV15.Z_27ASSETS, PhotoModelV15.Z_ASSETSModel>();
-            CreateMap<PhotoEntityV15.Z_26ALBUMLISTS, PhotoModelV15.Z_ALBUMLISTSModel>();
+            CreateMap<PhotoEntityV15.Z_27ASSETS, PhotoModelV15.Z_ASSETSModel>()
+                .ForMember(t => t.Z_26ALBUMS, s => s.MapFrom(i => i.Z_27ALBUMS));
+            CreateMap<PhotoEntityV15.Z_26ALBUMLISTS, PhotoModelV15.Z_ALBUMLISTSModel>()
+                .ForMember(t => t.Z_25ALBUMS, s => s.MapFrom(i => i.Z_26ALBUMS))
+                .ForMember(t => t.Z_FOK_25ALBUMS, s => s.MapFrom(i => i.Z_FOK_26ALBUMS));
             #endregion
         }
     }
