@@ -35,7 +35,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<sqlite_sequenceModel, DBv9.Entity.SafariHistoryEntity.sqlite_sequence>();
 
             CreateMap<DBv9.Entity.SafariHistoryEntity.history_tombstones, history_tombstonesModel>();
-            CreateMap<history_itemsModel, DBv9.Entity.SafariHistoryEntity.history_items>();
+            CreateMap<history_tombstonesModel, DBv9.Entity.SafariHistoryEntity.history_tombstones>();
 
             // A DBv9 history_visits passed to Mapper<history_visitsModel> selects this pair. A
             // DBv10 history_visits selects the pair in the next block instead, because the match
@@ -94,7 +94,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<sqlite_sequenceModel, DBv12.Entity.SafariHistoryEntity.sqlite_sequence>();
 
             CreateMap<DBv12.Entity.SafariHistoryEntity.history_tombstones, history_tombstonesModel>();
-            CreateMap<history_itemsModel, DBv12.Entity.SafariHistoryEntity.history_items>();
+            CreateMap<history_tombstonesModel, DBv12.Entity.SafariHistoryEntity.history_tombstones>();
 
             CreateMap<DBv12.Entity.SafariHistoryEntity.history_visits, history_visitsModel>();
             CreateMap<history_visitsModel, DBv12.Entity.SafariHistoryEntity.history_visits>();
@@ -131,7 +131,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<sqlite_sequenceModel, DBv14.Entity.SafariHistoryEntity.sqlite_sequence>();
 
             CreateMap<DBv14.Entity.SafariHistoryEntity.history_tombstones, history_tombstonesModel>();
-            CreateMap<history_itemsModel, DBv14.Entity.SafariHistoryEntity.history_items>();
+            CreateMap<history_tombstonesModel, DBv14.Entity.SafariHistoryEntity.history_tombstones>();
 
             CreateMap<DBv14.Entity.SafariHistoryEntity.history_visits, history_visitsModel>();
             CreateMap<history_visitsModel, DBv14.Entity.SafariHistoryEntity.history_visits>();
@@ -151,7 +151,7 @@ namespace calriVio.DB.Mapper.Profiles
             CreateMap<metadataModel, DBv15.Entity.SafariHistoryEntity.metadata>();
 
             CreateMap<DBv15.Entity.SafariHistoryEntity.history_tombstones, history_tombstonesModel>();
-            CreateMap<history_itemsModel, DBv15.Entity.SafariHistoryEntity.history_items>();
+            CreateMap<history_tombstonesModel, DBv15.Entity.SafariHistoryEntity.history_tombstones>();
 
             CreateMap<DBv15.Entity.SafariHistoryEntity.history_visits, history_visitsModel>();
             CreateMap<history_visitsModel, DBv15.Entity.SafariHistoryEntity.history_visits>();
