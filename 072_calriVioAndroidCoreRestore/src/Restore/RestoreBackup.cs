@@ -73,8 +73,8 @@ namespace calriVio.AndroidCore.Restore.Restore
             this._ip = DeviceManager.Instance.GetAndroidIpAdress(serialNumber);
             this._merge = merge;
             this._backupPath = backupPath;        
-            // Created only here, so a second StartRestore on the same instance appends the parsed
-            // lists to the ones already loaded.
+            // Created here and again before each StartRestore reads the lists, so a second
+            // StartRestore on the same instance starts from empty lists.
             _userData = new SELLEVEXDevice();
         }
 
@@ -107,6 +107,7 @@ namespace calriVio.AndroidCore.Restore.Restore
 
             try
             {
+                _userData = new SELLEVEXDevice();
                 // Only the top level of the folder is scanned, and each .list file is read as a
                 // whole serialized SELLEVEXDevice.
                 foreach (string filePath in Directory.GetFiles(_backupPath))
