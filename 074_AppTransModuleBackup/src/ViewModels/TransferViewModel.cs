@@ -157,9 +157,9 @@ namespace AppTrans.Module.Backup.ViewModels
                     _currentStep.Processing = true;
                 }
                 EnIsIndeterminate = true;
-                // If msg matches no entry in StepCollection, _currentStep is null here and this
-                // line throws.
-                switch (_currentStep.TransferStep)
+                // If msg matches no entry in StepCollection, _currentStep is null here and no
+                // case matches.
+                switch (_currentStep?.TransferStep)
                 {
                     case TransferStepEnums.Transfer_Step_DownloadApp:
                     case TransferStepEnums.DecryptData:
@@ -230,11 +230,12 @@ namespace AppTrans.Module.Backup.ViewModels
         }
 
         /// <summary>
-        /// Any error ends the whole run as a failure. The event handlers stay attached, because
-        /// only the complete event detaches them.
+        /// Any error ends the whole run as a failure. The event handlers are detached, so a later
+        /// run on the same service does not call this instance again.
         /// </summary>
         void _appDataRestore_ErrorEvent(string fileName, string msg)
         {
+            DetachHandlers();
             if (_currentStep != null)
             {
                 _currentStep.IsError = true;
@@ -248,13 +249,18 @@ namespace AppTrans.Module.Backup.ViewModels
         /// </summary>
         void _appDataRestore_CompleteEvent(bool msg)
         {
+            DetachHandlers();
+            TransmisionCompleted(msg);
+        }
+
+        private void DetachHandlers()
+        {
             _appDataTransfer.ErrorEvent -= _appDataRestore_ErrorEvent;
             _appDataTransfer.FileMessageEvent -= _appDataTransfer_FileMessageEvent;
             _appDataTransfer.TransferBackupOrRestoreHandle -= _appDataTransfer_TransferBackupOrRestoreHandle;
             _appDataTransfer.ProgressValueEvent -= _transferBase_ProgressValueEvent;
             _appDataTransfer.StepEvent -= _appDataTransfer_StepEvent;
             _appDataTransfer.CompleteEvent -= _appDataRestore_CompleteEvent;
-            TransmisionCompleted(msg);
         }
 
         /// <summary>
