@@ -25,9 +25,8 @@ namespace calriVio.AndroidCore.Android.ApkTool
         /// </summary>
         private static string errorCode = "";
         /// <summary>
-        /// Returns "" when aapt.exe is missing or apkfullPath does not exist. The path only gates
-        /// the call. The dump argument is the fixed service package file name, which aapt resolves
-        /// against its own folder because startaaptcmd makes that folder the working directory.
+        /// Returns "" when aapt.exe is missing or apkfullPath does not exist; otherwise aapt dumps
+        /// the package at apkfullPath.
         /// </summary>
         public static string GetApkDetailes(string apkfullPath)
         {
@@ -35,7 +34,7 @@ namespace calriVio.AndroidCore.Android.ApkTool
             //检测aapt    
             if (!string.IsNullOrEmpty(aaptPath) && File.Exists(apkfullPath))
             {
-                return startaaptcmd(aaptPath, String.Format(command_dumpapk, "imobieservice.apk"));
+                return startaaptcmd(aaptPath, String.Format(command_dumpapk, "\"" + apkfullPath + "\""));
             }
             return "";
         }
@@ -63,10 +62,11 @@ namespace calriVio.AndroidCore.Android.ApkTool
                     p.StartInfo.WorkingDirectory = Path.GetDirectoryName(fullpath);//设置此工作目录
                     p.Start();//启动程序
 
+                    var errorTask = p.StandardError.ReadToEndAsync();
                     //获取输出信息
                     ret = p.StandardOutput.ReadToEnd();
                     //获取出错信息
-                    errorCode = p.StandardError.ReadToEnd();
+                    errorCode = errorTask.Result;
                     if(string.IsNullOrEmpty(errorCode))
                     {
                         errorCode = ret;

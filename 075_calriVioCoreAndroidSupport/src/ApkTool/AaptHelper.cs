@@ -25,7 +25,7 @@ namespace calriVio.Core.AndroidSupport.ApkTool
             string filepath = getLocationAaptPath();
             if (!string.IsNullOrEmpty(filepath) && File.Exists(apkfullPath))
             {
-                string aaptstr = string.Format(command_dumpapk, "imobieservice.apk");
+                string aaptstr = string.Format(command_dumpapk, "\"" + apkfullPath + "\"");
                 return startaaptcmd(filepath, aaptstr);
             }
             return "";
@@ -56,10 +56,11 @@ namespace calriVio.Core.AndroidSupport.ApkTool
                         WorkingDirectory = Path.GetDirectoryName(fullpath)
                     }
                 }; p.Start();
+                var errorTask = p.StandardError.ReadToEndAsync();
                 strOutput = p.StandardOutput.ReadToEnd();
                 // Holds stderr, or stdout when stderr is empty; it is static and shared between
                 // calls, and nothing here reads it back.
-                errorCode = p.StandardError.ReadToEnd();//判断 标准错误输出 是否为空.
+                errorCode = errorTask.Result;//判断 标准错误输出 是否为空.
                 if (string.IsNullOrEmpty(errorCode))
                 {
                     errorCode = strOutput;
