@@ -85,22 +85,26 @@ namespace calriVio.AndroidCore.Android.ApkTool
         {
             // Returns -1 when no data could be read, 0 when the parsed name equals
             // Manifest_PageName, and -2 otherwise. aapt values arrive wrapped in single quotes, so
-            // the quotes are stripped before storing. When no package line is parsed, PackageName
-            // keeps its earlier value, and that value decides the result.
+            // the quotes are stripped before storing. When no package name is parsed, PackageName
+            // keeps its earlier value and the result is -2.
             Dictionary<string, object> details = GetiMobieApkData(apkEnum);
             if (details == null || details.Count == 0)
                 return  -1;
+            bool nameRead = false;
             //package
             if (details.ContainsKey("package"))
             {
                 Dictionary<string, string> dic = details["package"] != null ? (Dictionary<string, string>)details["package"] : null;
                 if(dic != null && dic.ContainsKey("name"))
+                {
                     PackageName = !string.IsNullOrEmpty(dic["name"])?dic["name"].Replace("'",""):"";
+                    nameRead = true;
+                }
                 if (dic != null && dic.ContainsKey("versionName"))
                     VersionName = !string.IsNullOrEmpty(dic["versionName"])?dic["versionName"].Replace("'", ""):"";
 
             }
-            return PackageName == Manifest_PageName
+            return nameRead && PackageName == Manifest_PageName
                 ? 0
                 : -2;
         }

@@ -49,6 +49,7 @@ namespace calriVio.Core.AndroidSupport.ApkTool
             {
                 return -1;
             }
+            bool nameRead = false;
             if (apkMessage.ContainsKey("package"))
             {
                 // Only a line with more than one key=value token is stored as a dictionary; a
@@ -59,15 +60,16 @@ namespace calriVio.Core.AndroidSupport.ApkTool
                     // aapt quotes its values, for example name='x', so the quotes are removed
                     // before comparing.
                     PackageName = !string.IsNullOrEmpty(dicPackStr["name"]) ? dicPackStr["name"].Replace("'", "") : "";
+                    nameRead = true;
                 }
                 if (dicPackStr != null && dicPackStr.ContainsKey("versionName"))
                 {
                     VersionName = !string.IsNullOrEmpty(dicPackStr["versionName"]) ? dicPackStr["versionName"].Replace("'", "") : "";
                 }
             }
-            // PackageName keeps its previous value when the dump has no name, so an earlier
-            // success can still produce 0.
-            if (PackageName == Manifest_PageName)
+            // PackageName keeps its previous value when the dump has no name, so only a name
+            // read from this dump can produce 0.
+            if (nameRead && PackageName == Manifest_PageName)
             {
                 return 0;
             }
