@@ -3,8 +3,8 @@
  * Win32_USBControllerDevice instances. It also parses each event's TargetInstance for the device's
  * VID and PID tokens and its device instance ID. ARDeviceMonitor passes its handlers to
  * AddUSBEventWatcher and then calls these parsers from inside those handlers, which run on WMI
- * callback threads. The watcher fields are the only state, and RemoveUSBEventWatcher stops and
- * clears them.
+ * callback threads. The watcher fields are the only state, and RemoveUSBEventWatcher stops,
+ * disposes and clears them.
  */
 using System;
 using System.Diagnostics;
@@ -66,12 +66,14 @@ namespace calriVio.AndroidCore.Android
             if (insertWatcher != null)
             {
                 insertWatcher.Stop();
+                insertWatcher.Dispose();
                 insertWatcher = null;
             }
 
             if (removeWatcher != null)
             {
                 removeWatcher.Stop();
+                removeWatcher.Dispose();
                 removeWatcher = null;
             }
         }

@@ -64,12 +64,14 @@ namespace calriVio.Core.AndroidSupport
             if (insertWatcher != null)
             {
                 insertWatcher.Stop();
+                insertWatcher.Dispose();
                 insertWatcher = null;
             }
 
             if (removeWatcher != null)
             {
                 removeWatcher.Stop();
+                removeWatcher.Dispose();
                 removeWatcher = null;
             }
         }
