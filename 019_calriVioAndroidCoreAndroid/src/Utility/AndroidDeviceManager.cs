@@ -263,8 +263,7 @@ namespace calriVio.AndroidCore.Android.Utility
         /// <summary>
         /// Compares the stored and the given address with their last character cut off. For
         /// example, "host:8080" and "host:8081" both become "host:808" and match. An entry with a
-        /// null or empty address makes Substring throw; the catch logs it and the search stops
-        /// there, returning null.
+        /// null or empty address is passed over.
         /// </summary>
         public ARDeviceInfo FindDeviceByDeviceIPAddressPort(string iPAddressPort)
         {
@@ -278,6 +277,10 @@ namespace calriVio.AndroidCore.Android.Utility
                 for (int i = 0; i < ConnectedDevices.Count; i++)
                 {
                     string text = ((ConnectedDevices[i].IPAddressPort != null) ? ConnectedDevices[i].IPAddressPort.ToLower() : "");
+                    if (text.Length == 0)
+                    {
+                        continue;
+                    }
                     text = text.Substring(0, text.Length - 1);
                     // The argument is non-empty thanks to the guard above, so cutting one
                     // character from it cannot throw.

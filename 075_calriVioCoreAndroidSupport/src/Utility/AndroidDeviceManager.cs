@@ -289,6 +289,10 @@ namespace calriVio.Core.AndroidSupport.Utility
                     string ip = ConnectedDevices[i].IPAddressPort != null
                         ? ConnectedDevices[i].IPAddressPort.ToLower()
                         : "";
+                    if (ip.Length == 0)
+                    {
+                        continue;
+                    }
                     ip = ip.Substring(0, ip.Length - 1);
                     string reIP = (iPAddressPort).ToLower().Substring(0, iPAddressPort.Length - 1);
                     if (ip == reIP)
