@@ -2,7 +2,7 @@
  * Builds a quick integer fingerprint of a file by reading up to three len-byte samples, from the
  * start, the middle and the end, and adding up all their byte values. Files with the same sampled
  * bytes get the same number, so equal results only hint at equal content. A missing or unreadable
- * file returns 0.
+ * file throws.
  */
 using System;
 using System.IO;
@@ -63,6 +63,7 @@ namespace calriVio.AndroidCore.Android.Utility
             }
             catch (Exception)
             {
+                throw;
             }
 
             return identification;

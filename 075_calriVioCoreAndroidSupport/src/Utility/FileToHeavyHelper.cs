@@ -74,6 +74,7 @@ namespace calriVio.Core.AndroidSupport.Utility
             }
             catch (Exception)
             {
+                throw;
             }
 
             return md5;
