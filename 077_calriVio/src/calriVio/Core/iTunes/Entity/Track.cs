@@ -272,9 +272,9 @@ namespace calriVio.Core.iTunes.Entity
             {
                 return;
             }
-            // Only paths ending in .ipa are unpacked, and the test is case-sensitive; other files
+            // Only paths ending in .ipa are unpacked, and the test ignores case; other files
             // get only the existence checks above.
-            if (_location.EndsWith(".ipa"))
+            if (_location.EndsWith(".ipa", StringComparison.OrdinalIgnoreCase))
             {
                 // A new GUID with its hyphens removed is passed to
                 // ApplicationTool.GetProgramTempPath, so every call asks for a different temporary
@@ -306,6 +306,7 @@ namespace calriVio.Core.iTunes.Entity
                 if (i != 0)
                 {
                     Trace.TraceError("Un Make Zip Single File iTunesMetadata.plist Is Error.");
+                    DeleteTempFolder(temppath);
                     return;
                 }
                 // If nothing is at the returned path, an error is traced and the App properties
@@ -401,6 +402,22 @@ namespace calriVio.Core.iTunes.Entity
                 {
                     Trace.TraceError("Un Make Zip Single File iTunesMetadata.plist Is Not Exist");
                 }
+                DeleteTempFolder(temppath);
+            }
+        }
+
+        private static void DeleteTempFolder(string path)
+        {
+            try
+            {
+                if (Directory.Exists(path))
+                {
+                    Directory.Delete(path, true);
+                }
+            }
+            catch (Exception e)
+            {
+                Trace.TraceError(string.Format("StackTrace:{0}---Message:{1}", e.StackTrace, e.Message));
             }
         }
 
