@@ -17,7 +17,10 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
 
 		public static void assertEquals(string expected, string actual)
 		{
-			expected.Equals(actual);
+			if (!string.Equals(expected, actual))
+			{
+				throw new Exception("Expected \"" + expected + "\" but was \"" + actual + "\"");
+			}
 		}
 
 		public static string toString(int tag)
@@ -71,7 +74,7 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
 		{
 			try
 			{
-				return Path.Combine(Path.Combine("file", "localhost"), "/" + p.Replace('\\', '/'));
+				return "file://localhost/" + p.Replace('\\', '/').TrimStart('/');
 			}
 			catch (Exception e)
 			{
