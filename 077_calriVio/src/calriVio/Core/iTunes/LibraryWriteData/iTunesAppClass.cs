@@ -104,7 +104,7 @@ namespace calriVio.Core.iTunes.LibraryWriteData
         public void ImportFileToLibaray(List<string> filepath, string plname)
         {
             int counter = 0;
-            int total = filepath.Count();
+            int total = filepath == null ? 0 : filepath.Count();
             if (string.IsNullOrEmpty(plname))
             {
                 if (filepath != null)
@@ -144,8 +144,8 @@ namespace calriVio.Core.iTunes.LibraryWriteData
                 UpdatePlaylists();
 
             }
-            // The static fields still point at the released wrappers afterwards, so they have to
-            // be reassigned before the next use.
+            // The static fields are cleared afterwards, so they have to be reassigned before the
+            // next use.
             ClearAllMemoryObject();
             FinshEvent();
         }
@@ -487,7 +487,7 @@ namespace calriVio.Core.iTunes.LibraryWriteData
                     //为了效率去除这里的查找文件的工作，在第一阶段已经做完
                     counter++;
 
-                    this.ProssgerMessagePlaylistEvent(pd.PlaylistName, counter, ExportPlaylist.Count);
+                    this.ProssgerMessagePlaylistEvent(pd.PlaylistName, ExportPlaylist.Count, counter);
 
                     Trace.TraceInformation(string.Format("to operate playlist:{0}", pd.PlaylistName));
 
@@ -621,32 +621,36 @@ namespace calriVio.Core.iTunes.LibraryWriteData
                                 thisTempAddFilesPath.Add(Track.ToString());
                                 tempCount++;
                                 // IDs are counted in groups of 20. Reaching 20 re-reads the whole
-                                // library, adds the track with the current ID and resets the
+                                // library, adds the tracks with the group's IDs and resets the
                                 // count.
                                 if (tempCount >= 20)
                                 {
-                                    IITTrack MainTrack = GetMainLibTrackList(true).Where(J => { return J.TrackDatabaseID == Track; }).FirstOrDefault();
-                                    if (MainTrack != null)
+                                    List<IITTrack> groupTracks = GetMainLibTrackList(true);
+                                    foreach (string GroupID in thisTempAddFilesPath)
                                     {
-                                        // AddTrack takes its argument by ref as an object, so the
-                                        // track is boxed first.
-                                        object trackObj = MainTrack;
-                                        ((IITUserPlaylist)pl).AddTrack(ref trackObj);
-                                        thisTempAddFilesPath.Clear();
-                                        tempCount = 0;
+                                        IITTrack MainTrack = groupTracks.Where(J => { return J.TrackDatabaseID.ToString() == GroupID; }).FirstOrDefault();
+                                        if (MainTrack != null)
+                                        {
+                                            // AddTrack takes its argument by ref as an object, so the
+                                            // track is boxed first.
+                                            object trackObj = MainTrack;
+                                            ((IITUserPlaylist)pl).AddTrack(ref trackObj);
+                                        }
                                     }
+                                    thisTempAddFilesPath.Clear();
+                                    tempCount = 0;
                                 }
                             }
                             // When a partial group remains, the library is re-read once and every
-                            // ID in TrackID is matched against it.
+                            // ID in that group is matched against it.
                             if (thisTempAddFilesPath.Count() > 0)
                             {
                                 List<IITTrack> mainTracks = GetMainLibTrackList(true);
-                                foreach (int Track in TrackID)
+                                foreach (string Track in thisTempAddFilesPath)
                                 {
                                     foreach (IITTrack MainTrack in mainTracks)
                                     {
-                                        if (MainTrack.TrackDatabaseID == Track)
+                                        if (MainTrack.TrackDatabaseID.ToString() == Track)
                                         {
                                             object trackObj = MainTrack;
                                             ((IITUserPlaylist)pl).AddTrack(ref trackObj);
@@ -959,8 +963,8 @@ namespace calriVio.Core.iTunes.LibraryWriteData
                 IEnumerable<IITTrack> temp = alltracks.Where(track =>
                 {
                     // One second of tolerance. For time 10:00:05, tracks modified at 10:00:04 or
-                    // later are kept. Every track is cast to a file track here.
-                    return ((IITFileOrCDTrack)track).ModificationDate >= time.AddSeconds(-1);
+                    // later are kept. Only file tracks are considered here.
+                    return track is IITFileOrCDTrack && ((IITFileOrCDTrack)track).ModificationDate >= time.AddSeconds(-1);
                 });
                 if (temp != null && temp.Count() > 0)
                 {
@@ -1018,7 +1022,9 @@ namespace calriVio.Core.iTunes.LibraryWriteData
             string itmediafloder = "";
             string xmlfilepath = "";
             // Reads the current user's My Music path from the Explorer shell-folders registry key.
-            string path = OpenRegistryPath(Registry.CurrentUser, @"\software\microsoft\windows\currentversion\explorer\shell folders").GetValue("My Music").ToString();
+            RegistryKey shellKey = OpenRegistryPath(Registry.CurrentUser, @"\software\microsoft\windows\currentversion\explorer\shell folders");
+            string path = shellKey.GetValue("My Music").ToString();
+            shellKey.Close();
             if (!Directory.Exists(path))
             {
                 return "";
@@ -1044,9 +1050,13 @@ namespace calriVio.Core.iTunes.LibraryWriteData
 
             if (root != null)
             {
+                RegistryKey start = root;
                 while (s.IndexOf(@"\") != -1)
                 {
-                    root = root.OpenSubKey(s.Substring(0, s.IndexOf(@"\")));
+                    RegistryKey next = root.OpenSubKey(s.Substring(0, s.IndexOf(@"\")));
+                    if (root != start)
+                        root.Close();
+                    root = next;
                     s = s.Remove(0, s.IndexOf(@"\") + 1);
                 }
             }
@@ -1057,7 +1067,7 @@ namespace calriVio.Core.iTunes.LibraryWriteData
 
         /// <summary>
         /// Forces a collection, then final-releases the playlists, the main library and the
-        /// application wrappers. The fields are not set to null.
+        /// application wrappers. The fields are then set to null.
         /// </summary>
         private static void ClearAllMemoryObject()
         {
@@ -1068,6 +1078,9 @@ namespace calriVio.Core.iTunes.LibraryWriteData
                 Marshal.FinalReleaseComObject(mainLibrary);
             if (itunesapp != null)
                 Marshal.FinalReleaseComObject(itunesapp);
+            Playlists = null;
+            mainLibrary = null;
+            itunesapp = null;
 
         }
 
