@@ -66,7 +66,7 @@ namespace calriVio.Core.iTunes.Util
             // 声明一个Stream
             MemoryStream ms = new MemoryStream((ca.Length * 3 + 3) / 4);
             // Sized as (length*3+3)/4, e.g. 8 characters give 6 bytes; when the input ends in
-            // padding fewer bytes are written and the unwritten tail of the array stays zero.
+            // padding fewer bytes are written and the array is resized to match below.
             byte[] byteArray = new byte[(ca.Length * 3 + 3) / 4];
 
             // 每4个Base 64 char转化为3个byte写到ByteStream中
@@ -113,8 +113,9 @@ namespace calriVio.Core.iTunes.Util
                 }
             }
 
-            // The stream is rewound and copied into byteArray, whose length was fixed above
-            // regardless of how many bytes were written.
+            // The stream is rewound and copied into byteArray, which is resized to the number
+            // of bytes written.
+            byteArray = new byte[ms.Length];
             ms.Seek(0, SeekOrigin.Begin);
             ms.Read(byteArray, 0, byteArray.Length);
 
