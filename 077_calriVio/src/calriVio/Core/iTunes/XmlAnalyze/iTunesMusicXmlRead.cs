@@ -108,8 +108,12 @@ namespace calriVio.Core.iTunes.XmlAnalyze
 
                 if (t1.Elements("Size").Count() > 0)
                 {
-                    // A size of 2,147,483,648 or more exceeds Int32.MaxValue and throws here.
-                    t.Size = Convert.ToInt32(t1.Element("Size").Value);
+                    // A size of 2,147,483,648 or more exceeds Int32.MaxValue and leaves Size at its default.
+                    long size = Convert.ToInt64(t1.Element("Size").Value);
+                    if (size <= Int32.MaxValue)
+                    {
+                        t.Size = (int)size;
+                    }
                 }
 
                 if (t1.Elements("TotalTime").Count() > 0)
