@@ -93,6 +93,7 @@ namespace calriVio.Core.iTunes.iTunesLibCom
             }
             // Returns false only when the lookup fails; once Delete returns, the result is true.
             itList.Delete();
+            this._currPlaylist = null;
             return true;
         }
 
@@ -173,7 +174,7 @@ namespace calriVio.Core.iTunes.iTunesLibCom
 
             // The cast needs a user playlist. AddFile returns an operation status, and any
             // non-null status counts as success.
-            if (((IITUserPlaylist)this._currPlaylist).AddFile(filePath) != null)
+            if (this._currPlaylist != null && ((IITUserPlaylist)this._currPlaylist).AddFile(filePath) != null)
             {
                 return true;
             }
@@ -182,6 +183,10 @@ namespace calriVio.Core.iTunes.iTunesLibCom
 
         public bool CheckPlaylistExistTrack(string trackName, PlaylistModel playlistItem)
         {
+            if (playlistItem == null)
+            {
+                return false;
+            }
             if (this._currPlaylist == null)
             {
                 this._currPlaylist = SearchPlaylist(playlistItem.Name);
@@ -193,7 +198,7 @@ namespace calriVio.Core.iTunes.iTunesLibCom
 
             // ItemByName searches only this playlist's tracks; a non-null result means a track
             // with that name is present.
-            if (((IITUserPlaylist)this._currPlaylist).Tracks.get_ItemByName(trackName) != null)
+            if (this._currPlaylist != null && ((IITUserPlaylist)this._currPlaylist).Tracks.get_ItemByName(trackName) != null)
             {
                 return true;
             }
