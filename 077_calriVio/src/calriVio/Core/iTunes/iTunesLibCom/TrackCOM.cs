@@ -197,7 +197,7 @@ namespace calriVio.Core.iTunes.iTunesLibCom
                //get the tracks that were added.
                 foreach (var itTrack in ret.Tracks)
                 {
-                    ((IITTrack)itTrack).Album = "fdsfdsffdsf";
+                    IITTrack addedTrack = (IITTrack)itTrack;
                 }
 
             }
@@ -239,7 +239,7 @@ namespace calriVio.Core.iTunes.iTunesLibCom
             }
             else
             {
-                IITTrackCollection itCollection=itApp.LibraryPlaylist.Tracks;
+                IITTrackCollection itCollection=itApp?.LibraryPlaylist?.Tracks;
                 if (itCollection!=null && itCollection.Count>0)
                 {
                     IITTrack track = itCollection[itCollection.Count - 1];
