@@ -78,7 +78,7 @@ namespace calriVio.Core.iTunes.iTunesLibCom
             // Returns true only when one of the four listed window types was set; any other value,
             // or a COM call that throws, gives false.
             bool ret = false;
-            if (itApp.BrowserWindow != null)
+            if (itApp != null && itApp.BrowserWindow != null)
             {
                 try
                 {
