@@ -32,6 +32,9 @@ namespace calriVio.Core.GoogleManage.QueryData
             Task.Factory.StartNew(async () =>
             {
                 this.IsLoadComplete = false;
+                this.CountNumber = 0;
+                try
+                {
                 await LoadGoogleCalendar();
 
                 if (CalendarList != null && CalendarList.Datas != null)
@@ -51,7 +54,11 @@ namespace calriVio.Core.GoogleManage.QueryData
                     this.CountNumber = 0;
                 }
 
-                this.IsLoadComplete = true;
+                }
+                finally
+                {
+                    this.IsLoadComplete = true;
+                }
             });
         }
 
@@ -69,13 +76,11 @@ namespace calriVio.Core.GoogleManage.QueryData
 
                 GoogleCalendar google = new GoogleCalendar();
 
-                PageQuery page;
+                PageQuery page = new PageQuery();
+                page.Limit = 100;
                 do
                 {
-                    page = new PageQuery();
-                    page.Limit = 100;
-
-                    PageListData<GoogleCalendarEntity> result = await google.PageList(auth, new PageQuery());
+                    PageListData<GoogleCalendarEntity> result = await google.PageList(auth, page);
                     if (result != null && result.Datas != null)
                     {
                         foreach (GoogleCalendarEntity item in result.Datas)
@@ -88,8 +93,9 @@ namespace calriVio.Core.GoogleManage.QueryData
                             }
                         }
                     }
+                    page.NextPageToken = result == null ? null : result.NextPage;
 
-                } while (page.NextPageToken != null);
+                } while (!string.IsNullOrEmpty(page.NextPageToken));
             }
         }
         #endregion[load calendar data]

@@ -38,9 +38,15 @@ namespace calriVio.Core.GoogleManage.QueryData
             Task.Factory.StartNew(async () =>
             {
                 this.IsLoadComplete = false;
-                await LoadGooglePhoto();
-                this.CountNumber = PhotoList.Count;
-                this.IsLoadComplete = true;
+                try
+                {
+                    await LoadGooglePhoto();
+                    this.CountNumber = PhotoList.Count;
+                }
+                finally
+                {
+                    this.IsLoadComplete = true;
+                }
             });
         }
 
