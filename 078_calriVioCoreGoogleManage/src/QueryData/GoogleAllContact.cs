@@ -49,7 +49,14 @@ namespace calriVio.Core.GoogleManage.QueryData
             Task.Factory.StartNew(async () =>
             {
                 this.IsLoadComplete = false;
-                await GetAllContact();
+                try
+                {
+                    await GetAllContact();
+                }
+                catch (Exception ex)
+                {
+                    Trace.TraceError("load google contact fail:" + ex.ToString());
+                }
 
                 this.IsLoadComplete = true;
             });
@@ -160,13 +167,13 @@ namespace calriVio.Core.GoogleManage.QueryData
 			        entry.contactIM.Add(im);
 		        });
 		        // The name is a single object, so with several names only the last one survives.
-		        // The first name's yomi holds givenName itself.
+		        // The first name's yomi holds the phonetic given name.
 		        item.names?.ForEach(n =>
 		        {
 			        //name
 			        entry.contactName = new ContactName
 			        {
-				        firstName = (new NameValue{name = n.givenName,yomi = n.givenName}),
+				        firstName = (new NameValue{name = n.givenName,yomi = n.phoneticGivenName}),
 				        fullName = (new NameValue{name = n.displayName}),
 				        lastName = (new NameValue {name = n.familyName, yomi = n.phoneticFamilyName}),
 				        middleName = (new NameValue {name = n.middleName,yomi = n.phoneticMiddleName}),
@@ -367,9 +374,10 @@ namespace calriVio.Core.GoogleManage.QueryData
                     }
                     // The stride is bytes per row. At 32 bits per pixel and width 90 it is 360,
                     // which makes the buffer 90*360 = 32400 bytes.
-                    int stride = (int)((bitmapImage.Format.BitsPerPixel * sourceRect.Width) / 8);
+                    var convertedBitmap = new System.Windows.Media.Imaging.FormatConvertedBitmap(bitmapImage, System.Windows.Media.PixelFormats.Bgr32, null, 0);
+                    int stride = (int)((convertedBitmap.Format.BitsPerPixel * sourceRect.Width) / 8);
                     imageData = new byte[(int)sourceRect.Height * stride];
-                    bitmapImage.CopyPixels(sourceRect, imageData, stride, 0);
+                    convertedBitmap.CopyPixels(sourceRect, imageData, stride, 0);
                     // The copied pixels are wrapped in a new source declared as Bgr32, with zero
                     // DPI, so the encoder works on the cropped square only.
                     bitmapSource = System.Windows.Media.Imaging.BitmapSource.Create(sourceRect.Width, sourceRect.Height, 0, 0, System.Windows.Media.PixelFormats.Bgr32, null, imageData, stride);

@@ -44,6 +44,7 @@ namespace Core.Google.Model.AccountData.Contact
         public string honorificPrefix { get; set; }
         public string honorificSuffix { get; set; }
         public string phoneticFamilyName { get; set; }
+        public string phoneticGivenName { get; set; }
         public string phoneticMiddleName { get; set; }
     }
 
