@@ -244,7 +244,7 @@ namespace calriVio.Internet.NetworkToolkit.HttpBase.imp
         /// <returns>Response data.</returns>
         public async Task<HttpRespData> SendFormUlr(string url, IDictionary<string, string> attributes, IDictionary<string, string> headers = null, CookieContainer cookieContainer = null, string method = "POST")
         {
-            HttpRespData httpRespData = null;
+            HttpRespData httpRespData = new HttpRespData();
             HttpClient httpClient = null;
 
             try
