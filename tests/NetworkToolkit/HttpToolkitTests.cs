@@ -114,7 +114,7 @@ namespace Tests.NetworkToolkit
 
                 Assert.Equal("bytes=5-10", range);
                 Assert.Equal("0123456789", File.ReadAllText(path));
-                Assert.Equal(5, last.Received);
+                Assert.Equal(10, last.Received);
                 Assert.Equal(TaskState.succeed, last.State);
             }
         }

@@ -16,7 +16,7 @@ namespace calriVio.Internet.NetworkToolkit.HttpBase.Model
         }
 
         /// <summary>
-        /// Counts only the bytes from this response, not the bytes already on disk when resuming.
+        /// Counts the bytes in the file, including those already on disk when resuming.
         /// </summary>
         private long received;
         public long Received

@@ -65,6 +65,7 @@ namespace calriVio.Internet.NetworkToolkit.HttpBase.imp
                 }
 
                 // 断点续传逻辑
+                long existingLength = 0;
                 if (downloadReqData.ContinueLoad)
                 {
                     if (File.Exists(downloadReqData.SavePath))
@@ -74,6 +75,7 @@ namespace calriVio.Internet.NetworkToolkit.HttpBase.imp
                         if (fi.Length > 0)
                         {
                             // 断点续传从已经下载的字节开始
+                            existingLength = fi.Length;
                             httpClient.DefaultRequestHeaders.Add("RANGE", "bytes=" + fi.Length + "-" + downloadReqData.FileSize);
                         }
                     }
@@ -102,13 +104,16 @@ namespace calriVio.Internet.NetworkToolkit.HttpBase.imp
                     // written.
                     response.EnsureSuccessStatusCode();
 
+                    bool append = existingLength > 0 && response.StatusCode == System.Net.HttpStatusCode.PartialContent;
+
                     using (Stream stream = await response.Content.ReadAsStreamAsync())
-                    using (FileStream fs = new FileStream(downloadReqData.SavePath, FileMode.Append, FileAccess.Write))
+                    using (FileStream fs = new FileStream(downloadReqData.SavePath, append ? FileMode.Append : FileMode.Create, FileAccess.Write))
                     {
                         byte[] buffer = new byte[downloadChunkSize];
                         int readLen;
 
                         progressData.TotalSize = downloadReqData.FileSize;
+                        progressData.Received = append ? existingLength : 0;
 
                         while ((readLen = await stream.ReadAsync(buffer, 0, downloadChunkSize)) > 0)
                         {
