@@ -102,7 +102,7 @@ namespace AppTrans.Theme.Default.Controls
       
 
         /// <summary>
-        /// Only probes the new path and discards the returned stream. Any exception is caught, so
+        /// Only probes the new path and closes the returned stream. Any exception is caught, so
         /// setting the property never throws. That includes a string the Uri constructor rejects
         /// and a failure in the resource lookup.
         /// </summary>
@@ -112,7 +112,8 @@ namespace AppTrans.Theme.Default.Controls
             {
                 
                 Uri uri = new Uri(e.NewValue as string);
-                 Application.GetResourceStream(uri);
+                 System.Windows.Resources.StreamResourceInfo info = Application.GetResourceStream(uri);
+                 if (info != null && info.Stream != null) info.Stream.Dispose();
             }
             catch (Exception)
             {
