@@ -214,7 +214,7 @@ DependencyProperty.Register("ToolButtonBorderBrushDisable", typeof(Brush), typeo
         }
 
         /// <summary>
-        /// Only probes the new path and discards the returned stream. Any exception is caught, so
+        /// Only probes the new path and closes the returned stream. Any exception is caught, so
         /// setting a state image never throws. That includes a string the Uri constructor rejects
         /// and a failure in the resource lookup.
         /// </summary>
@@ -223,7 +223,7 @@ DependencyProperty.Register("ToolButtonBorderBrushDisable", typeof(Brush), typeo
             try
             {
                 Uri uri = new Uri((string)e.NewValue);
-                Application.GetResourceStream(uri);
+                Application.GetResourceStream(uri).Stream.Dispose();
             }
             catch (Exception)
             {
