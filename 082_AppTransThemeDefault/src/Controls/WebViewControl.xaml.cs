@@ -80,6 +80,7 @@ namespace AppTrans.Theme.Default.Controls
             _receiveWeb = new ReceiveWeb(this.WebControl);
             WebBrowserHelper _webhelper = new WebBrowserHelper(this.WebControl);
             _webhelper.NewWindow += WebBrowserOnNewWindow;
+            this.WebControl.LoadCompleted += (s, e) => HideScrollBars();
         }
 
         #endregion
@@ -88,23 +89,8 @@ namespace AppTrans.Theme.Default.Controls
 
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
-            if (IsNoScrolBar)
-            {
-                try
-                {
-                    // Document is null until a page has loaded, so scrollbars are hidden here only
-                    // if a document already exists at Loaded time. Any COM failure is swallowed.
-                    HTMLDocument doc = this.WebControl.Document as HTMLDocument;
-                    if (doc != null)
-                    {
-                        doc.documentElement.style.overflow = "hidden";
-                        doc.body.setAttribute("scroll", "no");                        
-                    }
-                }
-                catch
-                {
-                }
-            }
+            // Scrollbars are hidden here if a document already exists, and again after each page load.
+            HideScrollBars();
             // If URL was set before the control loaded, URLChanged has already navigated to it,
             // and this line navigates to it a second time.
             if (!string.IsNullOrEmpty(this.URL))
@@ -171,6 +157,27 @@ namespace AppTrans.Theme.Default.Controls
         #endregion
 
         #region Private methods
+
+        private void HideScrollBars()
+        {
+            if (!IsNoScrolBar)
+            {
+                return;
+            }
+            try
+            {
+                HTMLDocument doc = this.WebControl.Document as HTMLDocument;
+                if (doc != null)
+                {
+                    doc.documentElement.style.overflow = "hidden";
+                    doc.body.setAttribute("scroll", "no");
+                }
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceWarning("Hide scrollbar failed: " + ex.Message);
+            }
+        }
 
         /// <summary>
         /// 屏蔽网页右键菜单
