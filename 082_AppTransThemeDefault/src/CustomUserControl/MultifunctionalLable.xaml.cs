@@ -119,17 +119,18 @@ namespace AppTrans.Theme.Default.CustomUserControl
             {
                 for (int i = 0; i < formcontent.Length; i++)
                 {
-                    // The first character always starts a plain segment. A leading ^ or ~ is
-                    // therefore shown as text and does not switch mode.
+                    // The first character always starts a plain segment. A leading ^ or ~ leaves
+                    // it empty and then switches mode.
                     if (!this.Contents.Any())
                     {
                         TextBlock text = new TextBlock();
                         text.SetBinding(TextBlock.ForegroundProperty, new Binding("Foreground") { Source = self });
                         text.SetBinding(TextBlock.FontSizeProperty, new Binding("FontSize") { Source = self });
                         text.SetBinding(TextBlock.FontWeightProperty, new Binding("FontWeight") { Source = self });
-                        text.Text = formcontent[i].ToString();
+                        text.Text = (formcontent[i] == '^' || formcontent[i] == '~') ? string.Empty : formcontent[i].ToString();
                         this.Contents.Enqueue(new Tuple<char, UIElement>('*', text));
-                        continue;
+                        if (text.Text.Length > 0)
+                            continue;
                     }
                     var endChar = this.Contents.Last().Item1;
                     if (formcontent[i] == '^') //使用^切换提示文字
@@ -161,18 +162,20 @@ namespace AppTrans.Theme.Default.CustomUserControl
                             btn.SetBinding(Button.FontSizeProperty, new Binding("FontSize") { Source = self });
                             btn.SetBinding(Button.FontWeightProperty, new Binding("FontWeight") { Source = self });
                             // The character after an opening ~ becomes the button's Tag and is not
-                            // shown. A ~ therefore needs at least one character after it, or
-                            // indexing past the end throws.
-                            btn.Tag = formcontent[++i];
+                            // shown. A ~ at the very end leaves the Tag unset.
+                            if (i + 1 < formcontent.Length)
+                                btn.Tag = formcontent[++i];
                             btn.Click += FontButton_Click;
                             this.Contents.Enqueue(new Tuple<char, UIElement>('~', btn));
                         }
                         else
                         {
-                            // This plain segment copies the values once instead of binding them.
-                            // Later changes to Foreground, FontSize or FontWeight do not reach
-                            // text that follows a button.
-                            Contents.Enqueue(new Tuple<char, UIElement>('*', new TextBlock() { Foreground = self.Foreground, FontSize = self.FontSize, FontWeight = self.FontWeight }));
+                            // This plain segment binds the values like the other plain segments.
+                            TextBlock text = new TextBlock();
+                            text.SetBinding(TextBlock.ForegroundProperty, new Binding("Foreground") { Source = self });
+                            text.SetBinding(TextBlock.FontSizeProperty, new Binding("FontSize") { Source = self });
+                            text.SetBinding(TextBlock.FontWeightProperty, new Binding("FontWeight") { Source = self });
+                            Contents.Enqueue(new Tuple<char, UIElement>('*', text));
                         }
                     }
                     else if (endChar == '*' || endChar == '^')
