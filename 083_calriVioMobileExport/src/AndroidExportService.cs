@@ -136,6 +136,7 @@ namespace calriVio.MobileExport
                                 // With totalSize 4194304 and dSize 524288, Progress is 12.5. A
                                 // totalSize of 0 gives NaN or Infinity, which is reset to 0 below.
                                 dInfoEventArgs.Progress = (((double) dSize) / totalSize) * 100.0;
+                                dInfoEventArgs.CurrentCount = Volatile.Read(ref downloadCount);
                                 if (double.IsNaN(dInfoEventArgs.Progress) || double.IsInfinity(dInfoEventArgs.Progress))
                                 {
                                     dInfoEventArgs.Progress = 0.0;
@@ -174,7 +175,7 @@ namespace calriVio.MobileExport
                                     // the item points there.
                                     item.Path = path;
                                 }
-                                success++;
+                                Interlocked.Increment(ref success);
                             }
                             else
                             {
