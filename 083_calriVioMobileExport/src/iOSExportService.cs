@@ -106,36 +106,44 @@ namespace calriVio.MobileExport
             // Removed again after the loop, so a later export on the same device does not add its
             // bytes twice.
             this._pod.FileSystem.FileCopyProgress += new IPodDevice.FileSystems.FileCopyProgressHandler(this.FileSystem_FileCopyProgress);
-            foreach (var item in files)
+            try
             {
-                base.CheckThread();
-                if (base.IsSkip)
+                foreach (var item in files)
                 {
-                    break;
-                }
+                    base.CheckThread();
+                    if (base.IsSkip)
+                    {
+                        break;
+                    }
 
-                var fileName = calriVio.Utilities.Extensions.StringExtension.GetFileNameWithoutExtension(item.FileName);
-                // An item without a usable name gets a random one, so the local path always has a
-                // base name.
-                if (string.IsNullOrEmpty(fileName))
-                {
-                    fileName = Guid.NewGuid().ToString("N");
-                }
-                string path = FileTool.GetAvailableFilePath(Path.Combine(this._saveDir, fileName + item.Extension));
-                // Path is set before copying, so an item whose device path is neither a folder nor
-                // a file still points at a local path that was never written.
-                item.Path = path;
-                if (this._pod.FileSystem.DirectoryExists(item.PathInDevice))
-                {
-                    zip.CompressDeviceFolderFiles(item.PathInDevice, path);
-                }
-                else if (this._pod.FileSystem.FileExists(item.PathInDevice))
-                {
-                    _pod.FileSystem.CopyFileFromDevice(item.PathInDevice, path);
+                    var fileName = calriVio.Utilities.Extensions.StringExtension.GetFileNameWithoutExtension(item.FileName);
+                    // An item without a usable name gets a random one, so the local path always has a
+                    // base name.
+                    if (string.IsNullOrEmpty(fileName))
+                    {
+                        fileName = Guid.NewGuid().ToString("N");
+                    }
+                    string path = FileTool.GetAvailableFilePath(Path.Combine(this._saveDir, fileName + item.Extension));
+                    // Path is set before copying, so an item whose device path is neither a folder nor
+                    // a file still points at a local path that was never written.
+                    item.Path = path;
+                    if (this._pod.FileSystem.DirectoryExists(item.PathInDevice))
+                    {
+                        zip.CompressDeviceFolderFiles(item.PathInDevice, path);
+                        success++;
+                    }
+                    else if (this._pod.FileSystem.FileExists(item.PathInDevice))
+                    {
+                        _pod.FileSystem.CopyFileFromDevice(item.PathInDevice, path);
+                        success++;
+                    }
                 }
             }
-            zip.FileProcessValueEvent -= new DeviceZipClass.FileProcessValueHandler(this.DeviceZipClass_FileProcessValueEvent);
-            this._pod.FileSystem.FileCopyProgress -= new IPodDevice.FileSystems.FileCopyProgressHandler(this.FileSystem_FileCopyProgress);
+            finally
+            {
+                zip.FileProcessValueEvent -= new DeviceZipClass.FileProcessValueHandler(this.DeviceZipClass_FileProcessValueEvent);
+                this._pod.FileSystem.FileCopyProgress -= new IPodDevice.FileSystems.FileCopyProgressHandler(this.FileSystem_FileCopyProgress);
+            }
             Trace.TraceInformation(string.Format("export from android, T({0})-S({1})-F({2})", totalCount, success, totalCount - success));
         }
 
@@ -144,7 +152,8 @@ namespace calriVio.MobileExport
             // byteCopy is the size of the latest chunk. For example, 500000 bytes copied out of a
             // 2000000-byte total reports 25.
             this._downloadedSize += byteCopy;
-            DownloadingPrgressEvent?.Invoke(this, new DownloadingInfoEventArgs { Progress = Math.Round((double) ((this._downloadedSize / this._totalSize) * 100.0), 2) });
+            if (this._totalSize > 0)
+                DownloadingPrgressEvent?.Invoke(this, new DownloadingInfoEventArgs { Progress = Math.Round((double) ((this._downloadedSize / this._totalSize) * 100.0), 2) });
         }
 
         /// <summary>
@@ -154,7 +163,8 @@ namespace calriVio.MobileExport
         private void DeviceZipClass_FileProcessValueEvent(long fileLength, int byteCopy)
         {
             this._downloadedSize += byteCopy;
-            DownloadingPrgressEvent?.Invoke(this, new DownloadingInfoEventArgs { Progress = Math.Round((double) ((this._downloadedSize / this._totalSize) * 100.0), 2) });
+            if (this._totalSize > 0)
+                DownloadingPrgressEvent?.Invoke(this, new DownloadingInfoEventArgs { Progress = Math.Round((double) ((this._downloadedSize / this._totalSize) * 100.0), 2) });
         }
 
         /// <summary>
