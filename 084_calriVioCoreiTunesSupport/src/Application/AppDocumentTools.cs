@@ -89,6 +89,7 @@ namespace calriVio.Core.iTunesSupport.Application
 
             if (_socket_fd <= 0)//CreateConnection Error
             {
+                CloseHouseArrestService();
                 return result;
             }
 
@@ -206,6 +207,9 @@ namespace calriVio.Core.iTunesSupport.Application
             if (iosContext < 0)
             {
                 Trace.TraceInformation("AMDServiceConnectionGetSecureIOContext Ref:" + iosContext.ToString());
+                AppleMobileDeviceAPI.AMDServiceConnectionInvalidate(_socket_fd);
+                AppleMobileDeviceAPI.CFRelease(_socket_fd);
+                _socket_fd = 0;
                 _iphone.DeviceStopSession();
                 _iphone.DeviceDisconnect();
                 return false;
@@ -265,15 +269,17 @@ namespace calriVio.Core.iTunesSupport.Application
                         IntPtr _houseHandle = IntPtr.Zero;
                         returnValue = AppleMobileDeviceAPI.AFCConnectionOpen(new IntPtr(_socket_fd), 0, ref _houseHandle);
                         _iphone.AppAFCHandle = _houseHandle;
-                        // The result of the AFC open is overwritten here, so only the
-                        // secure-context call decides success.
-                        returnValue = AppleMobileDeviceAPI.AFCConnectionSetSecureContext(_houseHandle, iosContext);
+                        // The secure context is attached only when the AFC open succeeded.
+                        if (returnValue == 0)
+                            returnValue = AppleMobileDeviceAPI.AFCConnectionSetSecureContext(_houseHandle, iosContext);
                         if (returnValue != 0)
                         {
                             if (_socket_fd > 0)
                             {
                                 AppleMobileDeviceAPI.CFRelease(_socket_fd);
+                                _socket_fd = 0;
                             }
+                            CloseHouseArrestService();
                             return false;
                         }
                     }
@@ -305,13 +311,11 @@ namespace calriVio.Core.iTunesSupport.Application
             {
                 if (_socket_fd > 0)
                 {
-                    // The connection is released only after it has been invalidated successfully.
-                    if (AppleMobileDeviceAPI.AMDServiceConnectionInvalidate(_socket_fd) == 0)
+                    // The connection is invalidated and then released.
+                    AppleMobileDeviceAPI.AMDServiceConnectionInvalidate(_socket_fd);
+                    if(_socket_fd > 0)
                     {
-                        if(_socket_fd > 0)
-                        {
-                            AppleMobileDeviceAPI.CFRelease(_socket_fd);
-                        }
+                        AppleMobileDeviceAPI.CFRelease(_socket_fd);
                     }
                 }
 
@@ -432,6 +436,8 @@ namespace calriVio.Core.iTunesSupport.Application
                         {
                             // The remaining count shrinks by each chunk. For example, with 1000
                             // expected and 600 received, the next receive asks for 400.
+                            if (subLength < 0)
+                                break;
                             receivelength = receivelength - subLength;
                             if (receivelength <= 0)
                                 break;
