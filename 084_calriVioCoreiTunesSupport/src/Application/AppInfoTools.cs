@@ -158,8 +158,14 @@ namespace calriVio.Core.iTunesSupport.Application
                 {
                     if (_iphone.InitAppIconSpringBoard())
                     {
-                        _byte = _iphone.GetAppIconDatas(AppKey);
-                        _iphone.CloseAppIconconnect();
+                        try
+                        {
+                            _byte = _iphone.GetAppIconDatas(AppKey);
+                        }
+                        finally
+                        {
+                            _iphone.CloseAppIconconnect();
+                        }
                     }
                     if (AppIconDicts == null)
                         AppIconDicts = new Dictionary<string, byte[]>();
@@ -252,8 +258,14 @@ namespace calriVio.Core.iTunesSupport.Application
                         byte[] _iconData = null;
                         if (OpenAppSpringBoard())
                         {
-                            _iconData = _iphone.GetAppIconDatas(appKey);
-                            CloseAppSpringBoard();
+                            try
+                            {
+                                _iconData = _iphone.GetAppIconDatas(appKey);
+                            }
+                            finally
+                            {
+                                CloseAppSpringBoard();
+                            }
                             if (_iconData != null)
                             {
                                 if (!AppIconDicts.ContainsKey(appKey))
@@ -277,8 +289,14 @@ namespace calriVio.Core.iTunesSupport.Application
             {
                 if (OpenAppSpringBoard())
                 {
-                    result = _iphone.SetAppIconState(AppIconNewState);
-                    CloseAppSpringBoard();
+                    try
+                    {
+                        result = _iphone.SetAppIconState(AppIconNewState);
+                    }
+                    finally
+                    {
+                        CloseAppSpringBoard();
+                    }
                 }
             }
             catch (Exception ex)
