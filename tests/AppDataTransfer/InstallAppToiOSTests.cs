@@ -91,8 +91,9 @@ namespace Tests.AppDataTransfer
 
             service.InstallAppToiOS(devPtr, new List<string>() { package });
 
-            // The IPA is put on the device for its installer, which refuses it.
-            Assert.Equal(new[] { "Notes.ipa: MSG_App_Authentication_Invalid" }, errors);
+            // The IPA is put on the device for its installer, which refuses it; that is no signing
+            // mismatch, so it is reported as an install error.
+            Assert.Equal(new[] { "Notes.ipa: MSG_App_Install_Error" }, errors);
             Assert.True(File.Exists(Path.Combine(_folder, "device", "Media", "PublicStaging", "com.example.notes.app")));
             Assert.Equal(new[] { 3 }, appTypes);
             // The backup for the device's restore: its manifest, status and the app's file under its key.

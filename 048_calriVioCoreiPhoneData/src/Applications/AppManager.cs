@@ -1626,7 +1626,7 @@ namespace calriVio.Core.iPhoneData.Applications
                             }
 
                             // System.Version needs at least two parts, e.g. "3" throws; the catch
-                            // below logs it, and ConfirmResult keeps its earlier value.
+                            // below logs it and sets ConfirmResult to false.
                             if (new System.Version(CurrAppInfo.Version) > new System.Version(currVersion))
                             {
                                 //Upgrade
@@ -1688,6 +1688,7 @@ namespace calriVio.Core.iPhoneData.Applications
                         catch (Exception ex)
                         {
                             Trace.TraceInformation("Install Application Is Error. Exception:" + ex.Message);
+                            ConfirmResult = false;
                         }
                     }
                     else if (existAppInfo.AppKey != null)
@@ -2695,7 +2696,7 @@ namespace calriVio.Core.iPhoneData.Applications
                     try
                     {
                         // With devicePath "/" and file a.txt the target is /a.txt.
-                        targetFile = Path.Combine(devicePath, file.Name);
+                        targetFile = devicePath.TrimEnd('/') + "/" + file.Name;
                         _iPhone.CopyFileToDevice(file.FullName, targetFile);
                     }
                     catch { }
@@ -2705,7 +2706,7 @@ namespace calriVio.Core.iPhoneData.Applications
             {
                 foreach (DirectoryInfo subDir in subDirs)
                 {
-                    targetDir = Path.Combine(devicePath, subDir.Name);
+                    targetDir = devicePath.TrimEnd('/') + "/" + subDir.Name;
                     if (!_iPhone.ItemExists(targetDir))
                     {
                         _iPhone.CreateDirectory(targetDir);

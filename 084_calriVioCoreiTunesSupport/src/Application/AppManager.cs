@@ -147,7 +147,7 @@ namespace calriVio.Core.iTunesSupport.Application
         {
             // Both keys are lowercased, so bundle ids that differ only in case count as the same
             // app. Each call rereads the device list.
-            return this._iPhone != null && this.GetAppInfos().FirstOrDefault(p => p.AppKey.ToLower() == appKey.ToLower()) != null;
+            return this._iPhone != null && (this.GetAppInfos() ?? new List<ApplicationEntry>()).FirstOrDefault(p => p.AppKey.ToLower() == appKey.ToLower()) != null;
         }
         public List<ApplicationEntry> GetAppInfos()
         {
@@ -745,6 +745,7 @@ namespace calriVio.Core.iTunesSupport.Application
                     appName
                 });
                 this.SuccessResult = false;
+                this.ConfirmResult = false;
             }
             else if (existAppInfo != null)
             {
@@ -770,8 +771,8 @@ namespace calriVio.Core.iTunesSupport.Application
                             Trace.TraceInformation("Convert Version To Int64 Failed:" + ex.Message);
                         }
                         // System.Version needs two to four numeric parts. A single number such as
-                        // "5" or a suffix like "1.0b" throws, and the outer catch leaves
-                        // ConfirmResult unchanged from whatever the previous call set.
+                        // "5" or a suffix like "1.0b" throws, and the outer catch sets
+                        // ConfirmResult to false.
                         if (new Version(currAppInfo.Version) > new Version(existVersion))
                         {
                             if (appConfigPlist.IsAppUpgrade)
@@ -840,6 +841,7 @@ namespace calriVio.Core.iTunesSupport.Application
                     catch (Exception ex2)
                     {
                         Trace.TraceInformation("Install Application Is Error. Exception:" + ex2.Message);
+                        this.ConfirmResult = false;
                     }
                 }
                 else if (existAppInfo.AppKey != null)
@@ -919,9 +921,9 @@ namespace calriVio.Core.iTunesSupport.Application
                     }
                     else
                     {
-                        // An identifier entitlement mismatch gets no authentication message here,
-                        // and every other failure code does. Both cases return false.
-                        if (installResult.ToEnum<kAMDError>() != kAMDError.kAMDMismatchApplicationIdentifierEntitlementError)
+                        // An identifier entitlement mismatch gets the authentication message here,
+                        // and other failure codes do not. Both cases return false.
+                        if (installResult.ToEnum<kAMDError>() == kAMDError.kAMDMismatchApplicationIdentifierEntitlementError)
                         {
                             this.OnAppMessageEvent("MSG_App_Authentication_Invalid", new object[]
                             {
@@ -1186,10 +1188,10 @@ namespace calriVio.Core.iTunesSupport.Application
                 {
                     try
                     {
-                        // Path.Combine on Windows joins with a backslash, for example "/" +
-                        // "a.txt" gives "/a.txt" but "/Docs" + "b" gives "/Docs\b". The device
+                        // Device paths are joined with a forward slash, for example "/" +
+                        // "a.txt" gives "/a.txt" and "/Docs" + "b" gives "/Docs/b". The device
                         // side receives that string as is.
-                        dstFilePath = Path.Combine(devicePath, fileInfo.Name);
+                        dstFilePath = devicePath.TrimEnd('/') + "/" + fileInfo.Name;
                         this._iPhone.CopyFileToDevice(fileInfo.FullName, dstFilePath, default(CancellationToken));
                     }
                     catch
@@ -1201,7 +1203,7 @@ namespace calriVio.Core.iTunesSupport.Application
             {
                 foreach (DirectoryInfo directoryInfo in directories)
                 {
-                    subDevicePath = Path.Combine(devicePath, directoryInfo.Name);
+                    subDevicePath = devicePath.TrimEnd('/') + "/" + directoryInfo.Name;
                     // Subfolders are created before recursing, because copying a file into a
                     // missing device folder would fail.
                     if (!this._iPhone.ItemExists(subDevicePath))
