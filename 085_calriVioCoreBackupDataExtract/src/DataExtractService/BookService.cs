@@ -68,9 +68,10 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                 var files = Directory.GetFiles(ibookPath);
                 foreach (var file in files)
                 {
-                    // Each file goes to the first book in list order whose FileName ends its path;
+                    // Each file goes to the first book in list order whose non-empty FileName ends its
+                    // path after a separator;
                     // if several files match one book, the last file seen becomes its BackupPath.
-                    var backModel = books.FirstOrDefault(p => file.EndsWith(p.FileName));
+                    var backModel = books.FirstOrDefault(p => EndsWithFileName(file, p.FileName));
                     if (backModel != null)
                     {
                         backModel.BackupPath = file;
@@ -79,6 +80,14 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
             }
             books.RemoveAll(p => string.IsNullOrEmpty(p.BackupPath));
             return books;
+        }
+
+        private static bool EndsWithFileName(string file, string fileName)
+        {
+            if (string.IsNullOrEmpty(fileName) || file.Length <= fileName.Length || !file.EndsWith(fileName))
+                return false;
+            char sep = file[file.Length - fileName.Length - 1];
+            return sep == Path.DirectorySeparatorChar || sep == Path.AltDirectorySeparatorChar;
         }
 
         /// <summary>
