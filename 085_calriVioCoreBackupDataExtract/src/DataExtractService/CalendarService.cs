@@ -43,7 +43,12 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
 
             }
             List<StoreModel> stores = _calendar.GetStores();
-            var storeID = stores.FirstOrDefault(p => p.type.Equals(0L)).ROWID;
+            var store = stores.FirstOrDefault(p => p.type.Equals(0L));
+            if (store == null)
+            {
+                return CalendarList;
+            }
+            var storeID = store.ROWID;
 
             // Taken from the DefaultCalendarName database property, falling back to "Phone" when
             // the property or its value is missing.
