@@ -96,10 +96,8 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                     model.Duration = (int)item.ZDURATION.GetValueOrDefault();
                     if (item.ZADDRESS != null)
                     {
-                        // The address is stored as bytes and decoded with Encoding.Default, the
-                        // system ANSI code page on .NET Framework, so the resulting text depends
-                        // on that machine setting.
-                        model.Address = Encoding.Default.GetString(item.ZADDRESS);
+                        // The address is stored as bytes and decoded as UTF-8.
+                        model.Address = Encoding.UTF8.GetString(item.ZADDRESS);
                     }
                     else
                     {
@@ -132,8 +130,8 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
             switch (flag_1)
             {
                 // In each group, a Duration of 0 picks the LESS_THEN_1_MIN value and any other
-                // duration picks the MORE_THEN_1_MIN one; ZOriginated is then overwritten with 0
-                // for the outgoing groups and 1 for the incoming ones.
+                // duration picks the MORE_THEN_1_MIN one; ZOriginated is then overwritten with 1
+                // for the outgoing groups and 0 for the incoming ones.
                 case 0:
                 case 4:
                     if (callItem.Duration == 0)
@@ -145,7 +143,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                         callItem.CallingType = CallingFlags.FACETIME_OUTGOING_ANSWERED_MORE_THEN_1_MIN;
                     }
 
-                    callItem.ZOriginated = 0;
+                    callItem.ZOriginated = 1;
                     break;
                 case 1:
                 case 5:
@@ -159,7 +157,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                         callItem.CallingType = CallingFlags.CALLHISTORY_INCOMING_ANSWERED_MORE_THEN_1_MIN;
                     }
 
-                    callItem.ZOriginated = 1;
+                    callItem.ZOriginated = 0;
                     break;
                 case 16:
                 case 20:
@@ -173,7 +171,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                         callItem.CallingType = CallingFlags.CALLHISTORY_OUTGOING_ANSWERED_MORE_THEN_1_MIN;
                     }
 
-                    callItem.ZOriginated = 0;
+                    callItem.ZOriginated = 1;
                     break;
                 case 17:
                 case 21:
@@ -188,7 +186,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                     }
 
 
-                    callItem.ZOriginated = 1;
+                    callItem.ZOriginated = 0;
                     break;
                 // Values 2, 3, 18 and 19, like any value without a case, leave CallingType and
                 // ZOriginated as they were.

@@ -242,10 +242,10 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.CallHistory
                         tZCALLRECORD.ZISO_COUNTRY_CODE = tempCallModel.CountryCode;
                         tZCALLRECORD.ZDATE = tempCallModel.Date;
                         tZCALLRECORD.ZDURATION = (double)tempCallModel.Duration;
-                        // Encoding.Default uses the system code page. The handle below encodes the
+                        // The address is stored as UTF-8. The handle below encodes the
                         // address the same way, so ZVALUE matches ZADDRESS. A null Address throws
                         // here, and nothing catches it.
-                        tZCALLRECORD.ZADDRESS = Encoding.Default.GetBytes(tempCallModel.Address);
+                        tZCALLRECORD.ZADDRESS = Encoding.UTF8.GetBytes(tempCallModel.Address);
                         // Every record gets a fresh upper-case GUID as its unique ID.
                         tZCALLRECORD.ZUNIQUE_ID = Guid.NewGuid().ToString().ToUpper();
                         // A ZCalltype of 8 selects the FaceTime provider string, and any other
@@ -268,7 +268,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.CallHistory
                             Z_OPT = 1,
                             ZTYPE = 2,
                             ZNORMALIZEDVALUE = tempCallModel.Address,
-                            ZVALUE = Encoding.Default.GetBytes(tempCallModel.Address),
+                            ZVALUE = Encoding.UTF8.GetBytes(tempCallModel.Address),
                         };
                         tZHANDLELastInsertID = _targetCallHistory.InsertZHANDLE(ZHANDLE);
                         _targetCallHistory.InsertZ_2REMOTEPARTICIPANTHANDLES(new Z_2REMOTEPARTICIPANTHANDLESModel
