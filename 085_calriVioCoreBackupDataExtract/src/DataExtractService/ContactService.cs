@@ -171,7 +171,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                                 }
                             }
                             GetContactType(pro, model, keyDic);
-                            // Property 12 is typed Related by GetContactType, but its value is
+                            // Property 12 is typed Date by GetContactType, and its value is
                             // also parsed as a number into Date; a parse failure is traced and the
                             // detail is still added without a date.
                             if (pro == 12)
@@ -360,13 +360,13 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                     valueModel.ContentType = ContactContentType.Address;
                     QueryAddressDetailByORM(valueModel, keyDic);
                     break;
-                case 12: valueModel.ContentType = ContactContentType.Related; break;
+                case 12: valueModel.ContentType = ContactContentType.Date; break;
                 case 13:
                     valueModel.ContentType = ContactContentType.IMService;
                     QueryIMServiceByORM(valueModel, keyDic);
                     break;
                 case 22: valueModel.ContentType = ContactContentType.URL; break;
-                case 23: valueModel.ContentType = ContactContentType.Date; break;
+                case 23: valueModel.ContentType = ContactContentType.Related; break;
                 // Any property number not listed above is typed as Phone.
                 default: valueModel.ContentType = ContactContentType.Phone; break;
             }
@@ -483,6 +483,8 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                     var entryCollection = _entryList.FindAll(p => p.parent_id.Equals(model.UID));
                     foreach (var item in entryCollection)
                     {
+                        if (item.key == null)
+                            continue;
                         int key = (int)item.key.Value;
                         string value = item.value;
                         if (keyDic.ContainsKey(key))
