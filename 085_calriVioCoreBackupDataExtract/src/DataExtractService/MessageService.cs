@@ -168,7 +168,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                         msgModel.IsTextMedia = true;
                     }
                 }
-                else if (item.attributedBody != null && item.attributedBody.Length >= 120)
+                else if (item.attributedBody != null && item.attributedBody.Length >= 122)
                 {
                     // With no plain text, the text is cut out of attributedBody. The byte at
                     // offset 121 is the length and the body starts at 122. When that byte is 0x81,
@@ -178,7 +178,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
 
                     length = data[121];
 
-                    if (data[121] == 0x81)
+                    if (data[121] == 0x81 && data.Length >= 124)
                     {
                         byte[] dst = new byte[3];
                         Array.Copy(data, 121, dst, 0, 3);
@@ -241,7 +241,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                 }
                 else
                 {
-                    msgModel.MsgDate = date.Value;
+                    msgModel.MsgDate = date.GetValueOrDefault();
                 }
                 // The chat's LastMsgDate tracks the latest message, including messages merged from
                 // other services.
@@ -262,7 +262,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                 }
                 else
                 {
-                    msgModel.MsgReadDate = dateRead.Value;
+                    msgModel.MsgReadDate = dateRead.GetValueOrDefault();
                 }
 
                 // A null flag becomes 0.
