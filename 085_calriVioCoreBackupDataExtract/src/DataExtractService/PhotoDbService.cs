@@ -126,16 +126,17 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                 model.ModifyTime = asset.ZMODIFICATIONDATE ?? 0;
                 // Uses ZORIGINALFILESIZE from the attribute row whose ZASSET equals the asset key.
                 // This overwrites any size MatchAdjustPhoto set.
-                model.FileSize = adjustsSummaryAsset.Find(p => p.ZASSET.Equals(asset.Z_PK)).ZORIGINALFILESIZE ?? 0;
+                model.FileSize = adjustsSummaryAsset.Find(p => p.ZASSET.Equals(asset.Z_PK))?.ZORIGINALFILESIZE ?? 0;
                 model.Name = asset.ZFILENAME;
                 list.Add(model);
             }
 
             // Second pass: non-library photos take the size of their backup file on disk,
-            // replacing the database size, while library photos keep the database value.
+            // replacing the database size, while library photos and photos without a backup
+            // path keep the database value.
             foreach (PhotoModel photo in list)
             {
-                if (photo.IsLibrary)
+                if (photo.IsLibrary || string.IsNullOrEmpty(photo.BackupPath))
                 {
                     continue;
                 }
