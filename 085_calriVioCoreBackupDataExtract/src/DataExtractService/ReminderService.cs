@@ -40,6 +40,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                 return null;
             }
 
+            ReminderList.Clear();
             if (_reminder.GetCalendarItems() != null)
             {
                 // Keeps only calendar items whose entity_type is 3, so other items in the same
@@ -56,11 +57,11 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                     {
 
                         LocationModel locationModel = locationModels.Find(p => p.ROWID.Equals(item.location_id));
-                        calendarModel.Location = locationModel.title;
+                        calendarModel.Location = locationModel?.title;
                         // The address is appended on a new line only when it does not already
                         // contain the title. Title "Gym" with address "X" gives "Gym\nX", while
                         // address "Gym X" leaves just "Gym".
-                        if (!String.IsNullOrEmpty(calendarModel.Location) && !locationModel.address.Contains(locationModel.title))
+                        if (!String.IsNullOrEmpty(calendarModel.Location) && locationModel.address != null && !locationModel.address.Contains(locationModel.title))
                             calendarModel.Location = calendarModel.Location + "\n" + locationModel.address;
                     }
                     calendarModel.Url = item.url;
@@ -103,16 +104,16 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                         var alarmTrigger = objectList.Find(p => p.Z_PK.Equals(alarm.ZTRIGGER));
                         // Only a location trigger fills the model, copying its location UID and
                         // title into LocationIdStr and Location.
-                        if (alarmTrigger.Z_ENT == ZENTDic["REMCDAlarmLocationTrigger"])
+                        if (alarmTrigger != null && alarmTrigger.Z_ENT == ZENTDic["REMCDAlarmLocationTrigger"])
                         {
                             calendarModel.LocationIdStr = alarmTrigger.ZLOCATIONUID;
                             calendarModel.Location = alarmTrigger.ZTITLE;
                         }
-                        else if (alarmTrigger.Z_ENT == ZENTDic["REMCDAlarmDateTrigger"])
+                        else if (alarmTrigger != null && alarmTrigger.Z_ENT == ZENTDic["REMCDAlarmDateTrigger"])
                         {
 
                         }
-                        else if (alarmTrigger.Z_ENT == ZENTDic["REMCDAlarmVehicleTrigger"])
+                        else if (alarmTrigger != null && alarmTrigger.Z_ENT == ZENTDic["REMCDAlarmVehicleTrigger"])
                         {
 
                         }
