@@ -43,6 +43,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
 
             // A null delegate, a null result or a missing HomeDomain group leaves an empty
             // manifest list, so no memo gets a RealPath.
+            VoiceMemoList = new List<VoiceMemoModel>();
             var temp_manifest = this.getManifest?.Invoke(null);
             var manifestGroup = temp_manifest?.GroupBy(p => p.FileDomain);
             var firstGroup = manifestGroup?.FirstOrDefault(p => p.Key.Equals("HomeDomain"));
@@ -60,8 +61,8 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                 model.Path = item.ZPATH;
                 var customLabel = item.ZCUSTOMLABEL;
                 var fileName = Path.GetFileName(model.Path);
-                // The custom label takes precedence over the file name, and this Name is what
-                // matching searches for. With no label, ZPATH "Recordings/a.m4a" gives Name
+                // The custom label takes precedence over the file name for Name, while matching
+                // searches for the file name. ZPATH "Recordings/a.m4a" gives file name
                 // "a.m4a", which matches any manifest path containing "/Recordings/a.m4a".
                 if (!String.IsNullOrEmpty(customLabel))
                 {
@@ -82,7 +83,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
         {
             // The match uses Contains rather than EndsWith, so a path with more text after the
             // name also matches, and the first of several matches is used.
-            var temp_manifest_data = this.ManifestDatas.FindAll(m => m.FilePath.Contains("/Recordings/" + model.Name));
+            var temp_manifest_data = this.ManifestDatas.FindAll(m => m.FilePath.Contains("/Recordings/" + Path.GetFileName(model.Path)));
             if (temp_manifest_data != null && temp_manifest_data.Count > 0)
             {
                 if (this._decryptFileCallBack != null)
