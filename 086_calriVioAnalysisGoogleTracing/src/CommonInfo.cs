@@ -238,8 +238,8 @@ namespace calriVio.Analysis.GoogleTracing
         }
 
         /// <summary>
-        /// The null check sits outside the lock and is not repeated inside it, so two threads that
-        /// race here can each build an instance and run Init twice. The last one assigned wins.
+        /// The null check is repeated inside the lock, so only one instance is built and Init
+        /// runs once.
         /// </summary>
         public static CommonInfo GetInstance()
         {
@@ -247,7 +247,10 @@ namespace calriVio.Analysis.GoogleTracing
             {
                 lock (locker)
                 {
-                    _instance = new CommonInfo();
+                    if (_instance == null)
+                    {
+                        _instance = new CommonInfo();
+                    }
                 }
             }
             return _instance;
