@@ -34,8 +34,8 @@ namespace calriVio.Analysis.GoogleTracing.Models
         private double lastTime = DateTime.Now.Ticks / (10000 * 1000.0);
         private double currentTime;
         /// <summary>
-        /// A plain Queue shared by threads. Only the sender loop takes lockQueue; enqueueing and
-        /// serialising do not.
+        /// A plain Queue shared by threads. Enqueueing, the sender loop and the drain before
+        /// serialising take lockQueue.
         /// </summary>
         private static Queue<string> _googleMsgQueue;
 
@@ -114,10 +114,10 @@ namespace calriVio.Analysis.GoogleTracing.Models
                 {
                     if (_instance == null)
                     {
-                        _instance = new GoogleDataManger();
                         // The queue must exist before LoadDataFromFile, which enqueues into it.
                         _googleMsgQueue = new Queue<string>();
                         LoadDataFromFile();
+                        _instance = new GoogleDataManger();
                     }
                 }
             }
@@ -126,12 +126,14 @@ namespace calriVio.Analysis.GoogleTracing.Models
         }
 
         /// <summary>
-        /// Drains the whole queue. If a data file already exists, the drained hits are dropped
-        /// without being written.
+        /// Drains the whole queue. If a data file already exists, the drained hits are added to
+        /// the hits already saved in it.
         /// </summary>
         private void SerializeMsgToFile()
         {
             Queue<string> queue = new Queue<string>();
+            lock (lockQueue)
+            {
             while (true)
             {
                 if (_googleMsgQueue == null || _googleMsgQueue.Count < 1)
@@ -141,17 +143,26 @@ namespace calriVio.Analysis.GoogleTracing.Models
                 string msg = _googleMsgQueue.Dequeue();
                 queue.Enqueue(msg);
             }
+            }
             BinarySerialize<List<string>> serial = new BinarySerialize<List<string>>();
-            if (!File.Exists(seriPath))
+            List<string> saved = new List<string>();
+            try
             {
-                try
-                {
-                    serial.Serialize(new List<string>(queue), seriPath);
-                }
-                catch (Exception ex)
-                {
-                    Trace.TraceWarning("Serialize google analyse exception:" + ex.Message);
-                }
+                if (File.Exists(seriPath))
+                    saved.AddRange(serial.DeSerialize(seriPath));
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceWarning("google data serialize exception:" + ex.Message);
+            }
+            saved.AddRange(queue);
+            try
+            {
+                serial.Serialize(saved, seriPath);
+            }
+            catch (Exception ex)
+            {
+                Trace.TraceWarning("Serialize google analyse exception:" + ex.Message);
             }
         }
         /// <summary>
@@ -166,7 +177,10 @@ namespace calriVio.Analysis.GoogleTracing.Models
                 {
                     return;
                 }
-                _googleMsgQueue.Enqueue(msg);
+                lock (lockQueue)
+                {
+                    _googleMsgQueue.Enqueue(msg);
+                }
                 currentTime = DateTime.Now.Ticks / (10000 * 1000.0);
 
                 if (ukase)
@@ -176,27 +190,33 @@ namespace calriVio.Analysis.GoogleTracing.Models
                 else
                 {
                     // Lets only one sender thread run at a time. The check and the set are
-                    // separate steps, so two threads can both see 0 and both start senders.
-                    if (atomControl.Control == 0)
+                    // made together under lockQueue.
+                    bool startSender;
+                    lock (lockQueue)
                     {
+                        startSender = atomControl.Control == 0;
                         atomControl.Control = 1;
+                    }
+                    if (startSender)
+                    {
                         new Thread(new ThreadStart(() =>
                         {
-                            lock (lockQueue)
+                            while (true)
                             {
-                                while (true)
+                                string googleMsg;
+                                lock (lockQueue)
                                 {
                                     if (_googleMsgQueue.Count < 1)
                                     {
+                                        // Reset under the same lock as the empty check, so a
+                                        // hit enqueued later starts a new sender.
+                                        atomControl.Control = 0;
                                         break;
                                     }
-                                    string googleMsg = _googleMsgQueue.Dequeue();
-                                    SendMsgToGoogle(googleMsg);
+                                    googleMsg = _googleMsgQueue.Dequeue();
                                 }
+                                SendMsgToGoogle(googleMsg);
                             }
-                            // Reset after the lock is released. A hit enqueued after the loop's
-                            // final empty check waits for the next call.
-                            atomControl.Control = 0;
                         }))
                         { Name = "google-send-tracker" }.Start();
                     }
@@ -214,8 +234,8 @@ namespace calriVio.Analysis.GoogleTracing.Models
         public event GAOutPutHandle GAOutPutEvent;
         public delegate void GAOutPutHandle(string output);
         /// <summary>
-        /// Values are appended without URL encoding, so characters such as '&amp;', '=' or spaces
-        /// in labels or dimensions change the query string.
+        /// Parameter values are URL encoded. Dimensions are appended without encoding, so
+        /// characters such as '&amp;', '=' or spaces in them change the query string.
         /// </summary>
         private string WrapGoogleMessage(Dictionary<string, string> parameters)
         {
@@ -267,13 +287,14 @@ namespace calriVio.Analysis.GoogleTracing.Models
 
             }
 
-            // Runs outside the null check above, so a null parameters throws here.
+            // Runs outside the null check above, so it checks for null itself.
+            if (parameters != null)
             foreach (string key in parameters.Keys)
             {
                 sb.Append("&");
                 sb.Append(key);
                 sb.Append("=");
-                sb.Append(parameters[key]);
+                sb.Append(Uri.EscapeDataString(parameters[key] ?? ""));
             }
 
             return sb.ToString();
@@ -376,6 +397,8 @@ namespace calriVio.Analysis.GoogleTracing.Models
                     if (c == '=')
                     {
                         isKey = false;
+                        if (i == queryString.Length - 1 && !retValue.ContainsKey(key))
+                            retValue.Add(key, value);
                     }
                     else if (c == '&')
                     {
