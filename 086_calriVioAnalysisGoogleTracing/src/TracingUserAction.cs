@@ -569,8 +569,8 @@ App_Install                  AI
             string ret = "";
             try
             {
-                System.Management.ManagementClass mc = new System.Management.ManagementClass("Win32_OperatingSystem");
-                System.Management.ManagementObjectCollection moc = mc.GetInstances();
+                using (System.Management.ManagementClass mc = new System.Management.ManagementClass("Win32_OperatingSystem"))
+                using (System.Management.ManagementObjectCollection moc = mc.GetInstances())
                 if (moc != null)
                 {
                     foreach (System.Management.ManagementObject mo in moc)
@@ -584,6 +584,10 @@ App_Install                  AI
                         {
                             Trace.TraceError(string.Format("GetOSInfo {0} Exception:{1}", key, ex.ToString()));
                             break;
+                        }
+                        finally
+                        {
+                            mo.Dispose();
                         }
                     }
                 }
