@@ -332,8 +332,9 @@ namespace PhoneTrans.Query.iOS.Data.Backup
         #region util methods
 
         /// <summary>
-        /// Returns 5.0.0 when the path is a file, when Info.plist is missing, or when reading it
-        /// throws. Otherwise the "Product Version" string is parsed, so "14.2" gives Major 14.
+        /// Returns 5.0.0 when the path is a file, when Info.plist is missing, when reading it
+        /// throws, or when "Product Version" is missing or does not parse. Otherwise that string
+        /// is parsed, so "14.2" gives Major 14.
         /// </summary>
         private Version GetBackupVersion(string backupPath)
         {

@@ -242,6 +242,7 @@ namespace calriVio.Service.AppQuery.iOS
                     return result;
                 }) != true)
                 {
+                    FolderTool.DeleteFolder(query.QueryBackupPath);
                     return "";
                 }
              }
@@ -262,7 +263,7 @@ namespace calriVio.Service.AppQuery.iOS
                     Trace.TraceInformation("backupPath Is Not Exist.");
                     return "";
                 }
-                query.ExtractServices = new iOSBackupDataExtractor(query.QueryBackupPath, query.SouceBackupPath, query.BackupData_EventDescryptFileByFileName, query.BackupData_EventDescryptFileByMBFile,query._cancellation);
+                query.ExtractServices = new iOSBackupDataExtractor(query.QueryBackupPath, backupPath, query.BackupData_EventDescryptFileByFileName, query.BackupData_EventDescryptFileByMBFile,query._cancellation);
                 query.IsEncrypted = isEncrypted;
                 query.Version = version;
             }
@@ -286,7 +287,11 @@ namespace calriVio.Service.AppQuery.iOS
         public bool ModifyManifest(string backupUnlockKey, string sqlStr, List<string> appDomains)
         {
             bool result = false;
-            var queryData = _waitList.GetValue<QueryDataModel>(backupUnlockKey);
+            QueryDataModel queryData = null;
+            lock (_lockWaitList)
+            {
+                queryData = _waitList.GetValue<QueryDataModel>(backupUnlockKey);
+            }
             if (queryData != null)
             {
                 var infoPath = Path.Combine(queryData.SouceBackupPath, "Info.plist");
@@ -314,7 +319,7 @@ namespace calriVio.Service.AppQuery.iOS
                     {
                         (queryData._decription as DecriptionAbove4).EncryptManifestDB(Path.Combine(queryData.QueryBackupPath, "Manifest.db"), manifestDbPath);
                     }
-                    else
+                    else if (queryData.QueryBackupPath != queryData.SouceBackupPath)
                     {
                         File.Copy(Path.Combine(queryData.QueryBackupPath, "Manifest.db"), manifestDbPath, true);
                     }
@@ -357,7 +362,11 @@ namespace calriVio.Service.AppQuery.iOS
         /// </summary>
         public void RollBackManifest(string backupUnlockKey)
         {
-            var queryData = _waitList.GetValue<QueryDataModel>(backupUnlockKey);
+            QueryDataModel queryData = null;
+            lock (_lockWaitList)
+            {
+                queryData = _waitList.GetValue<QueryDataModel>(backupUnlockKey);
+            }
             if (queryData != null)
             {
                 var infoPath = Path.Combine(queryData.SouceBackupPath, "Info.plist");
@@ -416,9 +425,8 @@ namespace calriVio.Service.AppQuery.iOS
         /// <returns></returns>
         private global::System.Version GetBackupVersion(string backupPath)
         {
-            // 5.0.0 is returned when the path is a file, or when Info.plist is missing or
-            // unreadable. If "Product Version" cannot be parsed, TryParse sets result to null and
-            // null is returned.
+            // 5.0.0 is returned when the path is a file, when Info.plist is missing or
+            // unreadable, or when "Product Version" is missing or cannot be parsed.
             var result = new System.Version(5, 0, 0);
             if (backupPath.IsExistsFile())
             {
@@ -429,7 +437,9 @@ namespace calriVio.Service.AppQuery.iOS
             {
                 try
                 {
-                    System.Version.TryParse((infoPath.readPlist() as Dictionary<string, object>).GetValue<string>("Product Version"), out result);
+                    System.Version parsed;
+                    if (System.Version.TryParse((infoPath.readPlist() as Dictionary<string, object>).GetValue<string>("Product Version"), out parsed))
+                        result = parsed;
                 }
                 catch (Exception ex)
                 {
@@ -857,9 +867,10 @@ namespace calriVio.Service.AppQuery.iOS
 
         /// <summary>
         /// Expects the list sorted by FilePath. Each unplaced entry becomes a node. A folder node
-        /// takes every entry whose path starts with the folder's path, and those entries are marked
-        /// IsDirty so the outer loop skips them. For example, with "Documents" and
-        /// "Documents/a.db", a.db ends up only under the Documents node.
+        /// takes every entry whose path starts with the folder's path and a "/", and those entries
+        /// are marked IsDirty so the outer loop skips them. For example, with "Documents" and
+        /// "Documents/a.db", a.db ends up only under the Documents node, while "Documents2" stays
+        /// beside it.
         /// </summary>
         private void CreateAppDomain(List<ManifestDataModel> lists, AppDataFileItem savePath)
         {
@@ -879,7 +890,7 @@ namespace calriVio.Service.AppQuery.iOS
                         };
                         item.IsDirty = true;
                         if (!itemTemp.IsFile) {
-                            var tempChild = lists.FindAll(p => p.FilePath.StartsWith(item.FilePath) && !p.FilePath.Equals(item.FilePath));
+                            var tempChild = lists.FindAll(p => p.FilePath.StartsWith(item.FilePath + "/") && !p.FilePath.Equals(item.FilePath));
                             if (tempChild.Any())
                             {
                                 CreateAppDomain(tempChild, itemTemp);
@@ -1458,7 +1469,8 @@ namespace calriVio.Service.AppQuery.iOS
             {
                 if (appKeyList.Contains(item.Appkey))
                 {
-                    ResultDataManager.Instance.Record(TransmissionType.EnumTransmissionType_2, EnumTransferResult.AppMigration_ExtractAppPackageFail, item.FileName);
+                    if (item.PackagePath.IsNullOrEmpty())
+                        ResultDataManager.Instance.Record(TransmissionType.EnumTransmissionType_2, EnumTransferResult.AppMigration_ExtractAppPackageFail, item.FileName);
                     result.Add(item.PackagePath);
                 }
             }
