@@ -71,7 +71,12 @@ namespace calriVio.Service.WhatsApp.Backup
                             string folder = Path.Combine(mediaFolder,item.key_remote_jid,item.mediaJobUuid.Substring(0,1), item.mediaJobUuid.Substring(1, 1));
                             string name = item.mediaJobUuid + TryGetExtension(item.filePath);
                             //获取真实路径，有些是在backup下面的路径，是不大一样的
-                            var Path_android = item.filePath.Substring(item.filePath.IndexOf("Media/"));
+                            int mediaIndex = item.filePath.IndexOf("Media/");
+                            if (mediaIndex < 0)
+                            {
+                                continue;
+                            }
+                            var Path_android = item.filePath.Substring(mediaIndex);
                             string filesFolder = Path.Combine(_googlePath, "files");
                             string sourceFile = Path.Combine(filesFolder, Path_android);
                             string targetFile = Path.Combine(folder, name);
