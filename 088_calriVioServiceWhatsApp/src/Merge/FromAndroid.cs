@@ -403,11 +403,10 @@ namespace calriVio.Service.WhatsApp.Merge
             {
                 androidTime = GetAndroidTime(DateTime.UtcNow);
             }
-            // The epoch is built with the local UTC-offset hours as its hour-of-day, and
-            // ToLocalTime then shifts it again. Only whole hours are taken, so half-hour offsets
-            // lose 30 minutes. Keep GetAndroidTime on the same base, or round trips through both
-            // methods will drift.
-            var time = new DateTime(1970, 1, 1, TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours, 0, 0);
+            // The epoch is built in UTC and the result is passed through ToLocalTime, so it is
+            // given in the machine's zone. Keep GetAndroidTime on the same base, or round trips
+            // through both methods will drift.
+            var time = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             try
             {
                 // Math.Abs folds negative stamps to positive. AddMilliseconds throws once the
@@ -424,7 +423,7 @@ namespace calriVio.Service.WhatsApp.Merge
         }
         private long GetAndroidTime(DateTime createTime)
         {
-            var time = new DateTime(1970, 1, 1, TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours, 0, 0);
+            var time = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             var iosTime = createTime - time;
             return (long)iosTime.TotalMilliseconds;
         }

@@ -21,6 +21,7 @@ namespace calriVio.Service.WhatsApp.Merge
         List<WhatsAppContactData> whatsAppContactDatas;
         List<MediaData> whatsAppMediaDatas;
         List<calriVio.DB.WhatsApp.AndroidEntity.message_media> message_mediaList;
+        double _chatProgressStep;
 
         public FromGoogleBackup(string backupPath)
         {
@@ -48,11 +49,12 @@ namespace calriVio.Service.WhatsApp.Merge
             else
                 chat_Lists = _whatsAppDb.GetChat_Lists();
             var currentprogress = 0.0;
+            _chatProgressStep = 100.0 / chat_Lists.Count;
             //下面开始转换聊天记录
             chat_Lists.ForEach(cl =>
             {
                 // Chat progress runs from 0 to 100. Per-message progress inside GetWAMessage
-                // scales this value by the fraction of messages done.
+                // moves from the previous chat's value up to this value by the fraction of messages done.
                 var totalprogress = ++currentprogress / chat_Lists.Count * 100;
                 var chat = new WAChat();
                 chat.ChatAccount = cl.key_remote_jid;
@@ -69,11 +71,12 @@ namespace calriVio.Service.WhatsApp.Merge
                     chat.AndroidChat = _whatsAppDb.GetChat(chat.AndroidJid._id);
                 chat.GroupInfo = GetGroupInfo(chat);
                 chat.Messages = GetWAMessage(chat, totalprogress);
-                // Max throws on a chat with no messages, and LastOrDefault(...).Text would throw
-                // if no message matched, so every chat handled here is expected to have at least
-                // one message.
-                chat.LastMsgDate = chat.Messages.Max(p => p.MessageDate);
-                chat.LastMsgText = chat.Messages.LastOrDefault(p => p.MessageDate == chat.LastMsgDate).Text;
+                // Chats with no messages keep the default last message date and text.
+                if (chat.Messages.Any())
+                {
+                    chat.LastMsgDate = chat.Messages.Max(p => p.MessageDate);
+                    chat.LastMsgText = chat.Messages.LastOrDefault(p => p.MessageDate == chat.LastMsgDate).Text;
+                }
                 chat.GroupMembers = GetGroupMembers(chat);
                 chat.GroupMembersChange = GetGroupMembersChange(chat);
                 chats.Add(chat);
@@ -202,7 +205,7 @@ namespace calriVio.Service.WhatsApp.Merge
                 message.Media = GetWAMedia(ms);
                 messages.Add(message);
 
-                ConvertUniversalProgress?.Invoke(totalprogress * progress, message.Media != null ? message.Media.MediaName : message.Text);
+                ConvertUniversalProgress?.Invoke(totalprogress - _chatProgressStep * (1 - progress), message.Media != null ? message.Media.MediaName : message.Text);
             });
             return messages;
         }
@@ -271,11 +274,11 @@ namespace calriVio.Service.WhatsApp.Merge
                 }
                 media.MediaReallyLocalPath = Path.Combine(_backupPath, media?.MediaLocalPath);
                 media.AndroidToAndroidPath = mediaData?.filePath;//用于安卓转安卓
-                // Throws when no message_media row matched this message, because mediaJobUuid is
-                // then null. With a one-character uuid filefolder stays empty and the target lands
+                // When no message_media row matched this message mediaJobUuid is null. Then, as
+                // with a one-character uuid, filefolder stays empty and the target lands
                 // in the current directory, which the next check rejects unless that directory is
                 // inside Media.
-                if (mediaData.mediaJobUuid.Length > 1)
+                if (mediaData.mediaJobUuid?.Length > 1)
                 {
                     // Files are spread into two levels of subfolders named after the first two
                     // characters of the uuid. For uuid "ab12..." in chat X the folder is
@@ -474,10 +477,9 @@ namespace calriVio.Service.WhatsApp.Merge
             // date.
             if (androidTime == 0)
                 androidTime = GetAndroidTime(DateTime.UtcNow);
-            // The epoch is built with the local UTC offset in whole hours as its hour and then
-            // passed through ToLocalTime, so the result depends on the machine's zone. Half-hour
-            // offsets lose their minutes, and a negative offset makes the constructor throw.
-            DateTime dt = new DateTime(1970, 1, 1, TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours, 0, 0);
+            // The epoch is built in UTC and the result is passed through ToLocalTime, so it is
+            // given in the machine's zone.
+            DateTime dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             try
             {
                 // The absolute value is used, so negative stored timestamps are mirrored rather
@@ -494,9 +496,9 @@ namespace calriVio.Service.WhatsApp.Merge
 
         private long GetAndroidTime(DateTime createTime)
         {
-            // Uses the same shifted epoch as GetDateTime, so a round trip through both methods is
+            // Uses the same epoch as GetDateTime, so a round trip through both methods is
             // consistent.
-            var dt = new DateTime(1970, 1, 1, TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours, 0, 0);
+            var dt = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             var timeSpan = createTime - dt;
             return (long)timeSpan.TotalMilliseconds;
         }
