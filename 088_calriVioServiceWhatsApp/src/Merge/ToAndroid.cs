@@ -136,10 +136,9 @@ namespace calriVio.Service.WhatsApp.Merge
                 p.Messages.ForEach(ms =>
                 {
                     currentmessageprogress += 1;
-                    // This is the fraction of this chat's messages done, from 0 to 1. Multiplying
-                    // it by totalprogress scales the report within the chat's share. The result is
-                    // not offset by earlier chats, so the reported value can drop at the start of
-                    // each chat.
+                    // This is the fraction of this chat's messages done, from 0 to 1. It is added to
+                    // the count of earlier chats, so the report rises steadily within this chat's
+                    // share.
                     double processmessage = currentmessageprogress / p.Messages.Count;
                     messages messages = null;
                     if (ms.AndroidData != null)
@@ -315,7 +314,7 @@ namespace calriVio.Service.WhatsApp.Merge
                         }
                         _whatsAppDb.InsertMessageMedia(message_Media);
                     }
-                    TransferProgress?.Invoke(totalprogress * processmessage, ms.Media != null ? ms.Media.MediaName : ms.Text);
+                    TransferProgress?.Invoke((currentprogress - 1 + processmessage) / _sourceData.Count * 40, ms.Media != null ? ms.Media.MediaName : ms.Text);
                 });
                 //插入jid
                 jid jid = null;
@@ -430,6 +429,10 @@ namespace calriVio.Service.WhatsApp.Merge
                             }
                             //目标路径
                             string sp2 = string.IsNullOrEmpty(message.Media.AndroidToAndroidPath) ? message.Media.MediaLocalPath : message.Media.AndroidToAndroidPath;
+                            if (string.IsNullOrEmpty(sp2))
+                            {
+                                return;
+                            }
                             if (sp2.StartsWith("\\") || sp2.StartsWith("/"))
                             {
                                 sp2 = sp2.Substring(1);
@@ -494,8 +497,8 @@ namespace calriVio.Service.WhatsApp.Merge
                 fileSize = ms.Media.FileSize,
                 gifAttribution = ms.MessageType == MessageType.Gif ? 1 : 0,
                 hasStreamingSidecar = false,
-                height = (int)ms.Media.Latitude,
-                width = (int)ms.Media.Longitude,
+                height = (int)ms.Media.Longitude,
+                width = (int)ms.Media.Latitude,
                 hmacKeyBase64 = ms.Media.MediaKey,
                 cipherKeyBase64 = ms.Media.MediaKey,
                 mediaJobUuid = string.IsNullOrEmpty(ms.Media.MediaLocalPath) ? null : Path.GetFileNameWithoutExtension(ms.Media.MediaLocalPath),
@@ -526,7 +529,7 @@ namespace calriVio.Service.WhatsApp.Merge
             // milliseconds since the Unix epoch only when createTime is local time. The fractional
             // part of the offset is dropped, so zones such as +05:30 come out 30 minutes off.
             // Example: at UTC+8, 1970-01-01 09:00 local maps to 3,600,000.
-            DateTime oldtime = new DateTime(1970, 1, 1, TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours, 0, 0);
+            DateTime oldtime = new DateTime(1970, 1, 1).AddHours(TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours);
 
             var ts = createTime - oldtime;
 

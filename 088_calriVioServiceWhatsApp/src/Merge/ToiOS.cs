@@ -455,7 +455,7 @@ namespace calriVio.Service.WhatsApp.Merge
 
         private double GetiOSTime(DateTime createTime)
         {
-            DateTime dateTime = new DateTime(2001, 1, 1, TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours, 0, 0);
+            DateTime dateTime = new DateTime(2001, 1, 1).AddHours(TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours);
             TimeSpan t = createTime - dateTime;
             int result = (int)t.TotalSeconds;
             return (double)result;
