@@ -8,7 +8,7 @@
  * key or not at all. The insert methods return the rowid of the new row, read with
  * LAST_INSERT_ROWID on the same connection, and the tables refer to each other through such keys:
  * a message's ZMEDIAITEM, a media item's ZMESSAGE and a session's ZLASTMESSAGE. SetPRIMARYKEYTABLE
- * counts the rows already present, so it is called after the inserts it should cover.
+ * reads the highest key already present, so it is called after the inserts it should cover.
  */
 using System;
 using System.Collections.Generic;
@@ -30,9 +30,10 @@ namespace calriVio.Social.Android.WhatsApp.util
         }
         /// <summary>
         /// Brings the Z_PRIMARYKEY counters in line with rows that were inserted with plain SQL.
-        /// One query reads the row count of each of the six entity tables, then six UPDATE
-        /// statements write those counts into Z_MAX for the matching Z_NAME. For example, 40
-        /// sessions and 2500 messages give Z_MAX=40 for WAChatSession and Z_MAX=2500 for WAMessage.
+        /// One query reads the highest Z_PK of each of the six entity tables, then six UPDATE
+        /// statements write those keys into Z_MAX for the matching Z_NAME. For example, sessions up
+        /// to key 40 and messages up to key 2500 give Z_MAX=40 for WAChatSession and Z_MAX=2500 for
+        /// WAMessage.
         /// Rows inserted after this call are not reflected until it runs again.
         /// </summary>
         public static void SetPRIMARYKEYTABLE(string dbPath)
@@ -44,10 +45,10 @@ namespace calriVio.Social.Android.WhatsApp.util
             int messageCount = 0;
             int mediaItemCount = 0;
             int groupMembersChangeCount = 0;
-            // Each subquery is a COUNT and yields exactly one row, so the cross join of the six
-            // returns a single row and the loop below runs once; an empty table counts as 0, never
+            // Each subquery is an aggregate and yields exactly one row, so the cross join of the
+            // six returns a single row and the loop below runs once; an empty table gives 0, never
             // NULL.
-            SqliteUtil.qurey(dbPath, "SELECT CHATSESSION.CHATSESSIONCOUNT,GROUPINFO.GROUPINFOCOUNT,GROUPMENBER.GROUPMEMBERCOUNT,MESSAGE.MESSAGECOUNT,GROUPMENBERCHANGE.GROUPMEMBERSCHANGECOUNT,MEDIAITEM.MEDIAITEMCOUNT FROM(SELECT COUNT(ZWACHATSESSION.Z_PK) AS CHATSESSIONCOUNT FROM ZWACHATSESSION) CHATSESSION,(SELECT COUNT(ZWAGROUPINFO.Z_PK) AS GROUPINFOCOUNT  FROM ZWAGROUPINFO) GROUPINFO,(SELECT COUNT(ZWAGROUPMEMBER.Z_PK) AS GROUPMEMBERCOUNT  FROM ZWAGROUPMEMBER) GROUPMENBER,(SELECT COUNT(ZWAMESSAGE.Z_PK) AS MESSAGECOUNT  FROM ZWAMESSAGE) MESSAGE,(SELECT COUNT(ZWAGROUPMEMBERSCHANGE.Z_PK) AS GROUPMEMBERSCHANGECOUNT  FROM ZWAGROUPMEMBERSCHANGE) GROUPMENBERCHANGE,(SELECT COUNT(ZWAMEDIAITEM.Z_PK) AS MEDIAITEMCOUNT FROM ZWAMEDIAITEM) MEDIAITEM", delegate(SQLiteDataReader dr)
+            SqliteUtil.qurey(dbPath, "SELECT CHATSESSION.CHATSESSIONCOUNT,GROUPINFO.GROUPINFOCOUNT,GROUPMENBER.GROUPMEMBERCOUNT,MESSAGE.MESSAGECOUNT,GROUPMENBERCHANGE.GROUPMEMBERSCHANGECOUNT,MEDIAITEM.MEDIAITEMCOUNT FROM(SELECT IFNULL(MAX(ZWACHATSESSION.Z_PK),0) AS CHATSESSIONCOUNT FROM ZWACHATSESSION) CHATSESSION,(SELECT IFNULL(MAX(ZWAGROUPINFO.Z_PK),0) AS GROUPINFOCOUNT  FROM ZWAGROUPINFO) GROUPINFO,(SELECT IFNULL(MAX(ZWAGROUPMEMBER.Z_PK),0) AS GROUPMEMBERCOUNT  FROM ZWAGROUPMEMBER) GROUPMENBER,(SELECT IFNULL(MAX(ZWAMESSAGE.Z_PK),0) AS MESSAGECOUNT  FROM ZWAMESSAGE) MESSAGE,(SELECT IFNULL(MAX(ZWAGROUPMEMBERSCHANGE.Z_PK),0) AS GROUPMEMBERSCHANGECOUNT  FROM ZWAGROUPMEMBERSCHANGE) GROUPMENBERCHANGE,(SELECT IFNULL(MAX(ZWAMEDIAITEM.Z_PK),0) AS MEDIAITEMCOUNT FROM ZWAMEDIAITEM) MEDIAITEM", delegate(SQLiteDataReader dr)
             {
                 while (dr.Read())
                 {
