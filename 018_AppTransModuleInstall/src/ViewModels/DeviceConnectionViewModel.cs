@@ -208,8 +208,13 @@ namespace AppTrans.Module.Install.ViewModels
             _installParameter.GoogleTraceDic.Add("cd4", "install");
             _installParameter.GoogleTraceDic.Add("cd5", "/");
             _installParameter.GoogleTraceDic.Add("cd6", windowType);
-            // First throws if nothing is checked, so this needs a selected device.
-            CbxBaseData selectedDevice = DeviceList.First(j => j.IsCheck);
+            // Nothing is installed when no device is checked, e.g. after the checked one was
+            // unplugged.
+            CbxBaseData selectedDevice = DeviceList.FirstOrDefault(j => j.IsCheck);
+            if (selectedDevice == null)
+            {
+                return;
+            }
             _installParameter.GoogleTraceDic.Add("cd9", selectedDevice.DeviceType.ToString());
             _installParameter.GoogleTraceDic.Add("cd7", selectedDevice.ProductType);
             // Type name plus version, e.g. "Android" and "10" give "Android10"; a null version

@@ -335,6 +335,9 @@ namespace AppTrans.Module.Restore.ViewModels {
 
         private void OnRestoreCommand() {
             var selectDevice = DeviceList.FirstOrDefault(predicate => predicate.IsCheck);
+            if (selectDevice == null) {
+                return;
+            }
 
             // A fresh dictionary is built on every press because Dictionary.Add throws on a
             // duplicate key, so reusing the old one would fail on the second click.
