@@ -251,11 +251,11 @@ namespace AppTrans.Module.Restore.ViewModels
             var transferList = new List<RestoreParameter.TransferInfo>();
             ReadFileList(SelecteDirectoryItemModels, transferList);
             // Makes targets relative to the open folder by cutting its path out. For example, with
-            // CurrentDirectory "Root\\Docs", "Root\\Docs\\a.txt" becomes "\\a.txt". The Replace
-            // removes every match, not only the leading one.
+            // CurrentDirectory "Root\\Docs", "Root\\Docs\\a.txt" becomes "\\a.txt". Only the
+            // leading match is removed.
             transferList.ForEach(info =>
             {
-                info.Target = info.Target.Replace(CurrentDirectory, "");
+                info.Target = info.Target.StartsWith(CurrentDirectory, StringComparison.Ordinal) ? info.Target.Substring(CurrentDirectory.Length) : info.Target;
             });
             _restoreParameter.TransferDirectoryList = transferList;
             _restoreParameter.ExportDirectoryPath = exportPath;
@@ -389,7 +389,7 @@ namespace AppTrans.Module.Restore.ViewModels
                         // then registers the nested folders under their own paths.
                         foreach (var x in _appDataFileItem.Child.Select(file => new DirectoryItemModel
                         {
-                            CurrentDirectory = file.CurrentDirectory + "\\" + file.Name,
+                            CurrentDirectory = file.IsFile ? file.CurrentDirectory : file.CurrentDirectory + "\\" + file.Name,
                             DirectoryName = file.Name,
                             IsFile = file.IsFile,
                             LocalPath = file.LocalBackupPath
