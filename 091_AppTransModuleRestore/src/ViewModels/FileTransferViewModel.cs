@@ -51,6 +51,7 @@ namespace AppTrans.Module.Restore.ViewModels
         private double _multiple = 0;
         private double _currentProgress = 0;
         private int _completedCount = 0;
+        private int _errorCount = 0;
         private HistoryExport _historyExport;
         private string _homeTitle;
 
@@ -85,6 +86,7 @@ namespace AppTrans.Module.Restore.ViewModels
                 else
                 {
                     _completedCount = 0;
+                    _errorCount = 0;
                     _currentProgress = 0;
                     _multiple = 0;
                     TransferAnimation = new AAppToPhone();
@@ -148,6 +150,8 @@ namespace AppTrans.Module.Restore.ViewModels
                 // An entry with no source marks a folder to create under the export path; an entry
                 // with a source is a file copied to that relative name.
                 string target = _restoreParameter.ExportDirectoryPath + "\\" + file.Target;
+                try
+                {
                 if (string.IsNullOrWhiteSpace(file.Source))
                 {
                     if (!Directory.Exists(target))
@@ -159,6 +163,15 @@ namespace AppTrans.Module.Restore.ViewModels
                 {
                         // Overwrite is true, so an existing file at the target is replaced.
                         File.Copy(file.Source, target, true);
+                }
+                else
+                {
+                    _errorCount++;
+                }
+                }
+                catch (System.Exception)
+                {
+                    _errorCount++;
                 }
             }
 
@@ -187,9 +200,8 @@ namespace AppTrans.Module.Restore.ViewModels
         }
 
         /// <summary>
-        /// Builds the result summary on the UI thread. In file mode errorCount stays 0 and
-        /// exportCount equals the list count, since every entry is counted whether it was copied or
-        /// not.
+        /// Builds the result summary on the UI thread. In file mode errorCount is the number of
+        /// entries that could not be created or copied, and exportCount equals the list count.
         /// </summary>
         private void InitCompleteUI()
         {
@@ -210,6 +222,7 @@ namespace AppTrans.Module.Restore.ViewModels
             {
                 exportAllCount = _restoreParameter.TransferDirectoryList.Count;
                 exportCount = _completedCount;
+                errorCount = _errorCount;
             }
 
             // The device is recorded only when something was exported under a limited run; IsLimit
@@ -268,15 +281,14 @@ namespace AppTrans.Module.Restore.ViewModels
         }
 
         /// <summary>
-        /// Only history exports can be stopped; after stopping, the summary is built from whatever
-        /// counts HistoryExport has reached. In file mode this does nothing.
+        /// Only history exports can be stopped; after stopping, the summary is built by the worker
+        /// from whatever counts HistoryExport has reached. In file mode this does nothing.
         /// </summary>
         public override void OnStopCommand()
         {
             if (_restoreParameter.IsExportDoc)
             {
                 _historyExport.StopExportDoc();
-                FunctionInvoke.InvokeByMainThread(InitCompleteUI);
             }
         }
 
