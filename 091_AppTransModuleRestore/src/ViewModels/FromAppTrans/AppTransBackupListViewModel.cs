@@ -42,8 +42,7 @@ namespace AppTrans.Module.Restore.ViewModels.FromAppTrans
             _queryApp = queryApp;
             RestoreCommand = new DelegateCommand(OnRestore, () =>
             {
-                // Restore is allowed once any item is selected; items are marked selected but
-                // never cleared here, so this stays true after the first selection.
+                // Restore is allowed while an item in the list is selected.
                 if (AppTransBackupList.Any(i => i.IsSelected))
                     return true;
                 return false;
@@ -64,10 +63,13 @@ namespace AppTrans.Module.Restore.ViewModels.FromAppTrans
             get => _seleteBackupItem;
             set
             {
+                if (_seleteBackupItem != null && _seleteBackupItem != value)
+                {
+                    _seleteBackupItem.IsSelected = false;
+                }
                 if (value != null)
                 {
-                    // Selection is one-way: setting a new item marks it selected without clearing
-                    // the previous one.
+                    // Setting a new item marks it selected and clears the previous one.
                     value.IsSelected = true;
                     RestoreCommand.RaiseCanExecuteChanged();
                 }
@@ -103,9 +105,9 @@ namespace AppTrans.Module.Restore.ViewModels.FromAppTrans
                              return;
                          }
                          SeleteBackupItem.QueryKey = password;
-                         // BackupData is copied only when a key was already stored; a newly
-                         // entered key leaves the earlier BackupData in place.
+                         // BackupData is taken from the selected item, as when a key was stored.
                          _restoreParameter.QueryKey = password;
+                         _restoreParameter.BackupData = SeleteBackupItem.BackupData;
                      }
                  }
                  else
@@ -193,6 +195,7 @@ namespace AppTrans.Module.Restore.ViewModels.FromAppTrans
                      }
                      item.QueryKey = password;
                      _restoreParameter.QueryKey = password;
+                     _restoreParameter.BackupData = item.BackupData;
                  }
                  else
                  {
@@ -279,6 +282,7 @@ namespace AppTrans.Module.Restore.ViewModels.FromAppTrans
                     FunctionInvoke.InvokeByMainThread(new Action(() =>
                     {
                         IsNoBackup = true;
+                        IsLoad = false;
                     }));
                 }
                 // Posted after the load so the restore button reflects the rebuilt list, which
