@@ -201,13 +201,16 @@ namespace AppTrans.Module.Restore.ViewModels.Google
 
             var devModels = GetDeviceInfoAll();
           
-            // If any iOS device is connected, no rescan happens here. Otherwise the devices are
-            // added again, so one already added in OnNavigatedTo can appear twice.
+            // If any iOS device is connected, no rescan happens here. Otherwise devices not yet
+            // listed are added.
             if (!devModels.Exists(i => i.DeviceType == AppTrans.Module.Base.Enums.DeviceType.Apple))
             {
                 devModels.ForEach(p =>
                 {
-                    CreateDevice(p);
+                    if (!DeviceList.Any(d => d.DeviceID == p.DeviceId))
+                    {
+                        CreateDevice(p);
+                    }
                 });
 
                 OnDeviceChanged(null);
@@ -216,9 +219,14 @@ namespace AppTrans.Module.Restore.ViewModels.Google
 
         private void Next()
         {
-            // Next needs one checked device; First throws when none is checked.
-            _restoreParameter.DeviceId = DeviceList.First(J => J.IsCheck).DeviceID;
-            _restoreParameter.DeviceName = DeviceList.First(J => J.IsCheck).ViewName;
+            // Next needs one checked device; nothing happens when none is checked.
+            var checkedDevice = DeviceList.FirstOrDefault(J => J.IsCheck);
+            if (checkedDevice == null)
+            {
+                return;
+            }
+            _restoreParameter.DeviceId = checkedDevice.DeviceID;
+            _restoreParameter.DeviceName = checkedDevice.ViewName;
             NavigationParameters pairs = new NavigationParameters();
             pairs.Add("RestoreParameter", _restoreParameter);
             NavigationParameters = pairs;
