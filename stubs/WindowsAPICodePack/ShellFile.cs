@@ -1,7 +1,7 @@
 /*
  * Stands in for ShellFile and its thumbnail from the Windows API Code Pack's shell library, which
  * the package registry does not serve: only what 008's ChatHistoryToPDF and 091's media list call
- * (ShellFile.FromFilePath(path).Thumbnail.Bitmap and .MediumBitmapSource). The Windows shell and its thumbnail handlers
+ * (ShellFile.FromFilePath(path).Thumbnail.Bitmap and .MediumBitmapSource, and Dispose). The Windows shell and its thumbnail handlers
  * (video frames, documents) are not rebuilt: a file that System.Drawing reads as an image gives
  * that image scaled down to the thumbnail size; any other file gives a blank tile of that size, as
  * the shell gives a plain icon for a file that has no thumbnail handler.
@@ -14,7 +14,7 @@ using System.Windows.Media.Imaging;
 
 namespace Microsoft.WindowsAPICodePack.Shell
 {
-    public class ShellFile
+    public class ShellFile : IDisposable
     {
         private readonly string _path;
 
@@ -32,6 +32,11 @@ namespace Microsoft.WindowsAPICodePack.Shell
                 throw new FileNotFoundException("The file does not exist.", path);
             }
             return new ShellFile(path);
+        }
+
+        /// <summary>This stand-in holds no shell handle, so there is nothing to release.</summary>
+        public void Dispose()
+        {
         }
     }
 

@@ -136,7 +136,7 @@ namespace AppTrans.Module.Restore.ViewModels
                        LoadDataVisibility = Visibility.Collapsed;
                        AllCount = (_file + _picture + _video).ToString();
 
-                       TotalItems = GetSelectDescription(SelecteDirectoryItemModels.Count,
+                       TotalItems = GetSelectDescription(SelecteDirectoryItemModels?.Count ?? 0,
                     MediaFileGroupList.Count);
                        // Opening the All tab fills MediaFileGroupList; the TotalItems set just
                        // above still sees the list from before, which is empty on a first visit.
@@ -479,7 +479,11 @@ namespace AppTrans.Module.Restore.ViewModels
         private BitmapImage GetThumbnail(string filePath)
         {
 
-            BitmapSource img = ShellFile.FromFilePath(filePath).Thumbnail.MediumBitmapSource;
+            BitmapSource img;
+            using (ShellFile shellFile = ShellFile.FromFilePath(filePath))
+            {
+                img = shellFile.Thumbnail.MediumBitmapSource;
+            }
 
             BitmapImage bi = new BitmapImage();
             PngBitmapEncoder Encoder = new PngBitmapEncoder();
