@@ -50,9 +50,8 @@ namespace AppTrans.Module.Restore.ViewModels
             _appleDeviceMonitor = appleDeviceMonitor;
             _androidDevice = androidDevice;
             _findApk = findApk;
-            // Handlers attach once per view model instance; StartTransfer adds more
-            // TransferBackupOrRestoreHandle handlers on every run, so repeated starts on the same
-            // instance leave several handlers writing errorCode.
+            // Handlers attach once per view model instance; StartTransfer attaches the Google
+            // restore handler again only after removing the one from an earlier run.
             _appDataTransfer.CompleteEvent += _appDataTransfer_CompleteEvent;
             _appDataTransfer.ProgressValueEvent += _transferBase_ProgressValueEvent;
             _appDataTransfer.ErrorEvent += _appDataTransfer_ErrorEvent;
@@ -176,18 +175,9 @@ namespace AppTrans.Module.Restore.ViewModels
                 else
                 {
 
-                    // An empty lookup result marks the first step as failed and shows the summary,
-                    // but the loop continues and the transfer that follows still runs with
-                    // whatever APKList holds.
-                    _currentStep = StepCollection.FirstOrDefault();
-
-                    if (_currentStep is object)
-                    {
-                        ResultDataManager.Instance.Record(TransmissionType.AppStore, EnumTransferResult.AppNoSearchResults, i.AppName);
-                        _currentStep.IsError = true;
-                        InitCompleteUI();
-                        IsShowComplete = true;
-                    }
+                    // An empty lookup result is recorded for this app only; the loop continues and
+                    // the transfer that follows runs with whatever APKList holds.
+                    ResultDataManager.Instance.Record(TransmissionType.AppStore, EnumTransferResult.AppNoSearchResults, i.AppName);
                 }
             });
         }
@@ -225,10 +215,7 @@ namespace AppTrans.Module.Restore.ViewModels
             // no matching step and nothing is highlighted.
             InitStepCollection();
 
-            _appDataTransfer.TransferBackupOrRestoreHandle += (int code, string s) =>
-            {
-                errorCode = code;
-            };
+            _appDataTransfer.TransferBackupOrRestoreHandle -= _appDataTransfer_GoogleRestoreHandle;
 
             calriVio.Utilities.ThreadInvoke.FunctionInvoke.InvokeByThread(() =>
             {
@@ -245,14 +232,7 @@ namespace AppTrans.Module.Restore.ViewModels
                     // This handler treats any code reported during a Google restore as a failure
                     // and shows the summary at once; it dereferences _currentStep, so a code
                     // arriving before the first StepEvent would throw.
-                    _appDataTransfer.TransferBackupOrRestoreHandle += (int code, string msg) =>
-                    {
-                        errorCode = code;
-                        _currentStep.IsError = true;
-                        _restoreParameter.IsTransferSuccess = false;
-                        InitCompleteUI();
-                        IsShowComplete = true;
-                    };
+                    _appDataTransfer.TransferBackupOrRestoreHandle += _appDataTransfer_GoogleRestoreHandle;
 
                     if (_restoreParameter.DeviceType == DeviceType.Android)
                     {
@@ -307,6 +287,15 @@ namespace AppTrans.Module.Restore.ViewModels
                         _restoreParameter.DeviceId, appDataType);
                 }
             }, "RestoreTransferThread", true, (error) => { _appDataTransfer_ErrorEvent("", error); });
+        }
+
+        private void _appDataTransfer_GoogleRestoreHandle(int code, string msg)
+        {
+            errorCode = code;
+            _currentStep.IsError = true;
+            _restoreParameter.IsTransferSuccess = false;
+            InitCompleteUI();
+            IsShowComplete = true;
         }
 
         /// <summary>
