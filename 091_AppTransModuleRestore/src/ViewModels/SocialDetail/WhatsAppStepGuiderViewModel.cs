@@ -89,6 +89,7 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
                     _restoreParameter.DeviceId = null;
                 }
                 // 设备断开并且正在使用的设备，直接返回上一页面
+                base.GuiderResultEvent -= WhatsAppStepViewModel_GuiderResultEvent;
                 OnBack();
             }
         }
