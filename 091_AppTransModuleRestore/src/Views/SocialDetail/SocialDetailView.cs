@@ -13,8 +13,13 @@ namespace AppTrans.Module.Restore.Views.SocialDetail
         {
             InitializeComponent();
             // Rendering fires once per frame, so the clip is reapplied every frame. The handler is
-            // never removed, so it keeps this view alive as long as the static event holds it.
-            CompositionTarget.Rendering += UpdateRectangle;
+            // attached while the view is loaded and removed when it is unloaded.
+            Loaded += (s, e) =>
+            {
+                CompositionTarget.Rendering -= UpdateRectangle;
+                CompositionTarget.Rendering += UpdateRectangle;
+            };
+            Unloaded += (s, e) => CompositionTarget.Rendering -= UpdateRectangle;
 
         }
 
