@@ -33,10 +33,11 @@ namespace Core.AndroidConnect
         public void GetDevices()
         {
             // A query failure yields null, and then no events are raised.
-            ManagementObjectCollection managements = GetManagementObjectCollection(GetQueryPNPString(0, 0, Guid.Empty));
+            using (ManagementObjectCollection managements = GetManagementObjectCollection(GetQueryPNPString(0, 0, Guid.Empty)))
             if (managements != null)
             {
                 foreach (ManagementObject usb_device in managements)
+                using (usb_device)
                 {
                     System.Diagnostics.Trace.TraceInformation(usb_device["PNPDeviceID"].ToString());
                     string usbId = usb_device["PNPDeviceID"].ToString();
@@ -97,7 +98,7 @@ namespace Core.AndroidConnect
             ManagementObjectCollection managementObjects = null;
             try
             {
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(queryString);
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(queryString))
                 managementObjects = searcher.Get();
             }
             catch (Exception ex)
