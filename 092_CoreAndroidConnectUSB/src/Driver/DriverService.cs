@@ -22,7 +22,7 @@ namespace Core.AndroidConnect.USB.Driver
         {
             // All-zero arguments match every entity whose PNPDeviceID has a VID_xxxx&PID_xxxx
             // pair; a failed query gives null and Check returns true.
-            ManagementObjectCollection managements = GetManagementObjectCollection(GetQueryPNPString(0, 0, Guid.Empty));
+            using (ManagementObjectCollection managements = GetManagementObjectCollection(GetQueryPNPString(0, 0, Guid.Empty)))
             if (managements != null)
             {
                 foreach (ManagementObject usb_device in managements)
@@ -85,7 +85,7 @@ namespace Core.AndroidConnect.USB.Driver
             if (!argument.IsNullOrEmpty())
             {
 
-                int code = ProcessTool.RunProcessWidthExitCode(exe, argument, true);
+                int code = ProcessTool.RunProcessWidthExitCode(exe, "\"" + argument + "\"", true);
                 System.Diagnostics.Trace.TraceInformation("install adb driver result: " + code);
                 // True only when the exit code is 1024; a launch that fails or is declined returns
                 // -1000 instead.
@@ -104,8 +104,10 @@ namespace Core.AndroidConnect.USB.Driver
             ManagementObjectCollection managementObjects = null;
             try
             {
-                ManagementObjectSearcher searcher = new ManagementObjectSearcher(queryString);
-                managementObjects = searcher.Get();
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(queryString))
+                {
+                    managementObjects = searcher.Get();
+                }
             }
             catch (Exception ex)
             {
