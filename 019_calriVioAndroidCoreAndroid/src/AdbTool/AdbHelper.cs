@@ -1134,8 +1134,8 @@ namespace calriVio.AndroidCore.Android.AdbTool
             return successResult;
         }
         /// <summary>
-        /// Also reads standard error after standard output, but discards it; the return value is
-        /// standard output alone.
+        /// Also reads standard error, alongside standard output, but discards it; the return value
+        /// is standard output alone.
         /// </summary>
         static string startcmd(string fullPath, string argument, int milliseconds)
         {
@@ -1160,8 +1160,9 @@ namespace calriVio.AndroidCore.Android.AdbTool
                 p.Start();
                 p.StandardInput.AutoFlush = true;
 
+                var failTask = p.StandardError.ReadToEndAsync();
                 successResult = p.StandardOutput.ReadToEnd();
-                string fail = p.StandardError.ReadToEnd();
+                string fail = failTask.Result;
 
 
                 p.WaitForExit();

@@ -648,10 +648,11 @@ namespace Core.AndroidConnect.USB.Connnect
             // finish.
             process.StandardInput.WriteLine(cmd + "&exit");
             process.StandardInput.AutoFlush = true;
-            // Standard output is read to its end before standard error is read.
+            // Standard error is read in the background while standard output is read to its end.
+            var errorTask = process.StandardError.ReadToEndAsync();
             string output = process.StandardOutput.ReadToEnd();
             Trace.TraceInformation(output);
-            string errorOutput = process.StandardError.ReadToEnd();
+            string errorOutput = errorTask.Result;
             if (!String.IsNullOrEmpty(errorOutput))
             {
                 Trace.TraceInformation(errorOutput);

@@ -16,8 +16,8 @@ namespace Core.AndroidConnect.USB.Driver
     static class ProcessTool
     {
         /// <summary>
-        /// The child runs with its own folder as working directory. Standard output is read to the
-        /// end before standard error, and any error text is only traced, never returned.
+        /// The child runs with its own folder as working directory. Standard output and standard
+        /// error are read to the end together, and any error text is only traced, never returned.
         /// </summary>
         internal static string RunProcessWidthOutput(string startupExePath, string argument)
         {
@@ -40,8 +40,9 @@ namespace Core.AndroidConnect.USB.Driver
                     }
                 };
                 p.Start();
+                var errorTask = p.StandardError.ReadToEndAsync();
                 result = p.StandardOutput.ReadToEnd();
-                string error = p.StandardError.ReadToEnd();
+                string error = errorTask.Result;
                 if (!string.IsNullOrEmpty(error))
                 {
                     System.Diagnostics.Trace.TraceError("run <" + startupExePath + "> return error: " + error);
