@@ -1,6 +1,6 @@
 /*
  * Moves file data between the PC and the device through an AFC connection handle, in 1 MB chunks.
- * Import reads a local FileStream and pushes each chunk through Write. Export pulls chunks through
+ * Import reads a local FileStream and pushes each chunk through WriteChunk. Export pulls chunks through
  * Read into a local file. Both report (bytes so far, total) after each chunk. Each transfer opens
  * one device file reference, and its finally block always passes that reference to Close, which
  * skips the native close when the reference is zero. GetFileSize queries the device through
@@ -42,8 +42,13 @@ namespace calriVio.Core.AppleFileSystem
             //判断是否存在
             try
             {
-                // The literal mode 3 is the value of OpenMode.WriteNew. The device file is opened
-                // before the local file is checked, and a zero reference from this call is treated
+                if (!File.Exists(srcPath))
+                {
+                    Trace.TraceInformation("AFC import file  local file not exist");
+                    return 404;
+                }
+                // The literal mode 3 is the value of OpenMode.WriteNew. The local file is checked
+                // before the device file is opened, and a zero reference from this call is treated
                 // as failure.
                 ret = AppleMobileDeviceAPI.AFCFileRefOpen(afcHandle, desPath, 3, out fileHanle);
                 if (fileHanle == 0)
@@ -72,7 +77,7 @@ namespace calriVio.Core.AppleFileSystem
                 // against a total of 2621440.
                 int length = 1024 * 1024;
                 byte[] buffer = new byte[length];
-                using (var fileStream = new FileStream(srcPath, FileMode.Open))
+                using (var fileStream = new FileStream(srcPath, FileMode.Open, FileAccess.Read))
                 {
                     int count = 0;
                     long sendLength = 0;
@@ -83,9 +88,11 @@ namespace calriVio.Core.AppleFileSystem
                         // reported.
                         if (count <= 0)
                             break;
-                        // Write returns nothing, so the count added below is the count read from
-                        // the local file.
-                        this.Write(afcHandle, fileHanle, buffer, 0, count);
+                        // A nonzero result from WriteChunk stops the import and is returned; the
+                        // count added below is the count read from the local file.
+                        ret = this.WriteChunk(afcHandle, fileHanle, buffer, count);
+                        if (ret != 0)
+                            return ret;
                         sendLength = sendLength + count;
                         if (progressEvent != null)
                             progressEvent(sendLength, fileLength);
@@ -155,7 +162,9 @@ namespace calriVio.Core.AppleFileSystem
                 }
                 //获取文件大小
                 long fileLength = this.GetFileSize(afcHandle,srcPath);
-                if (fileLength > 0)
+                if (fileLength < 0)
+                    return fileLength;
+                if (fileLength >= 0)
                 {
                     uint length = 1024 * 1024;
                     byte[] buffer = new byte[length];
@@ -167,6 +176,8 @@ namespace calriVio.Core.AppleFileSystem
                         {
                             // Zero bytes from the device ends the copy.
                             count = this.Read(afcHandle, fileHanle, buffer, 0, length);
+                            if (count < 0)
+                                return count;
                             if (count <= 0)
                                 break;//copy finish
                             fileStream.Write(buffer, 0, count);
@@ -207,13 +218,14 @@ namespace calriVio.Core.AppleFileSystem
             {
                 // An exception is mapped to 1, the same value that triggers the trace below.
                 numBytesProcessed = 1;
+                num = -1;
             }
 
             if (numBytesProcessed == 1)
             {
                 Trace.TraceInformation("AFCFileRefRead:" + numBytesProcessed.ToString());
             }
-            if (arraybuffer != buffer)
+            if (arraybuffer != buffer && num > 0)
                 Buffer.BlockCopy(arraybuffer, 0, buffer, offset, (int)num);
             return (int)num;
         }
@@ -254,6 +266,22 @@ namespace calriVio.Core.AppleFileSystem
             if (numBytesProcessed == 1)
             {
                 Trace.TraceInformation("AFCFileRefWrite" + numBytesProcessed.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Sends the first count bytes of buffer and returns the native result, or 1 if the call throws.
+        /// </summary>
+        private long WriteChunk(IntPtr afcHandle, long fileHandle, byte[] buffer, int count)
+        {
+            try
+            {
+                return AppleMobileDeviceAPI.AFCFileRefWrite(afcHandle, fileHandle, buffer, (uint)count, 3000.0);
+            }
+            catch (Exception e)
+            {
+                Trace.TraceInformation("AFCFileRefWrite failed:" + e.Message);
+                return 1;
             }
         }
 
