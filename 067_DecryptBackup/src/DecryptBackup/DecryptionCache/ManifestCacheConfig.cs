@@ -344,7 +344,7 @@ namespace DecryptBackup.DecryptionCache
                 {
                     return;
                 }
-                if (!File.Exists(manifestPath))
+                if (!File.Exists(manifestPath) && !Directory.Exists(manifestPath))
                 {
                     return;
                 }
@@ -396,6 +396,7 @@ namespace DecryptBackup.DecryptionCache
                         return;
                     }
                     DeleteFiles(saveRecordFolder);
+                    recordModel.ManifestDataBaseRecordList.Clear();
                 }
 
                 recordModel.RecordsCount = record.Count;
@@ -445,6 +446,10 @@ namespace DecryptBackup.DecryptionCache
                     {
                         _recordList.Add(recordModel);
                     }
+                }
+                else
+                {
+                    SerializeData(recordModel, Path.Combine(_configManifestRecordSaveFolder, recordModel.FileName));
                 }
             }
 
@@ -509,6 +514,8 @@ namespace DecryptBackup.DecryptionCache
                 }
                 model.ManifestDataBaseRecordList.Clear();
             }
+            model.ManifestDataBaseRecord?.Clear();
+            model.readedCount = 0;
         }
 
         /// <summary>
