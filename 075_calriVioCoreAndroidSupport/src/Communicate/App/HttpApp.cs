@@ -48,8 +48,16 @@ namespace calriVio.Core.AndroidSupport.Communicate.App
                     string url = string.Format(AdHttpRequestURLManager.getInstance().requestApkDelURL, _requestIP);
                     // One POST per package with a 10 second timeout, so a large list costs one
                     // round trip per entry.
-                    var resDeleApkTrack = JsonConvert.DeserializeObject<HttpDeleteApkResultTrack>(RequestHttpData(url, 10000, "POST", strJson));
-                    // A null reply leaves strResult at "-1" for this package.
+                    HttpDeleteApkResultTrack resDeleApkTrack = null;
+                    try
+                    {
+                        resDeleApkTrack = JsonConvert.DeserializeObject<HttpDeleteApkResultTrack>(RequestHttpData(url, 10000, "POST", strJson));
+                    }
+                    catch (Exception ex)
+                    {
+                        Trace.TraceError(string.Format("HttpApk Delete Exception{0}", ex.StackTrace));
+                    }
+                    // A null or unreadable reply leaves strResult at "-1" for this package.
                     strResult = "-1";
                     if (resDeleApkTrack != null)
                     {
@@ -70,8 +78,8 @@ namespace calriVio.Core.AndroidSupport.Communicate.App
                     }
                 }
                 Trace.TraceInformation(string.Format("HttpApk Delete Result:{0}", nResNo));
-                // Returned only after the loop finishes; an exception partway through skips this
-                // line and returns the last per-item result instead of the count.
+                // Returned after the loop finishes; a reply that cannot be read counts as a failure
+                // for its package and the loop goes on.
                 strResult = nResNo.ToString();
             }
             catch (Exception e)
@@ -308,9 +316,8 @@ namespace calriVio.Core.AndroidSupport.Communicate.App
                                                              ? HttpUtility.UrlEncode(apkUrl)
                                                              : HttpUtility.UrlEncode(relativePath), false, Guid.NewGuid().ToString("N"),
                                                          30000, targetEntity);
-                // Raised as a success before res is checked, so a failed upload still reports one
-                // completed transfer.
-                OnSingleTransferSuccessEvent(true, 1, 1);
+                // Raised with the upload's outcome.
+                OnSingleTransferSuccessEvent(res, res ? 1 : 0, 1);
                 return res ? "" : "Failed" ;
             }
             catch (Exception ex)
