@@ -434,7 +434,7 @@ namespace calriVio.Core.AndroidSupport.Communicate
                         {
                             for (int i = 0; i < url_Array.Length; i++)
                             {
-                                if (!url_Array.Contains("message"))
+                                if (!url_Array[i].Contains("message"))
                                 {
                                     result.Add(url_Array[i] + "?category=download");
                                 }
@@ -520,6 +520,8 @@ namespace calriVio.Core.AndroidSupport.Communicate
                                         #region
                                         if (httpResponse != null)
                                         {
+                                            using (httpResponse.ResponseStream)
+                                            {
                                             // A partial-content reply is accepted as well as OK.
                                             if (httpResponse.ResponseCode == "PartialContent" || httpResponse.ResponseCode == "OK")
                                             {
@@ -540,6 +542,7 @@ namespace calriVio.Core.AndroidSupport.Communicate
                                                 // result in place.
                                                 result1 = DecodeBase64(Encoding.UTF8, text);
                                                 sw.Close();
+                                            }
                                             }
                                         }
                                         #endregion
@@ -589,21 +592,6 @@ namespace calriVio.Core.AndroidSupport.Communicate
         {
             string decode = "";
             byte[] bytes = Convert.FromBase64String(result);
-            #region 保存解码之后的本地文件夹Plist文件
-            try
-            {
-                using (Stream stream = new FileStream(@"D:\222.plist", FileMode.Create))
-                {
-                    stream.Write(bytes, 0, bytes.Length);
-                    stream.Flush();
-                    stream.Close();
-                }
-            }
-            catch (Exception)
-            {
-            }
-            #endregion
-
             try
             {
                 decode = encode.GetString(bytes);
