@@ -195,9 +195,12 @@ namespace calriVio.Core.AndroidSupport.Communicate.SMS
 
                     //通信开始，传入Url,传入json数据
                     string url = string.Format(AdHttpRequestURLManager.getInstance().requestSMSInsertURL, _requestIP);
-                    strJson = RequestHttpData(url, 10000, "POST", reqJson);
+                    string reply = RequestHttpData(url, 10000, "POST", reqJson);
+                    // Once a thread is imported, "0000" stays the result.
+                    if (strJson != "0000")
+                        strJson = reply;
 
-                    HttpInsertSMSResultTrack result = JsonConvert.DeserializeObject<HttpInsertSMSResultTrack>(strJson);
+                    HttpInsertSMSResultTrack result = JsonConvert.DeserializeObject<HttpInsertSMSResultTrack>(reply);
                     if (result != null && result.result)
                     {
                         strJson = "0000";
@@ -221,9 +224,9 @@ namespace calriVio.Core.AndroidSupport.Communicate.SMS
                         OnImportFailedEvent(10, tranferModel);
                     }
 
-                    // If totalCount is 0 (every thread has a null smsList), this division gives
-                    // NaN.
-                    OnTransferProgressEvent((transferredCount / totalCount) * 100);
+                    // Raised only when there are messages to count, so no NaN reaches listeners.
+                    if (totalCount > 0)
+                        OnTransferProgressEvent((transferredCount / totalCount) * 100);
                 }
             }
             catch (Exception ex)
