@@ -97,9 +97,10 @@ namespace calriVio.AndroidCore.Android.Communicate.Restore
             // This adds the handlers UploadProgressEvent holds at this moment. Handlers subscribed
             // later are not forwarded during this upload, and a null event adds nothing.
             importAndroidUtils.UploadProgressEvent += UploadProgressEvent;
-            // The remote name is the relative path with every "Card" removed, then URL-encoded.
+            // The remote name is the relative path without a leading "Card" folder, then
+            // URL-encoded.
             // The timeout is 3600000 ms, which is one hour.
-            var ok=importAndroidUtils.UploadFile(uploadURL, System.IO.File.OpenRead(filePath), System.Web.HttpUtility.UrlEncode(relativePpath.Replace("Card", "")), this._merge, taskID, 3600000);
+            var ok=importAndroidUtils.UploadFile(uploadURL, System.IO.File.OpenRead(filePath), System.Web.HttpUtility.UrlEncode(System.Text.RegularExpressions.Regex.Replace(relativePpath, @"^([\\/]?)Card(?=[\\/])", "$1")), this._merge, taskID, 3600000);
             importAndroidUtils.UploadProgressEvent -= UploadProgressEvent;
             _uploadTask.TryRemove(taskID,out importAndroidUtils);
             return ok;
@@ -143,7 +144,7 @@ namespace calriVio.AndroidCore.Android.Communicate.Restore
 
             string uploadURL = url.Format(_requestIP);
             importAndroidUtils.UploadProgressEvent += UploadProgressEvent;
-            var ok = importAndroidUtils.UploadFile(uploadURL, fileStream, System.Web.HttpUtility.UrlEncode(relativePpath.Replace("Card", "")), this._merge, taskID, timeOut);
+            var ok = importAndroidUtils.UploadFile(uploadURL, fileStream, System.Web.HttpUtility.UrlEncode(System.Text.RegularExpressions.Regex.Replace(relativePpath, @"^([\\/]?)Card(?=[\\/])", "$1")), this._merge, taskID, timeOut);
             importAndroidUtils.UploadProgressEvent -= UploadProgressEvent;
             _uploadTask.TryRemove(taskID, out importAndroidUtils);
             return ok;
@@ -179,7 +180,7 @@ namespace calriVio.AndroidCore.Android.Communicate.Restore
             _uploadTask.TryAdd(taskID, importAndroidUtils);
             string uploadURL = AdHttpRequestURLManager.getInstance().requestRestoreFileURL.Format(_requestIP);
             importAndroidUtils.UploadSizeEvent += UploadSizeEvent;
-            var ok = importAndroidUtils.UploadFile(uploadURL, fs, System.Web.HttpUtility.UrlEncode(relativePpath.Replace("Card", "")), this._merge, taskID, timeOut);
+            var ok = importAndroidUtils.UploadFile(uploadURL, fs, System.Web.HttpUtility.UrlEncode(System.Text.RegularExpressions.Regex.Replace(relativePpath, @"^([\\/]?)Card(?=[\\/])", "$1")), this._merge, taskID, timeOut);
             importAndroidUtils.UploadSizeEvent -= UploadSizeEvent;
             _uploadTask.TryRemove(taskID, out importAndroidUtils);
             return ok;
@@ -188,7 +189,7 @@ namespace calriVio.AndroidCore.Android.Communicate.Restore
 
         /// <summary>
         /// Stream variant of UploadFile. It also strips a leading forward slash, and unlike the
-        /// other methods it keeps any "Card" text in the remote name.
+        /// other methods it keeps a leading "Card" folder in the remote name.
         /// </summary>
         public bool UploadFile(string taskID, Stream fileStream, string relativePpath)
         {

@@ -67,9 +67,9 @@ namespace calriVio.Core.AndroidSupport.Communicate.Restore
 
             import.UploadSizeEvent += UploadSizeEvent;
 
-            // "Card" is stripped from the relative path before it is URL-encoded as the remote
-            // name.
-            bool result = import.UploadFile(URL, fileStream, HttpUtility.UrlEncode(relativePpath.Replace("Card", "")), _merge, taskID, writeSize);
+            // A leading "Card" folder is stripped from the relative path before it is URL-encoded
+            // as the remote name.
+            bool result = import.UploadFile(URL, fileStream, HttpUtility.UrlEncode(System.Text.RegularExpressions.Regex.Replace(relativePpath, @"^([\\/]?)Card(?=[\\/])", "$1")), _merge, taskID, writeSize);
             import.UploadSizeEvent -= UploadSizeEvent;
             _uploadTask.TryRemove(taskID, out import);
             return result;
