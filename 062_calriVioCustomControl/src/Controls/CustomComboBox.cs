@@ -39,10 +39,16 @@ namespace calriVio.CustomControl.Controls
             get { return (ObservableCollection<CbxBaseData>)GetValue(ChekedItemsProperty); }
             set { SetValue(ChekedItemsProperty, value); }
         }
+
+        public CustomComboBox()
+        {
+            SetCurrentValue(ChekedItemsProperty, new ObservableCollection<CbxBaseData>());
+        }
+
         /// <summary>
-        /// The default is one collection created at registration and shared by every instance that
-        /// never sets its own. Assigning a new collection runs OnPropertyChanged, which rebuilds
-        /// the list for it.
+        /// The default is one collection created at registration, so each instance replaces it
+        /// with its own in the constructor. Assigning a new collection runs OnPropertyChanged,
+        /// which rebuilds the list for it.
         /// </summary>
         public static readonly System.Windows.DependencyProperty ChekedItemsProperty = System.Windows.DependencyProperty.Register(
             "ChekedItems", typeof(ObservableCollection<CbxBaseData>), typeof(CustomComboBox),
@@ -339,6 +345,13 @@ namespace calriVio.CustomControl.Controls
         /// </summary>
         private void ChekedItems_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
+            if (e.OldItems != null)
+            {
+                foreach (CbxBaseData p in e.OldItems)
+                {
+                    p.PropertyChanged -= P_PropertyChanged;
+                }
+            }
             InitSelectItem();
             if (_ListBox != null)
             {

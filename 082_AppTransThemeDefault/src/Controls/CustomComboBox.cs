@@ -19,9 +19,15 @@ namespace AppTrans.Theme.Default.Controls
     public class CustomComboBox : ComboBox
     {
         private ListBox _ListBox;
+
+        public CustomComboBox()
+        {
+            SetCurrentValue(ChekedItemsProperty, new ObservableCollection<CbxBaseData>());
+        }
+
         /// <summary>
-        /// The default collection is one shared instance for every control that never sets this
-        /// property, so a handler added to it reaches all of them.
+        /// The default collection is one shared instance, so each control replaces it with its own
+        /// in the constructor.
         /// </summary>
         public static readonly DependencyProperty ChekedItemsProperty = DependencyProperty.Register("ChekedItems", typeof(ObservableCollection<CbxBaseData>), typeof(CustomComboBox), new PropertyMetadata(new ObservableCollection<CbxBaseData>(), new PropertyChangedCallback(CustomComboBox.OnPropertyChanged)));
         public static readonly DependencyProperty ChekedItemProperty = DependencyProperty.Register("ChekedItem", typeof(CbxBaseData), typeof(CustomComboBox), new PropertyMetadata(null, new PropertyChangedCallback(CustomComboBox.OnChekedItemChanged)));
@@ -315,6 +321,13 @@ namespace AppTrans.Theme.Default.Controls
         /// </summary>
         private void ChekedItems_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
+            if (e.OldItems != null)
+            {
+                foreach (CbxBaseData p in e.OldItems)
+                {
+                    p.PropertyChanged -= P_PropertyChanged;
+                }
+            }
             InitSelectItem();
             if (_ListBox != null)
             {
