@@ -1565,10 +1565,9 @@ namespace calriVio.Service.iTunesBackup.DataExtract
             if (cFdatain != IntPtr.Zero)
             {
                 char[] frmt = new char[1000];
-                // The result of the parse is not checked; jikInfo is passed on and released even
-                // if it is zero.
+                // A failed parse (zero) is neither passed on nor released.
                 IntPtr jikInfo = AppleMobileDeviceAPI.CFPropertyListCreateWithData(IntPtr.Zero, cFdatain, 0, IntPtr.Zero, frmt);
-                IntPtr outqq = AppleMobileDeviceAPI.CFPropertyListCreateXMLData(IntPtr.Zero, jikInfo);
+                IntPtr outqq = jikInfo != IntPtr.Zero ? AppleMobileDeviceAPI.CFPropertyListCreateXMLData(IntPtr.Zero, jikInfo) : IntPtr.Zero;
 
                 if (outqq != IntPtr.Zero)
                 {
@@ -1585,7 +1584,10 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                     }
                     AppleMobileDeviceAPI.CFRelease(outqq);
                 }
-                AppleMobileDeviceAPI.CFRelease(jikInfo);
+                if (jikInfo != IntPtr.Zero)
+                {
+                    AppleMobileDeviceAPI.CFRelease(jikInfo);
+                }
                 AppleMobileDeviceAPI.CFRelease(cFdatain);
             }
             return data;
@@ -1629,11 +1631,14 @@ namespace calriVio.Service.iTunesBackup.DataExtract
 
         public void CleanData()
         {
+            lock (_readLock)
+            {
             foreach (var item in ManifestCacheDictionary)
             {
                 item.Value?.Clear();
             }
             ManifestCacheDictionary.Clear();
+            }
         }
 
         /// <summary>

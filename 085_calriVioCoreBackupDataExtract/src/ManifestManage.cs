@@ -1638,7 +1638,7 @@ namespace calriVio.Core.Backup.DataExtract
                     // Parses the binary data into a property list and writes it back out as XML
                     // data.
                     IntPtr val2 = AppleMobileDeviceAPI.CFPropertyListCreateWithData(IntPtr.Zero, val, 0, IntPtr.Zero, c);
-                    IntPtr val3 = AppleMobileDeviceAPI.CFPropertyListCreateXMLData(IntPtr.Zero, val2);
+                    IntPtr val3 = val2 != IntPtr.Zero ? AppleMobileDeviceAPI.CFPropertyListCreateXMLData(IntPtr.Zero, val2) : IntPtr.Zero;
                     if (val3 != IntPtr.Zero)
                     {
                         int Length = AppleMobileDeviceAPI.CFDataGetLength(val3);
@@ -1657,7 +1657,10 @@ namespace calriVio.Core.Backup.DataExtract
                         }
                         AppleMobileDeviceAPI.CFRelease(val3);
                     }
-                    AppleMobileDeviceAPI.CFRelease(val2);
+                    if (val2 != IntPtr.Zero)
+                    {
+                        AppleMobileDeviceAPI.CFRelease(val2);
+                    }
                     AppleMobileDeviceAPI.CFRelease(val);
                 }
             }
@@ -1708,6 +1711,9 @@ namespace calriVio.Core.Backup.DataExtract
 
         public void CleanData()
         {
+            // Takes the read lock, so it waits for a parse whose workers are still adding.
+            lock (_readLock)
+            {
             // Empties every cached list and then the dictionary; lists already returned by
             // ReadManifestDataList are separate lists, so callers keep their results.
             foreach (var item in ManifestCacheDictionary)
@@ -1715,6 +1721,7 @@ namespace calriVio.Core.Backup.DataExtract
                 item.Value?.Clear();
             }
             ManifestCacheDictionary.Clear();
+            }
         }
 
         /// <summary>
