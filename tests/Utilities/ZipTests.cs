@@ -61,5 +61,15 @@ namespace Tests.Utilities
             Assert.Equal("Buy milk", NoteDataManager.AnalysisNoteData(packed.ToArray(), true));
             Assert.Equal("", NoteDataManager.AnalysisNoteData(Encoding.UTF8.GetBytes("not compressed"), true));
         }
+
+        [Theory]
+        [InlineData(28)]
+        [InlineData(300)]
+        public void NoteBody_WithTwoByteSizes_IsReadBack(int length)
+        {
+            // 28 characters make the inner section exactly 128 bytes; 300 need a two-byte text size.
+            string text = new string('a', length);
+            Assert.Equal(text, NoteDataManager.AnalysisNoteData(NoteDataManager.WirteNoteDateToContent(text), false));
+        }
     }
 }
