@@ -107,5 +107,31 @@ namespace Tests.BackupDecryption
             Assert.NotNull(read);
             Assert.Equal(records.Cast<string>().OrderBy(r => r), read.Cast<string>().OrderBy(r => r));
         }
+
+        [Fact]
+        public void ManifestRecords_SetForTheBackupFolder_AreReadBack()
+        {
+            string backup = MakeBackup();
+            var records = new List<object> { "HomeDomain-Library/a", "HomeDomain-Library/b" };
+            ManifestCacheConfig.GetInstance().SetManifestRecord(backup, records);
+
+            Assert.Equal(records, ManifestCacheConfig.GetInstance().GetManifestRecord(backup));
+        }
+
+        [Fact]
+        public void ManifestRecords_SavedAgainWithAnotherCount_AreReadBackBeforeAndAfterRestart()
+        {
+            string backup = MakeBackup();
+            string manifestDb = Path.Combine(backup, "Manifest.db");
+            var cache = ManifestCacheConfig.GetInstance();
+            cache.SetManifestRecord(manifestDb, new List<object> { "a", "b", "c" });
+            Assert.Equal(3, cache.GetManifestRecord(backup).Count);
+
+            var records = new List<object> { "a", "b" };
+            cache.SetManifestRecord(manifestDb, records);
+
+            Assert.Equal(records, cache.GetManifestRecord(backup));
+            Assert.Equal(records, Restart().GetManifestRecord(backup));
+        }
     }
 }
