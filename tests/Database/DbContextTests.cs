@@ -129,6 +129,24 @@ namespace Tests.Database
         }
 
         [Fact]
+        public void CycleInsertThatFails_IsRolledBack_AndLaterInsertsAreKept()
+        {
+            string path = NewSmsDb("CREATE UNIQUE INDEX message_guid ON message (guid)");
+            using (var context = new SmsDb(path))
+            {
+                Assert.ThrowsAny<Exception>(() => context.Insert(new List<MessageModel>
+                {
+                    new MessageModel { guid = "A" },
+                    new MessageModel { guid = "A" }
+                }, null));
+                context.Insert(new List<MessageModel> { new MessageModel { guid = "B" } }, null);
+            }
+
+            Assert.Equal(0, Scalar(path, "SELECT COUNT(*) FROM message WHERE guid = 'A'"));
+            Assert.Equal(1, Scalar(path, "SELECT COUNT(*) FROM message WHERE guid = 'B'"));
+        }
+
+        [Fact]
         public void TriggersAreDroppedForWritesAndRestoredAfter()
         {
             string path = NewSmsDb(
