@@ -96,6 +96,28 @@ namespace Tests.AppleDevice
         }
 
         [Fact]
+        public void CopyingAMissingPcFileToTheDevice_LeavesTheDeviceFileAsItWas()
+        {
+            IPhone iphone = ConnectedPhone();
+
+            bool written = iphone.CopyFileToDevice(Path.Combine(_folder, "absent.jpg"), "/DCIM/100APPLE/IMG_0001.JPG");
+
+            Assert.False(written);
+            Assert.Equal(_photo, File.ReadAllBytes(Path.Combine(_folder, "Media", "DCIM", "100APPLE", "IMG_0001.JPG")));
+        }
+
+        [Fact]
+        public void AnEmptyDeviceFile_IsCopiedToThePcAsAnEmptyFile()
+        {
+            File.WriteAllBytes(Path.Combine(_folder, "Media", "Books", "empty.txt"), new byte[0]);
+            IPhone iphone = ConnectedPhone();
+            string copy = Path.Combine(_folder, "empty.txt");
+
+            Assert.True(iphone.CopyFileFromDevice("/Books/empty.txt", copy));
+            Assert.True(File.Exists(copy));
+        }
+
+        [Fact]
         public void WithNoDeviceFolderSet_NoDeviceIsReported()
         {
             Assert.Empty(ConnectedDevices(null));
