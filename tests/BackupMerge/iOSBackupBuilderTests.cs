@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using calriVio.Core.CloneMerge;
 using calriVio.DB.iOSDbManage;
+using calriVio.DBv15.Entity.BookmarkEntity;
 using calriVio.DBv15.Entity.MessageEntity;
 using calriVio.DBv15.Entity.NoteEntity.New;
 using Tests.iOSDb;
@@ -29,7 +30,7 @@ namespace Tests.BackupMerge
                 .Select(p => p.Name == "ROWID" || p.Name == "Z_PK" ? p.Name + " INTEGER PRIMARY KEY" : p.Name)) + ")").ToArray();
         }
 
-        private static void AddMessages(BackupFolder backup, string address, string text)
+        private static void AddMessages(BackupFolder backup, string address, string text, params string[] more)
         {
             backup.AddDatabase("HomeDomain", "Library/SMS/sms.db", Tables(typeof(chat), typeof(handle), typeof(chat_handle_join), typeof(message), typeof(chat_message_join), typeof(attachment), typeof(message_attachment_join))
                 .Concat(new[]
@@ -39,7 +40,19 @@ namespace Tests.BackupMerge
                     "INSERT INTO chat_handle_join VALUES (1, 1)",
                     $"INSERT INTO message (ROWID, guid, text, handle_id, service, date, is_from_me) VALUES (1, 'G-{address}', '{text}', 1, 'iMessage', 653529600000000000, 0)",
                     "INSERT INTO chat_message_join (chat_id, message_id, message_date) VALUES (1, 1, 653529600000000000)",
-                }).ToArray());
+                }).Concat(more).ToArray());
+        }
+
+        /// <summary>
+        /// A bookmarks store with a root folder (id 1) and the given rows of
+        /// (id, parent, type, title, url).
+        /// </summary>
+        private static void AddBookmarks(BackupFolder backup, params string[] rows)
+        {
+            backup.AddDatabase("HomeDomain", "Library/Safari/Bookmarks.db", Tables(typeof(bookmarks), typeof(bookmark_title_words), typeof(folder_ancestors))
+                .Select(t => t.Replace("(id,", "(id INTEGER PRIMARY KEY,"))
+                .Concat(new[] { "INSERT INTO bookmarks (id, special_id, parent, type, title, deletable, order_index) VALUES (1, 0, NULL, 1, 'Root', 1, 0)" })
+                .Concat(rows.Select(r => "INSERT INTO bookmarks (id, parent, type, title, url, special_id, deletable, order_index) VALUES (" + r + ", 0, 1, 0)")).ToArray());
         }
 
         /// <summary>
@@ -89,6 +102,58 @@ namespace Tests.BackupMerge
                     Assert.Equal(1, notes[1].ZACCOUNT3);
                     Assert.Equal(new byte[] { 1, 2 }, merged.Note.GetNOTEDATA().Single(d => d.Z_PK == notes[1].ZNOTEDATA).ZDATA);
                     Assert.Equal(notes[1].Z_PK, merged.Note.GetPRIMARYKEY().Single(k => k.Z_NAME == "ICCloudSyncingObject").Z_MAX);
+                }
+                finally
+                {
+                    merged.CloseDb();
+                }
+            }
+        }
+
+        [Fact]
+        public void AMergeCarriesAnOutgoingMessageThatHasNoHandle()
+        {
+            using (var source = new BackupFolder("15.4.1"))
+            using (var target = new BackupFolder("15.4.1"))
+            {
+                AddMessages(source, "+4670111", "See you at eight",
+                    "INSERT INTO message (ROWID, guid, text, handle_id, service, date, is_from_me) VALUES (2, 'G-out', 'On my way', 0, 'iMessage', 653529700000000000, 1)",
+                    "INSERT INTO chat_message_join (chat_id, message_id, message_date) VALUES (1, 2, 653529700000000000)");
+                AddMessages(target, "+4670222", "Call me");
+
+                Assert.True(new iOSBackupBuilder(false).StartBuild(source.Path, source.Path, null, target.Path, new CancellationTokenSource()));
+
+                var merged = new iOSDbFactory(target.Path);
+                try
+                {
+                    Assert.Equal(new[] { "Call me", "See you at eight", "On my way" }, merged.Message.GetMessage().OrderBy(m => m.ROWID).Select(m => m.text));
+                }
+                finally
+                {
+                    merged.CloseDb();
+                }
+            }
+        }
+
+        [Fact]
+        public void AMergeAddsASourceFolderTheTargetLacks_WithItsBookmark()
+        {
+            using (var source = new BackupFolder("15.4.1"))
+            using (var target = new BackupFolder("15.4.1"))
+            {
+                AddBookmarks(source, "2, 1, 1, 'Work', NULL", "3, 2, 0, 'Docs', 'https://docs.example'");
+                AddBookmarks(target, "2, 1, 0, 'News', 'https://news.example'");
+
+                Assert.True(new iOSBackupBuilder(false).StartBuild(source.Path, source.Path, null, target.Path, new CancellationTokenSource()));
+
+                var merged = new iOSDbFactory(target.Path);
+                try
+                {
+                    var rows = merged.BookMark.GetBookMarks();
+                    var work = rows.Single(b => b.title == "Work");
+                    Assert.Equal(1, work.parent);
+                    Assert.Equal(work.id, rows.Single(b => b.title == "Docs").parent);
+                    Assert.Contains(merged.BookMark.GetFolderAncestors(), a => a.folder_id == work.id && a.ancestor_id == 1);
                 }
                 finally
                 {
