@@ -147,6 +147,29 @@ namespace Tests.iOSDb
         }
 
         [Fact]
+        public void ReadsTheAlbumOfEachPhotoLinkOfAnIOS15Backup()
+        {
+            using (var backup = new BackupFolder("15.4.1"))
+            {
+                backup.AddDatabase("CameraRollDomain", "Media/PhotoData/Photos.sqlite",
+                    "CREATE TABLE Z_27ASSETS (Z_27ALBUMS INTEGER, Z_3ASSETS INTEGER, Z_FOK_3ASSETS INTEGER)",
+                    "INSERT INTO Z_27ASSETS VALUES (7, 40, 1)");
+
+                var factory = new iOSDbFactory(backup.Path);
+                try
+                {
+                    var link = factory.Photo.GetZ_Assets().Single();
+                    Assert.Equal(7, link.Z_26ALBUMS);
+                    Assert.Equal(40, link.Z_3ASSETS);
+                }
+                finally
+                {
+                    factory.CloseDb();
+                }
+            }
+        }
+
+        [Fact]
         public void AMissingStoreGivesNoReaderAndAVersionWithoutReadersIsRefused()
         {
             using (var backup = new BackupFolder("15.0"))
