@@ -120,6 +120,22 @@ namespace Tests.NetworkToolkit
         }
 
         [Fact]
+        public async Task Download_ReplacesTheOldFile_WhenNotResumedOrTheServerSendsTheWholeBody()
+        {
+            using (var server = new LocalServer(ctx => Reply(ctx, 200, "0123456789")))
+            {
+                string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+                File.WriteAllText(path, "old");
+                await new calriVioHttpFile().Download(new DownloadReqData { SavePath = path, FileSize = 10 }, new HttpReqData { Url = server.Url("photo.jpg") }, null);
+                Assert.Equal("0123456789", File.ReadAllText(path));
+
+                File.WriteAllText(path, "01234");
+                await new calriVioHttpFile().Download(new DownloadReqData { SavePath = path, FileSize = 10, ContinueLoad = true }, new HttpReqData { Url = server.Url("photo.jpg") }, null);
+                Assert.Equal("0123456789", File.ReadAllText(path));
+            }
+        }
+
+        [Fact]
         public async Task Download_ErrorStatus_FailsWithoutWritingTheFile()
         {
             using (var server = new LocalServer(ctx => Reply(ctx, 500, "server error")))
