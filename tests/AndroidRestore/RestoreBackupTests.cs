@@ -116,6 +116,26 @@ namespace Tests.AppleDevice
         }
 
         [Fact]
+        public void ASecondRestoreOnTheSameInstance_ReadsTheBackupOnce()
+        {
+            string backup = AndroidBackup(2);
+            ConnectAndroidPhone("R5CT10KLMNO", "127.0.0.1:" + LocalServer.FreePort());
+            try
+            {
+                var restore = new RestoreBackup("R5CT10KLMNO", false, backup);
+                restore.StartRestore(MenuItemCategory.DATA_TYPE_VOICE_MEMO);
+                ResultDataManager.ClearRecord();
+                restore.StartRestore(MenuItemCategory.DATA_TYPE_VOICE_MEMO);
+                Assert.Equal(1, ResultDataManager.TotalCount);
+            }
+            finally
+            {
+                DeviceManager.Instance.DisConnectDevice("R5CT10KLMNO");
+                ResultDataManager.ClearRecord();
+            }
+        }
+
+        [Fact]
         public void WhenThePhoneAppDoesNotAnswer_NothingCountsAsRestored_AndEachContactIsRecordedAsFailed()
         {
             string backup = AndroidBackup(2);
