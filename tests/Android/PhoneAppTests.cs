@@ -95,6 +95,18 @@ namespace Tests.Android
         }
 
         [Fact]
+        public void RestoredRecord_UnderTheCardFolder_KeepsOtherNamesWithThoseLetters()
+        {
+            using (var server = new LocalServer())
+            {
+                bool ok = new HttpRestore(Host(server), true).UploadInfo("", MenuItemCategory.Contact, new MemoryStream(Encoding.UTF8.GetBytes("BEGIN:VCARD")), @"\Card\Cards\contacts.vcf");
+
+                Assert.True(ok);
+                Assert.Equal("%5cCards%5ccontacts.vcf", server.Next().Headers["path"]);
+            }
+        }
+
+        [Fact]
         public void PermissionCheck_ReadsTheAppsAnswer_AndGivesNoAnswerWhenTheAppIsNotThere()
         {
             using (var server = new LocalServer { Reply = "{\"available\":true}" })
