@@ -168,6 +168,38 @@ namespace Tests.Android
         }
 
         [Fact]
+        public void AppDelete_WithAnUnreadableReplyMidway_GoesOnAndCountsTheDeleted()
+        {
+            int asked = 0;
+            using (var server = new LocalServer(ctx => Reply(ctx, 200, Encoding.UTF8.GetBytes(Interlocked.Increment(ref asked) == 2 ? "Not Found" : "{\"result\":\"ok\"}"))))
+            {
+                var app = new HttpApp(Host(server));
+                var results = new List<bool>();
+                app.SingleTransferSuccessEvent += (ok, count, total) => results.Add(ok);
+
+                Assert.Equal("2", app.Delete(new List<string> { "com.a", "com.b", "com.c" }));
+                Assert.Equal(new[] { true, false, true }, results);
+            }
+        }
+
+        [Fact]
+        public void AppInstall_WhoseUploadFails_IsReportedAsFailed()
+        {
+            string apk = Path.GetTempFileName();
+            File.WriteAllText(apk, "PK apk bytes");
+            using (var server = new LocalServer { Status = 500 })
+            {
+                var app = new HttpApp(Host(server));
+                var results = new List<bool>();
+                app.SingleTransferSuccessEvent += (ok, count, total) => results.Add(ok);
+
+                Assert.Equal("Failed", app.InstallApk(apk, null));
+                Assert.Equal(new[] { false }, results);
+            }
+            File.Delete(apk);
+        }
+
+        [Fact]
         public void WhatsAppCheck_TellsNotInstalledFromTheAppsCode_AndFailureWhenTheAppIsNotThere()
         {
             using (var server = new LocalServer { Reply = "007" })
