@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using calriVio.AndroidCore.Android.Model;
+using calriVio.AndroidCore.Android.Utility;
 using Xunit;
 
 namespace Tests.Android
@@ -47,6 +49,25 @@ namespace Tests.Android
             finally
             {
                 Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void PhoneByAddress_IsFoundBehindAUsbEntryWithoutAddress()
+        {
+            var usb = new ARDeviceInfo { SerialNumber = "R58M12ABC" };
+            var wifi = new ARDeviceInfo { SerialNumber = "R58M34DEF", IPAddressPort = "phone.local:8080" };
+            AndroidDeviceManager manager = AndroidDeviceManager.getInstance();
+            manager.ConnectedDevices.Add(usb);
+            manager.ConnectedDevices.Add(wifi);
+            try
+            {
+                Assert.Same(wifi, manager.FindDeviceByDeviceIPAddressPort("phone.local:8080"));
+            }
+            finally
+            {
+                manager.ConnectedDevices.Remove(usb);
+                manager.ConnectedDevices.Remove(wifi);
             }
         }
     }
