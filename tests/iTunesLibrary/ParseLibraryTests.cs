@@ -1,6 +1,8 @@
 using System.IO;
 using System.Linq;
 using calriVio.Core.iTunes.LibraryAnalyze;
+using calriVio.Core.iTunes.Util;
+using calriVio.Core.iTunes.XmlAnalyze;
 using Xunit;
 
 namespace Tests.iTunesLibrary
@@ -53,6 +55,23 @@ namespace Tests.iTunesLibrary
             File.WriteAllText(path, "<?xml version=\"1.0\"?><plist version=\"1.0\"><dict/></plist>");
             Assert.Null(parser.parse(new FileInfo(path)));
             Assert.True(parser.IsItlDamage);
+        }
+
+        [Fact]
+        public void AnalyzeData_ReadsALibraryHoldingAFileOver2GB()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
+            File.WriteAllText(path, "<plist version=\"1.0\"><dict><key>Tracks</key><dict><key>7</key><dict>" +
+                "<key>Track ID</key><integer>7</integer><key>Name</key><string>Film</string>" +
+                "<key>Size</key><integer>3000000000</integer></dict></dict><key>Playlists</key><array/></dict></plist>");
+
+            Assert.Equal(new[] { "7 Film" }, new iTunesMusicXmlRead(path).AnalyzeData().Select(t => $"{t.Trackid} {t.Name}"));
+        }
+
+        [Fact]
+        public void Base64Decode_GivesNoBytesForThePadding()
+        {
+            Assert.Equal(new byte[] { 77, 97 }, Base64Decode.decode("TWE="));
         }
     }
 }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using Claunia.PropertyList;
+using calriVio.Core.iTunes.iTunesLibCom;
 using PhoneTrans.Query.iTunes.Data;
 using Xunit;
 
@@ -76,6 +77,15 @@ namespace Tests.iTunesLibrary
                     tool.NotInitializeEvent -= handler;
                 }
             });
+        }
+
+        [Fact]
+        public void TrackCom_WithoutThePlayerAnswersFalse()
+        {
+            // The player is not installed here, so the shared application object stays null.
+            var trackCom = new TrackCOM();
+            Assert.False(trackCom.SetiTunesWindowMinmized());
+            Assert.False(trackCom.AddFileToiTunesLib(Path.Combine(Path.GetTempPath(), "a.mp3"), AddFileEnum.Media));
         }
     }
 }
