@@ -46,6 +46,22 @@ namespace Tests.BackupExecutor
             }
             Assert.Equal(100, progress.Last());
         }
+
+        [Fact]
+        public void AnExportFromTheiPhoneOfItemsThatGiveNoSize_ReportsNoPercentThatIsNotANumber()
+        {
+            DeviceFile("DCIM/100APPLE/IMG_0008.JPG", 3000);
+            StartDeviceManager();
+            var picked = new UniversalPhoto { FileName = "IMG_0008.JPG", Extension = ".JPG", PathInDevice = "/DCIM/100APPLE/IMG_0008.JPG" };
+            var export = new iOSExportService(Udid, Path.Combine(_folder, "Export"));
+            var progress = new List<double>();
+            export.DownloadingPrgressEvent += (s, e) => progress.Add(e.Progress);
+
+            export.Export(new Dictionary<MenuItemCategory, List<object>> { { MenuItemCategory.Photos, new List<object> { picked } } });
+
+            Assert.True(File.Exists(picked.Path));
+            Assert.DoesNotContain(progress, p => double.IsNaN(p) || double.IsInfinity(p));
+        }
     
         [Fact]
         public void AnExportFromAnAndroidPhoneThatSendsNothing_RecordsEachFile_AndStillCompletes()
