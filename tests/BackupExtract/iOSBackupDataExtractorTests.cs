@@ -80,5 +80,72 @@ namespace Tests.BackupExtract
                 Assert.Equal(ContactContentType.Email, contacts[1].ContactDetailList.Single().ContentType);
             }
         }
+
+        private static iOSBackupDataExtractor Extractor(BackupFolder backup)
+        {
+            return new iOSBackupDataExtractor(backup.Path, backup.Path, null,
+                record => Path.Combine(backup.Path, record.key.Substring(0, 2), record.key), null);
+        }
+
+        private static string StoredAt(BackupFolder backup, string domain, string relativePath)
+        {
+            string key = BackupFolder.FileKey(domain, relativePath);
+            return Path.Combine(backup.Path, key.Substring(0, 2), key);
+        }
+
+        [Fact]
+        public void AnUnreadMessage_IsExtractedWithTheOthers()
+        {
+            using (var backup = new BackupFolder("15.4.1"))
+            {
+                AddMessagesAndContacts(backup);
+                // An unread message has no read date.
+                Tests.Database.DbContextTests.Run(StoredAt(backup, "HomeDomain", "Library/SMS/sms.db"),
+                    "INSERT INTO chat_message_join VALUES (1, 3, 0)",
+                    "INSERT INTO message VALUES (3, 'G-3', 'Are you there?', 1, 'iMessage', 653529900000000000, NULL, 0, 0)");
+
+                var messages = Extractor(backup).Message.QueryDataBaseData().Single().MsgModelList;
+
+                var unread = messages.Single(m => m.RowId == 3);
+                Assert.Equal("Are you there?", unread.MsgText);
+                Assert.Equal(0L, unread.MsgReadDate);
+            }
+        }
+
+        [Fact]
+        public void AContactsRelatedName_IsTypedRelated()
+        {
+            using (var backup = new BackupFolder("15.4.1"))
+            {
+                AddMessagesAndContacts(backup);
+                // Property 23 is a related name (12 would be a date).
+                Tests.Database.DbContextTests.Run(StoredAt(backup, "HomeDomain", "Library/AddressBook/AddressBook.sqlitedb"),
+                    "INSERT INTO ABMultiValue VALUES (12, 1, 23, 0, NULL, 'Eva Berg')");
+
+                var anna = Extractor(backup).Contact.QueryDataBaseData().Single(c => c.RowID == 1);
+
+                Assert.Equal(ContactContentType.Related, anna.ContactDetailList.Single(d => d.Value == "Eva Berg").ContentType);
+            }
+        }
+
+        [Fact]
+        public void AVoiceMemoWithALabel_IsFoundByItsFile_AndListedOnceOnEveryQuery()
+        {
+            using (var backup = new BackupFolder("15.4.1"))
+            {
+                backup.AddDatabase("MediaDomain", "Media/Recordings/Recordings.db",
+                    "CREATE TABLE ZRECORDING (Z_PK INTEGER PRIMARY KEY, ZDATE TIMESTAMP, ZDURATION FLOAT, ZCUSTOMLABEL VARCHAR, ZPATH VARCHAR)",
+                    "CREATE TABLE ZCLOUDRECORDING (Z_PK INTEGER PRIMARY KEY, ZCUSTOMLABEL VARCHAR, ZPATH VARCHAR)",
+                    "INSERT INTO ZRECORDING VALUES (1, 650000000, 12.5, 'Lecture', 'Recordings/20220101 101010.m4a')");
+                string recording = backup.AddFile("HomeDomain", "Library/Recordings/20220101 101010.m4a", new byte[] { 1, 2 });
+                var extractor = Extractor(backup);
+
+                extractor.VoiceMemos.GetDataBaseData();
+                var memo = extractor.VoiceMemos.GetDataBaseData().Single();
+
+                Assert.Equal("Lecture", memo.Name);
+                Assert.Equal(recording, memo.RealPath);
+            }
+        }
     }
 }
