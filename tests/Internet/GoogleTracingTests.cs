@@ -42,5 +42,24 @@ namespace Tests.Internet
                 Assert.DoesNotContain(hits, h => HttpUtility.ParseQueryString(h.Url.Query)["ec"] == "App Backup");
             }
         }
+
+        [Fact]
+        public void ALabelWithAmpersandAndEquals_IsSentWhole()
+        {
+            using (var server = new LocalServer())
+            {
+                GoogleDataManger.CollectAddress = server.Address + "/collect";
+
+                TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Backup, EventAction.AB_Apps_backup_result, "Songs=3&Albums=1");
+
+                LocalServer.Request hit;
+                do
+                {
+                    hit = server.Next();
+                }
+                while (HttpUtility.ParseQueryString(hit.Url.Query)["ec"] != "App Backup");
+                Assert.Equal("Songs=3&Albums=1", HttpUtility.ParseQueryString(hit.Url.Query)["el"]);
+            }
+        }
     }
 }
