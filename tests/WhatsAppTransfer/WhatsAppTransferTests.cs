@@ -153,6 +153,28 @@ namespace Tests.WhatsAppTransfer
         }
 
         [Fact]
+        public void TheKeyCountersOfTheIosBackupStayAtItsHighestKeys_WhenItsKeysHaveGaps()
+        {
+            using (var source = new BackupFolder("14.0"))
+            using (var target = new BackupFolder("15.0"))
+            {
+                AddChatStorage(source,
+                    "INSERT INTO ZWACHATSESSION (Z_PK, ZSESSIONTYPE, ZCONTACTJID, ZPARTNERNAME) VALUES (1, 0, '111@s.whatsapp.net', 'Ann')",
+                    "INSERT INTO ZWAMESSAGE (Z_PK, ZCHATSESSION, ZMESSAGEDATE, ZISFROMME, ZMESSAGETYPE, ZSORT, ZSTANZAID, ZTEXT) VALUES (1, 1, 600000100, 0, 0, 1, 'S1', 'hello')");
+                // Messages 1 to 4 were deleted on the target phone.
+                string chatStorage = AddChatStorage(target,
+                    "INSERT INTO Z_PRIMARYKEY (Z_ENT, Z_NAME, Z_MAX) VALUES (4, 'WAChatSession', 1), (9, 'WAMessage', 5)",
+                    "INSERT INTO ZWACHATSESSION (Z_PK, ZSESSIONTYPE, ZCONTACTJID, ZPARTNERNAME, ZMESSAGECOUNTER) VALUES (1, 0, '111@s.whatsapp.net', 'Ann', 2)",
+                    "INSERT INTO ZWAMESSAGE (Z_PK, ZCHATSESSION, ZMESSAGEDATE, ZISFROMME, ZMESSAGETYPE, ZSORT, ZSTANZAID, ZTEXT) VALUES (5, 1, 600000000, 0, 0, 1, 'S0', 'earlier')");
+
+                Assert.True(new WhatsAppToiOSTransfer(false, source.Path, target.Path).StartTransfer());
+
+                // The phone hands out keys above Z_MAX, so none of them may be taken already.
+                Assert.Equal(Sql.Scalar(chatStorage, "SELECT max(Z_PK) FROM ZWAMESSAGE"), Sql.Scalar(chatStorage, "SELECT Z_MAX FROM Z_PRIMARYKEY WHERE Z_NAME = 'WAMessage'"));
+            }
+        }
+
+        [Fact]
         public void IosChatsAreWrittenIntoTheMsgstoreOfTheAndroidBackup()
         {
             using (var backup = new BackupFolder("14.0"))
