@@ -36,5 +36,22 @@ namespace Tests.AppQuery
             var call = Assert.Single(backup.GetWACalls());
             Assert.Equal(new DateTime(2020, 9, 13, 12, 38, 20, DateTimeKind.Utc), TimeStampConverter.GetDateTimeFromTimeStamp1970((long)call.CallDate).ToUniversalTime());
         }
+
+        [Fact]
+        public void ChatsWithoutMessagesOrWithoutTheirMediaRowsLoad()
+        {
+            string files = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "files");
+            Directory.CreateDirectory(Path.Combine(files, "Databases"));
+            File.Move(Path.Combine(WhatsAppTransferTests.NewAndroidBackup(
+                "INSERT INTO chat_list (key_remote_jid, subject, creation, sort_timestamp) VALUES ('111@s.whatsapp.net', 'Ann', 1600000000000, 1600000000000), ('222@s.whatsapp.net', 'Bob', 1600000000000, 1600000000000)",
+                // A photo whose thumbnail names its file ("Media/a.jpg") but that has no message_media row.
+                "INSERT INTO messages (_id, key_remote_jid, key_from_me, key_id, timestamp, received_timestamp, receipt_server_timestamp, media_wa_type, media_size, remote_resource, thumb_image) VALUES (1, '222@s.whatsapp.net', 0, 'K1', 1600000001000, 1600000001000, -1, '1', 3, '222@s.whatsapp.net', X'0B4D656469612F612E6A7067')"),
+                "msgstore.db"), Path.Combine(files, "Databases", "msgstore.db"));
+
+            var chats = new FromGoogleBackup(files).GetWAChats();
+
+            Assert.Empty(chats[0].Messages);
+            Assert.Equal("Media/a.jpg", Assert.Single(chats[1].Messages).Media.MediaLocalPath);
+        }
     }
 }
