@@ -114,8 +114,24 @@ namespace Tests.NetworkToolkit
 
                 Assert.Equal("bytes=5-10", range);
                 Assert.Equal("0123456789", File.ReadAllText(path));
-                Assert.Equal(5, last.Received);
+                Assert.Equal(10, last.Received);
                 Assert.Equal(TaskState.succeed, last.State);
+            }
+        }
+
+        [Fact]
+        public async Task Download_ReplacesTheOldFile_WhenNotResumedOrTheServerSendsTheWholeBody()
+        {
+            using (var server = new LocalServer(ctx => Reply(ctx, 200, "0123456789")))
+            {
+                string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+                File.WriteAllText(path, "old");
+                await new calriVioHttpFile().Download(new DownloadReqData { SavePath = path, FileSize = 10 }, new HttpReqData { Url = server.Url("photo.jpg") }, null);
+                Assert.Equal("0123456789", File.ReadAllText(path));
+
+                File.WriteAllText(path, "01234");
+                await new calriVioHttpFile().Download(new DownloadReqData { SavePath = path, FileSize = 10, ContinueLoad = true }, new HttpReqData { Url = server.Url("photo.jpg") }, null);
+                Assert.Equal("0123456789", File.ReadAllText(path));
             }
         }
 

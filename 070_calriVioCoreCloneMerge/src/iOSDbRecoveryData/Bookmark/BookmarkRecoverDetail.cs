@@ -81,7 +81,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Bookmark
                         filePath = Path.Combine(folderPath, TargetfileId);
                     }
                     // The source manifest is updated only when its iOS version is known.
-                    if (_sourceDeviceDb.iOSVersion != null)
+                    if (_sourceDeviceDb != null && _sourceDeviceDb.iOSVersion != null)
                     {
                         string managerFolderPath = "";
                         if (_sourceDeviceDb.iOSVersion.Major >= 10)
@@ -117,10 +117,10 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Bookmark
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
                 // Failures are only traced; the caller is not told the manifest update failed.
-                Trace.TraceError("InsertDeletedDataToDataBase method.Update MBDB failed");
+                Trace.TraceError("InsertDeletedDataToDataBase method.Update MBDB failed: " + e);
             }
         }
     }
