@@ -1,6 +1,6 @@
 /*
  * Moves file data between the PC and the device through an AFC connection handle, in 1 MB chunks.
- * Import reads a local FileStream and pushes each chunk through WriteChunk. Export pulls chunks through
+ * Import reads a local FileStream and pushes each chunk through Write. Export pulls chunks through
  * Read into a local file. Both report (bytes so far, total) after each chunk. Each transfer opens
  * one device file reference, and its finally block always passes that reference to Close, which
  * skips the native close when the reference is zero. GetFileSize queries the device through
@@ -88,9 +88,9 @@ namespace calriVio.Core.AppleFileSystem
                         // reported.
                         if (count <= 0)
                             break;
-                        // A nonzero result from WriteChunk stops the import and is returned; the
+                        // A nonzero result from Write stops the import and is returned; the
                         // count added below is the count read from the local file.
-                        ret = this.WriteChunk(afcHandle, fileHanle, buffer, count);
+                        ret = this.Write(afcHandle, fileHanle, buffer, 0, count);
                         if (ret != 0)
                             return ret;
                         sendLength = sendLength + count;
@@ -231,10 +231,10 @@ namespace calriVio.Core.AppleFileSystem
         }
 
         /// <summary>
-        /// Sends count bytes of buffer, starting at offset. The native result is only traced when
-        /// it equals 1, and nothing is returned to the caller.
+        /// Sends count bytes of buffer, starting at offset, and returns the native result, or 1 if
+        /// the call throws. A result of 1 is also traced.
         /// </summary>
-        public void Write(IntPtr afcHandle, long fileHandle, byte[] buffer, int offset, int count)
+        public long Write(IntPtr afcHandle, long fileHandle, byte[] buffer, int offset, int count)
         {
             long numBytesProcessed = 0;
             byte[] arraybuffer;
@@ -267,22 +267,7 @@ namespace calriVio.Core.AppleFileSystem
             {
                 Trace.TraceInformation("AFCFileRefWrite" + numBytesProcessed.ToString());
             }
-        }
-
-        /// <summary>
-        /// Sends the first count bytes of buffer and returns the native result, or 1 if the call throws.
-        /// </summary>
-        private long WriteChunk(IntPtr afcHandle, long fileHandle, byte[] buffer, int count)
-        {
-            try
-            {
-                return AppleMobileDeviceAPI.AFCFileRefWrite(afcHandle, fileHandle, buffer, (uint)count, 3000.0);
-            }
-            catch (Exception e)
-            {
-                Trace.TraceInformation("AFCFileRefWrite failed:" + e.Message);
-                return 1;
-            }
+            return numBytesProcessed;
         }
 
         /// <summary>
