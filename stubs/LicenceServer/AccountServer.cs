@@ -1,5 +1,5 @@
 /*
- * Stand-in for the vendor's licence server, which cannot be had here: the account centre that 029
+ * Stand-in for the vendor's licence server, which cannot be had here: the account centre that calriVio.Account.UserCenter
  * (AccountManage) signs in to and checks its token with. It listens on this machine at the address
  * given (the "AccountServerHost" setting) and refuses every request, sign-in and token check alike,
  * answering as the account centre answers an order number that is not valid: an error status with

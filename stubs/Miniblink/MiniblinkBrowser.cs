@@ -1,5 +1,5 @@
 /*
- * Stands in for calriVio.Miniblink, the browser control over the Miniblink engine that 011's brand
+ * Stands in for calriVio.Miniblink, the browser control over the Miniblink engine that AppTrans.Shell's brand
  * guide (SelectBrandView) hosts in a WindowsFormsHost, which cannot be had here: only the members
  * that view uses, written from it. The framework's own WinForms WebBrowser loads and shows the
  * pages; its Navigated and DocumentCompleted events are raised to the view as UrlChanged (with the

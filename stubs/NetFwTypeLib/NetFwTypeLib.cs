@@ -1,6 +1,6 @@
 /*
  * Stands in for NetFwTypeLib, the interop library of the Windows firewall's COM objects, which
- * cannot be had here: only the types and members that 019 uses (NetFwTypeLibManager,
+ * cannot be had here: only the types and members that calriVio.AndroidCore.Android uses (NetFwTypeLibManager,
  * WinServerManaser), written from those callers. The callers create the objects from their COM
  * ProgIDs (HNetCfg.FwPolicy2, HNetCfg.FwRule); these interfaces are no COM interfaces, so no
  * firewall object is ever reached through them: under Mono no ProgID resolves, and on Windows the

@@ -90,7 +90,7 @@ namespace Prism.Regions
 
     public class RegionNavigationJournal : IRegionNavigationJournal
     {
-        // ModuleBase (008) reads "backStack" by reflection: the pages before the current one, latest on top.
+        // ModuleBase (AppTrans.Module.Base) reads "backStack" by reflection: the pages before the current one, latest on top.
         private readonly Stack<IRegionNavigationJournalEntry> backStack = new Stack<IRegionNavigationJournalEntry>();
         private readonly Stack<IRegionNavigationJournalEntry> forwardStack = new Stack<IRegionNavigationJournalEntry>();
         private bool _goingBack;

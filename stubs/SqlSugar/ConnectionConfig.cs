@@ -140,7 +140,7 @@ namespace SqlSugar
 namespace SqlSugar.SqliteEx
 {
     /// <summary>
-    /// The SQLite extension namespace: 081 imports it and calls nothing in it.
+    /// The SQLite extension namespace: calriVio.DBv12.iOSDeviceDb imports it and calls nothing in it.
     /// </summary>
     internal static class SqliteExNamespace
     {

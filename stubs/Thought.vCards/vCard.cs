@@ -1,6 +1,6 @@
 /*
  * Stands in for the vCard class of Thought.vCards, which the package registry does not serve: only
- * what 022 and 088 call, reading a contact card's text and giving its formatted name (the FN
+ * what calriVio.Social.Android.WhatsApp and calriVio.Service.WhatsApp call, reading a contact card's text and giving its formatted name (the FN
  * property) of the first card in it. The served FolkerKinzel.VCards cannot be used for it on .NET
  * Framework (it needs a package the registry does not serve), so the card text is read here: folded
  * lines are joined, vCard 2.1 quoted-printable values are decoded in their charset, and the escapes

@@ -1,6 +1,6 @@
 /*
  * Stands in for ShellFile and its thumbnail from the Windows API Code Pack's shell library, which
- * the package registry does not serve: only what 008's ChatHistoryToPDF and 091's media list call
+ * the package registry does not serve: only what AppTrans.Module.Base's ChatHistoryToPDF and AppTrans.Module.Restore's media list call
  * (ShellFile.FromFilePath(path).Thumbnail.Bitmap and .MediumBitmapSource, and Dispose). The Windows shell and its thumbnail handlers
  * (video frames, documents) are not rebuilt: a file that System.Drawing reads as an image gives
  * that image scaled down to the thumbnail size; any other file gives a blank tile of that size, as

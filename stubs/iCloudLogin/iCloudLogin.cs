@@ -1,5 +1,5 @@
 /*
- * Stand-in for the iCloud sign-in session that 056's two-factor dialog asks to send the security
+ * Stand-in for the iCloud sign-in session that PhoneTrans.Module.Base's two-factor dialog asks to send the security
  * code again, or as a text message. Apple's sign-in service is not rebuilt: no Apple ID is ever
  * signed in here, so there is no session to send a code for and both requests answer false (the
  * dialog shows its error line).

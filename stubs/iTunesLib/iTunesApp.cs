@@ -1,12 +1,12 @@
 /*
  * Stand-in for the iTunes COM type library (the automation server of iTunes for Windows), which no
- * registry serves and which needs iTunes installed. It declares only what 077 calls and does not
- * declare itself: the application object (iTunesApp) with the members 077 uses, its browser window,
- * the library source and IITObject. 077 keeps the interop interfaces it embeds (src/iTunesLib);
+ * registry serves and which needs iTunes installed. It declares only what calriVio.Core.iTunes calls and does not
+ * declare itself: the application object (iTunesApp) with the members calriVio.Core.iTunes uses, its browser window,
+ * the library source and IITObject. calriVio.Core.iTunes keeps the interop interfaces it embeds (src/iTunesLib);
  * these files are compiled into the same assembly, calriVio.Core.iTunes, as embedded interop types
  * are, because their members return those interfaces.
  * Creating the application object finds no iTunes, as on a PC without it: it fails with the COM
- * error "class not registered" (REGDB_E_CLASSNOTREG), so no library is open and 077's own
+ * error "class not registered" (REGDB_E_CLASSNOTREG), so no library is open and calriVio.Core.iTunes's own
  * no-iTunes paths run. No member of the application object is ever reached.
  */
 using System;
@@ -36,7 +36,7 @@ namespace iTunesLib
     }
 
     /// <summary>
-    /// Base of the objects iTunes hands out; 077 calls none of its own members.
+    /// Base of the objects iTunes hands out; calriVio.Core.iTunes calls none of its own members.
     /// </summary>
     public interface IITObject
     {

@@ -1,6 +1,6 @@
 /*
  * Stands in for mshtml, the interop library of Internet Explorer's HTML document objects, which
- * cannot be had here: only the types and members that 082's WebViewControl uses, written from that
+ * cannot be had here: only the types and members that AppTrans.Theme.Default's WebViewControl uses, written from that
  * caller (hiding the page's scrollbars, injecting a script into the page's window, the context-menu
  * handler's argument). These interfaces are no COM interfaces, so the document that the browser
  * control holds does not cast to them: the caller's null check and its catch blocks run, and the

@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests.Android
 {
     /// <summary>
-    /// The device side of 019 over the adb stand-in, with a phone that the test describes in a
+    /// The device side of calriVio.AndroidCore.Android over the adb stand-in, with a phone that the test describes in a
     /// folder (AndroidDeviceFolder). AdbHelper runs adb.exe from the program's folder, so the
     /// listing runs in AndroidDeviceProbe.exe, which sits with adb.exe in the test output.
     /// </summary>

@@ -21,7 +21,7 @@ using Xunit;
 namespace Tests.Android
 {
     /// <summary>
-    /// 019's and 075's requests to the phone app's server, which is not rebuilt: a local server
+    /// calriVio.AndroidCore.Android's and calriVio.Core.AndroidSupport's requests to the phone app's server, which is not rebuilt: a local server
     /// answers in its place where a test needs an answer, and a free port stands for a phone
     /// whose app is not reachable.
     /// </summary>

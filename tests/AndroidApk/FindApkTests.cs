@@ -4,7 +4,7 @@ using Xunit;
 namespace Tests.AndroidApk
 {
     /// <summary>
-    /// 073's package lookup, as the transfer and restore screens ask it for an app's APK. The lookup
+    /// calriVio.Service.AndroidApk's package lookup, as the transfer and restore screens ask it for an app's APK. The lookup
     /// tool (AppExtractor.exe beside the program) is not shipped here.
     /// </summary>
     public class FindApkTests

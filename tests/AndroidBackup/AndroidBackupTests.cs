@@ -13,7 +13,7 @@ using Xunit;
 namespace Tests.AndroidBackup
 {
     /// <summary>
-    /// 001 fetches what it backs up from the phone app over HTTP; a local server on 127.0.0.1
+    /// calriVio.AndroidCore.Backup fetches what it backs up from the phone app over HTTP; a local server on 127.0.0.1
     /// stands for the phone app (its /backup/* category replies and the file downloads).
     /// </summary>
     public class AndroidBackupTests
@@ -53,7 +53,7 @@ namespace Tests.AndroidBackup
             context.Response.Close();
         }
 
-        /// <summary>The .list file's records, read as QueryBackup (003) reads them.</summary>
+        /// <summary>The .list file's records, read as QueryBackup (PhoneTrans.Query.Android) reads them.</summary>
         private static SELLEVEXDevice List(string folder, string name)
         {
             return SELLEVEXDevice.Parser.ParseFrom(FileTool.ReadFile(Path.Combine(folder, name)));

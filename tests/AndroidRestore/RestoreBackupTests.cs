@@ -20,7 +20,7 @@ using Xunit;
 namespace Tests.AppleDevice
 {
     /// <summary>
-    /// 072's restore of an Android backup folder to the phone app, found through 066's device
+    /// calriVio.AndroidCore.Restore's restore of an Android backup folder to the phone app, found through calriVio.DeviceConnectionManage's device
     /// manager (same class as the other device-manager tests: the manager is one for the process).
     /// The phone app and its connection are not rebuilt: a local server stands for the app, and the
     /// connection layer's own connected notice carries its address, as it does once the app answers.

@@ -18,7 +18,7 @@ using AppleMobileDeviceAPI = calriVio.Core.iTunesAPI.AppleMobileDeviceAPI;
 namespace Tests.AppDataTransfer
 {
     /// <summary>
-    /// The install screen's job (018 → 034 InstallAppToiOS) with an AppTrans package of an app and
+    /// The install screen's job (AppTrans.Module.Install → calriVio.Service.iTunesBackup.AppDataTransfer InstallAppToiOS) with an AppTrans package of an app and
     /// its data, on the iPhone that the Apple device layer presents for a folder: the app goes to
     /// the device's installer, the data into a backup that the device's restore is given. The
     /// device's installer and backup service are not rebuilt, so both end in the code's own errors.
@@ -104,7 +104,7 @@ namespace Tests.AppDataTransfer
             Assert.Equal(false, ((Dictionary<string, object>)PListReadWrite.readPlist(Path.Combine(backup, "Status.plist")))["IsFullBackup"]);
             string key = BackupFolder.FileKey("AppDomain-com.example.notes", "Documents/notes.txt");
             Assert.Equal("my notes", File.ReadAllText(Path.Combine(backup, key.Substring(0, 2), key)));
-            // Its index, made from the shipped Manifest.db template, lists the file as 028 reads it.
+            // Its index, made from the shipped Manifest.db template, lists the file as calriVio.Service.iTunesBackup.DataExtract reads it.
             var listed = mbdb.ReadMBSqliteDB(Path.Combine(backup, "Manifest.db"));
             Assert.Contains(listed, f => f.Domain == "AppDomain-com.example.notes" && f.Path == "Documents/notes.txt");
             // The device's backup service does not start: the restore ends failed.

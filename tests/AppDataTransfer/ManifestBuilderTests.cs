@@ -10,8 +10,8 @@ using Xunit;
 namespace Tests.AppDataTransfer
 {
     /// <summary>
-    /// An app's files put into an iTunes backup as the app data restores put them (034's
-    /// ManifestBuilder), and the backup's index read back as the app services read it (028).
+    /// An app's files put into an iTunes backup as the app data restores put them (calriVio.Service.iTunesBackup.AppDataTransfer's
+    /// ManifestBuilder), and the backup's index read back as the app services read it (calriVio.Service.iTunesBackup.DataExtract).
     /// </summary>
     public class ManifestBuilderTests
     {

@@ -13,8 +13,8 @@ namespace Tests.AppQuery
 {
     /// <summary>
     /// The apps of the iPhone that the Apple device layer presents for a folder (one app per
-    /// Apps/&lt;bundle id&gt;), as the app query (087) lists them for the screens and as the WhatsApp
-    /// check (084's AppManager.IsAppExist) looks one up, both through the device's installation proxy.
+    /// Apps/&lt;bundle id&gt;), as the app query (calriVio.Service.AppQuery) lists them for the screens and as the WhatsApp
+    /// check (calriVio.Core.iTunesSupport's AppManager.IsAppExist) looks one up, both through the device's installation proxy.
     /// </summary>
     [Collection(AppleDeviceTests.Name)]
     public class DeviceAppListTests : IDisposable

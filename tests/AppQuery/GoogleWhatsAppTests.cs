@@ -10,9 +10,9 @@ namespace Tests.AppQuery
 {
     /// <summary>
     /// A WhatsApp backup downloaded from Google Drive, as the chat page loads it
-    /// (IQueryApp.GetGoogleWhatsAppData, 087's QueryGoogle). Mono cannot load 045's chat and call
+    /// (IQueryApp.GetGoogleWhatsAppData, calriVio.Service.AppQuery's QueryGoogle). Mono cannot load calriVio.Interactive.Models's chat and call
     /// models (their base holds WPF ImageSource fields), so the test goes as far as what QueryGoogle
-    /// hands them: 088's FromGoogleBackup on the backup's folder, and each call's date as
+    /// hands them: calriVio.Service.WhatsApp's FromGoogleBackup on the backup's folder, and each call's date as
     /// SocialCallModel(WACall) converts it.
     /// </summary>
     public class GoogleWhatsAppTests
@@ -20,7 +20,7 @@ namespace Tests.AppQuery
         [Fact]
         public void ChatsAndCallsOfADownloadedBackupLoad_WithTheCallsDate()
         {
-            // 034 and the media page read a downloaded backup under its "files" folder.
+            // calriVio.Service.iTunesBackup.AppDataTransfer and the media page read a downloaded backup under its "files" folder.
             string files = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "files");
             Directory.CreateDirectory(Path.Combine(files, "Databases"));
             File.Move(Path.Combine(WhatsAppTransferTests.NewAndroidBackup(

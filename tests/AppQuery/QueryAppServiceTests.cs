@@ -47,7 +47,7 @@ namespace Tests.AppQuery
     }
 
     /// <summary>
-    /// The app query (087) as the program registers it at start, with the App Store stand-in. The
+    /// The app query (calriVio.Service.AppQuery) as the program registers it at start, with the App Store stand-in. The
     /// account read from a backup goes through the backup records, in the application-data folder.
     /// </summary>
     [Collection(AppDataFolder.Name)]
@@ -152,7 +152,7 @@ namespace Tests.AppQuery
                 app.Add("fileName", new NSString("Notes.apptrans"));
                 var info = new NSDictionary();
                 info.Add(TwoAppBackup.Notes, app);
-                // The kind of backup that 034 writes.
+                // The kind of backup that calriVio.Service.iTunesBackup.AppDataTransfer writes.
                 info.Add("Backup Type", new NSNumber(204));
                 PropertyListParser.SaveAsBinary(info, new FileInfo(Path.Combine(folder, "Info.plist")));
 

@@ -7,7 +7,7 @@ namespace Tests.AppleDevice
     public partial class AppleDeviceTests
     {
         /// <summary>
-        /// The device's backup password check (008's DeviceInfoModel): the backup service does not
+        /// The device's backup password check (AppTrans.Module.Base's DeviceInfoModel): the backup service does not
         /// start on the device here, and the check still answers, with false.
         /// </summary>
         [Fact]

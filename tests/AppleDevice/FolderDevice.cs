@@ -34,7 +34,7 @@ namespace Tests.AppleDevice
 
         /// <summary>
         /// The program's container (stubs/Prism), holding the connected device's monitor and the
-        /// services the tool modules resolve, registered as the start (061 IOCRegister) registers them.
+        /// services the tool modules resolve, registered as the start (PhoneTrans.Shell IOCRegister) registers them.
         /// </summary>
         public static IContainerRegistry Container(IAppleDeviceMonitor monitor)
         {

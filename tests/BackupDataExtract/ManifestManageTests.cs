@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests.BackupDataExtract
 {
     /// <summary>
-    /// The files of an iTunes backup as the app services list them (028), from the index that the
+    /// The files of an iTunes backup as the app services list them (calriVio.Service.iTunesBackup.DataExtract), from the index that the
     /// backup's iOS version keeps: Manifest.db from iOS 10 on, Manifest.mbdb before.
     /// </summary>
     public class ManifestManageTests

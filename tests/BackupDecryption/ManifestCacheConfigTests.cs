@@ -13,8 +13,8 @@ namespace Tests.BackupDecryption
     /// <summary>
     /// The cache that DecriptionAbove4.VerifyPassword consults and fills: keybags and Manifest.db
     /// records of encrypted backups, kept on disk under the application data folder, which these
-    /// tests point at a temporary folder (Mono reads it from XDG_CONFIG_HOME). DecryptBackup (067)
-    /// holds it, and the service copy (023) its keybag part.
+    /// tests point at a temporary folder (Mono reads it from XDG_CONFIG_HOME). DecryptBackup (DecryptBackup)
+    /// holds it, and the service copy (calriVio.Service.iTunesBackup.BackupManifestCache) its keybag part.
     /// </summary>
     [Collection(AppDataFolder.Name)]
     public class ManifestCacheConfigTests

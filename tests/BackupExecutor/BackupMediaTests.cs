@@ -8,8 +8,8 @@ using Xunit;
 namespace Tests.iPhoneData
 {
     /// <summary>
-    /// The device's media backed up beside a backup (053's BackupMedia), on the device the
-    /// device-data tests lay out: in the folders that the restore (014) and the backup query (068)
+    /// The device's media backed up beside a backup (calriVio.Core.BackupExecutor's BackupMedia), on the device the
+    /// device-data tests lay out: in the folders that the restore (PhoneTrans.RestoreiOS) and the backup query (PhoneTrans.Query.iOS.Data)
     /// read by media type number.
     /// </summary>
     public partial class DeviceDataTests
@@ -33,7 +33,7 @@ namespace Tests.iPhoneData
             media.Backup(backup, true);
 
             string folder = Path.Combine(backup, BackupMedia._mediaFolderName);
-            // Songs by their type (Music 1); the photo library in the folder 068 reads it from
+            // Songs by their type (Music 1); the photo library in the folder PhoneTrans.Query.iOS.Data reads it from
             // (1048578), the camera roll's videos in 16777218.
             Assert.Equal(new[] { "1", "1048578", "16777218" }, Directory.GetDirectories(folder).Select(Path.GetFileName).OrderBy(n => n));
             Assert.Equal(song, File.ReadAllBytes(Path.Combine(folder, "1", "ABCD.mp3")));

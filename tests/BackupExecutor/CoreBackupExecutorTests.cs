@@ -22,7 +22,7 @@ using Xunit;
 namespace Tests.BackupExecutor
 {
     /// <summary>
-    /// The iOS backup executor (053) and the export to the PC (083) on the device the Apple device
+    /// The iOS backup executor (calriVio.Core.BackupExecutor) and the export to the PC (calriVio.MobileExport) on the device the Apple device
     /// layer presents for a folder the test lays out; the device's backup service does not start there.
     /// </summary>
     [Collection(AppleDevice.AppleDeviceTests.Name)]

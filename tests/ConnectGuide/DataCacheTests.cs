@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests.AppleDevice
 {
     /// <summary>
-    /// 056's data cache, which the data-selection pages load a connected device through, on the
+    /// PhoneTrans.Module.Base's data cache, which the data-selection pages load a connected device through, on the
     /// folder iPhone (a partial of AppleDeviceTests: the device folder setting is shared).
     /// </summary>
     public partial class AppleDeviceTests

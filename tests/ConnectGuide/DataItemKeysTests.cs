@@ -7,7 +7,7 @@ namespace Tests.ConnectGuide
 {
     public class DataItemKeysTests
     {
-        // The data-selection tiles (056 SelectDataBaseViewModel.BuildDataItemModel) take their icon
+        // The data-selection tiles (PhoneTrans.Module.Base SelectDataBaseViewModel.BuildDataItemModel) take their icon
         // and title from these keys; a category without keys is refused.
         [Fact]
         public void EachCategoryTileGetsItsIconAndTitleKeys()

@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests.AppleDevice
 {
     /// <summary>
-    /// 066's device manager as the shell starts it, on the iPhone that AppleDeviceTests lays out
+    /// calriVio.DeviceConnectionManage's device manager as the shell starts it, on the iPhone that AppleDeviceTests lays out
     /// (same class: the AppleDeviceFolder setting is the device layer's). Its Android monitor stops
     /// before any phone here: the phone app's package that it checks first is not shipped.
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Tests.AppleDevice
 {
     /// <summary>
-    /// 012's Apple monitor on the device that AppleDeviceTests lays out (same class: the
+    /// calriVio.Service.MobileDeviceMonitor's Apple monitor on the device that AppleDeviceTests lays out (same class: the
     /// AppleDeviceFolder setting is the device layer's, shared by all).
     /// </summary>
     public partial class AppleDeviceTests

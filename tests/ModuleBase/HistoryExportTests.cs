@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests.ModuleBase
 {
     /// <summary>
-    /// The rules under 008's chat and call history exports. The exports themselves take 045's
+    /// The rules under AppTrans.Module.Base's chat and call history exports. The exports themselves take calriVio.Interactive.Models's
     /// social models, whose base class (SelectableBase) holds WPF images: Mono cannot load those
     /// types, so no chat or call can be handed to an export here.
     /// </summary>

@@ -17,7 +17,7 @@ using Xunit;
 namespace Tests.QueryiOS
 {
     /// <summary>
-    /// A query key hands its cancellation to the shared ManifestManage (085), which StopQuery
+    /// A query key hands its cancellation to the shared ManifestManage (calriVio.Core.Backup.DataExtract), which StopQuery
     /// cancels; the program's next query key replaces it. These tests run apart from the other
     /// users of the backup readers' shared state and give it back uncancelled. An encrypted backup
     /// is unlocked into the program's cache, in the tests' application-data folder.

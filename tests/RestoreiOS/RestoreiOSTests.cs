@@ -20,7 +20,7 @@ using Xunit;
 namespace Tests.AppleDevice
 {
     /// <summary>
-    /// 014's restores to the folder iPhone of the device layer (same class as the other device
+    /// PhoneTrans.RestoreiOS's restores to the folder iPhone of the device layer (same class as the other device
     /// tests: the device manager and the device folder are one for the process). The device's backup
     /// service does not start there (-808).
     /// </summary>

@@ -24,7 +24,7 @@ namespace Tests.Shell
         {
             var bin = Bin;
             var root = Root;
-            var catalog = new DirectoryModuleCatalog { ModulePath = Path.Combine(root, "061_PhoneTransShell", "bin", bin.Parent.Name, bin.Name, "Modules") };
+            var catalog = new DirectoryModuleCatalog { ModulePath = Path.Combine(root, "PhoneTrans.Shell", "bin", bin.Parent.Name, bin.Name, "Modules") };
             catalog.Initialize();
 
             var modules = catalog.Modules.OrderBy(i => i.ModuleName.Split('&').Last()).Select(i => i.ModuleName.Split('&')).ToList();
@@ -32,11 +32,11 @@ namespace Tests.Shell
             Assert.Equal(new[] { "Main_Transfer_Home", "Main_Restore_Home", "Main_Backup_Home", "Main_Install_Home" }, modules.Select(m => m[2]));
 
             XNamespace x = "http://schemas.microsoft.com/winfx/2006/xaml";
-            var keys = XDocument.Load(Path.Combine(root, "061_PhoneTransShell", "src", "Languages", "en-US.xaml")).Root.Elements().Select(e => (string)e.Attribute(x + "Key"));
+            var keys = XDocument.Load(Path.Combine(root, "PhoneTrans.Shell", "src", "Languages", "en-US.xaml")).Root.Elements().Select(e => (string)e.Attribute(x + "Key"));
             foreach (var module in modules)
             {
                 Assert.Contains(module[0], keys);
-                Assert.True(File.Exists(Path.Combine(root, "082_AppTransThemeDefault", "src") + module[1] + ".png"), module[1]);
+                Assert.True(File.Exists(Path.Combine(root, "AppTrans.Theme.Default", "src") + module[1] + ".png"), module[1]);
             }
         }
     }

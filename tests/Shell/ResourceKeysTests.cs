@@ -13,13 +13,13 @@ namespace Tests.Shell
         /// Every key the code looks up by name (ResourceManager's brush, picture and object look-ups,
         /// and the views' DynamicResource) is in the dictionaries the program merges at start: those
         /// App.xaml merges and the language dictionary. Brushes are colours; each picture is an image
-        /// file that 082 builds in. (WPF does not run here: the XAML is read as XML.)
+        /// file that AppTrans.Theme.Default builds in. (WPF does not run here: the XAML is read as XML.)
         /// </summary>
         [Fact]
         public void EveryKeyTheCodeLooksUpIsInTheDictionariesTheProgramMerges()
         {
             var root = ModuleCatalogTests.Root;
-            var shell = Path.Combine(root, "061_PhoneTransShell");
+            var shell = Path.Combine(root, "PhoneTrans.Shell");
             const string component = "pack://application:,,,/PhoneTrans.Shell;component/";
             var app = XDocument.Load(Path.Combine(shell, "src", "App.xaml"));
             var files = app.Descendants().Select(e => (string)e.Attribute("Source")).Where(s => s != null)
@@ -46,7 +46,7 @@ namespace Tests.Shell
                 {
                     var image = ((string)element.Attribute("UriSource")).Split(new[] { ";component/" }, StringSplitOptions.None);
                     Assert.Equal("pack://application:,,,/AppTrans.Theme.Default", image[0]);
-                    Assert.True(File.Exists(Path.Combine(root, "082_AppTransThemeDefault", "src", image[1])), key);
+                    Assert.True(File.Exists(Path.Combine(root, "AppTrans.Theme.Default", "src", image[1])), key);
                 }
             }
         }

@@ -17,7 +17,7 @@ using Xunit;
 namespace Tests.AppleDevice
 {
     /// <summary>
-    /// 042's transfers as the adapter routes them: to an Android phone through its app (a local
+    /// PhoneTrans.Transmission's transfers as the adapter routes them: to an Android phone through its app (a local
     /// server, as in RestoreBackupTests) and to the folder iPhone of the device layer (same class:
     /// the device manager and the device folder are one for the process).
     /// </summary>

@@ -15,7 +15,7 @@ using Sql = Tests.Database.DbContextTests;
 namespace Tests.WhatsAppTransfer
 {
     /// <summary>
-    /// The phone-to-phone WhatsApp jobs of 039 on backup folders the tests lay out: an Android
+    /// The phone-to-phone WhatsApp jobs of calriVio.Service.WhatsAppTransfer on backup folders the tests lay out: an Android
     /// backup (msgstore.db, media.json, Media/) and an iTunes backup holding ChatStorage.sqlite.
     /// </summary>
     public class WhatsAppTransferTests
@@ -77,7 +77,7 @@ namespace Tests.WhatsAppTransfer
                 Assert.Equal(new[] { "111", "Team" }, chats.Select(c => c.ChatName));
                 var friend = chats[0];
                 Assert.Equal(new[] { "hello", "see you", "beach" }, friend.MsgModelList.Select(m => m.MsgText));
-                // iOS types as 049's readers take them: 0 text, 1 image.
+                // iOS types as calriVio.DB.WhatsApp's readers take them: 0 text, 1 image.
                 Assert.Equal(new[] { 0, 0, 1 }, friend.MsgModelList.Select(m => m.MsgType));
                 Assert.Equal("Media/WhatsApp Images/a.jpg", friend.MsgModelList[2].MsgAttachMedia.AttachDevicePath);
                 Assert.Equal(friend.MsgModelList[2].ZPK, friend.LastMsgId);
@@ -202,7 +202,7 @@ namespace Tests.WhatsAppTransfer
                 Assert.Equal(new[] { "Ann", "Team" }, db.GetChat_Lists().Select(c => c.subject));
                 var friend = db.GetMessages("111@s.whatsapp.net");
                 Assert.Equal(new[] { "hello", "see you", "beach" }, friend.Select(m => m.data));
-                // Android types as 049's readers take them: 0 text, 1 image.
+                // Android types as calriVio.DB.WhatsApp's readers take them: 0 text, 1 image.
                 Assert.Equal(new long[] { 0, 0, 1 }, friend.Select(m => m.media_wa_type));
                 Assert.Equal("Media/WhatsApp Images/x.jpg", db.GetMessageMedia(friend[2]._id).file_path);
                 Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(Path.Combine(android, "Media", "111@s.whatsapp.net", "x.jpg")));

@@ -22,7 +22,7 @@ using Xunit;
 namespace Tests.iPhoneData
 {
     /// <summary>
-    /// The device data readers (048) on the device the Apple device layer presents for a folder
+    /// The device data readers (calriVio.Core.iPhoneData) on the device the Apple device layer presents for a folder
     /// the test lays out: Device.plist for its values, Media/ for its file system.
     /// </summary>
     [Collection(AppleDevice.AppleDeviceTests.Name)]

@@ -14,10 +14,10 @@ using AppleMobileDeviceAPI = calriVio.Core.iTunesAPI.AppleMobileDeviceAPI;
 namespace Tests.Modules.Backup
 {
     /// <summary>
-    /// The backup module's job (074 TransferViewModel → 034): the service is put into backup mode and
+    /// The backup module's job (AppTrans.Module.Backup TransferViewModel → calriVio.Service.iTunesBackup.AppDataTransfer): the service is put into backup mode and
     /// backs up the chosen apps of the iPhone that the Apple device layer presents for a folder. The
     /// device's backup service is not rebuilt, so the app data backup ends in the code's own error.
-    /// (074's view models hold WPF types and cannot load under Mono: the service is called as they call it.)
+    /// (AppTrans.Module.Backup's view models hold WPF types and cannot load under Mono: the service is called as they call it.)
     /// </summary>
     [Collection(AppleDeviceTests.Name)]
     public class BackupTests : IDisposable

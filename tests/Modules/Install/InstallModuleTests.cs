@@ -15,10 +15,10 @@ using Xunit;
 namespace Tests.Modules.Install
 {
     /// <summary>
-    /// The install module (018) on an Android phone, through the calls its view models make
+    /// The install module (AppTrans.Module.Install) on an Android phone, through the calls its view models make
     /// (they hold WPF types, which Mono can't load): the chosen files sorted by kind and ordered as
     /// the connection step orders them, AppTrans packages taken out as the install step does, then
-    /// 034's InstallAppToAndroid. The phone app on the phone is not rebuilt, so no phone answers.
+    /// calriVio.Service.iTunesBackup.AppDataTransfer's InstallAppToAndroid. The phone app on the phone is not rebuilt, so no phone answers.
     /// </summary>
     [Collection(AppleDeviceTests.Name)]
     public class InstallModuleTests : IDisposable

@@ -20,8 +20,8 @@ namespace Tests.Modules.Restore
 {
     /// <summary>
     /// The restore module's job: an iTunes backup's app data restored to the connected iPhone, as
-    /// its transfer screen (RestoreTransferViewModel) asks the transfer service (034) for it, with
-    /// the query key that its app list got from the app query (087). The iPhone's backup service is
+    /// its transfer screen (RestoreTransferViewModel) asks the transfer service (calriVio.Service.iTunesBackup.AppDataTransfer) for it, with
+    /// the query key that its app list got from the app query (calriVio.Service.AppQuery). The iPhone's backup service is
     /// not rebuilt, so the restore ends failed.
     /// </summary>
     [Collection(AppleDeviceTests.Name)]
@@ -116,7 +116,7 @@ namespace Tests.Modules.Restore
         }
 
         /// <summary>
-        /// An AppTrans backup of one app with its data, as 034 writes it: its Info.plist and the
+        /// An AppTrans backup of one app with its data, as calriVio.Service.iTunesBackup.AppDataTransfer writes it: its Info.plist and the
         /// app's package. It is opened as the AppTrans backup list opens it, and its apps are listed.
         /// </summary>
         private string AppTransBackup(IContainerProvider provider)

@@ -16,7 +16,7 @@ using AppleMobileDeviceAPI = calriVio.Core.iTunesAPI.AppleMobileDeviceAPI;
 namespace Tests.Modules.Transfer
 {
     /// <summary>
-    /// The transfer module's jobs (007) as its transfer screens ask the app data service (034) for
+    /// The transfer module's jobs (AppTrans.Module.Transfer) as its transfer screens ask the app data service (calriVio.Service.iTunesBackup.AppDataTransfer) for
     /// them: an app's data from an iPhone to an iPhone (AppTransferViewModel), and to the computer
     /// (ToPC.TransferViewModel). The screens' view models hold WPF types, which Mono cannot load, so
     /// the service is called as they call it. The iPhone's backup service is not rebuilt: both runs

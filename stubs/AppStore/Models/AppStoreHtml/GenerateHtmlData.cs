@@ -1,5 +1,5 @@
 /*
- * The program's own model of the page of store links that AndroidToiOS (034) fills and hands to
+ * The program's own model of the page of store links that AndroidToiOS (calriVio.Service.iTunesBackup.AppDataTransfer) fills and hands to
  * IAppStore.GetAppStoreCustomPageLink: one entry for each app found in the store.
  */
 using System.Collections.Generic;
