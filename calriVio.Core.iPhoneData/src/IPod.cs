@@ -650,7 +650,7 @@ namespace calriVio.Core.iPhoneData
                 // The msgid value itself is passed as the property-list reference; the same long
                 // is the native message handle used throughout this class.
                 void* PlistDataref1 = AppleiTunesAPI.CFPropertyListCreateXMLData(0, (void*)msgid);
-                IntPtr PlistDataref = (IntPtr)AppleiTunesAPI.CFDataGetBytePtr(PlistDataref1);
+                IntPtr PlistDataref = AppleiTunesAPI.CFDataGetBytePtr(PlistDataref1);
                 int len = AppleiTunesAPI.CFDataGetLength(PlistDataref1);
                 PlistData = new byte[len];
                 Marshal.Copy(PlistDataref, PlistData, 0, len);
@@ -867,14 +867,14 @@ namespace calriVio.Core.iPhoneData
             string messagename = "";
             if (Environment.Is64BitProcess)
             {
-                if (AppleiTunesAPI.CFDictionaryContainsKey((IntPtr)msgid, (void*)(IntPtr)AppleiTunesAPI.StringToCFString("Command")))
+                if (AppleiTunesAPI.CFDictionaryContainsKey((IntPtr)msgid, (void*)AppleiTunesAPI.StringToCFString("Command")))
                 {
                     messagename = AppleiTunesAPI.CFStringRefToString(AppleiTunesAPI.ATCFMessageGetName(msgid));
                 }
             }
             else
             {
-                if (AppleiTunesAPI.CFDictionaryContainsKey((IntPtr)((int)msgid), (void*)(IntPtr)AppleiTunesAPI.StringToCFString("Command")))
+                if (AppleiTunesAPI.CFDictionaryContainsKey((IntPtr)((int)msgid), (void*)AppleiTunesAPI.StringToCFString("Command")))
                 {
                     messagename = AppleiTunesAPI.CFStringRefToString(AppleiTunesAPI.ATCFMessageGetName(msgid));
                 }
@@ -1705,10 +1705,10 @@ namespace calriVio.Core.iPhoneData
             // Walks Params, then DeviceInfo, then Grappa in the message dictionary and copies the
             // Grappa data at its own length. Returns null when Params, DeviceInfo or Grappa is
             // missing or null.
-            if (AppleiTunesAPI.CFDictionaryContainsKey((IntPtr)msgid, (void*)(IntPtr)AppleiTunesAPI.StringToCFString("Params")))
+            if (AppleiTunesAPI.CFDictionaryContainsKey((IntPtr)msgid, (void*)AppleiTunesAPI.StringToCFString("Params")))
             {
                 var Params = AppleiTunesAPI.CFDictionaryGetValue((void*)msgid, AppleiTunesAPI.StringToCFString("Params"));
-                if (!Params.Equals(IntPtr.Zero) && AppleiTunesAPI.CFDictionaryContainsKey(Params, (void*)(IntPtr)AppleiTunesAPI.StringToCFString("DeviceInfo")))
+                if (!Params.Equals(IntPtr.Zero) && AppleiTunesAPI.CFDictionaryContainsKey(Params, (void*)AppleiTunesAPI.StringToCFString("DeviceInfo")))
                 {
                     var deviceInfo = AppleiTunesAPI.CFDictionaryGetValue((void*)Params, AppleiTunesAPI.StringToCFString("DeviceInfo"));
                     if (!deviceInfo.Equals(IntPtr.Zero))
@@ -1716,7 +1716,7 @@ namespace calriVio.Core.iPhoneData
                         var grappa = AppleiTunesAPI.CFDictionaryGetValue((void*)deviceInfo, AppleiTunesAPI.StringToCFString("Grappa"));
                         if (!grappa.Equals(IntPtr.Zero))
                         {
-                            IntPtr grappaPtr = (IntPtr)AppleiTunesAPI.CFDataGetBytePtr((void*)grappa);
+                            IntPtr grappaPtr = AppleiTunesAPI.CFDataGetBytePtr((void*)grappa);
                             int grappaLen = AppleiTunesAPI.CFDataGetLength((void*)grappa);
                             byte[] data = new byte[grappaLen];
                             Marshal.Copy(grappaPtr, data, 0, grappaLen);

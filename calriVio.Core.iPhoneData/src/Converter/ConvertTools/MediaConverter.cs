@@ -963,12 +963,12 @@ namespace calriVio.Core.iPhoneData.Converter.ConvertTools
                             // down.
                             if (DeviceMediaDisc.ScreenWidth < this.DeviceMediaDisc.ScreenHeight)
                             {
-                                physicalWidth = (int)this.DeviceMediaDisc.ScreenWidth;
+                                physicalWidth = this.DeviceMediaDisc.ScreenWidth;
                                 physicalHeight = (int)Math.Floor((double)Media.Height * ((double)this.DeviceMediaDisc.ScreenWidth / (double)Media.Width));
                             }
                             else
                             {
-                                physicalHeight = (int)this.DeviceMediaDisc.ScreenHeight;
+                                physicalHeight = this.DeviceMediaDisc.ScreenHeight;
                                 physicalWidth = (int)Math.Floor((double)Media.Width * ((double)this.DeviceMediaDisc.ScreenHeight / (double)Media.Height));
                             }
                             // If the first pass still overflows, that side becomes the screen size

@@ -237,10 +237,10 @@ namespace calriVio.Core.iPhoneData.Converter.MediaInfo
                 str = MediaType.Get(StreamKind.Video, 0, "Width");
                 // Missing values become 0, and a non-numeric value throws FormatException out of
                 // GetMediaInfo.
-                NewMedia.Width = (int)(Convert.ToInt32(String.IsNullOrEmpty(str) ? "0" : str));
+                NewMedia.Width = Convert.ToInt32(String.IsNullOrEmpty(str) ? "0" : str);
 
                 str = MediaType.Get(StreamKind.Video, 0, "Height");
-                NewMedia.Height = (int)(Convert.ToInt32(String.IsNullOrEmpty(str) ? "0" : str));
+                NewMedia.Height = Convert.ToInt32(String.IsNullOrEmpty(str) ? "0" : str);
 
                 str = MediaType.Get(StreamKind.Video, 0, "FrameRate");
                 NewMedia.FrameRate = ((Convert.ToDouble(String.IsNullOrEmpty(str) ? "0" : str, CultureInfo.InvariantCulture)));

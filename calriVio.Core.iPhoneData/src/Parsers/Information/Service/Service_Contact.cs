@@ -1994,7 +1994,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                 // and the reply is matched against those keys.
                 if (!string.IsNullOrEmpty(item.Key))
                 {
-                    tempDict.Add(item.Key, (object)value);
+                    tempDict.Add(item.Key, value);
                 }
                 else
                 {

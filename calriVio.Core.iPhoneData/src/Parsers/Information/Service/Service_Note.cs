@@ -204,7 +204,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     var parameterPlist = PrepareNotesPlist(note, InformationOperationType.Insert);
                     // This flag is static and stays false after this method returns.
                     PListReadWrite.IsFilterSpecialCharacter = false;
-                    plistStr = PListReadWrite.writeXml((object)parameterPlist);
+                    plistStr = PListReadWrite.writeXml(parameterPlist);
                     var recList = this.mobieSyncInstence.SendMessageGetReply(plistStr, true);
 
                     if (recList != null)
@@ -269,7 +269,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
             {
                 var parameterPlist = PrepareNotesPlist(notes.First(), InformationOperationType.Modify);
                 PListReadWrite.IsFilterSpecialCharacter = false;
-                xmlString = PListReadWrite.writeXml((object)parameterPlist);
+                xmlString = PListReadWrite.writeXml(parameterPlist);
                 this.mobieSyncInstence.SendMessageGetReply(xmlString, true);
                 bS = true;
             }
@@ -308,7 +308,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                 foreach (var note in notes)
                 {
                     var parameterPlist = PrepareNotesPlist(note, InformationOperationType.Delete);
-                    xmlstr = PListReadWrite.writeXml((object)parameterPlist);
+                    xmlstr = PListReadWrite.writeXml(parameterPlist);
                     this.mobieSyncInstence.SendMessageGetReply(xmlstr, true);
                 }
                 bRet = true;
@@ -378,9 +378,9 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                         Dictionary<string, object> dd = new Dictionary<string, object>();
                         dd[note] = "___EmptyParameterString___";
                         parameterPlist.Add(dd);
-                        parameterPlist.Add((Boolean)false);
+                        parameterPlist.Add(false);
                         parameterPlist.Add("___EmptyParameterString___");
-                        xmlstr = PListReadWrite.writeXml((object)parameterPlist);
+                        xmlstr = PListReadWrite.writeXml(parameterPlist);
                         this.mobieSyncInstence.SendMessageGetReply(xmlstr, true);
                     }
                     bRet = true;
@@ -459,7 +459,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     break;
             }
             parameterPlist.Add(dict);
-            parameterPlist.Add((Boolean)false);
+            parameterPlist.Add(false);
             parameterPlist.Add("___EmptyParameterString___");
             return parameterPlist;
         }
@@ -649,7 +649,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
         /// </summary>
         public Object getNoteObject()
         {
-            return (Object)this;
+            return this;
         }
 
     }
