@@ -117,8 +117,7 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
         {
             // -y lets ffmpeg overwrite an existing target. -r 30000/1001 fixes the output at about
             // 29.97 frames per second. Low quality forces 128k audio at 44100 Hz.
-            String param1 = String.Format("-y -vcodec libx264 -r 30000/1001 -q 5 -b:v {0} -ab {1} -ar {2} -s {3} -acodec aac ", bitrate, LQAudioBitrate, LQAudioSamplingFrequency, size);
-            return param1;
+            return String.Format("-y -vcodec libx264 -r 30000/1001 -q 5 -b:v {0} -ab {1} -ar {2} -s {3} -acodec aac ", bitrate, LQAudioBitrate, LQAudioSamplingFrequency, size);
         }
 
         private static string H264HighQuality(string bitrate, string size)
@@ -126,89 +125,77 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
             // The only video difference from the low variant is the lower -q value, which asks for
             // finer quantisation. Audio stays at 128k, and with no -ar the sample rate is not
             // forced.
-            string param1 = String.Format("-y -vcodec libx264 -r 30000/1001 -q 3 -b:v {0} -ab {1} -s {2} -acodec aac ", bitrate, LQAudioBitrate, size);
-            return param1;
+            return String.Format("-y -vcodec libx264 -r 30000/1001 -q 3 -b:v {0} -ab {1} -s {2} -acodec aac ", bitrate, LQAudioBitrate, size);
         }
 
         private static string MPEG4LowQuality(string bitrate, string size)
         {
             // The mpeg4 templates name no audio codec, so ffmpeg chooses one for the target's
             // container.
-            string param1 = String.Format("-y -vcodec mpeg4 -r 30000/1001 -q 4 -b:v {0} -ab {1} -ar {2} -s {3} -strict -2 ", bitrate, LQAudioBitrate, LQAudioSamplingFrequency, size);
-            return param1;
+            return String.Format("-y -vcodec mpeg4 -r 30000/1001 -q 4 -b:v {0} -ab {1} -ar {2} -s {3} -strict -2 ", bitrate, LQAudioBitrate, LQAudioSamplingFrequency, size);
         }
         private static string MPEG4HighQuality(string bitrate, string size)
         {
-            string param1 = String.Format("-y -vcodec mpeg4 -r 30000/1001 -q 2 -b:v {0} -ab {1} -s {2} -strict -2 ", bitrate, LQAudioBitrate, size);
-            return param1;
+            return String.Format("-y -vcodec mpeg4 -r 30000/1001 -q 2 -b:v {0} -ab {1} -s {2} -strict -2 ", bitrate, LQAudioBitrate, size);
         }
 
         private static string MPLowQuality()
         {
             // -vn drops any video stream, so video input yields an audio-only MP3. High quality
             // raises the bitrate to 256k and leaves the sample rate unforced.
-            string param1 = String.Format("-y -vn -ab {0} -ar {1} -acodec libmp3lame ", LQAudioBitrate, LQAudioSamplingFrequency);
-            return param1;
+            return String.Format("-y -vn -ab {0} -ar {1} -acodec libmp3lame ", LQAudioBitrate, LQAudioSamplingFrequency);
         }
 
         private static string MPHighQuality()
         {
-            string param1 = String.Format("-y -vn -ab {0} -acodec libmp3lame ", HQAudioBitrate);
-            return param1;
+            return String.Format("-y -vn -ab {0} -acodec libmp3lame ", HQAudioBitrate);
         }
 
         private static string AACLowQuality()
         {
             // The AAC templates name no audio codec, so the encoder follows the target file's
             // extension.
-            string param1 = String.Format("-y -vn -ab {0} -ar {1} ", LQAudioBitrate, LQAudioSamplingFrequency);
-            return param1;
+            return String.Format("-y -vn -ab {0} -ar {1} ", LQAudioBitrate, LQAudioSamplingFrequency);
         }
 
         private static string AACHighQuality()
         {
-            string param1 = String.Format("-y -vn -ab {0} ", HQAudioBitrate);
-            return param1;
+            return String.Format("-y -vn -ab {0} ", HQAudioBitrate);
         }
 
         private static string RingtoneLowQuality(double startSec, double length)
         {
             // -ss and -t take the values as formatted doubles. For example, startSec 30 and length
             // 40 give "-ss 30 -t 40", a 40-second cut that starts at 0:30.
-            string param1 = String.Format("-y -vn -ab {0} -ar {1} -ss {2} -t {3} -acodec aac ",
+            return String.Format("-y -vn -ab {0} -ar {1} -ss {2} -t {3} -acodec aac ",
                 LQAudioBitrate,
                 LQAudioSamplingFrequency,
                 startSec,
                 length);
-            return param1;
         }
 
         private static string RingtoneHighQuality(double startSec, double length)
         {
-            string param1 = String.Format("-y -vn -ab {0} -ss {1} -t {2} -acodec aac ",
+            return String.Format("-y -vn -ab {0} -ss {1} -t {2} -acodec aac ",
                 HQAudioBitrate,
                 startSec,
                 length);
-                
-            return param1;
         }
 
         private static string RingtoneLLowQuality(double startSec, double length)
         {
-            string param1 = String.Format("-y -vn -ab {0} -ar {1} -ss {2} -t {3} -acodec aac ",
+            return String.Format("-y -vn -ab {0} -ar {1} -ss {2} -t {3} -acodec aac ",
                         LLQAudioBitrate,
                         LQAudioSamplingFrequency,
                         startSec,
                         length);
-            return param1;
         }
 
         private static string GIFQuality(string size)
         {
             // Unlike the other templates, this one carries no -y and no audio flags. It sets only
             // the frame size and the gif container.
-            string param1 = String.Format("-s {0} -f gif ", size);
-            return param1;
+            return String.Format("-s {0} -f gif ", size);
         }
     }
 }
