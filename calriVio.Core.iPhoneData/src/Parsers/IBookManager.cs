@@ -1303,30 +1303,30 @@ namespace calriVio.Core.iPhoneData.Parsers
                     // The first key with a dash sets the artwork and a size suffix. With ID "42"
                     // and key "cover-42.L", the text after the dash is "42.L", and removing "42."
                     // leaves "L".
-                    var item1 = artworkModelList.Find(a => a.ArtworkKey.Contains("-"));// Find the first one that contains the size in it. And just search the key in DB because we can't find other the thumbnail ,the sequence is sorted by image size
-                    if (item1 != null)
+                    var artwork = artworkModelList.Find(a => a.ArtworkKey.Contains("-"));// Find the first one that contains the size in it. And just search the key in DB because we can't find other the thumbnail ,the sequence is sorted by image size
+                    if (artwork != null)
                     {
-                        int index = item1.ArtworkKey.IndexOf("-") + 1;
-                        size = item1.ArtworkKey.Substring(index, item1.ArtworkKey.Length - index);
+                        int index = artwork.ArtworkKey.IndexOf("-") + 1;
+                        size = artwork.ArtworkKey.Substring(index, artwork.ArtworkKey.Length - index);
                         size = size.Replace(item.PluginassetID + ".", "");
-                        item.ArtworkByteData = item1.ArtworkByte;
+                        item.ArtworkByteData = artwork.ArtworkByte;
                     }
                     // Keys without a dash override that choice: the first one taller than 140
                     // pixels wins, or else the first whose key contains the suffix. When no dashed
                     // key was found the suffix is empty, Contains("") is true, and the first
                     // dash-free row is taken.
-                    var item2 = artworkModelList.FindAll(a => !a.ArtworkKey.Contains("-"));
-                    if (item2 != null && item2.Count > 0)
+                    var undashedArtworks = artworkModelList.FindAll(a => !a.ArtworkKey.Contains("-"));
+                    if (undashedArtworks != null && undashedArtworks.Count > 0)
                     {
-                        item1 = item2.Find(a => a.ArtworkHeight > 140);
-                        if (item1 == null)
+                        artwork = undashedArtworks.Find(a => a.ArtworkHeight > 140);
+                        if (artwork == null)
                         {
-                            item1 = item2.Find(a => a.ArtworkKey.Contains(size));
+                            artwork = undashedArtworks.Find(a => a.ArtworkKey.Contains(size));
                         }
                     }
-                    if (item1 != null)
+                    if (artwork != null)
                     {
-                        item.ArtworkByteData = item1.ArtworkByte;
+                        item.ArtworkByteData = artwork.ArtworkByte;
                     }
                 }
                 dbConnection.Close();
