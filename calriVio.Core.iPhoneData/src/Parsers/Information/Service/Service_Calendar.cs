@@ -895,9 +895,9 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                 {
                     // Only the first calendar is written, so after writing an event belongs to one
                     // calendar.
-                    List<object> list1 = new List<object>();
-                    list1.Add(model.CalendarBelong[0]);
-                    dicE.Add(ITEM_CALENDAR_KEY, list1);
+                    List<object> calendarKeys = new List<object>();
+                    calendarKeys.Add(model.CalendarBelong[0]);
+                    dicE.Add(ITEM_CALENDAR_KEY, calendarKeys);
                 }
 
                 if (model.Alarms.Count > 0)
@@ -1016,9 +1016,9 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                 // Only the first owner is written.
                 if (alarm.Owner.Count > 0)
                 {
-                    List<object> list1 = new List<object>();
-                    list1.Add(alarm.Owner[0]);
-                    tmp.Add(ITEM_OWNER_KEY, list1);
+                    List<object> ownerKeys = new List<object>();
+                    ownerKeys.Add(alarm.Owner[0]);
+                    tmp.Add(ITEM_OWNER_KEY, ownerKeys);
                 }
 
                 result.Add(alarm.Key, tmp);
@@ -1114,11 +1114,11 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
             tmp.Add("until", recurrent.Until);
 
             //owner只包括所属的事件key
-            List<object> list1 = new List<object>();
+            List<object> ownerKeys = new List<object>();
             // Owner must hold at least one event key, or indexing throws; only the first key is
             // written.
-            list1.Add(recurrent.Owner[0]);
-            tmp.Add(ITEM_OWNER_KEY, list1);
+            ownerKeys.Add(recurrent.Owner[0]);
+            tmp.Add(ITEM_OWNER_KEY, ownerKeys);
 
             result.Add(recurrent.Key, tmp);
             return result;
