@@ -366,12 +366,12 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
             mobieSyncInstence.DeleteSession(ServiceParameter.ContactDomain, ServiceParameter.ContactAnchor);
 
             //遍历所有联系人的key信息，然后进行操作。
-            List<object> obj = new List<object>();
+            List<object> message = new List<object>();
             // Message layout: command name, contact domain, a map of contact key to the marker
             // string, true, then the entity-name dictionary naming contacts and groups.
             // DeleteAllContacts builds the same layout.
-            obj.Add("SDMessageProcessChanges");
-            obj.Add(ServiceParameter.ContactDomain);
+            message.Add("SDMessageProcessChanges");
+            message.Add(ServiceParameter.ContactDomain);
             Dictionary<string, object> deleteObject = new Dictionary<string, object>();
             foreach (ContactEntity item in contacts)
             {
@@ -379,16 +379,16 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                 // contacts.
                 deleteObject[item.Key] = "___EmptyParameterString___";
             }
-            obj.Add(deleteObject);
-            obj.Add(true);
+            message.Add(deleteObject);
+            message.Add(true);
             Dictionary<string, object> keyDict = new Dictionary<string, object>();
             keyDict["SyncDeviceLinkAllRecordsOfPulledEntityTypeSentKey"] = true;
             List<object> keyList = new List<object>();
             keyList.Add(DOMAIN_CONTACT);
             keyList.Add("com.apple.contacts.Group");
             keyDict["SyncDeviceLinkEntityNamesKey"] = keyList;
-            obj.Add(keyDict);
-            string sendMsg = PListReadWrite.writeXml(obj);
+            message.Add(keyDict);
+            string sendMsg = PListReadWrite.writeXml(message);
 
             mobieSyncInstence.SendMessageGetReply(sendMsg, false);
             // A fixed one-second pause comes after sending and before EndSession. Batches of more
@@ -504,25 +504,25 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
 
                 mobieSyncInstence.InsertSession(ServiceParameter.ContactDomain, ServiceParameter.ContactAnchor);
 
-                List<object> obj = new List<object>();
-                obj.Add("SDMessageProcessChanges");
-                obj.Add(ServiceParameter.ContactDomain);
+                List<object> message = new List<object>();
+                message.Add("SDMessageProcessChanges");
+                message.Add(ServiceParameter.ContactDomain);
                 Dictionary<string, object> deleteObject = new Dictionary<string, object>();
                 
                 foreach (string item in AllKeys)
                 {
                     deleteObject[item] = "___EmptyParameterString___";
                 }
-                obj.Add(deleteObject);
-                obj.Add(true);
+                message.Add(deleteObject);
+                message.Add(true);
                 Dictionary<string, object> keyDict = new Dictionary<string, object>();
                 keyDict["SyncDeviceLinkAllRecordsOfPulledEntityTypeSentKey"] = true;
                 List<object> keyList = new List<object>();
                 keyList.Add(DOMAIN_CONTACT);
                 keyList.Add("com.apple.contacts.Group");
                 keyDict["SyncDeviceLinkEntityNamesKey"] = keyList;
-                obj.Add(keyDict);
-                string sendMsg = PListReadWrite.writeXml(obj);
+                message.Add(keyDict);
+                string sendMsg = PListReadWrite.writeXml(message);
 
                 mobieSyncInstence.SendMessageGetReply(sendMsg, false);
                 // Same one-second pause before EndSession as in DeleteContacts, with no extra wait
@@ -985,16 +985,16 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
         /// </summary>
         public List<object> PostSingleDomainPlist_Insert(string domainName, List<ContactEntity> contactList)
         {
-            List<object> sderrorDict = new List<object>();
-            sderrorDict.Add("SDMessageProcessChanges");
-            sderrorDict.Add(ServiceParameter.ContactDomain);
+            List<object> message = new List<object>();
+            message.Add("SDMessageProcessChanges");
+            message.Add(ServiceParameter.ContactDomain);
             if (domainName != null)
             {
 
                 if (domainName == DOMAIN_CONTACT)
                 {
                     Dictionary<string, object> valueDict = ConvertContactEntityToDictionary(contactList);
-                    sderrorDict.Add(valueDict);
+                    message.Add(valueDict);
                 }
                 else if (domainName == DOMAIN_EMAIL_ADDRESS)
                 {
@@ -1021,7 +1021,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     // caller that nothing was sent.
                     if (valueDict != null && valueDict.Count > 0)
                     {
-                        sderrorDict.Add(valueDict);
+                        message.Add(valueDict);
                     }
                     else
                     {
@@ -1048,7 +1048,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     Dictionary<string, object> valueDict = ConvertContactKeyValueEntityToDictionary(PhoneList);
                     if (valueDict != null && valueDict.Count > 0)
                     {
-                        sderrorDict.Add(valueDict);
+                        message.Add(valueDict);
                     }
                     else
                     {
@@ -1073,7 +1073,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     Dictionary<string, object> valueDict = ConvertContactAddressToDictionary(StreetAddressList);
                     if (valueDict != null && valueDict.Count > 0)
                     {
-                        sderrorDict.Add(valueDict);
+                        message.Add(valueDict);
                     }
                     else
                     {
@@ -1098,7 +1098,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     Dictionary<string, object> valueDict = ConvertContactKeyValueEntityToDictionary(RelatedNameList);
                     if (valueDict != null && valueDict.Count > 0)
                     {
-                        sderrorDict.Add(valueDict);
+                        message.Add(valueDict);
                     }
                     else
                     {
@@ -1123,7 +1123,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     Dictionary<string, object> valueDict = ConvertIMToDictionary(IMList);
                     if (valueDict != null && valueDict.Count > 0)
                     {
-                        sderrorDict.Add(valueDict);
+                        message.Add(valueDict);
                     }
                     else
                     {
@@ -1148,7 +1148,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     Dictionary<string, object> valueDict = ConvertDateToDictionary(DateList);
                     if (valueDict != null && valueDict.Count > 0)
                     {
-                        sderrorDict.Add(valueDict);
+                        message.Add(valueDict);
                     }
                     else
                     {
@@ -1173,7 +1173,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     Dictionary<string, object> valueDict = ConvertContactKeyValueEntityToDictionary(URLList);
                     if (valueDict != null && valueDict.Count > 0)
                     {
-                        sderrorDict.Add(valueDict);
+                        message.Add(valueDict);
                     }
                     else
                     {
@@ -1186,7 +1186,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
             // true, the same as the modify path.
             bool sePropertyValueDictionary = domainName != DOMAIN_DATE;
 
-            sderrorDict.Add(sePropertyValueDictionary);
+            message.Add(sePropertyValueDictionary);
 
 
             List<object> keyList = new List<object>();
@@ -1201,9 +1201,9 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                 {"SyncDeviceLinkEntityNamesKey",keyList}
             };
 
-            sderrorDict.Add(keyDict);
+            message.Add(keyDict);
 
-            string sendMsg = PListReadWrite.writeXml(sderrorDict);
+            string sendMsg = PListReadWrite.writeXml(message);
             return mobieSyncInstence.SendMessageGetReply(sendMsg, true);
         }
 
