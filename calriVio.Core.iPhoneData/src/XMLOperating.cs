@@ -80,10 +80,10 @@ namespace calriVio.Core.iPhoneData
         {
             if (xDoc != null)
             {
-                int num = FileModel.ImporterId;
+                int importerId = FileModel.ImporterId;
                 // IsExist returns true when the Id is absent, so a second entry with the same
                 // ImporterId is refused and false is returned.
-                if (IsExist(num.ToString()))
+                if (IsExist(importerId.ToString()))
                 {
                     try
                     {
