@@ -2048,7 +2048,7 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                 }
                 return false;
             });
-            bool temp = false;
+            bool isSupportedVideo = false;
             for (int i = 0; i < photoOperate.SyncPhotoList.Count; i++)
             {
                 PhotoSyncModel itemPhoto = photoOperate.SyncPhotoList[i];
@@ -2066,7 +2066,7 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                     albumUUID = CreatePhotoUUID(maxphotoUUID);
                     for (int j = 0; j < count; j++)
                     {
-                        temp = false;
+                        isSupportedVideo = false;
                         PhotoModel photoItem = itemPhoto.PhotoLists[j];
                         if (photoItem != null)
                         {
@@ -2082,9 +2082,9 @@ namespace calriVio.Core.iPhoneData.Parsers.iTunesCDB.Sync
                             }
                             if (isVideo && _supportVideoFormat != null)
                             {
-                                temp = _supportVideoFormat.FirstOrDefault(p => p == fileExte?.ToLower()) != null;
+                                isSupportedVideo = _supportVideoFormat.FirstOrDefault(p => p == fileExte?.ToLower()) != null;
                             }
-                            dict.Add("isVideo", temp);
+                            dict.Add("isVideo", isSupportedVideo);
                             dict.Add("itemType", "Asset");
                             dict.Add("latitude", Double.PositiveInfinity);
                             dict.Add("longitude", Double.PositiveInfinity);
