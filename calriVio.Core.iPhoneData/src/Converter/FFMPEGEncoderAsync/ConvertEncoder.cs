@@ -720,7 +720,7 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
             // RunProcess therefore returns the text that every Extract method below parses.
             string Params = string.Format("-i \"{0}\"", input.Path);
             string output = RunProcess(Params);
-            string temp = "";
+            string codecName = "";
 
             // The raw text is kept on the MediaFile. The calls below read either this text or the
             // Audio and Video lines taken out of it.
@@ -736,12 +736,12 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
             input.RawAudioFormat = ExtractRawAudioFormat(input.RawInfo);
             // Codec names are lower-cased and matched by substring, so any name containing "mp",
             // such as mp3, maps to MP.
-            temp = ExtractAudioFormat(input.RawAudioFormat).ToLower();
-            if (!string.IsNullOrEmpty(temp))
+            codecName = ExtractAudioFormat(input.RawAudioFormat).ToLower();
+            if (!string.IsNullOrEmpty(codecName))
             {
-                if (temp.Contains("mp"))
+                if (codecName.Contains("mp"))
                     input.AudioFormat = MediaFormatEnum.MP;
-                else if (temp.Contains("aac"))
+                else if (codecName.Contains("aac"))
                     input.AudioFormat = MediaFormatEnum.AAC;
                 else
                     input.AudioFormat = MediaFormatEnum.Unknown;
@@ -753,12 +753,12 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
             input.RawVideoFormat = ExtractRawVideoFormat(input.RawInfo);
             // This name is not lower-cased, so the tests see the codec exactly as FFmpeg prints
             // it.
-            temp = ExtractVideoFormat(input.RawVideoFormat);
-            if (!string.IsNullOrEmpty(temp))
+            codecName = ExtractVideoFormat(input.RawVideoFormat);
+            if (!string.IsNullOrEmpty(codecName))
             {
-                if (temp.Contains("h264"))
+                if (codecName.Contains("h264"))
                     input.VideoFormat = MediaFormatEnum.H264;
-                else if (temp.Contains("mpeg4"))
+                else if (codecName.Contains("mpeg4"))
                     input.VideoFormat = MediaFormatEnum.MPEG4;
                 else
                     input.VideoFormat = MediaFormatEnum.Unknown;
