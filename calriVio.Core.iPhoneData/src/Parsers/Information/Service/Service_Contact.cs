@@ -217,32 +217,32 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                                 {
                                     Trace.TraceInformation(string.Format("InsertContacts Method Error. Source Couont: {0},  Receive Count: {1}", partContacts.Count, receiveDict.Count));
                                 }
-                                // Merge of two sorted sequences. Reply keys are sorted, and r1
+                                // Merge of two sorted sequences. Reply keys are sorted, and contactIndex
                                 // walks partContacts only once. For each reply key, contacts whose
                                 // temporary key sorts lower are passed over for good. A match
-                                // copies the reply value into Key and moves r1 on. A higher
-                                // contact key keeps r1 for the next reply key. For example, the
+                                // copies the reply value into Key and moves contactIndex on. A higher
+                                // contact key keeps contactIndex for the next reply key. For example, the
                                 // reply {"2147483646":"17","2147483645":"16"} sets keys "16" and
                                 // "17", and the third contact keeps 2147483647.
-                                var dict1 = new SortedDictionary<string, object>(receiveDict);
-                                int r1 = 0;
-                                foreach (KeyValuePair<string, object> item in dict1)
+                                var sortedReply = new SortedDictionary<string, object>(receiveDict);
+                                int contactIndex = 0;
+                                foreach (KeyValuePair<string, object> item in sortedReply)
                                 {
-                                    for (; r1 < partContacts.Count; r1++)
+                                    for (; contactIndex < partContacts.Count; contactIndex++)
                                     {
-                                        ContactEntity temp = partContacts[r1];
+                                        ContactEntity contact = partContacts[contactIndex];
                                         // Both this comparison and the SortedDictionary use the
                                         // default string ordering, so the two sequences are sorted
                                         // by the same rule.
-                                        int r2 = item.Key.CompareTo(temp.Key);
-                                        if (r2 < 0)
+                                        int comparison = item.Key.CompareTo(contact.Key);
+                                        if (comparison < 0)
                                         {
                                             break;
                                         }
-                                        else if (r2 == 0)
+                                        else if (comparison == 0)
                                         {
-                                            temp.Key = item.Value.ToString();
-                                            r1++;
+                                            contact.Key = item.Value.ToString();
+                                            contactIndex++;
                                             break;
                                         }
                                     }
