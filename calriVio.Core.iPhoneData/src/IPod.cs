@@ -1295,8 +1295,8 @@ namespace calriVio.Core.iPhoneData
             Trace.TraceInformation("Excute RefreshDeviceInfo method start in IPod.");
             // Merges the new query into the existing info object instead of replacing it, so
             // references already handed out see the new values.
-            IDeviceInfo temp = _fileSystem.QueryDeviceInfo(this);
-            UpdateDeviceInfo(temp);
+            IDeviceInfo queriedInfo = _fileSystem.QueryDeviceInfo(this);
+            UpdateDeviceInfo(queriedInfo);
             Trace.TraceInformation("Excute RefreshDeviceInfo method end in IPod.");
         }
         private void UpdateDeviceInfo(IDeviceInfo newInfo)
