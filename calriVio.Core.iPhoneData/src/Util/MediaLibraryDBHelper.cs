@@ -63,13 +63,13 @@ namespace calriVio.Core.iPhoneData.Util
 
         private void GetDeviceVersion()
         {
-            string v = _ipod.DeviceInfo.Version;
-            if (!string.IsNullOrEmpty(v))
+            string versionText = _ipod.DeviceInfo.Version;
+            if (!string.IsNullOrEmpty(versionText))
             {
-                Version v1 = ConvertTool.ConverStringToVersion(v);
+                Version version = ConvertTool.ConverStringToVersion(versionText);
                 // Only the Major part is kept, so the minor and build parts of the version play no
                 // role here.
-                versionchat = v1.Major;
+                versionchat = version.Major;
             }
         }
 
