@@ -398,17 +398,17 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
 			List<object> value = new List<object>();
 			value.Add("SDMessageProcessChanges");
 			value.Add(ServiceParameter.BookmarkDomain);
-			Dictionary<string, object> d = new Dictionary<string, object>();
+			Dictionary<string, object> records = new Dictionary<string, object>();
 			switch (operateType)
 			{
 				case InformationOperationType.Insert:
-					d = ConvertBookmarksToDictionary(bookmark);
+					records = ConvertBookmarksToDictionary(bookmark);
 					break;
 				case InformationOperationType.Modify:
-					d = ConvertBookmarksToDictionary(bookmark);
+					records = ConvertBookmarksToDictionary(bookmark);
 					break;
 				case InformationOperationType.Delete:
-					d.Add(bookmark.Key, "___EmptyParameterString___");
+					records.Add(bookmark.Key, "___EmptyParameterString___");
 					break;
 				case InformationOperationType.none:
 					break;
@@ -417,7 +417,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
 				default:
 					break;
 			}
-			value.Add(d);
+			value.Add(records);
 			value.Add(false);
 			value.Add("___EmptyParameterString___");
 			return value;
@@ -497,32 +497,32 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
 		/// </summary>
 		private Dictionary<string, object> ConvertBookmarksToDictionary(Bookmark item)
 		{
-			var outArr = new Dictionary<string, object>();
-			Dictionary<string, object> c = new Dictionary<string, object>();
+			var records = new Dictionary<string, object>();
+			Dictionary<string, object> record = new Dictionary<string, object>();
 			if (!string.IsNullOrEmpty(item.Name))
-			c.Add("name", item.Name);
-			c.Add("com.apple.syncservices.RecordEntityName", item.RecordEntityName);
+			record.Add("name", item.Name);
+			record.Add("com.apple.syncservices.RecordEntityName", item.RecordEntityName);
 
 			if (!string.IsNullOrEmpty(item.Url))
 			{
-				c.Add("url", item.Url);
+				record.Add("url", item.Url);
 			}
 
 			if (item.ParentKeys != null && item.ParentKeys.Count > 0)
 			{
 				List<object> parents = new List<object>();
 				parents.Add(item.ParentKeys[0]);
-				c.Add("parent", parents);
+				record.Add("parent", parents);
 			}
 
 			// A long always converts to a non-empty string, so position is always included.
 			if (!string.IsNullOrEmpty(item.Position.ToString()))
 			{
-				c.Add("position", item.Position);
+				record.Add("position", item.Position);
 			}
 
-			outArr.Add(item.Key, c);
-			return outArr;
+			records.Add(item.Key, record);
+			return records;
 		}
 
 		#endregion
