@@ -375,9 +375,9 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                         // Builds the same five-part delete message that PrepareNotesPlist
                         // produces, but from the bare key string instead of a Note.
                         List<Object> parameterPlist = new List<Object>() { "SDMessageProcessChanges", ServiceParameter.NoteDomain };
-                        Dictionary<string, object> dd = new Dictionary<string, object>();
-                        dd[note] = "___EmptyParameterString___";
-                        parameterPlist.Add(dd);
+                        Dictionary<string, object> records = new Dictionary<string, object>();
+                        records[note] = "___EmptyParameterString___";
+                        parameterPlist.Add(records);
                         parameterPlist.Add(false);
                         parameterPlist.Add("___EmptyParameterString___");
                         xmlstr = PListReadWrite.writeXml(parameterPlist);
