@@ -857,38 +857,38 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     this.AddCalendarEvent(model.Summary);
                 }
 
-                Dictionary<string, object> dicE = new Dictionary<string, object>();
+                Dictionary<string, object> eventRecord = new Dictionary<string, object>();
 
                 // Empty text fields are left out of the record. On insert both dates are written as
                 // the model holds them; on edit the device offset added on read is taken off.
                 if (!string.IsNullOrEmpty(model.Description))
                 {
-                    dicE.Add("description", model.Description);
+                    eventRecord.Add("description", model.Description);
                 }
 
                 if (!string.IsNullOrEmpty(model.Url))
                 {
-                    dicE.Add("url", model.Url);
+                    eventRecord.Add("url", model.Url);
                 }
 
-                dicE.Add("start date", isEdit ? model.TimeStarted.AddSeconds(-devicePod.DeviceInfo.TimeZoneOffsetFromUTC) : model.TimeStarted);
+                eventRecord.Add("start date", isEdit ? model.TimeStarted.AddSeconds(-devicePod.DeviceInfo.TimeZoneOffsetFromUTC) : model.TimeStarted);
 
                 if (!string.IsNullOrEmpty(model.RecordEntityName))
                 {
-                    dicE.Add(CALENDARS_ENTITY_NAME, model.RecordEntityName);
+                    eventRecord.Add(CALENDARS_ENTITY_NAME, model.RecordEntityName);
                 }
 
                 if (!string.IsNullOrEmpty(model.Summary))
                 {
-                    dicE.Add("summary", model.Summary);
+                    eventRecord.Add("summary", model.Summary);
                 }
 
                 if (!string.IsNullOrEmpty(model.Location))
                 {
-                    dicE.Add("location", model.Location);
+                    eventRecord.Add("location", model.Location);
                 }
 
-                dicE.Add("end date", isEdit ? model.TimeEnded.AddSeconds(-devicePod.DeviceInfo.TimeZoneOffsetFromUTC) : model.TimeEnded);
+                eventRecord.Add("end date", isEdit ? model.TimeEnded.AddSeconds(-devicePod.DeviceInfo.TimeZoneOffsetFromUTC) : model.TimeEnded);
 
                 //存储日历  calendar
                 if (model.CalendarBelong.Count > 0)
@@ -897,7 +897,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     // calendar.
                     List<object> calendarKeys = new List<object>();
                     calendarKeys.Add(model.CalendarBelong[0]);
-                    dicE.Add(ITEM_CALENDAR_KEY, calendarKeys);
+                    eventRecord.Add(ITEM_CALENDAR_KEY, calendarKeys);
                 }
 
                 if (model.Alarms.Count > 0)
@@ -905,13 +905,13 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     // Alarm records nest under the alarm domain name inside the event record, the
                     // same layout ConvertDictionaryToEventCalenders reads back.
                     Dictionary<string, object> alarm = ConvertAlarmsToDictionary(model.Alarms);
-                    dicE.Add(DOMAIN_CALENDARS_DISPLAYALARM, alarm);
+                    eventRecord.Add(DOMAIN_CALENDARS_DISPLAYALARM, alarm);
                 }
 
                 if (model.Recurrence != null)
                 {
                     Dictionary<string, object> recurr = ConvertRecurrentToDictionary(model.Recurrence);
-                    dicE.Add(DOMAIN_CALENDARS_RECURRENCE, recurr);
+                    eventRecord.Add(DOMAIN_CALENDARS_RECURRENCE, recurr);
                 }
 
                 if (isEdit)
@@ -919,12 +919,12 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     // An edit keeps the event's Key. An insert overwrites model.Key with its
                     // numbered key, so after an insert the caller's objects hold "1", "2", and so
                     // on.
-                    dicEvent.Add(model.Key, dicE);
+                    dicEvent.Add(model.Key, eventRecord);
                 }
                 else
                 {
                     model.Key = i.ToString();
-                    dicEvent.Add(model.Key, dicE);
+                    dicEvent.Add(model.Key, eventRecord);
                 }
             }
 
@@ -995,22 +995,22 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
             // Dictionary.Add throw.
             foreach (var alarm in alarms)
             {
-                Dictionary<string, object> tmp = new Dictionary<string, object>();
+                Dictionary<string, object> record = new Dictionary<string, object>();
                 if (!string.IsNullOrEmpty(alarm.RecordEntityName))
                 {
-                    tmp.Add(CALENDARS_ENTITY_NAME, alarm.RecordEntityName);
+                    record.Add(CALENDARS_ENTITY_NAME, alarm.RecordEntityName);
                 }
 
                 if (!string.IsNullOrEmpty(alarm.Description))
                 {
-                    tmp.Add("description", alarm.Description);
+                    record.Add("description", alarm.Description);
                 }
 
                 // A zero trigger duration and empty text are left out, matching the read side's
                 // defaults of 0 and the empty string.
                 if (alarm.TriggerDuration != 0)
                 {
-                    tmp.Add("triggerduration", alarm.TriggerDuration);
+                    record.Add("triggerduration", alarm.TriggerDuration);
                 }
 
                 // Only the first owner is written.
@@ -1018,10 +1018,10 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                 {
                     List<object> ownerKeys = new List<object>();
                     ownerKeys.Add(alarm.Owner[0]);
-                    tmp.Add(ITEM_OWNER_KEY, ownerKeys);
+                    record.Add(ITEM_OWNER_KEY, ownerKeys);
                 }
 
-                result.Add(alarm.Key, tmp);
+                result.Add(alarm.Key, record);
             }
 
             return result;
@@ -1095,32 +1095,32 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
             // when set.
             Dictionary<string, object> result = new Dictionary<string, object>();
 
-            Dictionary<string, object> tmp = new Dictionary<string, object>();
+            Dictionary<string, object> record = new Dictionary<string, object>();
             if (!string.IsNullOrEmpty(recurrent.Frequency))
             {
-                tmp.Add("frequency", recurrent.Frequency);
+                record.Add("frequency", recurrent.Frequency);
             }
 
             if (recurrent.Interval != 0)
             {
-                tmp.Add("interval", recurrent.Interval);
+                record.Add("interval", recurrent.Interval);
             }
 
             if (!string.IsNullOrEmpty(recurrent.RecordEntityName))
             {
-                tmp.Add(CALENDARS_ENTITY_NAME, recurrent.RecordEntityName);
+                record.Add(CALENDARS_ENTITY_NAME, recurrent.RecordEntityName);
             }
 
-            tmp.Add("until", recurrent.Until);
+            record.Add("until", recurrent.Until);
 
             //owner只包括所属的事件key
             List<object> ownerKeys = new List<object>();
             // Owner must hold at least one event key, or indexing throws; only the first key is
             // written.
             ownerKeys.Add(recurrent.Owner[0]);
-            tmp.Add(ITEM_OWNER_KEY, ownerKeys);
+            record.Add(ITEM_OWNER_KEY, ownerKeys);
 
-            result.Add(recurrent.Key, tmp);
+            result.Add(recurrent.Key, record);
             return result;
         }
         #endregion
