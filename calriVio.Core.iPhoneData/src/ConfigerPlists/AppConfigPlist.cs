@@ -154,7 +154,7 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
             var dictionary = new Dictionary<string, object>();
             // Values are stored as strings: enum names come from ToString and booleans are written
             // as True or False. ParseConfigFile later matches these by lowercase substring.
-            var dictionary2 = new Dictionary<string, object>
+            var settings = new Dictionary<string, object>
             {
                 { "AppExportToiTunesType", ExportToiTunesType.ToString() },
                 { "AppExportToPCType", ExportToPCType.ToString() },
@@ -164,7 +164,7 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
                 { "IsAppDowngrade", IsDowngrade.ToString() }
             };
             // All settings sit under one top-level key, the same key ParseConfigFile looks up.
-            dictionary.Add("calriVioAppConfig", dictionary2);
+            dictionary.Add("calriVioAppConfig", settings);
             PListReadWrite.writeBinary(dictionary, this.configLocalPath);
             if (this.ipod != null)
             {
@@ -210,24 +210,24 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
                     // A file whose root is not a string-keyed dictionary fails this cast and is
                     // absorbed by the catch below, leaving all properties unchanged.
                     var dictionary = (Dictionary<string, object>)PListReadWrite.readPlist(this.configLocalPath);
-                    Dictionary<string, object> dictionary2 = null;
+                    Dictionary<string, object> settings = null;
                     if ((dictionary != null) && (dictionary.Count > 0))
                     {
                         if (dictionary.ContainsKey("calriVioAppConfig"))
                         {
-                            dictionary2 = (Dictionary<string, object>)dictionary["calriVioAppConfig"];
+                            settings = (Dictionary<string, object>)dictionary["calriVioAppConfig"];
                         }
                         // A missing or empty section leaves every property as it was. A single
                         // missing key is different: it resets that property to its default.
-                        if ((dictionary2 != null) && (dictionary2.Count > 0))
+                        if ((settings != null) && (settings.Count > 0))
                         {
                             string str = "";
-                            if(dictionary2.ContainsKey("AppExportToiTunesType"))
+                            if(settings.ContainsKey("AppExportToiTunesType"))
                             {
                                 // Matching is by lowercase substring, and all is checked first. A
                                 // stored ALL becomes all and maps to ALL, while text containing
                                 // neither all nor applicationonly, such as NONE, maps to NONE.
-                                str = dictionary2["AppExportToiTunesType"].ToString().ToLower();
+                                str = settings["AppExportToiTunesType"].ToString().ToLower();
                                 if (str.Contains("all"))
                                 {
                                     this.AppExportToiTunesType = ArchiveTypeEnum.All;
@@ -252,9 +252,9 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
                             }
 
                             // Uses the same substring rules as the iTunes type above.
-                            if (dictionary2.ContainsKey("AppExportToPCType"))
+                            if (settings.ContainsKey("AppExportToPCType"))
                             {
-                                str = dictionary2["AppExportToPCType"].ToString().ToLower();
+                                str = settings["AppExportToPCType"].ToString().ToLower();
                                 if (str.Contains("all"))
                                 {
                                     this.AppExportToPCType = ArchiveTypeEnum.All;
@@ -277,9 +277,9 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
                             }
 
                             // Same rules, and the same ALL default, as the two export types above.
-                            if (dictionary2.ContainsKey("AppExportToDeviceType"))
+                            if (settings.ContainsKey("AppExportToDeviceType"))
                             {
-                                str = dictionary2["AppExportToDeviceType"].ToString().ToLower();
+                                str = settings["AppExportToDeviceType"].ToString().ToLower();
                                 if (str.Contains("all"))
                                 {
                                     this.AppExportToDeviceType = ArchiveTypeEnum.All;
@@ -301,12 +301,12 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
                                 this.AppExportToDeviceType = ArchiveTypeEnum.All;
                             }
 
-                            if(dictionary2.ContainsKey("IsAppImportJustData"))
+                            if(settings.ContainsKey("IsAppImportJustData"))
                             {
                                 // Any value whose lowercase text contains true counts as true. A
                                 // stored True from CreateConfigFile becomes true, and anything
                                 // else becomes false.
-                                str = dictionary2["IsAppImportJustData"].ToString().ToLower();
+                                str = settings["IsAppImportJustData"].ToString().ToLower();
                                 if (str.Contains("true"))
                                 {
                                     this.IsAppImportJustData = true;
@@ -322,9 +322,9 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
                                 this.IsAppImportJustData = true;
                             }
 
-                            if (dictionary2.ContainsKey("IsAppUpgrade"))
+                            if (settings.ContainsKey("IsAppUpgrade"))
                             {
-                                str = dictionary2["IsAppUpgrade"].ToString().ToLower();
+                                str = settings["IsAppUpgrade"].ToString().ToLower();
                                 if (str.Contains("true"))
                                 {
                                     this.IsAppUpgrade = true;
@@ -341,9 +341,9 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
 
                             // Unlike the other two flags, a missing IsAppDowngrade key defaults to
                             // false.
-                            if (dictionary2.ContainsKey("IsAppDowngrade"))
+                            if (settings.ContainsKey("IsAppDowngrade"))
                             {
-                                str = dictionary2["IsAppDowngrade"].ToString().ToLower();
+                                str = settings["IsAppDowngrade"].ToString().ToLower();
                                 if (str.Contains("true"))
                                 {
                                     this.IsAppDowngrade = true;

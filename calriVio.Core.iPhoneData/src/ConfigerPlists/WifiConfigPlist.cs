@@ -101,13 +101,13 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
             var dictionary = new Dictionary<string, object>();
             // The plist keys drop the Enable prefix for the two switch flags, so SwitchUSBToWifi
             // here is read back into EnableSwitchUSBToWifi.
-            var dictionary2 = new Dictionary<string, object>
+            var settings = new Dictionary<string, object>
 			{
                 { "EnableWifi", enableWifi },
 				{ "SwitchUSBToWifi", switchUSBToWifi },
 				{ "SwitchWifiToUSB", switchWifiToUSB }
             };
-            dictionary.Add("calriVioWifiConfig", dictionary2);
+            dictionary.Add("calriVioWifiConfig", settings);
             PListReadWrite.writeBinary(dictionary, this.configLocalPath);
             if (this.ipod != null)
             {
@@ -145,25 +145,25 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
                 try
                 {
                     var dictionary = (Dictionary<string, object>)PListReadWrite.readPlist(this.configLocalPath);
-                    Dictionary<string, object> dictionary2 = null;
+                    Dictionary<string, object> settings = null;
                     if ((dictionary != null) && (dictionary.Count > 0))
                     {
                         if (dictionary.ContainsKey("calriVioWifiConfig"))
                         {
-                            dictionary2 = (Dictionary<string, object>)dictionary["calriVioWifiConfig"];
+                            settings = (Dictionary<string, object>)dictionary["calriVioWifiConfig"];
                         }
                         // A missing section or an unreadable file leaves all three flags false,
                         // since nothing has set them yet.
-                        if ((dictionary2 != null) && (dictionary2.Count > 0))
+                        if ((settings != null) && (settings.Count > 0))
                         {
-                            if (dictionary2.ContainsKey("EnableWifi"))
+                            if (settings.ContainsKey("EnableWifi"))
                             {
                                 try
                                 {
                                     // Convert.ToBoolean takes a stored bool directly and parses
                                     // strings such as True. Text like yes throws, and the catch
                                     // then sets false.
-                                    this.EnableWifi = Convert.ToBoolean(dictionary2["EnableWifi"]);
+                                    this.EnableWifi = Convert.ToBoolean(settings["EnableWifi"]);
                                 }
                                 catch
                                 {
@@ -176,11 +176,11 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
                             }
 
 							// Uses the same conversion and the same false fallback as EnableWifi.
-							if (dictionary2.ContainsKey("SwitchUSBToWifi"))
+							if (settings.ContainsKey("SwitchUSBToWifi"))
 							{
 								try
 								{
-									this.EnableSwitchUSBToWifi = Convert.ToBoolean(dictionary2["SwitchUSBToWifi"]);
+									this.EnableSwitchUSBToWifi = Convert.ToBoolean(settings["SwitchUSBToWifi"]);
 								}
 								catch
 								{
@@ -192,11 +192,11 @@ namespace calriVio.Core.iPhoneData.ConfigerPlists
 								this.EnableSwitchUSBToWifi = false;
 							}
 
-							if (dictionary2.ContainsKey("SwitchWifiToUSB"))
+							if (settings.ContainsKey("SwitchWifiToUSB"))
 							{
 								try
 								{
-									this.EnableSwitchWifiToUSB = Convert.ToBoolean(dictionary2["SwitchWifiToUSB"]);
+									this.EnableSwitchWifiToUSB = Convert.ToBoolean(settings["SwitchWifiToUSB"]);
 								}
 								catch
 								{
