@@ -102,26 +102,26 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
 
 			if (retData == null) return null;
 
-			List<Bookmark> data1 = new List<Bookmark>();
-			// Moves every parentless folder into data1 as a root. The i-- after RemoveAt revisits
+			List<Bookmark> rootFolders = new List<Bookmark>();
+			// Moves every parentless folder into rootFolders as a root. The i-- after RemoveAt revisits
 			// the slot that the next item shifted into; for example, removing index 2 moves index
 			// 3 to 2, and index 2 is checked again.
 			for (int i = 0; i < retData.Count; i++)
 			{
 				if (retData[i].IsFolder == true && retData[i].ParentKeys.Count == 0)
 				{
-					data1.Add(retData[i]);
+					rootFolders.Add(retData[i]);
 					retData.RemoveAt(i);
 					i--;
 				}
 			}
 
-			List<Bookmark> data2 = new List<Bookmark>();
-			data2.AddRange(retData);
+			List<Bookmark> otherBookmarks = new List<Bookmark>();
+			otherBookmarks.AddRange(retData);
 			// The returned list holds the root folders, with all descendants reachable through
 			// their Children.
-			GroupBookmark(data1, data2);
-			return data1;
+			GroupBookmark(rootFolders, otherBookmarks);
+			return rootFolders;
 		}
 
 		/// <summary>
