@@ -490,18 +490,18 @@ namespace calriVio.Core.iPhoneData
                                     // (the machine name), an empty SyncedDataclasses array and
                                     // Version. Only a 0 result from ATHostConnectionSendHostInfo
                                     // makes the method return true.
-                                    void* MessageDictionary1 = AppleiTunesAPI.CFDictionaryCreateMutable(0, 0, _athServiceInfo.kCFTypeDictionaryKeyCallBacks, _athServiceInfo.kCFTypeDictionaryValueCallBacks);
+                                    void* hostInfo = AppleiTunesAPI.CFDictionaryCreateMutable(0, 0, _athServiceInfo.kCFTypeDictionaryKeyCallBacks, _athServiceInfo.kCFTypeDictionaryValueCallBacks);
                                     _athServiceInfo.ComputerName = System.Environment.MachineName;
-                                    AppleiTunesAPI.CFDictionarySetValue(MessageDictionary1, (void*)AppleiTunesAPI.StringToCFString("LibraryID"), (void*)AppleiTunesAPI.StringToCFString(_athServiceInfo.iTunesLibID));
-                                    AppleiTunesAPI.CFDictionarySetValue(MessageDictionary1, (void*)AppleiTunesAPI.StringToCFString("SyncHostName"), (void*)AppleiTunesAPI.StringToCFString(_athServiceInfo.ComputerName));
+                                    AppleiTunesAPI.CFDictionarySetValue(hostInfo, (void*)AppleiTunesAPI.StringToCFString("LibraryID"), (void*)AppleiTunesAPI.StringToCFString(_athServiceInfo.iTunesLibID));
+                                    AppleiTunesAPI.CFDictionarySetValue(hostInfo, (void*)AppleiTunesAPI.StringToCFString("SyncHostName"), (void*)AppleiTunesAPI.StringToCFString(_athServiceInfo.ComputerName));
 
                                     var keyList = AppleiTunesAPI.CFArrayCreateMutable(0, 0, (void*)(IntPtr)0);
-                                    AppleiTunesAPI.CFDictionarySetValue(MessageDictionary1, (void*)AppleiTunesAPI.StringToCFString("SyncedDataclasses"), (void*)keyList);
-                                    AppleiTunesAPI.CFDictionarySetValue(MessageDictionary1, (void*)AppleiTunesAPI.StringToCFString("Version"), (void*)AppleiTunesAPI.StringToCFString(_athServiceInfo.iTunesVer));
+                                    AppleiTunesAPI.CFDictionarySetValue(hostInfo, (void*)AppleiTunesAPI.StringToCFString("SyncedDataclasses"), (void*)keyList);
+                                    AppleiTunesAPI.CFDictionarySetValue(hostInfo, (void*)AppleiTunesAPI.StringToCFString("Version"), (void*)AppleiTunesAPI.StringToCFString(_athServiceInfo.iTunesVer));
 
-                                    int VALUE1 = AppleiTunesAPI.ATHostConnectionSendHostInfo(_athServiceInfo.ThreadValue, MessageDictionary1);
+                                    int sendResult = AppleiTunesAPI.ATHostConnectionSendHostInfo(_athServiceInfo.ThreadValue, hostInfo);
 
-                                    if (VALUE1 == 0)
+                                    if (sendResult == 0)
                                     {
                                         bRet = true;
                                     }
