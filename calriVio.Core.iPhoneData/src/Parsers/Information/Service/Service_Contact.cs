@@ -730,25 +730,25 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
 
         /// <summary>
         /// Posts one domain of one contact inside a modify session. A child domain sends two
-        /// messages: first array, holding 100 record ids of the form
-        /// "&lt;prefix&gt;/&lt;contactKey&gt;/&lt;n&gt;", each mapped to itself, then array2 with
-        /// the current records. DOMAIN_CONTACT sends only array2. Only array2's reply is returned,
+        /// messages: first idMessage, holding 100 record ids of the form
+        /// "&lt;prefix&gt;/&lt;contactKey&gt;/&lt;n&gt;", each mapped to itself, then recordMessage with
+        /// the current records. DOMAIN_CONTACT sends only recordMessage. Only recordMessage's reply is returned,
         /// and list arguments are changed in place.
         /// </summary>
         public List<object> PostSingleDomainPlistInContact(string domainName, string relatedContactKey, object domainObjectInContact)
         {
-            // array is completed and sent only for child domains: command, domain, the id map, the
+            // idMessage is completed and sent only for child domains: command, domain, the id map, the
             // flag, then the entity-name dictionary.
-            List<object> array = new List<object>();
-            array.Add("SDMessageProcessChanges");
-            array.Add(ServiceParameter.ContactDomain);
+            List<object> idMessage = new List<object>();
+            idMessage.Add("SDMessageProcessChanges");
+            idMessage.Add(ServiceParameter.ContactDomain);
 
-            // For a child domain, array2 ends as command, domain, records (if any), the flag, the
+            // For a child domain, recordMessage ends as command, domain, records (if any), the flag, the
             // entity-name dictionary and the flag again. For DOMAIN_CONTACT it ends as command,
             // domain, records, true, then the entity-name dictionary.
-            List<object> array2 = new List<object>();
-            array2.Add("SDMessageProcessChanges");
-            array2.Add(ServiceParameter.ContactDomain);
+            List<object> recordMessage = new List<object>();
+            recordMessage.Add("SDMessageProcessChanges");
+            recordMessage.Add(ServiceParameter.ContactDomain);
 
             Dictionary<string, object> keys = new Dictionary<string, object>();
             string valueKeyFormat = "";
@@ -774,8 +774,8 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                         }
                     }
                     Dictionary<string, object> valueDict = ConvertContactEntityToDictionary(contactList);
-                    array2.Add(valueDict);
-                    array2.Add(true);
+                    recordMessage.Add(valueDict);
+                    recordMessage.Add(true);
                 }
                 else if (domainName == DOMAIN_EMAIL_ADDRESS)
                 {
@@ -784,7 +784,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     valueKeyFormat = "4" + "/" + relatedContactKey + "/{0}";
                     var contact_list = domainObjectInContact as List<ContactKeyValueEntity>;
                     // An empty list during a modify gets one item holding only ContactKey. The
-                    // item is added to the caller's list, so array2 still carries a record for
+                    // item is added to the caller's list, so recordMessage still carries a record for
                     // this domain. A null list sends no records.
                     if (_isModify && contact_list != null && contact_list.Count == 0)
                     {
@@ -802,7 +802,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                             contact_list[i].Key = i.ToString();
                         }
                         Dictionary<string, object> valueDict = ConvertContactKeyValueEntityToDictionary(contact_list);
-                        array2.Add(valueDict);
+                        recordMessage.Add(valueDict);
                     }
                 }
                 else if (domainName == DOMAIN_PHONE_NUMBER)
@@ -823,7 +823,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                             contact_list[i].Key = i.ToString();
                         }
                         Dictionary<string, object> valueDict = ConvertContactKeyValueEntityToDictionary(contact_list);
-                        array2.Add(valueDict);
+                        recordMessage.Add(valueDict);
                     }
                 }
                 else if (domainName == DOMAIN_STREET_ADDRESS)
@@ -844,7 +844,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                             contact_list[i].Key = i.ToString();
                         }
                         Dictionary<string, object> valueDict = ConvertContactAddressToDictionary(contact_list);
-                        array2.Add(valueDict);
+                        recordMessage.Add(valueDict);
                     }
                 }
                 else if (domainName == DOMAIN_RELATED_NAME)
@@ -865,7 +865,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                             contact_list[i].Key = i.ToString();
                         }
                         Dictionary<string, object> valueDict = ConvertContactKeyValueEntityToDictionary(contact_list);
-                        array2.Add(valueDict);
+                        recordMessage.Add(valueDict);
                     }
                 }
                 else if (domainName == DOMAIN_IM)
@@ -886,7 +886,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                             contact_list[i].Key = i.ToString();
                         }
                         Dictionary<string, object> valueDict = ConvertIMToDictionary(contact_list);
-                        array2.Add(valueDict);
+                        recordMessage.Add(valueDict);
                     }
                 }
                 else if (domainName == DOMAIN_DATE)
@@ -907,7 +907,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                             contact_list[i].Key = i.ToString();
                         }
                         Dictionary<string, object> valueDict = ConvertDateToDictionary(contact_list);
-                        array2.Add(valueDict);
+                        recordMessage.Add(valueDict);
                     }
                 }
                 else if (domainName == DOMAIN_URL)
@@ -928,13 +928,13 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                             contact_list[i].Key = i.ToString();
                         }
                         Dictionary<string, object> valueDict = ConvertContactKeyValueEntityToDictionary(contact_list);
-                        array2.Add(valueDict);
+                        recordMessage.Add(valueDict);
                     }
                 }
             }
 
             // The flag is false only for DOMAIN_DATE. DOMAIN_CONTACT skips this block, and its
-            // array2 already received true above.
+            // recordMessage already received true above.
             bool sePropertyValueDictionary = false;
             if (domainName != DOMAIN_CONTACT)
             {
@@ -945,36 +945,36 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     string key = string.Format(valueKeyFormat, i);
                     keys.Add(key, key);
                 }
-                array.Add(keys);
+                idMessage.Add(keys);
                 sePropertyValueDictionary = domainName != DOMAIN_DATE;
-                array.Add(sePropertyValueDictionary);
-                array2.Add(sePropertyValueDictionary);
+                idMessage.Add(sePropertyValueDictionary);
+                recordMessage.Add(sePropertyValueDictionary);
             }
 
-            Dictionary<string, object> valueDict2 = new Dictionary<string, object>();
-            valueDict2["SyncDeviceLinkAllRecordsOfPulledEntityTypeSentKey"] = true;
-            List<object> deletes2 = new List<object>();
-            deletes2.Add(domainName);
+            Dictionary<string, object> keyDict = new Dictionary<string, object>();
+            keyDict["SyncDeviceLinkAllRecordsOfPulledEntityTypeSentKey"] = true;
+            List<object> keyList = new List<object>();
+            keyList.Add(domainName);
             // The contact record also names the group entity, as the insert and delete messages
             // do.
             if (domainName == DOMAIN_CONTACT)
             {
-                deletes2.Add("com.apple.contacts.Group");
+                keyList.Add("com.apple.contacts.Group");
             }
-            valueDict2["SyncDeviceLinkEntityNamesKey"] = deletes2;
-            array2.Add(valueDict2);
+            keyDict["SyncDeviceLinkEntityNamesKey"] = keyList;
+            recordMessage.Add(keyDict);
 
-            // array goes out first and its reply is discarded. The method returns the reply to
-            // array2.
+            // idMessage goes out first and its reply is discarded. The method returns the reply to
+            // recordMessage.
             if (domainName != DOMAIN_CONTACT)
             {
-                array2.Add(sePropertyValueDictionary);
-                array.Add(valueDict2);
-                string sendMsg = PListReadWrite.writeXml(array);
+                recordMessage.Add(sePropertyValueDictionary);
+                idMessage.Add(keyDict);
+                string sendMsg = PListReadWrite.writeXml(idMessage);
                 mobieSyncInstence.SendMessageGetReply(sendMsg, true);
             }
 
-            string sendMsg2 = PListReadWrite.writeXml(array2);
+            string sendMsg2 = PListReadWrite.writeXml(recordMessage);
             return mobieSyncInstence.SendMessageGetReply(sendMsg2, true);
         }
 
