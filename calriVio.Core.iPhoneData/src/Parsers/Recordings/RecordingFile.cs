@@ -448,13 +448,13 @@ namespace calriVio.Core.iPhoneData.Parsers.Recordings
                                     // Upload targets are built from the file system's DriveLetter plus
                                     // the relative path, the same prefix FormatPath puts on recording
                                     // paths.
-                                    string path1 = _ipod.FileSystem.DriveLetter + "Recordings/CloudRecordings.db";
-                                    _ipod.FileSystem.CopyFileToDevice(DestinationPath, path1);
+                                    string deviceDbPath = _ipod.FileSystem.DriveLetter + "Recordings/CloudRecordings.db";
+                                    _ipod.FileSystem.CopyFileToDevice(DestinationPath, deviceDbPath);
                                 }
                                 else
                                 {
-                                    string path1 = _ipod.FileSystem.DriveLetter + "Recordings/Recordings.db";
-                                    _ipod.FileSystem.CopyFileToDevice(DestinationPath, path1);
+                                    string deviceDbPath = _ipod.FileSystem.DriveLetter + "Recordings/Recordings.db";
+                                    _ipod.FileSystem.CopyFileToDevice(DestinationPath, deviceDbPath);
                                 }
                                 //4.modife plist
                                 _ipod.FileSystem.CopyFileToDevice(AssetManifestTempPath, recordingPlistPath);
