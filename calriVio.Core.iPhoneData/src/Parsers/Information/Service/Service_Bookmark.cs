@@ -138,10 +138,10 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
 			List<Bookmark> newfold = new List<Bookmark>();
 			for (int i = 0; i < data.Count; ++i)
 			{
-				Bookmark tmp = folder.FirstOrDefault(p => p.Key == data[i].ParentKeys.FirstOrDefault());
-				if (tmp != null)
+				Bookmark parent = folder.FirstOrDefault(p => p.Key == data[i].ParentKeys.FirstOrDefault());
+				if (parent != null)
 				{
-					tmp.Children.Add(data[i]);
+					parent.Children.Add(data[i]);
 					if (data[i].IsFolder == true)
 					{
 						newfold.Add(data[i]);
@@ -354,17 +354,17 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
 				try
 				{
 					mobieSyncInstence.ModifySession(ServiceParameter.BookmarkDomain, ServiceParameter.BookmarkAnchor);
-					foreach (string index in bookmarkKeys)
+					foreach (string key in bookmarkKeys)
 					{
 						// Builds the same message layout that PrepareBookmarkPlist produces for
 						// Delete, one message per stored key.
-						List<object> tmpReply = new List<object>() {"SDMessageProcessChanges", ServiceParameter.BookmarkDomain};
-						Dictionary<string, object> tmpDict = new Dictionary<string, object>();
-						tmpDict[index] = "___EmptyParameterString___";
-						tmpReply.Add(tmpDict);
-						tmpReply.Add(false);
-						tmpReply.Add("___EmptyParameterString___");
-						_value = PListReadWrite.writeXml(tmpReply);
+						List<object> message = new List<object>() {"SDMessageProcessChanges", ServiceParameter.BookmarkDomain};
+						Dictionary<string, object> records = new Dictionary<string, object>();
+						records[key] = "___EmptyParameterString___";
+						message.Add(records);
+						message.Add(false);
+						message.Add("___EmptyParameterString___");
+						_value = PListReadWrite.writeXml(message);
 						mobieSyncInstence.SendMessageGetReply(_value, true);
 					}
 
