@@ -1248,7 +1248,7 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                     return null;
                 }
 
-                Dictionary<string, object> tmp = null;
+                Dictionary<string, object> calendarEntry = null;
 
                 try
                 {
@@ -1293,12 +1293,12 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
                         // later entries are skipped.
                         calendarDomains.Add(item);
 
-                        tmp = new Dictionary<string, object>();
+                        calendarEntry = new Dictionary<string, object>();
                         // Assignment through the indexer replaces any existing entry for this
                         // calendar, dropping events filed under it earlier.
-                        tmp[Service_Calendar.DOMAIN_CALENDAR] = d.Value != null ? (Dictionary<string, object>)d.Value : null;
+                        calendarEntry[Service_Calendar.DOMAIN_CALENDAR] = d.Value != null ? (Dictionary<string, object>)d.Value : null;
 
-                        AllCalendarsDic[d.Key] = tmp;
+                        AllCalendarsDic[d.Key] = calendarEntry;
                     }
                 }
                 catch (Exception ex)
