@@ -1873,11 +1873,11 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
 
                 try
                 {
-                    int g = 1;
+                    int offset = 1;
                     while (tempDict.ContainsKey(item.Key))
                     {
-                        item.Key = (tempDict.Count + g).ToString();
-                        g++;
+                        item.Key = (tempDict.Count + offset).ToString();
+                        offset++;
                     }
 
 
