@@ -216,10 +216,10 @@ namespace calriVio.AndroidCore.Backup
             return backFileName;
         }
 
-        private void Bak_Progress(double obj)
+        private void Bak_Progress(double packProgress)
         {
             // Maps packing progress from 0–100 onto 80–100 overall; 50 gives 80 + 10 = 90.
-            var progress = 80 + obj * 0.2;
+            var progress = 80 + packProgress * 0.2;
             BackupProgress?.Invoke("", "", progress);
         }
 

@@ -350,26 +350,26 @@ namespace calriVio.Core.BackupExecutor
             return result;
         }
 
-        private void BackupMedia_Progress(double obj)
+        private void BackupMedia_Progress(double progress)
         {
-            var result = obj * (1 - _backupProportion) + _backupProportion * 100;
+            var result = progress * (1 - _backupProportion) + _backupProportion * 100;
 
             Progress?.Invoke(result);
         }
 
-        private void Backup_Error(int arg1, string arg2)
+        private void Backup_Error(int code, string message)
         {
             Trace.TraceError(string.Format("backup by <{0}> falied, code: {1}, msg: {2}",
-                _excuteBy == BackupExcuteType.ByEXE ? "exe" : "service", arg1, arg2));
+                _excuteBy == BackupExcuteType.ByEXE ? "exe" : "service", code, message));
 
             Error?.Invoke(OperationErrorCode.BACKUP_FAILED);
 
             Completed?.Invoke(new BackupEventArgs() { Result = false });
         }
 
-        private void Backup_Progress(double obj)
+        private void Backup_Progress(double progress)
         {
-            Progress?.Invoke(obj * _backupProportion);
+            Progress?.Invoke(progress * _backupProportion);
         }
 
         #endregion
@@ -430,12 +430,12 @@ namespace calriVio.Core.BackupExecutor
             }
         }
 
-        private void Service_Error(int arg1, string arg2)
+        private void Service_Error(int code, string message)
         {
-            Trace.TraceWarning(string.Format("backup by service falied, code: {0}, msg: {1}", arg1, arg2));
+            Trace.TraceWarning(string.Format("backup by service falied, code: {0}, msg: {1}", code, message));
 
             OperationErrorCode e = OperationErrorCode.OFFSET_BACKUP;
-            switch (arg1)
+            switch (code)
             {
                 case ErrorCodeDefault.Failed_BACKUP_Password:
                     // 密码错误
@@ -446,7 +446,7 @@ namespace calriVio.Core.BackupExecutor
                     e = OperationErrorCode.BACKUP_RESTORE_Failed_WrongPassword;
                     break;
                 default:
-                    System.Enum.TryParse<OperationErrorCode>(arg1.ToString(), out e);
+                    System.Enum.TryParse<OperationErrorCode>(code.ToString(), out e);
                     break;
             }
 

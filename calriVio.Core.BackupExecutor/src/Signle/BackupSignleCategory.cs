@@ -283,14 +283,14 @@ namespace calriVio.Core.BackupExecutor.Signle
             return false;
         }
 
-        private void Signle_Progress(double obj)
+        private void Signle_Progress(double progress)
         {
-            BackupProgress?.Invoke(((obj/100) + backupedCategory) / totalCategory * 100 * (1 - _compressProportion));
+            BackupProgress?.Invoke(((progress/100) + backupedCategory) / totalCategory * 100 * (1 - _compressProportion));
         }
 
-        private void Instance_DisconnectEvent(ConnectedDeviceType arg1, string arg2)
+        private void Instance_DisconnectEvent(ConnectedDeviceType deviceType, string deviceNumber)
         {
-            if (arg1 == ConnectedDeviceType.iOS && arg2 == _deviceNumber)
+            if (deviceType == ConnectedDeviceType.iOS && deviceNumber == _deviceNumber)
             {
                 _isLostDevice = true;
             }
@@ -305,9 +305,9 @@ namespace calriVio.Core.BackupExecutor.Signle
             Completed(new BackupEventArgs() { BackupPath = target, Result = target.IsExistsFile() });
         }
 
-        private void AKTool_Progress(double obj)
+        private void AKTool_Progress(double progress)
         {
-            BackupProgress?.Invoke((1 - _compressProportion) * 100 + obj * _compressProportion);
+            BackupProgress?.Invoke((1 - _compressProportion) * 100 + progress * _compressProportion);
         }
 
         private void Completed(BackupEventArgs args)

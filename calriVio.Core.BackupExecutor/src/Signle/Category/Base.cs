@@ -97,9 +97,9 @@ namespace calriVio.Core.BackupExecutor.Signle.Category
             return ret;
         }
 
-        private void AKTool_Progress(double obj)
+        private void AKTool_Progress(double progress)
         {
-             Progress?.Invoke((1 - _compressProportion) * 100 + obj * _compressProportion);
+             Progress?.Invoke((1 - _compressProportion) * 100 + progress * _compressProportion);
         }
 
         public T DeserializationModel<T>(string filePath)
