@@ -299,13 +299,13 @@ namespace calriVio.Core.BackupExecutor.Signle
         private void CompressFolder(string source, string target)
         {
             FolderToPackTool tool = new FolderToPackTool();
-            tool.Progress += AKTool_Progress;
+            tool.Progress += PackTool_Progress;
             tool.CompressFolder(source, target, Utilities.ZIP.OperationOutType.Siginle);
 
             Completed(new BackupEventArgs() { BackupPath = target, Result = target.IsExistsFile() });
         }
 
-        private void AKTool_Progress(double progress)
+        private void PackTool_Progress(double progress)
         {
             BackupProgress?.Invoke((1 - _compressProportion) * 100 + progress * _compressProportion);
         }

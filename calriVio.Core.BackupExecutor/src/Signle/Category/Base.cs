@@ -80,13 +80,13 @@ namespace calriVio.Core.BackupExecutor.Signle.Category
             // 压缩一下再删除
             if (savePath.IsExistsFile())
             {
-                var aktool = new FolderToPackTool();
-                var actarget = savePath + _suffix;
+                var packTool = new FolderToPackTool();
+                var packedPath = savePath + _suffix;
 
-                aktool.Progress += AKTool_Progress;
-                aktool.CompressFile(savePath, actarget, Utilities.ZIP.OperationOutType.Siginle);
+                packTool.Progress += PackTool_Progress;
+                packTool.CompressFile(savePath, packedPath, Utilities.ZIP.OperationOutType.Siginle);
 
-                if (actarget.IsExistsFile())
+                if (packedPath.IsExistsFile())
                 {
                     // Deleted before returning: the caller packs the category folder next, and a file
                     // deleted while it is packed fails the backup.
@@ -97,7 +97,7 @@ namespace calriVio.Core.BackupExecutor.Signle.Category
             return ret;
         }
 
-        private void AKTool_Progress(double progress)
+        private void PackTool_Progress(double progress)
         {
              Progress?.Invoke((1 - _compressProportion) * 100 + progress * _compressProportion);
         }
