@@ -410,7 +410,7 @@ namespace calriVio.Core.iTunesSupport.Application
             {
                 byte[] response_Bytes = new byte[receivelength];
 
-                subLength = (Int32)AppleMobileDeviceAPI.AMDServiceConnectionReceive(_socket_fd, response_Bytes, receivelength);
+                subLength = AppleMobileDeviceAPI.AMDServiceConnectionReceive(_socket_fd, response_Bytes, receivelength);
                 // A full read, or a read that returns 0, gives back the whole buffer. After a
                 // 0-byte read that buffer is still all zeros.
                 if (subLength == receivelength || subLength == 0)
@@ -442,7 +442,7 @@ namespace calriVio.Core.iTunesSupport.Application
                             if (receivelength <= 0)
                                 break;
                             response_Bytes = new byte[receivelength];
-                            subLength = (Int32)AppleMobileDeviceAPI.AMDServiceConnectionReceive(_socket_fd, response_Bytes, receivelength);
+                            subLength = AppleMobileDeviceAPI.AMDServiceConnectionReceive(_socket_fd, response_Bytes, receivelength);
                             if (subLength == 0 && subLength < receivelength)
                                 break;
                         }

@@ -1245,7 +1245,7 @@ namespace calriVio.Core.iTunesSupport.Application
                 if (this.InstallSingleProgValueEvent != null)
                 {
                     long transValue2 = long.Parse(percentComplete);
-                    this.InstallSingleProgValueEvent((double)transValue2, this.AppInstalling);
+                    this.InstallSingleProgValueEvent(transValue2, this.AppInstalling);
                 }
             }
             catch (Exception ex)
@@ -1258,7 +1258,7 @@ namespace calriVio.Core.iTunesSupport.Application
             if (this.TransAppValueEvent != null)
             {
                 // Only the byte count of the latest chunk is reported, not the running total.
-                this.TransAppValueEvent((long)byteCopy);
+                this.TransAppValueEvent(byteCopy);
             }
         }
         private bool CommonVerifyVersionMethod(string MinimumOSVersion, List<object> deviceFamil)

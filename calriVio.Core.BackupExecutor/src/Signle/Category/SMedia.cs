@@ -147,7 +147,7 @@ namespace calriVio.Core.BackupExecutor.Signle.Category
         void FileSystem_FileCopyProgress(long fileLength, long bytesTransferred, int byteCopy)
         {
             this.CopyedSize += byteCopy;
-            this.OnProgress((double)CopyedSize / TotalSize * 100);
+            this.OnProgress(CopyedSize / TotalSize * 100);
         }
         public override void OnCurretnThreadSkiped(Utilities.ThreadOperation.ThreadHandle handle)
         {

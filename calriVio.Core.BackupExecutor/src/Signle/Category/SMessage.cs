@@ -102,7 +102,7 @@ namespace calriVio.Core.BackupExecutor.Signle.Category
                     FileTool.CopyFile(attachment.Path, targetPath, (t, c, p) =>
                     {
                         this.CopyedSize += c;
-                        OnProgress((double)CopyedSize / TotalSize * 100 * _attachmentProportion);
+                        OnProgress(CopyedSize / TotalSize * 100 * _attachmentProportion);
                     });
                     // Path is switched only when the copy exists, so an attachment whose copy is
                     // absent keeps its source path in the saved model.

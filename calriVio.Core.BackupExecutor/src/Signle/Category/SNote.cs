@@ -107,7 +107,7 @@ namespace calriVio.Core.BackupExecutor.Signle.Category
                     FileTool.CopyFile(attachment.Path, targetPath, (t, c, p) =>
                     {
                         CopyedSize += c;
-                        OnProgress((double)CopyedSize / TotalSize * 100 * _attachmentProportion);
+                        OnProgress(CopyedSize / TotalSize * 100 * _attachmentProportion);
                     });
                     // Path moves to the copy only if the copy exists, so the reload match in
                     // QueryAttachment applies only to copied files.

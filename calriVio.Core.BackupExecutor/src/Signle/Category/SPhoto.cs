@@ -108,7 +108,7 @@ namespace calriVio.Core.BackupExecutor.Signle.Category
         {
             // Only byteCopy is used; fileLength and bytesTransferred are ignored.
             CopyedSize += byteCopy;
-            OnProgress(((double)CopyedSize / (double)TotalSize) * 100);
+            OnProgress((CopyedSize / TotalSize) * 100);
         }
 
         /// <summary>

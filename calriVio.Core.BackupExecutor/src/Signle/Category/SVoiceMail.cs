@@ -84,7 +84,7 @@ namespace calriVio.Core.BackupExecutor.Signle.Category
                     CopyedSize += c;
                     // c is the bytes in this chunk; with TotalSize 10 MB and 5 MB copied, the
                     // report is 5 / 10 * 100 * 0.8 = 40.
-                    OnProgress(((double)CopyedSize / (double)TotalSize) * 100 * _attachmentProportion);
+                    OnProgress((CopyedSize / TotalSize) * 100 * _attachmentProportion);
                 }, null);
                 // Path is repointed only when the destination exists after the copy, so a failed
                 // copy keeps the source path.
