@@ -34,8 +34,7 @@ namespace calriVio.Service.AndroidApk
             // A fresh ShellCmd per call, so this handler is attached once to each shell and not
             // stacked across calls.
             shell.cmdResultEvent += new ShellCmd.CmdResultEventHandler(ShellCmd_cmdResultEvent);
-            var res = shell.SyncCmdExcute(exefilepath, cmdCommand);
-            return res;
+            return shell.SyncCmdExcute(exefilepath, cmdCommand);
         }
         void ShellCmd_cmdResultEvent(string cmdResult)
         {

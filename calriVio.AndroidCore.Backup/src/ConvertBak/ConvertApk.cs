@@ -103,8 +103,7 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
             }
 
             var fileName = apk.DName;
-            var fileFullPath = GetPathInBackupFolder(Path.Combine(folderName, fileName));
-            return fileFullPath;
+            return GetPathInBackupFolder(Path.Combine(folderName, fileName));
         }
 
         /// <summary>

@@ -98,8 +98,7 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
             }
 
             var fileName = book.DName;
-            var fileFullPath = GetPathInBackupFolder(Path.Combine(folderName, fileName));
-            return fileFullPath;
+            return GetPathInBackupFolder(Path.Combine(folderName, fileName));
         }
 
         /// <summary>

@@ -100,8 +100,7 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
                 Directory.CreateDirectory(folderName);
             }
             var fileName = document.DName;
-            var fileFullPath = Path.Combine(folderName, CorrectStringTool.CorrectFileName(fileName));
-            return fileFullPath;
+            return Path.Combine(folderName, CorrectStringTool.CorrectFileName(fileName));
         }
 
         public override void OnCurretnThreadSkiped(ThreadHandle handle)
