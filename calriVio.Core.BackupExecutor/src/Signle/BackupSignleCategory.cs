@@ -267,8 +267,8 @@ namespace calriVio.Core.BackupExecutor.Signle
 
             dic.Add(Utilities.Backup.BackupTool._backupTypeKey, (int)PhoneTrans.Enums.Backup.BackupEnum.SingleData);
             Trace.TraceInformation(string.Format("CreareBackupInfo savePath ：<{0}>  --- PlistCount :{1}", saveInfoPath,dic.Count));
-            var result1 = PListReadWrite.WritePlist(dic, saveInfoPath);
-            if (result1)
+            var isWritten = PListReadWrite.WritePlist(dic, saveInfoPath);
+            if (isWritten)
             {
                 if (File.Exists(saveInfoPath))
                 {

@@ -1244,8 +1244,8 @@ namespace calriVio.Core.iTunesSupport.Application
                 }
                 if (this.InstallSingleProgValueEvent != null)
                 {
-                    long transValue2 = long.Parse(percentComplete);
-                    this.InstallSingleProgValueEvent(transValue2, this.AppInstalling);
+                    long transValue = long.Parse(percentComplete);
+                    this.InstallSingleProgValueEvent(transValue, this.AppInstalling);
                 }
             }
             catch (Exception ex)
