@@ -66,7 +66,6 @@ namespace calriVio.Service.WhatsApp.Merge
                     zwachatsession.ZIDENTITYVERIFICATIONEPOCH = 0;
                     zwachatsession.ZIDENTITYVERIFICATIONSTATE = 0;
                     zwachatsession.ZREMOVED = 0;
-                    ZWACHATSESSION zwachatsession2 = zwachatsession;
                     int? zsessiontype;
                     if (p.GroupInfo == null)
                     {
@@ -76,7 +75,7 @@ namespace calriVio.Service.WhatsApp.Merge
                     {
                         zsessiontype = 1;
                     }
-                    zwachatsession2.ZSESSIONTYPE = zsessiontype;
+                    zwachatsession.ZSESSIONTYPE = zsessiontype;
                     zwachatsession.ZSPOTLIGHTSTATUS = new int?((p.GroupInfo == null) ? -5 : 1);
                     zwachatsession.ZUNREADCOUNT = 0;
                     zwachatsession.ZLOCATIONSHARINGENDDATE = zwachatsession.ZLASTMESSAGEDATE;
@@ -181,8 +180,7 @@ namespace calriVio.Service.WhatsApp.Merge
                         zwamessage.ZCHILDMESSAGESREADCOUNT = 0;
                         zwamessage.ZDATAITEMVERSION = 3;
                         zwamessage.ZDOCID = new int?(docId);
-                        int docId2 = docId;
-                        docId = docId2 + 1;
+                        docId++;
                         zwamessage.ZENCRETRYCOUNT = 0;
                         zwamessage.ZFILTEREDRECIPIENTCOUNT = new int?(ms.RecipientCount);
                         zwamessage.ZFLAGS = new int?(this.GetFlags(ms.Flags));
@@ -240,7 +238,7 @@ namespace calriVio.Service.WhatsApp.Merge
                             }
                         }
                         int media_id = (int)this._whatsAppDb.InsertWAMEDIAITEM(zwamediaitem);
-                        this._whatsAppDb.UpdateWAMESSAGE(media_id, (long)message_id);
+                        this._whatsAppDb.UpdateWAMESSAGE(media_id, message_id);
                     }
                     this.TransferProgress?.Invoke(_totalprogress * _totalmessageprogress, (ms.Media != null) ? ms.Media.MediaName : ms.Text);
                 });
@@ -284,10 +282,8 @@ namespace calriVio.Service.WhatsApp.Merge
         private int? GetGroupMember(Dictionary<string, int> groupMembers, WAMessage ms)
         {
             int? num = new int?(groupMembers.ContainsKey(string.IsNullOrEmpty(ms.FromAccount) ? ms.ToAccount : ms.FromAccount) ? groupMembers[string.IsNullOrEmpty(ms.FromAccount) ? ms.ToAccount : ms.FromAccount] : 0);
-            int? result2 = num;
-            int num2 = 0;
             int? result;
-            if (result2.GetValueOrDefault() == num2 & result2 != null)
+            if (num.GetValueOrDefault() == 0 & num != null)
             {
                 result = default(int?);
             }
@@ -355,8 +351,7 @@ namespace calriVio.Service.WhatsApp.Merge
                         string sourcePath2 = string.IsNullOrEmpty(message.Media.iOSManifestPath) ? message.Media.MediaLocalPath : message.Media.iOSManifestPath;
                         if (!string.IsNullOrEmpty(sourcePath2))
                         {
-                            int num = allcount;
-                            allcount = num + 1;
+                            allcount++;
                         }
                     }
                 });
@@ -457,8 +452,7 @@ namespace calriVio.Service.WhatsApp.Merge
         {
             DateTime dateTime = new DateTime(2001, 1, 1).AddHours(TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours);
             TimeSpan t = createTime - dateTime;
-            int result = (int)t.TotalSeconds;
-            return (double)result;
+            return (int)t.TotalSeconds;
         }
 
         public string CreateManifestFileKey(string fileNameKeyStr)
