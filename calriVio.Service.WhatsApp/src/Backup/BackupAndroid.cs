@@ -160,13 +160,13 @@ namespace calriVio.Service.WhatsApp.Backup
 
         private void OnTransferProcess(int currentCount, int totalCOunt)
         {
-            double a = (double)currentCount / (double)totalCOunt;
-            a = Math.Round(a, 2);
-            a *= 100.0;
+            double percent = (double)currentCount / (double)totalCOunt;
+            percent = Math.Round(percent, 2);
+            percent *= 100.0;
             Action<double, int, int> processCountEvent = this.ProcessCountEvent;
             if (processCountEvent != null)
             {
-                processCountEvent(a, currentCount, totalCOunt);
+                processCountEvent(percent, currentCount, totalCOunt);
             }
         }
 

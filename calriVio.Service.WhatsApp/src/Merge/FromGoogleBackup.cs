@@ -553,10 +553,10 @@ namespace calriVio.Service.WhatsApp.Merge
                     // When Path.GetExtension fails or finds nothing, the text after the last dot
                     // is taken, unless it contains a separator. For "a.b/c" that gives no
                     // extension.
-                    int num = path.LastIndexOf(".");
-                    if (num > 0)
+                    int dotIndex = path.LastIndexOf(".");
+                    if (dotIndex > 0)
                     {
-                        result = path.Substring(num, path.Length - num);
+                        result = path.Substring(dotIndex, path.Length - dotIndex);
                         if (result.Contains("\\") || result.Contains("/"))
                         {
                             result = "";

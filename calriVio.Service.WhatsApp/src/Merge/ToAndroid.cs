@@ -428,17 +428,17 @@ namespace calriVio.Service.WhatsApp.Merge
                                 message.Media.AndroidToAndroidPath = message.Media.AndroidToAndroidPath.Replace("/storage/emulated/0/WhatsApp/", "");
                             }
                             //目标路径
-                            string sp2 = string.IsNullOrEmpty(message.Media.AndroidToAndroidPath) ? message.Media.MediaLocalPath : message.Media.AndroidToAndroidPath;
-                            if (string.IsNullOrEmpty(sp2))
+                            string targetRelativePath = string.IsNullOrEmpty(message.Media.AndroidToAndroidPath) ? message.Media.MediaLocalPath : message.Media.AndroidToAndroidPath;
+                            if (string.IsNullOrEmpty(targetRelativePath))
                             {
                                 return;
                             }
-                            if (sp2.StartsWith("\\") || sp2.StartsWith("/"))
+                            if (targetRelativePath.StartsWith("\\") || targetRelativePath.StartsWith("/"))
                             {
-                                sp2 = sp2.Substring(1);
+                                targetRelativePath = targetRelativePath.Substring(1);
                             }
 
-                            string tp = Path.Combine(_targetPath, sp2);
+                            string tp = Path.Combine(_targetPath, targetRelativePath);
                             // Paths that resolve outside _targetPath, for example through "..",
                             // are skipped without copying.
                             if (!IsUnderFolder(_targetPath, tp))

@@ -281,15 +281,15 @@ namespace calriVio.Service.WhatsApp.Merge
 
         private int? GetGroupMember(Dictionary<string, int> groupMembers, WAMessage ms)
         {
-            int? num = new int?(groupMembers.ContainsKey(string.IsNullOrEmpty(ms.FromAccount) ? ms.ToAccount : ms.FromAccount) ? groupMembers[string.IsNullOrEmpty(ms.FromAccount) ? ms.ToAccount : ms.FromAccount] : 0);
+            int? memberId = new int?(groupMembers.ContainsKey(string.IsNullOrEmpty(ms.FromAccount) ? ms.ToAccount : ms.FromAccount) ? groupMembers[string.IsNullOrEmpty(ms.FromAccount) ? ms.ToAccount : ms.FromAccount] : 0);
             int? result;
-            if (num.GetValueOrDefault() == 0 & num != null)
+            if (memberId.GetValueOrDefault() == 0 & memberId != null)
             {
                 result = default(int?);
             }
             else
             {
-                result = num;
+                result = memberId;
             }
             return result;
         }
@@ -348,8 +348,8 @@ namespace calriVio.Service.WhatsApp.Merge
                 {
                     if (message.Media != null)
                     {
-                        string sourcePath2 = string.IsNullOrEmpty(message.Media.iOSManifestPath) ? message.Media.MediaLocalPath : message.Media.iOSManifestPath;
-                        if (!string.IsNullOrEmpty(sourcePath2))
+                        string sourceMedia = string.IsNullOrEmpty(message.Media.iOSManifestPath) ? message.Media.MediaLocalPath : message.Media.iOSManifestPath;
+                        if (!string.IsNullOrEmpty(sourceMedia))
                         {
                             allcount++;
                         }
