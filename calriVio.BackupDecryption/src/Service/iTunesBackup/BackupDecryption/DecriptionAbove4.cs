@@ -66,13 +66,13 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                         // (little-endian) and the rest is the wrapped key. For example, a 44-byte
                         // ManifestKey gives the class from bytes 0..3 and a 40-byte wrapped key.
                         int len = mkey.Length - 4;
-                        var key1 = new byte[len];
-                        Array.Copy(mkey, 4, key1, 0, len);
+                        var wrappedKey = new byte[len];
+                        Array.Copy(mkey, 4, wrappedKey, 0, len);
 
-                        var key2 = new byte[4];
-                        Array.Copy(mkey, 0, key2, 0, key2.Length);
-                        int newClass = Utilities.BitConverterUtil.LittleEndianBitConverter.ToInt32(key2, 0);
-                        var key = kb.UnwrapKeyForClass(newClass, key1);
+                        var classBytes = new byte[4];
+                        Array.Copy(mkey, 0, classBytes, 0, classBytes.Length);
+                        int newClass = Utilities.BitConverterUtil.LittleEndianBitConverter.ToInt32(classBytes, 0);
+                        var key = kb.UnwrapKeyForClass(newClass, wrappedKey);
                         if (key == null || key.Length == 0)
                         {
                             return;
@@ -148,13 +148,13 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                     if (mkey != null && kb != null)
                     {
                         int len = mkey.Length - 4;
-                        var key1 = new byte[len];
-                        Array.Copy(mkey, 4, key1, 0, len);
+                        var wrappedKey = new byte[len];
+                        Array.Copy(mkey, 4, wrappedKey, 0, len);
 
-                        var key2 = new byte[4];
-                        Array.Copy(mkey, 0, key2, 0, key2.Length);
-                        int newClass = Utilities.BitConverterUtil.LittleEndianBitConverter.ToInt32(key2, 0);
-                        var key = kb.UnwrapKeyForClass(newClass, key1);
+                        var classBytes = new byte[4];
+                        Array.Copy(mkey, 0, classBytes, 0, classBytes.Length);
+                        int newClass = Utilities.BitConverterUtil.LittleEndianBitConverter.ToInt32(classBytes, 0);
+                        var key = kb.UnwrapKeyForClass(newClass, wrappedKey);
                         if (key == null || key.Length == 0)
                         {
                             return;
@@ -195,7 +195,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
             {                
                 return false;
             }
-            bool flag = false;          
+            bool verified = false;          
             if (string.IsNullOrEmpty(password))
             {
                 return false;
@@ -207,17 +207,17 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                 // can reuse or replace it. A key that opens the keybag is written back to the cache.
                 dKey = cacheConfig.GetKeyBag(backupFileDir, password);                
 
-                // When the cache reports that no recheck is needed, its verdict in flag is final:
+                // When the cache reports that no recheck is needed, its verdict in verified is final:
                 // a cached failure returns false without trying the keybag.
-                if (!cacheConfig.IsNeedReCheckPassword(backupFileDir, password, ref flag))
+                if (!cacheConfig.IsNeedReCheckPassword(backupFileDir, password, ref verified))
                 {
-                    if (!flag)
+                    if (!verified)
                     {
                         return false;
                     }
                 }
-                flag = kb.UnlockBackupKeybagWithPasscode(password, ref dKey);
-                if (flag)
+                verified = kb.UnlockBackupKeybagWithPasscode(password, ref dKey);
+                if (verified)
                 {
                     cacheConfig.SetKeyBag(backupFileDir, password, dKey, this);
                 }
@@ -225,9 +225,9 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
             catch (Exception)
             {
                 // Any exception during the cache lookup or the unlock counts as a wrong password.
-                flag = false;
+                verified = false;
             }
-            if (flag)
+            if (verified)
             {
                 ManifestCacheConfig.GetInstance().SetDescryption(backupFileDir, this);
                 this.password = password;
@@ -238,7 +238,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                 // earlier attempt succeeded.
                 this.password = "";
             }
-            return flag;
+            return verified;
         }        
 
         /// <summary>
@@ -789,9 +789,9 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                         // The first 4 bytes of Encryption_Key are dropped. The protection class
                         // comes from record.ProtectionClass, not from those bytes.
                         int len = record.Encryption_Key.Length - 4;
-                        byte[] key1 = new byte[len];
-                        Array.Copy(record.Encryption_Key, 4, key1, 0, len);
-                        byte[] key = kb.UnwrapKeyForClass(record.ProtectionClass, key1);
+                        byte[] wrappedKey = new byte[len];
+                        Array.Copy(record.Encryption_Key, 4, wrappedKey, 0, len);
+                        byte[] key = kb.UnwrapKeyForClass(record.ProtectionClass, wrappedKey);
 
                         if (key == null || key.Length == 0)
                         {
@@ -863,9 +863,9 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                     if (record.Encryption_Key != null && kb != null)
                     {
                         int len = record.Encryption_Key.Length - 4;
-                        byte[] key1 = new byte[len];
-                        Array.Copy(record.Encryption_Key, 4, key1, 0, len);
-                        byte[] key = kb.UnwrapKeyForClass(record.ProtectionClass, key1);
+                        byte[] wrappedKey = new byte[len];
+                        Array.Copy(record.Encryption_Key, 4, wrappedKey, 0, len);
+                        byte[] key = kb.UnwrapKeyForClass(record.ProtectionClass, wrappedKey);
 
                         if (key == null || key.Length == 0)
                         {

@@ -423,12 +423,12 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                 return null;
             byte[] KEY = (byte[])((Dictionary<string, object>)ClassKeys[persistent_class])["KEY"];
             byte[] PBKY = (byte[])((Dictionary<string, object>)ClassKeys[persistent_class])["PBKY"];
-            byte[] temp1 = new byte[32];
-            Array.Copy(persistent_key, 0, temp1, 0, 32);
+            byte[] otherPublicKey = new byte[32];
+            Array.Copy(persistent_key, 0, otherPublicKey, 0, 32);
             int lenght = persistent_key.Length - 32;
-            byte[] temp2 = new byte[lenght];
-            Array.Copy(persistent_key, 32, temp2, 0, lenght);
-            return Curve25519Unwrap(PBKY, KEY, temp1, temp2);
+            byte[] wrappedKey = new byte[lenght];
+            Array.Copy(persistent_key, 32, wrappedKey, 0, lenght);
+            return Curve25519Unwrap(PBKY, KEY, otherPublicKey, wrappedKey);
         }
 
         private byte[] AESUnwrap(byte[] kek, byte[] wrapped)
