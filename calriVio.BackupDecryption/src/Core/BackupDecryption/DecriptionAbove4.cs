@@ -155,7 +155,7 @@ namespace calriVio.Core.BackupDecryption
                             // 17, at most one AES block. Example: 48 decrypted bytes ending in
                             // five 0x05 bytes are truncated to 43.
                             byte dataPadding = decBytes[decBytes.Length - 1];
-                            int paddingNum = (int)dataPadding;
+                            int paddingNum = dataPadding;
                             if (decBytes.Length >= paddingNum + 1)
                             {
                                 byte[] paddingBytes = new byte[paddingNum];
@@ -1000,7 +1000,7 @@ namespace calriVio.Core.BackupDecryption
                             // be below 17 and every padding byte must equal it before the file is
                             // shortened.
                             byte dataPadding = decBytes[decBytes.Length - 1];
-                            int paddingNum = (int)dataPadding;
+                            int paddingNum = dataPadding;
                             if (decBytes.Length >= paddingNum + 1)
                             {
                                 byte[] paddingBytes = new byte[paddingNum];
@@ -1105,7 +1105,7 @@ namespace calriVio.Core.BackupDecryption
                             {
                                 // Padding is trimmed with the same rule as in ExtractSingleFile.
                                 byte dataPadding = decBytes[decBytes.Length - 1];
-                                int paddingNum = (int)dataPadding;
+                                int paddingNum = dataPadding;
                                 if (decBytes.Length >= paddingNum + 1)
                                 {
                                     byte[] paddingBytes = new byte[paddingNum];

@@ -825,7 +825,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                     if (cbc != null && decbytes != null && decbytes.Length != 0)
                     {
                         byte lastByte = decbytes[decbytes.Length - 1];
-                        int zeroPadcount = (int)lastByte;
+                        int zeroPadcount = lastByte;
                         if (decbytes.Length >= zeroPadcount + 1)
                         {
                             byte[] paddingBytes = new byte[zeroPadcount];
@@ -907,7 +907,7 @@ namespace calriVio.Service.iTunesBackup.BackupDecryption
                     if (cbc != null && decbytes != null && decbytes.Length != 0)
                     {
                         byte lastByte = decbytes[decbytes.Length - 1];
-                        int zeroPadcount = (int)lastByte;
+                        int zeroPadcount = lastByte;
                         if (decbytes.Length >= zeroPadcount + 1)
                         {
                             byte[] paddingBytes = new byte[zeroPadcount];
