@@ -314,7 +314,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Bookmark
         {
             var chars = boomark.Title.ToArray();
             var builder = new StringBuilder();
-            var temp = "";
+            var titleWord = "";
             int index = 0;
             for (int i = 0; i < chars.Length; i++)
             {
@@ -326,32 +326,32 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Bookmark
                     {
                         builder.Append(chars[i]);
                     }
-                    temp = builder.ToString();
-                    if (!string.IsNullOrEmpty(temp))
+                    titleWord = builder.ToString();
+                    if (!string.IsNullOrEmpty(titleWord))
                     {
                         builder.Clear();
                         _tarMessageDb.InsertBookMarkTitleWord(new bookmark_title_wordsModel
                         {
                             bookmark_id = boomark.RowId,
-                            word = temp,
+                            word = titleWord,
                             word_index = index++
                         });
-                        temp = "";
+                        titleWord = "";
                     }
                 }
                 else if (Checklanguage(chars[i]))//匹配到有序字符后. 将已存储的字符入库. 保存自身 
                 {
-                    temp = builder.ToString();
-                    if (!string.IsNullOrEmpty(temp))
+                    titleWord = builder.ToString();
+                    if (!string.IsNullOrEmpty(titleWord))
                     {
                         builder.Clear();
                         _tarMessageDb.InsertBookMarkTitleWord(new bookmark_title_wordsModel
                         {
                             bookmark_id = boomark.RowId,
-                            word = temp,
+                            word = titleWord,
                             word_index = index++
                         });
-                        temp = "";
+                        titleWord = "";
                     }
                     _tarMessageDb.InsertBookMarkTitleWord(new bookmark_title_wordsModel
                     {

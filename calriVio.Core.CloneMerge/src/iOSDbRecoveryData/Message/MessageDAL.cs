@@ -539,11 +539,11 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                         // RiginalData throws RuntimeBinderException, which
                         // InsertUniversalToDataBase catches. A RiginalData that is not an
                         // SMSChatModel is ignored, and this branch has no Duplicate check.
-                        dynamic data1 = data;
-                        var temp = data1.RiginalData;
-                        if (temp is SMSChatModel)
+                        dynamic dynamicData = data;
+                        var originalData = dynamicData.RiginalData;
+                        if (originalData is SMSChatModel)
                         {
-                            SMSChatModel chatItem = temp as SMSChatModel;
+                            SMSChatModel chatItem = originalData as SMSChatModel;
                             var existChat = exitchats.Find(p => p.guid.Equals(chatItem.ChatGuid));
                             long newChatID = 0;
                             if (existChat != null)

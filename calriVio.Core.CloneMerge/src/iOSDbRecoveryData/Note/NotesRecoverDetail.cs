@@ -299,7 +299,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
                 var mbFileRecord = CreateMBFileRecordObject(item, _noteDomainName);
                 if (mbFileRecord != null)
                 {
-                    var temp = Path.Combine(_targetDeviceDb.QueryBackupPath, mbFileRecord.key);
+                    var backupFilePath = Path.Combine(_targetDeviceDb.QueryBackupPath, mbFileRecord.key);
                     // fileBytes stays null when the path has no attas entry, its file path is
                     // empty or missing, or reading throws; all of these give the folder-style
                     // record below.
@@ -332,7 +332,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
 
                         // FileMode.Create overwrites any file already stored under this key, so
                         // existing content is replaced with the local copy.
-                        using (var mb = new FileStream(temp, FileMode.Create))
+                        using (var mb = new FileStream(backupFilePath, FileMode.Create))
                         {
                             mb.Write(fileBytes, 0, fileBytes.Length);
                         }
@@ -367,13 +367,13 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
             {
                 foreach (var mbFileRecord in needMovetemps)
                 {
-                    var temp = Path.Combine(_targetDeviceDb.QueryBackupPath, mbFileRecord.key);
-                    if (File.Exists(temp))
+                    var backupFilePath = Path.Combine(_targetDeviceDb.QueryBackupPath, mbFileRecord.key);
+                    if (File.Exists(backupFilePath))
                     {
                         // The hash is recomputed only when a file exists at backup/<key>; records
                         // without a file, such as the folder-style ones, keep whatever hash they
                         // carry.
-                        var headerBytes = ManifestExtractService.mbdb.UpdateMBDBContentFileInfo(temp, mbFileRecord);
+                        var headerBytes = ManifestExtractService.mbdb.UpdateMBDBContentFileInfo(backupFilePath, mbFileRecord);
                         if (mbFileRecord.DataHash != headerBytes)
                         {
                             mbFileRecord.DataHash = headerBytes;
@@ -513,10 +513,10 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
                 {
                     foreach (var mbFileRecord in needMovetemps)
                     {
-                        var temp = Path.Combine(_targetDeviceDb.QueryBackupPath, mbFileRecord.key);
-                        if (File.Exists(temp))
+                        var backupFilePath = Path.Combine(_targetDeviceDb.QueryBackupPath, mbFileRecord.key);
+                        if (File.Exists(backupFilePath))
                         {
-                            var headerBytes = ManifestExtractService.mbdb.UpdateMBDBContentFileInfo(temp, mbFileRecord);
+                            var headerBytes = ManifestExtractService.mbdb.UpdateMBDBContentFileInfo(backupFilePath, mbFileRecord);
                             if (mbFileRecord.DataHash != headerBytes)
                             {
                                 mbFileRecord.DataHash = headerBytes;
@@ -712,14 +712,14 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
                             var targetPath = Path.Combine(Path.Combine(_targetDeviceDb.QueryBackupPath, mbFileRecord.key.Substring(0, 2)), mbFileRecord.key);
 
                             //如果为文件类型，且有实体文件
-                            var temp = mbFileRecord.Mode & 61440;
+                            var fileType = mbFileRecord.Mode & 61440;
                             // The copy is always attempted, even when the target file exists. A
                             // failure counts only for file-type records (mode masked with 61440
                             // equal to 32768), so folder records fall through and can still be
                             // queued. -39, logged as lack of space, ends this path's remaining
                             // records, and other failures move on to the next record.
                             var rt = FileTool.CopyFile(sourcePath, targetPath);
-                            if (rt != 0 && temp == 32768)
+                            if (rt != 0 && fileType == 32768)
                             {
                                 if (rt == -39)
                                 {
@@ -891,10 +891,10 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
             {
                 foreach (var mbFileRecord in needMovetemps)
                 {
-                    var temp = Path.Combine(_targetDeviceDb.QueryBackupPath, mbFileRecord.key);
-                    if (File.Exists(temp))
+                    var backupFilePath = Path.Combine(_targetDeviceDb.QueryBackupPath, mbFileRecord.key);
+                    if (File.Exists(backupFilePath))
                     {
-                        var headerBytes = ManifestExtractService.mbdb.UpdateMBDBContentFileInfo(temp, mbFileRecord);
+                        var headerBytes = ManifestExtractService.mbdb.UpdateMBDBContentFileInfo(backupFilePath, mbFileRecord);
 
                         if (mbFileRecord.DataHash != headerBytes)
                         {
@@ -1018,11 +1018,11 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
                             //在mbdb里存在，但文件不存在的情况走copy文件操作。
                             var targetPath = Path.Combine(Path.Combine(_targetDeviceDb.QueryBackupPath, record.key.Substring(0, 2)), record.key);
 
-                            var temp = record.Mode & 61440;
+                            var fileType = record.Mode & 61440;
                             var rt = FileTool.CopyFile(sourcePath, targetPath);
                             // As in TransferAttachmentHightToHight, only failures on file-type
                             // records count, and -39 ends just this path's remaining records.
-                            if (rt != 0 && temp == 32768)
+                            if (rt != 0 && fileType == 32768)
                             {
                                 if (rt == -39)
                                 {
@@ -1202,13 +1202,13 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
             if (record.Path != newPath)
             {
                 string newKey = string.Format("{0}-{1}", record.Domain, newPath);
-                var temp = ManifestManage.Instence.CreateManifestFileKey(newKey).ToLower();
+                var newFileKey = ManifestManage.Instence.CreateManifestFileKey(newKey).ToLower();
 
                 // On an empty key the record is left untouched and false is returned, so callers
                 // skip the blob patch and don't queue the record.
-                if (!string.IsNullOrEmpty(temp))
+                if (!string.IsNullOrEmpty(newFileKey))
                 {
-                    record.key = temp;
+                    record.key = newFileKey;
                     record.Path = newPath;
                     record.PathBytes = System.Text.Encoding.UTF8.GetBytes(record.Path);
                     // PathByte1 stores the UTF-8 byte length cast to byte, so it equals the true
@@ -1432,8 +1432,8 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
                     var targetPath = "";
                     if (_targetDeviceDb.iOSVersion.Major >= 10)
                     {
-                        var temp = ManifestRootKey.Substring(0, 2);
-                        targetPath = Path.Combine(_targetDeviceDb.QueryBackupPath, temp);
+                        var keyFolder = ManifestRootKey.Substring(0, 2);
+                        targetPath = Path.Combine(_targetDeviceDb.QueryBackupPath, keyFolder);
                     }
                     else
                     {
@@ -1447,8 +1447,8 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
                         var sourcePath = "";
                         if (_sourceDeviceDb.iOSVersion.Major >= 10)
                         {
-                            var temp = ManifestRootKey.Substring(0, 2);
-                            sourcePath = Path.Combine(_sourceDeviceDb.QueryBackupPath, temp);
+                            var keyFolder = ManifestRootKey.Substring(0, 2);
+                            sourcePath = Path.Combine(_sourceDeviceDb.QueryBackupPath, keyFolder);
                         }
                         else
                         {
