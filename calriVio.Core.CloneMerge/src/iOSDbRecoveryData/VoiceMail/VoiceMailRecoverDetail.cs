@@ -501,7 +501,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
         {
             Dictionary<string, string> dic = _dataDal.attaDataDic;
             List<string> sourcePaths = new List<string>();
-            var dic2 = new Dictionary<string, string>();
+            var normalizedPaths = new Dictionary<string, string>();
             try
             {
                 foreach (var p in dic.Keys)
@@ -527,9 +527,9 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
                     }
                     // Two keys that normalise to the same path, such as "/a" and "a", make Add
                     // throw. The catch then returns null for the whole batch.
-                    dic2.Add(path, dic[p]);
+                    normalizedPaths.Add(path, dic[p]);
                 }
-                foreach (var p in dic2.Keys)
+                foreach (var p in normalizedPaths.Keys)
                 {
                     GetUniquePath(sourcePaths, p, true);
                 }
@@ -579,11 +579,11 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
                 if (!File.Exists(destFile))
                 {
                     byte[] fileData = null;
-                    // A path with no entry in dic2, or whose local file is missing or unreadable,
+                    // A path with no entry in normalizedPaths, or whose local file is missing or unreadable,
                     // ends up in the else branch below.
-                    if (dic2.ContainsKey(p))
+                    if (normalizedPaths.ContainsKey(p))
                     {
-                        string resoucePath = dic2[p];
+                        string resoucePath = normalizedPaths[p];
                         try
                         {
                             if (!string.IsNullOrEmpty(resoucePath) && File.Exists(resoucePath))
