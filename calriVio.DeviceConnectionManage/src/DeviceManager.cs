@@ -388,16 +388,16 @@ namespace calriVio.DeviceConnectionManage
             // gives false.
             ARDeviceInfo device = FindDeviceByDeviceIPAddressPort(iPAddressPort);
             if (device == null) return result;
-            var obj = device.soketManager as AndroidCore.Android.Interface.IWSOperate;
-            if (obj != null && !obj.IsConnected())
+            var wsOperate = device.soketManager as AndroidCore.Android.Interface.IWSOperate;
+            if (wsOperate != null && !wsOperate.IsConnected())
             {
-                obj.TryConnect(waitTime);
-                if (obj.IsConnected())
+                wsOperate.TryConnect(waitTime);
+                if (wsOperate.IsConnected())
                 {
                     result = true;
                 }
             }
-            else if (obj?.IsConnected() == true)
+            else if (wsOperate?.IsConnected() == true)
             {
                 result = true;
             }
@@ -419,11 +419,11 @@ namespace calriVio.DeviceConnectionManage
 
             if (device != null)
             {
-                var obj = device.soketManager as AndroidCore.Android.Interface.IWSOperate;
+                var wsOperate = device.soketManager as AndroidCore.Android.Interface.IWSOperate;
 
-                if (obj != null)
+                if (wsOperate != null)
                 {
-                    status = obj.IsSameNet(device.IPAddressPort);
+                    status = wsOperate.IsSameNet(device.IPAddressPort);
                 }
 
             }
