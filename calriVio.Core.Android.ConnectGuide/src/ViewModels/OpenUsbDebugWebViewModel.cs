@@ -226,11 +226,11 @@ namespace calriVio.Core.Android.ConnectGuide.ViewModels
 
                         // The entry for older Android versions has no steps. Its tip's command
                         // opens the feedback popup instead of a web page.
-                        var item1 = CreateProduct(type, GetResourceValue("Android_below5"), "",true);
-                        item1.DefaultImage = GetImageSourceValue("IMG_ConnectionGuide_Android_More");
-                        string @android_4 = GetResourceValue("ContactUs_Tip");
-                        item1.DefaultTip = calriVio.Utilities.WPF.UI.UITool.CreateClickTextBlock(android_4, GetBrushValue("Brush_Foreground_Explian"), GetResourceValue("ContactUs_ButtonTip"), GetResourceValue("ContactUs_ButtonTip"), new DelegateCommand(() => { this.OpenDialogWindow(PopupWindowType.FeedBack); }), "StyleCommonFontButton");
-                        brand.BrandTypes.Add(item1);
+                        var olderAndroid = CreateProduct(type, GetResourceValue("Android_below5"), "",true);
+                        olderAndroid.DefaultImage = GetImageSourceValue("IMG_ConnectionGuide_Android_More");
+                        string contactUsTip = GetResourceValue("ContactUs_Tip");
+                        olderAndroid.DefaultTip = calriVio.Utilities.WPF.UI.UITool.CreateClickTextBlock(contactUsTip, GetBrushValue("Brush_Foreground_Explian"), GetResourceValue("ContactUs_ButtonTip"), GetResourceValue("ContactUs_ButtonTip"), new DelegateCommand(() => { this.OpenDialogWindow(PopupWindowType.FeedBack); }), "StyleCommonFontButton");
+                        brand.BrandTypes.Add(olderAndroid);
                         break;                    
                     default:
                         // Every other brand gets one unnamed model whose steps are read as
