@@ -151,7 +151,7 @@ namespace calriVio.Social.iOS.WhatsApp.Merge
                 int copyResult = FileTool.CopyFile(sourceFilePath, targetFilePath, null);
                 // Breaking here leaves the later records uncopied, but the records gathered so far
                 // are still inserted below.
-                if (copyResult == -39)//将复制文件目的路径的上一级文件夹的文件复制失败
+                if (copyResult == FileTool.DiskFullError)//将复制文件目的路径的上一级文件夹的文件复制失败
                 {
                     break;
                 }

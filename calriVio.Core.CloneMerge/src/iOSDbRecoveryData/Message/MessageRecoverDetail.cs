@@ -273,7 +273,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                             int copyResult = FileTool.CopyFile(sourceBackupItemPath, targetBackupItemPath);
                             if (copyResult != 0)
                             {
-                                if (copyResult == -39)
+                                if (copyResult == FileTool.DiskFullError)
                                 {
                                     Trace.TraceInformation("TransferAttachmentLowToHight method.Copy message attache failed.disk space fill.");
                                     break;
@@ -372,7 +372,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                         int copyResult = FileTool.CopyFile(sourceBackupItemPath, targetBackupItemPath);
                         if (copyResult != 0)
                         {
-                            if (copyResult == -39)
+                            if (copyResult == FileTool.DiskFullError)
                             {
                                 Trace.TraceInformation("TransferAttachmentHightToLow method.Copy message attache failed.disk space fill.");
                                 break;
@@ -503,7 +503,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                         // copy with any other mode still queues the record.
                         if ((copyResult != 0) && (mode == 32768))
                         {
-                            if (copyResult == -39)
+                            if (copyResult == FileTool.DiskFullError)
                             {
                                 Trace.TraceInformation("TransferAttachmentHightToHight method.Copy message attache failed.disk space fill.");
                                 break;

@@ -194,7 +194,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
                             // failure skips just this path.
                             if (rt != 0)
                             {
-                                if (rt == -39)
+                                if (rt == FileTool.DiskFullError)
                                 {
                                     break;
                                 }
@@ -470,7 +470,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
                                 // records for this path; the outer loop goes on to the next path.
                                 if (rt != 0)
                                 {
-                                    if (rt == -39)
+                                    if (rt == FileTool.DiskFullError)
                                     {
 
                                         Trace.TraceWarning("not enough space to copy note attachment.");
@@ -721,7 +721,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
                             var rt = FileTool.CopyFile(sourcePath, targetPath);
                             if (rt != 0 && fileType == 32768)
                             {
-                                if (rt == -39)
+                                if (rt == FileTool.DiskFullError)
                                 {
                                     Trace.TraceWarning("not enough space to copy note attachment1.");
                                     break;
@@ -855,7 +855,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
                                     var rt = FileTool.CopyFile(sourcePath, targetFilePath);
                                     if (rt != 0)
                                     {
-                                        if (rt == -39)
+                                        if (rt == FileTool.DiskFullError)
                                         {
                                             break;
                                         }
@@ -1024,7 +1024,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
                             // records count, and -39 ends just this path's remaining records.
                             if (rt != 0 && fileType == 32768)
                             {
-                                if (rt == -39)
+                                if (rt == FileTool.DiskFullError)
                                 {
                                     Trace.TraceWarning("not enough space to copy note attachment1.");
                                     break;

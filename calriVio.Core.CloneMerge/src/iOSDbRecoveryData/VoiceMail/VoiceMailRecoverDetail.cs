@@ -118,7 +118,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
                         // key. The outer loop then moves on to the next key.
                         if (result != 0)
                         {
-                            if (result != -39) break;
+                            if (result != FileTool.DiskFullError) break;
                             // ERROR_DISK_FULL = -39,  磁盘满
                             Trace.TraceInformation("Copy voicemail attache failed.disk space fill.");
                             break;
@@ -240,7 +240,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
                     int result = FileTool.CopyFile(sourceFile, targetFile, null);
                     if (result != 0)
                     {
-                        if (result != -39) break;
+                        if (result != FileTool.DiskFullError) break;
                         // ERROR_DISK_FULL = -39,  磁盘满
                         Trace.TraceInformation("TransferAttachmentLowToHight method.Copy voicemail attache failed.disk space fill.");
                         break;
@@ -328,7 +328,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
                             var result = FileTool.CopyFile(sourceFile, targetFile, null);
                             if (result != 0)
                             {
-                                if (result != -39) break;
+                                if (result != FileTool.DiskFullError) break;
                                 Trace.TraceInformation("TransferAttachmentHightToLow method.Copy voicemail attache failed.disk space fill.");
                                 break;
                             }
@@ -440,7 +440,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.VoiceMail
                         var result = FileTool.CopyFile(sourceFile, targetFile, null);
                         if (result != 0)
                         {
-                            if (result != -39) break;
+                            if (result != FileTool.DiskFullError) break;
                             Trace.TraceInformation("TransferAttachmentHightToHight method.Copy voicemail attache failed.disk space fill.");
                             break;
                         }
