@@ -360,17 +360,17 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         }
 
         /// <summary>
-        /// arg1 is the Android backup result and arg2 is its folder. The merge pushes chats to the
+        /// success is the Android backup result and backupPath is its folder. The merge pushes chats to the
         /// target Android, then shows the import guide dialog. The guide's answer does not change
         /// the outcome: OK and cancel both finish as a success.
         /// </summary>
-        private void BackupAndroidTarget_CompleteEvent(bool arg1, string arg2)
+        private void BackupAndroidTarget_CompleteEvent(bool success, string backupPath)
         {
-            if (arg1)
+            if (success)
             {
                 var androidIP = androidDevice.GetPhoneIP(_transferParameter.TargetDeviceID);
                 var whatsApptransfer = new WhatsAppToAndroidTransfer(false, androidIP,
-                    _transferParameter.TargetNumber, sourceIOSBackupPath, arg2);
+                    _transferParameter.TargetNumber, sourceIOSBackupPath, backupPath);
                 whatsApptransfer.MergeProgress += WhatsAppToiOSTransfer_MergeProgress;
                 whatsApptransfer.CurrentStep += WhatsAppToAndroidTransfer_CurrentStep;
                 // StartTransfer runs synchronously on this callback's thread, so the guide dialog
@@ -503,15 +503,15 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         }
 
         /// <summary>
-        /// arg2 is the Android chat backup folder. The target iPhone object is created with Restore
+        /// backupPath is the Android chat backup folder. The target iPhone object is created with Restore
         /// as its type but started with Backup(). The folder it produces is what
         /// IOSBackupDevice_Completed merges into.
         /// </summary>
-        private void BackupAndroid_CompleteEvent(bool arg1, string arg2)
+        private void BackupAndroid_CompleteEvent(bool success, string backupPath)
         {
-            if (arg1)
+            if (success)
             {
-                _androidSouerceWhatsAppBackup = arg2;
+                _androidSouerceWhatsAppBackup = backupPath;
                 var targetPhone = ServiceLocator.Current.GetInstance<IAppleDeviceMonitor>().GetPhone(_transferParameter.TargetDeviceID);
                 // The target iPhone may have been unplugged during the Android backup. The monitor
                 // then returns null, and the flow stops with the backup-failure tip.
@@ -539,18 +539,18 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         }
 
         /// <summary>
-        /// arg1 drives the progress value. arg2 and arg3 are only written to the console.
+        /// progress sets the progress value. currentCount and totalCount are only written to the console.
         /// </summary>
-        private void BackupAndroid_ProcessCountEvent(double arg1, int arg2, int arg3)
+        private void BackupAndroid_ProcessCountEvent(double progress, int currentCount, int totalCount)
         {
             // The busy animation is dropped on the first progress report, so the bar takes over
             // from the indeterminate state.
             IsWaittingAnimation = false;
-            _currentStep.ProcessValue = arg1;
-            TransferProgress = arg1;
-            Console.WriteLine("=====Android=========" + arg1 + "=============");
-            Console.WriteLine("=====Android=========" + arg2 + "=============");
-            Console.WriteLine("=====Android=========" + arg3 + "=============");
+            _currentStep.ProcessValue = progress;
+            TransferProgress = progress;
+            Console.WriteLine("=====Android=========" + progress + "=============");
+            Console.WriteLine("=====Android=========" + currentCount + "=============");
+            Console.WriteLine("=====Android=========" + totalCount + "=============");
         }
 
         /// <summary>
@@ -630,11 +630,11 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             TransferProgress = obj;
         }
 
-        private void WhatsAppToiOSTransfer_MergeProgress(double arg1, string arg2)
+        private void WhatsAppToiOSTransfer_MergeProgress(double progress, string currentItem)
         {
             IsWaittingAnimation = false;
-            _currentStep.ProcessValue = arg1;
-            TransferProgress = arg1;
+            _currentStep.ProcessValue = progress;
+            TransferProgress = progress;
         }
      
         #endregion
@@ -645,11 +645,11 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         /// and the merge runs on the target. Note that this chain never announces
         /// BackupDevice, so the first step marker changes only when the target backup begins.
         /// </summary>
-        private void BackupSourceAndroid_WA_CompleteEvent(bool arg1, string arg2)
+        private void BackupSourceAndroid_WA_CompleteEvent(bool success, string backupPath)
         {
-            if (arg1)
+            if (success)
             {
-                SourceAndroidBackuppath = arg2;
+                SourceAndroidBackuppath = backupPath;
                 string androidIP = androidDevice.GetPhoneIP(_transferParameter.TargetDeviceID);
                 string targetPath = Path.Combine(ApplicationTool.GetApplicationCachePath(), Guid.NewGuid().ToString());
                 BackupAndroid backup = new BackupAndroid(androidIP, targetPath);
@@ -664,14 +664,14 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             }
         }
 
-        private void BackupTargetAndroid_WA_CompleteEvent(bool arg1, string arg2)
+        private void BackupTargetAndroid_WA_CompleteEvent(bool success, string backupPath)
         {
-            if (arg1)
+            if (success)
             {
                 var androidIP = androidDevice.GetPhoneIP(_transferParameter.TargetDeviceID);
                 // The true flag marks the Android source case for the Android merge. The
                 // iOS-to-Android path passes false with an iPhone backup path.
-                var whatApp_AndroidTOAndroid = new WhatsAppToAndroidTransfer(true, androidIP, _transferParameter.TargetNumber, SourceAndroidBackuppath, arg2);
+                var whatApp_AndroidTOAndroid = new WhatsAppToAndroidTransfer(true, androidIP, _transferParameter.TargetNumber, SourceAndroidBackuppath, backupPath);
                 whatApp_AndroidTOAndroid.MergeProgress += WhatsAppToAndroidTransfer_MergeProgress;
                 whatApp_AndroidTOAndroid.CurrentStep += WhatsAppToAndroidTransfer_CurrentStep1;
                 // Success is set before the guide dialog opens. The dialog's answer leaves it true
@@ -722,31 +722,31 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             _IAppDataTransfer_StepEvent(obj);
         }
 
-        private void WhatsAppToAndroidTransfer_MergeProgress(double arg1, string arg2)
+        private void WhatsAppToAndroidTransfer_MergeProgress(double progress, string currentItem)
         {
             IsWaittingAnimation = false;
-            _currentStep.ProcessValue = arg1;
-            TransferProgress = arg1;
-            Console.WriteLine("==============数据插入目标安卓进度" + arg1 + "%=============");
+            _currentStep.ProcessValue = progress;
+            TransferProgress = progress;
+            Console.WriteLine("==============数据插入目标安卓进度" + progress + "%=============");
 
         }
 
-        private void BackupTargetAndroid_WA_ProcessCountEvent(double arg1, int arg2, int arg3)
+        private void BackupTargetAndroid_WA_ProcessCountEvent(double progress, int currentCount, int totalCount)
         {
             IsWaittingAnimation = false;
-            _currentStep.ProcessValue = arg1;
-            TransferProgress = arg1;
-            Console.WriteLine("==============备份目标安卓进度" + arg1 + "%=============");
+            _currentStep.ProcessValue = progress;
+            TransferProgress = progress;
+            Console.WriteLine("==============备份目标安卓进度" + progress + "%=============");
 
 
         }
 
-        private void BackupSourceAndroid_WA_ProcessCountEvent(double arg1, int arg2, int arg3)
+        private void BackupSourceAndroid_WA_ProcessCountEvent(double progress, int currentCount, int totalCount)
         {
             IsWaittingAnimation = false;
-            _currentStep.ProcessValue = arg1;
-            TransferProgress = arg1;
-            Console.WriteLine("==============备份源安卓进度" + arg1 + "%=============");
+            _currentStep.ProcessValue = progress;
+            TransferProgress = progress;
+            Console.WriteLine("==============备份源安卓进度" + progress + "%=============");
 
         }
 
