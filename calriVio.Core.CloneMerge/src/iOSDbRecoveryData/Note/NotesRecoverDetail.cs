@@ -1071,7 +1071,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
         {
             if (mbFileRecord.Path.Contains("/Previews/"))
             {
-                var flag = false;
+                var keepPath = false;
                 string stemp = Path.GetFileNameWithoutExtension(mbFileRecord.Path);
                 var index = stemp.LastIndexOf("-");
                 if (index > 0)
@@ -1081,12 +1081,12 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Note
                     {
                         if (index < 2)
                         {
-                            flag = true;
+                            keepPath = true;
                         }
                     }
                 }
 
-                if (!flag && _targetDeviceDb.iOSVersion.Major >= 13)
+                if (!keepPath && _targetDeviceDb.iOSVersion.Major >= 13)
                 {
                     var oldPath = mbFileRecord.Path;
                     var extension = Path.GetExtension(mbFileRecord.Path);
