@@ -70,7 +70,7 @@ namespace PhoneTrans.Query.iTunes.Utilities
                     folderPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile);
                 }catch(Exception ex)
                 {
-                    Trace.TraceInformation("system special folder error:" + ex.Message.ToString());
+                    Trace.TraceInformation("system special folder error:" + ex.Message);
                 }
                 itunesPath = Path.Combine(folderPath, "Music\\iTunes\\iTunes Library.itl");
                 if (!File.Exists(itunesPath))
@@ -273,7 +273,7 @@ namespace PhoneTrans.Query.iTunes.Utilities
             }
             catch(Exception ex)
             {
-                Trace.TraceInformation("get system specialFolder error:" + ex.Message.ToString());
+                Trace.TraceInformation("get system specialFolder error:" + ex.Message);
             }
             Trace.TraceInformation($"Music Path: {path}");
             if (string.IsNullOrEmpty(path))

@@ -819,7 +819,7 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
                     throw new IOException("Looks complicated...");
                 case 2:
                     {
-                        String track_name = ((Track)source).Name != null ? ((Track)source).Name.ToString() : "";
+                        String track_name = ((Track)source).Name != null ? ((Track)source).Name : "";
 
                         GetHOHMData(ref hohm, htStr, length, recordLength, flag, track_name);
 
@@ -924,7 +924,7 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
                     break;
                 case 100:
                     {
-                        string name = ((Playlist)source).Name != null ? ((Playlist)source).Name.ToString() : "";
+                        string name = ((Playlist)source).Name != null ? ((Playlist)source).Name : "";
                         GetHOHMData(ref hohm, htStr, length, recordLength, flag, name);
                     }
                     break;

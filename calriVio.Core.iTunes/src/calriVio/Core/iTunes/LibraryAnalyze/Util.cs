@@ -78,7 +78,7 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
 			}
 			catch (Exception e)
 			{
-				throw new Exception(e.Message.ToString());
+				throw new Exception(e.Message);
 			}
 		}
 

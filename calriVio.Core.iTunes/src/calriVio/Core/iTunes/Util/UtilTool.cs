@@ -85,7 +85,7 @@ namespace calriVio.Core.iTunes.Util
             }
             catch(Exception e)
             {
-                Trace.TraceInformation("get system specialFolder error:" + e.Message.ToString());
+                Trace.TraceInformation("get system specialFolder error:" + e.Message);
             }
                     
             System.Diagnostics.Trace.TraceInformation(String.Format("Music Path: {0}", foldpath));
@@ -157,7 +157,7 @@ namespace calriVio.Core.iTunes.Util
                 }
                 catch (Exception e)
                 {
-                    Trace.TraceInformation("system special folder error:" + e.Message.ToString());
+                    Trace.TraceInformation("system special folder error:" + e.Message);
                 }
 
                 // This third candidate is returned whether or not the file exists.
@@ -522,7 +522,7 @@ namespace calriVio.Core.iTunes.Util
             {
                 // if the process name equals to the process we want to kill,
                 // try to kill it
-                if (proc.ProcessName.ToString().ToLower() == ProcesssName.ToLower())
+                if (proc.ProcessName.ToLower() == ProcesssName.ToLower())
                 {
                     proc.Kill();
                 }
@@ -540,7 +540,7 @@ namespace calriVio.Core.iTunes.Util
 
             // Same case-insensitive name match as KillProc; the query itself is never null, so the
             // result depends only on the count.
-            var p = from proc in System.Diagnostics.Process.GetProcesses() where proc.ProcessName.ToString().ToLower() == ProcesssName.ToLower() select proc;
+            var p = from proc in System.Diagnostics.Process.GetProcesses() where proc.ProcessName.ToLower() == ProcesssName.ToLower() select proc;
 
             if (p != null)
             {
