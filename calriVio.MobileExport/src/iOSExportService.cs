@@ -153,7 +153,7 @@ namespace calriVio.MobileExport
             // 2000000-byte total reports 25.
             this._downloadedSize += byteCopy;
             if (this._totalSize > 0)
-                DownloadingPrgressEvent?.Invoke(this, new DownloadingInfoEventArgs { Progress = Math.Round((double) ((this._downloadedSize / this._totalSize) * 100.0), 2) });
+                DownloadingPrgressEvent?.Invoke(this, new DownloadingInfoEventArgs { Progress = Math.Round((this._downloadedSize / this._totalSize) * 100.0, 2) });
         }
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace calriVio.MobileExport
         {
             this._downloadedSize += byteCopy;
             if (this._totalSize > 0)
-                DownloadingPrgressEvent?.Invoke(this, new DownloadingInfoEventArgs { Progress = Math.Round((double) ((this._downloadedSize / this._totalSize) * 100.0), 2) });
+                DownloadingPrgressEvent?.Invoke(this, new DownloadingInfoEventArgs { Progress = Math.Round((this._downloadedSize / this._totalSize) * 100.0, 2) });
         }
 
         /// <summary>

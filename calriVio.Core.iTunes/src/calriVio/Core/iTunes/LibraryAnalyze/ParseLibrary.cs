@@ -552,7 +552,7 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
 
             byte[] totallen_bt = Util.GetBytes((int)totallen, 4);
 
-            byte[] hohmCount_bt = Util.GetBytes((int)hohmCount, 4);
+            byte[] hohmCount_bt = Util.GetBytes(hohmCount, 4);
             htimAllMSM.Write(totallen_bt, 0, totallen_bt.Length);
 
             htimAllMSM.Write(hohmCount_bt, 0, hohmCount_bt.Length);
@@ -562,7 +562,7 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
             byte[] trackidByt = Util.GetBytes(track.Trackid, 4);
             htimAllMSM.Write(trackidByt, 0, trackidByt.Length);
 
-            byte[] sourceidByt = Util.GetBytes((int)1, 4);
+            byte[] sourceidByt = Util.GetBytes(1, 4);
 
             htimAllMSM.Write(sourceidByt, 0, sourceidByt.Length);
 
