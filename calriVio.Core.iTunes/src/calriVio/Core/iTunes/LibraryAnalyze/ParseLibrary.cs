@@ -1985,8 +1985,7 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
 
             skip50 = reader.ReadBytes(skip50.Length);
 
-            string itemName = ToString(skip50, encodingFlag, isMustReverse);
-            return itemName;
+            return ToString(skip50, encodingFlag, isMustReverse);
 
 
 
