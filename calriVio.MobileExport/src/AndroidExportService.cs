@@ -90,7 +90,7 @@ namespace calriVio.MobileExport
             {
                 // Two slots, so the loop's WaitOne blocks whenever two downloads are already
                 // running.
-                Semaphore concurrencyLock = new Semaphore(2, 2);
+                Semaphore concurrencyLock = new Semaphore(ConcurrenNumber, ConcurrenNumber);
                 int downloadCount = 0;
                 int success = 0;
                 int totalCount = files.Count;
