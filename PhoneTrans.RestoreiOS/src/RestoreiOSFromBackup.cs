@@ -587,7 +587,7 @@ namespace PhoneTrans.RestoreiOS
                         }
                         writeMutex.Release();
                         Interlocked.Increment(ref mediaCounter);
-                    }, "PrepareBackupMedia(" + item.Key.ToString() + ")", isAbromal: true, error: (err) => {
+                    }, "PrepareBackupMedia(" + item.Key.ToString() + ")", isBackground: true, error: (err) => {
                         writeMutex.Release();
                         Interlocked.Increment(ref mediaCounter);
                     });
@@ -623,7 +623,7 @@ namespace PhoneTrans.RestoreiOS
                     targetMedia = mediaPath;
                     isDeviceMediaPrepareCompleted = true;
                 }
-            }, "PrepareBackupMedia",isAbromal:true , error: (err) => {
+            }, "PrepareBackupMedia",isBackground:true , error: (err) => {
                 // The error path still raises the flag, so SyncMedia stops waiting. The media
                 // dictionary stays as it was.
                 if (isSourceBackup)

@@ -106,7 +106,7 @@ namespace calriVio.Utilities.ThreadInvoke
             InvokeByThread(action, null, true, error);
         }
 
-        public static void InvokeByThread(Action action, string threadName = null, bool isAbromal = true, Action<string> error = null, Action<bool> callback = null)
+        public static void InvokeByThread(Action action, string threadName = null, bool isBackground = true, Action<string> error = null, Action<bool> callback = null)
         {
             // Unlike the other methods, a null action is not rejected here; it fails inside the
             // try and is logged.
@@ -135,7 +135,7 @@ namespace calriVio.Utilities.ThreadInvoke
                 thread.Name = threadName;
             }
             // Background threads do not keep the process alive on exit.
-            thread.IsBackground = isAbromal;
+            thread.IsBackground = isBackground;
             thread.Start();
         }
     }
