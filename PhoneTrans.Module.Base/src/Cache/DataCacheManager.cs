@@ -120,20 +120,20 @@ namespace PhoneTrans.Module.Base.Cache
         /// Every category is checked rather than stopping at the first miss, so each cached one is
         /// replayed even when a load follows. Example: requesting Contact and Photo with only
         /// Contact cached raises LoadDataEvent for Contact and then loads the whole device, which
-        /// raises Contact again as it is restored. An empty list leaves flag true and reports
+        /// raises Contact again as it is restored. An empty list leaves allCached true and reports
         /// completion at once.
         /// </summary>
         public void LoadData(string serialNumber, List<MenuItemCategory> menuItemCategorys)
         {
-            bool flag = true;
+            bool allCached = true;
             foreach (var item in menuItemCategorys)
             {
                 if (!ReadFromCache(item, serialNumber))
                 {
-                    flag = false;
+                    allCached = false;
                 }
             }
-            if (flag)
+            if (allCached)
             {
                 LoadDataCompleteEvent?.Invoke(this, new LoadDataCompleteEventArgs { SerialNumber = serialNumber });
                 return;

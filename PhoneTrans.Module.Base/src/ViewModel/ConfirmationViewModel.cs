@@ -286,10 +286,10 @@ namespace PhoneTrans.Module.Base.ViewModel
             // For a TextBlock description, each Button hosted in an InlineUIContainer that has a
             // Command also gets a Click handler that closes the dialog with false, so pressing an
             // embedded link both runs its command and dismisses the popup.
-            var textBlock1 = ConfirmDescrption as System.Windows.Controls.TextBlock;
-            if(textBlock1 != null && textBlock1.Inlines.Count>0)
+            var descriptionBlock = ConfirmDescrption as System.Windows.Controls.TextBlock;
+            if(descriptionBlock != null && descriptionBlock.Inlines.Count>0)
             {
-                foreach(var inline in textBlock1.Inlines)
+                foreach(var inline in descriptionBlock.Inlines)
                 {
                     inline.GetType();
                     var container = inline as InlineUIContainer;

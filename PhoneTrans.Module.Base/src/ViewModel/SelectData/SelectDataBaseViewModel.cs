@@ -418,15 +418,15 @@ namespace PhoneTrans.Module.Base.ViewModel.SelectData
                 {
                     case MenuItemCategory.Calendar:
                         service = new CalendarService(parameters.TargetNumber);
-                        var s11 = GetResourceValue("BackupData_Calendar");
+                        var calendarName = GetResourceValue("BackupData_Calendar");
                         break;
                     case MenuItemCategory.Contacts:
                         service = new ContactService(parameters.TargetNumber);
-                        var s12 = GetResourceValue("BackupData_Contacts");
+                        var contactsName = GetResourceValue("BackupData_Contacts");
                         break;
                     case MenuItemCategory.Bookmarks:
                         service = new BookmarkService(parameters.TargetNumber);
-                        var s13 = GetResourceValue("BackupData_Bookmarks");
+                        var bookmarksName = GetResourceValue("BackupData_Bookmarks");
                         break;
                     default:
                         break;
