@@ -286,7 +286,7 @@ namespace calriVio.Core.iTunes.Entity
                 {
                     temppath += @"\";
                 }
-                string temppath2 = Path.Combine(temppath, "AppMetadata");
+                string metadataFolder = Path.Combine(temppath, "AppMetadata");
                 string getFile = "";
                 // i is a status flag. It stays 0 unless extraction throws; then it becomes -1 and
                 // the method returns after tracing.
@@ -296,7 +296,7 @@ namespace calriVio.Core.iTunes.Entity
                     // Only the iTunesMetadata.plist entry is extracted into the AppMetadata
                     // folder. The returned path is what the rest of the method reads and later
                     // deletes.
-                    getFile = ZipClass.UnZipExtractMetadata(_location, @"iTunesMetadata.plist", temppath2, "");
+                    getFile = ZipClass.UnZipExtractMetadata(_location, @"iTunesMetadata.plist", metadataFolder, "");
                 }
                 catch (Exception ex)
                 {

@@ -292,22 +292,22 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
 
                    // All hptm items are joined once, and the same bytes are appended to every
                    // patched playlist.
-                   MemoryStream sum_hataim = new MemoryStream();
-                   foreach (var temp_hatam in hptmMSMlst)
+                   MemoryStream allHptmItems = new MemoryStream();
+                   foreach (var hptmItem in hptmMSMlst)
                    {
-                       sum_hataim.Write(temp_hatam.ToArray(), 0, (int)temp_hatam.Length);
+                       allHptmItems.Write(hptmItem.ToArray(), 0, (int)hptmItem.Length);
                    }
 
-                   // Each patched hpim header gains tlght in its +8 field and tlgt in its +16
-                   // field. For two new tracks that is 2 * 76 = 152 bytes and 2 items.
-                   int tlght = (int)sum_hataim.Length;
-                   int tlgt = hptmMSMlst.Count;
-                   int new_second_category_htimStartPosLength = tlght;
-                   int new_second_category_htimCount = tlgt;
-                   int new_third_category_htimStartPosLength = tlght;
-                   int new_third_category_htimCount = tlgt;
-                   int new_fourth_category_htimStartPosLength = tlght;
-                   int new_fourth_category_htimCount = tlgt;
+                   // Each patched hpim header gains hptmItemsLength in its +8 field and hptmItemCount in its
+                   // +16 field. For two new tracks that is 2 * 76 = 152 bytes and 2 items.
+                   int hptmItemsLength = (int)allHptmItems.Length;
+                   int hptmItemCount = hptmMSMlst.Count;
+                   int new_second_category_htimStartPosLength = hptmItemsLength;
+                   int new_second_category_htimCount = hptmItemCount;
+                   int new_third_category_htimStartPosLength = hptmItemsLength;
+                   int new_third_category_htimCount = hptmItemCount;
+                   int new_fourth_category_htimStartPosLength = hptmItemsLength;
+                   int new_fourth_category_htimCount = hptmItemCount;
                    // The +8 and +16 ints of the kind-0 hpim are read from secondBytes, at the hpim
                    // origin minus where secondBytes starts. This part is not wrapped in try, so
                    // when that playlist was not found the index is negative and the method throws.
@@ -442,17 +442,17 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
                    if (secondBytes.Length != 0)
                    {
                        data.Write(secondBytes, 0, secondBytes.Length);
-                       data.Write(sum_hataim.ToArray(), 0, (int)sum_hataim.Length);
+                       data.Write(allHptmItems.ToArray(), 0, (int)allHptmItems.Length);
                    }
                    if (fourthBytes.Length != 0)
                    {
                        data.Write(fourthBytes, 0, fourthBytes.Length);
-                       data.Write(sum_hataim.ToArray(), 0, (int)sum_hataim.Length);
+                       data.Write(allHptmItems.ToArray(), 0, (int)allHptmItems.Length);
                    }
                    if (thirdBytes.Length != 0)
                    {
                        data.Write(thirdBytes, 0, thirdBytes.Length);
-                       data.Write(sum_hataim.ToArray(), 0, (int)sum_hataim.Length);
+                       data.Write(allHptmItems.ToArray(), 0, (int)allHptmItems.Length);
                    }
                 
                    if (fifthBytes.Length != 0)
@@ -1978,14 +1978,14 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
       
             int encodingFlag = Util.ToInt32(reader.ReadBytes(4), 0, isMustReverse);
 
-            int skipByte8 = Util.ToInt32(reader.ReadBytes(4), 0, isMustReverse);
+            int stringLength = Util.ToInt32(reader.ReadBytes(4), 0, isMustReverse);
             expectZeroBytes(reader, 8, " in HOHM block");
 
-            byte[] skip50 = new byte[boundedCount(reader, skipByte8)];
+            byte[] stringBytes = new byte[boundedCount(reader, stringLength)];
 
-            skip50 = reader.ReadBytes(skip50.Length);
+            stringBytes = reader.ReadBytes(stringBytes.Length);
 
-            return ToString(skip50, encodingFlag, isMustReverse);
+            return ToString(stringBytes, encodingFlag, isMustReverse);
 
 
 
