@@ -256,8 +256,8 @@ namespace PhoneTrans.Query.iTunes.Data
             {
                 WatchFiles(false);
                 WatchFiles(true);
-                var cilpCom = new PlaylistCOM();
-                var result = cilpCom.DeletePlaylist(playlistName);
+                var playlistCom = new PlaylistCOM();
+                var result = playlistCom.DeletePlaylist(playlistName);
                 isAcceped = true;
             }
             return isAcceped;
