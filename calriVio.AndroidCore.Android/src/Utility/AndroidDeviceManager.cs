@@ -140,20 +140,20 @@ namespace calriVio.AndroidCore.Android.Utility
                 {
                     return;
                 }
-                int num = -1;
-                string text = aRDeviceInfo.SerialNumber.ToLower();
+                int index = -1;
+                string serial = aRDeviceInfo.SerialNumber.ToLower();
                 for (int i = 0; i < ConnectedDevices.Count; i++)
                 {
-                    string text2 = ((ConnectedDevices[i].SerialNumber != null) ? ConnectedDevices[i].SerialNumber.ToLower() : "");
-                    if (text2 == text)
+                    string entrySerial = ((ConnectedDevices[i].SerialNumber != null) ? ConnectedDevices[i].SerialNumber.ToLower() : "");
+                    if (entrySerial == serial)
                     {
-                        num = i;
+                        index = i;
                         break;
                     }
                 }
-                if (num > -1 && num < ConnectedDevices.Count)
+                if (index > -1 && index < ConnectedDevices.Count)
                 {
-                    ConnectedDevices.RemoveAt(num);
+                    ConnectedDevices.RemoveAt(index);
                 }
             }
             catch (Exception ex)
@@ -174,24 +174,24 @@ namespace calriVio.AndroidCore.Android.Utility
                 {
                     return;
                 }
-                int num = -1;
-                string text = aRDeviceInfo.ServiceId.ToLower();
+                int index = -1;
+                string serviceId = aRDeviceInfo.ServiceId.ToLower();
                 for (int i = 0; i < ConnectedDevices.Count; i++)
                 {
-                    string text2 = ((ConnectedDevices[i].SerialNumber != null) ? ConnectedDevices[i].SerialNumber.ToLower() : "");
-                    string text3 = ((ConnectedDevices[i].ServiceId != null) ? ConnectedDevices[i].ServiceId.ToLower() : "");
+                    string entrySerial = ((ConnectedDevices[i].SerialNumber != null) ? ConnectedDevices[i].SerialNumber.ToLower() : "");
+                    string entryServiceId = ((ConnectedDevices[i].ServiceId != null) ? ConnectedDevices[i].ServiceId.ToLower() : "");
                     // Both keys of the entry must equal the given ServiceId. An entry with serial
                     // "abc" and service id "ABC" is removed for service id "abc", while one with
                     // serial "xyz" and service id "abc" stays.
-                    if (text2 == text && text3 == text)
+                    if (entrySerial == serviceId && entryServiceId == serviceId)
                     {
-                        num = i;
+                        index = i;
                         break;
                     }
                 }
-                if (num > -1 && num < ConnectedDevices.Count)
+                if (index > -1 && index < ConnectedDevices.Count)
                 {
-                    ConnectedDevices.RemoveAt(num);
+                    ConnectedDevices.RemoveAt(index);
                 }
             }
             catch (Exception)
@@ -215,9 +215,9 @@ namespace calriVio.AndroidCore.Android.Utility
             {
                 for (int i = 0; i < ConnectedDevices.Count; i++)
                 {
-                    string text = ((ConnectedDevices[i].SerialNumber != null) ? ConnectedDevices[i].SerialNumber.ToLower() : "");
-                    string text2 = ((ConnectedDevices[i].ServiceId != null) ? ConnectedDevices[i].ServiceId.ToLower() : "");
-                    if (text == serialNumber.ToLower() || text2 == serialNumber.ToLower())
+                    string entrySerial = ((ConnectedDevices[i].SerialNumber != null) ? ConnectedDevices[i].SerialNumber.ToLower() : "");
+                    string entryServiceId = ((ConnectedDevices[i].ServiceId != null) ? ConnectedDevices[i].ServiceId.ToLower() : "");
+                    if (entrySerial == serialNumber.ToLower() || entryServiceId == serialNumber.ToLower())
                     {
                         result = ConnectedDevices[i];
                         break;
@@ -245,8 +245,8 @@ namespace calriVio.AndroidCore.Android.Utility
             {
                 for (int i = 0; i < ConnectedDevices.Count; i++)
                 {
-                    string text = ((ConnectedDevices[i].ServiceId != null) ? ConnectedDevices[i].ServiceId.ToLower() : "");
-                    if (text == serviceId.ToLower())
+                    string entryServiceId = ((ConnectedDevices[i].ServiceId != null) ? ConnectedDevices[i].ServiceId.ToLower() : "");
+                    if (entryServiceId == serviceId.ToLower())
                     {
                         result = ConnectedDevices[i];
                         break;
@@ -276,16 +276,16 @@ namespace calriVio.AndroidCore.Android.Utility
             {
                 for (int i = 0; i < ConnectedDevices.Count; i++)
                 {
-                    string text = ((ConnectedDevices[i].IPAddressPort != null) ? ConnectedDevices[i].IPAddressPort.ToLower() : "");
-                    if (text.Length == 0)
+                    string entryAddress = ((ConnectedDevices[i].IPAddressPort != null) ? ConnectedDevices[i].IPAddressPort.ToLower() : "");
+                    if (entryAddress.Length == 0)
                     {
                         continue;
                     }
-                    text = text.Substring(0, text.Length - 1);
+                    entryAddress = entryAddress.Substring(0, entryAddress.Length - 1);
                     // The argument is non-empty thanks to the guard above, so cutting one
                     // character from it cannot throw.
-                    string text2 = iPAddressPort.ToLower().Substring(0, iPAddressPort.Length - 1);
-                    if (text == text2)
+                    string address = iPAddressPort.ToLower().Substring(0, iPAddressPort.Length - 1);
+                    if (entryAddress == address)
                     {
                         result = ConnectedDevices[i];
                         break;
@@ -370,21 +370,21 @@ namespace calriVio.AndroidCore.Android.Utility
                 {
                     return;
                 }
-                int num = -1;
-                string text = deviceId.ToLower();
+                int index = -1;
+                string id = deviceId.ToLower();
                 for (int i = 0; i < ConnectedDevices.Count; i++)
                 {
-                    string text2 = ((ConnectedDevices[i].ServiceId != null) ? ConnectedDevices[i].ServiceId.ToLower() : "");
-                    string text3 = ((ConnectedDevices[i].SerialNumber != null) ? ConnectedDevices[i].SerialNumber.ToLower() : "");
-                    if (text3 == text && text2 == text)
+                    string entryServiceId = ((ConnectedDevices[i].ServiceId != null) ? ConnectedDevices[i].ServiceId.ToLower() : "");
+                    string entrySerial = ((ConnectedDevices[i].SerialNumber != null) ? ConnectedDevices[i].SerialNumber.ToLower() : "");
+                    if (entrySerial == id && entryServiceId == id)
                     {
-                        num = i;
+                        index = i;
                         break;
                     }
                 }
-                if (num > -1 && num < ConnectedDevices.Count)
+                if (index > -1 && index < ConnectedDevices.Count)
                 {
-                    ConnectedDevices.RemoveAt(num);
+                    ConnectedDevices.RemoveAt(index);
                 }
             }
             catch (Exception ex)
@@ -459,21 +459,21 @@ namespace calriVio.AndroidCore.Android.Utility
             try
             {
                 IWSOperate iWSOperate = deviceInfo.soketManager as IWSOperate;
-                string text = "";
+                string address = "";
                 if (iWSOperate != null && type == 1)
                 {
-                    text = iWSOperate.GetWebSocketIPAddressPort();
+                    address = iWSOperate.GetWebSocketIPAddressPort();
                 }
                 else if (type == 2)
                 {
-                    text = deviceInfo.IPAddressPort;
+                    address = deviceInfo.IPAddressPort;
                 }
-                if (!string.IsNullOrEmpty(text))
+                if (!string.IsNullOrEmpty(address))
                 {
-                    string[] array = text.Split(':');
-                    if (array.Length == 2)
+                    string[] parts = address.Split(':');
+                    if (parts.Length == 2)
                     {
-                        result = Convert.ToInt32(array[1]);
+                        result = Convert.ToInt32(parts[1]);
                     }
                 }
             }
