@@ -62,14 +62,14 @@ namespace calriVio.AndroidCore.Android
             SyncCmdExcute(command, false);
             if (!string.IsNullOrEmpty(processID))
             {
-                string command1 = string.Format("tasklist /NH /FI \"PID eq {0}\"", processID);
-                SyncCmdExcute(command1, true);
+                string tasklistCommand = string.Format("tasklist /NH /FI \"PID eq {0}\"", processID);
+                SyncCmdExcute(tasklistCommand, true);
                 // KillProcess returns false only when it throws, so the loop retries, up to five
                 // times, only after errors.
                 for (int i = 0; i < 5; i++)
                 {
-                    bool dd = KillProcess(processName.Trim());
-                    if (dd)
+                    bool killed = KillProcess(processName.Trim());
+                    if (killed)
                     {
                         throwMsg = "0000";
                         break;

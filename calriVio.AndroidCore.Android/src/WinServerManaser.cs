@@ -123,8 +123,8 @@ namespace calriVio.AndroidCore.Android
         private static bool IsRunServer(string serverName)
         {
             bool isRun = false;
-            int flag = ServiceControllerManager.IsStartedServer(serverName);
-            if (flag == 0 || flag == (int)UNINSTALL_RESULT.CA_SERVICE_NOT_FIND)
+            int status = ServiceControllerManager.IsStartedServer(serverName);
+            if (status == 0 || status == (int)UNINSTALL_RESULT.CA_SERVICE_NOT_FIND)
             {
                 isRun = true;
             }

@@ -269,10 +269,10 @@ namespace calriVio.AndroidCore.Android.AdbTool
                                 // "ABC123" with status Unauthorized.
                                 if (staIndex > 0)
                                 {
-                                    string akk = tmopCell[staIndex - 1];
+                                    string serialNumber = tmopCell[staIndex - 1];
 
 
-                                    AdbConnectDeviceModel device = createDevice(tmopCell[staIndex], akk);
+                                    AdbConnectDeviceModel device = createDevice(tmopCell[staIndex], serialNumber);
                                     connectDevices.Add(device);
                                 }
                             }
@@ -374,7 +374,7 @@ namespace calriVio.AndroidCore.Android.AdbTool
         {
             // Returns true when the focused-activity text returned through grep mentions
             // Manifest_PageName. Empty output or a missing adb.exe gives false.
-            bool flag = false;
+            bool isFrontDesk = false;
             string res = cmdAdb(string.Format(shell_focusApk, serialNumber));
             if (!string.IsNullOrEmpty(res))
             {
@@ -384,12 +384,12 @@ namespace calriVio.AndroidCore.Android.AdbTool
                     string findResult = results.ToList().Find(r => r.Contains(ApkHelper.Manifest_PageName));
                     if (!string.IsNullOrEmpty(findResult))
                     {
-                        flag = true;
+                        isFrontDesk = true;
                     }
                 }
             }
 
-            return flag;
+            return isFrontDesk;
         }
 
         /// <summary>

@@ -54,14 +54,14 @@ namespace calriVio.AndroidCore.Android.Protable
                 for (int i = 0; i < DeviceCollection.Count; i++)
                 {
                     PortableDevice portableDevice = DeviceCollection[i];
-                    string text = (!string.IsNullOrEmpty(portableDevice.DeviceId) ? portableDevice.DeviceId.ToLower() : "unknown");
+                    string deviceId = (!string.IsNullOrEmpty(portableDevice.DeviceId) ? portableDevice.DeviceId.ToLower() : "unknown");
                     // A device with no id is compared as "unknown"; matching is a case-insensitive
                     // substring test, so a short vpid can match several ids and only the first is
                     // checked.
-                    if (text.Contains(vpid))
+                    if (deviceId.Contains(vpid))
                     {
-                        bool flag = portableDevice.Connect();
-                        if (!flag)
+                        bool connected = portableDevice.Connect();
+                        if (!connected)
                         {
                             break;
                         }
