@@ -75,7 +75,7 @@ namespace calriVio.AndroidCore.Android
         private static void SetRadarPars(List<string> list)
         {
             string netfwrulePath = GetCurrunAppPath();
-            int port = 6931;
+            int port = RadarPort.Port;
 
             // Nothing is requested when a UDP rule with this name and application path already
             // exists, so repeated calls don't ask for it again.
