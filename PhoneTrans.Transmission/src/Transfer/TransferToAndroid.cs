@@ -83,11 +83,11 @@ namespace PhoneTrans.Transmission.Transfer
             DeviceManager.Instance.DisconnectEvent += Instance_DisconnectEvent;
         }
 
-        private void Instance_DisconnectEvent(ConnectedDeviceType arg1, string arg2)
+        private void Instance_DisconnectEvent(ConnectedDeviceType deviceType, string deviceId)
         {
             // Only a disconnect of the Android target matching _targetNumber counts; other devices
             // are ignored.
-            if(arg1==ConnectedDeviceType.Android && arg2 == _targetNumber)
+            if(deviceType==ConnectedDeviceType.Android && deviceId == _targetNumber)
             {
                 _disconnected = true;
                 import?.SkipThreadWithoutRequest();
