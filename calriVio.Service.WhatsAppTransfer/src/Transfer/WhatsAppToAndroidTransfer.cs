@@ -102,27 +102,27 @@ namespace calriVio.Service.WhatsAppTransfer.Transfer
 
 
         /// <summary>
-        /// Restore progress is scaled as arg1 / 20 + 80. For example, arg1 = 100 gives 85.
+        /// Restore progress is scaled as progress / 20 + 80. For example, progress = 100 gives 85.
         /// </summary>
-        private void RestoreAndroid_UploadProgress(double arg1, string arg2)
+        private void RestoreAndroid_UploadProgress(double progress, string currentItem)
         {
-             MergeProgress?.Invoke(arg1 / 20 + 80, arg2);
+             MergeProgress?.Invoke(progress / 20 + 80, currentItem);
         }
 
         /// <summary>
-        /// Write progress is scaled as arg1 / 40 + 40. For example, arg1 = 400 gives 50.
+        /// Write progress is scaled as progress / 40 + 40. For example, progress = 400 gives 50.
         /// </summary>
-        private void ToAndroid_TransferProgress(double arg1, string arg2)
+        private void ToAndroid_TransferProgress(double progress, string currentItem)
         {
-            MergeProgress?.Invoke(arg1 / 40 + 40, arg2);
+            MergeProgress?.Invoke(progress / 40 + 40, currentItem);
         }
 
         /// <summary>
-        /// Read progress is scaled as arg1 / 40 with no offset. For example, arg1 = 400 gives 10.
+        /// Read progress is scaled as progress / 40 with no offset. For example, progress = 400 gives 10.
         /// </summary>
-        private void From_ConvertUniversalProgress(double arg1, string arg2)
+        private void From_ConvertUniversalProgress(double progress, string currentItem)
         {                         
-            MergeProgress?.Invoke(arg1 / 40, arg2);
+            MergeProgress?.Invoke(progress / 40, currentItem);
         }
     }
 }

@@ -104,24 +104,24 @@ namespace calriVio.Service.WhatsAppTransfer.Transfer
         }
 
         /// <summary>
-        /// Manifest progress is scaled as arg1 / 20 + 80. For example, arg1 = 100 gives 85.
+        /// Manifest progress is scaled as progress / 20 + 80. For example, progress = 100 gives 85.
         /// </summary>
-        private void RestoreiOS_UpdateManifestProgress(double arg1, string arg2)
+        private void RestoreiOS_UpdateManifestProgress(double progress, string currentItem)
         {
-            MergeProgress?.Invoke(arg1 / 20 + 80, arg2);
+            MergeProgress?.Invoke(progress / 20 + 80, currentItem);
         }
 
         /// <summary>
-        /// Write progress is scaled as arg1 / 40 + 40, the same as the Android path.
+        /// Write progress is scaled as progress / 40 + 40, the same as the Android path.
         /// </summary>
-        private void ToiOS_TransferProgress(double arg1, string arg2)
+        private void ToiOS_TransferProgress(double progress, string currentItem)
         {
-            MergeProgress?.Invoke(arg1 / 40 + 40, arg2);
+            MergeProgress?.Invoke(progress / 40 + 40, currentItem);
         }
 
-        private void FromiOS_ConvertUniversalProgress(double arg1, string arg2)
+        private void FromiOS_ConvertUniversalProgress(double progress, string currentItem)
         {                         
-            MergeProgress?.Invoke(arg1 / 40, arg2);
+            MergeProgress?.Invoke(progress / 40, currentItem);
         }
     }
 }
