@@ -329,9 +329,9 @@ namespace calriVio.DB.WhatsApp
             {
                 wAMESSAGEDATAITEMs = Db.Queryable<ZWAMESSAGEDATAITEM>().ToList();
             }
-            var wAMESSAGEDATAITEM2 = wAMESSAGEDATAITEMs.FirstOrDefault(p => p.ZMESSAGE == wAMESSAGEDATAITEM.ZMESSAGE);
+            var existingItem = wAMESSAGEDATAITEMs.FirstOrDefault(p => p.ZMESSAGE == wAMESSAGEDATAITEM.ZMESSAGE);
             // Unlike the other insert methods, this returns a 32-bit identity.
-            return wAMESSAGEDATAITEM2 == null ? Db.Insertable(wAMESSAGEDATAITEM).IgnoreColumns(i => i.Z_PK).ExecuteReturnIdentity() : wAMESSAGEDATAITEM2.Z_PK;
+            return existingItem == null ? Db.Insertable(wAMESSAGEDATAITEM).IgnoreColumns(i => i.Z_PK).ExecuteReturnIdentity() : existingItem.Z_PK;
         }
         /// <summary>
         /// Insert
@@ -466,7 +466,7 @@ namespace calriVio.DB.WhatsApp
                     sizeLength = size;
                     try
                     {
-                        SHA1 ss = new SHA1CryptoServiceProvider();
+                        SHA1 sha1 = new SHA1CryptoServiceProvider();
                         // The file is opened with ReadWrite sharing so it can be hashed while
                         // other handles hold it open.
                         FileStream fileStream = new FileStream(fileFullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
@@ -478,7 +478,7 @@ namespace calriVio.DB.WhatsApp
                         r.Close();
                         fileStream.Close();
 
-                        byte[] buffer = ss.ComputeHash(ba);
+                        byte[] buffer = sha1.ComputeHash(ba);
                         hashStr = buffer;
                     }
                     catch (Exception ex)
