@@ -22,9 +22,8 @@ namespace calriVio.DB.WhatsApp
         public static string Query(string uri, string table, string[] projection, String selection,
             String[] selectionArgs)
         {
-            String[] projectionArray = projection;
             string sql = string.Format(uri, projection == null || projection.Length == 0 ?
-                "*" : GetProjection(projectionArray), table, string.Format(selection, EscapeArgs(selectionArgs)));
+                "*" : GetProjection(projection), table, string.Format(selection, EscapeArgs(selectionArgs)));
             sql = sql.Trim();
             if (sql.EndsWith("WHERE"))
             {

@@ -478,8 +478,7 @@ namespace calriVio.DB.WhatsApp
                         r.Close();
                         fileStream.Close();
 
-                        byte[] buffer = sha1.ComputeHash(ba);
-                        hashStr = buffer;
+                        hashStr = sha1.ComputeHash(ba);
                     }
                     catch (Exception ex)
                     {
