@@ -153,8 +153,7 @@ namespace AppTrans.Theme.Default.CustomUserControl
                 {
                     FunctionInvoke.InvokeByMainThread(() =>
                     {
-                        var ss = ImageHelper.GetBitMapSource(qrCodeBytes);
-                        P_CodeIMG.Source = ss;
+                        P_CodeIMG.Source = ImageHelper.GetBitMapSource(qrCodeBytes);
                     });
                 }
                 else
