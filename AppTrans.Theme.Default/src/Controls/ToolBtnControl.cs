@@ -79,24 +79,23 @@ DependencyProperty.Register("ToolButtonBorderBrushPressed", typeof(Brush), typeo
 DependencyProperty.Register("ToolButtonBorderBrushDisable", typeof(Brush), typeof(ToolBtnControl), new PropertyMetadata((Brush)new BrushConverter().ConvertFromString("#000000")));
 
         /// <summary>
-        /// Defaults to false. The registration casts make the default's type match the registered
-        /// type exactly, which registration requires.
+        /// Defaults to false.
         /// </summary>
         public static readonly DependencyProperty IsLoadingProperty =
-        DependencyProperty.Register("IsLoading", typeof(bool), typeof(ToolBtnControl), new PropertyMetadata((bool)false));
+        DependencyProperty.Register("IsLoading", typeof(bool), typeof(ToolBtnControl), new PropertyMetadata(false));
 
         /// <summary>
         /// Defaults to an empty string rather than null.
         /// </summary>
         public static readonly DependencyProperty ToolButtonTextProperty =
-        DependencyProperty.Register("ToolButtonText", typeof(string), typeof(ToolBtnControl), new PropertyMetadata((string)""));
+        DependencyProperty.Register("ToolButtonText", typeof(string), typeof(ToolBtnControl), new PropertyMetadata(""));
 
 
         /// <summary>
         /// Defaults to false, like IsLoading.
         /// </summary>
         public static readonly DependencyProperty IsPopupControlProperty =
- DependencyProperty.Register("IsPopupControl", typeof(bool), typeof(ToolBtnControl), new PropertyMetadata((bool)false));
+ DependencyProperty.Register("IsPopupControl", typeof(bool), typeof(ToolBtnControl), new PropertyMetadata(false));
 
 
 
