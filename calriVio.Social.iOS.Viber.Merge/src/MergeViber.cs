@@ -71,9 +71,9 @@ namespace calriVio.Social.iOS.Viber.Merge
             // Both record lists hold only entries whose Domain equals _viberDomainName exactly.
             sourceMbFileRecords = currMBFiles;
             //从目标设备backup中查询出所有viber记录
-            var currMBFiles2 = ManifestManage.Instence.GetMBFileRecords(_targetBackupPath,
+            var targetMBFiles = ManifestManage.Instence.GetMBFileRecords(_targetBackupPath,
                 p => (_viberDomainName.Equals(p.Domain) ));
-            targetMbFileRecords = currMBFiles2;
+            targetMbFileRecords = targetMBFiles;
             var tmpTargetMbfile = targetMbFileRecords.Find(p => p.Path.Contains("Contacts.data"));
 
             var tmpCurrMBFile = currMBFiles.Find(p => p.Path.Contains("Contacts.data"));
@@ -86,19 +86,18 @@ namespace calriVio.Social.iOS.Viber.Merge
             }
 
             // 导出ManifestDB中的contacts并且替换ManifestDb和合适的域文件
-            string fileName = Path.Combine(_sourceBackupPath, tmpCurrMBFile.key.Substring(0, 2), tmpCurrMBFile.key);
-            // Despite its name, this is the destination in the target backup. If the target
-            // already has Contacts.data, that record's key is reused so the existing file is
-            // overwritten; otherwise the source key is used.
-            string sourceFile = Path.Combine(_targetBackupPath, tmpTargetMbfile == null ? tmpCurrMBFile.key.Substring(0, 2) : tmpTargetMbfile.key.Substring(0, 2), tmpTargetMbfile == null ? tmpCurrMBFile.key : tmpTargetMbfile.key);
-            FileTool.CopyFile(fileName, sourceFile);
+            string sourceFile = Path.Combine(_sourceBackupPath, tmpCurrMBFile.key.Substring(0, 2), tmpCurrMBFile.key);
+            // If the target already has Contacts.data, that record's key is reused so the existing
+            // file is overwritten; otherwise the source key is used.
+            string targetFile = Path.Combine(_targetBackupPath, tmpTargetMbfile == null ? tmpCurrMBFile.key.Substring(0, 2) : tmpTargetMbfile.key.Substring(0, 2), tmpTargetMbfile == null ? tmpCurrMBFile.key : tmpTargetMbfile.key);
+            FileTool.CopyFile(sourceFile, targetFile);
 
             //聊天记录的附件可能不在Contacts.data所在的domain中
             CopyAttachmentHightToHight();
 
             // The two values returned for the chosen key are passed straight into
             // UpdateManifestDB, so these two calls must stay in this order.
-            var dbfileinfo = ManifestManage.Instence.UpdateManifestDBFile(Path.GetDirectoryName(sourceFile),
+            var dbfileinfo = ManifestManage.Instence.UpdateManifestDBFile(Path.GetDirectoryName(targetFile),
                 tmpTargetMbfile == null ? tmpCurrMBFile.key : tmpTargetMbfile.key);
             ManifestManage.Instence.UpdateManifestDB(_targetBackupPath,
                 tmpTargetMbfile == null ? tmpCurrMBFile.key : tmpTargetMbfile.key, dbfileinfo.Item1, dbfileinfo.Item2);
