@@ -186,7 +186,7 @@ namespace calriVio.Social.iOS.Line.Merge
                             if (copyResult != 0)
                             {
                                 //磁盘不够
-                                if (copyResult == -39)
+                                if (copyResult == FileTool.DiskFullError)
                                 {
                                     // Stopping here leaves the remaining records unprocessed, but
                                     // those collected so far are still inserted into the manifest

@@ -160,7 +160,7 @@ namespace calriVio.Social.iOS.Viber.Merge
 
                 if (result != 0)
                 {
-                    if (result == -39)
+                    if (result == FileTool.DiskFullError)
                     {
                         // This result ends the whole loop rather than skipping one file; other
                         // nonzero results skip a regular file's record (a folder's record has
