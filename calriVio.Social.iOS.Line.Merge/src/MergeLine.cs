@@ -94,13 +94,13 @@ namespace calriVio.Social.iOS.Line.Merge
             }
 
             //遍历MbFileRecord的Path，找uerid，在MbFileRecord的Path中找到userid
-            List<MBFileRecord> targetMbFileRecords2 = targetMbFileRecords.FindAll(p => p.Path.Contains("Messages/Line.sqlite") || p.Path.Contains("talk.sqlite"));
+            List<MBFileRecord> targetDatabaseRecords = targetMbFileRecords.FindAll(p => p.Path.Contains("Messages/Line.sqlite") || p.Path.Contains("talk.sqlite"));
             string targetUserID = string.Empty;
-            if (targetMbFileRecords2 != null && targetMbFileRecords2.Count >= 1)
+            if (targetDatabaseRecords != null && targetDatabaseRecords.Count >= 1)
             {
                 // Of several matching records, the last is used; for a path like
                 // "a/b/c/U1/Messages/Line.sqlite" the split gives element 3 as "U1".
-                string[] targetUserStrArr = targetMbFileRecords2.LastOrDefault().Path.Split('/');//取最后一条
+                string[] targetUserStrArr = targetDatabaseRecords.LastOrDefault().Path.Split('/');//取最后一条
                 if (targetUserStrArr.Length >= 4)
                 {
                     targetUserID = targetUserStrArr[3];
@@ -130,11 +130,11 @@ namespace calriVio.Social.iOS.Line.Merge
             }
 
             string sourceUserID = string.Empty;
-            List<MBFileRecord> sourceMbFileRecords2 = sourceMbFileRecords.FindAll(p => p.Path.Contains("Messages/Line.sqlite") || p.Path.Contains("talk.sqlite"));
+            List<MBFileRecord> sourceDatabaseRecords = sourceMbFileRecords.FindAll(p => p.Path.Contains("Messages/Line.sqlite") || p.Path.Contains("talk.sqlite"));
 
-            if (sourceMbFileRecords2 != null && sourceMbFileRecords2.Count >= 1)
+            if (sourceDatabaseRecords != null && sourceDatabaseRecords.Count >= 1)
             {
-                string[] sourceUserStrArr = sourceMbFileRecords2.LastOrDefault().Path.Split('/');
+                string[] sourceUserStrArr = sourceDatabaseRecords.LastOrDefault().Path.Split('/');
                 if (sourceUserStrArr.Length >= 4)
                 {
                     sourceUserID = sourceUserStrArr[3];
