@@ -164,8 +164,7 @@ namespace calriVio.Social.iOS.Line.Merge
                         // Every occurrence of the source ID in the path is replaced, not just the
                         // user folder segment.
                         string newPath = d.Path.Replace(sourceUserID, targetUserID);
-                        MBFileRecord modifiedTmbFile = ManifestManage.Instence.CreateMBFileRecordObject(d, newPath);
-                        tmbFileRecord = modifiedTmbFile;
+                        tmbFileRecord = ManifestManage.Instence.CreateMBFileRecordObject(d, newPath);
                     }
                     else
                     {
