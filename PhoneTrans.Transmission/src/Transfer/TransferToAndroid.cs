@@ -139,14 +139,14 @@ namespace PhoneTrans.Transmission.Transfer
 		{
 			#region MyRegion
 
-			List<UniversalFileBase> l1 = new List<UniversalFileBase>();
+			List<UniversalFileBase> files = new List<UniversalFileBase>();
 
 			foreach (var pair in dic)
 			{
 				WriteInfo(string.Format("analysis <{0}> count({1})", pair.Key, pair.Value?.Count));
 
 				// Contacts, calendars, messages and call history become records; every other
-				// category falls through to AnalysisMedia and ends up in the shared file list l1.
+				// category falls through to AnalysisMedia and ends up in the shared list files.
 				DataCategory category = MatchTranferCategory(pair.Key);
 				
 				switch (category)
@@ -166,15 +166,15 @@ namespace PhoneTrans.Transmission.Transfer
 						AnalysisCallHistory(pair.Value);
 						break;
                     default:
-						AnalysisMedia(pair.Value,l1, category,from);
+						AnalysisMedia(pair.Value,files, category,from);
 						break;
 				}
 			}
 
-			if (l1.Any())
-				_toDeviceData = l1;
+			if (files.Any())
+				_toDeviceData = files;
 
-			WriteInfo(string.Format("analysis total file count({0})", l1.Count));
+			WriteInfo(string.Format("analysis total file count({0})", files.Count));
 
 			// TotalCount has been added to by each Analysis method, so it covers records and files
 			// together.
@@ -322,10 +322,10 @@ namespace PhoneTrans.Transmission.Transfer
         }
 
 		/// <summary>
-		/// Sets RelativePath on every file item and appends it to l1. Playlists and albums are
+		/// Sets RelativePath on every file item and appends it to files. Playlists and albums are
 		/// flattened into their individual tracks and photos.
 		/// </summary>
-		private void AnalysisMedia(List<object> data, List<UniversalFileBase> l1,DataCategory category, TransferDataType from)
+		private void AnalysisMedia(List<object> data, List<UniversalFileBase> files,DataCategory category, TransferDataType from)
 		{
             //相对路径要根据iOS设备中图片的路径，还原到目标安卓设备的相应位置
             string folderName = GetSaveFolderRootName(category);
@@ -344,7 +344,7 @@ namespace PhoneTrans.Transmission.Transfer
 						else
                             p.RelativePath = Path.Combine(up.Title.CutAndroidPath(),
                                 Path.GetFileNameWithoutExtension(p.FileName.CorrectFileName())+p.Extension);
-						l1.Add(p);
+						files.Add(p);
                     });
                 }
 				else if(item is UniversalPhotoAlbum pa)
@@ -378,7 +378,7 @@ namespace PhoneTrans.Transmission.Transfer
 								p.RelativePath = imgRelativePath;
                             }
                         }
-						l1.Add(p);
+						files.Add(p);
                     });
                 }
 				else if(item is UniversalFileBase file)
@@ -408,7 +408,7 @@ namespace PhoneTrans.Transmission.Transfer
 						file.RelativePath = Path.Combine(folder, Path.GetFileNameWithoutExtension(file.FileName.CorrectFileName()) + file.Extension);
                     }
 
-					l1.Add(file);
+					files.Add(file);
                 }
 				else
 				{
