@@ -1349,10 +1349,9 @@ namespace calriVio.Service.AppQuery.iOS
                     var dic = item.AppMPDic as Dictionary<string, object>;
                     if (dic != null)
                     {
-                        var dic2 = dic as Dictionary<string, object>;
-                        if (dic2.ContainsKey("Applications"))
+                        if (dic.ContainsKey("Applications"))
                         {
-                            var childDic = dic2["Applications"] as Dictionary<string, object>;
+                            var childDic = dic["Applications"] as Dictionary<string, object>;
                             foreach (var childItem in childDic)
                             {
                                 if (!resultDic.ContainsKey(childItem.Key))
@@ -1364,7 +1363,7 @@ namespace calriVio.Service.AppQuery.iOS
                         // Throws KeyNotFoundException when the package manifest lacks
                         // BackupKeyBag. Each matching app overwrites the keybag kept on the query,
                         // so the last one wins.
-                        queryModel.BackupKeyBag = dic2["BackupKeyBag"] as byte[];
+                        queryModel.BackupKeyBag = dic["BackupKeyBag"] as byte[];
                     }
                 }
                 
