@@ -776,7 +776,7 @@ namespace calriVio.Service.AppQuery.iOS
                             // Sorting by path puts each folder before its contents.
                             // CreateAppDomain needs that so a folder claims its children before
                             // they can be placed at top level.
-                            var item2 = item.OrderBy(p => p.FilePath).ToList();
+                            var sortedRecords = item.OrderBy(p => p.FilePath).ToList();
                             var temp = new AppDataFileItem();
                             temp.CurrentDirectory = folderChildren.Name;
                             if (item.Key.StartsWith("AppDomainGroup-"))
@@ -785,19 +785,19 @@ namespace calriVio.Service.AppQuery.iOS
                                 // For example, domain "AppDomainGroup-group.x" becomes node
                                 // "group.x" with CurrentDirectory "Root\AppGroups".
                                 temp.CurrentDirectory = Path.Combine(appGroups.CurrentDirectory, appGroups.Name);
-                                CreateAppDomain(item2, temp);
+                                CreateAppDomain(sortedRecords, temp);
                                 appGroups.Child.Add(temp);
                             }
                             else if (item.Key.StartsWith("AppDomainPlugin-"))
                             {
                                 temp.Name = item.Key.Replace("AppDomainPlugin-", "");
                                 temp.CurrentDirectory = Path.Combine(appPlugins.CurrentDirectory, appPlugins.Name);
-                                CreateAppDomain(item2, temp);
+                                CreateAppDomain(sortedRecords, temp);
                                 appPlugins.Child.Add(temp);
                             }
                             else
                             {
-                                CreateAppDomain(item2, folderChildren);
+                                CreateAppDomain(sortedRecords, folderChildren);
                             }
 
                         }
