@@ -13,22 +13,21 @@ namespace AppTrans.Theme.Default.Converter
     {
         /// <summary>
         /// With no parameter or a parameter that is not "true", null gives Collapsed and non-null
-        /// gives Visible. A parameter of "true" inverts this. Despite its name, isNull is true when
-        /// the value is not null.
+        /// gives Visible. A parameter of "true" inverts this.
         /// </summary>
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             Visibility visibility = Visibility.Collapsed;
-            bool isNull = (value != null);
+            bool hasValue = (value != null);
             bool result = false;
             bool.TryParse(parameter?.ToString(), out result);
             if (result)
             {
-                visibility = isNull ? Visibility.Collapsed : Visibility.Visible;
+                visibility = hasValue ? Visibility.Collapsed : Visibility.Visible;
             }
             else
             {
-                visibility = isNull ? Visibility.Visible : Visibility.Collapsed;
+                visibility = hasValue ? Visibility.Visible : Visibility.Collapsed;
             }
 
             return visibility;
