@@ -97,8 +97,7 @@ namespace AppTrans.Theme.Default.Controls
             {
                 added.Add(e.NewValue);
             }
-            var obj = new SelectionChangedEventArgs(SelectionChangedEvent, removed, added);
-            this.RaiseEvent(obj);
+            this.RaiseEvent(new SelectionChangedEventArgs(SelectionChangedEvent, removed, added));
         }
         private static void OnPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
