@@ -156,19 +156,19 @@ namespace calriVio.AndroidCore.Android.ApkTool
                     if (itemData.StartsWith(filterArgument[i]))
                     {
                         string data = itemData.Replace(filterArgument[i] + ":", "");
-                        string[] array = data.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-                        if (array != null && array.Length > 1)
+                        string[] tokens = data.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                        if (tokens != null && tokens.Length > 1)
                         {
                             //package: name='com.example.app' versionCode='35' versionName='1.0.7.295' platformBuildVersionName=''
                             Dictionary<string, string> attributes = new Dictionary<string, string>();
-                            foreach (var item in array)
+                            foreach (var item in tokens)
                             {
                                 // Empty parts are dropped when splitting on "=", so a token such
                                 // as "a=" yields one part and is skipped. Only the first two parts
                                 // are used.
-                                string[] d = item.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
-                                if (d != null && d.Length > 1)
-                                    attributes.Add(d.First(), d[1]);
+                                string[] parts = item.Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
+                                if (parts != null && parts.Length > 1)
+                                    attributes.Add(parts.First(), parts[1]);
                             }
                             apkdetails.Add(filterArgument[i], attributes);
                         }
