@@ -982,17 +982,16 @@ namespace PhoneTrans.Transmission.Transfer
                     var extension = photo.Extension;//验证是否需要将heic转为jpg
                     if (extension?.ToLower() == ".heic" && !ipod.DeviceInfo.isSupportHEIC)
                     {
-                        var p = photo;
                         // Reports 10 before and 100 after the conversion; no finer progress is
                         // given for local files.
-                        OnConvertFileEvent(p.FileName, 10);
-                        string destPath = FileTool.GetAvailableFilePath(_heicConvertPath.Combine(p.FileName.GetFileNameWithoutExtension() + ".jpg"));
-                        HEICTool.ConvertToJPG(p.Path, destPath);
-                        OnConvertFileEvent(p.FileName, 100);
+                        OnConvertFileEvent(photo.FileName, 10);
+                        string destPath = FileTool.GetAvailableFilePath(_heicConvertPath.Combine(photo.FileName.GetFileNameWithoutExtension() + ".jpg"));
+                        HEICTool.ConvertToJPG(photo.Path, destPath);
+                        OnConvertFileEvent(photo.FileName, 100);
                         if (StringExtension.IsExistsFile(destPath))
                         {
-                            p.Path = destPath;
-                            p.Extension = ".jpg";
+                            photo.Path = destPath;
+                            photo.Extension = ".jpg";
                         }
                     }
 
