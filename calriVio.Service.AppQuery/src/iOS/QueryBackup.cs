@@ -1203,10 +1203,10 @@ namespace calriVio.Service.AppQuery.iOS
                             // Directory.GetFiles throws DirectoryNotFoundException when the
                             // extract folder has no Payload subfolder, and nothing here catches
                             // it.
-                            var d = Directory.GetFiles(Path.Combine(extractPath, "Payload"));
-                            if (d != null && d.Any())
+                            var payloadFiles = Directory.GetFiles(Path.Combine(extractPath, "Payload"));
+                            if (payloadFiles != null && payloadFiles.Any())
                             {
-                                item.PackagePath = d[0];
+                                item.PackagePath = payloadFiles[0];
                             }
                         }
                     }
@@ -1277,10 +1277,10 @@ namespace calriVio.Service.AppQuery.iOS
                         resultData[item.Appkey] = item.AppManifestList;
                         if (extractPath.IsExistsFolder())
                         {
-                            var d = Directory.GetFiles(Path.Combine(extractPath, "Payload"));
-                            if (d != null && d.Any())
+                            var payloadFiles = Directory.GetFiles(Path.Combine(extractPath, "Payload"));
+                            if (payloadFiles != null && payloadFiles.Any())
                             {
-                                item.PackagePath = d[0];
+                                item.PackagePath = payloadFiles[0];
                             }
                         }
                     }
