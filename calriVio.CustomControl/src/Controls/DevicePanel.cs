@@ -414,13 +414,13 @@ namespace calriVio.CustomControl.Controls
             
             foreach (var item in e.AddedItems)
             {
-                var d = item as CbxBaseData;
-                if (d != null)
+                var device = item as CbxBaseData;
+                if (device != null)
                 {
-                    _insideModuleInfoDescription.Text = d.DeviceInfo;
+                    _insideModuleInfoDescription.Text = device.DeviceInfo;
                     // iPhone4, iPhone5 and iPhone10 share one image; iPad and Android each have
                     // their own.
-                    switch (d.DeviceType)
+                    switch (device.DeviceType)
                     {
                         case DeviceTypeEnum.iPhone4:
                         case DeviceTypeEnum.iPhone5:
