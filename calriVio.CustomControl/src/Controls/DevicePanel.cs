@@ -408,8 +408,7 @@ namespace calriVio.CustomControl.Controls
             // The new args use this control's event, so handlers of DevicePanel.SelectionChanged
             // see this panel as the source. The combo box's own event is not marked handled here
             // and keeps bubbling as well.
-            var ag = new SelectionChangedEventArgs(SelectionChangedEvent, e.RemovedItems, e.AddedItems);
-            RaiseEvent(ag);
+            RaiseEvent(new SelectionChangedEventArgs(SelectionChangedEvent, e.RemovedItems, e.AddedItems));
             SetNodata();
             
             foreach (var item in e.AddedItems)
