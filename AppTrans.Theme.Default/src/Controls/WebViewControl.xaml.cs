@@ -38,10 +38,10 @@ namespace AppTrans.Theme.Default.Controls
         /// </summary>
         private static void URLChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            var u = e.NewValue?.ToString();
-            if (!string.IsNullOrEmpty(u))
+            var url = e.NewValue?.ToString();
+            if (!string.IsNullOrEmpty(url))
             {
-                (d as WebViewControl)?.LoadPage(u);
+                (d as WebViewControl)?.LoadPage(url);
             }
         }
 
