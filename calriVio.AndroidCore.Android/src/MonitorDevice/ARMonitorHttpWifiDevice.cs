@@ -242,18 +242,18 @@ namespace calriVio.AndroidCore.Android.MonitorDevice
                 lock (_connectLock)
                 {
 
-                    int n = 2000;  // 2秒发送一次
+                    int pollInterval = 2000;  // 2秒发送一次
                     // limit starts at 60000 / 2000 = 30, and the post-decrement test checks 30
                     // down to 0. The body therefore runs 31 times, about 62 seconds of sleeps,
                     // before the code is treated as expired.
-                    var limit = 60000 / n;  //一共发送30次，一分钟（60秒）请求一次数据
+                    var limit = 60000 / pollInterval;  //一共发送30次，一分钟（60秒）请求一次数据
                     AndroidHttpWifiResponseTrack trackInfo = null;
                     //60秒超时出二维码失效
                     do
                     {
                         // Sleeping first means the first poll goes out 2 seconds after the task
                         // starts.
-                        if (token.WaitHandle.WaitOne(n))//每2秒请求一次，持续时间为一分钟
+                        if (token.WaitHandle.WaitOne(pollInterval))//每2秒请求一次，持续时间为一分钟
                         {
                             break;
                         }
