@@ -616,7 +616,7 @@ namespace PhoneTrans.Transmission.Transfer
         {
             // One shared list gathers every media category except titled playlists. It replaces
             // _syncData.NewTracks at the end only if it is not empty.
-            var m_Music = new List<NewTrack>();
+            var newTracks = new List<NewTrack>();
             foreach (var item in data)
             {
                 // Skip stops analysis of the remaining categories; their items are neither counted
@@ -649,21 +649,21 @@ namespace PhoneTrans.Transmission.Transfer
                     case DataCategory.ringtone:
                     case DataCategory.music:
                     case DataCategory.audiobook:
-                        AnalysisOtherMusic(m_Music, item.Value);
+                        AnalysisOtherMusic(newTracks, item.Value);
                         break;
                     case DataCategory.video:
-                        AnalysisOtherVideo(m_Music, item.Value);
+                        AnalysisOtherVideo(newTracks, item.Value);
                         break;
                     case DataCategory.alarm:
-                        AnalysisOtherRingtone(m_Music, item.Value);
+                        AnalysisOtherRingtone(newTracks, item.Value);
                         break;
                     case DataCategory.photo:
                         DataConversion.DataConvertAdapter.IsConvertPhoto = true;
-                        AnalysisOtherPhoto(m_Music, item.Value);
+                        AnalysisOtherPhoto(newTracks, item.Value);
                         DataConversion.DataConvertAdapter.IsConvertPhoto = false;
                         break;
                     case DataCategory.ebook:
-                        AnalysisOtheriBook(m_Music, item.Value);
+                        AnalysisOtheriBook(newTracks, item.Value);
                         break;
                     case DataCategory.document:
                     case DataCategory.voicemail:
@@ -680,9 +680,9 @@ namespace PhoneTrans.Transmission.Transfer
                 WriteInfo(string.Format("analysis <{0}->{1}> count: {2}", item.Key, category, TotalCount - tempTotal));
             }
             // NewTracks is set once here, so every media category's tracks arrive there together.
-            if (m_Music.Count > 0)
+            if (newTracks.Count > 0)
             {
-                _syncData.NewTracks = m_Music;
+                _syncData.NewTracks = newTracks;
             }
 
             ResultDataManager.Instance.AddTotalCount(TotalCount);
