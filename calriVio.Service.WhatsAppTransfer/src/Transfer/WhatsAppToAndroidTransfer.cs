@@ -69,9 +69,9 @@ namespace calriVio.Service.WhatsAppTransfer.Transfer
             RestoreAndroid restoreAndroid = new RestoreAndroid(_ipAndPort, _serialNumber, _targetPath, medias);
             restoreAndroid.UploadProgress += RestoreAndroid_UploadProgress;
             CurrentStep?.Invoke(TransferStepEnums.StartRestore);
-            var temp = restoreAndroid.Restore();
+            var restored = restoreAndroid.Restore();
             restoreAndroid.UploadProgress -= RestoreAndroid_UploadProgress;
-            return temp;
+            return restored;
         }
 
         /// <summary>
@@ -95,9 +95,9 @@ namespace calriVio.Service.WhatsAppTransfer.Transfer
             RestoreAndroid restoreAndroid = new RestoreAndroid(_ipAndPort, _serialNumber, _targetPath, medias);
             CurrentStep?.Invoke(TransferStepEnums.StartRestore);
             restoreAndroid.UploadProgress += RestoreAndroid_UploadProgress;
-            var temp = restoreAndroid.Restore();
+            var restored = restoreAndroid.Restore();
             restoreAndroid.UploadProgress -= RestoreAndroid_UploadProgress;
-            return temp;
+            return restored;
         }
 
 

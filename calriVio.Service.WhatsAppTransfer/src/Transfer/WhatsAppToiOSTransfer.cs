@@ -63,9 +63,9 @@ namespace calriVio.Service.WhatsAppTransfer.Transfer
 
                 RestoreiOS restoreiOS = new RestoreiOS(_targetPath, medias);
                 restoreiOS.UpdateManifestProgress += RestoreiOS_UpdateManifestProgress;
-                var temp = restoreiOS.Restore();
+                var restored = restoreiOS.Restore();
                 restoreiOS.UpdateManifestProgress -= RestoreiOS_UpdateManifestProgress;
-                return temp;
+                return restored;
             }
             catch (Exception)
             {
@@ -98,9 +98,9 @@ namespace calriVio.Service.WhatsAppTransfer.Transfer
             RestoreiOS restoreiOS = new RestoreiOS(_targetPath, medias);
             restoreiOS.UpdateManifestProgress += RestoreiOS_UpdateManifestProgress;
             CurrentStep?.Invoke(TransferStepEnums.StartRestore);
-            var temp = restoreiOS.Restore();
+            var restored = restoreiOS.Restore();
             restoreiOS.UpdateManifestProgress -= RestoreiOS_UpdateManifestProgress;
-            return temp;
+            return restored;
         }
 
         /// <summary>
