@@ -49,12 +49,11 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalBookmark1.Position = bookmarkModel.Position;
           universalBookmark1.DataUUID = bookmarkModel.DataGuid;
           universalBookmark1.RiginalData = (object) bookmarkModel;
-          UniversalBookmark universalBookmark2 = universalBookmark1;
-          universalBookmarkList.Add(universalBookmark2);
+          universalBookmarkList.Add(universalBookmark1);
           // Recurses only when Children is non-null, so a leaf with a null child list ends the
           // descent without an extra empty call.
           if (bookmarkModel.Children != null)
-            universalBookmark2.Child.AddRange((IEnumerable<UniversalBookmark>) this.ConvertBookmark<List<BookmarkModel>>(bookmarkModel.Children));
+            universalBookmark1.Child.AddRange((IEnumerable<UniversalBookmark>) this.ConvertBookmark<List<BookmarkModel>>(bookmarkModel.Children));
         }
       }
       return universalBookmarkList;
@@ -72,7 +71,6 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
       {
         data1.ForEach((Action<CalendarModel>) (p =>
         {
-          List<UniversalCalendar> universalCalendarList = li;
           UniversalCalendar universalCalendar1 = new UniversalCalendar();
           universalCalendar1.Title = p.Summary;
           universalCalendar1.Url = p.Url;
@@ -82,25 +80,21 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           // non-zero value as true, so AllDay = 2 gives false here but true there.
           universalCalendar1.AllDay = p.AllDay == 1;
           DateTime dateTime = p.StartDateTime;
-          UniversalCalendar universalCalendar2 = universalCalendar1;
           // First the local UTC offset is added, then ToUniversalTime subtracts it again when the
           // value's Kind is Local or Unspecified, so the wall-clock reading survives with Kind set
           // to Utc. For example, with an offset of +8h, 09:00 becomes 17:00 and then 09:00 UTC. If
           // Kind is already Utc, ToUniversalTime does nothing and the stored value stays shifted
           // to 17:00.
           dateTime = dateTime.AddSeconds(TimeZone.CurrentTimeZone.GetUtcOffset(p.StartDateTime).TotalSeconds);
-          double timeStampFromDate = TimeStampConverter.Get2001TimeStampFromDate(dateTime.ToUniversalTime());
-          universalCalendar2.StartTime = (long)timeStampFromDate;
+          universalCalendar1.StartTime = (long)TimeStampConverter.Get2001TimeStampFromDate(dateTime.ToUniversalTime());
           // The end time goes through the same offset-then-convert steps as the start time, with
           // the offset taken at the end date.
           dateTime = p.EndDateTime;
-          UniversalCalendar universalCalendar3 = universalCalendar1;
           dateTime = dateTime.AddSeconds(TimeZone.CurrentTimeZone.GetUtcOffset(p.EndDateTime).TotalSeconds);
-          double stampFromDate = TimeStampConverter.Get2001TimeStampFromDate(dateTime.ToUniversalTime());
-          universalCalendar3.EndTime = (long)stampFromDate;
+          universalCalendar1.EndTime = (long)TimeStampConverter.Get2001TimeStampFromDate(dateTime.ToUniversalTime());
           universalCalendar1.Location = p.Location;
           universalCalendar1.RiginalData = (object) p;
-          universalCalendarList.Add(universalCalendar1);
+          li.Add(universalCalendar1);
         }));
       }
       return li;
@@ -126,8 +120,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           // Stores the whole group rather than a single record, because this entry stands for
           // every call to the number.
           universalCallHistory1.RiginalData = (object) group;
-          UniversalCallHistory his = universalCallHistory1;
-          universalCallHistoryList.Add(his);
+          universalCallHistoryList.Add(universalCallHistory1);
           group.ToList<CallHistoryModel>().ForEach((Action<CallHistoryModel>) (hi =>
           {
             HistoryModel historyModel = new HistoryModel();
@@ -141,7 +134,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
             historyModel.Originated = hi.ZOriginated;
             historyModel.CountryCode = hi.CountryCode;
             historyModel.RiginalData = (object) hi;
-            his.History.Add(historyModel);
+            universalCallHistory1.History.Add(historyModel);
           }));
         }
       }
@@ -276,14 +269,13 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
       {
         data1.ForEach((Action<iBookModel>) (p =>
         {
-          List<UniversaliBook> universaliBookList = li;
           UniversaliBook universaliBook = new UniversaliBook();
           universaliBook.Path = p.BackupPath;
           universaliBook.Extension = Path.GetExtension(p.FileName);
           universaliBook.PathInDevice = p.Path;
           universaliBook.Size = p.FileSize;
           universaliBook.FileName = p.Title;
-          universaliBookList.Add(universaliBook);
+          li.Add(universaliBook);
         }));
       }
       return li;
@@ -309,8 +301,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalMessage1.guid = p.ChatGuid;
           // A message counts as unread when IsRead is 0. The Read flag set further down is true
           // only for exactly 1, so any other value is neither unread nor read.
-          int num = p.MsgModelList.Count<MessageModel>((Func<MessageModel, bool>) (q => q.IsRead == 0));
-          universalMessage1.UnReadCount = num;
+          universalMessage1.UnReadCount = p.MsgModelList.Count<MessageModel>((Func<MessageModel, bool>) (q => q.IsRead == 0));
           universalMessage1.Title = p.ContactName;
           universalMessage1.MessageCount = (long) p.MsgModelList.Count<MessageModel>();
           // The snippet is the text of the last message in the list, or null when the chat has no
@@ -323,14 +314,13 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalMessage1.RiginalData = (object) p;
           // Both original-data fields point to the same chat object.
           universalMessage1.RiginalMessageData = (object) p;
-          UniversalMessage universalMessage2 = universalMessage1;
           if (p.AddressList != null)
           {
             foreach (string number1 in p.AddressList)
             {
               Numbers numbers = new Numbers();
               numbers.number = number1;
-              universalMessage2.numbers.Add(numbers);
+              universalMessage1.numbers.Add(numbers);
             }
           }
           p.MsgModelList.ForEach((Action<MessageModel>) (q =>
@@ -371,19 +361,17 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
                 attachments1.ModifiedTime = attachments1.AddedTime;
                 attachments1.RowID = r.RowID;
                 attachments1.PartID = PartId;
-                Attachments attachments2 = attachments1;
                 // The comparison is case-sensitive, so only a lower-case ".caf" extension has its
                 // MIME type replaced with "audio/x-caf".
                 if (Path.GetExtension(r.FileName) == ".caf")
-                  attachments2.MimeType = "audio/x-caf";
-                long num2 = PartId;
-                PartId = num2 + 1L;
-                smsModel.attachments.Add(attachments2);
+                  attachments1.MimeType = "audio/x-caf";
+                PartId++;
+                smsModel.attachments.Add(attachments1);
               }));
             }
-            universalMessage2.Chat.Add(smsModel);
+            universalMessage1.Chat.Add(smsModel);
           }));
-          li.Add(universalMessage2);
+          li.Add(universalMessage1);
         }));
       }
       return li;
@@ -447,8 +435,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           // modified time.
           noteAttachment.AddedTime = (long) r.ModifyDate;
           noteAttachment.ModifiedTime = (long) r.ModifyDate;
-          UniversalNoteAttachment universalNoteAttachment = noteAttachment;
-          note.Attachments.Add(universalNoteAttachment);
+          note.Attachments.Add(noteAttachment);
         }));
         noteGroup.Notes.Add(note);
       }));
@@ -569,8 +556,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalCalendar.Url = p.Url;
           universalCalendar.Location = p.Location;
           universalCalendar.RiginalData = (object) p;
-          UniversalCalendar calendar = universalCalendar;
-          li.Add(calendar);
+          li.Add(universalCalendar);
         }));
       }
       return li;
@@ -596,7 +582,6 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalSafariHistory1.VisitCount = p.VisitCount;
           universalSafariHistory1.VisitScore = p.VisitScore;
           universalSafariHistory1.RiginalData = (object) p;
-          UniversalSafariHistory safariHistory = universalSafariHistory1;
           p.Visits.ForEach((Action<SafariHistoryVisitModel>) (q =>
           {
             UniversalSafariVisitHistory safariVisitHistory1 = new UniversalSafariVisitHistory();
@@ -607,10 +592,9 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
             safariVisitHistory1.Score = q.Score;
             safariVisitHistory1.Title = q.Title;
             safariVisitHistory1.VisitTime = q.VisitTime;
-            UniversalSafariVisitHistory safariVisitHistory2 = safariVisitHistory1;
-            safariHistory.Visits.Add(safariVisitHistory2);
+            universalSafariHistory1.Visits.Add(safariVisitHistory1);
           }));
-          li.Add(safariHistory);
+          li.Add(universalSafariHistory1);
         }));
       }
       return li;
@@ -636,8 +620,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalVoiceMail.Expiration = p.Expiration;
           universalVoiceMail.TrashedDate = p.TrashedDate;
           universalVoiceMail.RiginalData = (object) p;
-          UniversalVoiceMail voiceMail = universalVoiceMail;
-          li.Add(voiceMail);
+          li.Add(universalVoiceMail);
         }));
       }
       return li;
@@ -656,7 +639,6 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
       {
         data1.ForEach((Action<VoiceMemoModel>) (p =>
         {
-          List<UniversalVoiceMemo> universalVoiceMemoList = li;
           UniversalVoiceMemo universalVoiceMemo = new UniversalVoiceMemo();
           universalVoiceMemo.Path = p.Path;
           universalVoiceMemo.FileName = p.Name;
@@ -666,7 +648,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalVoiceMemo.DisplayName = p.Name;
           universalVoiceMemo.Size = new FileInfo(p.Path).Length;
           universalVoiceMemo.Duration = p.Duration;
-          universalVoiceMemoList.Add(universalVoiceMemo);
+          li.Add(universalVoiceMemo);
         }));
       }
       return li;
