@@ -53,7 +53,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           // Recurses only when Children is non-null, so a leaf with a null child list ends the
           // descent without an extra empty call.
           if (bookmarkModel.Children != null)
-            universalBookmark1.Child.AddRange((IEnumerable<UniversalBookmark>) this.ConvertBookmark<List<BookmarkModel>>(bookmarkModel.Children));
+            universalBookmark1.Child.AddRange((IEnumerable<UniversalBookmark>) this.ConvertBookmark(bookmarkModel.Children));
         }
       }
       return universalBookmarkList;
@@ -112,16 +112,16 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
       List<CallHistoryModel> callHistoryModelList = data as List<CallHistoryModel>;
       if (callHistoryModelList != null)
       {
-        foreach (IGrouping<string, CallHistoryModel> group in callHistoryModelList.GroupBy<CallHistoryModel, string>((Func<CallHistoryModel, string>) (p => p.Address)))
+        foreach (IGrouping<string, CallHistoryModel> group in callHistoryModelList.GroupBy((Func<CallHistoryModel, string>) (p => p.Address)))
         {
           UniversalCallHistory universalCallHistory1 = new UniversalCallHistory();
-          universalCallHistory1.Name = group.First<CallHistoryModel>().Name;
+          universalCallHistory1.Name = group.First().Name;
           universalCallHistory1.PhoneNumber = group.Key;
           // Stores the whole group rather than a single record, because this entry stands for
           // every call to the number.
           universalCallHistory1.RiginalData = (object) group;
           universalCallHistoryList.Add(universalCallHistory1);
-          group.ToList<CallHistoryModel>().ForEach((Action<CallHistoryModel>) (hi =>
+          group.ToList().ForEach((Action<CallHistoryModel>) (hi =>
           {
             HistoryModel historyModel = new HistoryModel();
             historyModel.Number = hi.Address;
@@ -301,12 +301,12 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalMessage1.guid = p.ChatGuid;
           // A message counts as unread when IsRead is 0. The Read flag set further down is true
           // only for exactly 1, so any other value is neither unread nor read.
-          universalMessage1.UnReadCount = p.MsgModelList.Count<MessageModel>((Func<MessageModel, bool>) (q => q.IsRead == 0));
+          universalMessage1.UnReadCount = p.MsgModelList.Count((Func<MessageModel, bool>) (q => q.IsRead == 0));
           universalMessage1.Title = p.ContactName;
-          universalMessage1.MessageCount = (long) p.MsgModelList.Count<MessageModel>();
+          universalMessage1.MessageCount = (long) p.MsgModelList.Count();
           // The snippet is the text of the last message in the list, or null when the chat has no
           // messages.
-          universalMessage1.Snipped = p.MsgModelList.LastOrDefault<MessageModel>()?.MsgText;
+          universalMessage1.Snipped = p.MsgModelList.LastOrDefault()?.MsgText;
           universalMessage1.IsFiltered = false;
           universalMessage1.Hidden = false;
           universalMessage1.ChatType = p.ChatStyle;
@@ -353,9 +353,9 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
                 attachments1.Title = CorrectStringTool.TryGetFileNameWithoutExtension(r.FileName);
                 // Path and Size both come from the first detail entry; later entries in the list
                 // are ignored.
-                attachments1.Path = r.AttachDetailList.FirstOrDefault<AttachDetailModel>()?.AttachFilePath;
+                attachments1.Path = r.AttachDetailList.FirstOrDefault()?.AttachFilePath;
                 attachments1.FileName = Path.GetFileName(r.FileName);
-                long? fileSize = r.AttachDetailList.FirstOrDefault<AttachDetailModel>()?.FileSize;
+                long? fileSize = r.AttachDetailList.FirstOrDefault()?.FileSize;
                 attachments1.Size = fileSize.Value;
                 attachments1.AddedTime = (long) TimeStampConverter.ConvertHightToLowTime(r.CreateDate);
                 attachments1.ModifiedTime = attachments1.AddedTime;
@@ -500,7 +500,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
             };
             // This check only skips the ForEach on an empty list; PhotoList itself must be
             // non-null.
-            if (p.PhotoList.Any<PhotoModel>())
+            if (p.PhotoList.Any())
             {
               p.PhotoList.ForEach((Action<PhotoModel>) (q =>
               {
