@@ -53,7 +53,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           // Recurses only when Children is non-null, so a leaf with a null child list ends the
           // descent without an extra empty call.
           if (bookmarkModel.Children != null)
-            universalBookmark1.Child.AddRange((IEnumerable<UniversalBookmark>) this.ConvertBookmark(bookmarkModel.Children));
+            universalBookmark1.Child.AddRange(this.ConvertBookmark(bookmarkModel.Children));
         }
       }
       return universalBookmarkList;
@@ -112,7 +112,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
       List<CallHistoryModel> callHistoryModelList = data as List<CallHistoryModel>;
       if (callHistoryModelList != null)
       {
-        foreach (IGrouping<string, CallHistoryModel> group in callHistoryModelList.GroupBy((Func<CallHistoryModel, string>) (p => p.Address)))
+        foreach (IGrouping<string, CallHistoryModel> group in callHistoryModelList.GroupBy(p => p.Address))
         {
           UniversalCallHistory universalCallHistory1 = new UniversalCallHistory();
           universalCallHistory1.Name = group.First().Name;
@@ -121,7 +121,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           // every call to the number.
           universalCallHistory1.RiginalData = (object) group;
           universalCallHistoryList.Add(universalCallHistory1);
-          group.ToList().ForEach((Action<CallHistoryModel>) (hi =>
+          group.ToList().ForEach(hi =>
           {
             HistoryModel historyModel = new HistoryModel();
             historyModel.Number = hi.Address;
@@ -135,7 +135,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
             historyModel.CountryCode = hi.CountryCode;
             historyModel.RiginalData = (object) hi;
             universalCallHistory1.History.Add(historyModel);
-          }));
+          });
         }
       }
       return universalCallHistoryList;
@@ -301,7 +301,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalMessage1.guid = p.ChatGuid;
           // A message counts as unread when IsRead is 0. The Read flag set further down is true
           // only for exactly 1, so any other value is neither unread nor read.
-          universalMessage1.UnReadCount = p.MsgModelList.Count((Func<MessageModel, bool>) (q => q.IsRead == 0));
+          universalMessage1.UnReadCount = p.MsgModelList.Count(q => q.IsRead == 0);
           universalMessage1.Title = p.ContactName;
           universalMessage1.MessageCount = (long) p.MsgModelList.Count();
           // The snippet is the text of the last message in the list, or null when the chat has no
