@@ -159,13 +159,13 @@ namespace PhoneTrans.Transmission.DataConversion.UniversalToData
 
                 // The original iOS chat may sit in either RiginalData or RiginalMessageData;
                 // RiginalData is checked first.
-                var data1 = chat.RiginalData as SMSChatModel ?? chat.RiginalMessageData as SMSChatModel;
-                if (data1 != null)
+                var originalChat = chat.RiginalData as SMSChatModel ?? chat.RiginalMessageData as SMSChatModel;
+                if (originalChat != null)
                 {
                     // An original chat is returned as is, except that its attachment URLs are
                     // refreshed from the universal data.
-                    message = data1;
-                    foreach (var item in data1.MsgModelList)
+                    message = originalChat;
+                    foreach (var item in originalChat.MsgModelList)
                     {
                         // Pairs each original message with the universal message of the same Id,
                         // then each attachment with the universal attachment of the same RowID,
