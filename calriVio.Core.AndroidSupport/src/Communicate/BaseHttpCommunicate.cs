@@ -476,7 +476,7 @@ namespace calriVio.Core.AndroidSupport.Communicate
         {
             // Holds the decoded text of the last file that downloaded successfully. It stays empty
             // when nothing succeeds.
-            string result1 = "";
+            string decodedText = "";
             try
             {
                 if (!string.IsNullOrEmpty(fileUrlJson))
@@ -540,7 +540,7 @@ namespace calriVio.Core.AndroidSupport.Communicate
                                                 // A body that is not valid Base64 throws here and is
                                                 // swallowed by the catch below, leaving any earlier
                                                 // result in place.
-                                                result1 = DecodeBase64(Encoding.UTF8, text);
+                                                decodedText = DecodeBase64(Encoding.UTF8, text);
                                                 sw.Close();
                                             }
                                             }
@@ -559,7 +559,7 @@ namespace calriVio.Core.AndroidSupport.Communicate
             catch (Exception)
             {
             }
-            return result1;
+            return decodedText;
         }
 
 
