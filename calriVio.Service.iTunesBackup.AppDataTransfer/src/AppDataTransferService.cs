@@ -1268,10 +1268,9 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
             byte[] backupKeyBag = null;
             appEntities.ForEach(p =>
             {
-                var temp = p.AppMPDic;
-                if (temp != null)
+                var MPDic = p.AppMPDic;
+                if (MPDic != null)
                 {
-                    var MPDic = temp;
                     if (MPDic.ContainsKey("Applications"))
                     {
                         foreach (KeyValuePair<string, object> dic in MPDic["Applications"] as Dictionary<string, object>)
