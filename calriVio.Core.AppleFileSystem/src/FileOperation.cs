@@ -196,38 +196,38 @@ namespace calriVio.Core.AppleFileSystem
         }
 
         /// <summary>
-        /// num goes in by reference as the requested count; the native call replaces it with the
+        /// length goes in by reference as the requested count; the native call replaces it with the
         /// bytes actually read, and that value is returned.
         /// </summary>
         private int Read(IntPtr afcHandle, long fileHandle, byte[] buffer,
             int offset, uint count)
         {
-            long num;
-            long numBytesProcessed = 0;
+            long length;
+            long afcResult = 0;
             // A nonzero offset reads into a temporary array and copies it into place afterwards,
             // so the native call always fills from index 0.
             var arraybuffer = offset == 0 ? buffer : new byte[count];
-            num = count;
+            length = count;
             try
             {
                 IntPtr client = afcHandle;
                 if (client != IntPtr.Zero)
-                    numBytesProcessed = AppleMobileDeviceAPI.AFCFileRefRead(client, fileHandle, arraybuffer, ref num, 3000.0);
+                    afcResult = AppleMobileDeviceAPI.AFCFileRefRead(client, fileHandle, arraybuffer, ref length, 3000.0);
             }
             catch
             {
                 // An exception is mapped to 1, the same value that triggers the trace below.
-                numBytesProcessed = 1;
-                num = -1;
+                afcResult = 1;
+                length = -1;
             }
 
-            if (numBytesProcessed == 1)
+            if (afcResult == 1)
             {
-                Trace.TraceInformation("AFCFileRefRead:" + numBytesProcessed.ToString());
+                Trace.TraceInformation("AFCFileRefRead:" + afcResult.ToString());
             }
-            if (arraybuffer != buffer && num > 0)
-                Buffer.BlockCopy(arraybuffer, 0, buffer, offset, (int)num);
-            return (int)num;
+            if (arraybuffer != buffer && length > 0)
+                Buffer.BlockCopy(arraybuffer, 0, buffer, offset, (int)length);
+            return (int)length;
         }
 
         /// <summary>
@@ -236,7 +236,7 @@ namespace calriVio.Core.AppleFileSystem
         /// </summary>
         public long Write(IntPtr afcHandle, long fileHandle, byte[] buffer, int offset, int count)
         {
-            long numBytesProcessed = 0;
+            long afcResult = 0;
             byte[] arraybuffer;
             if (offset == 0)
             {
@@ -245,29 +245,29 @@ namespace calriVio.Core.AppleFileSystem
             else
             {
                 // The slice is copied into a fresh array so the native call gets the data at index
-                // 0. With offset 0 the whole buffer is passed, and count1 limits how much is sent.
+                // 0. With offset 0 the whole buffer is passed, and length limits how much is sent.
                 arraybuffer = new byte[count];
                 Buffer.BlockCopy(buffer, offset, arraybuffer, 0, count);
             }
 
-            uint count1 = (uint)count;
+            uint length = (uint)count;
             try
             {
                 IntPtr client = afcHandle;
                 if (client != IntPtr.Zero)
                 {
-                    numBytesProcessed = AppleMobileDeviceAPI.AFCFileRefWrite(client, fileHandle, arraybuffer, count1, 3000.0);
+                    afcResult = AppleMobileDeviceAPI.AFCFileRefWrite(client, fileHandle, arraybuffer, length, 3000.0);
                 }
             }
             catch
             {
-                numBytesProcessed = 1;
+                afcResult = 1;
             }
-            if (numBytesProcessed == 1)
+            if (afcResult == 1)
             {
-                Trace.TraceInformation("AFCFileRefWrite" + numBytesProcessed.ToString());
+                Trace.TraceInformation("AFCFileRefWrite" + afcResult.ToString());
             }
-            return numBytesProcessed;
+            return afcResult;
         }
 
         /// <summary>
