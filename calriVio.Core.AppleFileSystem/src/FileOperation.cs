@@ -210,9 +210,8 @@ namespace calriVio.Core.AppleFileSystem
             length = count;
             try
             {
-                IntPtr client = afcHandle;
-                if (client != IntPtr.Zero)
-                    afcResult = AppleMobileDeviceAPI.AFCFileRefRead(client, fileHandle, arraybuffer, ref length, 3000.0);
+                if (afcHandle != IntPtr.Zero)
+                    afcResult = AppleMobileDeviceAPI.AFCFileRefRead(afcHandle, fileHandle, arraybuffer, ref length, 3000.0);
             }
             catch
             {
@@ -253,10 +252,9 @@ namespace calriVio.Core.AppleFileSystem
             uint length = (uint)count;
             try
             {
-                IntPtr client = afcHandle;
-                if (client != IntPtr.Zero)
+                if (afcHandle != IntPtr.Zero)
                 {
-                    afcResult = AppleMobileDeviceAPI.AFCFileRefWrite(client, fileHandle, arraybuffer, length, 3000.0);
+                    afcResult = AppleMobileDeviceAPI.AFCFileRefWrite(afcHandle, fileHandle, arraybuffer, length, 3000.0);
                 }
             }
             catch
