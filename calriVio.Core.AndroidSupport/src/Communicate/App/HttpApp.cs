@@ -113,7 +113,7 @@ namespace calriVio.Core.AndroidSupport.Communicate.App
                     if (app != null)
                     {
                         exportFiles = new List<HttpAppModel>();
-                        exportFiles.Add(app as HttpAppModel);
+                        exportFiles.Add(app);
                     }
                 }
                 if (exportFiles == null || exportFiles.Count == 0)
