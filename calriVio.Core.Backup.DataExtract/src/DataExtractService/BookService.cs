@@ -55,7 +55,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                     Path = item.ZPATH ?? "",
                     FileName = CorrectStringTool.TryGetFileName(item.ZPATH ?? ""),
                     Author = item.ZAUTHOR ?? "",
-                    FormatType = (long)item.ZCONTENTTYPE.GetValueOrDefault(),
+                    FormatType = item.ZCONTENTTYPE.GetValueOrDefault(),
                     FileSize = item.ZFILESIZE.GetValueOrDefault(),
                     Title = !string.IsNullOrWhiteSpace(item.ZTITLE)
                         ? Path.GetFileNameWithoutExtension(item.ZTITLE)

@@ -293,7 +293,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
             var rs = new List<AttachmentModel>();
             // Attachment ids come from the message-attachment join rows whose message_id equals
             // this message's ROWID.
-            var attachIDs = attachJoin.FindAll(p => p.message_id.Equals((long)rowId)).Select(p => p.attachment_id).ToList(); ;
+            var attachIDs = attachJoin.FindAll(p => p.message_id.Equals(rowId)).Select(p => p.attachment_id).ToList(); ;
             foreach (var attItem in _message.GetAttachment().FindAll(p => attachIDs.Contains(p.ROWID)))
             {
                 var attModel = new AttachmentModel();

@@ -242,7 +242,7 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
         /// stores the manifest getter and decrypt callback.
         /// </summary>
         public PhotoDbService(IPhoto photo, Func<Expression<Func<MBFileRecord, bool>>, List<ManifestDataModel>> getManifest, Func<MBFileRecord, string> decryptFileCallBack)
-            : this(photo, (IPod)null)
+            : this(photo, null)
         {
             _decryptFileCallBack = decryptFileCallBack;
             this.getManifest = getManifest;

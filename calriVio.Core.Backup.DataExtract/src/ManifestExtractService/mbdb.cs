@@ -322,7 +322,7 @@ namespace calriVio.Core.Backup.DataExtract.ManifestExtractService
 
         private static void WriteBytes(Stream stream, byte[] value)
         {
-            WriteNumber(stream, value == null ? (ulong)NoString : (ulong)value.Length, 2);
+            WriteNumber(stream, value == null ? NoString : (ulong)value.Length, 2);
             if (value != null)
             {
                 stream.Write(value, 0, value.Length);
