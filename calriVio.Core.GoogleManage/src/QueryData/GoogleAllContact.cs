@@ -375,8 +375,8 @@ namespace calriVio.Core.GoogleManage.QueryData
                     // The stride is bytes per row. At 32 bits per pixel and width 90 it is 360,
                     // which makes the buffer 90*360 = 32400 bytes.
                     var convertedBitmap = new System.Windows.Media.Imaging.FormatConvertedBitmap(bitmapImage, System.Windows.Media.PixelFormats.Bgr32, null, 0);
-                    int stride = (int)((convertedBitmap.Format.BitsPerPixel * sourceRect.Width) / 8);
-                    imageData = new byte[(int)sourceRect.Height * stride];
+                    int stride = (convertedBitmap.Format.BitsPerPixel * sourceRect.Width) / 8;
+                    imageData = new byte[sourceRect.Height * stride];
                     convertedBitmap.CopyPixels(sourceRect, imageData, stride, 0);
                     // The copied pixels are wrapped in a new source declared as Bgr32, with zero
                     // DPI, so the encoder works on the cropped square only.
