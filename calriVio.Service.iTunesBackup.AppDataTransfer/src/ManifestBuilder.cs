@@ -169,7 +169,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                     if (fileByte != null)
                     {
                         fileRecord.flag = 1;
-                        fileRecord.flagbyte = new byte[] { (byte)fileRecord.flag };
+                        fileRecord.flagbyte = new byte[] { fileRecord.flag };
                         // 0x81a4 and 0x41c0 are the octal modes 100644 and 40700, a regular file
                         // rw-r--r-- and a directory rwx------.
                         fileRecord.Mode = 0x81a4;
@@ -183,7 +183,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                     else
                     {
                         fileRecord.flag = 2;
-                        fileRecord.flagbyte = new byte[] { (byte)fileRecord.flag };
+                        fileRecord.flagbyte = new byte[] { fileRecord.flag };
 
                         fileRecord.Mode = 0x41c0;
                         fileRecord.FileLength = 0;
@@ -293,7 +293,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                 if (fileByte != null)
                 {
                     fileRecord.flag = 1;
-                    fileRecord.flagbyte = new byte[] { (byte)fileRecord.flag };
+                    fileRecord.flagbyte = new byte[] { fileRecord.flag };
 
                     fileRecord.Mode = 0x81a4;
                     fileRecord.FileLength = fileByte.Length;
@@ -306,7 +306,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                 else
                 {
                     fileRecord.flag = 2;
-                    fileRecord.flagbyte = new byte[] { (byte)fileRecord.flag };
+                    fileRecord.flagbyte = new byte[] { fileRecord.flag };
 
                     fileRecord.Mode = 0x41c0;
                     fileRecord.FileLength = 0;
