@@ -101,12 +101,12 @@ namespace calriVio.Core.AndroidSupport.Communicate.WhatsApp
             foreach (var item in pathList)
             { 
                 // The device path goes into the query string without URL encoding.
-                string str = url + "?path=" + item;
+                string fileUrl = url + "?path=" + item;
 
                 // The local file keeps only the last path segment, so "/databases/msgstore.db" is
                 // saved as "msgstore.db" inside saveDir.
                 string filename = Path.Combine(saveDir, item.Substring(item.LastIndexOf("/") + 1));
-                _clientExtend.DownLoadData(str,
+                _clientExtend.DownLoadData(fileUrl,
                                                     filename,
                                                     60000,
                                                     "",
@@ -135,12 +135,12 @@ namespace calriVio.Core.AndroidSupport.Communicate.WhatsApp
 
             foreach (var item in subPaths)
             {
-                string str = url + "?path=" + item;
+                string fileUrl = url + "?path=" + item;
 
                 // Paths that end in the same file name write to the same local file, and the later
                 // one overwrites the earlier.
                 string filename = Path.Combine(saveDir, item.Substring(item.LastIndexOf("/") + 1));
-                _clientExtend.DownLoadData(str,
+                _clientExtend.DownLoadData(fileUrl,
                                                     filename,
                                                     60000,
                                                     "",
@@ -246,11 +246,11 @@ namespace calriVio.Core.AndroidSupport.Communicate.WhatsApp
             List<string> delObject = new List<string>();
             delObject.Add("com.fwhatsapp");
 
-            var s = app.Delete(delObject);
+            var reply = app.Delete(delObject);
 
             // The delete reply "0" or "-1" means failure; any other string, including empty,
             // counts as success.
-            if(s=="0"||s=="-1")
+            if(reply=="0"||reply=="-1")
                 return false;
 
             return true;
@@ -362,9 +362,9 @@ namespace calriVio.Core.AndroidSupport.Communicate.WhatsApp
             List<string> delObject = new List<string>();
             delObject.Add("com.whatsapp");
 
-            var s = app.Delete(delObject);
+            var reply = app.Delete(delObject);
 
-            if (s == "0" || s == "-1")
+            if (reply == "0" || reply == "-1")
                 return false;
 
             return true;
@@ -382,9 +382,9 @@ namespace calriVio.Core.AndroidSupport.Communicate.WhatsApp
             List<string> delObject = new List<string>();
             delObject.Add("com.fwhatsapp");
 
-            var s = app.Delete(delObject);
+            var reply = app.Delete(delObject);
 
-            if (s == "0" || s == "-1")
+            if (reply == "0" || reply == "-1")
                 return false;
 
             return true;
