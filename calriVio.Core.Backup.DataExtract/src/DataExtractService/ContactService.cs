@@ -162,12 +162,12 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                             model.Label = "Other";
                             if (detail.label != null)
                             {
-                                int num = Convert.ToInt32(detail.label);
-                                // With labels ["_$!<Home>!$_", "_$!<Work>!$_"], num 2 gives
+                                int labelIndex = Convert.ToInt32(detail.label);
+                                // With labels ["_$!<Home>!$_", "_$!<Work>!$_"], labelIndex 2 gives
                                 // "work"; 0 or 3 leave "Other".
-                                if (labelKey != null && num > 0 && num <= labelKey.Count)
+                                if (labelKey != null && labelIndex > 0 && labelIndex <= labelKey.Count)
                                 {
-                                    model.Label = labelKey[num];
+                                    model.Label = labelKey[labelIndex];
                                 }
                             }
                             GetContactType(pro, model, keyDic);
@@ -297,11 +297,11 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                                     // A null record id becomes -1, and the check below discards
                                     // that row.
                                     var id = !reader.IsDBNull(0) ? reader.GetInt32(0) : -1;
-                                    var obj = reader["data"] != DBNull.Value ? reader["data"] : null;
+                                    var rawData = reader["data"] != DBNull.Value ? reader["data"] : null;
                                     byte[] data = null;
-                                    if (obj != null)
+                                    if (rawData != null)
                                     {
-                                        data = obj as byte[];
+                                        data = rawData as byte[];
                                     }
                                     // If several rows share one record id, the first row with data
                                     // is kept.

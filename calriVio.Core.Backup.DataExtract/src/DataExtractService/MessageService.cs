@@ -230,10 +230,10 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                 {
                     // A value with more than 9 digits is divided by 10 to the power of its extra
                     // digits, so 9 digits remain. For example, 695000000123456789 has 18 digits,
-                    // so n = 9, quo = "1000000000" and the result is 695000000.
-                    var n = date.ToString().Length - 9;
+                    // so extraDigits = 9, quo = "1000000000" and the result is 695000000.
+                    var extraDigits = date.ToString().Length - 9;
                     string quo = "1";
-                    for (int i = 0; i < n; i++)
+                    for (int i = 0; i < extraDigits; i++)
                     {
                         quo += "0";
                     }
@@ -252,9 +252,9 @@ namespace calriVio.Core.Backup.DataExtract.DataExtractService
                 long? dateRead = item.date_read;
                 if (dateRead.ToString().Length > 9)
                 {
-                    var n = dateRead.ToString().Length - 9;
+                    var extraDigits = dateRead.ToString().Length - 9;
                     string quo = "1";
-                    for (int i = 0; i < n; i++)
+                    for (int i = 0; i < extraDigits; i++)
                     {
                         quo += "0";
                     }
