@@ -58,11 +58,11 @@ namespace calriVio.AndroidCore.Restore.Transfer
             // whole.
             var buffer = _device.ToByteArray();
             Trace.TraceInformation(string.Format("import calendar to android count: {0}", _device.Account.Sum(p => p.Event.Count)));
-            var s = new HttpRestore(_deviceIp, _merge);
-            s.UploadProgressEvent += Restore_UploadProgressEvent;
+            var restore = new HttpRestore(_deviceIp, _merge);
+            restore.UploadProgressEvent += Restore_UploadProgressEvent;
             // The last argument grows by 3000 per account, so two accounts pass 6000.
-            var res = s.UploadInfo("", MenuItemCategory.CALENDAR, new MemoryStream(buffer), _pathInDevice, _device.Account.Count * 3000);
-            s.UploadProgressEvent -= Restore_UploadProgressEvent;
+            var res = restore.UploadInfo("", MenuItemCategory.CALENDAR, new MemoryStream(buffer), _pathInDevice, _device.Account.Count * 3000);
+            restore.UploadProgressEvent -= Restore_UploadProgressEvent;
             if (res)
             {            
                 // Counts events, not accounts: two accounts holding 3 and 4 events give 7.

@@ -59,11 +59,11 @@ namespace calriVio.AndroidCore.Restore.Transfer
             }
             Trace.TraceInformation(string.Format("import call history to android count: {0}", _device.CallContact.Sum(p => p.History.Count)));
             var buffer = _device.ToByteArray();
-            var s = new HttpRestore(_deviceIp, _merge);
-            s.UploadProgressEvent += Restore_UploadProgressEvent;
+            var restore = new HttpRestore(_deviceIp, _merge);
+            restore.UploadProgressEvent += Restore_UploadProgressEvent;
             // The size argument scales by 3000 per call contact, so 5 contacts give 15000.
-            var res = s.UploadInfo("", MenuItemCategory.HISTORY, new MemoryStream(buffer), _pathInDevice, _device.CallContact.Count * 3000);
-            s.UploadProgressEvent -= Restore_UploadProgressEvent;
+            var res = restore.UploadInfo("", MenuItemCategory.HISTORY, new MemoryStream(buffer), _pathInDevice, _device.CallContact.Count * 3000);
+            restore.UploadProgressEvent -= Restore_UploadProgressEvent;
             if (res)
             {
                 // Sums History entries over contacts: a contact with 4 calls and one with 2 give

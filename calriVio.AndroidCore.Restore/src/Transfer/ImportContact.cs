@@ -59,12 +59,12 @@ namespace calriVio.AndroidCore.Restore.Transfer
 
             var buffer = _device.ToByteArray();
             Trace.TraceInformation(string.Format("import contact to android count: {0}", _device.Contact.Count));
-            var s = new HttpRestore(_deviceIp, _merge);
-            s.UploadProgressEvent += Restore_UploadProgressEvent;
+            var restore = new HttpRestore(_deviceIp, _merge);
+            restore.UploadProgressEvent += Restore_UploadProgressEvent;
             // Unlike calendars and call logs, the size argument grows by 5000 per contact, so 10
             // contacts pass 50000.
-            var res = s.UploadInfo("", MenuItemCategory.CONTACT, new MemoryStream(buffer), _pathInDevice, _device.Contact.Count * 5000);
-            s.UploadProgressEvent -= Restore_UploadProgressEvent;
+            var res = restore.UploadInfo("", MenuItemCategory.CONTACT, new MemoryStream(buffer), _pathInDevice, _device.Contact.Count * 5000);
+            restore.UploadProgressEvent -= Restore_UploadProgressEvent;
             if (res)
             {
                 // Each contact counts once, so SuccessCount equals the number of contacts
