@@ -66,10 +66,10 @@ namespace AppTrans.Shell.ViewModels.Dialog
                     // becomes "game.apk"; with no backslash, index is -1 and the whole string is
                     // kept.
                     var index = item.LastIndexOf('\\');
-                    var temp = item.Substring(index + 1);
+                    var fileName = item.Substring(index + 1);
                     // Items are added to the list that was already assigned, so a view bound to
                     // this List is not told about each addition.
-                    PackFilelist.Add(new Filelist { PackFile = temp });
+                    PackFilelist.Add(new Filelist { PackFile = fileName });
                 }
             }
         }
