@@ -234,11 +234,11 @@ namespace AppTrans.Module.Base.Tools
                 printDialog.AllowSomePages = true;
                 if (printDialog.ShowDialog() == DialogResult.OK)
                 {
-                    string[] arg_35_0 = Directory.GetFiles(this._savePath, "*.*", SearchOption.AllDirectories);
-                    for (int i = 0; i < arg_35_0.Length; i++)
+                    string[] pdfFiles = Directory.GetFiles(this._savePath, "*.*", SearchOption.AllDirectories);
+                    for (int i = 0; i < pdfFiles.Length; i++)
                     {
-                        string text = arg_35_0[i];
-                        base.PrintPdf(text);
+                        string pdfFile = pdfFiles[i];
+                        base.PrintPdf(pdfFile);
                     }
                 }
             }
