@@ -51,7 +51,7 @@ namespace AppTrans.Module.Base.Tools
             byte[] htmlData = this.GetHtmlData();
             if (htmlData != null)
             {
-                string text = Encoding.UTF8.GetString(htmlData);
+                string html = Encoding.UTF8.GetString(htmlData);
                 string path = Path.Combine(this._savePath, callGroup.CallTitle ?? "Calls");
                 string newSavePath = base.GetNewSavePath(path, ".html");
                 List<HtmlCallModel> list = new List<HtmlCallModel>();
@@ -71,7 +71,7 @@ namespace AppTrans.Module.Base.Tools
                 // The template's images go into an "img" folder beside the HTML files. The same
                 // folder serves every group.
                 this.ExportResource(Path.Combine(this._savePath, "img"));
-                string text2 = "";
+                string callListJson = "";
 
                 using (MemoryStream memoryStream = new MemoryStream())
                 {
@@ -79,25 +79,25 @@ namespace AppTrans.Module.Base.Tools
                     memoryStream.Position = 0L;
                     using (StreamReader streamReader = new StreamReader(memoryStream, Encoding.UTF8))
                     {
-                        text2 = streamReader.ReadToEnd();
+                        callListJson = streamReader.ReadToEnd();
                     }
                 }
 
                 // The result is the object literal {'call':[...],'callname':"...",'chattype':''}.
                 // It uses single-quoted keys, so it is meant for script, not strict JSON.
-                string @string = string.Format("{0}'call':{1},'callname':{2},'chattype':'{3}'{4}", new object[]
+                string pageData = string.Format("{0}'call':{1},'callname':{2},'chattype':'{3}'{4}", new object[]
                 {
                 "{",
-                ToScriptJson(text2),
+                ToScriptJson(callListJson),
                 ToScriptJson(ToJsonString(callGroup.CallTitle)),
                 "",
                 "}"
                 });
                 // Every occurrence of the REPLACE_DATA marker in the template gets the same data.
-                text = text.Replace("REPLACE_DATA", @string);
+                html = html.Replace("REPLACE_DATA", pageData);
                 using (FileStream fileStream = new FileStream(newSavePath, FileMode.Create, FileAccess.ReadWrite, FileShare.Read))
                 {
-                    byte[] bytes = Encoding.UTF8.GetBytes(text);
+                    byte[] bytes = Encoding.UTF8.GetBytes(html);
                     fileStream.Write(bytes, 0, bytes.Length);
                 }
             }
