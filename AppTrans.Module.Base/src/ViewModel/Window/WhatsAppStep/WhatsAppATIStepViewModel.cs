@@ -656,8 +656,8 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 
 		private bool installEnhancedWhatsapp(BuildAndroid buildAndroid)
 		{
-			int type3 = buildAndroid.CheckAndroidWhatsappType();
-			if ((type3 == 0 || type3 == 1) && buildAndroid.InstallSpecificWhatsApp())
+			int type = buildAndroid.CheckAndroidWhatsappType();
+			if ((type == 0 || type == 1) && buildAndroid.InstallSpecificWhatsApp())
 			{
 				whatsAppStep = WhatsAppStepMode.SIGN_RESTORE;
 				return true;
