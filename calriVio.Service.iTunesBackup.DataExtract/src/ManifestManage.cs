@@ -541,11 +541,11 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                                 // domain. Anything else gets the plain layout.
                                 if (item.Path.ToLower().Contains("sms"))
                                 {
-                                    var result1 = UpdateManifestDBFile(targetSubFolder, item.key);
+                                    var sizeAndHash = UpdateManifestDBFile(targetSubFolder, item.key);
                                     // The size and SHA-1 of the restored file are written into the
                                     // record and used in the generated metadata.
-                                    item.FileLength = result1.Size;
-                                    targethashStr = result1.HashStr;
+                                    item.FileLength = sizeAndHash.Size;
+                                    targethashStr = sizeAndHash.HashStr;
                                     // SMS .jpg files get a hash with a file protection class;
                                     // other SMS files get the same layout, since the defaults
                                     // match.
@@ -560,9 +560,9 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                                 }
                                 else if (item.Path.ToLower().Contains("voicemail") || item.Domain.ToLower().Contains("line"))
                                 {
-                                    var result1 = UpdateManifestDBFile(targetSubFolder, item.key);
-                                    item.FileLength = result1.Size;
-                                    targethashStr = result1.HashStr;
+                                    var sizeAndHash = UpdateManifestDBFile(targetSubFolder, item.key);
+                                    item.FileLength = sizeAndHash.Size;
+                                    targethashStr = sizeAndHash.HashStr;
                                     fileBytes = CreateVoiceMailManifestFileBytes(item, targethashStr);
                                 }
                                 else if (item.Domain.ToLower().Contains("whatsapp") || item.Domain.ToLower().Contains("viber"))
@@ -964,7 +964,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract
         /// <returns></returns>
         public byte[] CreateMbFile(string targetBackupPath, string dbKey, byte[] fileBytes)
         {
-            var temp = UpdateManifestDBFile(targetBackupPath, dbKey);
+            var sizeAndHash = UpdateManifestDBFile(targetBackupPath, dbKey);
 
             Dictionary<string, object> manifest = PListReadWrite.readPlist(ManifestExtractService.mbdb.FormatPlistToXMLData(fileBytes)) as Dictionary<string, object>;
 
@@ -994,7 +994,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                         }
                         else
                         {
-                            objects[objectNum] = temp.HashStr;
+                            objects[objectNum] = sizeAndHash.HashStr;
                             isAdd = true;
                             break;
                         }
@@ -1008,14 +1008,14 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                         {
                             if (manifestObjecttemp.ContainsKey("Size"))
                             {
-                                manifestObjecttemp["Size"] = temp.Size;
+                                manifestObjecttemp["Size"] = sizeAndHash.Size;
                             }
                             if (manifestObjecttemp.ContainsKey("NS.data"))
                             {
                                 var manifestObjecttempNsdata = manifestObjecttemp["NS.data"] as byte[];
                                 if (manifestObjecttempNsdata != null && manifestObjecttempNsdata.Length == 20)
                                 {
-                                    manifestObjecttemp["NS.data"] = temp.HashStr;
+                                    manifestObjecttemp["NS.data"] = sizeAndHash.HashStr;
                                     isAdd = true;
                                     break;
                                 }
@@ -1023,9 +1023,9 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                         }
                     }
                 }
-                if (!isAdd && temp.HashStr != null && temp.HashStr.Length != 0)
+                if (!isAdd && sizeAndHash.HashStr != null && sizeAndHash.HashStr.Length != 0)
                 {
-                    objects.Add(temp.HashStr);
+                    objects.Add(sizeAndHash.HashStr);
                 }
 
             }
