@@ -24,9 +24,9 @@ namespace AppTrans.Module.Base.Tools
 			// whose IsChecked is null.
 			this._count = Enumerable.Count(
                 this.socialDetailModel.CallCollection, (SocialCallGroupModel prop) => prop.IsChecked != new bool?(false));
-			foreach (SocialCallGroupModel current in this.socialDetailModel.CallCollection)
+			foreach (SocialCallGroupModel callGroup in this.socialDetailModel.CallCollection)
 			{
-                bool? isChecked = current.IsChecked;
+                bool? isChecked = callGroup.IsChecked;
                 bool flag = false;
                 // This skips only an explicit false; a null value is exported.
                 if (!(isChecked.GetValueOrDefault() == flag & isChecked.HasValue))
@@ -37,7 +37,7 @@ namespace AppTrans.Module.Base.Tools
 					}
 					try
 					{
-						string newSavePath = base.GetNewSavePath(Path.Combine(this._savePath, current.CallTitle ?? "Calls"), ".txt");
+						string newSavePath = base.GetNewSavePath(Path.Combine(this._savePath, callGroup.CallTitle ?? "Calls"), ".txt");
 						this._callType = new List<string>();
 						Array values = Enum.GetValues(typeof(AppTrans.Interactive.Enums.SocialApp.CallEnum));
 						foreach (var value in values)
@@ -49,29 +49,29 @@ namespace AppTrans.Module.Base.Tools
 						using (FileStream fileStream = new FileStream(newSavePath, FileMode.OpenOrCreate))
 						{
 							StreamWriter streamWriter = new StreamWriter(fileStream);
-							streamWriter.WriteLine(current.CallTitle);
+							streamWriter.WriteLine(callGroup.CallTitle);
 							// Each column is padded to 50 characters, so values of 50 characters
 							// or more merge into the next column.
 							streamWriter.WriteLine("-------------------------------------------------------------------------------------------------------------------");
-							string value2 = "{0}{1}{2}";
-							streamWriter.WriteLine(string.Format(value2, new object[]
+							string rowFormat = "{0}{1}{2}";
+							streamWriter.WriteLine(string.Format(rowFormat, new object[]
 							{
 								"type".PadRight(50),
 								"PhoneNumber".PadRight(50),
 								"Date".PadRight(50)
 							}));
-                            foreach (SocialCallModel current2 in current.CallList)
+                            foreach (SocialCallModel call in callGroup.CallList)
 							{
-                                isChecked = current2.IsChecked;
+                                isChecked = call.IsChecked;
                                 flag = true;
                                 // Only calls checked true are listed; null is left out here.
                                 if (isChecked.GetValueOrDefault() == flag & isChecked.HasValue)
                                 {
-                                    streamWriter.WriteLine(string.Format(value2, new object[]
+                                    streamWriter.WriteLine(string.Format(rowFormat, new object[]
 									{
-										this._callType[(int)current2.CallType].PadRight(50),
-										(current2.PhoneNumber ?? string.Empty).PadRight(50),
-										(current2.DatetimeStr ?? string.Empty).PadRight(50)
+										this._callType[(int)call.CallType].PadRight(50),
+										(call.PhoneNumber ?? string.Empty).PadRight(50),
+										(call.DatetimeStr ?? string.Empty).PadRight(50)
 									}));
 								}
 							}
