@@ -27,9 +27,8 @@ namespace AppTrans.Module.Base.Tools
 			foreach (SocialCallGroupModel callGroup in this.socialDetailModel.CallCollection)
 			{
                 bool? isChecked = callGroup.IsChecked;
-                bool flag = false;
                 // This skips only an explicit false; a null value is exported.
-                if (!(isChecked.GetValueOrDefault() == flag & isChecked.HasValue))
+                if (!(isChecked.GetValueOrDefault() == false & isChecked.HasValue))
 				{
 					if (this.stopFlag)
 					{
@@ -63,9 +62,8 @@ namespace AppTrans.Module.Base.Tools
                             foreach (SocialCallModel call in callGroup.CallList)
 							{
                                 isChecked = call.IsChecked;
-                                flag = true;
                                 // Only calls checked true are listed; null is left out here.
-                                if (isChecked.GetValueOrDefault() == flag & isChecked.HasValue)
+                                if (isChecked.GetValueOrDefault() == true & isChecked.HasValue)
                                 {
                                     streamWriter.WriteLine(string.Format(rowFormat, new object[]
 									{
