@@ -136,11 +136,11 @@ namespace AppTrans.Module.Base.Tools
             }
             // Row y = 50*index+50. For example, index 3 gives 200, and its divider line is drawn
             // at 225.
-            int num = 50 * index + 50;
-            this.AddPhoneImg(num, socialCall.CallType);
-            this.AddPhoneNumber(num, socialCall.PhoneNumber, socialCall.CallType);
-            this.AddCallDate(num, socialCall.DatetimeStr);
-            this.AddBottomLine(num + 25);
+            int rowY = 50 * index + 50;
+            this.AddPhoneImg(rowY, socialCall.CallType);
+            this.AddPhoneNumber(rowY, socialCall.PhoneNumber, socialCall.CallType);
+            this.AddCallDate(rowY, socialCall.DatetimeStr);
+            this.AddBottomLine(rowY + 25);
         }
 
         private void AddPhoneNumber(int offset, string text, AppTrans.Interactive.Enums.SocialApp.CallEnum callEnum)
