@@ -72,7 +72,7 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 
 		private bool warningVisibility;
 
-		private bool flag;
+		private bool isClearingStepImages;
 
 		private bool isShowStepImage1;
 
@@ -183,17 +183,17 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 			get
 			{
 				// The five image flags are mutually exclusive. Reading a flag that is true clears
-				// the other four. The flag field guards against re-entry: clearing a sibling
+				// the other four. The isClearingStepImages field guards against re-entry: clearing a sibling
 				// raises PropertyChanged, bindings then re-read the siblings' getters, and those
 				// getters must not start their own clearing pass.
-				if (isShowStepImage1 && !flag)
+				if (isShowStepImage1 && !isClearingStepImages)
 				{
-					flag = true;
+					isClearingStepImages = true;
 					IsShowStepImage2 = false;
 					IsShowStepImage3 = false;
 					IsShowStepImage4 = false;
 					IsShowStepImage5 = false;
-					flag = false;
+					isClearingStepImages = false;
 				}
 				return isShowStepImage1;
 			}
@@ -207,14 +207,14 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 		{
 			get
 			{
-				if (isShowStepImage2 && !flag)
+				if (isShowStepImage2 && !isClearingStepImages)
 				{
-					flag = true;
+					isClearingStepImages = true;
 					IsShowStepImage1 = false;
 					IsShowStepImage3 = false;
 					IsShowStepImage4 = false;
 					IsShowStepImage5 = false;
-					flag = false;
+					isClearingStepImages = false;
 				}
 				return isShowStepImage2;
 			}
@@ -228,14 +228,14 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 		{
 			get
 			{
-				if (isShowStepImage3 && !flag)
+				if (isShowStepImage3 && !isClearingStepImages)
 				{
-					flag = true;
+					isClearingStepImages = true;
 					IsShowStepImage1 = false;
 					IsShowStepImage2 = false;
 					IsShowStepImage4 = false;
 					IsShowStepImage5 = false;
-					flag = false;
+					isClearingStepImages = false;
 				}
 				return isShowStepImage3;
 			}
@@ -249,14 +249,14 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 		{
 			get
 			{
-				if (isShowStepImage4 && !flag)
+				if (isShowStepImage4 && !isClearingStepImages)
 				{
-					flag = true;
+					isClearingStepImages = true;
 					IsShowStepImage1 = false;
 					IsShowStepImage2 = false;
 					IsShowStepImage3 = false;
 					IsShowStepImage5 = false;
-					flag = false;
+					isClearingStepImages = false;
 				}
 				return isShowStepImage4;
 			}
@@ -270,14 +270,14 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 		{
 			get
 			{
-				if (isShowStepImage5 && !flag)
+				if (isShowStepImage5 && !isClearingStepImages)
 				{
-					flag = true;
+					isClearingStepImages = true;
 					IsShowStepImage1 = false;
 					IsShowStepImage2 = false;
 					IsShowStepImage3 = false;
 					IsShowStepImage4 = false;
-					flag = false;
+					isClearingStepImages = false;
 				}
 				return isShowStepImage5;
 			}
@@ -726,13 +726,13 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 		public static FontButtonControl CreateReviewBtn(string styleName)
 		{
 			FontButtonControl fontButtonControl = new FontButtonControl();
-			object obj = System.Windows.Application.Current.TryFindResource(styleName);
-			if (obj != null && obj is Style)
+			object styleResource = System.Windows.Application.Current.TryFindResource(styleName);
+			if (styleResource != null && styleResource is Style)
 			{
 				// A locally set Foreground would take precedence over the style's setter, so it is
 				// cleared before the style is applied.
 				fontButtonControl.Foreground = null;
-				fontButtonControl.Style = (Style)obj;
+				fontButtonControl.Style = (Style)styleResource;
 			}
 			fontButtonControl.VerticalAlignment = VerticalAlignment.Bottom;
 			return fontButtonControl;
