@@ -384,7 +384,7 @@ namespace calriVio.Analysis.GoogleTracing.Models
         public Dictionary<string, string> GetQueryString(string queryString)
         {
             Dictionary<string, string> retValue = new Dictionary<string, string>();
-            bool flag = false;
+            bool inQuery = false;
             string key = "";
             string value = "";
             bool isKey = true;
@@ -392,7 +392,7 @@ namespace calriVio.Analysis.GoogleTracing.Models
             {
                 char c = queryString[i];
 
-                if (flag)
+                if (inQuery)
                 {
                     if (c == '=')
                     {
@@ -429,7 +429,7 @@ namespace calriVio.Analysis.GoogleTracing.Models
                 }
                 else if (c == '?')
                 {
-                    flag = true;
+                    inQuery = true;
                 }
             }
 
