@@ -99,7 +99,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract.DataExtractService
                                 if (file != null)
                                 {
                                     msg.MsgAttachMedia.AttachLocalPath = file.FileBackUpPath;
-                                    msg.MsgAttachMedia.AttachFileSize = (long)file.FileSize;
+                                    msg.MsgAttachMedia.AttachFileSize = file.FileSize;
                                 }
                             }
 
@@ -128,7 +128,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract.DataExtractService
                                 if (fileManifest != null)
                                 {
                                     msg.MsgAttachMedia.AttachLocalPath = fileManifest.FileBackUpPath;
-                                    msg.MsgAttachMedia.AttachFileSize = (long)fileManifest.FileSize;
+                                    msg.MsgAttachMedia.AttachFileSize = fileManifest.FileSize;
                                 }
                             }
                         }
