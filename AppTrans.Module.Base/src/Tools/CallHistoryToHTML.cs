@@ -137,11 +137,11 @@ namespace AppTrans.Module.Base.Tools
                 {
                     using (MemoryStream memoryStream = new MemoryStream())
                     {
-                        byte[] array = new byte[1048576];
+                        byte[] buffer = new byte[1048576];
                         int count;
-                        while ((count = manifestResourceStream.Read(array, 0, array.Length)) > 0)
+                        while ((count = manifestResourceStream.Read(buffer, 0, buffer.Length)) > 0)
                         {
-                            memoryStream.Write(array, 0, count);
+                            memoryStream.Write(buffer, 0, count);
                         }
                         result = memoryStream.ToArray();
                     }
