@@ -574,7 +574,7 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 		private bool CreateNoRestoreDialog()
 		{
 			bool res = false;
-			string resourceValue = ResourcesContorler.ResourceManager.GetResourceValue("AndroidWhatspp_Restore_alertTitle");
+			string alertTitle = ResourcesContorler.ResourceManager.GetResourceValue("AndroidWhatspp_Restore_alertTitle");
 			ThreadInvoke.FunctionInvoke.InvokeByMainThread(delegate
 			{
 				TextBlock textBlock = new TextBlock
@@ -584,7 +584,7 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 					HorizontalAlignment = HorizontalAlignment.Left
 				};
 				textBlock.Text = GetResourceValue("AndroidWhatspp_Restore_alertSubTitle1").Format(GetResourceValue("T_Main_Transfer_Button"));
-				res = this.OpenConfirmationWindow(resourceValue, textBlock, ConfirmationWindowButtonType.OpenFullDiskAccess);
+				res = this.OpenConfirmationWindow(alertTitle, textBlock, ConfirmationWindowButtonType.OpenFullDiskAccess);
 			});
 			return false;
 		}
@@ -612,11 +612,11 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 				return true;
 			}
 			buildAndroid.OpenWhatsAppInfo();
-			string resourceValue = ResourcesContorler.ResourceManager.GetResourceValue("AndroidWhatspp_Permisson_alertTitle");
+			string alertTitle = ResourcesContorler.ResourceManager.GetResourceValue("AndroidWhatspp_Permisson_alertTitle");
 			string content = ResourcesContorler.ResourceManager.GetResourceValue("AndroidWhatspp_Permisson_alertSubTitle");
 			ThreadInvoke.FunctionInvoke.InvokeByMainThread(delegate
 			{
-				OpenConfirmationWindow(resourceValue, content, ConfirmationWindowButtonType.OpenAndroidPermission);
+				OpenConfirmationWindow(alertTitle, content, ConfirmationWindowButtonType.OpenAndroidPermission);
 			});
 			whatsAppStep = WhatsAppStepMode.OPEN_PERMISSION;
 			return false;
@@ -646,8 +646,8 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 			}
 			ThreadInvoke.FunctionInvoke.InvokeByMainThread(delegate
 			{
-				string text = ChecktargetWhatsapp ? GetResourceValue("Connect_Target_Title") : GetResourceValue("Connect_Source_Title");
-				string content = string.Format(ResourcesContorler.ResourceManager.GetResourceValue("whatsapp_notInstall_alert"), text, CurrentDeviceName, TargetDeviceType);
+				string deviceRole = ChecktargetWhatsapp ? GetResourceValue("Connect_Target_Title") : GetResourceValue("Connect_Source_Title");
+				string content = string.Format(ResourcesContorler.ResourceManager.GetResourceValue("whatsapp_notInstall_alert"), deviceRole, CurrentDeviceName, TargetDeviceType);
 				OpenConfirmationWindow(content, ConfirmationWindowButtonType.OpenAndroidPermission);
 				whatsAppStep = WhatsAppStepMode.BACKUP;
 			});
