@@ -25,10 +25,10 @@ namespace AppTrans.Module.Base.Tools
             }
             // The progress total counts the same groups that the loop below exports.
             this._count = Enumerable.Count<SocialCallGroupModel>(this.socialDetailModel.CallCollection, (SocialCallGroupModel prop) => prop.IsChecked != new bool?(false) && prop.CallList != null);
-            foreach (SocialCallGroupModel current in this.socialDetailModel.CallCollection)
+            foreach (SocialCallGroupModel callGroup in this.socialDetailModel.CallCollection)
             {
                 // Null counts as selected here; only an explicit false skips a group.
-                if (current.IsChecked != new bool?(false) && current.CallList != null)
+                if (callGroup.IsChecked != new bool?(false) && callGroup.CallList != null)
                 {
                     if (this.stopFlag)
                     {
@@ -36,7 +36,7 @@ namespace AppTrans.Module.Base.Tools
                     }
                     // Each group file gets a name from GetNewSavePath, so groups with the same
                     // title do not overwrite each other.
-                    this.AddSignleCall(current);
+                    this.AddSignleCall(callGroup);
                     this._index++;
                     base.ProgressValueEvent();
                 }
@@ -54,18 +54,18 @@ namespace AppTrans.Module.Base.Tools
                 string html = Encoding.UTF8.GetString(htmlData);
                 string path = Path.Combine(this._savePath, callGroup.CallTitle ?? "Calls");
                 string newSavePath = base.GetNewSavePath(path, ".html");
-                List<HtmlCallModel> list = new List<HtmlCallModel>();
-                foreach (SocialCallModel current in callGroup.CallList)
+                List<HtmlCallModel> htmlCalls = new List<HtmlCallModel>();
+                foreach (SocialCallModel call in callGroup.CallList)
                 {
-                    if (current.IsChecked.HasValue && current.IsChecked.Value)
+                    if (call.IsChecked.HasValue && call.IsChecked.Value)
                     {
                         HtmlCallModel item = new HtmlCallModel
                         {
-                            _dateTimeStr = current.DatetimeStr,
-                            _poneNumber = current.PhoneNumber,
-                            _callType = current.CallType
+                            _dateTimeStr = call.DatetimeStr,
+                            _poneNumber = call.PhoneNumber,
+                            _callType = call.CallType
                         };
-                        list.Add(item);
+                        htmlCalls.Add(item);
                     }
                 }
                 // The template's images go into an "img" folder beside the HTML files. The same
@@ -75,7 +75,7 @@ namespace AppTrans.Module.Base.Tools
 
                 using (MemoryStream memoryStream = new MemoryStream())
                 {
-                    new DataContractJsonSerializer(typeof(List<HtmlCallModel>)).WriteObject(memoryStream, list);
+                    new DataContractJsonSerializer(typeof(List<HtmlCallModel>)).WriteObject(memoryStream, htmlCalls);
                     memoryStream.Position = 0L;
                     using (StreamReader streamReader = new StreamReader(memoryStream, Encoding.UTF8))
                     {

@@ -48,20 +48,20 @@ namespace AppTrans.Module.Base.Tools
 
             this._count = socialDetailModel.CallCollection.Count((SocialCallGroupModel prop) => prop.IsChecked != false);
 
-            foreach (SocialCallGroupModel current in socialDetailModel.CallCollection)
+            foreach (SocialCallGroupModel callGroup in socialDetailModel.CallCollection)
             {
                 // A null IsChecked is exported, and the progress total counts it too.
-                if (current.IsChecked != false)
+                if (callGroup.IsChecked != false)
                 {
                     // The document is created before the CallList check, so a group with no call
                     // list still gets a PDF containing only its title.
-                    this.CreateGroupPdfDocument(current);
-                    if (current.CallList != null)
+                    this.CreateGroupPdfDocument(callGroup);
+                    if (callGroup.CallList != null)
                     {
                         int index = 0;
-                        foreach (SocialCallModel current2 in current.CallList)
+                        foreach (SocialCallModel call in callGroup.CallList)
                         {
-                            this.AddSocialCallList(current2, ref index);
+                            this.AddSocialCallList(call, ref index);
                             // Progress advances once per call, not once per group, while _count
                             // counts groups.
                             base.ProgressValueEvent();
@@ -73,7 +73,7 @@ namespace AppTrans.Module.Base.Tools
                     {
                         break;
                     }
-                    this.SavePdfDocument(this._savePath, current.CallTitle);
+                    this.SavePdfDocument(this._savePath, callGroup.CallTitle);
                 }
             }
             if (this.stopFlag)
