@@ -692,18 +692,18 @@ namespace AppTrans.Module.Base.ViewModel.Window.WhatsAppStep
 			// The localized title marks with "XXXX" the place where the help button goes. The text
 			// before the marker becomes a Run and the button follows it. When the marker is
 			// absent, the TextBlock is returned with no content.
-			string[] array = ResourcesContorler.ResourceManager.GetResourceValue("whatsppAndroidToiOS_Step2_uninstall_alertTitle").Split(new string[1]
+			string[] titleParts = ResourcesContorler.ResourceManager.GetResourceValue("whatsppAndroidToiOS_Step2_uninstall_alertTitle").Split(new string[1]
 			{
 				"XXXX"
 			}, StringSplitOptions.None);
 			TextBlock textBlock = new TextBlock();
 			textBlock.TextWrapping = TextWrapping.Wrap;
-			if (array.Length > 1)
+			if (titleParts.Length > 1)
 			{
 				textBlock.Foreground = GetBrushValue("Brush_Foreground_Normal");
 				Run item = new Run
 				{
-					Text = array[0]
+					Text = titleParts[0]
 				};
 				textBlock.Inlines.Add(item);
 				FontButtonControl review_Btn = CreateReviewBtn("StyleFontButton");
