@@ -521,7 +521,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                         // The top four mode bits give the file type: 0x4000 is a directory and
                         // 0x8000 a regular file. The flags column then stores 2 for a directory
                         // and 1 for a file; any other type keeps item.flagType.
-                        var flagTemp = item.Mode & 0Xf000;
+                        var fileType = item.Mode & 0Xf000;
                         var targetSubFolder = Path.Combine(manifestPath, item.key.Substring(0, 2));
                         var targetFile = Path.Combine(targetSubFolder, item.key);
                         byte[] fileBytes = null;
@@ -592,11 +592,11 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                             }
                         }
 
-                        if (flagTemp == 0X4000)//folder
+                        if (fileType == 0X4000)//folder
                         {
                             flags = 2;
                         }
-                        else if (flagTemp == 0X8000)//file
+                        else if (fileType == 0X8000)//file
                         {
                             flags = 1;
                         }
@@ -1152,10 +1152,10 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                 SHA1CryptoServiceProvider sha1CryptoServiceProvider = new SHA1CryptoServiceProvider();
                 byte[] inputBytes = Encoding.UTF8.GetBytes(fileNameKeyStr);
                 string result = "";
-                byte[] data2 = sha1CryptoServiceProvider.ComputeHash(inputBytes);
-                for (int i = 0; i < data2.Length; i++)
+                byte[] digest = sha1CryptoServiceProvider.ComputeHash(inputBytes);
+                for (int i = 0; i < digest.Length; i++)
                 {
-                    result += data2[i].ToString("x2");
+                    result += digest[i].ToString("x2");
                 }
                 ManifestKey = result.ToUpper();
             }
