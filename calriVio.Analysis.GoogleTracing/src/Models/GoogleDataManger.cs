@@ -361,13 +361,13 @@ namespace calriVio.Analysis.GoogleTracing.Models
         /// <summary>
         /// Formats one URL as a block listing each query pair on its own line.
         /// </summary>
-        private string GetWriteLineData(string s)
+        private string GetWriteLineData(string url)
         {
-            string h1 = "params\n{\nurl = " + s;
+            string head = "params\n{\nurl = " + url;
             string tail = "\n}\n";
             string rows = "";
-            Dictionary<string, string> pairs = GetQueryString(s);
-            rows += h1;
+            Dictionary<string, string> pairs = GetQueryString(url);
+            rows += head;
             foreach (KeyValuePair<string, string> p in pairs)
             {
                 rows += p.Key + " = " + p.Value + "\n";
