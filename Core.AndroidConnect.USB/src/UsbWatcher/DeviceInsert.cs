@@ -34,22 +34,22 @@ namespace Core.AndroidConnect.USB.UsbWatcher
             TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.DebugUSB, "Connecting");
             try
             {
-                ManagementBaseObject e = obj.NewEvent["TargetInstance"] as ManagementBaseObject;
-                if (e != null)
+                ManagementBaseObject targetInstance = obj.NewEvent["TargetInstance"] as ManagementBaseObject;
+                if (targetInstance != null)
                 {
-                    foreach (PropertyData i in e.Properties)
+                    foreach (PropertyData property in targetInstance.Properties)
                     {
-                        if (i.Name.Equals("Dependent"))
+                        if (property.Name.Equals("Dependent"))
                         {
                             string vid = "";
                             // Tokens keep their prefix, e.g. "VID_1234"; without a VID nothing is
                             // raised for this property.
-                            Match m = Regex.Match(i.Value.ToString(), @"VID_[0-9|A-Z]{4}");
+                            Match m = Regex.Match(property.Value.ToString(), @"VID_[0-9|A-Z]{4}");
                             if (m.Success)
                             {
                                 vid = m.Value;
                                 string pid = "";
-                                m = Regex.Match(i.Value.ToString(), @"PID_[0-9|A-Z]{4}");
+                                m = Regex.Match(property.Value.ToString(), @"PID_[0-9|A-Z]{4}");
                                 if (m.Success)
                                 {
                                     pid = m.Value;
@@ -60,7 +60,7 @@ namespace Core.AndroidConnect.USB.UsbWatcher
                                 // Splitting on '\' puts "ABC123456" plus the closing quote at
                                 // index 8, and the quote is then stripped. A segment holding '&'
                                 // is not taken as a serial.
-                                string[] split = i.Value.ToString().Split('\\');
+                                string[] split = property.Value.ToString().Split('\\');
                                 if (split.Length > 8)
                                 {
                                     if (!split[8].Contains("&"))

@@ -31,22 +31,22 @@ namespace Core.AndroidConnect.USB.UsbWatcher
         {
             try
             {
-                ManagementBaseObject e = obj.NewEvent["TargetInstance"] as ManagementBaseObject;
-                if (e != null)
+                ManagementBaseObject targetInstance = obj.NewEvent["TargetInstance"] as ManagementBaseObject;
+                if (targetInstance != null)
                 {
-                    foreach (PropertyData i in e.Properties)
+                    foreach (PropertyData property in targetInstance.Properties)
                     {
-                        if (i.Name.Equals("Dependent"))
+                        if (property.Name.Equals("Dependent"))
                         {
                             string vid = "";
-                            Match m = Regex.Match(i.Value.ToString(), @"VID_[0-9|A-Z]{4}");
+                            Match m = Regex.Match(property.Value.ToString(), @"VID_[0-9|A-Z]{4}");
                             if (m.Success)
                             {
                                 vid = m.Value;
                             }
 
                             string pid = "";
-                            m = Regex.Match(i.Value.ToString(), @"PID_[0-9|A-Z]{4}");
+                            m = Regex.Match(property.Value.ToString(), @"PID_[0-9|A-Z]{4}");
                             if (m.Success)
                             {
                                 pid = m.Value;
@@ -56,7 +56,7 @@ namespace Core.AndroidConnect.USB.UsbWatcher
                             // Index 8 of the backslash-split object path holds the serial, e.g.
                             // "ABC123456" plus a quote for
                             // \\PC\root\cimv2:Win32_PnPEntity.DeviceID="USB\\VID_1234&PID_5678\\ABC123456".
-                            string[] split = i.Value.ToString().Split('\\');
+                            string[] split = property.Value.ToString().Split('\\');
                             if (split.Length > 8)
                             {
                                 if (!split[8].Contains("&"))
