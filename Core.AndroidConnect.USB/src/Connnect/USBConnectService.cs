@@ -318,7 +318,7 @@ namespace Core.AndroidConnect.USB.Connnect
         {
             // Both stay null if the request or parsing fails, and that null is what gets stored on
             // deviceInfo below.
-            DeviceBaseInfo iosDeviceBaseInfo = null;
+            DeviceBaseInfo deviceBaseInfo = null;
             List<StorageModel> storageList = null;
 
             try
@@ -333,21 +333,21 @@ namespace Core.AndroidConnect.USB.Connnect
 
                 if (reqDeviceInfo != null)
                 {
-                    iosDeviceBaseInfo = new DeviceBaseInfo();
+                    deviceBaseInfo = new DeviceBaseInfo();
                     //判断下数据类型，否则出现转换异常
-                    iosDeviceBaseInfo.androidVersion = reqDeviceInfo.androidVersion; //"Android 4.2.2";
-                    iosDeviceBaseInfo.appStore = reqDeviceInfo.appStore; //"420.4";
-                    iosDeviceBaseInfo.deviceBrand = reqDeviceInfo.deviceBrand;//"Samsung";
-                    iosDeviceBaseInfo.deviceModel = reqDeviceInfo.deviceModel;//"GT-I9300";
-                    iosDeviceBaseInfo.deviceName = reqDeviceInfo.deviceName; // "GT-I9300";
-                    iosDeviceBaseInfo.screenSize = reqDeviceInfo.screenSize;//720x1280
+                    deviceBaseInfo.androidVersion = reqDeviceInfo.androidVersion; //"Android 4.2.2";
+                    deviceBaseInfo.appStore = reqDeviceInfo.appStore; //"420.4";
+                    deviceBaseInfo.deviceBrand = reqDeviceInfo.deviceBrand;//"Samsung";
+                    deviceBaseInfo.deviceModel = reqDeviceInfo.deviceModel;//"GT-I9300";
+                    deviceBaseInfo.deviceName = reqDeviceInfo.deviceName; // "GT-I9300";
+                    deviceBaseInfo.screenSize = reqDeviceInfo.screenSize;//720x1280
                     // The name reported by the phone is replaced here with the caller's USB-side
                     // name, while the line further down stores the phone's name on deviceInfo, so
                     // the two objects end up holding different names.
-                    iosDeviceBaseInfo.deviceName = deviceInfo.DeviceName;
+                    deviceBaseInfo.deviceName = deviceInfo.DeviceName;
                     // phoneNumber is filled with the adb serial, not with a phone number from the
                     // response.
-                    iosDeviceBaseInfo.phoneNumber = deviceInfo.SerialNumber;
+                    deviceBaseInfo.phoneNumber = deviceInfo.SerialNumber;
                     storageList = reqDeviceInfo.storageDataList;
 
                     //重置deviceInfo.DeviceName
@@ -365,7 +365,7 @@ namespace Core.AndroidConnect.USB.Connnect
                 // carries on without details.
                 Trace.TraceError(string.Format("Get DeviceBaseInfo Exception:{0}", ex.StackTrace));
             }
-            deviceInfo.DeviceBaseData = iosDeviceBaseInfo;
+            deviceInfo.DeviceBaseData = deviceBaseInfo;
             deviceInfo.DeviceStorage = storageList;
             // ConnectType is set to USB here whatever was set on deviceInfo before.
             deviceInfo.ConnectType = DeviceConnectEnum.USB;
