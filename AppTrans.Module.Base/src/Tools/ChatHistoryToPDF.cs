@@ -113,7 +113,7 @@ namespace AppTrans.Module.Base.Tools
             // clamped to 100..350. Characters that take more than one byte get a wider pill. For
             // example, 10 ASCII characters give 70, raised to 100, and 60 bytes give 420, capped
             // at 350.
-            int width = Encoding.Default.GetBytes(socialChat.ChatTitle).Length * 7; ;
+            int width = Encoding.Default.GetBytes(socialChat.ChatTitle).Length * 7;
             width = width < 100 ? 100 : width;
             width = width > 350 ? 350 : width;
             int height = 20;
