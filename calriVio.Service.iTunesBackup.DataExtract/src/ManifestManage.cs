@@ -711,7 +711,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                     {
                         if (manifestPlistData.ContainsKey("Applications"))
                         {
-                            var applications = new Dictionary<string, object>(); ;
+                            var applications = new Dictionary<string, object>();
                             // This keeps only the apps named in domains and drops all the others.
                             // A key is kept when any entry of domains contains it as a substring.
                             foreach (var domain in manifestPlistData["Applications"] as Dictionary<string, object>)
