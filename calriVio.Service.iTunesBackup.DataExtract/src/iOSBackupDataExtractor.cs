@@ -539,23 +539,23 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                 }
             }
             //重新赋值Hash值，解决每次导出hash重编排的问题
-            List<MBFileRecord> objs = targetMbFileRecords.OrderBy(s => s.Path).ToList();
+            List<MBFileRecord> sortedRecords = targetMbFileRecords.OrderBy(s => s.Path).ToList();
             targetMbFileRecords.Clear();
             try
             {
-                foreach (var obj in objs)
+                foreach (var record in sortedRecords)
                 {
-                    string keyfilePath = Path.Combine(_backupPath, obj.key);
+                    string keyfilePath = Path.Combine(_backupPath, record.key);
                     //只处理文件的哈希值，文件夹的Hash为null
                     if (File.Exists(keyfilePath))
                     {
-                        string dataHash = mbdb.UpdateMBDBContentFileInfo(keyfilePath, obj);
-                        if (obj.DataHash != dataHash)
+                        string dataHash = mbdb.UpdateMBDBContentFileInfo(keyfilePath, record);
+                        if (record.DataHash != dataHash)
                         {
-                            obj.DataHash = dataHash;
+                            record.DataHash = dataHash;
                         }
                     }
-                    targetMbFileRecords.Add(obj);
+                    targetMbFileRecords.Add(record);
                 }
             }
             catch (Exception ex)
