@@ -706,7 +706,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract
             }
             catch (Exception ex)
             {
-                Trace.TraceError("move MBFile.mbdb failed, stacktrace:" + ex.StackTrace.ToString() + "\r\n message:" + ex.Message);
+                Trace.TraceError("move MBFile.mbdb failed, stacktrace:" + ex.StackTrace + "\r\n message:" + ex.Message);
                 try
                 {
                     if (!File.Exists(currentMBFilePath) && File.Exists(backupMBFilePath))
