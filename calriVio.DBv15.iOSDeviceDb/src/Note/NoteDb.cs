@@ -319,11 +319,9 @@ namespace calriVio.DBv15.iOSDeviceDb.Note
             // Z_PK is left out so the database assigns it, and ExecuteReturnIdentity hands that
             // key back. For example, if the table's last key is 40, the new row usually gets 41.
             // Z_PRIMARYKEY is not updated here.
-            var result = Db.Insertable(ent)
+            return Db.Insertable(ent)
                 .IgnoreColumns(p => p.Z_PK)
-                .ExecuteReturnIdentity();
-
-            return result;//返回主键
+                .ExecuteReturnIdentity();//返回主键
         }
 
         /// <summary>
@@ -337,11 +335,9 @@ namespace calriVio.DBv15.iOSDeviceDb.Note
             var ent = ModelToiOSEntity<ZICCLOUDSTATE>(model);
             // Works the same way as the insert above. The key returned is the one that
             // GetZICCLOUDSTATEMaxRowId would report straight after the insert.
-            var result = Db.Insertable(ent)
+            return Db.Insertable(ent)
                 .IgnoreColumns(p => p.Z_PK)
-                .ExecuteReturnIdentity();
-
-            return result;//返回主键
+                .ExecuteReturnIdentity();//返回主键
         }
 
         /// <summary>
