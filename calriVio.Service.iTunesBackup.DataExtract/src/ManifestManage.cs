@@ -1030,8 +1030,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract
 
             }
 
-            var fileContent = WriteBinaryManifestPlist(manifest);
-            return fileContent;
+            return WriteBinaryManifestPlist(manifest);
         }
 
         /// <summary>
