@@ -241,8 +241,7 @@ App_Install                  AI
 
         private NetworkInterface[] NetCardInfo()
         {
-            NetworkInterface[] cards = NetworkInterface.GetAllNetworkInterfaces();
-            return cards;
+            return NetworkInterface.GetAllNetworkInterfaces();
         }
 
         /// <summary>
