@@ -137,14 +137,14 @@ namespace AppTrans.Module.Base.ViewModel.Window
             ErrorTip = obj;
         }
 
-        private void Obj_vertifyComplelte(bool arg1, string arg2, DeviceInfoModel arg3)
+        private void Obj_vertifyComplelte(bool verified, string errorText, DeviceInfoModel deviceInfo)
         {
             ErrortipVisibility = false;
             IsOKenable = false;
-            arg3.vertifyComplelte -= Obj_vertifyComplelte;
+            deviceInfo.vertifyComplelte -= Obj_vertifyComplelte;
             // Success closes with true. Failure keeps the dialog open and shows the generic
             // wrong-password text. IsOKenable is cleared either way.
-            if (arg1)
+            if (verified)
             {
                 this.CloseDialog(true);
                 return;
