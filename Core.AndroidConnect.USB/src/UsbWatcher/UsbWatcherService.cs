@@ -34,12 +34,12 @@ namespace Core.AndroidConnect.USB.UsbWatcher
                 TimeSpan withinInterval = new TimeSpan(0, 0, 2);
                 var scope = new ManagementScope(@"root\CIMV2");
                 scope.Options.EnablePrivileges = true;
-                WqlEventQuery query = new WqlEventQuery("__InstanceCreationEvent", withinInterval, "TargetInstance isa 'Win32_USBControllerDevice'");
-                _insertWatcher = new ManagementEventWatcher(scope, query);
+                WqlEventQuery insertQuery = new WqlEventQuery("__InstanceCreationEvent", withinInterval, "TargetInstance isa 'Win32_USBControllerDevice'");
+                _insertWatcher = new ManagementEventWatcher(scope, insertQuery);
                 _insertWatcher.EventArrived += _insertWatcher_EventArrived;
                 _insertWatcher.Start();
-                WqlEventQuery query2 = new WqlEventQuery("__InstanceDeletionEvent", withinInterval, "TargetInstance isa 'Win32_USBControllerDevice'");
-                _removeWatcher = new ManagementEventWatcher(scope, query2);
+                WqlEventQuery removeQuery = new WqlEventQuery("__InstanceDeletionEvent", withinInterval, "TargetInstance isa 'Win32_USBControllerDevice'");
+                _removeWatcher = new ManagementEventWatcher(scope, removeQuery);
                 _removeWatcher.EventArrived += _removeWatcher_EventArrived;
                 _removeWatcher.Start();
                 // Created only after both watchers have started, and replaced on every successful
