@@ -445,9 +445,9 @@ App_Install                  AI
             var parmWithUrl = new Dictionary<string, string>();
             if(customDimensions!=null)
             {
-                foreach (string key1 in customDimensions.Keys)
+                foreach (string key in customDimensions.Keys)
                 {
-                    parmWithUrl.Add(key1, customDimensions[key1]);
+                    parmWithUrl.Add(key, customDimensions[key]);
                 }
             }
             // If either the category or action is empty, the hit carries no ec, ea or el but is
