@@ -34,9 +34,9 @@ namespace AppTrans.Module.Base.Tools.ChatHistoryExport
                     break;
                 }
 
-                using (FileStream fileStream1 = new FileStream(GetNewSavePath(Path.Combine(_savePath, GetChatFileName(socialChatModel.ChatTitle)), ".txt"), FileMode.OpenOrCreate))
+                using (FileStream fileStream = new FileStream(GetNewSavePath(Path.Combine(_savePath, GetChatFileName(socialChatModel.ChatTitle)), ".txt"), FileMode.OpenOrCreate))
                 {
-                    StreamWriter streamWriter = new StreamWriter(fileStream1);
+                    StreamWriter streamWriter = new StreamWriter(fileStream);
                     streamWriter.WriteLine(socialChatModel.ChatTitle);
                     streamWriter.WriteLine("-------------------------------------------------------------------------------------------------------------------");
                     string formatStr = "{0}{1}{2}";
