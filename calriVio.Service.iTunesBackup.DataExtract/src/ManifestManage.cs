@@ -192,18 +192,18 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                 // The older chat domain stores talk.sqlite and the first match wins. The newer
                 // group-container domain is searched only when the older one has none, and there
                 // the last match is taken.
-                var manifestDatas1 = manifestDatas.FindAll(f => f.FileDomain.Contains(_lineDomain) && f.FilePath.EndsWith("/talk.sqlite"));
+                var chatDatabases = manifestDatas.FindAll(f => f.FileDomain.Contains(_lineDomain) && f.FilePath.EndsWith("/talk.sqlite"));
 
-                if (manifestDatas1.Any())
+                if (chatDatabases.Any())
                 {
-                    return manifestDatas1.FirstOrDefault().MbFileRecord.key;
+                    return chatDatabases.FirstOrDefault().MbFileRecord.key;
                 }
 
-                manifestDatas1 = manifestDatas.FindAll(f => f.FileDomain.Contains(_lineNewDomain) && f.FilePath.EndsWith("/Messages/Line.sqlite"));
+                chatDatabases = manifestDatas.FindAll(f => f.FileDomain.Contains(_lineNewDomain) && f.FilePath.EndsWith("/Messages/Line.sqlite"));
 
-                if (manifestDatas1.Any())
+                if (chatDatabases.Any())
                 {
-                    return manifestDatas1.LastOrDefault().MbFileRecord.key;
+                    return chatDatabases.LastOrDefault().MbFileRecord.key;
                 }
 
                 // An empty string means neither database was found.
@@ -932,15 +932,15 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                 {
                     SHA1CryptoServiceProvider sha1Pro = new SHA1CryptoServiceProvider();
                     byte[] targetBytes;
-                    using (FileStream fsTarget1 = new FileStream(targetFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                    using (FileStream fsTarget = new FileStream(targetFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                     {
                     // The whole file is loaded into memory and its length is cast to int, so a
                     // file of 2 GB or more cannot be handled here.
                     targetBytes = new byte[size];
-                    BinaryReader readFile = new BinaryReader(fsTarget1);
+                    BinaryReader readFile = new BinaryReader(fsTarget);
                     readFile.Read(targetBytes, 0, (int)size);
                     readFile.Close();
-                    fsTarget1.Close();
+                    fsTarget.Close();
                     }
 
                     hashStr = sha1Pro.ComputeHash(targetBytes);
