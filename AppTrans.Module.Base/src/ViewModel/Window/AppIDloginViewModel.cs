@@ -64,23 +64,23 @@ namespace AppTrans.Module.Base.ViewModel.Window
             LoginInfos = parameters.GetValue<List<string>>(ConfirmationWindowTextType.Descrption);
 
         }
-        private void OnLogin(AppleIDLoginModel obj)
+        private void OnLogin(AppleIDLoginModel loginModel)
         {
             // Rows that are already verified are left alone.
-            if (obj.VerifyOK)
+            if (loginModel.VerifyOK)
             {
                 return;
             }
             // The button stays disabled until the verify-complete handler re-enables it.
             IsPressEnable = false;
-            if (string.IsNullOrEmpty(obj.AppleID))
+            if (string.IsNullOrEmpty(loginModel.AppleID))
             {
-                obj.ErrorTip = GetResourceValue("AppStore_LoginIn_Title");
+                loginModel.ErrorTip = GetResourceValue("AppStore_LoginIn_Title");
                 IsPressEnable = true;
                 return;
             }
-            obj.Login();
-            obj.isVerityComplelte += Obj_isVerityComplelte;
+            loginModel.Login();
+            loginModel.isVerityComplelte += Obj_isVerityComplelte;
 
 
         }
