@@ -135,13 +135,13 @@ namespace AppTrans.Module.Base.ViewModel.Window
             var LoginResult = new List<string>();
             // Only rows with a non-empty X_Token count as signed in. Their user names become the
             // dialog result for both OK and Cancel.
-            var list = LoginInfoList?.Where((J) => !string.IsNullOrEmpty(J.LoginInfo.X_Token))?.ToList();
+            var signedInRows = LoginInfoList?.Where((J) => !string.IsNullOrEmpty(J.LoginInfo.X_Token))?.ToList();
 
-            if (list.Count >= 0)
+            if (signedInRows.Count >= 0)
             {
                 LoginResult = new List<string>();
 
-                list.ForEach((j) => { LoginResult.Add(j.LoginInfo.UsrName); });
+                signedInRows.ForEach((j) => { LoginResult.Add(j.LoginInfo.UsrName); });
 
 
                 p.Add(PopupWindowParameter._popupWindowResult, LoginResult);
