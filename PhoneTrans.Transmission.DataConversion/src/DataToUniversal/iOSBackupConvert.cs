@@ -66,10 +66,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversalCalendar> ConvertCalendar<T>(T data)
     {
       List<UniversalCalendar> li = new List<UniversalCalendar>();
-      List<CalendarModel> data1 = data as List<CalendarModel>;
-      if (data1 != null)
+      List<CalendarModel> calendars = data as List<CalendarModel>;
+      if (calendars != null)
       {
-        data1.ForEach((Action<CalendarModel>) (p =>
+        calendars.ForEach((Action<CalendarModel>) (p =>
         {
           UniversalCalendar universalCalendar1 = new UniversalCalendar();
           universalCalendar1.Title = p.Summary;
@@ -264,10 +264,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversaliBook> ConvertiBook<T>(T data)
     {
       List<UniversaliBook> li = new List<UniversaliBook>();
-      List<iBookModel> data1 = data as List<iBookModel>;
-      if (data1 != null)
+      List<iBookModel> books = data as List<iBookModel>;
+      if (books != null)
       {
-        data1.ForEach((Action<iBookModel>) (p =>
+        books.ForEach((Action<iBookModel>) (p =>
         {
           UniversaliBook universaliBook = new UniversaliBook();
           universaliBook.Path = p.BackupPath;
@@ -291,10 +291,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     {
       long PartId = 0;
       List<UniversalMessage> li = new List<UniversalMessage>();
-      List<SMSChatModel> data1 = data as List<SMSChatModel>;
-      if (data1 != null)
+      List<SMSChatModel> chats = data as List<SMSChatModel>;
+      if (chats != null)
       {
-        data1.ForEach((Action<SMSChatModel>) (p =>
+        chats.ForEach((Action<SMSChatModel>) (p =>
         {
           UniversalMessage universalMessage1 = new UniversalMessage();
           universalMessage1.Id = p.RowId;
@@ -384,10 +384,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversalNoteGroup> ConvertNote<T>(T data)
     {
       List<UniversalNoteGroup> li = new List<UniversalNoteGroup>();
-      List<NoteFolderModel> data1 = data as List<NoteFolderModel>;
-      if (data1 != null)
+      List<NoteFolderModel> noteFolders = data as List<NoteFolderModel>;
+      if (noteFolders != null)
       {
-        data1.ForEach((Action<NoteFolderModel>) (p =>
+        noteFolders.ForEach((Action<NoteFolderModel>) (p =>
         {
           UniversalNoteGroup noteGroup = new UniversalNoteGroup()
           {
@@ -459,14 +459,14 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversalPhotoAlbum> ConvertPhotoAlbum<T>(T data)
     {
       List<UniversalPhotoAlbum> universalPhotoAlbumList = new List<UniversalPhotoAlbum>();
-      List<PhotoModel> data1 = data as List<PhotoModel>;
-      if (data1 != null)
+      List<PhotoModel> photos = data as List<PhotoModel>;
+      if (photos != null)
       {
         // The album is added to the result before it is filled; because it is the same object, the
         // photos added below still show up in the result.
         UniversalPhotoAlbum universalPhotoAlbum = new UniversalPhotoAlbum();
         universalPhotoAlbumList.Add(universalPhotoAlbum);
-        data1.ForEach((Action<PhotoModel>) (p =>
+        photos.ForEach((Action<PhotoModel>) (p =>
         {
           UniversalPhoto universalPhoto = new UniversalPhoto();
           universalPhoto.RiginalData = (object) p;
@@ -488,10 +488,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
       }
       else
       {
-        List<PhotoAlbumModel> data2 = data as List<PhotoAlbumModel>;
-        if (data2 != null)
+        List<PhotoAlbumModel> albums = data as List<PhotoAlbumModel>;
+        if (albums != null)
         {
-          data2.ForEach((Action<PhotoAlbumModel>) (p =>
+          albums.ForEach((Action<PhotoAlbumModel>) (p =>
           {
             UniversalPhotoAlbum album = new UniversalPhotoAlbum()
             {
@@ -534,10 +534,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversalCalendar> ConvertReminder<T>(T data)
     {
       List<UniversalCalendar> li = new List<UniversalCalendar>();
-      List<CalendarModel> data1 = data as List<CalendarModel>;
-      if (data1 != null)
+      List<CalendarModel> reminders = data as List<CalendarModel>;
+      if (reminders != null)
       {
-        data1.ForEach((Action<CalendarModel>) (p =>
+        reminders.ForEach((Action<CalendarModel>) (p =>
         {
           UniversalCalendar universalCalendar = new UniversalCalendar();
           universalCalendar.Title = p.Summary;
@@ -569,10 +569,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversalSafariHistory> ConvertSafariHistory<T>(T data)
     {
       List<UniversalSafariHistory> li = new List<UniversalSafariHistory>();
-      List<SafariHistoryModel> data1 = data as List<SafariHistoryModel>;
-      if (data1 != null)
+      List<SafariHistoryModel> historyItems = data as List<SafariHistoryModel>;
+      if (historyItems != null)
       {
-        data1.ForEach((Action<SafariHistoryModel>) (p =>
+        historyItems.ForEach((Action<SafariHistoryModel>) (p =>
         {
           UniversalSafariHistory universalSafariHistory1 = new UniversalSafariHistory();
           universalSafariHistory1.RowId = p.RowId;
@@ -606,10 +606,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversalVoiceMail> ConvertVoiceMail<T>(T data)
     {
       List<UniversalVoiceMail> li = new List<UniversalVoiceMail>();
-      List<VoiceMailModel> data1 = data as List<VoiceMailModel>;
-      if (data1 != null)
+      List<VoiceMailModel> voiceMails = data as List<VoiceMailModel>;
+      if (voiceMails != null)
       {
-        data1.ForEach((Action<VoiceMailModel>) (p =>
+        voiceMails.ForEach((Action<VoiceMailModel>) (p =>
         {
           UniversalVoiceMail universalVoiceMail = new UniversalVoiceMail();
           universalVoiceMail.Sender = p.Sender;
@@ -634,10 +634,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversalVoiceMemo> ConvertVoiceMemo<T>(T data)
     {
       List<UniversalVoiceMemo> li = new List<UniversalVoiceMemo>();
-      List<VoiceMemoModel> data1 = data as List<VoiceMemoModel>;
-      if (data1 != null)
+      List<VoiceMemoModel> voiceMemos = data as List<VoiceMemoModel>;
+      if (voiceMemos != null)
       {
-        data1.ForEach((Action<VoiceMemoModel>) (p =>
+        voiceMemos.ForEach((Action<VoiceMemoModel>) (p =>
         {
           UniversalVoiceMemo universalVoiceMemo = new UniversalVoiceMemo();
           universalVoiceMemo.Path = p.Path;
