@@ -48,7 +48,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalBookmark1.URL = bookmarkModel.Url;
           universalBookmark1.Position = bookmarkModel.Position;
           universalBookmark1.DataUUID = bookmarkModel.DataGuid;
-          universalBookmark1.RiginalData = (object) bookmarkModel;
+          universalBookmark1.RiginalData = bookmarkModel;
           universalBookmarkList.Add(universalBookmark1);
           // Recurses only when Children is non-null, so a leaf with a null child list ends the
           // descent without an extra empty call.
@@ -93,7 +93,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           dateTime = dateTime.AddSeconds(TimeZone.CurrentTimeZone.GetUtcOffset(p.EndDateTime).TotalSeconds);
           universalCalendar1.EndTime = (long)TimeStampConverter.Get2001TimeStampFromDate(dateTime.ToUniversalTime());
           universalCalendar1.Location = p.Location;
-          universalCalendar1.RiginalData = (object) p;
+          universalCalendar1.RiginalData = p;
           li.Add(universalCalendar1);
         }));
       }
@@ -119,7 +119,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalCallHistory1.PhoneNumber = group.Key;
           // Stores the whole group rather than a single record, because this entry stands for
           // every call to the number.
-          universalCallHistory1.RiginalData = (object) group;
+          universalCallHistory1.RiginalData = group;
           universalCallHistoryList.Add(universalCallHistory1);
           group.ToList().ForEach(hi =>
           {
@@ -133,7 +133,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
             historyModel.Read = hi.Read;
             historyModel.Originated = hi.ZOriginated;
             historyModel.CountryCode = hi.CountryCode;
-            historyModel.RiginalData = (object) hi;
+            historyModel.RiginalData = hi;
             universalCallHistory1.History.Add(historyModel);
           });
         }
@@ -174,7 +174,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalContact.CompanyName = contactDalModel.Company;
           universalContact.Notes = contactDalModel.Note;
           universalContact.JobTitle = contactDalModel.JobTitle;
-          universalContact.RiginalData = (object) contactDalModel;
+          universalContact.RiginalData = contactDalModel;
           UniversalContact u = universalContact;
           // A BirthDay of exactly 0 leaves Birthday unset. A positive value is read as a
           // 2001-based timestamp, and a negative value is handled by the branch below.
@@ -311,9 +311,9 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalMessage1.Hidden = false;
           universalMessage1.ChatType = p.ChatStyle;
           universalMessage1.Time = (long) TimeStampConverter.ConvertHightToLowTime(p.LastMsgDate);
-          universalMessage1.RiginalData = (object) p;
+          universalMessage1.RiginalData = p;
           // Both original-data fields point to the same chat object.
-          universalMessage1.RiginalMessageData = (object) p;
+          universalMessage1.RiginalMessageData = p;
           if (p.AddressList != null)
           {
             foreach (string number1 in p.AddressList)
@@ -417,7 +417,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           Content = q.Content,
           ModifyDate = q.ModifyDate,
           ModifyDateTxt = q.ModifyDateText,
-          RiginalDataSerialized = (object) q
+          RiginalDataSerialized = q
         };
         // The attachment Title drops the extension through TryGetFileNameWithoutExtension, and
         // Extension comes from TryGetExtension, while DisplayName and FileName keep the full name.
@@ -469,7 +469,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
         photos.ForEach((Action<PhotoModel>) (p =>
         {
           UniversalPhoto universalPhoto = new UniversalPhoto();
-          universalPhoto.RiginalData = (object) p;
+          universalPhoto.RiginalData = p;
           universalPhoto.Id = p.Zpk;
           universalPhoto.MediaType = p.Type.ToString();
           universalPhoto.Title = CorrectStringTool.TryGetFileNameWithoutExtension(p.Name);
@@ -505,7 +505,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
               p.PhotoList.ForEach((Action<PhotoModel>) (q =>
               {
                 UniversalPhoto universalPhoto = new UniversalPhoto();
-                universalPhoto.RiginalData = (object) q;
+                universalPhoto.RiginalData = q;
                 universalPhoto.Id = q.Zpk;
                 universalPhoto.MediaType = q.Type.ToString();
                 universalPhoto.Title = CorrectStringTool.TryGetFileNameWithoutExtension(q.Name);
@@ -555,7 +555,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalCalendar.Place = p.Location;
           universalCalendar.Url = p.Url;
           universalCalendar.Location = p.Location;
-          universalCalendar.RiginalData = (object) p;
+          universalCalendar.RiginalData = p;
           li.Add(universalCalendar);
         }));
       }
@@ -581,7 +581,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalSafariHistory1.DomainExpansion = p.DomainExpansion;
           universalSafariHistory1.VisitCount = p.VisitCount;
           universalSafariHistory1.VisitScore = p.VisitScore;
-          universalSafariHistory1.RiginalData = (object) p;
+          universalSafariHistory1.RiginalData = p;
           p.Visits.ForEach((Action<SafariHistoryVisitModel>) (q =>
           {
             UniversalSafariVisitHistory safariVisitHistory1 = new UniversalSafariVisitHistory();
@@ -619,7 +619,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalVoiceMail.Duration = p.Duration;
           universalVoiceMail.Expiration = p.Expiration;
           universalVoiceMail.TrashedDate = p.TrashedDate;
-          universalVoiceMail.RiginalData = (object) p;
+          universalVoiceMail.RiginalData = p;
           li.Add(universalVoiceMail);
         }));
       }
