@@ -63,22 +63,22 @@ namespace PhoneTrans.Query.iOS.Data.Device
         /// <summary>
         /// disconnect the device
         /// </summary>
-        /// <param name="arg1"></param>
-        /// <param name="arg2"></param>
-        void Instance_DisconnectEvent(calriVio.DeviceConnectionManage.Enum.ConnectedDeviceType arg1, string arg2)
+        /// <param name="deviceType"></param>
+        /// <param name="deviceId"></param>
+        void Instance_DisconnectEvent(calriVio.DeviceConnectionManage.Enum.ConnectedDeviceType deviceType, string deviceId)
         {
-            // Only Apple disconnects matter here; arg2 is used as the same device number key that
+            // Only Apple disconnects matter here; deviceId is used as the same device number key that
             // QueryData stores entries under.
-            if (arg1 == calriVio.DeviceConnectionManage.Enum.ConnectedDeviceType.iOS)
+            if (deviceType == calriVio.DeviceConnectionManage.Enum.ConnectedDeviceType.iOS)
             {
                 lock (_lockQuery)
                 {
-                    if (_queryList.ContainsKey(arg2))
+                    if (_queryList.ContainsKey(deviceId))
                     {
-                        _queryList[arg2].IsCancel = true;
+                        _queryList[deviceId].IsCancel = true;
                         // Removing the entry means the next query for this device builds a fresh
                         // model, so any cached TrackData from before the disconnect is not reused.
-                        _queryList.Remove(arg2);
+                        _queryList.Remove(deviceId);
                     }
                 }
             }
