@@ -152,24 +152,24 @@ namespace Core.AndroidConnect
             GetFirstConnectDevice();
         }
 
-        private void UsbWatcherService_MonitorErrorEvent(DeviceConnectFailedEnum obj) {
-            OnMonitorErrorEvent(obj);
+        private void UsbWatcherService_MonitorErrorEvent(DeviceConnectFailedEnum connectErrorType) {
+            OnMonitorErrorEvent(connectErrorType);
         }
 
-        private void ConnectService_DeviceDisconnectedEvent(AdbDevice obj) {
-            OnDeviceDisconnected(obj);
+        private void ConnectService_DeviceDisconnectedEvent(AdbDevice adbDevice) {
+            OnDeviceDisconnected(adbDevice);
         }
 
-        private void ConnectService_DeviceConnectingMessageEvent(ConnectMessageType arg1, AdbDevice arg2) {
-            OnDeviceConnectingMessage(arg1, arg2);
+        private void ConnectService_DeviceConnectingMessageEvent(ConnectMessageType messageType, AdbDevice adbDevice) {
+            OnDeviceConnectingMessage(messageType, adbDevice);
         }
 
         private bool ConnectService_DeviceConnectFailedEvent(AdbDevice adbDevice, DeviceConnectFailedEnum connectErrorType) {
             return OnDeviceConnectFailed(adbDevice, connectErrorType);
         }
 
-        private void ConnectService_DeviceConnectedEvent(ARDeviceInfo obj) {
-            OnDeviceConnected(obj);
+        private void ConnectService_DeviceConnectedEvent(ARDeviceInfo deviceInfo) {
+            OnDeviceConnected(deviceInfo);
         }
 
         private void DeviceRemove_UsbDeviceDisconnectedEvent(UsbDevice usbDevice) {
@@ -231,23 +231,23 @@ namespace Core.AndroidConnect
             getUsbDevices.UsbDeviceConnectEvent -= GetUsbDevices_UsbDeviceConnectEvent;
         }
 
-        private void GetUsbDevices_UsbDeviceConnectEvent(UsbDevice obj) {
+        private void GetUsbDevices_UsbDeviceConnectEvent(UsbDevice usbDevice) {
         }
 
         private void GetUsbDevices_DeviceConnectEvent(string vid, string pid, string serialNumber) {
             DeviceInsert_ConnectDeviceEvent(vid, pid, serialNumber);
         }
 
-        private void UsbWatcherService_USBRemoveEvent(System.Management.EventArrivedEventArgs obj) {
+        private void UsbWatcherService_USBRemoveEvent(System.Management.EventArrivedEventArgs eventArgs) {
             // Passes the raw event to DeviceRemove, which works out VID, PID and serial and raises
             // DeviceDisconnectedEvent.
-            this.deviceRemove.Watcher(obj);
+            this.deviceRemove.Watcher(eventArgs);
         }
 
-        private void UsbWatcherService_USBInsertEvent(System.Management.EventArrivedEventArgs obj) {
+        private void UsbWatcherService_USBInsertEvent(System.Management.EventArrivedEventArgs eventArgs) {
             // Passes the raw event to DeviceInsert, which works out VID, PID and serial and raises
             // ConnectDeviceEvent.
-            this.deviceInsert.Watcher(obj);
+            this.deviceInsert.Watcher(eventArgs);
         }
 
         /// <summary>
