@@ -124,26 +124,26 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android
         #endregion
 
         #region Tools
-        private void Instance_DeviceMessageEvent(MessageModel obj)
+        private void Instance_DeviceMessageEvent(MessageModel message)
         {
-            DeviceMessageEventNotification?.Invoke(this, obj);
+            DeviceMessageEventNotification?.Invoke(this, message);
         }
 
-        private void Instance_DeviceConnectingMessageEvent(Android.Enum.Connect.ConnectMessageType arg1, ConnectModel arg2)
+        private void Instance_DeviceConnectingMessageEvent(Android.Enum.Connect.ConnectMessageType messageType, ConnectModel connection)
         {
 
         }
 
-        private void Instance_DeviceDisconnectedEvent(ConnectModel obj)
+        private void Instance_DeviceDisconnectedEvent(ConnectModel connection)
         {
             // The serial match ignores case, so every entry for that phone is removed whatever
             // case it was stored in. FindAll copies the matches first so the list is not changed
             // while it is being searched.
-            Connections.FindAll(I => I.SerialNumber.ToUpper() == obj.SerialNumber.ToUpper()).ForEach(I => Connections.Remove(I));
-            OnDisConnectionNotification(new DisConnectionEventArgs(obj.SerialNumber));
+            Connections.FindAll(I => I.SerialNumber.ToUpper() == connection.SerialNumber.ToUpper()).ForEach(I => Connections.Remove(I));
+            OnDisConnectionNotification(new DisConnectionEventArgs(connection.SerialNumber));
         }
 
-        private void Instance_FindDeviceByRadarEvent(ConnectModel obj)
+        private void Instance_FindDeviceByRadarEvent(ConnectModel connection)
         {
 
         }
@@ -152,13 +152,13 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android
         /// Adds without checking for duplicates. The singleton raises this event only for a serial
         /// it has not seen before.
         /// </summary>
-        private void Instance_DeviceConnectedEvent(ConnectModel obj)
+        private void Instance_DeviceConnectedEvent(ConnectModel connection)
         {
 
-            Connections.Add(obj);
+            Connections.Add(connection);
             // Sends code 1 (USB) for a ConnectedType.USB connection and 2 for any other type.
-            OnNormalConnectionNotification(obj.ConnectType == ConnectedType.USB ? new NormalConnectionEventArgs(obj.SerialNumber, 1) :
-                    new NormalConnectionEventArgs(obj.SerialNumber, 2));
+            OnNormalConnectionNotification(connection.ConnectType == ConnectedType.USB ? new NormalConnectionEventArgs(connection.SerialNumber, 1) :
+                    new NormalConnectionEventArgs(connection.SerialNumber, 2));
         }
 
         protected virtual void OnNormalConnectionNotification(NormalConnectionEventArgs e)

@@ -43,9 +43,9 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Apple
         /// </summary>
         public bool Init()
         {
-            AppleComponentSupportManager.Instance().Log += (s1) =>
+            AppleComponentSupportManager.Instance().Log += (message) =>
             {
-                Trace.TraceInformation(s1);
+                Trace.TraceInformation(message);
             };
             AppleComponentSupportManager.Instance().LoadiTunesMobiedll((result) =>
             {

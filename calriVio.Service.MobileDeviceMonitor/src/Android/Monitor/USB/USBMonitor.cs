@@ -628,12 +628,12 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.USB
         /// <summary>
         /// 当检测到服务已经开启后进行后续处理。
         /// </summary>
-        /// <param name="obj"></param>
-        private void ServiceListener_ServicePrepareCompletedEvent(AppServiceListener obj)
+        /// <param name="listener"></param>
+        private void ServiceListener_ServicePrepareCompletedEvent(AppServiceListener listener)
         {
             // Unsubscribing first makes the handler run at most once per listener, even though
             // both the timeout and the log markers can raise the event.
-            obj.ServicePrepareCompletedEvent -= ServiceListener_ServicePrepareCompletedEvent;
+            listener.ServicePrepareCompletedEvent -= ServiceListener_ServicePrepareCompletedEvent;
 
             Thread thread = new Thread(delegate ()
             {
@@ -642,7 +642,7 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Monitor.USB
                 for (int i = 0; i < 3; i++)
                 {
                     Thread.Sleep(1000);
-                    if (ConnectToDevice(obj.Device))
+                    if (ConnectToDevice(listener.Device))
                     {
                         break;
                     }
