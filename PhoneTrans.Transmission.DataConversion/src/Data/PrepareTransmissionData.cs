@@ -849,7 +849,7 @@ namespace PhoneTrans.Transmission.DataConversion.Data
         {
             var fileExt = "";
 
-            bool flag = false;
+            bool isSupported = false;
 
             fileExt = extension.ToLower();
             if (!string.IsNullOrEmpty(fileExt)
@@ -859,15 +859,15 @@ namespace PhoneTrans.Transmission.DataConversion.Data
                 {
                     // Only the input is lowercased: a pattern '*.M4B' becomes '.M4B' and does not
                     // equal '.m4b'.
-                    flag = _supportExt.Where(e => e.Replace('*', ' ').Trim() == fileExt).ToList().Count > 0;
+                    isSupported = _supportExt.Where(e => e.Replace('*', ' ').Trim() == fileExt).ToList().Count > 0;
                 }
                 catch
                 {
-                    flag = false;
+                    isSupported = false;
                 }
             }
 
-            if (flag)
+            if (isSupported)
                 return fileExt;
 
             // This fallback makes an Audio run also accept audiobook formats, but only for files
@@ -1173,7 +1173,7 @@ namespace PhoneTrans.Transmission.DataConversion.Data
         /// </summary>
         private bool CheckIsConvertFile(string extension)
         {
-            bool flag = false;
+            bool isConvertible = false;
 
             var fileExt = "";
 
@@ -1182,10 +1182,10 @@ namespace PhoneTrans.Transmission.DataConversion.Data
             if (!string.IsNullOrEmpty(fileExt)
                 && _convertExt != null)
             {
-                flag = _convertExt.Where(e => e.Replace('*', ' ').Trim() == fileExt).ToList().Count > 0;
+                isConvertible = _convertExt.Where(e => e.Replace('*', ' ').Trim() == fileExt).ToList().Count > 0;
             }
 
-            return flag;
+            return isConvertible;
         }
 
         /// <summary>
@@ -1553,9 +1553,9 @@ namespace PhoneTrans.Transmission.DataConversion.Data
         /// </summary>
         private bool CheckMediaM4aIsRecording(string path)
         {
-            bool flag = false;
+            bool isRecording = false;
 
-            string s = "";
+            string tailText = "";
             try
             {
                 FileStream fileStream = File.Open(path, FileMode.Open, FileAccess.ReadWrite);
@@ -1564,32 +1564,32 @@ namespace PhoneTrans.Transmission.DataConversion.Data
                 fileStream.Seek(fileStream.Length - 116L, SeekOrigin.Begin);
                 BinaryReader br = new BinaryReader(fileStream);
 
-                var bytes1 = br.ReadBytes(116);
+                var tailBytes = br.ReadBytes(116);
 
                 br.Close();
                 fileStream.Close();
 
-                s = Encoding.UTF8.GetString(bytes1);
+                tailText = Encoding.UTF8.GetString(tailBytes);
             }
             catch
             {
-                s = "";
+                tailText = "";
             }
 
-            if (!string.IsNullOrEmpty(s))
+            if (!string.IsNullOrEmpty(tailText))
             {
-                s = s.ToLower();
-                if (s.Contains("voicememo"))
+                tailText = tailText.ToLower();
+                if (tailText.Contains("voicememo"))
                 {
-                    flag = true;
+                    isRecording = true;
                 }
-                else if (s.EndsWith("00000000 00000000"))
+                else if (tailText.EndsWith("00000000 00000000"))
                 {
-                    flag = true;
+                    isRecording = true;
                 }
             }
 
-            return flag;
+            return isRecording;
         }
 
         /// <summary>
