@@ -196,8 +196,7 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Apple
                 // only and decimals such as "1.5", which Convert.ToInt64 will still reject.
                 if (IsNumeric(devPtr) && Connections.Any())
                 {
-                    var d = Connections.FirstOrDefault(i => i.DeviceHandle == (IntPtr)Convert.ToInt64(devPtr));
-                    return d;
+                    return Connections.FirstOrDefault(i => i.DeviceHandle == (IntPtr)Convert.ToInt64(devPtr));
                 }
             }
             return null;
