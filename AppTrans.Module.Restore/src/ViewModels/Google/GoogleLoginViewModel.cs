@@ -269,7 +269,7 @@ namespace AppTrans.Module.Restore.ViewModels.Google
         /// Raised by the client, possibly off the UI thread, so navigation and config writes are
         /// marshalled to the main thread.
         /// </summary>
-        private void Client_InfoResultEvent(List<InfoModel> obj)
+        private void Client_InfoResultEvent(List<InfoModel> backupInfos)
         {
             IsChecking = false;
             IsShowLogin = true;
@@ -280,7 +280,7 @@ namespace AppTrans.Module.Restore.ViewModels.Google
             _restoreParameter.WhatsAppGoogleBackupClient.InfoResultEvent -= Client_InfoResultEvent;
             FunctionInvoke.InvokeByMainThread(new Action(() =>
             {
-                _restoreParameter.GoogleBackupList = obj;
+                _restoreParameter.GoogleBackupList = backupInfos;
                 NavigationParameters = new NavigationParameters() { { "RestoreParameter", _restoreParameter } };
                 IsShowLogin = true;
                 //save login
@@ -299,11 +299,11 @@ namespace AppTrans.Module.Restore.ViewModels.Google
         /// Handlers stay attached for every error except the unlock case, so a retry with the same
         /// client still reports here.
         /// </summary>
-        private void Client_ErrorResultEvent(WhatsAppResultCodeEnum obj)
+        private void Client_ErrorResultEvent(WhatsAppResultCodeEnum resultCode)
         {
             IsChecking = false;
             IsShowLogin = true;
-            switch (obj)
+            switch (resultCode)
             {
                 //Google开启了禁止其他应用登录，需要请求google解锁
                 case WhatsAppResultCodeEnum.GOOGLE_PROHIBITS_OTHER_APPS_LOGGING_IN:
@@ -340,7 +340,7 @@ namespace AppTrans.Module.Restore.ViewModels.Google
 
             // The failure is logged to analytics for every error code, including the ones not
             // handled above.
-            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.AndroidWhatsappTransfer, EventAction.WhatsappRestore, "Result:Failure," + obj.ToString());
+            TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.AndroidWhatsappTransfer, EventAction.WhatsappRestore, "Result:Failure," + resultCode.ToString());
         }
 
         public override string HomeTitle
