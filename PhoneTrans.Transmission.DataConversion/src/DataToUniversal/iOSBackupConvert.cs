@@ -48,7 +48,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalBookmark1.URL = bookmarkModel.Url;
           universalBookmark1.Position = bookmarkModel.Position;
           universalBookmark1.DataUUID = bookmarkModel.DataGuid;
-          universalBookmark1.RiginalData = (object) bookmarkModel;
+          universalBookmark1.RiginalData = bookmarkModel;
           universalBookmarkList.Add(universalBookmark1);
           // Recurses only when Children is non-null, so a leaf with a null child list ends the
           // descent without an extra empty call.
@@ -66,10 +66,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversalCalendar> ConvertCalendar<T>(T data)
     {
       List<UniversalCalendar> li = new List<UniversalCalendar>();
-      List<CalendarModel> data1 = data as List<CalendarModel>;
-      if (data1 != null)
+      List<CalendarModel> calendars = data as List<CalendarModel>;
+      if (calendars != null)
       {
-        data1.ForEach((Action<CalendarModel>) (p =>
+        calendars.ForEach((Action<CalendarModel>) (p =>
         {
           UniversalCalendar universalCalendar1 = new UniversalCalendar();
           universalCalendar1.Title = p.Summary;
@@ -93,7 +93,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           dateTime = dateTime.AddSeconds(TimeZone.CurrentTimeZone.GetUtcOffset(p.EndDateTime).TotalSeconds);
           universalCalendar1.EndTime = (long)TimeStampConverter.Get2001TimeStampFromDate(dateTime.ToUniversalTime());
           universalCalendar1.Location = p.Location;
-          universalCalendar1.RiginalData = (object) p;
+          universalCalendar1.RiginalData = p;
           li.Add(universalCalendar1);
         }));
       }
@@ -119,7 +119,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalCallHistory1.PhoneNumber = group.Key;
           // Stores the whole group rather than a single record, because this entry stands for
           // every call to the number.
-          universalCallHistory1.RiginalData = (object) group;
+          universalCallHistory1.RiginalData = group;
           universalCallHistoryList.Add(universalCallHistory1);
           group.ToList().ForEach(hi =>
           {
@@ -133,7 +133,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
             historyModel.Read = hi.Read;
             historyModel.Originated = hi.ZOriginated;
             historyModel.CountryCode = hi.CountryCode;
-            historyModel.RiginalData = (object) hi;
+            historyModel.RiginalData = hi;
             universalCallHistory1.History.Add(historyModel);
           });
         }
@@ -174,7 +174,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalContact.CompanyName = contactDalModel.Company;
           universalContact.Notes = contactDalModel.Note;
           universalContact.JobTitle = contactDalModel.JobTitle;
-          universalContact.RiginalData = (object) contactDalModel;
+          universalContact.RiginalData = contactDalModel;
           UniversalContact u = universalContact;
           // A BirthDay of exactly 0 leaves Birthday unset. A positive value is read as a
           // 2001-based timestamp, and a negative value is handled by the branch below.
@@ -264,10 +264,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversaliBook> ConvertiBook<T>(T data)
     {
       List<UniversaliBook> li = new List<UniversaliBook>();
-      List<iBookModel> data1 = data as List<iBookModel>;
-      if (data1 != null)
+      List<iBookModel> books = data as List<iBookModel>;
+      if (books != null)
       {
-        data1.ForEach((Action<iBookModel>) (p =>
+        books.ForEach((Action<iBookModel>) (p =>
         {
           UniversaliBook universaliBook = new UniversaliBook();
           universaliBook.Path = p.BackupPath;
@@ -291,10 +291,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     {
       long PartId = 0;
       List<UniversalMessage> li = new List<UniversalMessage>();
-      List<SMSChatModel> data1 = data as List<SMSChatModel>;
-      if (data1 != null)
+      List<SMSChatModel> chats = data as List<SMSChatModel>;
+      if (chats != null)
       {
-        data1.ForEach((Action<SMSChatModel>) (p =>
+        chats.ForEach((Action<SMSChatModel>) (p =>
         {
           UniversalMessage universalMessage1 = new UniversalMessage();
           universalMessage1.Id = p.RowId;
@@ -311,9 +311,9 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalMessage1.Hidden = false;
           universalMessage1.ChatType = p.ChatStyle;
           universalMessage1.Time = (long) TimeStampConverter.ConvertHightToLowTime(p.LastMsgDate);
-          universalMessage1.RiginalData = (object) p;
+          universalMessage1.RiginalData = p;
           // Both original-data fields point to the same chat object.
-          universalMessage1.RiginalMessageData = (object) p;
+          universalMessage1.RiginalMessageData = p;
           if (p.AddressList != null)
           {
             foreach (string number1 in p.AddressList)
@@ -384,10 +384,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversalNoteGroup> ConvertNote<T>(T data)
     {
       List<UniversalNoteGroup> li = new List<UniversalNoteGroup>();
-      List<NoteFolderModel> data1 = data as List<NoteFolderModel>;
-      if (data1 != null)
+      List<NoteFolderModel> noteFolders = data as List<NoteFolderModel>;
+      if (noteFolders != null)
       {
-        data1.ForEach((Action<NoteFolderModel>) (p =>
+        noteFolders.ForEach((Action<NoteFolderModel>) (p =>
         {
           UniversalNoteGroup noteGroup = new UniversalNoteGroup()
           {
@@ -417,7 +417,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           Content = q.Content,
           ModifyDate = q.ModifyDate,
           ModifyDateTxt = q.ModifyDateText,
-          RiginalDataSerialized = (object) q
+          RiginalDataSerialized = q
         };
         // The attachment Title drops the extension through TryGetFileNameWithoutExtension, and
         // Extension comes from TryGetExtension, while DisplayName and FileName keep the full name.
@@ -459,17 +459,17 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversalPhotoAlbum> ConvertPhotoAlbum<T>(T data)
     {
       List<UniversalPhotoAlbum> universalPhotoAlbumList = new List<UniversalPhotoAlbum>();
-      List<PhotoModel> data1 = data as List<PhotoModel>;
-      if (data1 != null)
+      List<PhotoModel> photos = data as List<PhotoModel>;
+      if (photos != null)
       {
         // The album is added to the result before it is filled; because it is the same object, the
         // photos added below still show up in the result.
         UniversalPhotoAlbum universalPhotoAlbum = new UniversalPhotoAlbum();
         universalPhotoAlbumList.Add(universalPhotoAlbum);
-        data1.ForEach((Action<PhotoModel>) (p =>
+        photos.ForEach((Action<PhotoModel>) (p =>
         {
           UniversalPhoto universalPhoto = new UniversalPhoto();
-          universalPhoto.RiginalData = (object) p;
+          universalPhoto.RiginalData = p;
           universalPhoto.Id = p.Zpk;
           universalPhoto.MediaType = p.Type.ToString();
           universalPhoto.Title = CorrectStringTool.TryGetFileNameWithoutExtension(p.Name);
@@ -488,10 +488,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
       }
       else
       {
-        List<PhotoAlbumModel> data2 = data as List<PhotoAlbumModel>;
-        if (data2 != null)
+        List<PhotoAlbumModel> albums = data as List<PhotoAlbumModel>;
+        if (albums != null)
         {
-          data2.ForEach((Action<PhotoAlbumModel>) (p =>
+          albums.ForEach((Action<PhotoAlbumModel>) (p =>
           {
             UniversalPhotoAlbum album = new UniversalPhotoAlbum()
             {
@@ -505,7 +505,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
               p.PhotoList.ForEach((Action<PhotoModel>) (q =>
               {
                 UniversalPhoto universalPhoto = new UniversalPhoto();
-                universalPhoto.RiginalData = (object) q;
+                universalPhoto.RiginalData = q;
                 universalPhoto.Id = q.Zpk;
                 universalPhoto.MediaType = q.Type.ToString();
                 universalPhoto.Title = CorrectStringTool.TryGetFileNameWithoutExtension(q.Name);
@@ -534,10 +534,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversalCalendar> ConvertReminder<T>(T data)
     {
       List<UniversalCalendar> li = new List<UniversalCalendar>();
-      List<CalendarModel> data1 = data as List<CalendarModel>;
-      if (data1 != null)
+      List<CalendarModel> reminders = data as List<CalendarModel>;
+      if (reminders != null)
       {
-        data1.ForEach((Action<CalendarModel>) (p =>
+        reminders.ForEach((Action<CalendarModel>) (p =>
         {
           UniversalCalendar universalCalendar = new UniversalCalendar();
           universalCalendar.Title = p.Summary;
@@ -555,7 +555,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalCalendar.Place = p.Location;
           universalCalendar.Url = p.Url;
           universalCalendar.Location = p.Location;
-          universalCalendar.RiginalData = (object) p;
+          universalCalendar.RiginalData = p;
           li.Add(universalCalendar);
         }));
       }
@@ -569,10 +569,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversalSafariHistory> ConvertSafariHistory<T>(T data)
     {
       List<UniversalSafariHistory> li = new List<UniversalSafariHistory>();
-      List<SafariHistoryModel> data1 = data as List<SafariHistoryModel>;
-      if (data1 != null)
+      List<SafariHistoryModel> historyItems = data as List<SafariHistoryModel>;
+      if (historyItems != null)
       {
-        data1.ForEach((Action<SafariHistoryModel>) (p =>
+        historyItems.ForEach((Action<SafariHistoryModel>) (p =>
         {
           UniversalSafariHistory universalSafariHistory1 = new UniversalSafariHistory();
           universalSafariHistory1.RowId = p.RowId;
@@ -581,7 +581,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalSafariHistory1.DomainExpansion = p.DomainExpansion;
           universalSafariHistory1.VisitCount = p.VisitCount;
           universalSafariHistory1.VisitScore = p.VisitScore;
-          universalSafariHistory1.RiginalData = (object) p;
+          universalSafariHistory1.RiginalData = p;
           p.Visits.ForEach((Action<SafariHistoryVisitModel>) (q =>
           {
             UniversalSafariVisitHistory safariVisitHistory1 = new UniversalSafariVisitHistory();
@@ -606,10 +606,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversalVoiceMail> ConvertVoiceMail<T>(T data)
     {
       List<UniversalVoiceMail> li = new List<UniversalVoiceMail>();
-      List<VoiceMailModel> data1 = data as List<VoiceMailModel>;
-      if (data1 != null)
+      List<VoiceMailModel> voiceMails = data as List<VoiceMailModel>;
+      if (voiceMails != null)
       {
-        data1.ForEach((Action<VoiceMailModel>) (p =>
+        voiceMails.ForEach((Action<VoiceMailModel>) (p =>
         {
           UniversalVoiceMail universalVoiceMail = new UniversalVoiceMail();
           universalVoiceMail.Sender = p.Sender;
@@ -619,7 +619,7 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
           universalVoiceMail.Duration = p.Duration;
           universalVoiceMail.Expiration = p.Expiration;
           universalVoiceMail.TrashedDate = p.TrashedDate;
-          universalVoiceMail.RiginalData = (object) p;
+          universalVoiceMail.RiginalData = p;
           li.Add(universalVoiceMail);
         }));
       }
@@ -634,10 +634,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
     public List<UniversalVoiceMemo> ConvertVoiceMemo<T>(T data)
     {
       List<UniversalVoiceMemo> li = new List<UniversalVoiceMemo>();
-      List<VoiceMemoModel> data1 = data as List<VoiceMemoModel>;
-      if (data1 != null)
+      List<VoiceMemoModel> voiceMemos = data as List<VoiceMemoModel>;
+      if (voiceMemos != null)
       {
-        data1.ForEach((Action<VoiceMemoModel>) (p =>
+        voiceMemos.ForEach((Action<VoiceMemoModel>) (p =>
         {
           UniversalVoiceMemo universalVoiceMemo = new UniversalVoiceMemo();
           universalVoiceMemo.Path = p.Path;
