@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using calriVio.Core.BackupExecutor;
 using calriVio.Core.BackupExecutor.Signle;
+using calriVio.Core.BackupExecutor.Signle.Category;
 using calriVio.Core.ErrorCode;
 using calriVio.Core.iPhoneConnector;
 using calriVio.Core.iTunesAPI;
@@ -167,6 +168,24 @@ namespace Tests.BackupExecutor
             Assert.Equal("Dee Ray", contacts.Cast<UniversalContact>().Select(c => c.FirstName + " " + c.LastName).Single());
             Assert.Equal(song, File.ReadAllBytes(songs.Cast<UniversalMusic>().Single().Path));
             Assert.Equal(BackupEnum.SingleData, BackupTool.GetBackupType(unpacked));
+        }
+
+        [Fact]
+        public void ASingleCategoryFile_ReadsBackTheDevicesOwnRecords_ButNoOtherType()
+        {
+            var chat = new calriVio.Core.Backup.Model.SMSChatModel();
+            chat.MsgModelList.Add(new calriVio.Core.Backup.Model.MessageModel { MsgText = "Hi", AttachmentInfoDic = new Dictionary<string, object> { { "Height", 2.5 } } });
+            Base contacts = new BackupSignleCategory(Udid).GetSignleService(MenuItemCategory.Contact);
+            Func<object, List<object>> saveAndRead = original =>
+            {
+                contacts.Data = new List<object> { new UniversalContact { FirstName = "Dee", RiginalDataSerialized = original } };
+                Assert.True(contacts.Backup(MenuItemCategory.Contact, _folder, Udid));
+                return contacts.Query(MenuItemCategory.Contact, _folder, new CancellationTokenSource());
+            };
+
+            var read = (calriVio.Core.Backup.Model.SMSChatModel)((UniversalContact)saveAndRead(chat).Single()).RiginalDataSerialized;
+            Assert.Equal(2.5, read.MsgModelList.Single().AttachmentInfoDic["Height"]);
+            Assert.Null(saveAndRead(new Version(1, 2)));
         }
 
         [Fact]

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using calriVio.Utilities.ZIP;
@@ -122,6 +124,7 @@ namespace calriVio.Core.BackupExecutor.Signle.Category
                     try
                     {
                         BinaryFormatter binary = new BinaryFormatter();
+                        binary.Binder = new BackupModelBinder();
                         result = binary.Deserialize(stream);
                     }
                     catch (Exception e)
@@ -139,6 +142,45 @@ namespace calriVio.Core.BackupExecutor.Signle.Category
             }
 
             return default(T);
+        }
+
+        /// <summary>
+        /// 备份文件只还原保存时写入的类型: 数据模型(Shared.BasicData、calriVio.Core.Backup.Model)、
+        /// 基础类型及其数组和泛型集合; 其它类型拒绝, 文件按读取失败处理
+        /// </summary>
+        private sealed class BackupModelBinder : SerializationBinder
+        {
+            private static readonly Type[] _genericTypes =
+            {
+                typeof(List<>), typeof(Dictionary<,>), typeof(KeyValuePair<,>), typeof(Nullable<>),
+                // Dictionary<string, ...> 序列化时写入的比较器
+                EqualityComparer<string>.Default.GetType().GetGenericTypeDefinition()
+            };
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName);
+                if (type == null || !IsAllowed(type))
+                {
+                    throw new SerializationException("type <" + typeName + "> is not allowed in a backup file");
+                }
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                {
+                    return IsAllowed(type.GetElementType());
+                }
+                if (type.IsGenericType)
+                {
+                    return _genericTypes.Contains(type.GetGenericTypeDefinition()) && type.GetGenericArguments().All(IsAllowed);
+                }
+                return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(object) || type == typeof(DateTime)
+                    || type.Assembly == typeof(Shared.BasicData.UniversalBase).Assembly
+                    || type.Assembly == typeof(calriVio.Core.Backup.Model.DataBaseModel).Assembly;
+            }
         }
 
         public void TriggerProgress(double from)
