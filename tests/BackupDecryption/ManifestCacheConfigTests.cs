@@ -79,6 +79,21 @@ namespace Tests.BackupDecryption
         }
 
         [Fact]
+        public void KeyBagFiles_OfBothCopies_KeepNoPlainPassword_AndReadBackAfterRestart()
+        {
+            string backup = MakeBackup(), serviceBackup = MakeBackup();
+            string password = Guid.NewGuid().ToString("N");
+            ManifestCacheConfig.GetInstance().SetKeyBag(backup, password, new byte[] { 1 }, null);
+            ServiceManifestCacheConfig.GetInstance().SetKeyBag(serviceBackup, password, new byte[] { 2 }, null);
+
+            string keys = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "calriVio", "BackupDecryption", "Keys");
+            Assert.All(Directory.GetFiles(keys), file => Assert.DoesNotContain(password, File.ReadAllText(file)));
+            Forget(typeof(ServiceManifestCacheConfig));
+            Assert.Equal(new byte[] { 1 }, Restart().GetKeyBag(backup, password));
+            Assert.Equal(new byte[] { 2 }, ServiceManifestCacheConfig.GetInstance().GetKeyBag(serviceBackup, password));
+        }
+
+        [Fact]
         public void KeyBag_OfAChangedManifestDb_IsDroppedAtStart()
         {
             string backup = MakeBackup();

@@ -3,6 +3,7 @@ using System.Security.Cryptography;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using SevenZip;
@@ -12,7 +13,7 @@ namespace DecryptBackup.DecryptionCache
 {
     /// <summary>
     /// 密钥文件管理类
-    /// 1、文件中保存有 备份的密码、Manifest.plist的MD5、Manifest.db的MD5、加密密钥文件的名称
+    /// 1、文件中保存有 备份的密码(DPAPI 加密)、Manifest.plist的MD5、Manifest.db的MD5、加密密钥文件的名称
     ///     根据Manifest文件的MD5和备份的原始密码可以更新key文件中的密钥到指定文件夹
     ///     如果Manifest文件发生改变，导致MD5发生变化，那么现有的文件无效。需要重新获取备份的密码
     /// </summary>
@@ -90,6 +91,7 @@ namespace DecryptBackup.DecryptionCache
                             else
                             {
                                 data.FileName = Path.GetFileName(item);
+                                data.BackupPassword = UnprotectPassword(data.BackupPassword);
                                 _keyList.Add(data);
 
                             }
@@ -131,7 +133,11 @@ namespace DecryptBackup.DecryptionCache
                         if (string.IsNullOrEmpty(saveModel.FileName))
                         {
                             saveModel.FileName = Guid.NewGuid().ToString("N");
-                            if (SerializeData(saveModel, Path.Combine(_configKeyBagSaveFolder, saveModel.FileName)))
+                            // 密码加密后写入文件, 内存中保留明文用于比对
+                            saveModel.BackupPassword = ProtectPassword(password);
+                            var isSaved = SerializeData(saveModel, Path.Combine(_configKeyBagSaveFolder, saveModel.FileName));
+                            saveModel.BackupPassword = password;
+                            if (isSaved)
                             {
                                 saveModel.KeyBag = keyBag;
                                 _keyList.Add(saveModel);
@@ -551,6 +557,25 @@ namespace DecryptBackup.DecryptionCache
                 Trace.TraceError("get file<" + filePath + "> md5 failed: " + ex.Message);
             }
             return "";
+        }
+
+        //备份密码以 DPAPI(当前用户)加密后保存
+        private static string ProtectPassword(string password)
+        {
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null, DataProtectionScope.CurrentUser));
+        }
+
+        //解密保存的备份密码; 早期版本保存的明文密码无法解密, 原样使用
+        private static string UnprotectPassword(string password)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(password), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                return password;
+            }
         }
         #endregion
     }

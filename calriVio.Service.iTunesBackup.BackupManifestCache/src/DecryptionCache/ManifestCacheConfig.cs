@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
+using System.Text;
 using System.Threading;
 
 namespace calriVio.Service.iTunesBackup.BackupManifestCache.DecryptionCache
@@ -76,6 +77,7 @@ namespace calriVio.Service.iTunesBackup.BackupManifestCache.DecryptionCache
                             }
 
                             secretKeyModel.FileName = Path.GetFileName(item);
+                            secretKeyModel.BackupPassword = UnprotectPassword(secretKeyModel.BackupPassword);
                             _keyList.Add(secretKeyModel);
                         }
                     }
@@ -129,7 +131,11 @@ namespace calriVio.Service.iTunesBackup.BackupManifestCache.DecryptionCache
                         if (string.IsNullOrEmpty(secretKey.FileName))
                         {
                             secretKey.FileName = Guid.NewGuid().ToString("N");
-                            if (SerializeData(secretKey, Path.Combine(_configKeyBagSaveFolder, secretKey.FileName)))
+                            // 密码加密后写入文件, 内存中保留明文用于比对
+                            secretKey.BackupPassword = ProtectPassword(password);
+                            var isSaved = SerializeData(secretKey, Path.Combine(_configKeyBagSaveFolder, secretKey.FileName));
+                            secretKey.BackupPassword = password;
+                            if (isSaved)
                             {
                                 secretKey.KeyBag = keyBag;
                                 _keyList.Add(secretKey);
@@ -623,6 +629,32 @@ namespace calriVio.Service.iTunesBackup.BackupManifestCache.DecryptionCache
             var macth = !string.IsNullOrEmpty(password) && password == GetBackupPassword(backupFolder);
 
             return macth;
+        }
+        #endregion
+
+        #region 密码保护
+
+        /// <summary>
+        /// 备份密码以 DPAPI(当前用户)加密后保存
+        /// </summary>
+        private static string ProtectPassword(string password)
+        {
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null, DataProtectionScope.CurrentUser));
+        }
+
+        /// <summary>
+        /// 解密保存的备份密码; 早期版本保存的明文密码无法解密, 原样使用
+        /// </summary>
+        private static string UnprotectPassword(string password)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(password), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                return password;
+            }
         }
         #endregion
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Linq;
+using System.Text;
 using System.Diagnostics;
 using System.Runtime.Serialization.Formatters.Binary;
 using DecryptBackup.Model;
@@ -123,6 +124,7 @@ namespace DecryptBackup.DecryptionCache
                             else
                             {
                                 keyModel.FileName = Path.GetFileName(key);
+                                keyModel.BackupPassword = UnprotectPassword(keyModel.BackupPassword);
                                 _keyList.Add(keyModel);
                             }
                         }
@@ -186,7 +188,11 @@ namespace DecryptBackup.DecryptionCache
                         if (string.IsNullOrEmpty(keyModel.FileName))
                         {//info not saved.
                             keyModel.FileName = Guid.NewGuid().ToString("N");
-                            if (SerializeData(keyModel, Path.Combine(_configKeyBagSaveFolder, keyModel.FileName)))
+                            // the file keeps the password encrypted, the cache keeps it plain to compare
+                            keyModel.BackupPassword = ProtectPassword(password);
+                            bool saved = SerializeData(keyModel, Path.Combine(_configKeyBagSaveFolder, keyModel.FileName));
+                            keyModel.BackupPassword = password;
+                            if (saved)
                             {//add to cache
                                 keyModel.KeyBag = keyBag;
                                 _keyList.Add(keyModel);
@@ -944,6 +950,33 @@ namespace DecryptBackup.DecryptionCache
             }
 
             return "";
+        }
+
+        /// <summary>
+        /// encrypt the backup password for the current user (DPAPI) before it is saved
+        /// </summary>
+        /// <param name="password">backup password</param>
+        /// <returns></returns>
+        private static string ProtectPassword(string password)
+        {
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(password), null, DataProtectionScope.CurrentUser));
+        }
+
+        /// <summary>
+        /// decrypt a saved backup password; one saved in plain text by an earlier version is used as it is
+        /// </summary>
+        /// <param name="password">saved password</param>
+        /// <returns></returns>
+        private static string UnprotectPassword(string password)
+        {
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(password), null, DataProtectionScope.CurrentUser));
+            }
+            catch (Exception)
+            {
+                return password;
+            }
         }
         #endregion
     }
