@@ -80,6 +80,20 @@ namespace Tests.QueryAndroid
         }
 
         [Fact]
+        public void Ringtones_WithOrWithoutALeadingSlash_PointIntoTheBackupFolder()
+        {
+            using (var backup = new AndroidBackupFolder())
+            {
+                backup.Write("Ringtone.list", new SELLEVEXDevice { Ringtone = {
+                    new SELLEVEXMedia { MName = "a.mp3", MPath = "Card/Ringtones/a.mp3" },
+                    new SELLEVEXMedia { MName = "b.mp3", MPath = "/Card/Ringtones/b.mp3" } } });
+
+                var ringtones = (QueryBackup.Instance.QueryData(backup.Path, MenuItemCategory.Ringtone) as System.Collections.Generic.List<object>).Cast<UniversalMusic>();
+                Assert.Equal(new[] { "a.mp3", "b.mp3" }.Select(n => Path.Combine(backup.Path, "Card", "Ringtones", n)), ringtones.Select(r => Path.GetFullPath(r.Path)));
+            }
+        }
+
+        [Fact]
         public void PdfQuery_TakesThePdfAndEpubFilesOutOfTheDocuments_UntilTheFolderIsRemoved()
         {
             using (var backup = new AndroidBackupFolder())

@@ -403,12 +403,12 @@ namespace PhoneTrans.Query.Android.Data.Convert
             foreach (var item in data)
             {
                 // Unlike the other converters, this path is joined with Path.Combine, which adds a
-                // separator when needed but returns MPath alone when it is rooted, so \r\a.mp3
-                // stays \r\a.mp3 whatever the backup path. A null backup path becomes empty,
-                // because Path.Combine rejects null.
+                // separator when needed. Leading separators of MPath are trimmed for a backup, so
+                // \r\a.mp3 and r\a.mp3 both land in the backup folder; with no backup path (a
+                // phone) MPath stays as it is.
                 UniversalMusic musicItem = new UniversalMusic()
                 {
-                    Path = Path.Combine(string.IsNullOrEmpty(_backupPath) ? "" : _backupPath, item.MPath),
+                    Path = string.IsNullOrEmpty(_backupPath) ? item.MPath : Path.Combine(_backupPath, item.MPath.TrimStart('/', '\\')),
                     DisplayName = item.MName,
                     Title = item.MName.TryGetFileNameWithoutExtension(),
                     FileName = item.MName,
