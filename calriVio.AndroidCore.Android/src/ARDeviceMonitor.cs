@@ -520,8 +520,8 @@ namespace calriVio.AndroidCore.Android
         {
             // The first query decides whether to poll at all: an empty or null list returns false
             // and raises no event. After that, the query repeats with no pause between attempts
-            // until the serial number matches in any letter case, and each non-null reply counts
-            // as one of 200 attempts.
+            // until the serial number matches in any letter case, and each reply, null or not,
+            // counts as one of 200 attempts.
             bool isOperateDevice = false;
             List<AdbConnectDeviceModel> connectDeviceList = null;
             errorMessage = "";
@@ -538,8 +538,8 @@ namespace calriVio.AndroidCore.Android
                     {
                         itemDevice = connectDeviceList.Find(c => c.SerialNumber.ToLower() == serialNumber.ToLower());
                         isOperateDevice = itemDevice != null;
-                        queryCount--;
                     }
+                    queryCount--;
                 }
                 // Online raises DeviceConnectEvent. Unauthorized or Unknow raises the debug prompt
                 // with isUnauthorized set. Any other state is reported as offline. The method

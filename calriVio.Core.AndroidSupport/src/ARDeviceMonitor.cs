@@ -548,8 +548,8 @@ namespace calriVio.Core.AndroidSupport
             {
                 int retryCount = 200;
                 AdbConnectDeviceModel adbConnectDeviceModel = null;
-                // The counter drops only when a query returns a list, so a query that keeps
-                // returning null loops with no limit and no delay.
+                // The counter drops on every query, so a query that keeps returning null ends
+                // after 200 attempts.
                 while (adbConnectDeviceModel == null && retryCount > 0)
                 {
                     devices = AdbHelper.getConnectDevices(VID, null, ref errorMessage);
@@ -558,8 +558,8 @@ namespace calriVio.Core.AndroidSupport
                         // Serial numbers are compared case-insensitively.
                         adbConnectDeviceModel = devices.Find((AdbConnectDeviceModel c) => c.SerialNumber.ToLower() == serialNumber.ToLower());
                         result = adbConnectDeviceModel != null;
-                        retryCount--;
-                    }                    
+                    }
+                    retryCount--;
                 }
                 if (result && adbConnectDeviceModel != null)
                 {
