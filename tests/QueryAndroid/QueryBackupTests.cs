@@ -80,16 +80,21 @@ namespace Tests.QueryAndroid
         }
 
         [Fact]
-        public void Ringtones_WithOrWithoutALeadingSlash_PointIntoTheBackupFolder()
+        public void RingtoneAndAppPaths_WithOrWithoutALeadingSlash_PointIntoTheBackupFolder()
         {
             using (var backup = new AndroidBackupFolder())
             {
                 backup.Write("Ringtone.list", new SELLEVEXDevice { Ringtone = {
                     new SELLEVEXMedia { MName = "a.mp3", MPath = "Card/Ringtones/a.mp3" },
                     new SELLEVEXMedia { MName = "b.mp3", MPath = "/Card/Ringtones/b.mp3" } } });
+                // The app backup stores APath as Card/Apps/<file> with no leading slash.
+                backup.Write("App.list", new SELLEVEXDevice { App = { new SELLEVEXApp { AName = "Maps", APath = "Card/Apps/Maps_com.example.maps.apk" } } });
 
                 var ringtones = (QueryBackup.Instance.QueryData(backup.Path, MenuItemCategory.Ringtone) as System.Collections.Generic.List<object>).Cast<UniversalMusic>();
                 Assert.Equal(new[] { "a.mp3", "b.mp3" }.Select(n => Path.Combine(backup.Path, "Card", "Ringtones", n)), ringtones.Select(r => Path.GetFullPath(r.Path)));
+
+                var app = Assert.IsType<UniversalAPP>(Assert.Single(QueryBackup.Instance.QueryData(backup.Path, MenuItemCategory.APP) as System.Collections.Generic.List<object>));
+                Assert.Equal(Path.Combine(backup.Path, "Card", "Apps", "Maps_com.example.maps.apk"), Path.GetFullPath(app.Path));
             }
         }
 

@@ -262,7 +262,8 @@ namespace PhoneTrans.Query.Android.Data.Convert
 
         /// <summary>
         /// Same mapping shape as GetAPK but from SELLEVEXApp fields, adding VersionString and
-        /// leaving AddedTime unset.
+        /// leaving AddedTime unset. A backup stores APath as Card/Apps/x.apk, with no leading
+        /// slash, so it is joined like GetRingtone's MPath.
         /// </summary>
         private List<UniversalAPP> GetAPP(List<SELLEVEXApp> data)
         {
@@ -271,7 +272,7 @@ namespace PhoneTrans.Query.Android.Data.Convert
             {
                 UniversalAPP univeral = new UniversalAPP()
                 {
-                    Path = _backupPath + item.APath,
+                    Path = string.IsNullOrEmpty(_backupPath) ? item.APath : Path.Combine(_backupPath, item.APath.TrimStart('/', '\\')),
                     PathInDevice = item.APath,
                     DisplayName = item.AName,
                     Title = item.AName.TryGetFileNameWithoutExtension(),
@@ -402,10 +403,10 @@ namespace PhoneTrans.Query.Android.Data.Convert
             List<UniversalMusic> result = new List<UniversalMusic>();
             foreach (var item in data)
             {
-                // Unlike the other converters, this path is joined with Path.Combine, which adds a
-                // separator when needed. Leading separators of MPath are trimmed for a backup, so
-                // \r\a.mp3 and r\a.mp3 both land in the backup folder; with no backup path (a
-                // phone) MPath stays as it is.
+                // As in GetAPP and unlike the other converters, this path is joined with
+                // Path.Combine, which adds a separator when needed. Leading separators of MPath are
+                // trimmed for a backup, so \r\a.mp3 and r\a.mp3 both land in the backup folder;
+                // with no backup path (a phone) MPath stays as it is.
                 UniversalMusic musicItem = new UniversalMusic()
                 {
                     Path = string.IsNullOrEmpty(_backupPath) ? item.MPath : Path.Combine(_backupPath, item.MPath.TrimStart('/', '\\')),
