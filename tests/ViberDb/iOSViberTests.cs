@@ -83,6 +83,22 @@ namespace Tests.ViberDb
         }
 
         [Fact]
+        public void ARichMessageWithoutAnAttachmentRow_IsReadWithoutOne()
+        {
+            string path = NewViberDb(
+                "INSERT INTO ZMEMBER VALUES (1, 'Anna Berg', 'icon-anna', 'Anna')",
+                "INSERT INTO ZPHONENUMBER VALUES (11, 1, '+4611111')",
+                "INSERT INTO ZCONVERSATION VALUES (21, 1, 700000000, NULL, NULL, NULL, 'see photo', 'rich')",
+                "INSERT INTO ZVIBERMESSAGE VALUES (31, 21, NULL, 'no id', 0, 0, 11, 700000000, 0, NULL, 'rich', 'received', NULL)",
+                "INSERT INTO ZVIBERMESSAGE VALUES (32, 21, 42, 'deleted', 0, 0, 11, 700000001, 0, NULL, 'rich', 'received', NULL)");
+
+            var messages = new iOSViber(path).GetViberConversationList().Single().MsgModelList;
+
+            Assert.Equal(new[] { "no id", "deleted" }, messages.OrderBy(m => m.RowId).Select(m => m.MsgText));
+            Assert.All(messages, m => Assert.Null(m.AttachmentModel));
+        }
+
+        [Fact]
         public void ReadsCallsWithTheMemberOfTheirNumberAndTheirKind()
         {
             string path = NewViberDb(
