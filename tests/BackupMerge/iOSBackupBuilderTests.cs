@@ -185,5 +185,20 @@ namespace Tests.BackupMerge
                 Assert.True(File.Exists(System.IO.Path.Combine(target.Path, "a3", "a3388bc3048d99c38f0f6c485177ebcc64de0514")));
             }
         }
+
+        [Fact]
+        public void ACloneCarriesTheSourcesHomeScreenLayout()
+        {
+            using (var source = new BackupFolder("15.5"))
+            using (var target = new BackupFolder("15.4.1"))
+            {
+                source.AddFile("HomeDomain", "Library/SpringBoard/IconState.plist", new byte[] { 1, 2 });
+                string layout = target.AddFile("HomeDomain", "Library/SpringBoard/IconState.plist", new byte[] { 9 });
+
+                Assert.True(new iOSBackupBuilder(true).StartBuild(source.Path, source.Path, null, target.Path, new CancellationTokenSource()));
+
+                Assert.Equal(new byte[] { 1, 2 }, File.ReadAllBytes(layout));
+            }
+        }
     }
 }

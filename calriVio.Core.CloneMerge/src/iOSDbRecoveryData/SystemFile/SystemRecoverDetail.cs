@@ -93,10 +93,9 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.SystemFile
                 string[] updateMediaDomainFileArray = new string[] {
                     "UserSettings.plist", "LockdownParameters.plist", "EffectiveUserSettings.plist","AppAccessibilityParameters.plist"
             };
-                // Both lists go through the same helper, which only matches records in
-                // SystemPreferencesDomain, whatever the file names are.
-                CopySettingsConfigue(AddMBFile, sFileRecords, tFileRecords, updatePreferencesArray);
-                CopySettingsConfigue(AddMBFile, sFileRecords, tFileRecords, updateHomeDomainFileArray);
+                // Both lists go through the same helper, each matched only in its own domain.
+                CopySettingsConfigue(AddMBFile, sFileRecords, tFileRecords, updatePreferencesArray, "SystemPreferencesDomain");
+                CopySettingsConfigue(AddMBFile, sFileRecords, tFileRecords, updateHomeDomainFileArray, "HomeDomain");
 
                 // DesiredIconState.plist gets its own handling. If the source has no such record,
                 // the source's IconState.plist content is written over the target's
@@ -264,7 +263,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.SystemFile
                 }
                 // Accessibility files are copied last, after the icon state, through the same
                 // helper.
-                CopySettingsConfigue(AddMBFile, sFileRecords, tFileRecords, updateMediaDomainFileArray);
+                CopySettingsConfigue(AddMBFile, sFileRecords, tFileRecords, updateMediaDomainFileArray, "MediaDomain");
                 // The index is updated in one batch. On iOS 10+ only the newly gathered records
                 // are inserted, since existing entries were already updated one by one. Older
                 // versions rewrite the full target record list, including the changed hashes.
@@ -287,18 +286,18 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.SystemFile
         }
 
         /// <summary>
-        /// For each name, takes the first source record and the first target record in
-        /// SystemPreferencesDomain whose Path ends with it. A name missing on either side, or whose
+        /// For each name, takes the first source record and the first target record in domain
+        /// whose Path ends with it. A name missing on either side, or whose
         /// source file is not on disk, is skipped. An existing target file is replaced and its
         /// index entry refreshed; when the target file is absent, the record goes into AddMBFile
         /// instead.
         /// </summary>
-        private void CopySettingsConfigue(List<MBFileRecord> AddMBFile, List<MBFileRecord> sFileRecords, List<MBFileRecord> tFileRecords, string[] updatePreferencesArray)
+        private void CopySettingsConfigue(List<MBFileRecord> AddMBFile, List<MBFileRecord> sFileRecords, List<MBFileRecord> tFileRecords, string[] updatePreferencesArray, string domain)
         {
             foreach (string item in updatePreferencesArray)
             {
-                MBFileRecord sfile = sFileRecords.Find(t => t.Domain == "SystemPreferencesDomain" && t.Path.EndsWith(item));
-                MBFileRecord tFile = tFileRecords.Find(t => t.Domain == "SystemPreferencesDomain" && t.Path.EndsWith(item));
+                MBFileRecord sfile = sFileRecords.Find(t => t.Domain == domain && t.Path.EndsWith(item));
+                MBFileRecord tFile = tFileRecords.Find(t => t.Domain == domain && t.Path.EndsWith(item));
                 if (tFile != null && sfile != null)
                 {
                     string tf = "";
