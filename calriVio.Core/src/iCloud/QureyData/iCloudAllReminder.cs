@@ -2,10 +2,10 @@
  * Collects a user's reminders in two independent passes. The first pass walks the record hierarchy
  * of the Reminders zone: it reads the Account record named after the user record, pulls list IDs
  * out of each account, reads those List records, pulls reminder IDs out of them, and then reads
- * the Reminder records. One request object is reused throughout, and its records are replaced at
- * each stage. The second pass fetches startup reminders and, only when they hold a reminder list,
- * completed reminders. Both responses land in the public reminderModel field, which callers read
- * once the call returns.
+ * the Reminder records, which it keeps in reminderModel.reminders. One request object is reused
+ * throughout, and its records are replaced at each stage. The second pass fetches startup
+ * reminders and, only when they hold a reminder list, completed reminders. Both responses land
+ * in the public reminderModel field too, which callers read once the call returns.
  */
 using calriVio.Core.iCloud.iCloudData;
 using calriVio.Core.iCloud.Utility;
@@ -145,6 +145,7 @@ namespace calriVio.Core.iCloud.QureyData
                     }
                 }
             }
+            reminderModel.reminders = temp_reminders;
             // This request does not depend on the walk above and runs even when the account data
             // was empty. iResult is the status, and zero means success.
             dataString = iCloudReminder.GetiCloudDataJson(RequestCloudEnum.StartupReminder, ref iResult);
@@ -184,11 +185,13 @@ namespace calriVio.Core.iCloud.QureyData
         }
     }
     /// <summary>
-    /// Either field may stay null when its request fails or returns nothing.
+    /// Either response may stay null when its request fails or returns nothing; reminders holds the
+    /// Reminder records of the first pass.
     /// </summary>
     public class ReminderModels
     {
         public ReminderResponse startReminder;
         public ReminderResponse completedReminder;
+        public List<ReminderRecordModel> reminders;
     }
 }
