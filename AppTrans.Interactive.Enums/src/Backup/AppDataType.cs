@@ -9,7 +9,7 @@ namespace AppTrans.Interactive.Enums.Backup
         /// <summary>
         /// 空
         /// </summary>
-        None,
+        None = -1,
 
         /// <summary>
         /// App
