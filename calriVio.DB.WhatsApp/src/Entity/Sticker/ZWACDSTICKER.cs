@@ -41,11 +41,11 @@ namespace calriVio.DB.WhatsApp.Entity.Sticker
         public int? ZSTICKERPACK { get; set; }
 
         /// <summary>
-        /// Unlike the pack's tray timestamp, which is a double, this one is typed as DateTime, so
-        /// SqlSugar must convert the stored value when reading.
+        /// Kept as a raw double like the pack's tray timestamp, so any conversion to a date is left
+        /// to the caller.
         /// </summary>
         [SugarColumn(ColumnName = "ZMEDIAKEYTIMESTAMP", ColumnDescription = "媒体密钥时间戳")]
-        public DateTime? ZMEDIAKEYTIMESTAMP { get; set; }
+        public double? ZMEDIAKEYTIMESTAMP { get; set; }
 
         [SugarColumn(ColumnName = "ZDIRECTPATH", ColumnDescription = "直接路径")]
         public string ZDIRECTPATH { get; set; }
