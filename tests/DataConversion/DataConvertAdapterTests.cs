@@ -1,17 +1,26 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using calriVio.Core.Backup.Model;
 using calriVio.Core.GoogleManage.Model.contact;
+using calriVio.Core.iPhoneConnector;
+using calriVio.Core.iPhoneData;
+using calriVio.Core.iPhoneData.CommonEnum;
+using calriVio.Core.iPhoneData.CPod;
 using calriVio.Core.iPhoneData.Parsers.Information;
+using calriVio.Core.iTunesAPI;
+using Claunia.PropertyList;
 using PhoneTrans.Enums.DeviceData;
 using PhoneTrans.Enums.Transfer;
 using PhoneTrans.Transmission.DataConversion;
+using PhoneTrans.Transmission.DataConversion.Data;
 using Shared.BasicData;
 using Xunit;
 
 namespace Tests.DataConversion
 {
+    [Collection(AppleDevice.AppleDeviceTests.Name)]
     public class DataConvertAdapterTests
     {
         private static DataConvertAdapter Adapter => DataConvertAdapter.GetInstance();
@@ -116,6 +125,36 @@ namespace Tests.DataConversion
             IMBSMSChat rebuilt = Adapter.ConvertUniversalToData<IMBSMSChat, UniversalMessage>(universal, TransferDataType.Android, DataCategory.Message, "");
             var attachment = rebuilt.SmsMessage.Single().Attachment.Single();
             Assert.Equal(("text/x-vCard", "<Contact>.vcf", 9L), (attachment.ACt, attachment.ACid, attachment.APartId));
+        }
+
+        [Fact]
+        public void APlaylistsSongs_AreSortedByTheirExtension()
+        {
+            const string udid = "00008101-000A1B2C3D4E5F61";
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            PropertyListParser.SaveAsXml(new NSDictionary { { "ProductVersion", "15.2" }, { "ProductType", "iPhone12,1" }, { "UniqueDeviceID", udid } }, new FileInfo(Path.Combine(folder, "Device.plist")));
+            string song = Path.Combine(folder, "Old Song.wma");
+            File.WriteAllBytes(song, new byte[100]);
+            try
+            {
+                var iphone = new IPhone(AppleDevice.AppleDeviceTests.ConnectedDevices(folder).Single(), FileSystemAccess.Afc, false);
+                iphone.InitDeviceConnect();
+                CIPodManager.getInstance().AddCIPod(udid, iphone);
+                var prepare = new PrepareTransmissionData(udid, Nodes.Playlist);
+                var states = new List<StateType>();
+                prepare.PrepareSignleCompleted += (track, state) => states.Add(state);
+
+                // A .wma is not played by the phone but is queued for conversion to a song it plays.
+                prepare.PreparePlaylistFile(new Dictionary<string, List<string>> { { "Road", new List<string> { song } } });
+                Assert.Equal(StateType.Success, states.Single());
+            }
+            finally
+            {
+                CIPodManager.getInstance().RemoveCIPod(udid);
+                AppleMobileDeviceAPI.DeviceFolder = null;
+                Directory.Delete(folder, true);
+            }
         }
 
         [Fact]

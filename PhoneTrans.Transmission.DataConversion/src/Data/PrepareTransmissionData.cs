@@ -363,7 +363,7 @@ namespace PhoneTrans.Transmission.DataConversion.Data
                 PrepareTracks.Clear();
                 ConvertTracks.Clear();
 
-                item.Value.ForEach(p => tempfiles.Add((p, System.IO.Path.GetFileNameWithoutExtension(p))));
+                item.Value.ForEach(p => tempfiles.Add((p, CorrectStringTool.TryGetExtension(p))));
 
                 PrepareFile(tempfiles);
 
