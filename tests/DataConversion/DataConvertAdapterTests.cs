@@ -158,6 +158,26 @@ namespace Tests.DataConversion
         }
 
         [Fact]
+        public void AnEvent_GoesToAnAndroidPhone_AtItsOwnTime_InAHalfHourZone()
+        {
+            string zone = Environment.GetEnvironmentVariable("TZ");
+            Environment.SetEnvironmentVariable("TZ", "Asia/Kolkata");
+            TimeZoneInfo.ClearCachedData();
+            try
+            {
+                // 2024-07-01 09:00 and 10:00 UTC, as seconds from 2001.
+                var universal = new UniversalCalendar { AccountName = "Ann", AccountType = "LOCAL", Title = "Dentist", StartTime = 741517200, EndTime = 741520800 };
+                var android = Adapter.ConvertUniversalToData<SELLEVEXCalendarAccount, UniversalCalendar>(universal, TransferDataType.Android, DataCategory.Calendar, "").Event.Single();
+                Assert.Equal((1719824400000L, 1719828000000L), (android.EStartTime, android.EEndTime));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("TZ", zone);
+                TimeZoneInfo.ClearCachedData();
+            }
+        }
+
+        [Fact]
         public void UnsupportedTargetsAndSources()
         {
             var contact = new UniversalContact { FirstName = "Ann" };

@@ -35,7 +35,8 @@ namespace PhoneTrans.Transmission.DataConversion.UniversalToData
 
         /// <summary>
         /// Produces one account holding a single event. The universal times are read as seconds
-        /// from the 2001 epoch and converted back to timestamps using the local zone offset.
+        /// from the 2001 epoch and converted back to timestamps using the local zone offset of each
+        /// time's own date.
         /// </summary>
         public T ConvertCalendar<T>(UniversalBase data, string targetNumber)where T : class
         {
@@ -50,17 +51,16 @@ namespace PhoneTrans.Transmission.DataConversion.UniversalToData
             };
             var startTime = ((double)ucal.StartTime).GetDateTimeFromTimeStamp2001();
             var endTime = ((double)ucal.EndTime).GetDateTimeFromTimeStamp2001();
-            // Only the whole-hour part of today's UTC offset is used: +05:30 gives 5. The offset
-            // is also taken for the current date, not for the event's date.
-            int zone = TimeZone.CurrentTimeZone.GetUtcOffset(DateTime.Now).Hours;
+            // Each time goes back to UTC with the zone offset of its own date, so it is read in
+            // zone 0.
             cadata.Event.Add(new SELLEVEXCalendarAccount.Types.Event()
             {
                 EAccountName = ucal.AccountName,
                 EDescription = ucal.Description ?? "",
-                EEndTime = endTime.GetTimeStampFromDate(zone),
+                EEndTime = endTime.ToUniversalTime().GetTimeStampFromDate(0),
                 ELocation = ucal.Location ?? "",
                 EName = ucal.Title ?? "",
-                EStartTime = startTime.GetTimeStampFromDate(zone)
+                EStartTime = startTime.ToUniversalTime().GetTimeStampFromDate(0)
             });
             return cadata as T;
         }
