@@ -1,8 +1,12 @@
+using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using calriVio.Core.iTunes.Entity;
 using calriVio.Core.iTunes.LibraryAnalyze;
 using calriVio.Core.iTunes.Util;
 using calriVio.Core.iTunes.XmlAnalyze;
+using calriVio.Utilities.Plist;
 using Xunit;
 
 namespace Tests.iTunesLibrary
@@ -66,6 +70,24 @@ namespace Tests.iTunesLibrary
                 "<key>Size</key><integer>3000000000</integer></dict></dict><key>Playlists</key><array/></dict></plist>");
 
             Assert.Equal(new[] { "7 Film" }, new iTunesMusicXmlRead(path).AnalyzeData().Select(t => $"{t.Trackid} {t.Name}"));
+        }
+
+        [Fact]
+        public void AnAppTrack_KeepsItsSize_WhenItsPackageIsRead()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string ipa = Path.Combine(dir, "Notes.ipa");
+            using (var zip = new ZipArchive(File.Create(ipa), ZipArchiveMode.Create))
+            using (var writer = new StreamWriter(zip.CreateEntry("iTunesMetadata.plist").Open()))
+            {
+                writer.Write(PListReadWrite.writeXml(new Dictionary<string, object> { { "itemName", "Notes" }, { "softwareVersionBundleId", "com.example.notes" } }));
+            }
+
+            var track = new Track { Size = 5000000 };
+            track.Location = ipa;
+
+            Assert.Equal((5000000, "Notes", "com.example.notes"), (track.Size, track.AppName, track.AppKey));
         }
 
         [Fact]

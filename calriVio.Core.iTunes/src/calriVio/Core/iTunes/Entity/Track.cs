@@ -134,8 +134,7 @@ namespace calriVio.Core.iTunes.Entity
         {
             get
             {
-                // Formats Size on each read, so FileSize follows every later change to Size,
-                // including one made when Location is assigned.
+                // Formats Size on each read, so FileSize follows every later change to Size.
                 return UnitTool.GetFileSizeString((long)_size, 1);
             }
             set { _fileSize = value; }
@@ -251,8 +250,8 @@ namespace calriVio.Core.iTunes.Entity
             set 
             {
                 // Every assignment reruns GetApplicationData, even when the path is the same. For
-                // an existing .ipa file that can overwrite Size, AppKey, AppName and AppVersion,
-                // so assign Location before those properties if their values must survive.
+                // an existing .ipa file that can overwrite AppKey, AppName and AppVersion, so
+                // assign Location before those properties if their values must survive.
                 _location = value;
                 GetApplicationData();
             }
@@ -314,19 +313,21 @@ namespace calriVio.Core.iTunes.Entity
                 if (File.Exists(getFile))
                 {
                     FileInfo fi = null;
+                    long metadataSize = 0;
                     try
                     {
                         fi = new FileInfo(getFile);
-                        // Size is set to the extracted metadata file's length, cast to int. If
-                        // FileInfo fails, Size becomes 0 and parsing is skipped.
-                        Size = (int)fi.Length;
+                        // The extracted metadata file's length only decides whether it is parsed;
+                        // the track's own Size is left as it is. If FileInfo fails, parsing is
+                        // skipped.
+                        metadataSize = fi.Length;
                     }
                     catch (Exception e)
                     {
-                        Size = 0;
+                        metadataSize = 0;
                         Trace.TraceError(string.Format("StackTrace:{0}---Message:{1}", e.StackTrace, e.Message));
                     }
-                    if (Size > 0)
+                    if (metadataSize > 0)
                     {
                         Dictionary<string, object> listPlistKeyValue = null;
                         try
