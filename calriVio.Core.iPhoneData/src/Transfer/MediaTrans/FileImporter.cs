@@ -263,7 +263,8 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
             OnTransferFileCountEvent(TotalItem);
             // For each track: skip if a stop was requested, raise progress, copy from the right
             // kind of source and, if the copy call returns, add the track to _successTracks. A
-            // copy error is logged and the loop moves on, leaving the track out of _successTracks.
+            // missing source file or a copy error is logged and the loop moves on, leaving the
+            // track out of _successTracks.
             foreach (var track in allTracks)
             {
                 // The display name is worked out before the stop check. Once threadBreak is set,
@@ -300,6 +301,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                         else
                         {
                             Trace.TraceInformation("between device error:source file not exist1:" + track.SrcFilePath);
+                            throw new FileNotFoundException("source file not exist", track.SrcFilePath);
                         }
                     }
                     else if (IsToDevice)
@@ -317,6 +319,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                         else
                         {
                             Trace.TraceInformation("between device error:source file not exist:" + track.SrcFilePath);
+                            throw new FileNotFoundException("source file not exist", track.SrcFilePath);
                         }
                     }
                     else if (System.IO.File.Exists(track.SrcFilePath))
@@ -329,18 +332,20 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                     else
                     {
                         Trace.TraceInformation("import file to device error:source file not exist:" + track.SrcFilePath);
+                        throw new FileNotFoundException("source file not exist", track.SrcFilePath);
                     }
 
-                    // Reached only when no copy call above threw; the track is marked as present
-                    // and listeners get the finished track.
+                    // Reached only when the source file existed and no copy call above threw; the
+                    // track is marked as present and listeners get the finished track.
                     _successTracks.Add(track);
                     track.FileIsExist = true;
                     OnTrackCreateCompletedEvent(track);
                 }
                 catch (Exception ex)
                 {
-                    // The failed track stays in allTracks but not in _successTracks, so
-                    // VerifyImportTracks later removes its database entry.
+                    // The failed track (its source missing or its copy failed) stays in allTracks
+                    // but not in _successTracks, so VerifyImportTracks later removes its database
+                    // entry.
                     Trace.TraceError("StackTrace:{0}---Message:{1}", ex.StackTrace, ex.Message);
                 }
 
