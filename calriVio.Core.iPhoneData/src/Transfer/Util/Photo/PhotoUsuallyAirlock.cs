@@ -52,7 +52,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
         private string _sourceImgPath = "";
         /// <summary>
         /// Only UpdateSyncPhotoItem sets this. ReadSourceImageByte reads its IsLocalPath to choose
-        /// between a PC-to-device copy and a device-to-device copy.
+        /// between a PC-to-device copy and a device-to-device copy; while it is unset, as after
+        /// UpdateSyncPhotoPath, the source counts as a path on the device.
         /// </summary>
         private PhotoModel _photoItem = null;
         /// <summary>
@@ -605,7 +606,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                     }
                     // A source on another device must exist on the source phone before a
                     // device-to-device copy is tried. A PC path skips this check.
-                    if (!_photoItem.IsLocalPath)
+                    if (!(_photoItem?.IsLocalPath ?? false))
                     {
                         if (!_iphone.ItemExists(_sourceImgPath))
                         {
