@@ -297,6 +297,17 @@ namespace Tests.iPhoneData
         }
 
         [Fact]
+        public void AnM4aFile_IsAVoiceMemoOnlyWhenItCarriesTheRecordingMark()
+        {
+            string song = Path.Combine(_folder, "Song.m4a"), memo = Path.Combine(_folder, "Memo.m4a");
+            File.WriteAllBytes(song, new byte[3000]);
+            File.WriteAllBytes(memo, new byte[3000].Concat(Encoding.UTF8.GetBytes("com.apple.VoiceMemos")).ToArray());
+
+            Assert.Equal(MediaType.Audio, calriVio.Core.iPhoneData.Transfer.Util.UtilTools.CreateBlankTrack(song).DBMediaType);
+            Assert.Equal(MediaType.VoiceMemo, calriVio.Core.iPhoneData.Transfer.Util.UtilTools.CreateBlankTrack(memo).DBMediaType);
+        }
+
+        [Fact]
         public void TheContactSync_DoesNotOpen_TheDeviceSyncServiceIsNotThere()
         {
             IPod pod = ConnectedDevice();

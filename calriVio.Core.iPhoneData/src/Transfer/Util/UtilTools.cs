@@ -655,9 +655,10 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
             {
                 newTrack.DBMediaType = Parsers.iTunesDB.MediaType.Ringtone;
             }
-            else if (newTrack.FilePath.EndsWith(".m4a", StringComparison.InvariantCultureIgnoreCase))
+            else if (newTrack.FilePath.EndsWith(".m4a", StringComparison.InvariantCultureIgnoreCase) && CheckMediaM4aIsRecording(newTrack.FilePath))
             {
-                // Any .m4a name maps to VoiceMemo here, regardless of IsVideo.
+                // A .m4a file that carries the recording mark maps to VoiceMemo, regardless of
+                // IsVideo; any other .m4a file keeps the base type.
                 newTrack.DBMediaType = Parsers.iTunesDB.MediaType.VoiceMemo;
             }
         }
@@ -740,7 +741,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util
             // "00000000 00000000" pattern. A file under 116 bytes makes the Seek throw an
             // IOException.
             bool IsRecord = false;
-            FileStream fs = System.IO.File.Open(path, FileMode.Open, FileAccess.ReadWrite);
+            FileStream fs = System.IO.File.Open(path, FileMode.Open, FileAccess.Read);
             fs.Seek(fs.Length - 116, SeekOrigin.Begin);
             BinaryReader reader = new BinaryReader(fs);
             byte[] newSignature = reader.ReadBytes(116);
