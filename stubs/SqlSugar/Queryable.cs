@@ -47,7 +47,7 @@ namespace SqlSugar
         T First();
 
         /// <summary>
-        /// The only row; throws when there is none or more than one.
+        /// The only row, or default when there is none; throws when there is more than one.
         /// </summary>
         T Single();
 
@@ -159,11 +159,11 @@ namespace SqlSugar
         public T Single()
         {
             var rows = _projection != null ? _projection() : Read(2);
-            if (rows.Count != 1)
+            if (rows.Count > 1)
             {
-                throw new InvalidOperationException("The query returned " + (rows.Count == 0 ? "no row" : "more than one row") + ".");
+                throw new InvalidOperationException("The query returned more than one row.");
             }
-            return rows[0];
+            return rows.FirstOrDefault();
         }
 
         public bool Any()
