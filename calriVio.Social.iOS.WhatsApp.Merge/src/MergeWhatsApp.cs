@@ -33,9 +33,6 @@ namespace calriVio.Social.iOS.WhatsApp.Merge
 
         string _sourceBackupPath;
         string _targetBackupPath;
-        /// <summary>
-        /// Manifest records are kept only when their domain equals this value exactly.
-        /// </summary>
         const string _whatsappLikeDomainName = "whatsapp";
         /// <summary>
         /// Every occurrence of this name in a source path is replaced by targetLineAttaParentDir,
@@ -44,7 +41,9 @@ namespace calriVio.Social.iOS.WhatsApp.Merge
         const string sourceLineAttaParentDir = "Library";
         const string targetLineAttaParentDir = "Message";
         /// <summary>
-        /// Domain given to the placeholder records made for source entries whose file is missing.
+        /// Domain of the chat database and its attachments. Manifest records are kept only when
+        /// their domain equals this value exactly, and the placeholder records made for source
+        /// entries whose file is missing get it too.
         /// </summary>
         const string _whatsappDomainName = "AppDomainGroup-group.net.whatsapp.WhatsApp.shared";
 
@@ -95,13 +94,13 @@ namespace calriVio.Social.iOS.WhatsApp.Merge
             Trace.TraceInformation("Start CopyAttachment whatsapp atta.");
 
             //获取目标数据库记录，防止重复复制
-            List<MBFileRecord> lsTargetMBFileRecord = ManifestManage.Instence.GetMBFileRecords(_targetBackupPath, w => _whatsappLikeDomainName.Equals(w.Domain) && w.Path.Contains("Media"));
+            List<MBFileRecord> lsTargetMBFileRecord = ManifestManage.Instence.GetMBFileRecords(_targetBackupPath, w => _whatsappDomainName.Equals(w.Domain) && w.Path.Contains("Media"));
             List<MBFileRecord> lsNewMBFileRecord = new List<MBFileRecord>();
 
             // The source selection is wider than the target one. Besides Media paths, it takes
             // paths starting with either parent directory name, so those paths can be renamed
             // below.
-            List<MBFileRecord> lsOldMBFileRecord = ManifestManage.Instence.GetMBFileRecords(_sourceBackupPath, w => _whatsappLikeDomainName.Equals(w.Domain) && (w.Path.Contains("Media") || w.Path.StartsWith(sourceLineAttaParentDir) || w.Path.StartsWith(targetLineAttaParentDir)));
+            List<MBFileRecord> lsOldMBFileRecord = ManifestManage.Instence.GetMBFileRecords(_sourceBackupPath, w => _whatsappDomainName.Equals(w.Domain) && (w.Path.Contains("Media") || w.Path.StartsWith(sourceLineAttaParentDir) || w.Path.StartsWith(targetLineAttaParentDir)));
 
             // A null list ends the pass before any copy or manifest insert.
             if (lsOldMBFileRecord == null)

@@ -22,7 +22,7 @@ namespace Tests.BackupMerge
         private const string Database = "com.viber/database/Contacts.data";
         private const string Picture = "com.viber/Attachments/IMG_1.jpg";
 
-        private static byte[] MBFile(string path, long size, int mode = 0x81A4)
+        internal static byte[] MBFile(string path, long size, int mode = 0x81A4)
         {
             return PListReadWrite.writeBinary(new Dictionary<string, object>()
             {
