@@ -148,6 +148,21 @@ namespace Tests.iPhoneData
         }
 
         [Fact]
+        public void AnArchiveUnpackedToTheDevice_LeavesEachFileWithItsBytes()
+        {
+            string archive = Path.Combine(_folder, "Books.zip");
+            using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(archive)))
+            {
+                zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("sub/a.epub"));
+                zip.Write(Encoding.UTF8.GetBytes("a book"), 0, 6);
+            }
+
+            new calriVio.Core.iPhoneData.Transfer.MediaTrans.DeviceZipClass(ConnectedDevice()).DecompressFileToDevice("/Books", archive);
+
+            Assert.Equal("a book", File.ReadAllText(Path.Combine(Media, "Books", "sub", "a.epub")));
+        }
+
+        [Fact]
         public void TheVoiceMemos_AreReadFromTheRecordingsDatabase()
         {
             DeviceFile("Recordings/20230105 091500.m4a", new byte[3000]);

@@ -258,7 +258,8 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
         {
             // Reads from the zip stream's current entry, which GetNextEntry has positioned; Read
             // returns zero at the end of that entry, which ends the loop.
-            IPhoneFile iphoneFile = new IPhoneFile(_ipod.iPhoneObject, deviceFullFileName, OpenMode.Write);
+            using (IPhoneFile iphoneFile = new IPhoneFile(_ipod.iPhoneObject, deviceFullFileName, OpenMode.Write))
+            {
             byte[] buffData = new byte[2048];
             while (true)
             {
@@ -279,6 +280,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                 {
                     System.Diagnostics.Trace.TraceInformation("Decompress error:"+ex.ToString());
                 }
+            }
             }
         }
 
