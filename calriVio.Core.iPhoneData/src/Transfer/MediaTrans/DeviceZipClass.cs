@@ -279,6 +279,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                 catch (IOException ex)
                 {
                     System.Diagnostics.Trace.TraceInformation("Decompress error:"+ex.ToString());
+                    throw;
                 }
             }
             }
