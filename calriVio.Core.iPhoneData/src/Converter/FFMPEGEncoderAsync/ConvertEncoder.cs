@@ -283,13 +283,13 @@ namespace calriVio.Core.iPhoneData.Converter.FFMPEGEncoderAsync
             tempEncodedVideo.SourceMediaPath = sourceFile;
             tempEncodedVideo.EncodedMediaPath = outputFile;
             tempMediaFile = null;
-            tempTotalSeconds = endTime;
+            tempTotalSeconds = endTime - startTime;
 
             //针对ios设备wallpaper的尺寸
-            Params = string.Format("-ss {0} -t {1} -i \"{2}\" -s 480x620 -f gif \"{3}\"", startTime, endTime, sourceFile, outputFile);
+            Params = string.Format("-ss {0} -t {1} -i \"{2}\" -s 480x620 -f gif \"{3}\"", startTime, endTime - startTime, sourceFile, outputFile);
 
             // Runs in the background like an encode, so completion arrives through
-            // OnEncodeFinished. For startTime 5 and endTime 3 the arguments begin: -ss 5 -t 3 -i
+            // OnEncodeFinished. For startTime 5 and endTime 8 the arguments begin: -ss 5 -t 3 -i
             // "source" -s 480x620 -f gif.
             RunProcessAsync(Params);
         }
