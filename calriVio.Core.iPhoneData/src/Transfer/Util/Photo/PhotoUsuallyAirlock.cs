@@ -39,7 +39,8 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
         private int sourceoffset = 0;
         /// <summary>
         /// Photo bytes read back from the device. Once filled, ReadOriginalImageData reuses them on
-        /// later calls instead of reading the file again.
+        /// later calls instead of reading the file again, until an Update method sets the next
+        /// photo.
         /// </summary>
         private byte[] imgByte = null;
 
@@ -98,6 +99,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
             _airlockImgId = GetAirLockImageId(AssetID);
             this._photoItem = photoItem;
             this._sourceImgPath = photoItem.PhotoPath;
+            imgByte = null;
         }
         /// <summary>
         /// Also switches to to-device mode with the target set to this same device, so the
@@ -108,6 +110,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
         {
             _airlockImgId = GetAirLockImageId(AssetID);
             _sourceImgPath = photoSource;
+            imgByte = null;
 
             _isToDevice = true;
             _targetIPod = _ipod;
