@@ -260,28 +260,28 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
             // returns zero at the end of that entry, which ends the loop.
             using (IPhoneFile iphoneFile = new IPhoneFile(_ipod.iPhoneObject, deviceFullFileName, OpenMode.Write))
             {
-            byte[] buffData = new byte[2048];
-            while (true)
-            {
-                int byteCopy = 0;
-                try
+                byte[] buffData = new byte[2048];
+                while (true)
                 {
-                    byteCopy = _zipInputStream.Read(buffData, 0, buffData.Length);
-                    if (byteCopy > 0)
+                    int byteCopy = 0;
+                    try
                     {
-                        iphoneFile.Write(buffData, 0, byteCopy);
+                        byteCopy = _zipInputStream.Read(buffData, 0, buffData.Length);
+                        if (byteCopy > 0)
+                        {
+                            iphoneFile.Write(buffData, 0, byteCopy);
+                        }
+                        else
+                        {
+                            break;
+                        }
                     }
-                    else
+                    catch (IOException ex)
                     {
-                        break;
+                        System.Diagnostics.Trace.TraceInformation("Decompress error:"+ex.ToString());
+                        throw;
                     }
                 }
-                catch (IOException ex)
-                {
-                    System.Diagnostics.Trace.TraceInformation("Decompress error:"+ex.ToString());
-                    throw;
-                }
-            }
             }
         }
 
