@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using calriVio.Core.CloneMerge;
 using calriVio.DB.iOSDbManage;
@@ -9,6 +10,7 @@ using calriVio.DBv15.Entity.MessageEntity;
 using calriVio.DBv15.Entity.NoteEntity.New;
 using Tests.iOSDb;
 using Xunit;
+using Calls = calriVio.DBv15.Entity.CallHistoryEntity;
 
 namespace Tests.BackupMerge
 {
@@ -72,6 +74,71 @@ namespace Tests.BackupMerge
                     $"INSERT INTO ZICCLOUDSYNCINGOBJECT (Z_PK, Z_ENT, ZIDENTIFIER, ZTITLE1, ZFOLDER, ZACCOUNT3, ZNOTEDATA) VALUES (3, 4, 'N-{note}', '{note}', 2, 1, 1)",
                     $"INSERT INTO ZICNOTEDATA (Z_PK, Z_ENT, ZNOTE, ZDATA) VALUES (1, 5, 3, x'0102')",
                 }).ToArray());
+        }
+
+        /// <summary>
+        /// A call history store with the given rows; Z_PRIMARYKEY holds CallRecord and Handle.
+        /// </summary>
+        private static void AddCalls(BackupFolder backup, params string[] rows)
+        {
+            backup.AddDatabase("HomeDomain", "Library/CallHistoryDB/CallHistory.storedata", Tables(typeof(Calls.ZCALLRECORD), typeof(Calls.ZHANDLE), typeof(Calls.Z_2REMOTEPARTICIPANTHANDLES), typeof(Calls.Z_PRIMARYKEY))
+                // A column of the phone's store that the reader selects and the entity lacks.
+                .Concat(new[] { "ALTER TABLE ZCALLRECORD ADD COLUMN ZCALL_CATEGORY INTEGER" }).Concat(rows).ToArray());
+        }
+
+        /// <summary>
+        /// Runs a step of the call history copy from one backup's store into another's.
+        /// </summary>
+        private static bool CopyCalls(string step, BackupFolder source, BackupFolder target, out iOSDbFactory targetDb)
+        {
+            var sourceDb = new iOSDbFactory(source.Path);
+            targetDb = new iOSDbFactory(target.Path);
+            try
+            {
+                var dal = Activator.CreateInstance(typeof(iOSBackupBuilder).Assembly.GetType("calriVio.Core.CloneMerge.iOSDbRecoveryData.CallHistory.CallHistoryDAL"),
+                    BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { sourceDb.CallHistory, targetDb.CallHistory }, null);
+                return (bool)dal.GetType().GetMethod(step, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dal, null);
+            }
+            finally
+            {
+                sourceDb.CloseDb();
+            }
+        }
+
+        [Fact]
+        public void ACallHistoryCopy_ReportsAFailedCloneAndKeepsTheHandleCounterOfAMergeWithoutHandles()
+        {
+            using (var source = new BackupFolder("15.4.1"))
+            using (var target = new BackupFolder("15.4.1"))
+            {
+                AddCalls(source, "INSERT INTO ZCALLRECORD (Z_PK, Z_ENT, ZADDRESS, ZDATE, ZDURATION) VALUES (1, 2, x'2B34363730313131', 653529600, 30)");
+                AddCalls(target, "INSERT INTO Z_PRIMARYKEY VALUES (2, 'CallRecord', 0, 1), (3, 'Handle', 0, 2)",
+                    "INSERT INTO ZCALLRECORD (Z_PK, Z_ENT, ZADDRESS) VALUES (1, 2, x'2B34363730323232')",
+                    "INSERT INTO ZHANDLE (Z_PK, Z_ENT, ZTYPE, ZNORMALIZEDVALUE) VALUES (1, 3, 2, '+4670222'), (2, 3, 2, '+4670333')");
+
+                // The source call has no join row, so the merge inserts no handle.
+                Assert.True(CopyCalls("InsertDataBaseTables", source, target, out var merged));
+                try
+                {
+                    Assert.Equal(2, merged.CallHistory.GetZCALLRECORD().Count);
+                    Assert.Equal(new long?[] { 2, 2 }, merged.CallHistory.getPRIMARYKEY().OrderBy(k => k.Z_ENT).Select(k => k.Z_MAX));
+                }
+                finally
+                {
+                    merged.CloseDb();
+                }
+            }
+
+            using (var source = new BackupFolder("15.4.1"))
+            using (var target = new BackupFolder("15.4.1"))
+            {
+                // A call table without the columns the reader selects cannot be read.
+                AddCalls(source, "DROP TABLE ZCALLRECORD", "CREATE TABLE ZCALLRECORD (Z_PK INTEGER PRIMARY KEY, Z_ENT INTEGER, ZADDRESS BLOB)");
+                AddCalls(target, "INSERT INTO Z_PRIMARYKEY VALUES (2, 'CallRecord', 0, 0), (3, 'Handle', 0, 0)");
+
+                Assert.False(CopyCalls("CloneDataBaseTables", source, target, out var cloned));
+                cloned.CloseDb();
+            }
         }
 
         [Fact]

@@ -75,6 +75,7 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.CallHistory
             {
                 Trace.TraceError("Clone callhistory failed:" + ex.Message);
                 if (_targetCallHistory != null) { _targetCallHistory.RollBackTrans(); }
+                bRet = false;
             }
             return bRet;
         }
@@ -157,10 +158,13 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.CallHistory
                         TransferdCount++;
                         SuccessCount++;
                     }
-                    // The counters take the last IDs inserted. If no call had a join row, the
-                    // Handle counter is set to 0.
+                    // The counters take the last IDs inserted. If no call had a join row, no
+                    // handle was inserted and the Handle counter keeps its value.
                     _targetCallHistory.UpdateZ_PRIMARYKEY("CallRecord", tZCALLRECORDHandleLastInsertID);
-                    _targetCallHistory.UpdateZ_PRIMARYKEY("Handle", tZHANDLELastInsertID);
+                    if (tZHANDLELastInsertID > 0)
+                    {
+                        _targetCallHistory.UpdateZ_PRIMARYKEY("Handle", tZHANDLELastInsertID);
+                    }
                 }
                 else
                 {
