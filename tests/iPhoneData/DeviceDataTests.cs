@@ -332,5 +332,17 @@ namespace Tests.iPhoneData
             Assert.False(contacts.OpenContactService());
             Assert.Empty(contacts.QueryContacts() ?? new List<ContactEntity>());
         }
+
+        [Fact]
+        public void TheBookmarkQuery_ReportsItsOwnCategory_WhenTheDeviceSyncServiceDoesNotOpen()
+        {
+            ConnectedDevice();
+            var bookmarks = new PhoneTrans.Query.iOS.Data.Device.ByService.BookmarkService(Udid);
+            var failed = new List<PhoneTrans.Enums.DeviceData.MenuItemCategory>();
+            bookmarks.QueryDataFailedEvent += (number, category) => failed.Add(category);
+
+            Assert.Null(bookmarks.QuertData());
+            Assert.Equal(PhoneTrans.Enums.DeviceData.MenuItemCategory.Bookmarks, Assert.Single(failed));
+        }
     }
 }

@@ -90,7 +90,7 @@ namespace PhoneTrans.Query.iOS.Data.Device.ByService
             {
                 if (callBacks != null)
                 {
-                    // An open failure raises a Reminder-category failure event and skips only that
+                    // An open failure raises a Bookmarks-category failure event and skips only that
                     // action; later actions still try to open the service.
                     for (int i = 0; i < callBacks.Length; i++)
                     {
@@ -109,7 +109,7 @@ namespace PhoneTrans.Query.iOS.Data.Device.ByService
                         }
                         else
                         {
-                            OnQueryDataFailedEvent(deviceNumber, MenuItemCategory.Reminder);//有提示框的
+                            OnQueryDataFailedEvent(deviceNumber, MenuItemCategory.Bookmarks);//有提示框的
                         }
                     }
                 }
