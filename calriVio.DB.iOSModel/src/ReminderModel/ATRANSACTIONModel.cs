@@ -1,5 +1,5 @@
 /*
- * Holds one transaction row using int and float where the voice memo version uses long and double.
+ * Holds one transaction row using int where the voice memo version uses long.
  */
 namespace calriVio.DB.iOSModel.ReminderModel
 {
@@ -12,11 +12,7 @@ namespace calriVio.DB.iOSModel.ReminderModel
         public int? ZBUNDLEIDTS { get; set; }
         public int? ZCONTEXTNAMETS { get; set; }
         public int? ZPROCESSIDTS { get; set; }
-        /// <summary>
-        /// float keeps about seven significant digits, so a timestamp such as 600000000.5 is stored
-        /// without its half second.
-        /// </summary>
-        public float? ZTIMESTAMP { get; set; }
+        public double? ZTIMESTAMP { get; set; }
         public string ZAUTHOR { get; set; }
         public string ZBUNDLEID { get; set; }
         public string ZCONTEXTNAME { get; set; }

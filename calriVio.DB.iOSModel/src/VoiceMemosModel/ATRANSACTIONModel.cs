@@ -14,7 +14,7 @@ namespace calriVio.DB.iOSModel.VoiceMemosModel
         public long? ZCONTEXTNAMETS { get; set; }
         public long? ZPROCESSIDTS { get; set; }
         /// <summary>
-        /// ZTIMESTAMP is a double here, while the reminder ATRANSACTIONModel uses float.
+        /// ZTIMESTAMP is a double here, as in the reminder ATRANSACTIONModel.
         /// </summary>
         public double? ZTIMESTAMP { get; set; }
         public string ZAUTHOR { get; set; }

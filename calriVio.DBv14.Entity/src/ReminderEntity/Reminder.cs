@@ -1,6 +1,7 @@
 /*
  * Maps the Reminders Core Data store onto SqlSugar property classes, one per table, using int and
- * float where the Voice Memos classes use long and double. ACHANGE, ATRANSACTION and
+ * float where the Voice Memos classes use long and double; the transaction timestamp is a double
+ * in both. ACHANGE, ATRANSACTION and
  * ATRANSACTIONSTRING form Core Data's persistent history and link the same way as in Voice Memos.
  * Nearly all reminder data lives in ZREMCDOBJECT, one wide table shared by many entities, where
  * Z_ENT tells which entity a row belongs to. ZREMCKCLOUDSTATE points back into ZREMCDOBJECT by
@@ -51,7 +52,7 @@ namespace calriVio.DBv14.Entity.ReminderEntity
         public int? ZBUNDLEIDTS { get; set; }
         public int? ZCONTEXTNAMETS { get; set; }
         public int? ZPROCESSIDTS { get; set; }
-        public float? ZTIMESTAMP { get; set; }
+        public double? ZTIMESTAMP { get; set; }
         public string ZAUTHOR { get; set; }
         public string ZBUNDLEID { get; set; }
         public string ZCONTEXTNAME { get; set; }

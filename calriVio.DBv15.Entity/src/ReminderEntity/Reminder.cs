@@ -33,7 +33,7 @@ namespace calriVio.DBv15.Entity.ReminderEntity
 
     /// <summary>
     /// ATRANSACTION and ATRANSACTIONSTRING match the voice memo classes column for column but are
-    /// distinct types. ZTIMESTAMP is again float?.
+    /// distinct types. ZTIMESTAMP is double? as there.
     /// </summary>
     public class ATRANSACTION
     {
@@ -48,7 +48,7 @@ namespace calriVio.DBv15.Entity.ReminderEntity
         public int? ZBUNDLEIDTS { get; set; }
         public int? ZCONTEXTNAMETS { get; set; }
         public int? ZPROCESSIDTS { get; set; }
-        public float? ZTIMESTAMP { get; set; }
+        public double? ZTIMESTAMP { get; set; }
         public string ZAUTHOR { get; set; }
         public string ZBUNDLEID { get; set; }
         public string ZCONTEXTNAME { get; set; }
