@@ -1,8 +1,8 @@
 /*
  * Maps the Reminders Core Data store onto SqlSugar property classes, one per table, using int and
  * float where the Voice Memos classes use long and double; the transaction timestamp is a double
- * in both. ACHANGE, ATRANSACTION and
- * ATRANSACTIONSTRING form Core Data's persistent history and link the same way as in Voice Memos.
+ * in both. ACHANGE, ATRANSACTION and ATRANSACTIONSTRING form Core Data's persistent history and
+ * link the same way as in Voice Memos.
  * Nearly all reminder data lives in ZREMCDOBJECT, one wide table shared by many entities, where
  * Z_ENT tells which entity a row belongs to. ZREMCKCLOUDSTATE points back into ZREMCDOBJECT by
  * Z_PK, and the remaining ZREMCD tables hold sync and migration bookkeeping.
