@@ -63,7 +63,7 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
         /// <summary>
         /// 消息选择框事件
         /// </summary>
-        private RoutedEvent events = EventManager.RegisterRoutedEvent("select", RoutingStrategy.Bubble, typeof(SelectionChangedEventHandler), typeof(ComboBox));
+        private static readonly RoutedEvent events = EventManager.RegisterRoutedEvent("select", RoutingStrategy.Bubble, typeof(SelectionChangedEventHandler), typeof(ComboBox));
 
         #region 属性
 
