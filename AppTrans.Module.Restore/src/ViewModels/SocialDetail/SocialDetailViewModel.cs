@@ -46,7 +46,7 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
         private bool IsWhatsApp = false;
         List<object> _CacheSearch = new List<object>();
         HistoryExport _historyExport;
-        private bool IsShowPrintTips = true;
+        private volatile bool IsShowPrintTips = true;
 
         public DelegateCommand<SelectionChangedEventArgs> SwitchCollectionCommand { get; private set; }
         public DelegateCommand<object> ExportDocCommand { get; private set; }
@@ -431,18 +431,20 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
 
             // The print file is written to the system temp folder.
             _historyExport._savePath = System.IO.Path.GetTempPath();
-            // The completion event clears IsShowPrintTips, which ends the wait loop below.
+            // The completion event or a failure clears IsShowPrintTips, which ends the wait loop
+            // below.
             _historyExport.__ExportComleteEvent += _historyExport___ExportComleteEvent;
             ThreadInvoke.FunctionInvoke.InvokeByThread(() =>
             {
                 _historyExport.HistoryToPrint();
             }, (e) =>
             {
+                IsShowPrintTips = false;
                 OpenConfirmationWindow(e, AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Ok);
             });
 
             // The wait tip is shown again each time it is closed until the exporter reports
-            // completion.
+            // completion or the print fails.
             while (IsShowPrintTips) //等待生成
             {
                 OpenConfirmationWindow(GetResourceValue("Print_WaittingTips"), AppTrans.Interactive.Enums.PopupWindow.ConfirmationWindowButtonType.Ok);
