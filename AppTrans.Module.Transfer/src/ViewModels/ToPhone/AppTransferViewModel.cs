@@ -333,8 +333,6 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 var backupFolder = Path.Combine(ApplicationTool.GetApplicationCachePath(), Guid.NewGuid().ToString());
                 var backupDevice = new BackupOrRestoreDevice(sourcePhone, BackupExcuteType.Backup, backupFolder);
                 backupDevice.Progress += BackupOrRestoreDevice_Progress;
-                // Unlike iOS-to-iOS, no Completed failure path is wired here. A failed source
-                // backup is only shown through BackupDevice_Error.
                 backupDevice.Completed += IOSSourceBackupDevice_Completed;
                 backupDevice.Error += BackupDevice_Error;
                 _IAppDataTransfer_StepEvent(TransferStepEnums.BackupDevice);
@@ -345,7 +343,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         private void IOSSourceBackupDevice_Completed(BackupEventArgs obj)
         {
             // The direction is checked again, so this handler only moves on for iOS-to-Android.
-            // Any other result, including a failed backup, is ignored silently here.
+            // A failed backup shows the failure tip, as in iOS-to-iOS.
             if (obj.Result && _transferParameter.STDeiveType == SourceToTargerType.IOSToAndroid)
             {
                 sourceIOSBackupPath = obj.BackupPath;
@@ -356,6 +354,11 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
                 backupAndroid.CompleteEvent += BackupAndroidTarget_CompleteEvent;
                 _IAppDataTransfer_StepEvent(TransferStepEnums.BackupTargetDevice);
                 backupAndroid.Backup();
+            }
+            else if (!obj.Result)
+            {
+                Trace.TraceInformation("Backup SourceDevice WhatsApp Result is Failed");
+                CreateBackFailTip(OprateType.Backup);
             }
         }
 
