@@ -349,12 +349,11 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                     {
                         AllappList.ForEach(i => ResultDataManager.Instance.Record(TransmissionType.AppleTransferToPhone, EnumTransferResult.UnknownError, i.PackageName));
                         CompleteEvent?.Invoke(false);
+                        return "";
                     }
                     if (dataType == AppDataType.App)
                     {
                         StepEvent?.Invoke(TransferStepEnums.FinishedStep);
-                        // OnlyAPP reports success here even after the failure branch has already
-                        // raised CompleteEvent(false).
                         CompleteEvent?.Invoke(true);
                     }
                 }

@@ -70,6 +70,19 @@ namespace Tests.Modules.Transfer
         }
 
         [Fact]
+        public void AnAppFromiPhoneToiPhone_WhoseDownloadFails_EndsFailed()
+        {
+            // The app is on the source phone, not on the target; the store gives no download.
+            Directory.CreateDirectory(Path.Combine(_folder, "device", "Apps", Notes));
+            var completed = new List<bool>();
+            _service.CompleteEvent += completed.Add;
+
+            _service.TrasferiOSToiOSDevice(_devPtr, _devPtr, new List<PackageModel> { new PackageModel { IndentifyName = Notes } }, AppDataType.App);
+
+            Assert.Equal(new[] { false }, completed);
+        }
+
+        [Fact]
         public void AnAppsDataToTheComputer_BacksUpTheiPhoneForIt_AndReportsTheDevicesFailure()
         {
             var codes = new List<int>();
