@@ -2907,8 +2907,8 @@ namespace PhoneTrans.Transmission.DataConversion.Data
         /// Handles one encoded file. Under Nodes.None the queued track is found by Id, its source
         /// FilePath is analysed again, and the result goes into the playlist named by its Album,
         /// created if needed. For other nodes the encoded output and its thumbnail go to
-        /// PrepareConvertedSignleFile. Failures are only traced, and the event is set in every
-        /// case.
+        /// PrepareConvertedSignleFile. Failures are only traced; the wait ends at
+        /// AllEncodeFinishedEvent, after the last file.
         /// </summary>
         void MediaConv_EncodeFinishedEvent(bool Success, string EncodedMediaPath, string ThumbnailPath, string EncodingLog, MediaTypeEnum mediaType, Guid id)
         {
@@ -2949,8 +2949,6 @@ namespace PhoneTrans.Transmission.DataConversion.Data
                 //log
                 Trace.TraceInformation("Convert Encode Fail Log:" + EncodingLog);
             }
-
-            resetEvent.Set();
         }
 
         /// <summary>
