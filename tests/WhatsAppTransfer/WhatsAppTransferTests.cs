@@ -5,6 +5,7 @@ using AppTrans.Interactive.Enums.Transfer;
 using calriVio.DB.WhatsApp;
 using calriVio.DB.WhatsApp.AndroidEntity;
 using calriVio.Service.iTunesBackup.DataExtract;
+using calriVio.Service.WhatsApp.Merge;
 using calriVio.Service.WhatsAppTransfer.Transfer;
 using Tests.Internet;
 using Tests.iOSDb;
@@ -93,6 +94,25 @@ namespace Tests.WhatsAppTransfer
                 // The backup's index lists the picture and its folders for the restore.
                 Assert.Equal(1, Sql.Scalar(Path.Combine(backup.Path, "Manifest.db"), "SELECT count(*) FROM Files WHERE fileID = '" + key + "' AND flags = 1"));
                 Assert.Equal(3, Sql.Scalar(Path.Combine(backup.Path, "Manifest.db"), "SELECT count(*) FROM Files WHERE relativePath IN ('Message', 'Message/Media', 'Message/Media/WhatsApp Images') AND flags = 2"));
+            }
+        }
+
+        [Fact]
+        public void TheMessagesOfAnAndroidOrGoogleDriveChatAreNumberedInTimeOrder()
+        {
+            string android = NewAndroidBackup(
+                "INSERT INTO chat_list (key_remote_jid, subject, creation, sort_timestamp, archived) VALUES ('111@s.whatsapp.net', 'Ann', 1600000000000, 1600000000000, 0)",
+                Messages + "(1, '111@s.whatsapp.net', 0, 'K1', 'later', 1600000002000, 1600000002000, -1, '0', NULL, 0, '111@s.whatsapp.net')",
+                Messages + "(2, '111@s.whatsapp.net', 1, 'K2', 'first', 1600000001000, 1600000001000, -1, '0', NULL, 0, NULL)");
+            string google = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(Path.Combine(google, "Databases"));
+            File.Copy(Path.Combine(android, "msgstore.db"), Path.Combine(google, "Databases", "msgstore.db"));
+
+            foreach (var chat in new[] { new FromAndroid(android).GetWAChats(), new FromGoogleBackup(google).GetWAChats() })
+            {
+                var messages = Assert.Single(chat).Messages;
+                Assert.Equal(new[] { "first", "later" }, messages.Select(m => m.Text));
+                Assert.Equal(new[] { 1, 2 }, messages.Select(m => m.Sort));
             }
         }
 

@@ -162,7 +162,7 @@ namespace calriVio.Service.WhatsApp.Merge
                 {
                     FromMe = ms.key_from_me,
                     StanzaID = ms.key_id,
-                    Sort = sort,
+                    Sort = sort++,
                     MessageDate = GetDateTime(ms.timestamp.Value),
                     RecipientCount = Convert.ToInt32(ms.recipient_count.GetValueOrDefault()),
                     SendTime = GetDateTime(ms.receipt_server_timestamp.Value != -1 ? ms.receipt_server_timestamp.Value : ms.received_timestamp.Value),

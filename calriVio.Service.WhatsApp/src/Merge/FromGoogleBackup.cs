@@ -160,7 +160,7 @@ namespace calriVio.Service.WhatsApp.Merge
             // Messages are sorted by timestamp so that LastOrDefault in GetWAChats picks the
             // newest one among equal dates.
             wamessages = wamessages.OrderBy(j => j.timestamp).ToList();
-            // sort is never incremented, so every message gets Sort 1.
+            // Sort numbers the messages from 1 in that order.
             int sort = 1;
             wamessages.ForEach(ms =>
             {
@@ -168,7 +168,7 @@ namespace calriVio.Service.WhatsApp.Merge
                 var message = new WAMessage();
                 message.FromMe = ms.key_from_me;
                 message.StanzaID = ms.key_id;
-                message.Sort = sort;
+                message.Sort = sort++;
                 message.MessageDate = GetDateTime(ms.timestamp.Value);
                 message.RecipientCount = Convert.ToInt32(ms.recipient_count ?? 0);
                 // -1 in receipt_server_timestamp means there is no server receipt, so the received
