@@ -4,6 +4,7 @@ using System.IO.Compression;
 using System.Linq;
 using calriVio.Interactive.Models.ManifestModel;
 using calriVio.Service.AppTransPackage;
+using calriVio.Utilities.ZIP;
 using calriVio.Utilities.Plist;
 using Xunit;
 
@@ -109,6 +110,22 @@ namespace Tests.AppTransPackage
             var read = extracted.Where(m => m.IsFile).ToDictionary(m => (m.FileDomain, m.FilePath), m => File.ReadAllText(m.FileBackUpPath));
             Assert.Equal(files.OrderBy(f => f.Key.Path), read.OrderBy(f => f.Key.FilePath));
             Assert.Contains(extracted, m => !m.IsFile && m.FilePath == "Documents");
+        }
+
+        [Fact]
+        public void AnAppTransPackageCutShort_FailsToExtract()
+        {
+            string staging = NewFolder();
+            File.WriteAllText(Path.Combine(staging, "a.txt"), new string('a', 1000));
+            File.WriteAllText(Path.Combine(staging, "b.txt"), new string('b', 1000));
+            string package = Path.Combine(NewFolder(), "Notes.apptrans");
+            new FolderToPackTool().CompressFolder(staging, package);
+            // A tar entry of 1000 bytes takes 1536; the package ends inside the second entry.
+            using (var stream = File.OpenWrite(package))
+                stream.SetLength(1536 + 300);
+
+            var metadata = new Dictionary<string, object>();
+            Assert.ThrowsAny<System.Exception>(() => new AppTransPackageService().ExtractPackage(package, NewFolder(), ref metadata));
         }
     }
 }

@@ -75,9 +75,9 @@ namespace calriVio.Utilities.ZIP
         #region 解压缩
 
         /// <summary>
-        /// Failures during ExtractArchive are logged as trace warnings rather than thrown, and the
-        /// extractor is disposed in either case. The constructor runs outside the try, so errors
-        /// from opening the archive still propagate.
+        /// Failures during ExtractArchive are logged as trace warnings and thrown on to the caller,
+        /// and the extractor is disposed in either case. The constructor runs outside the try, so
+        /// errors from opening the archive propagate as well.
         /// </summary>
         public void Extration(string sourcePath, string toFoler, OperationInType operation = OperationInType.Tar)
         {
@@ -91,8 +91,12 @@ namespace calriVio.Utilities.ZIP
             catch (Exception e)
             {
                 Trace.TraceWarning($"Extract file<{sourcePath}> exception: {e}");
+                throw;
             }
-            sevenZipCompressor.Dispose();
+            finally
+            {
+                sevenZipCompressor.Dispose();
+            }
         }
 
         public void ExtrationSingleFile(string sourcePath, string fileName, string toFolderPath, SevenZip.InArchiveFormat format = SevenZip.InArchiveFormat.Tar)
