@@ -138,7 +138,7 @@ namespace calriVio.Core.GoogleManage.Model.photo
                         // carries it.
                         var itemMetaData = await CreateMediaItem(httpCURD, auth, httpRespData.Body);
                         progressData.Received = offset;
-                        progressData.State = TaskState.succeed;
+                        progressData.State = itemMetaData != null ? TaskState.succeed : TaskState.failed;
                         if (onProgress != null)
                         {
                             onProgress(progressData);
