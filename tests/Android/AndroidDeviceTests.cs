@@ -70,5 +70,25 @@ namespace Tests.Android
                 manager.ConnectedDevices.Remove(wifi);
             }
         }
+
+        [Fact]
+        public void PhonesOnOneHost_AreToldApartByTheWholePort()
+        {
+            var first = new ARDeviceInfo { SerialNumber = "R58M12ABC", IPAddressPort = "127.0.0.1:10010" };
+            var second = new ARDeviceInfo { SerialNumber = "R58M34DEF", IPAddressPort = "127.0.0.1:10011" };
+            AndroidDeviceManager manager = AndroidDeviceManager.getInstance();
+            manager.ConnectedDevices.Add(first);
+            manager.ConnectedDevices.Add(second);
+            try
+            {
+                Assert.Same(second, manager.FindDeviceByDeviceIPAddressPort("127.0.0.1:10011"));
+                Assert.Null(manager.FindDeviceByDeviceIPAddressPort("127.0.0.1:10012"));
+            }
+            finally
+            {
+                manager.ConnectedDevices.Remove(first);
+                manager.ConnectedDevices.Remove(second);
+            }
+        }
     }
 }

@@ -261,9 +261,8 @@ namespace calriVio.AndroidCore.Android.Utility
         }
 
         /// <summary>
-        /// Compares the stored and the given address with their last character cut off. For
-        /// example, "host:8080" and "host:8081" both become "host:808" and match. An entry with a
-        /// null or empty address is passed over.
+        /// Compares the stored and the given address whole, ignoring case, so "host:8080" does not
+        /// match "host:8081". An entry with a null or empty address is passed over.
         /// </summary>
         public ARDeviceInfo FindDeviceByDeviceIPAddressPort(string iPAddressPort)
         {
@@ -281,10 +280,7 @@ namespace calriVio.AndroidCore.Android.Utility
                     {
                         continue;
                     }
-                    entryAddress = entryAddress.Substring(0, entryAddress.Length - 1);
-                    // The argument is non-empty thanks to the guard above, so cutting one
-                    // character from it cannot throw.
-                    string address = iPAddressPort.ToLower().Substring(0, iPAddressPort.Length - 1);
+                    string address = iPAddressPort.ToLower();
                     if (entryAddress == address)
                     {
                         result = ConnectedDevices[i];

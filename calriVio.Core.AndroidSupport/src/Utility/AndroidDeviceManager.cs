@@ -293,8 +293,7 @@ namespace calriVio.Core.AndroidSupport.Utility
                     {
                         continue;
                     }
-                    ip = ip.Substring(0, ip.Length - 1);
-                    string reIP = (iPAddressPort).ToLower().Substring(0, iPAddressPort.Length - 1);
+                    string reIP = (iPAddressPort).ToLower();
                     if (ip == reIP)
                     {
                         foundDevice = ConnectedDevices[i];
