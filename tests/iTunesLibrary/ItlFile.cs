@@ -18,6 +18,8 @@ namespace Tests.iTunesLibrary
 
         public ItlFile()
         {
+            // A library body starts with an hdsm section header before the track list.
+            Add(Block("hdsm", 96));
             Add(Block("htlm", 92));
         }
 

@@ -62,6 +62,32 @@ namespace Tests.iTunesLibrary
         }
 
         [Fact]
+        public void WriteData_AddsTheNewTrackToTheLibraryFile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            string path = WriteLibrary(dir);
+            // The rebuilt file is written under TEMP first and copied back over the library.
+            string old = System.Environment.GetEnvironmentVariable("TEMP");
+            System.Environment.SetEnvironmentVariable("TEMP", dir);
+            try
+            {
+                var parser = new ParseLibrary();
+                parser.parse(new FileInfo(path));
+                var track = new Track { Name = "Giant Steps", Bitrate = 320, Samplerate = 22050 };
+                track.Location = "file://localhost/C:/Music/giant.mp3";
+                parser.WriteData(new List<Track> { track }, iTunesType.Music);
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable("TEMP", old);
+            }
+
+            Library lib = new ParseLibrary().parse(new FileInfo(path));
+            // The new track record goes in front of the parsed ones.
+            Assert.Equal(new[] { "Giant Steps", "Blue Train", "Naima" }, lib.Tracks.Select(t => t.Name));
+        }
+
+        [Fact]
         public void AnalyzeData_ReadsALibraryHoldingAFileOver2GB()
         {
             string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");

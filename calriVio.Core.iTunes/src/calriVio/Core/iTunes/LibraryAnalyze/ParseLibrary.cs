@@ -467,7 +467,9 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
                    Util.ByteToHexString( data.ToArray());
 
 
-                   // The temp file replaces the original file, with overwrite allowed.
+                   // The temp file is closed, so that it can be read, and then replaces the
+                   // original file, with overwrite allowed.
+                   bWriter.Close();
                    File.Copy(disPath, firstFilePath, true);
                 }
                 else 
