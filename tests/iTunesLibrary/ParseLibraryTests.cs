@@ -84,7 +84,8 @@ namespace Tests.iTunesLibrary
 
             Library lib = new ParseLibrary().parse(new FileInfo(path));
             // The new track record goes in front of the parsed ones.
-            Assert.Equal(new[] { "Giant Steps", "Blue Train", "Naima" }, lib.Tracks.Select(t => t.Name));
+            Assert.Equal(new[] { "Giant Steps 320 22050", "Blue Train 0 0", "Naima 0 0" },
+                lib.Tracks.Select(t => $"{t.Name} {t.Bitrate} {t.Samplerate}"));
         }
 
         [Fact]

@@ -621,7 +621,7 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
 
             int simple_rate = track.Samplerate;
            
-            simple_rate_byt = Util.GetBytes(bit_rate, 2);
+            simple_rate_byt = Util.GetBytes(simple_rate, 2);
 
             htimAllMSM.Write(bit_rate_byt, 0, bit_rate_byt.Length);//不知道是simple_rate  还是bit_rate
 
