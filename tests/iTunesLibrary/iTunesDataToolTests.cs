@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using Claunia.PropertyList;
+using calriVio.Core.iTunes.Entity;
 using calriVio.Core.iTunes.iTunesLibCom;
 using PhoneTrans.Query.iTunes.Data;
 using Xunit;
@@ -32,29 +35,53 @@ namespace Tests.iTunesLibrary
             }
         }
 
+        /// <summary>
+        /// Writes the test library and the iTunes prefs that point at its folder.
+        /// </summary>
+        private static void WriteLibraryAndPrefs(string appData)
+        {
+            string libraryFolder = Path.Combine(appData, "Music Library");
+            ParseLibraryTests.WriteLibrary(libraryFolder);
+            // The library folder is stored as UTF-16 bytes, as iTunes writes it.
+            var userPrefs = new NSDictionary();
+            userPrefs.Add("iTunes Library Location:1", new NSData(Encoding.Unicode.GetBytes(libraryFolder)));
+            var prefs = new NSDictionary();
+            prefs.Add("User Preferences", userPrefs);
+            // The same path the program builds (a subfolder on Windows).
+            string prefsPath = Path.Combine(appData, "Apple Computer", "iTunes\\iTunesPrefs.xml");
+            Directory.CreateDirectory(Path.GetDirectoryName(prefsPath));
+            PropertyListParser.SaveAsXml(prefs, new FileInfo(prefsPath));
+        }
+
         [Fact]
         public void QueryPlaylist_FindsTheLibraryThroughTheiTunesPrefsAndListsItsPlaylists()
         {
             WithAppData(appData =>
             {
-                string libraryFolder = Path.Combine(appData, "Music Library");
-                ParseLibraryTests.WriteLibrary(libraryFolder);
-                // The library folder is stored as UTF-16 bytes, as iTunes writes it.
-                var userPrefs = new NSDictionary();
-                userPrefs.Add("iTunes Library Location:1", new NSData(Encoding.Unicode.GetBytes(libraryFolder)));
-                var prefs = new NSDictionary();
-                prefs.Add("User Preferences", userPrefs);
-                // The same path the program builds (a subfolder on Windows).
-                string prefsPath = Path.Combine(appData, "Apple Computer", "iTunes\\iTunesPrefs.xml");
-                Directory.CreateDirectory(Path.GetDirectoryName(prefsPath));
-                PropertyListParser.SaveAsXml(prefs, new FileInfo(prefsPath));
-
+                WriteLibraryAndPrefs(appData);
                 var tool = iTunesDataTool.Instance;
                 var playlists = tool.QueryPlaylist();
 
                 // The master list is dropped; Music (kind 4) and the user playlist (kind 0) stay.
                 Assert.Equal(new[] { "Music", "Road" }, playlists.Select(p => p.Name));
                 Assert.Equal(new[] { "Naima" }, tool.QueryPlaylistData(playlists[1]).Select(t => t.Name));
+            });
+        }
+
+        [Fact]
+        public void QueryPlaylist_AfterAChangeThePlayerNeverWrites_StillReadsTheLibrary()
+        {
+            WithAppData(appData =>
+            {
+                WriteLibraryAndPrefs(appData);
+                var tool = iTunesDataTool.Instance;
+                // Deleting no tracks starts the watch for a write, but nothing is sent to the
+                // player, so the library file is never written.
+                Assert.False(tool.DeletePlaylistData(new List<Track>()));
+                var query = Task.Run(() => tool.QueryPlaylist());
+
+                Assert.True(query.Wait(TimeSpan.FromSeconds(60)));
+                Assert.Equal(new[] { "Music", "Road" }, query.Result.Select(p => p.Name));
             });
         }
 

@@ -4,7 +4,8 @@
  * written its changes. One shared instance keeps the last parsed Library, and QueryPlaylistData
  * looks tracks up in it, so QueryPlaylist must run first. The rename, add and delete methods reset
  * the watcher before calling the player. The next QueryPlaylist then waits in CheckiTunesitl until
- * a write is seen and the file size stops changing, and only after that parses the file again.
+ * a write is seen (at most 30 seconds) and the file size stops changing, and only after that parses
+ * the file again.
  */
 using System;
 using System.Collections.Generic;
@@ -326,13 +327,13 @@ namespace PhoneTrans.Query.iTunes.Data
                 Trace.TraceInformation("init iTunes App error: " + e.Message);
             }
 
-            while (true)
+            for (int wait_times = 0; wait_times < 30; wait_times++)
             {
-                //移除了文件检测时进行限制，如果该时间段呈现假死状态则无法判别，
                 if (fileWatcher == null || isStopWatchFile || isFileChanged)
                 {
-                    // Polls once a second, with no limit on the number of passes, until a write
-                    // has been seen, watching has stopped, or there is no watcher.
+                    // Polls once a second until a write has been seen, watching has stopped, or
+                    // there is no watcher. A change the player does not write (e.g. deleting no
+                    // tracks) sees no write, so after 30 passes the file is read as it stands.
                     break;
                 }
                 var timeSpan = 1000;
