@@ -67,8 +67,10 @@ namespace Tests.iTunesLibrary
             string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             string path = WriteLibrary(dir);
             // The rebuilt file is written under TEMP first and copied back over the library.
+            string temp = dir + "-temp";
+            Directory.CreateDirectory(temp);
             string old = System.Environment.GetEnvironmentVariable("TEMP");
-            System.Environment.SetEnvironmentVariable("TEMP", dir);
+            System.Environment.SetEnvironmentVariable("TEMP", temp);
             try
             {
                 var parser = new ParseLibrary();
@@ -80,6 +82,8 @@ namespace Tests.iTunesLibrary
             finally
             {
                 System.Environment.SetEnvironmentVariable("TEMP", old);
+                // The program joins with a backslash: in the folder on Windows, beside it elsewhere.
+                File.Delete(temp + "\\" + "iTunes Library.itl");
             }
 
             Library lib = new ParseLibrary().parse(new FileInfo(path));
