@@ -53,41 +53,24 @@ namespace Tests.Android
         }
 
         [Fact]
-        public void PhoneByAddress_IsFoundBehindAUsbEntryWithoutAddress()
+        public void PhoneByAddress_IsFoundBehindAUsbEntryWithoutAddress_AndToldApartByTheWholePort()
         {
             var usb = new ARDeviceInfo { SerialNumber = "R58M12ABC" };
             var wifi = new ARDeviceInfo { SerialNumber = "R58M34DEF", IPAddressPort = "phone.local:8080" };
+            var first = new ARDeviceInfo { SerialNumber = "R58M56GHI", IPAddressPort = "127.0.0.1:10010" };
+            var second = new ARDeviceInfo { SerialNumber = "R58M78JKL", IPAddressPort = "127.0.0.1:10011" };
             AndroidDeviceManager manager = AndroidDeviceManager.getInstance();
-            manager.ConnectedDevices.Add(usb);
-            manager.ConnectedDevices.Add(wifi);
+            manager.ConnectedDevices.AddRange(new[] { usb, wifi, first, second });
             try
             {
                 Assert.Same(wifi, manager.FindDeviceByDeviceIPAddressPort("phone.local:8080"));
-            }
-            finally
-            {
-                manager.ConnectedDevices.Remove(usb);
-                manager.ConnectedDevices.Remove(wifi);
-            }
-        }
-
-        [Fact]
-        public void PhonesOnOneHost_AreToldApartByTheWholePort()
-        {
-            var first = new ARDeviceInfo { SerialNumber = "R58M12ABC", IPAddressPort = "127.0.0.1:10010" };
-            var second = new ARDeviceInfo { SerialNumber = "R58M34DEF", IPAddressPort = "127.0.0.1:10011" };
-            AndroidDeviceManager manager = AndroidDeviceManager.getInstance();
-            manager.ConnectedDevices.Add(first);
-            manager.ConnectedDevices.Add(second);
-            try
-            {
+                // Two phones on one host differ only in the port's last digit.
                 Assert.Same(second, manager.FindDeviceByDeviceIPAddressPort("127.0.0.1:10011"));
                 Assert.Null(manager.FindDeviceByDeviceIPAddressPort("127.0.0.1:10012"));
             }
             finally
             {
-                manager.ConnectedDevices.Remove(first);
-                manager.ConnectedDevices.Remove(second);
+                manager.ConnectedDevices.RemoveAll(d => d == usb || d == wifi || d == first || d == second);
             }
         }
     }
