@@ -258,26 +258,29 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
         {
             // Reads from the zip stream's current entry, which GetNextEntry has positioned; Read
             // returns zero at the end of that entry, which ends the loop.
-            IPhoneFile iphoneFile = new IPhoneFile(_ipod.iPhoneObject, deviceFullFileName, OpenMode.Write);
-            byte[] buffData = new byte[2048];
-            while (true)
+            using (IPhoneFile iphoneFile = new IPhoneFile(_ipod.iPhoneObject, deviceFullFileName, OpenMode.Write))
             {
-                int byteCopy = 0;
-                try
+                byte[] buffData = new byte[2048];
+                while (true)
                 {
-                    byteCopy = _zipInputStream.Read(buffData, 0, buffData.Length);
-                    if (byteCopy > 0)
+                    int byteCopy = 0;
+                    try
                     {
-                        iphoneFile.Write(buffData, 0, byteCopy);
+                        byteCopy = _zipInputStream.Read(buffData, 0, buffData.Length);
+                        if (byteCopy > 0)
+                        {
+                            iphoneFile.Write(buffData, 0, byteCopy);
+                        }
+                        else
+                        {
+                            break;
+                        }
                     }
-                    else
+                    catch (IOException ex)
                     {
-                        break;
+                        System.Diagnostics.Trace.TraceInformation("Decompress error:"+ex.ToString());
+                        throw;
                     }
-                }
-                catch (IOException ex)
-                {
-                    System.Diagnostics.Trace.TraceInformation("Decompress error:"+ex.ToString());
                 }
             }
         }
