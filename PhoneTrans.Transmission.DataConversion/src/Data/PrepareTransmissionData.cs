@@ -107,6 +107,11 @@ namespace PhoneTrans.Transmission.DataConversion.Data
         private bool _isSupportHEIC;
 
         /// <summary>
+        /// Set when PrepareSingleFile has emptied the Convert cache folder for this instance.
+        /// </summary>
+        private bool _isConvertCacheCleared;
+
+        /// <summary>
         /// True for device OS major version 7 or later; enables the store-tag test in
         /// AnalyCreateTrack that marks untagged videos as home video.
         /// </summary>
@@ -463,13 +468,17 @@ namespace PhoneTrans.Transmission.DataConversion.Data
             this.PrepareFileNameEvent?.Invoke(fileName);
 
             // The extension is lowercased for the test, so '.HEIC' qualifies too. The Convert
-            // cache folder is deleted and recreated for each such file, so it holds only the
-            // latest converted copy.
+            // cache folder is emptied before the first such file of this instance only, since the
+            // tracks prepared from earlier files point at their converted copies in it.
             if (extension.ToLower().Equals(".heic") && !_isSupportHEIC)
             {
                 var cachePath = Path.Combine(ApplicationTool.GetApplicationCachePath(), "Convert");
 
-                FolderTool.DeleteFolder(cachePath);
+                if (!_isConvertCacheCleared)
+                {
+                    FolderTool.DeleteFolder(cachePath);
+                    _isConvertCacheCleared = true;
+                }
 
                 Directory.CreateDirectory(cachePath);
 
