@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using calriVio.Core.Backup.Model;
+using calriVio.Core.GoogleManage.Model.calendar;
 using calriVio.Core.GoogleManage.Model.contact;
 using calriVio.Core.iPhoneConnector;
 using calriVio.Core.iPhoneData;
@@ -10,7 +11,9 @@ using calriVio.Core.iPhoneData.CommonEnum;
 using calriVio.Core.iPhoneData.CPod;
 using calriVio.Core.iPhoneData.Parsers.Information;
 using calriVio.Core.iTunesAPI;
+using calriVio.Utilities.TimeStamp;
 using Claunia.PropertyList;
+using Newtonsoft.Json;
 using PhoneTrans.Enums.DeviceData;
 using PhoneTrans.Enums.Transfer;
 using PhoneTrans.Transmission.DataConversion;
@@ -98,6 +101,20 @@ namespace Tests.DataConversion
 
             UniversalContact contact = Adapter.ConvertDataToUniversal<UniversalContact, GoogleContactData>(new List<GoogleContactData> { google }, TransferDataType.Google, DataCategory.Contact).Single();
             Assert.Equal(("Ann", "Lee", "Ann Lee"), (contact.FirstName, contact.FamilyName, contact.FullName));
+        }
+
+        [Fact]
+        public void Events_FromGoogle_KeepAnAllDayEvent_AndTheEventsAfterIt()
+        {
+            var events = JsonConvert.DeserializeObject<GoogleCalendarEvent>("{\"items\":[{\"summary\":\"Holiday\",\"start\":{\"date\":\"2024-07-01\"},\"end\":{\"date\":\"2024-07-02\"}},"
+                + "{\"summary\":\"Dentist\",\"start\":{\"dateTime\":\"2024-07-01T09:00:00Z\"},\"end\":{\"dateTime\":\"2024-07-01T10:00:00Z\"}}]}");
+
+            List<UniversalCalendar> calendars = Adapter.ConvertDataToUniversal<UniversalCalendar, GoogleCalendarEntity>(new List<GoogleCalendarEntity> { new GoogleCalendarEntity { GoogleCalendarEvent = events } }, TransferDataType.Google, DataCategory.Calendar);
+            Assert.Equal(new[] { "Holiday", "Dentist" }, calendars.Select(c => c.Title));
+            // The all-day event runs from this computer's midnight to the next.
+            Assert.Equal(TimeStampConverter.Get2001TimeStampFromDate(new DateTime(2024, 7, 1)), calendars[0].StartTime);
+            Assert.Equal(86400, calendars[0].EndTime - calendars[0].StartTime);
+            Assert.Equal((741517200L, 741520800L), (calendars[1].StartTime, calendars[1].EndTime));
         }
 
         [Fact]

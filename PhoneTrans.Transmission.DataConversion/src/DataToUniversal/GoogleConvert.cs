@@ -134,9 +134,10 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
                         // AccountName is the organizer's email and AccountType is the fixed string
                         // Google, with Url and DomainKey set to empty strings. Start and end are
                         // parsed with DateTime.Parse and passed to
-                        // TimeStampConverter.Get2001TimeStampFromDate. A missing start or end
-                        // dateTime makes Parse throw ArgumentNullException, which ends both loops,
-                        // so later events are dropped while earlier ones stay in the result.
+                        // TimeStampConverter.Get2001TimeStampFromDate; an all-day event has only a
+                        // date, which gives local midnight. A start or end with neither makes Parse
+                        // throw ArgumentNullException, which ends both loops, so later events are
+                        // dropped while earlier ones stay in the result.
                         UniversalCalendar calendar = new UniversalCalendar()
                         {
                             AccountName = eventItemsItem.organizer?.email,
@@ -145,8 +146,8 @@ namespace PhoneTrans.Transmission.DataConversion.DataToUniversal
                             Url = "",
                             Description = eventItemsItem.description,
                             Location = eventItemsItem.location,
-                            StartTime = TimeStampConverter.Get2001TimeStampFromDate(DateTime.Parse(eventItemsItem.start?.dateTime)),
-                            EndTime = TimeStampConverter.Get2001TimeStampFromDate(DateTime.Parse(eventItemsItem.end?.dateTime)),
+                            StartTime = TimeStampConverter.Get2001TimeStampFromDate(DateTime.Parse(eventItemsItem.start?.dateTime ?? eventItemsItem.start?.date)),
+                            EndTime = TimeStampConverter.Get2001TimeStampFromDate(DateTime.Parse(eventItemsItem.end?.dateTime ?? eventItemsItem.end?.date)),
                             DomainKey = ""
                         };
                         lstUTCalendar.Add(calendar);

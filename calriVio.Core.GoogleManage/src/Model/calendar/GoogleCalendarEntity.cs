@@ -39,11 +39,13 @@ namespace calriVio.Core.GoogleManage.Model.calendar
     }
 
     /// <summary>
-    /// dateTime is an RFC 3339 time, e.g. "2020-01-02T10:00:00+08:00"; an all-day event has none.
+    /// dateTime is an RFC 3339 time, e.g. "2020-01-02T10:00:00+08:00"; an all-day event has none
+    /// and gives only its date, e.g. "2020-01-02".
     /// </summary>
     public class EventDateTime
     {
         public string dateTime { get; set; }
+        public string date { get; set; }
     }
 
     /// <summary>
