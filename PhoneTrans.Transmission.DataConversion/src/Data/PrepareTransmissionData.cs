@@ -384,7 +384,7 @@ namespace PhoneTrans.Transmission.DataConversion.Data
                 if (ConvertTracks != null && ConvertTracks.Count > 0)
                 {
                     // Album is set to the playlist name so that, under Nodes.None,
-                    // MediaConv_EncodeFinishedEvent can put the re-analysed track into the right
+                    // MediaConv_EncodeFinishedEvent can put the converted track into the right
                     // playlist.
                     ConvertTracks.ForEach(p => p.Album = item.Key);
                     tempConverts.AddRange(ConvertTracks);
@@ -2913,9 +2913,9 @@ namespace PhoneTrans.Transmission.DataConversion.Data
         }
 
         /// <summary>
-        /// Handles one encoded file. Under Nodes.None the queued track is found by Id, its source
-        /// FilePath is analysed again, and the result goes into the playlist named by its Album,
-        /// created if needed. For other nodes the encoded output and its thumbnail go to
+        /// Handles one encoded file. Under Nodes.None the queued track is found by Id, the encoded
+        /// output is analysed, and the result goes into the playlist named by the queued track's
+        /// Album, created if needed. For other nodes the encoded output and its thumbnail go to
         /// PrepareConvertedSignleFile. Failures are only traced; the wait ends at
         /// AllEncodeFinishedEvent, after the last file.
         /// </summary>
@@ -2929,7 +2929,7 @@ namespace PhoneTrans.Transmission.DataConversion.Data
 
                     if (item != null)
                     {
-                        var newItem = CreateMediaTrack(item.FilePath, item.Extension);
+                        var newItem = CreateMediaTrack(EncodedMediaPath, CorrectStringTool.TryGetExtension(EncodedMediaPath));
 
                         if (newItem != null)
                         {
