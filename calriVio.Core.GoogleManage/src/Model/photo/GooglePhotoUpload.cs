@@ -100,7 +100,9 @@ namespace calriVio.Core.GoogleManage.Model.photo
         /// Reads the file at uploadRequest.Path and sends it chunk by chunk, awaiting each before
         /// reading the next. Only the final chunk yields a result: it is sent with finalize, its
         /// response body goes to CreateMediaItem as the upload token, and that item is returned. If
-        /// numChunks is zero the loop never runs and null is returned.
+        /// numChunks is zero the loop never runs and null is returned. A middle chunk answered with
+        /// any status but 200 ends the upload with failed and null, since later offsets would go
+        /// to a broken session.
         /// </summary>
         private async Task<ItemMetaData> Upload(CloudUserAuth auth, UploadRequest uploadRequest, string uploadUrl, ProgressData progressData, Action<ProgressData> onProgress)
         {
@@ -151,7 +153,16 @@ namespace calriVio.Core.GoogleManage.Model.photo
                         // Middle chunks fill the shared buffer; the await below completes before
                         // the next Read overwrites it.
                         fs.Read(block, 0, ChunkSize);
-                        await uploadBlock(httpCURD, uploadUrl, offset, block, false);
+                        var chunkRespData = await uploadBlock(httpCURD, uploadUrl, offset, block, false);
+                        if (chunkRespData.HttpStatusCode != HttpStatusCode.OK)
+                        {
+                            progressData.State = TaskState.failed;
+                            if (onProgress != null)
+                            {
+                                onProgress(progressData);
+                            }
+                            return null;
+                        }
                         // Offsets advance 0, 262,144, 524,288 and so on, so each chunk's
                         // X-Goog-Upload-Offset starts where the previous chunk ended.
                         offset = offset + ChunkSize;
