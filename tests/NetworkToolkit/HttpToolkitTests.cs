@@ -150,6 +150,19 @@ namespace Tests.NetworkToolkit
             }
         }
 
+        [Fact]
+        public async Task Download_ThatCannotWriteTheFile_ReturnsNoSuccessStatus()
+        {
+            using (var server = new LocalServer(ctx => Reply(ctx, 200, "0123456789")))
+            {
+                // The save folder does not exist.
+                string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "photo.jpg");
+                var resp = await new calriVioHttpFile().Download(new DownloadReqData { SavePath = path }, new HttpReqData { Url = server.Url("photo.jpg") }, null);
+
+                Assert.Equal((HttpStatusCode)0, resp.HttpStatusCode);
+            }
+        }
+
         private static void Reply(HttpListenerContext ctx, int status, string body)
         {
             byte[] bytes = Encoding.UTF8.GetBytes(body);

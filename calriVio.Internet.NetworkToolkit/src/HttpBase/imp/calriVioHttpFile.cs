@@ -128,7 +128,7 @@ namespace calriVio.Internet.NetworkToolkit.HttpBase.imp
                         }
 
                         // Set only after the stream ends normally; an error in the middle leaves
-                        // the partial file and state failed.
+                        // the partial file, state failed and no success status (see below).
                         progressData.State = TaskState.succeed;
                     }
                 }
@@ -158,6 +158,14 @@ namespace calriVio.Internet.NetworkToolkit.HttpBase.imp
                 {
                     onProgress(progressData);
                 }
+            }
+
+            // A failure after a success answer, such as a save file that cannot be opened or
+            // written, leaves the status at its default, as a failure before any answer does;
+            // an error status is kept.
+            if (progressData.State != TaskState.succeed && (int)httpRespData.HttpStatusCode / 100 == 2)
+            {
+                httpRespData.HttpStatusCode = default;
             }
 
             return httpRespData;
