@@ -107,9 +107,10 @@ namespace PhoneTrans.Transmission.DataConversion.Data
         private bool _isSupportHEIC;
 
         /// <summary>
-        /// Set when PrepareSingleFile has emptied the Convert cache folder for this instance.
+        /// Set when PrepareSingleFile has emptied the Convert cache folder in this run. It is
+        /// static because iOSConvert builds a new instance for each file.
         /// </summary>
-        private bool _isConvertCacheCleared;
+        private static bool _isConvertCacheCleared;
 
         /// <summary>
         /// True for device OS major version 7 or later; enables the store-tag test in
@@ -468,7 +469,7 @@ namespace PhoneTrans.Transmission.DataConversion.Data
             this.PrepareFileNameEvent?.Invoke(fileName);
 
             // The extension is lowercased for the test, so '.HEIC' qualifies too. The Convert
-            // cache folder is emptied before the first such file of this instance only, since the
+            // cache folder is emptied before the first such file of this run only, since the
             // tracks prepared from earlier files point at their converted copies in it.
             if (extension.ToLower().Equals(".heic") && !_isSupportHEIC)
             {
