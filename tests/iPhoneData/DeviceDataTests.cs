@@ -163,6 +163,27 @@ namespace Tests.iPhoneData
         }
 
         [Fact]
+        public void AFolderPackedOverALargerOlderArchive_HoldsOnlyItsOwnFiles()
+        {
+            DeviceFile("Books/a.epub", Encoding.UTF8.GetBytes("a book"));
+            string archive = Path.Combine(_folder, "Books.zip");
+            var old = new byte[20000];
+            new Random(1).NextBytes(old);
+            using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipOutputStream(File.Create(archive)))
+            {
+                zip.PutNextEntry(new ICSharpCode.SharpZipLib.Zip.ZipEntry("old.epub"));
+                zip.Write(old, 0, old.Length);
+            }
+
+            new calriVio.Core.iPhoneData.Transfer.MediaTrans.DeviceZipClass(ConnectedDevice()).CompressDeviceFolderFiles("/Books", archive);
+
+            using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(archive))
+            {
+                Assert.Equal(new[] { "a.epub" }, zip.Cast<ICSharpCode.SharpZipLib.Zip.ZipEntry>().Select(e => e.Name));
+            }
+        }
+
+        [Fact]
         public void TheVoiceMemos_AreReadFromTheRecordingsDatabase()
         {
             DeviceFile("Recordings/20230105 091500.m4a", new byte[3000]);

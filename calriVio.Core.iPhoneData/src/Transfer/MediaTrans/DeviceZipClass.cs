@@ -146,7 +146,7 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                 // The added one skips the separator after sourcePath, for listed paths that start
                 // with sourcePath followed by a slash.
                 _zipedTopFolderIndex = sourcePath.Length + 1;
-                Stream fs = System.IO.File.Open(zipedFileName, FileMode.OpenOrCreate);
+                Stream fs = System.IO.File.Open(zipedFileName, FileMode.Create);
                 _zipOutputStream = new ZipOutputStream(fs);
                 for (int i = 0; i < itemPath.Count; i++)
                 {
