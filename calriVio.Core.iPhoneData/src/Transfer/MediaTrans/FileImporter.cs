@@ -325,8 +325,9 @@ namespace calriVio.Core.iPhoneData.Transfer.MediaTrans
                     else if (System.IO.File.Exists(track.SrcFilePath))
                     {
                         currPod.FileSystem.FileCopyProgress += OnFileCopyProgress;
-                        //异步传送结束时会放在Track的SendFileToDevice_CopyCompletedEvent事件中      
-                        currPod.FileSystem.AsyncCopyFileToDevice(track.SrcFilePath, System.IO.Path.Combine(currPod.FileSystem.DriveLetter, track.FilePath));
+                        // The copy ends, or throws into the catch below, before the track
+                        // counts as copied.
+                        currPod.FileSystem.CopyFileToDevice(track.SrcFilePath, System.IO.Path.Combine(currPod.FileSystem.DriveLetter, track.FilePath));
                         currPod.FileSystem.FileCopyProgress -= OnFileCopyProgress;
                     }
                     else
