@@ -526,12 +526,13 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
         private Image ReadOriginalImageData(string targetPath)
         {
             Image oldImage;
-            // The read always goes through the source phone, even in to-device mode.
+            // The read goes through the phone the photo was copied to: the target in to-device
+            // mode, otherwise the source phone.
             if (imgByte == null)
             {
                 try
                 {
-                    IPhoneFile file = new IPhoneFile(_iphone, targetPath, OpenMode.OpenRead);
+                    IPhoneFile file = new IPhoneFile(_isToDevice ? _targetIPhone : _iphone, targetPath, OpenMode.OpenRead);
                     try
                     {
                         imgByte = new byte[(int)file.Length];
