@@ -693,6 +693,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
                 _jpgEncoder.Frames.Add(BitmapFrame.Create(cutBitmap));
                 ret = new MemoryStream();
                 _jpgEncoder.Save(ret);
+                ret.Position = 0;
                 cutBitmap = null;
                 sourceBitmap = null;
             }

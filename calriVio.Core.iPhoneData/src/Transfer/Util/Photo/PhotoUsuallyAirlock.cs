@@ -1020,6 +1020,7 @@ namespace calriVio.Core.iPhoneData.Transfer.Util.Photo
 
                 ms = new MemoryStream();
                 encoder.Save(ms);
+                ms.Position = 0;
                 bs = null;
                 sourceBitmap = null;
 
