@@ -1,23 +1,25 @@
 /*
  * Stand-in for adb.exe, the Android Debug Bridge client that the parts run from the program's
  * folder (AdbHelper, ShellCmd, ServiceManager, USBConnectService, ADBTool), which cannot be had
- * here. It is no adb server and reaches no phone: it answers the commands that the parts send for
- * the one device that AndroidDevice.cs describes (none by default), and prints as adb on Windows
- * prints for a phone without the shell protocol, since the parts parse that text: adb's own lines
- * end in CR LF, lines from the phone's shell in CR CR LF (the phone's terminal adds a CR, Windows a
- * CR LF). Errors go to standard error with exit code 1.
+ * here. It is no adb server ("nodaemon server" only holds adb's port) and reaches no phone: it
+ * answers the commands that the parts send for the one device that AndroidDevice.cs describes (none
+ * by default), and prints as adb on Windows prints for a phone without the shell protocol, since
+ * the parts parse that text: adb's own lines end in CR LF, lines from the phone's shell in CR CR LF
+ * (the phone's terminal adds a CR, Windows a CR LF). Errors go to standard error with exit code 1.
  *
  * Commands: devices [-l], get-state, get-serialno, wait-for-device [command...], start-server,
- * kill-server, usb, forward, install, uninstall, push, pull, logcat, shell (DeviceShell.cs);
- * global option -s serial. "forward" succeeds as adb's does, but no server holds the port: the
- * phone app's own server behind it is not rebuilt, so connecting to it fails. "logcat" ends at
- * once, since nothing on the stand-in phone writes to the log.
+ * kill-server, nodaemon server, usb, forward, install, uninstall, push, pull, logcat, shell
+ * (DeviceShell.cs); global option -s serial. "forward" succeeds as adb's does, but no server holds
+ * the port: the phone app's own server behind it is not rebuilt, so connecting to it fails.
+ * "logcat" ends at once, since nothing on the stand-in phone writes to the log.
  */
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 
 namespace Adb
@@ -77,6 +79,8 @@ namespace Adb
                 case "start-server":
                 case "kill-server":
                     return 0;
+                case "nodaemon":
+                    return Serve();
             }
 
             if (device == null)
@@ -127,6 +131,26 @@ namespace Adb
         {
             Console.Error.Write(message + AdbLine);
             return 1;
+        }
+
+        /// <summary>
+        /// "nodaemon server": adb's server in the foreground. It takes adb's port
+        /// (ANDROID_ADB_SERVER_PORT, else 5037) on this machine and holds it until it is ended;
+        /// when the port is taken it says so as adb does and ends.
+        /// </summary>
+        static int Serve()
+        {
+            string port = Environment.GetEnvironmentVariable("ANDROID_ADB_SERVER_PORT") ?? "5037";
+            try
+            {
+                new TcpListener(IPAddress.Loopback, int.Parse(port)).Start();
+            }
+            catch (SocketException)
+            {
+                return Error("cannot bind 'tcp:" + port + "'");
+            }
+            Thread.Sleep(Timeout.Infinite);
+            return 0;
         }
 
         /// <summary>

@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Threading.Tasks;
 using calriVio.AndroidCore.Android.Model;
 using calriVio.Service.MobileDeviceMonitor.Services.Android;
 using calriVio.Service.MobileDeviceMonitor.Services.Android.Enum.Connect;
@@ -95,6 +98,32 @@ namespace Tests.DeviceMonitor
                 Environment.SetEnvironmentVariable("HOMEDRIVE", drive);
                 Environment.SetEnvironmentVariable("HOMEPATH", path);
                 Directory.Delete(home, true);
+            }
+        }
+
+        /// <summary>
+        /// adb's port held by another program: adb run as a foreground server says so on its
+        /// standard error, and the holder is then looked up (netstat is not here, so none is found
+        /// and the port counts as freed, "0000"). Once the port is free, that server keeps running
+        /// and the check still ends.
+        /// </summary>
+        [Fact]
+        public void AnAdbPortHeldElsewhere_IsSeenInAdbsError_AndAFreePortEndsTheCheck()
+        {
+            MethodInfo killAdbPort = typeof(ADBTool).GetMethod("KillAdbPort", BindingFlags.Static | BindingFlags.NonPublic);
+            var holder = new TcpListener(IPAddress.Loopback, 0);
+            holder.Start();
+            Environment.SetEnvironmentVariable("ANDROID_ADB_SERVER_PORT", ((IPEndPoint)holder.LocalEndpoint).Port.ToString());
+            try
+            {
+                Assert.Equal("0000", killAdbPort.Invoke(null, null));
+                holder.Stop();
+                Assert.True(Task.Run(() => killAdbPort.Invoke(null, null)).Wait(30000));
+            }
+            finally
+            {
+                holder.Stop();
+                Environment.SetEnvironmentVariable("ANDROID_ADB_SERVER_PORT", null);
             }
         }
 

@@ -195,7 +195,9 @@ namespace calriVio.AndroidCore.Android.AdbTool
             {
                 return "0001";
             }
-            string result = startcmd(adbPath, "nodaemon server");
+            // The bind error comes on standard error. With the port free, the server keeps
+            // running and is ended after 3 s.
+            string result = startcmd(adbPath, "nodaemon server", true, 3000);
             if (!string.IsNullOrEmpty(result) && result.Contains("tcp"))
             {
                 // Strips the bind-error prefix, the closing quote with its line break, and the
@@ -1096,11 +1098,11 @@ namespace calriVio.AndroidCore.Android.AdbTool
         }
 
         /// <summary>
-        /// All standard output is read before WaitForExit, so the call blocks until adb exits. Only
-        /// standard output is returned. Any exception leaves the result at "" or at whatever had
-        /// been read.
+        /// Both streams are read while adb runs. Standard output is returned, followed by standard
+        /// error when withError is set. A run still going after milliseconds (-1: no limit) is ended
+        /// and gives what it printed until then. Any exception leaves the result at "".
         /// </summary>
-        static string startcmd(string fullPath, string argument)
+        static string startcmd(string fullPath, string argument, bool withError = false, int milliseconds = -1)
         {
 
             string successResult = "";
@@ -1123,8 +1125,13 @@ namespace calriVio.AndroidCore.Android.AdbTool
                 };
                 p.Start();
                 p.StandardInput.AutoFlush = true;
-                successResult = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
+                var failTask = p.StandardError.ReadToEndAsync();
+                var successTask = p.StandardOutput.ReadToEndAsync();
+                if (!p.WaitForExit(milliseconds))
+                {
+                    p.Kill();
+                }
+                successResult = successTask.Result + (withError ? failTask.Result : "");
                 p.Close();
             }
             catch (Exception)

@@ -13,7 +13,8 @@ namespace calriVio.Core.AndroidSupport.AdbTool
 {
     /// <summary>
     /// Static wrapper around adb.exe found next to the executable; every command runs as a child
-    /// process and returns its standard output, or an empty string on failure.
+    /// process and returns its standard output (and its standard error where asked for), or an
+    /// empty string on failure.
     /// </summary>
     public static class AdbHelper
     {
@@ -159,7 +160,9 @@ namespace calriVio.Core.AndroidSupport.AdbTool
                 return "0001";
             }
 
-            string adbResult = startcmd(adbFullName, "nodaemon server");
+            // The bind error comes on standard error. With the port free, the server keeps
+            // running and is ended after 3 s.
+            string adbResult = startcmd(adbFullName, "nodaemon server", true, 3000);
 
             if (!string.IsNullOrEmpty(adbResult) && adbResult.Contains("tcp"))
             {
@@ -928,10 +931,11 @@ namespace calriVio.Core.AndroidSupport.AdbTool
         }
 
         /// <summary>
-        /// Only standard output is read and the wait is unbounded; if adb writes heavily to
-        /// standard error, the child can block on that stream.
+        /// Both streams are read while adb runs. Standard output is returned, followed by standard
+        /// error when withError is set. A run still going after milliseconds (-1: no limit) is ended
+        /// and gives what it printed until then.
         /// </summary>
-        private static string startcmd(string fullPath, string argument)
+        private static string startcmd(string fullPath, string argument, bool withError = false, int milliseconds = -1)
         {
             string text = "";
             try
@@ -942,8 +946,13 @@ namespace calriVio.Core.AndroidSupport.AdbTool
                 };
                 process.Start();
                 process.StandardInput.AutoFlush = true;
-                text = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
+                var error = process.StandardError.ReadToEndAsync();
+                var output = process.StandardOutput.ReadToEndAsync();
+                if (!process.WaitForExit(milliseconds))
+                {
+                    process.Kill();
+                }
+                text = output.Result + (withError ? error.Result : "");
                 process.Close();
             }
             catch (Exception ex)

@@ -194,11 +194,11 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.USB.AD
             {
                 // With a serial, "wait-for-device" blocks until that device is visible and then
                 // runs "devices", all in one adb invocation.
-                tempResult = startcmd(string.Format("-s {0} wait-for-device " + _defaultDevice, serialNumber));
+                tempResult = startcmd(string.Format("-s {0} wait-for-device " + _defaultDevice, serialNumber), true);
             }
             else
             {
-                tempResult = startcmd(_defaultDevice);
+                tempResult = startcmd(_defaultDevice, true);
             }
             return tempResult;
         }
@@ -294,11 +294,12 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.USB.AD
 
 
         /// <summary>
-        /// Runs adb.exe with the given arguments and returns only its standard output. Stderr is
-        /// redirected but never read. A missing adb.exe, or any exception, gives an empty string,
-        /// which callers treat as failure.
+        /// Runs adb.exe with the given arguments and returns its standard output, followed by its
+        /// standard error when withError is set. A run still going after milliseconds is ended and
+        /// gives what it printed until then. A missing adb.exe, or any exception, gives an empty
+        /// string, which callers treat as failure.
         /// </summary>
-        internal static string startcmd(string argument)
+        internal static string startcmd(string argument, bool withError = false, int milliseconds = Timeout.Infinite)
         {
             string path = GetADBPath();
             if (!File.Exists(path))
@@ -327,12 +328,14 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.USB.AD
                 process.Start();
                 process.StandardInput.AutoFlush = true;
 
-                // Stdout is read to the end before WaitForExit, so a full pipe cannot block the
-                // child. Stderr is never drained, and a very large stderr write could still stall
-                // it.
-                output = process.StandardOutput.ReadToEnd();
-
-                process.WaitForExit();
+                // Both streams are read while the child runs, so neither pipe can fill and block it.
+                Task<string> error = process.StandardError.ReadToEndAsync();
+                Task<string> read = process.StandardOutput.ReadToEndAsync();
+                if (!process.WaitForExit(milliseconds))
+                {
+                    process.Kill();
+                }
+                output = read.Result + (withError ? error.Result : "");
                 process.Close();
             }
             catch (Exception ex)
@@ -599,9 +602,10 @@ namespace calriVio.Service.MobileDeviceMonitor.Services.Android.Utilities.USB.AD
             string result = "0001";
             string adbPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, _adbName);
             // "nodaemon server" runs adb in the foreground. When the port is taken it prints
-            // "cannot bind 'tcp:PORT'". The replaces strip that text down to the port value, which
-            // is then searched for in netstat.
-            result = startcmd("nodaemon server");
+            // "cannot bind 'tcp:PORT'" to stderr. The replaces strip that text down to the port
+            // value, which is then searched for in netstat. When the port is free the server keeps
+            // running, and it is ended after 3 s.
+            result = startcmd("nodaemon server", true, 3000);
             if (!string.IsNullOrEmpty(result) && result.Contains("tcp"))
             {
                 result = result.Replace("cannot bind 'tcp:", "").Replace("'\r\n", "").Replace("Output:[", "").Replace("]", "");
