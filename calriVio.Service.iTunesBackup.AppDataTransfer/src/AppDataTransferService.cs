@@ -1632,9 +1632,8 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
 
                 if (dataType != AppDataType.AppData)
                 {
-                    // ExportApp is true as soon as one APK transfers. A total failure still
-                    // continues to MakePackage and to the CompleteEvent(true) at the end, so two
-                    // completions can be raised.
+                    // ExportApp is true as soon as one APK transfers. A total failure ends the
+                    // backup there, with no package made.
                     if (!ExportApp(appModels, savePath))
                     {
                         if (IsSkip)
@@ -1643,6 +1642,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                         }
                         Trace.TraceWarning("Export Apk Count: 0!");
                         CompleteEvent?.Invoke(false);
+                        return;
                     }
                     else
                     {

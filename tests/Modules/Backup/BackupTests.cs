@@ -1,13 +1,21 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using System.Text;
 using System.Threading;
 using AppTrans.Interactive.Enums.Backup;
 using AppTrans.Interactive.Enums.Transfer;
+using calriVio.AndroidCore.Android.Model;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.MobileDeviceMonitor;
+using calriVio.Service.MobileDeviceMonitor.Services.Android.Enum.Connect;
+using calriVio.Service.MobileDeviceMonitor.Services.Android.Model;
 using Claunia.PropertyList;
+using CommonServiceLocator;
 using Tests.AppleDevice;
+using Tests.Internet;
 using Xunit;
 using AppleMobileDeviceAPI = calriVio.Core.iTunesAPI.AppleMobileDeviceAPI;
 
@@ -17,6 +25,7 @@ namespace Tests.Modules.Backup
     /// The backup module's job (AppTrans.Module.Backup TransferViewModel → calriVio.Service.iTunesBackup.AppDataTransfer): the service is put into backup mode and
     /// backs up the chosen apps of the iPhone that the Apple device layer presents for a folder. The
     /// device's backup service is not rebuilt, so the app data backup ends in the code's own error.
+    /// An Android phone's apps come from the phone app's server, for which a local server stands in.
     /// (AppTrans.Module.Backup's view models hold WPF types and cannot load under Mono: the service is called as they call it.)
     /// </summary>
     [Collection(AppleDeviceTests.Name)]
@@ -96,6 +105,57 @@ namespace Tests.Modules.Backup
 
             Assert.Equal(new[] { TransferStepEnums.Downloading }, steps.ToArray());
             Assert.Equal(new[] { "" }, errors.ToArray());
+        }
+
+        /// <summary>
+        /// An Android phone on USB whose app server is the given local server, reported to the
+        /// program's Android monitor as the device connection reports a phone.
+        /// </summary>
+        private static void ConnectAndroid(string serial, LocalServer server)
+        {
+            var phone = new ConnectModel(ConnectedType.USB)
+            {
+                SerialNumber = serial, DeviceName = "Pixel 7", IPAddressPort = server.Address.Substring("http://".Length),
+                DeviceBaseData = new DeviceBaseInfo { deviceModel = "Pixel 7", androidVersion = "14" }, DeviceStorage = new List<StorageModel>()
+            };
+            var monitor = ServiceLocator.Current.GetInstance<IAndroidDeviceMonitor>();
+            monitor.GetType().GetMethod("Instance_DeviceConnectedEvent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(monitor, new object[] { phone });
+        }
+
+        /// <summary>
+        /// A phone's app server that lists one app, Maps, and answers every other request with 404,
+        /// so the app's package cannot be exported. The paths it is asked for go to asked.
+        /// </summary>
+        private static LocalServer AppServer(ConcurrentBag<string> asked)
+        {
+            byte[] apps = Encoding.UTF8.GetBytes("{\"list\":[{\"name\":\"Maps\",\"packageName\":\"com.example.maps\",\"size\":10,\"downloadUrl\":\"/download/maps.apk\"}],\"start\":-1}");
+            return new LocalServer(ctx =>
+            {
+                asked.Add(ctx.Request.Url.AbsolutePath);
+                bool list = ctx.Request.Url.AbsolutePath == "/apklist";
+                ctx.Response.StatusCode = list ? 200 : 404;
+                ctx.Response.OutputStream.Write(apps, 0, list ? apps.Length : 0);
+                ctx.Response.Close();
+            });
+        }
+
+        [Fact]
+        public void AndroidAppBackup_WhenNoAppIsExported_EndsFailedOnly()
+        {
+            ConnectiPhone();
+            var asked = new ConcurrentBag<string>();
+            using (var server = AppServer(asked))
+            {
+                ConnectAndroid("A1B2C3D4", server);
+                var service = new AppDataTransferService();
+                var completed = new List<bool>();
+                service.CompleteEvent += completed.Add;
+
+                service.BackupFromAndroidDevice(Path.Combine(_folder, "Backups"), "A1B2C3D4", new List<string>() { "com.example.maps" }, AppDataType.App);
+
+                Assert.Contains("/download/maps.apk", asked);
+                Assert.Equal(new[] { false }, completed.ToArray());
+            }
         }
     }
 }
