@@ -1605,10 +1605,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                         FolderTool.DeleteFolder(savePath);
                     }
                 }
-                if (_baseHttp == null)
-                {
-                    _baseHttp = new HttpApp(IP);
-                }
+                _baseHttp = new HttpApp(IP);
                 //查询信息
                 _baseHttp.Query<List<HttpAppModel>>().ForEach(p =>
                 {

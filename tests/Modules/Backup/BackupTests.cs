@@ -8,6 +8,7 @@ using System.Threading;
 using AppTrans.Interactive.Enums.Backup;
 using AppTrans.Interactive.Enums.Transfer;
 using calriVio.AndroidCore.Android.Model;
+using calriVio.Service.AppDownload;
 using calriVio.Service.iTunesBackup.AppDataTransfer;
 using calriVio.Service.MobileDeviceMonitor;
 using calriVio.Service.MobileDeviceMonitor.Services.Android.Enum.Connect;
@@ -155,6 +156,27 @@ namespace Tests.Modules.Backup
 
                 Assert.Contains("/download/maps.apk", asked);
                 Assert.Equal(new[] { false }, completed.ToArray());
+            }
+        }
+
+        [Fact]
+        public void AndroidAppBackup_AfterAnAndroidToAndroidTransfer_AsksTheBackedUpPhone()
+        {
+            ConnectiPhone();
+            var askedSource = new ConcurrentBag<string>();
+            var askedBackedUp = new ConcurrentBag<string>();
+            using (var source = AppServer(askedSource))
+            using (var backedUp = AppServer(askedBackedUp))
+            {
+                ConnectAndroid("S0URCE01", source);
+                ConnectAndroid("BACKUP02", backedUp);
+                var service = ServiceLocator.Current.GetInstance<IAppDataTransfer>();
+
+                // The source's app cannot be exported, so the transfer ends there.
+                service.TransferAndroidToAndroidDevice("S0URCE01", "BACKUP02", new List<AppDownloadModel>() { new AppDownloadModel { bundleID = "com.example.maps" } });
+                service.BackupFromAndroidDevice(Path.Combine(_folder, "Backups"), "BACKUP02", new List<string>() { "com.example.maps" }, AppDataType.App);
+
+                Assert.Contains("/apklist", askedBackedUp);
             }
         }
     }
