@@ -30,7 +30,7 @@ namespace Tests.AndroidBackup
                     reply.Contact.Add(contact);
                     break;
                 case "/backup/photo":
-                    var album = new SELLEVEXAlbum();
+                    var album = new SELLEVEXAlbum { AName = "Camera" };
                     album.Photo.Add(new SELLEVEXAlbum.Types.Photo { PName = "a.jpg", PUrl = "/storage/emulated/0/DCIM/Camera/a.jpg", PDownloadUrl = "/download/a.jpg", PSize = Picture.Length });
                     album.Photo.Add(new SELLEVEXAlbum.Types.Photo { PName = "gone.jpg", PUrl = "/storage/emulated/0/DCIM/Camera/gone.jpg", PDownloadUrl = "/download/gone.jpg", PSize = 10 });
                     reply.Album.Add(album);
@@ -82,6 +82,7 @@ namespace Tests.AndroidBackup
                 Directory.GetFiles(unpacked, "*.list").Select(Path.GetFileName).OrderBy(n => n));
             Assert.Equal("Ann Lee", List(unpacked, "Contact.list").Contact.Single().CFullName.Value);
             Assert.NotNull(List(unpacked, "Info.list").Info);
+            Assert.Equal("Camera", List(unpacked, "Album.list").Album.Single().AName);
             // Only the photo that downloaded is listed, with its place inside the backup.
             var photo = List(unpacked, "Album.list").Album.Single().Photo.Single();
             Assert.Equal("a.jpg", photo.PName);

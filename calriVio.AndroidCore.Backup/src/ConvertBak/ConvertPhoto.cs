@@ -52,10 +52,11 @@ namespace calriVio.AndroidCore.Backup.ConvertBak
                 CheckThread();
                 var selleVexAlbum = album;
 
-                // A fresh SELLEVEXAlbum for each source album collects only the photos that downloaded.
-                // It is added to the saved list before its photos arrive, so an album with no
-                // successful photos is saved empty.
-                var emptyAlbum = new SELLEVEXAlbum();
+                // A copy of each source album, without its photos, collects only the photos that
+                // downloaded. It is added to the saved list before its photos arrive, so an album
+                // with no successful photos is saved empty.
+                var emptyAlbum = selleVexAlbum.Clone();
+                emptyAlbum.Photo.Clear();
                 savedPhotoList.Album.Add(emptyAlbum);
                 foreach (var images in selleVexAlbum.Photo)
                 {
