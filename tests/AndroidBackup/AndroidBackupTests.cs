@@ -4,6 +4,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using calriVio.AndroidCore.Backup;
+using calriVio.AndroidCore.Backup.Utils;
 using calriVio.Utilities.FileOperation;
 using Google.Protobuf;
 using PhoneTrans.Enums.DeviceData;
@@ -122,6 +123,13 @@ namespace Tests.AndroidBackup
 
             Assert.Equal("/Card/Photos/DCIM/a.jpg", List(unpacked, "Album.list").Album.Single().Photo.Single().PPath);
             Assert.Equal(Picture, File.ReadAllBytes(Path.Combine(unpacked, "Card", "Photos", "DCIM", "a.jpg")));
+        }
+
+        [Fact]
+        public void GetAndroidFolder_KeepsAOneLevelFolder()
+        {
+            Assert.Equal("DCIM", "/storage/emulated/0/DCIM/a.jpg".GetAndroidFolder());
+            Assert.Equal("", "/storage/emulated/0/a.jpg".GetAndroidFolder());
         }
     }
 }

@@ -46,12 +46,13 @@ namespace calriVio.AndroidCore.Backup.Utils
         }
 
         /// <summary>
-        /// Cuts the path at the last / and then at the last \, and returns empty unless a separator
-        /// is still left. So a/b/c.jpg gives a/b, but DCIM/a.jpg gives empty.
+        /// Cuts the path at the last / and then at the last \, and returns empty when the cut path
+        /// had no separator. So a/b/c.jpg gives a/b, DCIM/a.jpg gives DCIM, and a.jpg gives empty.
         /// </summary>
         public static string GetAndroidFolder(this string origin)
         {
             string newPath = CutAndroidPath(origin);
+            bool hasFolder = newPath.Contains("/") || newPath.Contains("\\");
             if (newPath.Contains("/"))
             {
                 newPath = newPath.Substring(0, newPath.LastIndexOf("/"));
@@ -62,7 +63,7 @@ namespace calriVio.AndroidCore.Backup.Utils
                 newPath = newPath.Substring(0, newPath.LastIndexOf("\\"));
             }
 
-            if (!newPath.Contains("/") && !newPath.Contains("\\"))
+            if (!hasFolder)
             {
                 newPath = "";
             }
