@@ -319,11 +319,12 @@ namespace AppTrans.Module.Backup.ViewModels
 
         /// <summary>
         /// The service calls the callback to ask for confirmation. Returning true accepts the stop;
-        /// returning false lets the transfer go on. Throws if no step has started yet.
+        /// returning false lets the transfer go on. Before any step has been reported, the stop goes
+        /// to the first listed step.
         /// </summary>
         public override void OnStopCommand()
         {
-            _appDataTransfer.StopTransfer(_currentStep.TransferStep, () =>
+            _appDataTransfer.StopTransfer((_currentStep ?? StepCollection.First()).TransferStep, () =>
             {
                 if (OpenConfirmationWindow(GetResourceValue(LanguageKeys.Transfer_StopTransfer_Title),
                     ConfirmationWindowButtonType.YesNo))
