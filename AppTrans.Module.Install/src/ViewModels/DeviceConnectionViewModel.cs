@@ -274,9 +274,9 @@ namespace AppTrans.Module.Install.ViewModels
             {
                 FunctionInvoke.InvokeByMainThread(() =>
                 {
-                    // Blocks in a loop until the device shows as an MTP portable device, showing
-                    // the prompt again each time the check fails.
-                    while (PortableDeviceManager.CheckMTPPortableDevice(_installParameter.devPtr) != 1)
+                    // Shows the prompt once when the device does not show as an MTP portable
+                    // device (0); closing it goes on, as the packages go to the phone app.
+                    if (PortableDeviceManager.CheckMTPPortableDevice(_installParameter.devPtr) != 0)
                     {
                         DialogService.ShowDialog(PopupWindowType.OpenMTP, null, null);
                     }
