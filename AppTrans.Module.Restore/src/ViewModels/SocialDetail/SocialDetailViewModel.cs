@@ -638,7 +638,7 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
             }
             else
             {
-                if (Collection.Any())
+                if (Collection.Any() || _CacheSearch.Any())
                 {
                     // The cache is taken only on the first filtered keystroke, so each later query
                     // filters the full list rather than the previous result.
