@@ -600,7 +600,7 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
         /// <param name="obj"></param>
         private void OnSearchLostFocus(RoutedEventArgs obj)
         {
-            IsSearchFocused = true;
+            IsSearchFocused = false;
         }
 
         /// <summary>
