@@ -814,6 +814,7 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
                 FrameworkElement element = obj.AddedItems[0] as FrameworkElement;
 
                 Collection.Clear();
+                _CacheSearch.Clear();
                 // Tag "1" shows chats and tag "2" shows calls; other tags leave the cleared
                 // Collection empty.
                 if (element.Tag?.ToString() == "1")
