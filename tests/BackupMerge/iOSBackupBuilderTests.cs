@@ -142,6 +142,30 @@ namespace Tests.BackupMerge
         }
 
         [Fact]
+        public void ACallHistoryMerge_KeepsEveryParticipantOfAGroupCall()
+        {
+            using (var source = new BackupFolder("15.4.1"))
+            using (var target = new BackupFolder("15.4.1"))
+            {
+                AddCalls(source, "INSERT INTO ZCALLRECORD (Z_PK, Z_ENT, ZADDRESS, ZDATE, ZDURATION) VALUES (1, 2, x'2B34363730313131', 653529600, 30)",
+                    "INSERT INTO ZHANDLE (Z_PK, Z_ENT, ZTYPE, ZNORMALIZEDVALUE) VALUES (1, 3, 2, '+4670111'), (2, 3, 2, '+4670222')",
+                    "INSERT INTO Z_2REMOTEPARTICIPANTHANDLES (Z_2REMOTEPARTICIPANTCALLS, Z_3REMOTEPARTICIPANTHANDLES) VALUES (1, 1), (1, 2)");
+                AddCalls(target, "INSERT INTO Z_PRIMARYKEY VALUES (2, 'CallRecord', 0, 0), (3, 'Handle', 0, 0)");
+
+                Assert.True(CopyCalls("InsertDataBaseTables", source, target, out var merged));
+                try
+                {
+                    Assert.Equal(new[] { "+4670111", "+4670222" }, merged.CallHistory.GetZHANDLES().OrderBy(h => h.Z_PK).Select(h => h.ZNORMALIZEDVALUE));
+                    Assert.Equal(new long[] { 1, 2 }, merged.CallHistory.GetZ_2REMOTEPARTICIPANTHANDLES().Where(j => j.Z_2REMOTEPARTICIPANTCALLS == 1).Select(j => j.Z_3REMOTEPARTICIPANTHANDLES).OrderBy(h => h));
+                }
+                finally
+                {
+                    merged.CloseDb();
+                }
+            }
+        }
+
+        [Fact]
         public void MergesTheMessagesAndNotesOfOneBackupIntoAnother()
         {
             using (var source = new BackupFolder("15.4.1"))

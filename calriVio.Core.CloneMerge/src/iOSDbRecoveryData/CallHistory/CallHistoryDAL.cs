@@ -100,14 +100,13 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.CallHistory
                 TotalCount = callHistory.Count;
                 var handleList = _sourceCallHistory.GetZHANDLES();
                 var joinData = _sourceCallHistory.GetZ_2REMOTEPARTICIPANTHANDLES();
-                Dictionary<long, long> souJoinDic = null;
+                ILookup<long, long> souJoinDic = null;
 
                 if (joinData != null)
                 {
-                    // Maps each source call's Z_PK to the Z_PK of its handle. If a call appears in
-                    // two join rows, ToDictionary throws, and the catch rolls back and returns
-                    // false.
-                    souJoinDic = joinData.ToDictionary(p => p.Z_2REMOTEPARTICIPANTCALLS, s => s.Z_3REMOTEPARTICIPANTHANDLES);
+                    // Maps each source call's Z_PK to the Z_PKs of its handles: a call with several
+                    // participants, such as a group call, has a join row for each.
+                    souJoinDic = joinData.ToLookup(p => p.Z_2REMOTEPARTICIPANTCALLS, s => s.Z_3REMOTEPARTICIPANTHANDLES);
                 }
 
                 if (callHistory.Any())
@@ -123,12 +122,13 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.CallHistory
                         // below uses.
                         tZCALLRECORDHandleLastInsertID = _targetCallHistory.InsertZCALLRECORD(i);
                         
-                        if (souJoinDic != null && souJoinDic.ContainsKey(i.Z_PK))
+                        foreach (var souHandlePK in souJoinDic?[i.Z_PK] ?? Enumerable.Empty<long>())
                         {
                             // Example: source call 5 joined to handle 12 inserts handle 12's row
                             // again, then links the new call ID to the new handle ID. A handle
-                            // shared by two calls is therefore written once for each call.
-                            var tZHandle = handleList.FirstOrDefault(predicate => predicate.Z_PK.Equals(souJoinDic[i.Z_PK]));
+                            // shared by two calls is therefore written once for each call, and a
+                            // call joined to handles 12 and 13 gets both.
+                            var tZHandle = handleList.FirstOrDefault(predicate => predicate.Z_PK.Equals(souHandlePK));
                             if (tZHandle != null)
                             {
                                 tZHandle.Z_ENT = tZENTDic["Handle"];
