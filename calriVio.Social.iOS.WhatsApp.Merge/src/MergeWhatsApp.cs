@@ -66,7 +66,8 @@ namespace calriVio.Social.iOS.WhatsApp.Merge
         #region 开始恢复数据
         /// <summary>
         /// The database file is copied before the attachment pass. Its manifest entry is updated
-        /// afterwards from the tuple that UpdateManifestDBFile returns.
+        /// afterwards from the tuple that UpdateManifestDBFile returns. The result is false when the
+        /// attachment pass could not copy or record every attachment.
         /// </summary>
         public bool StartRecoveryData()
         {
@@ -75,7 +76,7 @@ namespace calriVio.Social.iOS.WhatsApp.Merge
 
             FileTool.CopyFile(strOldDBPath, strNewDBPath, null);
 
-            CopyAttachmentHightToHight();
+            bool attachmentsMerged = CopyAttachmentHightToHight();
 
             ///更改manifest备份的数据库文件的key值
             string manifestDic = Path.Combine(_targetBackupPath, "7c7fba66680ef796b916b067077cc246adacf01d".Substring(0, 2));
@@ -86,9 +87,9 @@ namespace calriVio.Social.iOS.WhatsApp.Merge
 
             MergeProgress?.Invoke(100, "Messages.db");
 
-            return true;
+            return attachmentsMerged;
         }
-        private void CopyAttachmentHightToHight()
+        private bool CopyAttachmentHightToHight()
         {
 
             Trace.TraceInformation("Start CopyAttachment whatsapp atta.");
@@ -106,17 +107,18 @@ namespace calriVio.Social.iOS.WhatsApp.Merge
             if (lsOldMBFileRecord == null)
             {
                 Trace.TraceInformation("read source mbdb file failed.");
-                return;
+                return true;
             }
             if (lsOldMBFileRecord.Count == 0)
             {
                 Trace.TraceInformation("Source mbfile count is zero.");
-                return;
+                return true;
             }
 
             // The first target record, if there is one, supplies the domain for every rebuilt
             // record. With no target records, each record keeps its source domain.
             MBFileRecord srcmbFileRecord = lsTargetMBFileRecord.FirstOrDefault();
+            bool allCopied = true;
             foreach (var v in lsOldMBFileRecord)
             {
                 // Backup files are stored at root, then the first two key characters, then the
@@ -149,9 +151,10 @@ namespace calriVio.Social.iOS.WhatsApp.Merge
 
                 int copyResult = FileTool.CopyFile(sourceFilePath, targetFilePath, null);
                 // Breaking here leaves the later records uncopied, but the records gathered so far
-                // are still inserted below.
+                // are still inserted below, and the pass reports failure.
                 if (copyResult == FileTool.DiskFullError)//将复制文件目的路径的上一级文件夹的文件复制失败
                 {
+                    allCopied = false;
                     break;
                 }
                 // A result of 0 counts as success, and the record is queued only if the target
@@ -189,8 +192,8 @@ namespace calriVio.Social.iOS.WhatsApp.Merge
             try
             {
                 // All new records go into the target manifest in one call. An exception there is
-                // logged and swallowed, so StartRecoveryData still goes on to update the database
-                // entry.
+                // logged and the pass reports failure; StartRecoveryData still goes on to update the
+                // database entry.
                 if (lsNewMBFileRecord.Count > 0)
                 {
                     ManifestManage.Instence.InsertManifestDB(_targetBackupPath, lsNewMBFileRecord);
@@ -200,7 +203,9 @@ namespace calriVio.Social.iOS.WhatsApp.Merge
             catch (Exception ex)
             {
                 Trace.TraceInformation("Transfer line attachment failed." + "Message:" + ex.ToString());
+                return false;
             }
+            return allCopied;
         }
         #endregion
 
