@@ -113,6 +113,7 @@ namespace Tests.iTunesLibrary
             var trackCom = new TrackCOM();
             Assert.False(trackCom.SetiTunesWindowMinmized());
             Assert.False(trackCom.AddFileToiTunesLib(Path.Combine(Path.GetTempPath(), "a.mp3"), AddFileEnum.Media));
+            Assert.False(trackCom.CheckTrackIsExistiTunesLib("Naima"));
         }
     }
 }

@@ -109,9 +109,9 @@ namespace calriVio.Core.iTunes.iTunesLibCom
 
         public bool CheckTrackIsExistiTunesLib(string itemName)
         {
-            // Returns false when there is no library playlist; any COM error during the lookup
-            // also gives false.
-            if (itApp.LibraryPlaylist == null)
+            // Returns false when the player has quit or there is no library playlist; any COM
+            // error during the lookup also gives false.
+            if (itApp?.LibraryPlaylist == null)
             {
                 return false;
             }
