@@ -74,15 +74,15 @@ namespace calriVio.Social.iOS.Line.Merge
             string targetFile = Path.Combine(_targetBackupPath, targetLine == null ? sourceLine.key.Substring(0, 2) : targetLine.key.Substring(0, 2), targetLine == null ? sourceLine.key : targetLine.key);
 
             FileTool.CopyFile(sourceFile, targetFile);
-            CopyAttachmentHightToHight();
+            bool attachmentsMerged = CopyAttachmentHightToHight();
             (long fileSize, byte[] sha1bytes) updateMainfestDBFile = ManifestManage.Instence.UpdateManifestDBFile(Path.Combine(_targetBackupPath, (targetLine == null ? sourceLine.key : targetLine.key).Substring(0, 2)), targetLine == null ? sourceLine.key : targetLine.key);
             ManifestManage.Instence.UpdateManifestDB(_targetBackupPath, targetLine == null ? sourceLine.key : targetLine.key, updateMainfestDBFile.fileSize, updateMainfestDBFile.sha1bytes);
 
             MergeProgress?.Invoke(100, "Manifest.db");
-            return true;
+            return attachmentsMerged;
         }
 
-        private void CopyAttachmentHightToHight()
+        private bool CopyAttachmentHightToHight()
         {
             Trace.TraceInformation("Start CopyAttachment line atta.");
             // The target list being null means its manifest could not be read, so nothing is
@@ -90,7 +90,7 @@ namespace calriVio.Social.iOS.Line.Merge
             if (targetMbFileRecords == null)
             {
                 Trace.TraceInformation("read target mbdb file failed.");
-                return;
+                return true;
             }
 
             //遍历MbFileRecord的Path，找uerid，在MbFileRecord的Path中找到userid
@@ -121,12 +121,12 @@ namespace calriVio.Social.iOS.Line.Merge
             if (sourceFindAll == null)
             {
                 Trace.TraceInformation("read source mbdb file failed.");
-                return;
+                return true;
             }
             if (sourceFindAll.Count == 0)
             {
                 Trace.TraceInformation("Source mbfile count is zero.");
-                return;
+                return true;
             }
 
             string sourceUserID = string.Empty;
@@ -144,11 +144,12 @@ namespace calriVio.Social.iOS.Line.Merge
             if (string.IsNullOrEmpty(sourceUserID))
             {
                 Trace.TraceInformation("Source UserID Not Found.");
-                return;
+                return true;
             }
 
             Trace.TraceInformation("Next foreach CurrsourceMbFileRecords");
 
+            bool allCopied = true;
             foreach (var d in sourceFindAll)
             {
                 MBFileRecord tmbFileRecord = null;
@@ -189,7 +190,8 @@ namespace calriVio.Social.iOS.Line.Merge
                                 {
                                     // Stopping here leaves the remaining records unprocessed, but
                                     // those collected so far are still inserted into the manifest
-                                    // below.
+                                    // below, and the pass reports failure.
+                                    allCopied = false;
                                     break;
                                 }
                                 // Only a regular file's record needs its file; a folder's record
@@ -207,8 +209,8 @@ namespace calriVio.Social.iOS.Line.Merge
                     }
                 }
             }
-            // A failed insert is only traced; StartRecoveryData still goes on to update the
-            // database entry and report 100.
+            // A failed insert is traced and reported as failure; StartRecoveryData still goes on
+            // to update the database entry and report 100.
             try
             {
                 if (copyMBFileRecords.Count > 0)
@@ -220,7 +222,9 @@ namespace calriVio.Social.iOS.Line.Merge
             catch (Exception ex)
             {
                 Trace.TraceInformation("Transfer line attachment Heigh to Heigh failed." + "Message:" + ex.ToString());
+                return false;
             }
+            return allCopied;
         }
 
     }

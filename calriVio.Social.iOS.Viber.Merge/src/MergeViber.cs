@@ -93,7 +93,7 @@ namespace calriVio.Social.iOS.Viber.Merge
             FileTool.CopyFile(sourceFile, targetFile);
 
             //聊天记录的附件可能不在Contacts.data所在的domain中
-            CopyAttachmentHightToHight();
+            bool attachmentsMerged = CopyAttachmentHightToHight();
 
             // The two values returned for the chosen key are passed straight into
             // UpdateManifestDB, so these two calls must stay in this order.
@@ -103,16 +103,17 @@ namespace calriVio.Social.iOS.Viber.Merge
                 tmpTargetMbfile == null ? tmpCurrMBFile.key : tmpTargetMbfile.key, dbfileinfo.Item1, dbfileinfo.Item2);
 
             MergeProgress?.Invoke(100, "Manifest.db");
-            return true;
+            return attachmentsMerged;
         }
 
         /// <summary>
         /// Adds only, never replaces. A source file is skipped if its key file already exists in
         /// the target folder, or if the target manifest has a record with the same Domain and Path.
         /// Every record whose file is copied, and every record that is no regular file (a folder),
-        /// is collected and inserted into the target manifest in one batch at the end.
+        /// is collected and inserted into the target manifest in one batch at the end. The result
+        /// is false when a full disk stops the copy or the manifest insert fails.
         /// </summary>
-        private void CopyAttachmentHightToHight()
+        private bool CopyAttachmentHightToHight()
         {
             Trace.TraceInformation("Start CopyAttachment viber atta.");
             var targetMbFiles = targetMbFileRecords;
@@ -121,22 +122,23 @@ namespace calriVio.Social.iOS.Viber.Merge
             if (targetMbFiles == null)
             {
                 Trace.TraceInformation("read target mbdb file failed.");
-                return;
+                return true;
             }
             List<MBFileRecord> targetAttFiles = new List<MBFileRecord>();
             var currMBFiles = sourceMbFileRecords;
             if (currMBFiles == null)
             {
                 Trace.TraceInformation("read source mbdb file failed.");
-                return;
+                return true;
             }
 
             if (currMBFiles.Count == 0)
             {
                 Trace.TraceInformation("Source mbfile count is zero.");
-                return;
+                return true;
             }
             Trace.TraceInformation("Next foreach CurrsourceMbFileRecords");
+            bool allCopied = true;
             foreach (var currmbfile in currMBFiles)
             {
                 var currfile = Path.Combine(Path.Combine(_sourceBackupPath, currmbfile.key.Substring(0, 2)), currmbfile.key);
@@ -165,6 +167,7 @@ namespace calriVio.Social.iOS.Viber.Merge
                         // This result ends the whole loop rather than skipping one file; other
                         // nonzero results skip a regular file's record (a folder's record has
                         // no file to copy and is still listed) and the loop goes on.
+                        allCopied = false;
                         break;
                     }
                     if (tmbFileRecord.is_regular_file())
@@ -183,8 +186,8 @@ namespace calriVio.Social.iOS.Viber.Merge
             {
                 if (targetAttFiles.Count > 0)
                 {
-                    // A failed insert is only traced, and the files already copied stay in the
-                    // target folder.
+                    // A failed insert is traced and reported as failure, and the files already
+                    // copied stay in the target folder.
                     ManifestManage.Instence.InsertManifestDB(_targetBackupPath, targetAttFiles);
                     MergeProgress?.Invoke(80, "Contacts.data");
                 }
@@ -192,7 +195,9 @@ namespace calriVio.Social.iOS.Viber.Merge
             catch (Exception ex)
             {
                 Trace.TraceInformation("Transfer viber attachment Heigh to Heigh failed." + "Message:" + ex.ToString());
+                return false;
             }
+            return allCopied;
         }
 
         #endregion

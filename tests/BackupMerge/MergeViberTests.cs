@@ -6,6 +6,7 @@ using calriVio.DB.Viber;
 using calriVio.Social.iOS.Viber.Merge;
 using calriVio.Utilities.Plist;
 using Tests.BackupExtract;
+using Tests.Database;
 using Tests.iOSDb;
 using Tests.ViberDb;
 using Xunit;
@@ -94,6 +95,22 @@ namespace Tests.BackupMerge
                 var paths = ManifestManage.Instence.ReadManifestDataList(target.Path, r => r.Domain == Domain).Select(r => r.FilePath).ToList();
                 Assert.Contains(folder, paths);
                 Assert.DoesNotContain(missing, paths);
+            }
+        }
+
+        [Fact]
+        public void AnAttachmentTheTargetManifestCannotRecordMakesTheMergeFail()
+        {
+            using (var source = new BackupFolder("15.0"))
+            using (var target = new BackupFolder("15.0"))
+            {
+                Add(source, Database, File.ReadAllBytes(iOSViberTests.ChatDb()));
+                Add(source, Picture, new byte[] { 1, 2, 3 });
+                Add(target, Database, File.ReadAllBytes(iOSViberTests.NewViberDb()));
+                // The target's manifest takes no new row, as on a full disk.
+                DbContextTests.Run(Path.Combine(target.Path, "Manifest.db"), "CREATE TRIGGER Full BEFORE INSERT ON Files BEGIN SELECT RAISE(ABORT, 'database or disk is full'); END");
+
+                Assert.False(new MergeViber(source.Path, target.Path).StartRecoveryData());
             }
         }
 
