@@ -4,6 +4,7 @@ using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using calriVio.AndroidCore.Backup;
+using calriVio.AndroidCore.Backup.Utils;
 using calriVio.Utilities.FileOperation;
 using Google.Protobuf;
 using PhoneTrans.Enums.DeviceData;
@@ -30,7 +31,7 @@ namespace Tests.AndroidBackup
                     reply.Contact.Add(contact);
                     break;
                 case "/backup/photo":
-                    var album = new SELLEVEXAlbum();
+                    var album = new SELLEVEXAlbum { AName = "Camera" };
                     album.Photo.Add(new SELLEVEXAlbum.Types.Photo { PName = "a.jpg", PUrl = "/storage/emulated/0/DCIM/Camera/a.jpg", PDownloadUrl = "/download/a.jpg", PSize = Picture.Length });
                     album.Photo.Add(new SELLEVEXAlbum.Types.Photo { PName = "gone.jpg", PUrl = "/storage/emulated/0/DCIM/Camera/gone.jpg", PDownloadUrl = "/download/gone.jpg", PSize = 10 });
                     reply.Album.Add(album);
@@ -82,6 +83,7 @@ namespace Tests.AndroidBackup
                 Directory.GetFiles(unpacked, "*.list").Select(Path.GetFileName).OrderBy(n => n));
             Assert.Equal("Ann Lee", List(unpacked, "Contact.list").Contact.Single().CFullName.Value);
             Assert.NotNull(List(unpacked, "Info.list").Info);
+            Assert.Equal("Camera", List(unpacked, "Album.list").Album.Single().AName);
             // Only the photo that downloaded is listed, with its place inside the backup.
             var photo = List(unpacked, "Album.list").Album.Single().Photo.Single();
             Assert.Equal("a.jpg", photo.PName);
@@ -121,6 +123,13 @@ namespace Tests.AndroidBackup
 
             Assert.Equal("/Card/Photos/DCIM/a.jpg", List(unpacked, "Album.list").Album.Single().Photo.Single().PPath);
             Assert.Equal(Picture, File.ReadAllBytes(Path.Combine(unpacked, "Card", "Photos", "DCIM", "a.jpg")));
+        }
+
+        [Fact]
+        public void GetAndroidFolder_KeepsAOneLevelFolder()
+        {
+            Assert.Equal("DCIM", "/storage/emulated/0/DCIM/a.jpg".GetAndroidFolder());
+            Assert.Equal("", "/storage/emulated/0/a.jpg".GetAndroidFolder());
         }
     }
 }

@@ -107,6 +107,12 @@ namespace PhoneTrans.Transmission.DataConversion.Data
         private bool _isSupportHEIC;
 
         /// <summary>
+        /// Set when PrepareSingleFile has emptied the Convert cache folder in this run. It is
+        /// static because iOSConvert builds a new instance for each file.
+        /// </summary>
+        private static bool _isConvertCacheCleared;
+
+        /// <summary>
         /// True for device OS major version 7 or later; enables the store-tag test in
         /// AnalyCreateTrack that marks untagged videos as home video.
         /// </summary>
@@ -379,7 +385,7 @@ namespace PhoneTrans.Transmission.DataConversion.Data
                 if (ConvertTracks != null && ConvertTracks.Count > 0)
                 {
                     // Album is set to the playlist name so that, under Nodes.None,
-                    // MediaConv_EncodeFinishedEvent can put the re-analysed track into the right
+                    // MediaConv_EncodeFinishedEvent can put the converted track into the right
                     // playlist.
                     ConvertTracks.ForEach(p => p.Album = item.Key);
                     tempConverts.AddRange(ConvertTracks);
@@ -463,13 +469,17 @@ namespace PhoneTrans.Transmission.DataConversion.Data
             this.PrepareFileNameEvent?.Invoke(fileName);
 
             // The extension is lowercased for the test, so '.HEIC' qualifies too. The Convert
-            // cache folder is deleted and recreated for each such file, so it holds only the
-            // latest converted copy.
+            // cache folder is emptied before the first such file of this run only, since the
+            // tracks prepared from earlier files point at their converted copies in it.
             if (extension.ToLower().Equals(".heic") && !_isSupportHEIC)
             {
                 var cachePath = Path.Combine(ApplicationTool.GetApplicationCachePath(), "Convert");
 
-                FolderTool.DeleteFolder(cachePath);
+                if (!_isConvertCacheCleared)
+                {
+                    FolderTool.DeleteFolder(cachePath);
+                    _isConvertCacheCleared = true;
+                }
 
                 Directory.CreateDirectory(cachePath);
 
@@ -2904,9 +2914,9 @@ namespace PhoneTrans.Transmission.DataConversion.Data
         }
 
         /// <summary>
-        /// Handles one encoded file. Under Nodes.None the queued track is found by Id, its source
-        /// FilePath is analysed again, and the result goes into the playlist named by its Album,
-        /// created if needed. For other nodes the encoded output and its thumbnail go to
+        /// Handles one encoded file. Under Nodes.None the queued track is found by Id, the encoded
+        /// output is analysed, and the result goes into the playlist named by the queued track's
+        /// Album, created if needed. For other nodes the encoded output and its thumbnail go to
         /// PrepareConvertedSignleFile. Failures are only traced; the wait ends at
         /// AllEncodeFinishedEvent, after the last file.
         /// </summary>
@@ -2920,7 +2930,7 @@ namespace PhoneTrans.Transmission.DataConversion.Data
 
                     if (item != null)
                     {
-                        var newItem = CreateMediaTrack(item.FilePath, item.Extension);
+                        var newItem = CreateMediaTrack(EncodedMediaPath, CorrectStringTool.TryGetExtension(EncodedMediaPath));
 
                         if (newItem != null)
                         {

@@ -600,7 +600,7 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
         /// <param name="obj"></param>
         private void OnSearchLostFocus(RoutedEventArgs obj)
         {
-            IsSearchFocused = true;
+            IsSearchFocused = false;
         }
 
         /// <summary>
@@ -638,7 +638,7 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
             }
             else
             {
-                if (Collection.Any())
+                if (Collection.Any() || _CacheSearch.Any())
                 {
                     // The cache is taken only on the first filtered keystroke, so each later query
                     // filters the full list rather than the previous result.
@@ -814,6 +814,7 @@ namespace AppTrans.Module.Restore.ViewModels.SocialDetail
                 FrameworkElement element = obj.AddedItems[0] as FrameworkElement;
 
                 Collection.Clear();
+                _CacheSearch.Clear();
                 // Tag "1" shows chats and tag "2" shows calls; other tags leave the cleared
                 // Collection empty.
                 if (element.Tag?.ToString() == "1")
