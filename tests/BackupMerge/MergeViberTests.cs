@@ -46,6 +46,14 @@ namespace Tests.BackupMerge
             });
         }
 
+        /// <summary>
+        /// The backup's manifest takes no new row, as on a full disk.
+        /// </summary>
+        internal static void FillManifest(BackupFolder backup)
+        {
+            DbContextTests.Run(Path.Combine(backup.Path, "Manifest.db"), "CREATE TRIGGER Full BEFORE INSERT ON Files BEGIN SELECT RAISE(ABORT, 'database or disk is full'); END");
+        }
+
         private static void Add(BackupFolder backup, string path, byte[] content)
         {
             backup.AddFile(Domain, path, content, MBFile(path, content.Length));
@@ -107,8 +115,7 @@ namespace Tests.BackupMerge
                 Add(source, Database, File.ReadAllBytes(iOSViberTests.ChatDb()));
                 Add(source, Picture, new byte[] { 1, 2, 3 });
                 Add(target, Database, File.ReadAllBytes(iOSViberTests.NewViberDb()));
-                // The target's manifest takes no new row, as on a full disk.
-                DbContextTests.Run(Path.Combine(target.Path, "Manifest.db"), "CREATE TRIGGER Full BEFORE INSERT ON Files BEGIN SELECT RAISE(ABORT, 'database or disk is full'); END");
+                FillManifest(target);
 
                 Assert.False(new MergeViber(source.Path, target.Path).StartRecoveryData());
             }

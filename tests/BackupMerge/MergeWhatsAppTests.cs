@@ -2,7 +2,6 @@ using System.IO;
 using System.Linq;
 using calriVio.Core.Backup.DataExtract;
 using calriVio.Social.iOS.WhatsApp.Merge;
-using Tests.Database;
 using Tests.iOSDb;
 using Xunit;
 
@@ -11,6 +10,17 @@ namespace Tests.BackupMerge
     public class MergeWhatsAppTests
     {
         private const string Domain = "AppDomainGroup-group.net.whatsapp.WhatsApp.shared";
+        private const string Database = "ChatStorage.sqlite", Picture = "Message/Media/1/IMG_1.jpg";
+
+        /// <summary>
+        /// The source holds the chat database and a picture; the target holds an older database.
+        /// </summary>
+        private static void AddChats(BackupFolder source, BackupFolder target)
+        {
+            source.AddFile(Domain, Database, new byte[] { 5, 6 }, MergeViberTests.MBFile(Database, 2));
+            source.AddFile(Domain, Picture, new byte[] { 1, 2, 3 }, MergeViberTests.MBFile(Picture, 3));
+            target.AddFile(Domain, Database, new byte[] { 7 }, MergeViberTests.MBFile(Database, 1));
+        }
 
         [Fact]
         public void TheChatDatabaseAndAPictureTheTargetLacksComeIntoTheTarget()
@@ -18,16 +28,13 @@ namespace Tests.BackupMerge
             using (var source = new BackupFolder("15.0"))
             using (var target = new BackupFolder("15.0"))
             {
-                const string database = "ChatStorage.sqlite", picture = "Message/Media/1/IMG_1.jpg";
-                source.AddFile(Domain, database, new byte[] { 5, 6 }, MergeViberTests.MBFile(database, 2));
-                source.AddFile(Domain, picture, new byte[] { 1, 2, 3 }, MergeViberTests.MBFile(picture, 3));
-                target.AddFile(Domain, database, new byte[] { 7 }, MergeViberTests.MBFile(database, 1));
+                AddChats(source, target);
 
                 Assert.True(new MergeWhatsApp(source.Path, target.Path).StartRecoveryData());
 
                 var records = ManifestManage.Instence.ReadManifestDataList(target.Path, r => r.Domain == Domain);
-                Assert.Equal(new byte[] { 5, 6 }, File.ReadAllBytes(records.Single(r => r.FilePath == database).FileBackUpPath));
-                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(records.Single(r => r.FilePath == picture).FileBackUpPath));
+                Assert.Equal(new byte[] { 5, 6 }, File.ReadAllBytes(records.Single(r => r.FilePath == Database).FileBackUpPath));
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(records.Single(r => r.FilePath == Picture).FileBackUpPath));
             }
         }
 
@@ -37,12 +44,8 @@ namespace Tests.BackupMerge
             using (var source = new BackupFolder("15.0"))
             using (var target = new BackupFolder("15.0"))
             {
-                const string database = "ChatStorage.sqlite", picture = "Message/Media/1/IMG_1.jpg";
-                source.AddFile(Domain, database, new byte[] { 5, 6 }, MergeViberTests.MBFile(database, 2));
-                source.AddFile(Domain, picture, new byte[] { 1, 2, 3 }, MergeViberTests.MBFile(picture, 3));
-                target.AddFile(Domain, database, new byte[] { 7 }, MergeViberTests.MBFile(database, 1));
-                // The target's manifest takes no new row, as on a full disk.
-                DbContextTests.Run(Path.Combine(target.Path, "Manifest.db"), "CREATE TRIGGER Full BEFORE INSERT ON Files BEGIN SELECT RAISE(ABORT, 'database or disk is full'); END");
+                AddChats(source, target);
+                MergeViberTests.FillManifest(target);
 
                 Assert.False(new MergeWhatsApp(source.Path, target.Path).StartRecoveryData());
             }
