@@ -148,5 +148,25 @@ namespace Tests.BackupDecryption
             Assert.Equal(records, cache.GetManifestRecord(backup));
             Assert.Equal(records, Restart().GetManifestRecord(backup));
         }
+
+        [Fact]
+        public void ManifestRecords_AreReadBack_WhenTheAppDataPathHoldsDot7z()
+        {
+            string old = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "user.7zip"));
+            try
+            {
+                string backup = MakeBackup();
+                var records = new List<object> { "HomeDomain-Library/a" };
+                Restart().SetManifestRecord(backup, records);
+
+                Assert.Equal(records, Restart().GetManifestRecord(backup));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", old);
+                Restart();
+            }
+        }
     }
 }

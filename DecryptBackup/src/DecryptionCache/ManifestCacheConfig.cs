@@ -353,7 +353,7 @@ namespace DecryptBackup.DecryptionCache
                 if (File.Exists(filePath))
                 {
                     string newPath = filePath;
-                    filePath = filePath.Replace(".7z", "");
+                    filePath = Path.ChangeExtension(filePath, null);
                     ExtractFile(newPath, folderPath);
                     if (File.Exists(filePath))
                     {
@@ -464,7 +464,7 @@ namespace DecryptBackup.DecryptionCache
         {
             try
             {
-                DeleteFiles(sourcePath.Replace(".7z", ""));
+                DeleteFiles(Path.ChangeExtension(sourcePath, null));
                 using (SevenZipExtractor extracter = new SevenZipExtractor(sourcePath))
                 {
                     extracter.ExtractArchive(savePath);

@@ -411,7 +411,7 @@ namespace calriVio.Service.iTunesBackup.BackupManifestCache.DecryptionCache
                 if (File.Exists(filePath))
                 {
                     var tempFilePath = filePath;
-                    filePath = tempFilePath.Replace(".7z", "");
+                    filePath = Path.ChangeExtension(tempFilePath, null);
                     ExtractFile(tempFilePath, folderPath);
                     if (File.Exists(filePath))
                     {
@@ -554,7 +554,7 @@ namespace calriVio.Service.iTunesBackup.BackupManifestCache.DecryptionCache
         {
             try
             {
-                DeleteFiles(sourcePath.Replace(".7z", ""));
+                DeleteFiles(Path.ChangeExtension(sourcePath, null));
                 using (var compress = new SevenZipExtractor(sourcePath))
                 {
                     compress.ExtractArchive(savePath);

@@ -647,7 +647,7 @@ namespace DecryptBackup.DecryptionCache
                     if (File.Exists(recordPath))
                     {
                         string saveName = recordPath;
-                        recordPath = saveName.Replace(".7z", "");
+                        recordPath = Path.ChangeExtension(saveName, null);
                     ExtractFile(saveName, folderPath);
                     if (File.Exists(recordPath))
                         {
@@ -817,7 +817,7 @@ namespace DecryptBackup.DecryptionCache
         {
             try
             {
-                DeleteFiles(sourcePath.Replace(".7z", ""));
+                DeleteFiles(Path.ChangeExtension(sourcePath, null));
                 using (var extractor = new SevenZipExtractor(sourcePath))
                 {
                     extractor.ExtractArchive(savePath);
