@@ -61,13 +61,13 @@ namespace Tests.iTunesLibrary
             Assert.True(parser.IsItlDamage);
         }
 
-        [Fact]
-        public void WriteData_AddsTheNewTrackToTheLibraryFile()
+        /// <summary>
+        /// Parses the library at path, runs write on that parser and parses the result anew. The
+        /// rebuilt file is written under TEMP first and copied back over the library.
+        /// </summary>
+        private static Library Rewrite(string path, System.Action<ParseLibrary> write)
         {
-            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            string path = WriteLibrary(dir);
-            // The rebuilt file is written under TEMP first and copied back over the library.
-            string temp = dir + "-temp";
+            string temp = Path.GetDirectoryName(path) + "-temp";
             Directory.CreateDirectory(temp);
             string old = System.Environment.GetEnvironmentVariable("TEMP");
             System.Environment.SetEnvironmentVariable("TEMP", temp);
@@ -75,9 +75,7 @@ namespace Tests.iTunesLibrary
             {
                 var parser = new ParseLibrary();
                 parser.parse(new FileInfo(path));
-                var track = new Track { Name = "Giant Steps", Bitrate = 320, Samplerate = 22050 };
-                track.Location = "file://localhost/C:/Music/giant.mp3";
-                parser.WriteData(new List<Track> { track }, iTunesType.Music);
+                write(parser);
             }
             finally
             {
@@ -85,11 +83,42 @@ namespace Tests.iTunesLibrary
                 // The program joins with a backslash: in the folder on Windows, beside it elsewhere.
                 File.Delete(temp + "\\" + "iTunes Library.itl");
             }
+            return new ParseLibrary().parse(new FileInfo(path));
+        }
 
-            Library lib = new ParseLibrary().parse(new FileInfo(path));
+        private static Track NewTrack(string name, string location)
+        {
+            var track = new Track { Name = name };
+            track.Location = location;
+            return track;
+        }
+
+        [Fact]
+        public void WriteData_AddsTheNewTrackToTheLibraryFile()
+        {
+            string path = WriteLibrary(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+            var track = new Track { Name = "Giant Steps", Bitrate = 320, Samplerate = 22050 };
+            track.Location = "file://localhost/C:/Music/giant.mp3";
+
+            Library lib = Rewrite(path, parser => parser.WriteData(new List<Track> { track }, iTunesType.Music));
+
             // The new track record goes in front of the parsed ones.
             Assert.Equal(new[] { "Giant Steps 320 22050", "Blue Train 0 0", "Naima 0 0" },
                 lib.Tracks.Select(t => $"{t.Name} {t.Bitrate} {t.Samplerate}"));
+        }
+
+        [Fact]
+        public void WriteData_KeepsTheFirstNewTrack_WhenTheSameParserWritesAgain()
+        {
+            string path = WriteLibrary(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+
+            Library lib = Rewrite(path, parser =>
+            {
+                parser.WriteData(new List<Track> { NewTrack("Giant Steps", "file://localhost/C:/Music/giant.mp3") }, iTunesType.Music);
+                parser.WriteData(new List<Track> { NewTrack("Alabama", "file://localhost/C:/Music/alabama.mp3") }, iTunesType.Music);
+            });
+
+            Assert.Equal(new[] { "Alabama", "Giant Steps", "Blue Train", "Naima" }, lib.Tracks.Select(t => t.Name));
         }
 
         [Fact]

@@ -55,20 +55,21 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
         /// </summary>
         private List<calriVio.Core.iTunes.Entity.Track> tracks = new List<calriVio.Core.iTunes.Entity.Track>();
         /// <summary>
-        /// One Artwork per haim block, with or without a persistent id.
+        /// One Artwork per haim block, with or without a persistent id; cleared at the start of
+        /// each parse(FileInfo).
         /// </summary>
         private List<calriVio.Core.iTunes.Entity.Artwork> resourcesWithArtwork =new List<Artwork>();
         /// <summary>
         /// One InputRange per block walked by drain, holding its start offset within hdr.fileData,
         /// its length, its type and a key. WriteData finds the htlm block and the hpim playlists to
-        /// patch by searching these ranges.
+        /// patch by searching these ranges; cleared at the start of each parse(FileInfo).
         /// </summary>
         private List<calriVio.Core.iTunes.Diagnostics.InputRange> diagnostics = new List<calriVio.Core.iTunes.Diagnostics.InputRange>();
 
 
         /// <summary>
-        /// Result of the last parse, or null when parsing failed. WriteData parses the stored file
-        /// again when this is null.
+        /// Result of the last parse, or null when parsing failed or after a write. WriteData parses
+        /// the stored file again when this is null.
         /// </summary>
         public Library lib;
 
@@ -95,8 +96,8 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
         /// </summary>
         private static byte[] BLANK_ID = new byte[8];
         /// <summary>
-        /// File handed to parse(FileInfo). WriteData takes the original path from it and then
-        /// points it at the temporary copy it writes.
+        /// File handed to parse(FileInfo). WriteData takes the original path from it, points it at
+        /// the temporary copy it writes and, once that copy replaces the original, back at it.
         /// </summary>
         private FileInfo file;
    
@@ -468,9 +469,12 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
 
 
                    // The temp file is closed, so that it can be read, and then replaces the
-                   // original file, with overwrite allowed.
+                   // original file, with overwrite allowed. file points at the original again and
+                   // lib is dropped, so that a next WriteData parses the file just written.
                    bWriter.Close();
                    File.Copy(disPath, firstFilePath, true);
+                   file = new FileInfo(firstFilePath);
+                   lib = null;
                 }
                 else 
                 {
@@ -1166,10 +1170,11 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
             ms.Write(unk1, 0, unk1.Length);
         }
         /// <summary>
-        /// Parses a database file from disk into lib, clearing playlists, podcasts and tracks
-        /// first. Any exception while reading is traced, sets IsItlDamage and returns null instead
-        /// of propagating. file.Length is read before the try, so a missing file throws to the
-        /// caller. The file is opened read-only but shares write access with other handles.
+        /// Parses a database file from disk into lib, clearing playlists, podcasts, tracks, artwork
+        /// and diagnostics first. Any exception while reading is traced, sets IsItlDamage and
+        /// returns null instead of propagating. file.Length is read before the try, so a missing
+        /// file throws to the caller. The file is opened read-only but shares write access with
+        /// other handles.
         /// </summary>
         public Library parse(FileInfo file)
         {
@@ -1190,6 +1195,8 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
             {
                 tracks.Clear();
             }
+            diagnostics.Clear();
+            resourcesWithArtwork.Clear();
 
             try
             {
