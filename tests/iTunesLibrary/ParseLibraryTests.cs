@@ -102,9 +102,12 @@ namespace Tests.iTunesLibrary
 
             Library lib = Rewrite(path, parser => parser.WriteData(new List<Track> { track }, iTunesType.Music));
 
-            // The new track record goes in front of the parsed ones.
-            Assert.Equal(new[] { "Giant Steps 320 22050", "Blue Train 0 0", "Naima 0 0" },
-                lib.Tracks.Select(t => $"{t.Name} {t.Bitrate} {t.Samplerate}"));
+            // The new track record goes in front of the parsed ones. Its id follows the highest,
+            // that of the track without a location (103), and the track list (htlm, after the
+            // 96-byte hdsm) counts all four records.
+            Assert.Equal(new[] { "104 Giant Steps 320 22050", "101 Blue Train 0 0", "102 Naima 0 0" },
+                lib.Tracks.Select(t => $"{t.Trackid} {t.Name} {t.Bitrate} {t.Samplerate}"));
+            Assert.Equal(new byte[] { 0, 0, 0, 4 }, lib.hdr.fileData.Skip(96 + 8).Take(4));
         }
 
         [Fact]

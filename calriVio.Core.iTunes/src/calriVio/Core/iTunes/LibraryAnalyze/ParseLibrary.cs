@@ -50,8 +50,8 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
         /// </summary>
         private List<calriVio.Core.iTunes.Entity.Podcast> podcasts = new List<calriVio.Core.iTunes.Entity.Podcast>();
         /// <summary>
-        /// One Track per htim block. After drain it keeps only tracks with a location, and
-        /// WriteData takes its count and its highest Trackid from this list.
+        /// One Track per htim block, with or without a location (Library gets only those with
+        /// one). WriteData takes its count and its highest Trackid from this list.
         /// </summary>
         private List<calriVio.Core.iTunes.Entity.Track> tracks = new List<calriVio.Core.iTunes.Entity.Track>();
         /// <summary>
@@ -1240,15 +1240,16 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
             BinaryReader hdfReader = new BinaryReader(new MemoryStream(hdr.fileData));
             path = drain(hdfReader, hdr.fileData.Length, hdr);
 
+            List<Track> locatedTracks = tracks;
             if (tracks.Count > 0)
             {
-                tracks = tracks.FindAll(delegate(Track t)
+                locatedTracks = tracks.FindAll(delegate(Track t)
                 {
                     return !string.IsNullOrEmpty(t.Location);
                 });
             }
 
-            lib = new Library(hdr, path, playlists, podcasts, tracks, resourcesWithArtwork);
+            lib = new Library(hdr, path, playlists, podcasts, locatedTracks, resourcesWithArtwork);
             return lib;
         }
 
