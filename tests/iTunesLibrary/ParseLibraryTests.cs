@@ -111,6 +111,16 @@ namespace Tests.iTunesLibrary
         }
 
         [Fact]
+        public void WriteData_AddsTheTrack_WhenNoPlaylistIsOfItsKind()
+        {
+            string path = WriteLibrary(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+
+            Library lib = Rewrite(path, parser => parser.WriteData(new List<Track> { NewTrack("Film", "file://localhost/C:/Movies/film.mp4") }, iTunesType.Movie));
+
+            Assert.Equal(new[] { "Film", "Blue Train", "Naima" }, lib.Tracks.Select(t => t.Name));
+        }
+
+        [Fact]
         public void WriteData_KeepsTheFirstNewTrack_WhenTheSameParserWritesAgain()
         {
             string path = WriteLibrary(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));

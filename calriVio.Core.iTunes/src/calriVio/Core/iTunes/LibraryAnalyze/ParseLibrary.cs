@@ -358,27 +358,32 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
                    }
 
                    //for standard categoty
-                   htimOffset = new byte[4];
-                   // The category playlist's offset is taken relative to the start of thirdBytes,
-                   // which comes after the first, second and fourth segments in the cut order.
-                   for (int i = 0; i < 4; i++)
+                   // A library with no playlist of this kind has an empty thirdBytes, which is
+                   // neither read nor patched.
+                   if (categoryHtimPos != 0)
                    {
-                       htimOffset[i] = thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 8 + i];
+                       htimOffset = new byte[4];
+                       // The category playlist's offset is taken relative to the start of thirdBytes,
+                       // which comes after the first, second and fourth segments in the cut order.
+                       for (int i = 0; i < 4; i++)
+                       {
+                           htimOffset[i] = thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 8 + i];
                
-                   }
-                   htimOccur = new byte[4];
-                   for (int i = 0; i < 4; i++)
-                   {
+                       }
+                       htimOccur = new byte[4];
+                       for (int i = 0; i < 4; i++)
+                       {
 
-                       htimOccur[i] = thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 16 + i];
-                   }
+                           htimOccur[i] = thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 16 + i];
+                       }
 
-                    new_third_category_htimStartPosLength += Util.GetInt32(htimOffset);
-                    new_third_category_htimCount += Util.GetInt32(htimOccur);
+                        new_third_category_htimStartPosLength += Util.GetInt32(htimOffset);
+                        new_third_category_htimCount += Util.GetInt32(htimOccur);
+                   }
 
                    // The new totals go back into the same byte positions they were read from:
                    // kind-0 playlist first, then the 204 playlist inside a try, then the category
-                   // playlist.
+                   // playlist when there is one.
                    byte[] newHtimStartPosLength = Util.GetBytes(new_second_category_htimStartPosLength, 4);
                    byte[] newHtimCount = Util.GetBytes(new_second_category_htimCount, 4);
 
@@ -412,17 +417,20 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
                        
                    }
 
-                   newHtimStartPosLength = Util.GetBytes(new_third_category_htimStartPosLength, 4);
-                   newHtimCount = Util.GetBytes(new_third_category_htimCount, 4);
-
-                   for (int i = 0; i < newHtimStartPosLength.Length; i++)
+                   if (categoryHtimPos != 0)
                    {
-                       thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 8 + i] = newHtimStartPosLength[i];
-                   }
+                       newHtimStartPosLength = Util.GetBytes(new_third_category_htimStartPosLength, 4);
+                       newHtimCount = Util.GetBytes(new_third_category_htimCount, 4);
 
-                   for (int i = 0; i < newHtimCount.Length; i++)
-                   {
-                       thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 16 + i] = newHtimCount[i];
+                       for (int i = 0; i < newHtimStartPosLength.Length; i++)
+                       {
+                           thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 8 + i] = newHtimStartPosLength[i];
+                       }
+
+                       for (int i = 0; i < newHtimCount.Length; i++)
+                       {
+                           thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 16 + i] = newHtimCount[i];
+                       }
                    }
 
 
