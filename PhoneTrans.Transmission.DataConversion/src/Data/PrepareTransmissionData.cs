@@ -2870,10 +2870,12 @@ namespace PhoneTrans.Transmission.DataConversion.Data
                     }
                     catch (Exception ep)
                     {
+                        // A start that failed raises no all-files-finished event to end the wait.
+                        resetEvent.Set();
                         Trace.TraceError(string.Format("StackTrace:{0}---Message:{1}", ep.StackTrace, ep.Message));
                     }
 
-                    // Blocks this worker thread until a finished handler or the outer catch calls
+                    // Blocks this worker thread until a finished handler or a catch block calls
                     // Set. The handlers are detached again afterwards so the singleton converter
                     // keeps no reference to this object.
                     resetEvent.WaitOne();
