@@ -175,6 +175,39 @@ namespace Tests.DataConversion
         }
 
         [Fact]
+        public void AnAudioImport_ChecksEachFileAgainstTheAudioList_AfterAFileThatMissedIt()
+        {
+            const string udid = "00008101-000A1B2C3D4E5F62";
+            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(folder);
+            PropertyListParser.SaveAsXml(new NSDictionary { { "ProductVersion", "15.2" }, { "ProductType", "iPhone12,1" }, { "UniqueDeviceID", udid } }, new FileInfo(Path.Combine(folder, "Device.plist")));
+            string oldSong = Path.Combine(folder, "Old Song.wma"), song = Path.Combine(folder, "Song.aac");
+            File.WriteAllBytes(oldSong, new byte[100]);
+            File.WriteAllBytes(song, new byte[100]);
+            try
+            {
+                var iphone = new IPhone(AppleDevice.AppleDeviceTests.ConnectedDevices(folder).Single(), FileSystemAccess.Afc, false);
+                iphone.InitDeviceConnect();
+                CIPodManager.getInstance().AddCIPod(udid, iphone);
+                var prepare = new PrepareTransmissionData(udid, Nodes.Audio);
+                var states = new List<StateType>();
+                prepare.PrepareSignleCompleted += (track, state) => states.Add(state);
+
+                // The .wma is on neither the audio nor the book list and is queued for conversion;
+                // the .aac after it is on the audio list, so it is not refused.
+                prepare.PrepareSelectFile(new List<(string, string)> { (oldSong, ".wma"), (song, ".aac") });
+                Assert.Equal(StateType.Success, states[0]);
+                Assert.NotEqual(StateType.NotSupport, states[1]);
+            }
+            finally
+            {
+                CIPodManager.getInstance().RemoveCIPod(udid);
+                AppleMobileDeviceAPI.DeviceFolder = null;
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void AnEvent_GoesToAnAndroidPhone_AtItsOwnTime_InAHalfHourZone()
         {
             string zone = Environment.GetEnvironmentVariable("TZ");

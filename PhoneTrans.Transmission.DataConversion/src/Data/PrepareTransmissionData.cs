@@ -147,7 +147,8 @@ namespace PhoneTrans.Transmission.DataConversion.Data
 
         /// <summary>
         /// Target category that drives the support lists, the media-type mapping and the
-        /// converter's node. CheckIsSupportImportFile can change it from Audio to IBook mid-run.
+        /// converter's node. CheckIsSupportImportFile can change it from Audio to IBook for one
+        /// file.
         /// </summary>
         private Nodes _prepareNode;
 
@@ -233,7 +234,8 @@ namespace PhoneTrans.Transmission.DataConversion.Data
         /// <summary>
         /// Loads all device-dependent state and re-initialises the shared MediaConverter for this
         /// device. It runs again whenever CheckIsSupportImportFile falls back from Audio to IBook,
-        /// so every step here must give the same result when repeated.
+        /// and again when PrepareSingleFile switches back after that file, so every step here must
+        /// give the same result when repeated.
         /// </summary>
         private void InitSupportData()
         {
@@ -514,8 +516,9 @@ namespace PhoneTrans.Transmission.DataConversion.Data
             ImportType importType = CheckImportFileType(extension);
 
             // Returns the lowercased extension when it is supported and an empty string otherwise.
-            // It can switch _prepareNode from Audio to IBook as a side effect, which affects every
-            // later file.
+            // It can switch _prepareNode from Audio to IBook as a side effect, which holds for
+            // this file only and is undone at the end of this method.
+            var prepareNode = this._prepareNode;
             var ext = CheckIsSupportImportFile(extension);
             if (!string.IsNullOrEmpty(ext))
             {
@@ -603,6 +606,12 @@ namespace PhoneTrans.Transmission.DataConversion.Data
             if (isConvertFile)
             {
                 CreateConvertTrack(filePath, fileName, extension);
+            }
+
+            if (this._prepareNode != prepareNode)
+            {
+                this._prepareNode = prepareNode;
+                InitSupportData();
             }
         }
 
@@ -851,9 +860,9 @@ namespace PhoneTrans.Transmission.DataConversion.Data
 
         /// <summary>
         /// Lowercases the extension and looks for it among the _supportExt patterns after removing
-        /// '*' and trimming. Under Nodes.Audio a miss switches the node to IBook for the rest of
-        /// this instance's life, reloads the support data and retries once. The retry cannot
-        /// recurse again because the node is no longer Audio.
+        /// '*' and trimming. Under Nodes.Audio a miss switches the node to IBook until
+        /// PrepareSingleFile is done with this file, reloads the support data and retries once.
+        /// The retry cannot recurse again because the node is no longer Audio.
         /// </summary>
         private string CheckIsSupportImportFile(string extension)
         {
