@@ -1048,8 +1048,8 @@ namespace PhoneTrans.Transmission.DataConversion.Data
         /// <summary>
         /// Used when the node does not fix a type. With IsVideo known, the base is Movie or Audio,
         /// and then the path's extension overrides it case-insensitively: .m4b is audiobook, .m4r
-        /// ringtone, .m4a voice memo. With IsVideo null, as for tracks queued by
-        /// CreateConvertTrack, only the .ogg rule below applies.
+        /// ringtone, and .m4a with the recording mark voice memo. With IsVideo null, as for tracks
+        /// queued by CreateConvertTrack, only the .ogg rule below applies.
         /// </summary>
         private void CheckMediaType(NewTrack newTrack)
         {
@@ -1065,7 +1065,7 @@ namespace PhoneTrans.Transmission.DataConversion.Data
                 {
                     newTrack.DBMediaType = MediaType.Ringtone;
                 }
-                else if (newTrack.FilePath.EndsWith(".m4a", StringComparison.InvariantCultureIgnoreCase)) // 录音 MediaType.VoiceMemo
+                else if (newTrack.FilePath.EndsWith(".m4a", StringComparison.InvariantCultureIgnoreCase) && CheckMediaM4aIsRecording(newTrack.FilePath)) // 录音 MediaType.VoiceMemo
                 {
                     newTrack.DBMediaType = MediaType.VoiceMemo;
                 }
@@ -1416,8 +1416,9 @@ namespace PhoneTrans.Transmission.DataConversion.Data
             {
                 if (this._prepareNode == Nodes.MovieNode || this._prepareNode == Nodes.Voicememo)
                 {
-                    // Only .m4a files under MovieNode or Voicememo are checked for the recording
-                    // marker; a positive result sends the track down the voice-memo branch below.
+                    // Here only .m4a files under MovieNode or Voicememo are checked for the
+                    // recording marker; a positive result sends the track down the voice-memo
+                    // branch below.
                     transFlag = this.CheckMediaM4aIsRecording(filePath);
                 }
             }
