@@ -147,7 +147,8 @@ namespace PhoneTrans.Transmission.DataConversion.Data
 
         /// <summary>
         /// Target category that drives the support lists, the media-type mapping and the
-        /// converter's node. CheckIsSupportImportFile can change it from Audio to IBook mid-run.
+        /// converter's node. CheckIsSupportImportFile can change it from Audio to IBook for one
+        /// file.
         /// </summary>
         private Nodes _prepareNode;
 
@@ -233,7 +234,8 @@ namespace PhoneTrans.Transmission.DataConversion.Data
         /// <summary>
         /// Loads all device-dependent state and re-initialises the shared MediaConverter for this
         /// device. It runs again whenever CheckIsSupportImportFile falls back from Audio to IBook,
-        /// so every step here must give the same result when repeated.
+        /// and again when PrepareSingleFile switches back after that file, so every step here must
+        /// give the same result when repeated.
         /// </summary>
         private void InitSupportData()
         {
@@ -514,8 +516,9 @@ namespace PhoneTrans.Transmission.DataConversion.Data
             ImportType importType = CheckImportFileType(extension);
 
             // Returns the lowercased extension when it is supported and an empty string otherwise.
-            // It can switch _prepareNode from Audio to IBook as a side effect, which affects every
-            // later file.
+            // It can switch _prepareNode from Audio to IBook as a side effect, which holds for
+            // this file only and is undone at the end of this method.
+            var prepareNode = this._prepareNode;
             var ext = CheckIsSupportImportFile(extension);
             if (!string.IsNullOrEmpty(ext))
             {
@@ -603,6 +606,12 @@ namespace PhoneTrans.Transmission.DataConversion.Data
             if (isConvertFile)
             {
                 CreateConvertTrack(filePath, fileName, extension);
+            }
+
+            if (this._prepareNode != prepareNode)
+            {
+                this._prepareNode = prepareNode;
+                InitSupportData();
             }
         }
 
@@ -851,9 +860,9 @@ namespace PhoneTrans.Transmission.DataConversion.Data
 
         /// <summary>
         /// Lowercases the extension and looks for it among the _supportExt patterns after removing
-        /// '*' and trimming. Under Nodes.Audio a miss switches the node to IBook for the rest of
-        /// this instance's life, reloads the support data and retries once. The retry cannot
-        /// recurse again because the node is no longer Audio.
+        /// '*' and trimming. Under Nodes.Audio a miss switches the node to IBook until
+        /// PrepareSingleFile is done with this file, reloads the support data and retries once.
+        /// The retry cannot recurse again because the node is no longer Audio.
         /// </summary>
         private string CheckIsSupportImportFile(string extension)
         {
@@ -1039,8 +1048,8 @@ namespace PhoneTrans.Transmission.DataConversion.Data
         /// <summary>
         /// Used when the node does not fix a type. With IsVideo known, the base is Movie or Audio,
         /// and then the path's extension overrides it case-insensitively: .m4b is audiobook, .m4r
-        /// ringtone, .m4a voice memo. With IsVideo null, as for tracks queued by
-        /// CreateConvertTrack, only the .ogg rule below applies.
+        /// ringtone, and .m4a with the recording mark voice memo. With IsVideo null, as for tracks
+        /// queued by CreateConvertTrack, only the .ogg rule below applies.
         /// </summary>
         private void CheckMediaType(NewTrack newTrack)
         {
@@ -1056,7 +1065,7 @@ namespace PhoneTrans.Transmission.DataConversion.Data
                 {
                     newTrack.DBMediaType = MediaType.Ringtone;
                 }
-                else if (newTrack.FilePath.EndsWith(".m4a", StringComparison.InvariantCultureIgnoreCase)) // 录音 MediaType.VoiceMemo
+                else if (newTrack.FilePath.EndsWith(".m4a", StringComparison.InvariantCultureIgnoreCase) && CheckMediaM4aIsRecording(newTrack.FilePath)) // 录音 MediaType.VoiceMemo
                 {
                     newTrack.DBMediaType = MediaType.VoiceMemo;
                 }
@@ -1407,8 +1416,9 @@ namespace PhoneTrans.Transmission.DataConversion.Data
             {
                 if (this._prepareNode == Nodes.MovieNode || this._prepareNode == Nodes.Voicememo)
                 {
-                    // Only .m4a files under MovieNode or Voicememo are checked for the recording
-                    // marker; a positive result sends the track down the voice-memo branch below.
+                    // Here only .m4a files under MovieNode or Voicememo are checked for the
+                    // recording marker; a positive result sends the track down the voice-memo
+                    // branch below.
                     transFlag = this.CheckMediaM4aIsRecording(filePath);
                 }
             }
@@ -2870,10 +2880,12 @@ namespace PhoneTrans.Transmission.DataConversion.Data
                     }
                     catch (Exception ep)
                     {
+                        // A start that failed raises no all-files-finished event to end the wait.
+                        resetEvent.Set();
                         Trace.TraceError(string.Format("StackTrace:{0}---Message:{1}", ep.StackTrace, ep.Message));
                     }
 
-                    // Blocks this worker thread until a finished handler or the outer catch calls
+                    // Blocks this worker thread until a finished handler or a catch block calls
                     // Set. The handlers are detached again afterwards so the singleton converter
                     // keeps no reference to this object.
                     resetEvent.WaitOne();
