@@ -48,5 +48,19 @@ namespace Tests.AppQuery
             Assert.True(manager.IsAppExist("com.example.todo"));
             Assert.False(manager.IsAppExist("net.whatsapp.WhatsApp"));
         }
+
+        [Fact]
+        public void AnAppWithAStoreIdBeyondTheIntRange_KeepsItsStorefrontAndAccount()
+        {
+            FolderDevice.Write(_folder, new NSDictionary { { "ProductVersion", "16.4" }, { "UniqueDeviceID", "00008030-0001" }, { "SerialNumber", "F3AB" } });
+            var (monitor, devPtr) = FolderDevice.Connect(_folder);
+            byte[] metadata = System.Text.Encoding.UTF8.GetBytes(new NSDictionary { { "itemId", 6443411111L }, { "s", 143441 }, { "AppleID", "bob@example.com" } }.ToXmlPropertyList());
+            byte[] list = calriVio.Utilities.Plist.PListReadWrite.writeBinary(new System.Collections.Generic.Dictionary<string, object> { { "com.example.maps", new System.Collections.Generic.Dictionary<string, object> { { "iTunesMetadata", metadata } } } });
+            var manager = new AppManager(monitor.GetPhone(devPtr));
+
+            var app = ((System.Collections.Generic.List<ApplicationEntry>)typeof(AppManager).GetMethod("PraseAppXml", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(manager, new object[] { list })).Single();
+
+            Assert.Equal(("143441", "bob@example.com"), (app.AppStroreFront, app.AppStoreID));
+        }
     }
 }

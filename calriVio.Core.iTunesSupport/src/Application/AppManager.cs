@@ -383,10 +383,10 @@ namespace calriVio.Core.iTunesSupport.Application
                                     }
                                     if (metadata.ContainsKey("itemId"))
                                     {
-                                        // Convert.ToInt32 throws for store ids above int.MaxValue.
-                                        // The catch below then skips the rest of the metadata for
-                                        // this app.
-                                        applicationEntry.TrackId = Convert.ToInt32(metadata["itemId"]);
+                                        // A store id above int.MaxValue does not fit TrackId and
+                                        // leaves it 0; the rest of the metadata is still read.
+                                        int.TryParse(metadata["itemId"].ToString(), out int trackId);
+                                        applicationEntry.TrackId = trackId;
                                     }
                                     if (metadata.ContainsKey("s"))
                                     {
