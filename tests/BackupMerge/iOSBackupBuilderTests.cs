@@ -227,6 +227,26 @@ namespace Tests.BackupMerge
         }
 
         [Fact]
+        public void AnInsertedMessage_CarriesItsAttachmentBytes_WhenItsPathHasADoubledSlash()
+        {
+            using (var target = new BackupFolder("15.4.1"))
+            {
+                AddMessages(target, "+4670222", "Call me");
+                string photo = Path.Combine(target.Path, "photo.jpg");
+                File.WriteAllBytes(photo, new byte[] { 7, 8, 9 });
+                var message = new calriVio.Core.Backup.Model.MessageModel { MsgText = "Photo", Address = "+4670111", IsAttachments = true };
+                message.AttachmentList.Add(new calriVio.Core.Backup.Model.AttachmentModel { AttGUID = "A-1", MimeType = "image/jpeg", TransferName = "IMG_0001.jpg", FileName = "~/Library/SMS/Attachments/ab/12/A-1//IMG_0001.jpg", AttaUrl = photo });
+                var chat = new calriVio.Core.Backup.Model.SMSChatModel { ChatGuid = "iMessage;-;+4670111", ContactName = "+4670111" };
+                chat.MsgModelList.Add(message);
+
+                Assert.True(new iOSBackupBuilder(false).StartBuild(new System.Collections.Generic.Dictionary<PhoneTrans.Enums.DeviceData.MenuItemCategory, System.Collections.Generic.List<object>> { { PhoneTrans.Enums.DeviceData.MenuItemCategory.Message, new System.Collections.Generic.List<object> { chat } } }, target.Path));
+
+                string key = BackupFolder.FileKey("MediaDomain", "Library/SMS/Attachments/ab/12/A-1/IMG_0001.jpg");
+                Assert.Equal(new byte[] { 7, 8, 9 }, File.ReadAllBytes(Path.Combine(target.Path, key.Substring(0, 2), key)));
+            }
+        }
+
+        [Fact]
         public void AMergeAddsASourceFolderTheTargetLacks_WithItsBookmark()
         {
             using (var source = new BackupFolder("15.4.1"))

@@ -617,10 +617,11 @@ namespace calriVio.Core.CloneMerge.iOSDbRecoveryData.Message
                 {
                     byte[] fileBytes = null;
                     // A missing key, an empty value, a missing file or a read error all leave
-                    // fileBytes null.
-                    if (attaDBMapBackupPath.ContainsKey(item))
+                    // fileBytes null. The key is found by its collapsed form, as item was made.
+                    string attaKey = attaDBMapBackupPath.Keys.FirstOrDefault(k => k.Replace("//", "/") == item);
+                    if (attaKey != null)
                     {
-                        string destPath = attaDBMapBackupPath[item];
+                        string destPath = attaDBMapBackupPath[attaKey];
                         try
                         {
                             if (!string.IsNullOrEmpty(destPath) && File.Exists(destPath))
