@@ -507,13 +507,9 @@ namespace calriVio.Core.iPhoneData.Parsers.Information.Service
             List<object> recv = null;
 
             // Calendar entries must be cached before events are read, because GetEventData files
-            // events only under calendar keys already in the cache. A cache that is already filled
-            // is reused, so event records from earlier calls stay and records with the same key
-            // are overwritten.
-            if (AllCalendarsDic == null || AllCalendarsDic.Count == 0)
-            {
-                this.QueryCalendarTypes();
-            }
+            // events only under calendar keys already in the cache. QueryCalendarTypes clears the
+            // cache first, so event records from earlier calls are not returned again.
+            this.QueryCalendarTypes();
 
             Trace.TraceInformation("Open calendar mobile sync service.");
 
