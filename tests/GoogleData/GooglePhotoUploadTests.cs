@@ -6,6 +6,8 @@ using System.Threading.Tasks;
 using calriVio.Core.GoogleManage.DriveApi.model;
 using calriVio.Core.GoogleManage.Model.photo;
 using calriVio.Core.GoogleManage.Models;
+using calriVio.Internet.NetworkToolkit.HttpBase.imp;
+using calriVio.Internet.NetworkToolkit.HttpBase.InterfaceCommon;
 using calriVio.Internet.NetworkToolkit.HttpBase.Model;
 using Core.Google.Account;
 using Tests.Internet;
@@ -38,6 +40,33 @@ namespace Tests.GoogleData
             finally
             {
                 File.Delete(path);
+            }
+        }
+
+        /// <summary>
+        /// The program's HTTP client, with the registration sent to the local server instead of the Google address.
+        /// </summary>
+        private class ToLocalServer : calriVioHttpCURD, IHttpCURD
+        {
+            public LocalServer Server;
+
+            public new Task<HttpRespData> Post(HttpReqData httpReqData)
+            {
+                httpReqData.Url = Server.Url("v1/mediaItems:batchCreate");
+                return base.Post(httpReqData);
+            }
+        }
+
+        [Fact]
+        public async Task ARegistrationAnsweredWithAnErrorStatusAndNoItem_GivesNull()
+        {
+            using (var server = new LocalServer { Reply = "{\"newMediaItemResults\":[{\"uploadToken\":\"token\",\"status\":{\"message\":\"Failed: There was an error while trying to create this media item.\"}}]}" })
+            {
+                var create = typeof(GooglePhotoUpload).GetMethod("CreateMediaItem", BindingFlags.NonPublic | BindingFlags.Instance);
+                var result = await (Task<ItemMetaData>)create.Invoke(new GooglePhotoUpload(), new object[] { new ToLocalServer { Server = server }, new CloudUserAuth(new AccountInfo()), "token" });
+
+                Assert.Null(result);
+                Assert.Single(server.Requests);
             }
         }
     }

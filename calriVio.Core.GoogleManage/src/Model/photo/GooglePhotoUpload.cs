@@ -210,7 +210,7 @@ namespace calriVio.Core.GoogleManage.Model.photo
         /// Registers the uploaded bytes as one media item with an empty description and builds
         /// ItemMetaData from the first result. DownloadUrl is the item's productUrl, and Size comes
         /// from a HEAD request to that address. A non-200 status is traced with its numeric code
-        /// and gives null.
+        /// and gives null; so does an answer with no created item in its first result.
         /// </summary>
         private async Task<ItemMetaData> CreateMediaItem(IHttpCURD httpCURD, CloudUserAuth auth, string uploadToken)
         {
@@ -236,7 +236,7 @@ namespace calriVio.Core.GoogleManage.Model.photo
             if (httpRespData.HttpStatusCode == HttpStatusCode.OK)
             {
                 GooglePhotoCreateMediaRespData googlePhotoCreateMediaRespData = JsonConvert.DeserializeObject<GooglePhotoCreateMediaRespData>(httpRespData.Body);
-                if (googlePhotoCreateMediaRespData != null)
+                if (googlePhotoCreateMediaRespData?.newMediaItemResults?.Count > 0 && googlePhotoCreateMediaRespData.newMediaItemResults[0].mediaItem != null)
                 {
                     ItemMetaData itemMetaData = new ItemMetaData();
                     MediaItem mediaItem = googlePhotoCreateMediaRespData.newMediaItemResults[0].mediaItem;
