@@ -174,11 +174,15 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
         {
             // Swapping does not reorder DeviceList. The item marked IsCheck stays in the left slot
             // and the item marked IsTarCheck in the right, so when _isSwitched is true the roles
-            // are read crosswise. If either item is not marked, SetParameter gets null and fails
-            // on its first property read.
+            // are read crosswise. If either item is not marked, as after the marked device is
+            // unplugged, Next does nothing.
             TracingUserAction.getInstence().CreateActionToAnayticsLibrary(CategoryEnum.App_Transfer_to_Phone, EventAction.ATTP_Click_transfer_button_to_start, "By:Click", null);
             var sourceItem = DeviceList.FirstOrDefault(I => I.IsCheck);
             var targetItem = DeviceList.FirstOrDefault(I => I.IsTarCheck);
+            if (sourceItem == null || targetItem == null)
+            {
+                return;
+            }
             if (_isSwitched)
             {
                 SetParameter(targetItem,true);
@@ -387,8 +391,8 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
 
         /// <summary>
         /// Devices with a null or empty serial number are skipped. Only the first device added is
-        /// pre-marked as source: IsCheck is set from DeviceList on the main thread, just before
-        /// the Add.
+        /// pre-marked as source, and a later one as target while no listed device holds that mark:
+        /// IsCheck and IsTarCheck are set from DeviceList on the main thread, just before the Add.
         /// </summary>
         void CreateDevice(Device device)
         {
@@ -399,6 +403,7 @@ namespace AppTrans.Module.Transfer.ViewModels.ToPhone
             var cbxd = device.CreateDevice();
             FunctionInvoke.InvokeByMainThread(() => {
                 cbxd.IsCheck = DeviceList.Any() ? false : true;
+                cbxd.IsTarCheck = !cbxd.IsCheck && !DeviceList.Any(p => p.IsTarCheck);
                 DeviceList.Add(cbxd);
             });
         }
