@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using AppTrans.Module.Base.Tools;
 using AppTrans.Module.Base.Tools.ChatHistoryExport;
+using PdfSharp.Pdf;
 using Xunit;
 
 namespace Tests.ModuleBase
@@ -55,6 +57,20 @@ namespace Tests.ModuleBase
             File.WriteAllText(chat + ".txt", "");
             File.WriteAllText(chat + "(1).txt", "");
             Assert.Equal(chat + "(2).txt", export.GetNewSavePath(chat, ".txt"));
+        }
+
+        [Fact]
+        public void ChatPdf_AChatThatCannotBeSaved_CountsAsAnError()
+        {
+            var export = new ChatHistoryToPDF();
+            var pdf = new PdfDocument();
+            pdf.AddPage();
+            typeof(ChatHistoryToPDF).GetField("_pdfDoc", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(export, pdf);
+
+            // The export folder is gone, as when its drive was removed.
+            typeof(ChatHistoryToPDF).GetMethod("SavePdfDocument", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(export, new object[] { Path.Combine(_folder, "gone", "Chat"), "Ann" });
+
+            Assert.Equal(1, export._errorCount);
         }
     }
 }

@@ -131,8 +131,8 @@ namespace AppTrans.Module.Base.Tools
         {
             try
             {
-                // With no save path the document is not written. Any save error is only logged,
-                // and the export moves on to the next chat.
+                // With no save path the document is not written. A save error is logged and
+                // counted as an error for the result page, and the export moves on to the next chat.
                 if (!string.IsNullOrEmpty(savePath))
                 {
                     foreach (char c in Path.GetInvalidFileNameChars())
@@ -144,6 +144,7 @@ namespace AppTrans.Module.Base.Tools
             catch (Exception e)
             {
                 Console.WriteLine(e);
+                _errorCount++;
             }
         }
 
