@@ -186,15 +186,19 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                         return "";
                     }
                     string tempFile = DateTime.Now.ToString("yyyy-MM-dd HH-mm-ss");
-                    // Handlers are added on every call and never removed, so repeat runs on the
-                    // same install service raise each event more than once.
+                    // Handlers are removed after the install, so repeat runs on the same install
+                    // service raise each event once.
                     _appInstall.ErrorEvent += AppInstall_ErrorEvent;
                     _appInstall.ProgressValueEvent += AppInstall_ProgressValueEvent;
                     _appInstall.FileMessageEvent += AppInstall_FileMessageEvent;
                     StepEvent?.Invoke(TransferStepEnums.Installing);
                     // The single-app flag is based on the full list, including apps already
                     // present, not on how many APKs were downloaded.
-                    if (!_appInstall.InstallAndroidApp(tDevicePtr, downloadApkPath, tempFile, apklist.Count == 1))
+                    bool installed = _appInstall.InstallAndroidApp(tDevicePtr, downloadApkPath, tempFile, apklist.Count == 1);
+                    _appInstall.ErrorEvent -= AppInstall_ErrorEvent;
+                    _appInstall.ProgressValueEvent -= AppInstall_ProgressValueEvent;
+                    _appInstall.FileMessageEvent -= AppInstall_FileMessageEvent;
+                    if (!installed)
                     {
                         CompleteEvent?.Invoke(false);
                         return "";
@@ -221,6 +225,7 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
         public string TransferAndroidToAndroidDevice(string sDevicePtr, string tDevicePtr, List<AppDownloadModel> Allapklist)
         {
             appModels.Clear();
+            errortimes = 0;
             ResultDataManager.ClearRecord();
             ResultDataManager.Instance.AddTotalCount(Allapklist.Count);
             if (Allapklist.Count(j => !j.IsTargetExist) == 0)
@@ -280,7 +285,11 @@ namespace calriVio.Service.iTunesBackup.AppDataTransfer
                     _appInstall.FileMessageEvent += AppInstall_FileMessageEvent;
                     StepEvent?.Invoke(TransferStepEnums.Installing);
                     string tempFile = "AppTrans\\" + DateTime.Now.ToString("yyyy-MM-dd-hh-mm-ss");
-                    if (!_appInstall.InstallAndroidApp(tDevicePtr, apkPaths, tempFile, apklist.Count == 1))
+                    bool installed = _appInstall.InstallAndroidApp(tDevicePtr, apkPaths, tempFile, apklist.Count == 1);
+                    _appInstall.ErrorEvent -= AppInstall_ErrorEvent;
+                    _appInstall.ProgressValueEvent -= AppInstall_ProgressValueEvent;
+                    _appInstall.FileMessageEvent -= AppInstall_FileMessageEvent;
+                    if (!installed)
                     {
                         CompleteEvent?.Invoke(false);
                         return "";

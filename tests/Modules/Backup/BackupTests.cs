@@ -179,5 +179,38 @@ namespace Tests.Modules.Backup
                 Assert.Contains("/apklist", askedBackedUp);
             }
         }
+
+        [Fact]
+        public void AndroidToAndroidTransfer_RunAgain_CountsOnlyItsOwnFailedInstalls()
+        {
+            ConnectiPhone();
+            byte[] apps = Encoding.UTF8.GetBytes("{\"list\":[{\"name\":\"Maps\",\"packageName\":\"com.example.maps\",\"size\":2,\"downloadUrl\":\"/maps.apk\"},"
+                + "{\"name\":\"Notes\",\"packageName\":\"com.example.notes\",\"size\":2,\"downloadUrl\":\"/notes.apk\"}],\"start\":-1}");
+            // The phone app lists and hands out both apps; the target installs Notes but not Maps.
+            using (var server = new LocalServer(ctx =>
+            {
+                ctx.Request.InputStream.CopyTo(Stream.Null);
+                byte[] body = ctx.Request.Url.AbsolutePath == "/apklist" ? apps : new byte[] { 80, 75 };
+                ctx.Response.StatusCode = (ctx.Request.Headers["path"] ?? "").Contains("Maps") ? 500 : 200;
+                ctx.Response.OutputStream.Write(body, 0, body.Length);
+                ctx.Response.Close();
+            }))
+            {
+                ConnectAndroid("S0URCE01", server);
+                ConnectAndroid("TARGET02", server);
+                var service = ServiceLocator.Current.GetInstance<IAppDataTransfer>();
+                var completed = new List<bool>();
+                var errors = new List<string>();
+                service.CompleteEvent += completed.Add;
+                service.ErrorEvent += (name, message) => errors.Add(name);
+
+                service.TransferAndroidToAndroidDevice("S0URCE01", "TARGET02", new List<AppDownloadModel>() { new AppDownloadModel { bundleID = "com.example.maps" } });
+                // Then both apps on the same service: one of the two installs.
+                service.TransferAndroidToAndroidDevice("S0URCE01", "TARGET02", new List<AppDownloadModel>() { new AppDownloadModel { bundleID = "com.example.maps" }, new AppDownloadModel { bundleID = "com.example.notes" } });
+
+                Assert.Equal(new[] { false, true }, completed.ToArray());
+                Assert.Equal(new[] { "Maps.apk", "Maps.apk" }, errors.ToArray());
+            }
+        }
     }
 }
