@@ -655,9 +655,8 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                     {
                         try
                         {
-                            // The delete runs in a transaction. On error it is rolled back but the
-                            // method still returns true, so true only means the database could be
-                            // opened.
+                            // The delete runs in a transaction. On error it is rolled back and the
+                            // method returns false.
                             manifestDb.BeginTran();
                             // sqlString is a WHERE condition built by CreateSQl.
                             manifestDb.DeleteFiles(sqlString);
@@ -668,6 +667,7 @@ namespace calriVio.Service.iTunesBackup.DataExtract
                         {
                             Trace.TraceWarning($" Delete ManifestDb Error:{ex}");
                             manifestDb.RollBackTrans();
+                            return false;
                         }
                         finally
                         {

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using calriVio.Service.iTunesBackup.DataExtract;
+using Tests.BackupDecryption;
 using Tests.BackupExtract;
 using Tests.iOSDb;
 using Xunit;
@@ -47,6 +48,19 @@ namespace Tests.BackupDataExtract
                 Assert.Equal(5, sms.MbFileRecord.FileLength);
                 Assert.True(sms.MbFileRecord.is_regular_file());
                 Assert.True(ManifestManage.Instence.ReadManifestDataList(backup.Path, r => r.Domain == "MediaDomain").Single().MbFileRecord.is_directory());
+            }
+        }
+
+        [Fact]
+        public void DeletingDomainsFromAnEncryptedBackupsManifest_ReportsThatNothingWasDeleted()
+        {
+            using (var backup = new BackupFolder("12.4"))
+            {
+                backup.AddFile("HomeDomain", "Library/SMS/sms.db");
+                // Its Manifest.db cannot be read without the password.
+                DecriptionAbove4Tests.Encrypt(backup.Path);
+
+                Assert.False(ManifestManage.Instence.DeleteDomains(backup.Path, "domain NOT in ('AppDomain-net.whatsapp.WhatsApp')"));
             }
         }
     }
