@@ -144,27 +144,20 @@ namespace Tests.DataConversion
             Assert.Equal(("text/x-vCard", "<Contact>.vcf", 9L), (attachment.ACt, attachment.ACid, attachment.APartId));
         }
 
-        [Fact]
-        public void APlaylistsSongs_AreSortedByTheirExtension()
+        /// <summary>
+        /// Runs the test with a folder-backed iPhone registered under the udid; the folder holds the test's files.
+        /// </summary>
+        private static void OnConnectedPhone(string udid, Action<string> run)
         {
-            const string udid = "00008101-000A1B2C3D4E5F61";
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             PropertyListParser.SaveAsXml(new NSDictionary { { "ProductVersion", "15.2" }, { "ProductType", "iPhone12,1" }, { "UniqueDeviceID", udid } }, new FileInfo(Path.Combine(folder, "Device.plist")));
-            string song = Path.Combine(folder, "Old Song.wma");
-            File.WriteAllBytes(song, new byte[100]);
             try
             {
                 var iphone = new IPhone(AppleDevice.AppleDeviceTests.ConnectedDevices(folder).Single(), FileSystemAccess.Afc, false);
                 iphone.InitDeviceConnect();
                 CIPodManager.getInstance().AddCIPod(udid, iphone);
-                var prepare = new PrepareTransmissionData(udid, Nodes.Playlist);
-                var states = new List<StateType>();
-                prepare.PrepareSignleCompleted += (track, state) => states.Add(state);
-
-                // A .wma is not played by the phone but is queued for conversion to a song it plays.
-                prepare.PreparePlaylistFile(new Dictionary<string, List<string>> { { "Road", new List<string> { song } } });
-                Assert.Equal(StateType.Success, states.Single());
+                run(folder);
             }
             finally
             {
@@ -175,20 +168,32 @@ namespace Tests.DataConversion
         }
 
         [Fact]
+        public void APlaylistsSongs_AreSortedByTheirExtension()
+        {
+            const string udid = "00008101-000A1B2C3D4E5F61";
+            OnConnectedPhone(udid, folder =>
+            {
+                string song = Path.Combine(folder, "Old Song.wma");
+                File.WriteAllBytes(song, new byte[100]);
+                var prepare = new PrepareTransmissionData(udid, Nodes.Playlist);
+                var states = new List<StateType>();
+                prepare.PrepareSignleCompleted += (track, state) => states.Add(state);
+
+                // A .wma is not played by the phone but is queued for conversion to a song it plays.
+                prepare.PreparePlaylistFile(new Dictionary<string, List<string>> { { "Road", new List<string> { song } } });
+                Assert.Equal(StateType.Success, states.Single());
+            });
+        }
+
+        [Fact]
         public void AnAudioImport_ChecksEachFileAgainstTheAudioList_AfterAFileThatMissedIt()
         {
             const string udid = "00008101-000A1B2C3D4E5F62";
-            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(folder);
-            PropertyListParser.SaveAsXml(new NSDictionary { { "ProductVersion", "15.2" }, { "ProductType", "iPhone12,1" }, { "UniqueDeviceID", udid } }, new FileInfo(Path.Combine(folder, "Device.plist")));
-            string oldSong = Path.Combine(folder, "Old Song.wma"), song = Path.Combine(folder, "Song.aac");
-            File.WriteAllBytes(oldSong, new byte[100]);
-            File.WriteAllBytes(song, new byte[100]);
-            try
+            OnConnectedPhone(udid, folder =>
             {
-                var iphone = new IPhone(AppleDevice.AppleDeviceTests.ConnectedDevices(folder).Single(), FileSystemAccess.Afc, false);
-                iphone.InitDeviceConnect();
-                CIPodManager.getInstance().AddCIPod(udid, iphone);
+                string oldSong = Path.Combine(folder, "Old Song.wma"), song = Path.Combine(folder, "Song.aac");
+                File.WriteAllBytes(oldSong, new byte[100]);
+                File.WriteAllBytes(song, new byte[100]);
                 var prepare = new PrepareTransmissionData(udid, Nodes.Audio);
                 var states = new List<StateType>();
                 prepare.PrepareSignleCompleted += (track, state) => states.Add(state);
@@ -198,13 +203,7 @@ namespace Tests.DataConversion
                 prepare.PrepareSelectFile(new List<(string, string)> { (oldSong, ".wma"), (song, ".aac") });
                 Assert.Equal(StateType.Success, states[0]);
                 Assert.NotEqual(StateType.NotSupport, states[1]);
-            }
-            finally
-            {
-                CIPodManager.getInstance().RemoveCIPod(udid);
-                AppleMobileDeviceAPI.DeviceFolder = null;
-                Directory.Delete(folder, true);
-            }
+            });
         }
 
         [Fact]
