@@ -144,27 +144,20 @@ namespace Tests.DataConversion
             Assert.Equal(("text/x-vCard", "<Contact>.vcf", 9L), (attachment.ACt, attachment.ACid, attachment.APartId));
         }
 
-        [Fact]
-        public void APlaylistsSongs_AreSortedByTheirExtension()
+        /// <summary>
+        /// Runs the test with a folder-backed iPhone registered under the udid; the folder holds the test's files.
+        /// </summary>
+        private static void OnConnectedPhone(string udid, Action<string> run)
         {
-            const string udid = "00008101-000A1B2C3D4E5F61";
             string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             PropertyListParser.SaveAsXml(new NSDictionary { { "ProductVersion", "15.2" }, { "ProductType", "iPhone12,1" }, { "UniqueDeviceID", udid } }, new FileInfo(Path.Combine(folder, "Device.plist")));
-            string song = Path.Combine(folder, "Old Song.wma");
-            File.WriteAllBytes(song, new byte[100]);
             try
             {
                 var iphone = new IPhone(AppleDevice.AppleDeviceTests.ConnectedDevices(folder).Single(), FileSystemAccess.Afc, false);
                 iphone.InitDeviceConnect();
                 CIPodManager.getInstance().AddCIPod(udid, iphone);
-                var prepare = new PrepareTransmissionData(udid, Nodes.Playlist);
-                var states = new List<StateType>();
-                prepare.PrepareSignleCompleted += (track, state) => states.Add(state);
-
-                // A .wma is not played by the phone but is queued for conversion to a song it plays.
-                prepare.PreparePlaylistFile(new Dictionary<string, List<string>> { { "Road", new List<string> { song } } });
-                Assert.Equal(StateType.Success, states.Single());
+                run(folder);
             }
             finally
             {
@@ -172,6 +165,45 @@ namespace Tests.DataConversion
                 AppleMobileDeviceAPI.DeviceFolder = null;
                 Directory.Delete(folder, true);
             }
+        }
+
+        [Fact]
+        public void APlaylistsSongs_AreSortedByTheirExtension()
+        {
+            const string udid = "00008101-000A1B2C3D4E5F61";
+            OnConnectedPhone(udid, folder =>
+            {
+                string song = Path.Combine(folder, "Old Song.wma");
+                File.WriteAllBytes(song, new byte[100]);
+                var prepare = new PrepareTransmissionData(udid, Nodes.Playlist);
+                var states = new List<StateType>();
+                prepare.PrepareSignleCompleted += (track, state) => states.Add(state);
+
+                // A .wma is not played by the phone but is queued for conversion to a song it plays.
+                prepare.PreparePlaylistFile(new Dictionary<string, List<string>> { { "Road", new List<string> { song } } });
+                Assert.Equal(StateType.Success, states.Single());
+            });
+        }
+
+        [Fact]
+        public void AnAudioImport_ChecksEachFileAgainstTheAudioList_AfterAFileThatMissedIt()
+        {
+            const string udid = "00008101-000A1B2C3D4E5F62";
+            OnConnectedPhone(udid, folder =>
+            {
+                string oldSong = Path.Combine(folder, "Old Song.wma"), song = Path.Combine(folder, "Song.aac");
+                File.WriteAllBytes(oldSong, new byte[100]);
+                File.WriteAllBytes(song, new byte[100]);
+                var prepare = new PrepareTransmissionData(udid, Nodes.Audio);
+                var states = new List<StateType>();
+                prepare.PrepareSignleCompleted += (track, state) => states.Add(state);
+
+                // The .wma is on neither the audio nor the book list and is queued for conversion;
+                // the .aac after it is on the audio list, so it is not refused.
+                prepare.PrepareSelectFile(new List<(string, string)> { (oldSong, ".wma"), (song, ".aac") });
+                Assert.Equal(StateType.Success, states[0]);
+                Assert.NotEqual(StateType.NotSupport, states[1]);
+            });
         }
 
         [Fact]

@@ -50,25 +50,26 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
         /// </summary>
         private List<calriVio.Core.iTunes.Entity.Podcast> podcasts = new List<calriVio.Core.iTunes.Entity.Podcast>();
         /// <summary>
-        /// One Track per htim block. After drain it keeps only tracks with a location, and
-        /// WriteData takes its count and its highest Trackid from this list.
+        /// One Track per htim block, with or without a location (Library gets only those with
+        /// one). WriteData takes its count and its highest Trackid from this list.
         /// </summary>
         private List<calriVio.Core.iTunes.Entity.Track> tracks = new List<calriVio.Core.iTunes.Entity.Track>();
         /// <summary>
-        /// One Artwork per haim block, with or without a persistent id.
+        /// One Artwork per haim block, with or without a persistent id; cleared at the start of
+        /// each parse(FileInfo).
         /// </summary>
         private List<calriVio.Core.iTunes.Entity.Artwork> resourcesWithArtwork =new List<Artwork>();
         /// <summary>
         /// One InputRange per block walked by drain, holding its start offset within hdr.fileData,
         /// its length, its type and a key. WriteData finds the htlm block and the hpim playlists to
-        /// patch by searching these ranges.
+        /// patch by searching these ranges; cleared at the start of each parse(FileInfo).
         /// </summary>
         private List<calriVio.Core.iTunes.Diagnostics.InputRange> diagnostics = new List<calriVio.Core.iTunes.Diagnostics.InputRange>();
 
 
         /// <summary>
-        /// Result of the last parse, or null when parsing failed. WriteData parses the stored file
-        /// again when this is null.
+        /// Result of the last parse, or null when parsing failed or after a write. WriteData parses
+        /// the stored file again when this is null.
         /// </summary>
         public Library lib;
 
@@ -95,8 +96,8 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
         /// </summary>
         private static byte[] BLANK_ID = new byte[8];
         /// <summary>
-        /// File handed to parse(FileInfo). WriteData takes the original path from it and then
-        /// points it at the temporary copy it writes.
+        /// File handed to parse(FileInfo). WriteData takes the original path from it, points it at
+        /// the temporary copy it writes and, once that copy replaces the original, back at it.
         /// </summary>
         private FileInfo file;
    
@@ -357,27 +358,32 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
                    }
 
                    //for standard categoty
-                   htimOffset = new byte[4];
-                   // The category playlist's offset is taken relative to the start of thirdBytes,
-                   // which comes after the first, second and fourth segments in the cut order.
-                   for (int i = 0; i < 4; i++)
+                   // A library with no playlist of this kind has an empty thirdBytes, which is
+                   // neither read nor patched.
+                   if (categoryHtimPos != 0)
                    {
-                       htimOffset[i] = thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 8 + i];
+                       htimOffset = new byte[4];
+                       // The category playlist's offset is taken relative to the start of thirdBytes,
+                       // which comes after the first, second and fourth segments in the cut order.
+                       for (int i = 0; i < 4; i++)
+                       {
+                           htimOffset[i] = thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 8 + i];
                
-                   }
-                   htimOccur = new byte[4];
-                   for (int i = 0; i < 4; i++)
-                   {
+                       }
+                       htimOccur = new byte[4];
+                       for (int i = 0; i < 4; i++)
+                       {
 
-                       htimOccur[i] = thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 16 + i];
-                   }
+                           htimOccur[i] = thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 16 + i];
+                       }
 
-                    new_third_category_htimStartPosLength += Util.GetInt32(htimOffset);
-                    new_third_category_htimCount += Util.GetInt32(htimOccur);
+                        new_third_category_htimStartPosLength += Util.GetInt32(htimOffset);
+                        new_third_category_htimCount += Util.GetInt32(htimOccur);
+                   }
 
                    // The new totals go back into the same byte positions they were read from:
                    // kind-0 playlist first, then the 204 playlist inside a try, then the category
-                   // playlist.
+                   // playlist when there is one.
                    byte[] newHtimStartPosLength = Util.GetBytes(new_second_category_htimStartPosLength, 4);
                    byte[] newHtimCount = Util.GetBytes(new_second_category_htimCount, 4);
 
@@ -411,17 +417,20 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
                        
                    }
 
-                   newHtimStartPosLength = Util.GetBytes(new_third_category_htimStartPosLength, 4);
-                   newHtimCount = Util.GetBytes(new_third_category_htimCount, 4);
-
-                   for (int i = 0; i < newHtimStartPosLength.Length; i++)
+                   if (categoryHtimPos != 0)
                    {
-                       thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 8 + i] = newHtimStartPosLength[i];
-                   }
+                       newHtimStartPosLength = Util.GetBytes(new_third_category_htimStartPosLength, 4);
+                       newHtimCount = Util.GetBytes(new_third_category_htimCount, 4);
 
-                   for (int i = 0; i < newHtimCount.Length; i++)
-                   {
-                       thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 16 + i] = newHtimCount[i];
+                       for (int i = 0; i < newHtimStartPosLength.Length; i++)
+                       {
+                           thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 8 + i] = newHtimStartPosLength[i];
+                       }
+
+                       for (int i = 0; i < newHtimCount.Length; i++)
+                       {
+                           thirdBytes[categoryHtimPos - firstBytes.Length - secondBytes.Length - fourthBytes.Length + 16 + i] = newHtimCount[i];
+                       }
                    }
 
 
@@ -468,9 +477,12 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
 
 
                    // The temp file is closed, so that it can be read, and then replaces the
-                   // original file, with overwrite allowed.
+                   // original file, with overwrite allowed. file points at the original again and
+                   // lib is dropped, so that a next WriteData parses the file just written.
                    bWriter.Close();
                    File.Copy(disPath, firstFilePath, true);
+                   file = new FileInfo(firstFilePath);
+                   lib = null;
                 }
                 else 
                 {
@@ -1166,10 +1178,11 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
             ms.Write(unk1, 0, unk1.Length);
         }
         /// <summary>
-        /// Parses a database file from disk into lib, clearing playlists, podcasts and tracks
-        /// first. Any exception while reading is traced, sets IsItlDamage and returns null instead
-        /// of propagating. file.Length is read before the try, so a missing file throws to the
-        /// caller. The file is opened read-only but shares write access with other handles.
+        /// Parses a database file from disk into lib, clearing playlists, podcasts, tracks, artwork
+        /// and diagnostics first. Any exception while reading is traced, sets IsItlDamage and
+        /// returns null instead of propagating. file.Length is read before the try, so a missing
+        /// file throws to the caller. The file is opened read-only but shares write access with
+        /// other handles.
         /// </summary>
         public Library parse(FileInfo file)
         {
@@ -1190,6 +1203,8 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
             {
                 tracks.Clear();
             }
+            diagnostics.Clear();
+            resourcesWithArtwork.Clear();
 
             try
             {
@@ -1233,15 +1248,16 @@ namespace calriVio.Core.iTunes.LibraryAnalyze
             BinaryReader hdfReader = new BinaryReader(new MemoryStream(hdr.fileData));
             path = drain(hdfReader, hdr.fileData.Length, hdr);
 
+            List<Track> locatedTracks = tracks;
             if (tracks.Count > 0)
             {
-                tracks = tracks.FindAll(delegate(Track t)
+                locatedTracks = tracks.FindAll(delegate(Track t)
                 {
                     return !string.IsNullOrEmpty(t.Location);
                 });
             }
 
-            lib = new Library(hdr, path, playlists, podcasts, tracks, resourcesWithArtwork);
+            lib = new Library(hdr, path, playlists, podcasts, locatedTracks, resourcesWithArtwork);
             return lib;
         }
 
